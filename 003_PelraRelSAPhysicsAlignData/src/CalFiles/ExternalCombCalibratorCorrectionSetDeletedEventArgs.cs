@@ -1,0 +1,25 @@
+using System;
+
+namespace PelraRel.SAPhysics.AlignData.CalFiles
+{
+	public class ExternalCombCalibratorCorrectionSetDeletedEventArgs
+	{
+		public Guid SetId { get; set; }
+		public Guid StateId { get; set; }
+
+		/// <summary>
+		/// Guid.Empty in either id means it was not supplied.
+		/// </summary>
+		public ExternalCombCalibratorCorrectionSetDeletedEventArgs()
+		{
+			this.SetId = Guid.Empty;
+			this.StateId = Guid.Empty;
+		}
+
+		public ExternalCombCalibratorCorrectionSetDeletedEventArgs(Guid setIddIn, Guid stateIdIn)
+		{
+			this.SetId = setIddIn;
+			this.StateId = stateIdIn;
+		}
+	}
+}

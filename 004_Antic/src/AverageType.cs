@@ -1,0 +1,12 @@
+namespace Antic
+{
+    /// <summary>
+    /// Domain in which successive acquisitions are averaged together.
+    /// </summary>
+    public enum AverageType
+    {
+        LogPower,
+        Power,
+        Voltage
+    }
+}

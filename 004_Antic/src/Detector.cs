@@ -1,0 +1,14 @@
+namespace Antic
+{
+    /// <summary>
+    /// Rule reducing the samples that fall into one display bin.
+    /// </summary>
+    public enum Detector
+    {
+        Peak,
+        Pit,
+        Sample,
+        Rosenfell,
+        Average
+    }
+}

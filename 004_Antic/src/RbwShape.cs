@@ -1,0 +1,11 @@
+namespace Antic
+{
+    /// <summary>
+    /// Filter shape used for the resolution bandwidth.
+    /// </summary>
+    public enum RbwShape
+    {
+        Gaussian,
+        Flattop
+    }
+}

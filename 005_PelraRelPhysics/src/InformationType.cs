@@ -1,0 +1,20 @@
+using System;
+
+namespace PelraRel.Physics
+{
+    ///<summary>
+    ///Severity of a reported message
+    ///</summary>
+    [Serializable]
+	public enum InformationType
+	{
+        ///<summary>An error has ocurred.</summary>
+        Error,
+
+        ///<summary>A warning of a condition out of normal operation.</summary>
+        Warning,
+
+        ///<summary> Information, such as progress report</summary>
+		Information,
+	}
+}

@@ -1,0 +1,14 @@
+namespace PelraRel.LorneVo.DSPSignal
+{
+	/// <summary>
+	/// Primitive element type stored in a buffer's array. Invalid is the default value.
+	/// </summary>
+	public enum DataType
+	{
+		Invalid,
+		Double,
+		Float,
+		Int,
+		UInt64
+	}
+}

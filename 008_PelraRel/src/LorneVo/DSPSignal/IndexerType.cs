@@ -1,0 +1,11 @@
+namespace PelraRel.LorneVo.DSPSignal
+{
+	/// <summary>
+	/// Selects which half of a complex pair an indexer addresses.
+	/// </summary>
+	public enum IndexerType
+	{
+		ComplexReal,
+		ComplexImaginary,
+	}
+}

@@ -1,0 +1,320 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using PelraRel.Physics.Logging;
+using HwMgr.Addresses;
+using System.Runtime.InteropServices;
+
+namespace HwMgr.AddressHandles
+{
+    /// <summary>
+    /// Base for typed access to one IAddress; subclasses give reads and writes in each integer
+    /// width plus float and double.
+    /// </summary>
+    public abstract class AddressHandle
+    {
+        protected enum LatchAction
+        {
+            Read,
+            Write
+        }
+
+        public abstract int NumBytes { get; }
+        public abstract void read(out byte rtrn);
+        public abstract void read(out ushort rtrn);
+        public abstract void read(out uint rtrn);
+        public abstract void read(out ulong rtrn);
+        public abstract void ReadFloating(out float rtrn);
+        public abstract void ReadFloating(out double rtrn);
+        public abstract void read(int count, byte[] buffer, uint startPos);
+        public abstract void read(int count, ushort[] buffer, uint startPos);
+        public abstract void read(int count, uint[] buffer, uint startPos);
+        public abstract void read(int count, ulong[] buffer, uint startPos);
+        public abstract void write(byte value, bool bForceWrite = false);
+        public abstract void write(UInt16 value, bool bForceWrite = false);
+        public abstract void write(UInt32 value, bool bForceWrite = false);
+        public abstract void write(UInt64 value, bool bForceWrite = false);
+        public abstract void WriteFloating(float value, bool bForceWrite = false);
+        public abstract void WriteFloating(double value, bool bForceWrite = false);
+        public abstract void write(int count, byte[] valueArray, uint startPos);
+        public abstract void write(int count, UInt16[] valueArray, uint startPos);
+        public abstract void write(int count, UInt32[] valueArray, uint startPos);
+        public abstract void write(int count, UInt64[] valueArray, uint startPos);
+        public abstract int DeferWrite(UInt64 value, int pause, List<DataPacket> stream);
+        public abstract int AdrsInfo(UInt64 value, int pause, out uint width);
+        public abstract void GetShiftAndMask(out ulong ulMask, out uint uShift);
+
+        /// <summary>
+        /// Protected local access to the address object. This cannot be null
+        /// </summary>
+        protected IAddress m_Addr;
+
+        private uint m_NativeSize;
+
+        protected Type m_NativeType;
+
+        /// <summary>
+        /// New AddressHandle derived class
+        /// </summary>
+        /// <param name="addrIn">IAddress object to use</param>
+        public AddressHandle(IAddress addrIn)
+        {
+            // No null check is made here, though members such as UseFloatingPointValues
+            // dereference m_Addr.
+            m_Addr = addrIn;
+        }
+
+        /// <summary>
+        /// Number of data elements being address via this IAddress.  May not be the same as Width.
+        /// </summary>
+        public virtual int NumElements
+        {
+            get { return 1; }
+        }
+
+        /// <summary>
+        /// Returns whether the register is considered a stream or single entity
+        /// </summary>
+        public virtual bool ContinuousDataStream
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// Indicates to the BitField/RegisterBlock that
+        ///   in fact the underlying data is considered floating point
+        /// </summary>
+        public virtual bool UseFloatingPointValues
+        {
+            get { return m_Addr.UseFloatingPointValues; }
+        }
+
+        /// <summary>
+        /// Does the conversion to the given source array into the given destination array of a discrete set of
+        /// data
+        /// </summary>
+        /// <typeparam name="SrcType">The type of the source data</typeparam>
+        /// <typeparam name="DstType">The type of the destination data</typeparam>
+        /// <param name="count">The total number of AvAddrW transfers that we are concerened with</param>
+        /// <param name="srcData">The source data</param>
+        /// <param name="dstData">The destination data</param>
+        public static void CopyDiscreteData<SrcType, DstType>(int count,
+            SrcType[] srcData, DstType[] dstData)
+        {
+            // Each element is converted separately, so wider sources are truncated; 0x01020304
+            // into a ushort gives 0x0304.
+            for (uint srcIndex = 0; srcIndex < count; ++srcIndex)
+            {
+                dstData[srcIndex] =
+                    SafeIntegerTypeConverter.ConvertTo<DstType>(srcData[srcIndex]);
+            }
+        }
+
+        /// <summary>
+        /// Creates the destination array from the given source array as a discrete set of
+        /// data (directly mapping from source to destination).  This is use for data types
+        /// generated by the IAddress derived object (Ie Register, BitField)
+        /// </summary>
+        /// <typeparam name="SrcType">The type of the source data</typeparam>
+        /// <typeparam name="DstType">The type of the destination data</typeparam>
+        /// <param name="count">The total number elements for source array</param>        
+        /// <param name="srcData">Source Array</param>
+        /// <param name="dstData">Destination Array</param>
+        /// <seealso cref="CopyDiscreteData"/>
+        public static void CreateDiscreteData<SrcType, DstType>(int count, SrcType[] srcData,
+            out DstType[] dstData)
+        {
+            // The count sets the array size; if it exceeds srcData length, the copy throws
+            // IndexOutOfRangeException.
+            dstData = new DstType[count];
+            CopyDiscreteData(count, srcData, dstData);
+        }
+
+        /// <summary>
+        /// Continuous data stream is intended to be used where single data transactions
+        /// may be continued over several AvAddrW transactions (Ie. a 48bit address and 16bit
+        /// data accessed with a 32bit width.  The lower 32bits are part of the address and
+        /// first 16bit of data resides in the second AvAddrW.  The second 16bits of the data
+        /// reside in third AvAddrW of 48bit address.)
+        /// </summary>
+        /// <typeparam name="SrcType"></typeparam>
+        /// <typeparam name="DstType"></typeparam>
+        /// <param name="srcCount"></param>
+        /// <param name="srcData"></param>
+        /// <param name="dstCount"></param>
+        /// <param name="dstData"></param>
+        public static void CopyContinuousData<SrcType, DstType>(int srcCount, SrcType[] srcData,
+            int dstCount, DstType[] dstData)
+        {
+            // Both arrays are walked from the last element backward, so the last source word fills
+            // the last destination word first.
+            int srcIndex = srcCount - 1;
+            int dstIndex = dstCount - 1;
+            int shift = 0;
+
+            for (uint srcLocal = 0; srcLocal < srcCount; ++srcLocal)
+            {
+                // It is assumed that the data will be little endian
+                for (var idx = 0; idx < Marshal.SizeOf(typeof(SrcType)); ++idx)
+                {
+                    // Bytes are taken from least significant upward within each source element.
+                    byte byteVal = (byte)(SafeIntegerTypeConverter.ConvertTo<ulong>(srcData[srcIndex]) >> (idx * 8));
+
+                    if (shift == 0)
+                    {
+                        dstData[dstIndex] =
+                            SafeIntegerTypeConverter.ConvertTo<DstType>(byteVal);
+                    }
+                    else
+                    {
+                        var tempValue =
+                            SafeIntegerTypeConverter.ConvertTo<ulong>(dstData[dstIndex]) | ((ulong)byteVal << (shift * 8));
+
+                        dstData[dstIndex] =
+                            SafeIntegerTypeConverter.ConvertTo<DstType>(tempValue);
+                    }
+
+                    // Each destination element is filled with bytes from its least significant
+                    // byte up until it holds its own size in bytes, then the next one back starts.
+                    if (++shift < Marshal.SizeOf(typeof(DstType)))
+                    {
+                        continue;
+                    }
+
+                    // This decrements the dstCount parameter, not dstIndex, so the loop stops once
+                    // dstCount elements are full even if source bytes remain.
+                    if (--dstCount <= 0)
+                    {
+                        return;
+                    }
+
+                    --dstIndex;
+                    shift = 0;
+                }
+
+                --srcIndex;
+            }
+        }
+
+        public virtual int ctrl(int function, ref ulong data)
+        {
+            // Boxed as ulong; the implementation must leave a ulong in the object or the unbox
+            // below throws InvalidCastException.
+            object lcluData = data;
+            var returnVal = m_Addr.Ctrl(function, ref lcluData);
+
+            data = (ulong)lcluData;
+
+            return returnVal;
+        }
+
+        /// <summary>
+        /// Called after all addresses have been instantiated.  Typically used to assign default values
+        /// where no defaults cannot otherwise be specified or are either not supported or result in incorrect
+        /// values.
+        /// </summary>
+        public virtual void PostInit()
+        {
+            m_Addr.PostInit();
+        }
+
+        /// <summary>
+        /// Creates the destination array from the give source array as a continuous data
+        /// stream.  It is the various bytes values that are contained in the source array
+        /// are in little endian order as they are mapped across the grouping of AvAddr
+        /// transactions.
+        /// </summary>
+        /// <typeparam name="SrcType">The type of the source data</typeparam>
+        /// <typeparam name="DstType">The type of the destination data</typeparam>
+        /// <param name="srcCount">Size of the source array</param>
+        /// <param name="srcData">Source Array</param>
+        /// <param name="dstData">Destination Array</param>
+        /// <returns>Size of the destination array</returns>
+        /// <seealso cref="CopyContinuousData"/>
+        private static uint CreateContinuousData<SrcType, DstType>(int srcCount, SrcType[] srcData,
+            out DstType[] dstData)
+        {
+            // Ceiling division: 3 ushort sources make 6 bytes, which take 2 uint destinations; the
+            // upper half of the last one stays zero.
+            int dstLength =
+                (srcCount * Marshal.SizeOf(typeof(SrcType))
+                    + (Marshal.SizeOf(typeof(DstType)) - 1)) / Marshal.SizeOf(typeof(DstType));
+            dstData = new DstType[dstLength];
+
+            CopyContinuousData(srcCount, srcData, dstLength, dstData);
+            return (uint)dstLength;
+        }
+
+        /// <summary>
+        /// Template method to validate the size of the data type passed to the 
+        /// <tt>DataType</tt> being handled by this class
+        /// </summary>
+        [Conditional("DEBUG")]
+        protected void DetermineNativeSize<DataType>()
+        {
+            // Reference types leave the size at zero and skip the check.
+            if (!m_NativeType.IsValueType)
+            {
+                return;
+            }
+            
+            if (m_NativeType.Equals(typeof(byte)))
+            {
+                m_NativeSize = 1;
+            }
+            else if (m_NativeType.Equals(typeof(UInt16)))
+            {
+                m_NativeSize = 2;
+            }
+            else if (m_NativeType.Equals(typeof(UInt32)))
+            {
+                m_NativeSize = 4;
+            }
+            else if (m_NativeType.Equals(typeof(UInt64)))
+            {
+                m_NativeSize = 8;
+            }
+            else if (m_NativeType.Equals(typeof(float)))
+            {
+                m_NativeSize = 4;
+            }
+            else if (m_NativeType.Equals(typeof(double)))
+            {
+                m_NativeSize = 8;
+            }
+            else
+            {
+                // Only byte, UInt16, UInt32, UInt64, float and double are supported; others throw.
+                throw new NotImplementedException();
+            }
+        }
+
+
+        /// <summary>
+        /// This check and DetermineNativeSize are compiled out of release builds, so m_NativeSize
+        /// stays zero there.
+        /// </summary>
+        [Conditional("DEBUG")]
+        protected void CheckAccessSize(uint passedSize, LatchAction action)
+        {
+            if (passedSize != m_NativeSize)
+            {
+                // A read wider than the native size, or a write narrower than it, is logged at
+                // Information level; other mismatches at Verbose.
+                if (passedSize > m_NativeSize && action == LatchAction.Read ||
+                    (passedSize < m_NativeSize && action == LatchAction.Write))
+                {
+                    // Output an informational message to the log...
+                    PhysicsTrace.Trace(TraceEventType.Information,
+                        "PassThruAddressHandle<" + m_NativeType.FullName + ">Size mismatch");
+                    PhysicsTrace.Trace(TraceEventType.Information, "  WARNING: Potential data magnitude loss");
+                }
+                else
+                {
+                    PhysicsTrace.Trace(TraceEventType.Verbose,
+                        "PassThruAddressHandle<" + m_NativeType.FullName + ">Size mismatch");
+                }
+            }
+        }
+    }
+}

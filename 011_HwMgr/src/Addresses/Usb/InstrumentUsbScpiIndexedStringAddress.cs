@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using System.Text;
+
+namespace HwMgr.Addresses.Usb {
+    using Devices;
+
+    /// <summary>
+    /// This address type refers to a string.
+    /// </summary>
+    [XmlType("InstrumentUsbScpiIndexedString")]
+    public class InstrumentUsbScpiIndexedStringAddress : InstrumentUsbScpiIndexedFloatingPtAddress, IJumboAddress {
+
+        public InstrumentUsbScpiIndexedStringAddress(HardwareDevice devIn, System.Threading.EventWaitHandle abortHandle) : base(devIn, abortHandle) { }
+
+        /// <summary>
+        /// Property to indicate that this address is read only by default in XML setup.
+        /// </summary>
+        public override AccessType DefaultAccess {
+            get { return AccessType.ReadOnly; }
+        }
+
+        /// <summary>
+        /// Get the byte size for an instance of this address type.
+        /// </summary>
+        public int ByteSize { get { return ElementSize * NumElements; } }
+
+        /// <summary>
+        /// Get the element size of the jumbo address.
+        /// </summary>
+        public int ElementSize { get { return 1; } }
+
+        /// <summary>
+        /// Get or Set the number of elements in this instance of this address type.
+        /// </summary>
+        [XmlProperty("length")]
+        public int NumElements { get; set; }
+
+        /// <summary>
+        /// Get the size (in elements) of the jumbo address.
+        /// </summary>
+        public override uint Size { get { return 0; } }
+
+        public void read(int count, UInt64[] value, int startPos, bool maskedWrite = false) {
+            throw new NotImplementedException();
+        }
+
+        public void read(int count, UInt16[] value, int startPos, bool maskedWrite = false) {
+            throw new NotImplementedException();
+        }
+
+        public void read(int count, UInt32[] value, int startPos, bool maskedWrite = false) {
+            throw new NotImplementedException();
+        }
+
+        public void read(int count, Byte[] value, int startPos, bool maskedWrite = false) {
+
+            // The query form adds "? " and the index name after the command, so the reply is the
+            // string stored at that index.
+            StringBuilder queryString = PrepareCommandString(true);
+
+            StringBuilder resultString = m_UsbDevice.DoQueryString(queryString.ToString());
+
+            int SourceCount = resultString.Length;
+            // At most NumElements characters are taken, even if the instrument replies with more.
+            int LimitCount = Math.Min(NumElements, SourceCount);
+
+            for(int ix = 0; ix < LimitCount; ++ix) {
+                // A NUL character inside the reply ends the string early.
+                if(0 == resultString[ix]) {
+                    LimitCount = ix;
+                    break;
+                }
+            }
+
+            // Characters outside ASCII are encoded as '?', one byte per character.
+            Encoding.ASCII.GetBytes(resultString.ToString().ToCharArray(), 0, LimitCount, value, startPos );
+
+            // Clearing starts at LimitCount rather than startPos + LimitCount, so a nonzero
+            // startPos can wipe part of the bytes just written.
+            if(LimitCount < value.Length) {
+                Array.Clear(value, LimitCount, value.Length - LimitCount);
+            }
+        }
+
+        public void read<DataType>(int count, DataType[] value, int startPos, bool maskedWrite = false) where DataType : struct {
+
+            // The scratch buffer matches value in length so the same indices stay valid in both
+            // arrays.
+            Byte[] localBuf = new Byte[value.Length];
+            read(count, localBuf, startPos, maskedWrite);
+
+            for(int i = startPos; i < count + startPos; ++i) {
+                value[i] = SafeIntegerTypeConverter.ConvertTo<DataType>(localBuf[i]);
+            }
+        }
+
+        public void write(int count, UInt16[] value, int startPos) {
+            throw new NotImplementedException();
+        }
+
+        public void write(int count, UInt32[] value, int startPos) {
+            throw new NotImplementedException();
+        }
+
+        public void write(int count, UInt64[] value, int startPos) {
+            throw new NotImplementedException();
+        }
+
+        public void write(int count, Byte[] value, int startPos) {
+            // The set form sends the command, a space, the index name and a comma, and the text
+            // follows after another space.
+            StringBuilder cmdString = PrepareCommandString(false);
+
+            // Exactly count bytes from startPos are sent as ASCII text; NUL bytes are not trimmed.
+            cmdString.Append(' ' + Encoding.ASCII.GetString(value, startPos, count));
+
+            m_UsbDevice.DoCommand(cmdString.ToString());
+        }
+
+        public void write<DataType>(int count, DataType[] value, int startPos) where DataType : struct {
+            // Bytes outside startPos to startPos + count are left at zero and are never sent.
+            Byte[] localBuf = new Byte[value.Length];
+
+            for(int i = startPos; i < count + startPos; ++i) {
+                localBuf[i] = SafeIntegerTypeConverter.ConvertTo<Byte>(value[i]);
+            }
+
+            write(count, localBuf, startPos);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace HwMgr.Devices
+{
+    interface IHotplugDevice
+    {
+        /// <summary>
+        /// Files listed for latching this hot-plug device.
+        /// </summary>
+        string[] LatchFiles { get; }
+        String ExtensionString { get; }
+    }
+}

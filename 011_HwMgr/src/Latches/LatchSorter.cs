@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+
+namespace HwMgr.Latches
+{
+    /// <summary>
+    /// Orders latches by Name using culture-sensitive String.Compare; a null name sorts first.
+    /// </summary>
+    public class LatchSorter : IComparer<LatchBase>
+    {
+        public LatchSorter()
+        {
+        }
+        public int Compare(LatchBase obj1, LatchBase obj2)
+        {
+            LatchBase firstLatch = obj1;
+            LatchBase secondLatch = obj2;
+            return String.Compare(firstLatch.Name, secondLatch.Name);
+        }
+
+    }
+}

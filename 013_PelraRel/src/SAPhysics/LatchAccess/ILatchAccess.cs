@@ -1,0 +1,14 @@
+namespace PelraRel.SAPhysics.LatchAccess
+{
+    using System;
+
+    public delegate void CompleteEventHandler(object sender, object outputs);
+    public interface ILatchAccessEventsAlgorithm
+    {
+        /// <summary>
+        /// Pass the same handler and Guid to remove.
+        /// </summary>
+        void AddCompleteEventHandler(CompleteEventHandler d, Guid guid);
+        void RemoveCompleteEventHandler(CompleteEventHandler d, Guid guid);
+    }
+}

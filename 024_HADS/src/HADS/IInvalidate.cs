@@ -1,0 +1,10 @@
+namespace HADS
+{
+    /// <summary>
+    /// Marks cached state as stale.
+    /// </summary>
+    public interface IInvalidate
+	{
+		void Invalidate();
+	}
+}

@@ -1,0 +1,31 @@
+using System;
+
+namespace HADS
+{
+	/// <summary>
+	/// Bit flags; note that 0x8 is skipped and Tune is 0x10.
+	/// </summary>
+	[Flags]
+		/// <summary>
+		/// Enumeration that defines the LO sweep configuration.
+		/// </summary>
+	public enum LOSweepMode
+	{
+        /// <summary>
+        /// Synthesiser has swept modesegment configuration.
+        /// </summary>
+		Swept = 0x1,
+        /// <summary>
+        /// Synthesiser has stepped modesegment configuration
+        /// </summary>
+		Stepped = 0x2,
+        /// <summary>
+        /// Synthesiser has zero span modesegment configuration
+        /// </summary>
+		ZeroSpan = 0x4,
+        /// <summary>
+        /// Synthesiser has tune modesegment configuration
+        /// </summary>
+		Tune = 0x10,
+	} // LOSweepMode
+}

@@ -1,0 +1,12 @@
+namespace HADS
+{
+	/// <summary>
+	/// Actions that discovery events report.
+	/// </summary>
+	public enum LogicalHardwareDiscoveryAction
+	{
+		Add,
+		Remove,
+		Sort
+	}
+}

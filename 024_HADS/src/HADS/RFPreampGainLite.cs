@@ -1,0 +1,55 @@
+namespace HADS
+{
+    /// <summary>
+    /// RF preamp whose setter uses a short settling time when the same value is requested twice in
+    /// a row but the cached value differs.
+    /// </summary>
+    public class RFPreampGainLite: RFPreampGain
+    {
+        protected double m_CurrentValueInDB;
+        protected double tempValue;
+
+        public override double CurrentValueInDB
+        {
+            get
+            {
+                // Each get reads the hardware again and refreshes the cache.
+                m_CurrentValueInDB = GetCurrentValueInDB();
+                return m_CurrentValueInDB;
+            }
+            set
+            {
+                // tempValue holds the last requested value. A new request settles with the normal
+                // settling time.
+                if (value != tempValue)
+                {
+                    SetCurrentValueInDB(value, false);
+                }
+                else
+                {
+                    if (m_CurrentValueInDB != value)
+                    {
+                        // Settling is shortened to 0.05 ms for this write, then set to 600 ms for
+                        // later writes, whatever its value was before.
+                        SettlingInMilliSecs = 0.05;
+                        SetCurrentValueInDB(value, false);
+                        SettlingInMilliSecs = 600;
+                    }
+                }
+                
+                m_CurrentValueInDB = value;
+                tempValue = value;
+            }
+        }
+
+        public override void Bind(HardwareManager hwMgr)
+        {
+            base.Bind(hwMgr);
+        }
+
+        public override void Init()
+        {
+            base.Init();
+        }
+    }
+}

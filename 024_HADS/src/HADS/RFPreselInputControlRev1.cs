@@ -1,0 +1,6 @@
+using PelraRel.Physics.Timing;
+using PelraRel.Physics.Logging;
+
+namespace HADS
+{
+}

@@ -1,0 +1,87 @@
+using PelraRel.Basics.Utilities;
+using PelraRel.Basics.Services;
+using PelraRel.Common.Math;
+using PelraRel.Physics;
+using PelraRel.SAPhysics.DSPSignal;
+using PelraRel.Physics.Logging;
+using PelraRel.SAPhysics.AlignData;
+using PelraRel.SAPhysics.AlignData.CalFiles;
+
+
+using PelraRel.Basics.Requests;
+
+using PelraRel.Common.MemoryManager;
+
+
+namespace HADS.SigAcq
+{
+    /// <summary>
+    /// SA specific subclass of SacqGenerator that instantiates
+    /// a ADCSignal
+    /// Abstract class to interface code blind to actual receivre
+    /// Prepares a data generator to be used in acquisition.
+    /// </summary>
+    public abstract class SacqIQGenerator : SacqGenerator
+    {
+        public string CalFileName;
+
+        public int CalFileIndex;
+
+        /// <summary>
+        /// Static, so the last written datum is shared by every IQ generator instance, whatever its
+        /// cal file.
+        /// </summary>
+        protected static double m_ScalingFactor;
+
+        protected BasicCalFile m_DatumcalFile;
+
+        /// <summary>
+        /// Each construction resets the shared value, so the next SetCalFileDatum writes again.
+        /// </summary>
+        public SacqIQGenerator()
+            :base()
+        {m_ScalingFactor = double.MinValue;}
+
+
+        #region Base Class Overrides
+
+        public override bool EarlyConfigure(SacqBaseConfig config, SacqBaseResult result)
+        {
+            bool retval = base.EarlyConfigure(config, result);
+
+            return retval;
+        }
+
+        #endregion
+
+
+        public virtual double PreviewIfBandwidth(double requestedBw, double requestedSampleTime, IfBwTypeSELECT ifbwType, bool ifWideMax, IFTypes ifPath, bool arbitrary)
+        {
+            return 0.0;
+        }
+
+        /// <summary>
+        /// Writes the datum to the calibration file when it differs from
+        /// the current scaling factor
+        /// </summary>
+        /// <param name="datum">Original datum</param>
+        protected virtual void SetCalFileDatum(double datum)
+		{
+			// Nothing is written when no file name is set or the datum equals the one last
+			// written.
+			if (null != CalFileName && m_ScalingFactor != datum)
+			{
+
+                if (null == m_DatumcalFile)
+                {
+                    // The cal file is fetched once and cached. If it is not a BasicCalFile, the
+                    // as-cast yields null and SetValue will throw.
+                    m_DatumcalFile = AlignDataFactory.Instance.GetCalFile(CalFileName) as BasicCalFile;
+                }
+
+				m_DatumcalFile.SetValue(CalFileIndex, datum, true);
+				m_ScalingFactor = datum;
+			}
+		}
+    }
+}

@@ -1,0 +1,10 @@
+namespace PelraRel.SAPhysics.AnalogDebug
+{
+    /// <summary>
+    /// Uses CompleteHandler, not CompleteEventHandler.
+    /// </summary>
+    public interface IAnalogDebugEvents
+    {
+        event CompleteHandler Complete;
+    }
+}

@@ -1,0 +1,12 @@
+namespace PelraRel.SAPhysics.AnalogDemod
+{
+    /// <summary>
+    /// ON is zero, so an unset state is ON, not OFF.
+    /// </summary>
+    public enum DemodState
+    {
+        ON,
+        OFF,
+        CONT
+    }
+}

@@ -1,0 +1,14 @@
+namespace PelraRel.SAPhysics.AnalogDemod
+{
+    /// <summary>
+    /// OFF is 0 and the other values are 1 to 4, which are indexes, not frequencies.
+    /// </summary>
+    public enum HPF
+    {
+        OFF,
+        HPF20HZ = 1,
+        HPF50HZ = 2,
+        HPF300HZ = 3,
+        CCITT = 4
+    }
+}

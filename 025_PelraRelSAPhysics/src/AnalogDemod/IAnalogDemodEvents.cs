@@ -1,0 +1,10 @@
+namespace PelraRel.SAPhysics.AnalogDemod
+{
+    /// <summary>
+    /// Completion is the only notification.
+    /// </summary>
+    public interface IAnalogDemodEvents
+    {
+        event CompleteEventHandler Complete;
+    }
+}

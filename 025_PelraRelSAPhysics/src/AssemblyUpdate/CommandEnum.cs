@@ -1,0 +1,11 @@
+namespace PelraRel.SAPhysics.AssemblyUpdate
+{
+    /// <summary>
+    /// FindTargets is zero and is the default command.
+    /// </summary>
+    public enum CommandEnum
+    {
+        FindTargets,
+        UpdateTarget
+    }
+}

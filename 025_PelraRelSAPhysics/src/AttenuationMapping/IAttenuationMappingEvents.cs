@@ -1,0 +1,10 @@
+namespace PelraRel.SAPhysics.AttenuationMapping
+{
+    /// <summary>
+    /// Completion is the only notification.
+    /// </summary>
+    public interface IAttenuationMappingEvents
+    {
+        event CompleteEventHandler Complete;
+    }
+}

@@ -1,0 +1,1622 @@
+  using System;
+  using PelraRel.Basics;
+  using PelraRel.Basics.Hardware;
+  using PelraRel.Physics;
+  using PelraRel.SAPhysics.Oscilloscope;
+  using PelraRel.SAPhysics.IQPairs;
+  using PelraRel.SAPhysics.FFT;
+  using PelraRel.SAPhysics.QuickPeak;
+  using PelraRel.SAPhysics.Mask;
+  using PelraRel.SAPhysics.DDM;
+  using PelraRel.SAPhysics.AMPM;
+  using PelraRel.SAPhysics.IQPairsStream;
+  using PelraRel.SAPhysics.ChannelPower;
+  using PelraRel.SAPhysics.ACPR;
+  using PelraRel.SAPhysics.FrequencyDetection;
+  using PelraRel.SAPhysics.Correlator;
+  using PelraRel.SAPhysics.RealTimeSA;
+  using PelraRel.SAPhysics.ListMask;
+  using PelraRel.SAPhysics.ScanMask;
+  using PelraRel.SAPhysics.FastListSweep;
+  using PelraRel.SAPhysics.FrequencySweep;
+  using PelraRel.SAPhysics.DemodPipe;
+  using PelraRel.SAPhysics.PlaneWaveCorrection;
+  using PelraRel.SAPhysics.ConstellationLin;
+  using PelraRel.SAPhysics.ConstellationCirc;
+  using PelraRel.SAPhysics.PulseLibrary;
+  using PelraRel.SAPhysics.SAMatrix;
+  using PelraRel.SAPhysics.EMCTimeDomain;
+  using PelraRel.SAPhysics.EMCMonitorSpectrum;
+  using PelraRel.SAPhysics.BER;
+  using PelraRel.SAPhysics.RRC;
+  using PelraRel.SAPhysics.ModulationAnalysis;
+  using PelraRel.SAPhysics.HardwareFFT;
+  using PelraRel.SAPhysics.ADEMOD;
+  using PelraRel.SAPhysics.Apd;
+  using PelraRel.SAPhysics.Timegate;
+  using PelraRel.SAPhysics.Analog;
+  using PelraRel.SAPhysics.Beamforming;
+  using PelraRel.SAPhysics.ReferenceMonitor;
+  using PelraRel.SAPhysics.Power;
+  using PelraRel.SAPhysics.TD75v2;
+  using PelraRel.SAPhysics.SEM;
+  using PelraRel.SAPhysics.OTA;
+  using PelraRel.SAPhysics.FrequencyList;
+  using PelraRel.SAPhysics.ConstellationAmplitude;
+  using PelraRel.SAPhysics.ResultLog;
+  using PelraRel.SAPhysics.Ramp;
+  using PelraRel.SAPhysics.TricolorTouchstone;
+  using PelraRel.SAPhysics.Dummy;
+  using PelraRel.SAPhysics.StreamControl;
+  using PelraRel.RFParameters;
+  using PelraRel.SAPhysics.GSMRampEnd;
+  using PelraRel.SAPhysics.GSMIQPairs;
+  using PelraRel.SAPhysics.GSMBurstList;
+  using PelraRel.SAPhysics.IQOffset;
+  using PelraRel.SAPhysics.ConstellationCircLog;
+  using PelraRel.SAPhysics.GSMTimegate;
+  using PelraRel.SAPhysics.GSMMask;
+  using PelraRel.SAPhysics.ILSDDM;
+  using PelraRel.SAPhysics.GSMAgainstSlot;
+  using PelraRel.SAPhysics.ThreegppRRCTD;
+  using PelraRel.SAPhysics.ThreegppRRCMC;
+  using PelraRel.SAPhysics.ThreegppRRCNB;
+  using PelraRel.SAPhysics.ThreegppRRCTDFFT;
+  using PelraRel.SAPhysics.ThreegppRRCMCFFT;
+  using PelraRel.SAPhysics.ThreegppRRCNBFFT;
+  using PelraRel.SAPhysics.OCBW;
+  using PelraRel.SAPhysics.OCBWHW;
+  using PelraRel.SAPhysics.TwoToneIM;
+  using PelraRel.SAPhysics.RIM;
+  using PelraRel.SAPhysics.SoftwareAGC;
+
+  namespace PelraRel.SAPhysics.FixedTunedAcquisition
+  {
+      public partial class FixedTunedAcquisitionParameters : PelraRel.SAPhysics.FixedTunedAcquisition.IFixedTunedAcquisitionInterface, PelraRel.Physics.IPhysicsParameters4, PelraRel.Physics.IPhysicsParameters3, PelraRel.Physics.IPhysicsParameters2, PelraRel.Physics.IPhysicsParameters, ICloneable
+      {
+          /// <summary>
+          /// SegmentTimeout is supported by selectors 0 to 6. Index 7 is deliberately absent, so a
+          /// timeout cannot be read or set while mode 7 is selected.
+          /// </summary>
+          public double SegmentTimeout
+          {
+              get
+              {
+                  // A getter whose selector matches no case falls out of the switch and reaches
+                  // the throw below. Unsupported modes therefore fail loudly instead of returning
+                  // 0.
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SegmentTimeout;
+                      case 1:
+                          return this.m_p1.SegmentTimeout;
+                      case 2:
+                          return this.m_p2.SegmentTimeout;
+                      case 3:
+                          return this.m_p3.SegmentTimeout;
+                      case 4:
+                          return this.m_p4.SegmentTimeout;
+                      case 5:
+                          return this.m_p5.SegmentTimeout;
+                      case 6:
+                          return this.m_p6.SegmentTimeout;
+                  }
+                  // This is reached for selector 7 and for any value outside 0 to 7.
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // The setter routes by the selector current at the moment of the call. The value
+                  // lands in exactly one contained object and is not copied to the others.
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SegmentTimeout = value;
+                          break;
+                      case 1:
+                          this.m_p1.SegmentTimeout = value;
+                          break;
+                      case 2:
+                          this.m_p2.SegmentTimeout = value;
+                          break;
+                      case 3:
+                          this.m_p3.SegmentTimeout = value;
+                          break;
+                      case 4:
+                          this.m_p4.SegmentTimeout = value;
+                          break;
+                      case 5:
+                          this.m_p5.SegmentTimeout = value;
+                          break;
+                      case 6:
+                          this.m_p6.SegmentTimeout = value;
+                          break;
+                      // The default branch also catches out-of-range selectors, so an invalid
+                      // selector never writes silently.
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SegmentTrigger is one of the few settings that every mode, 0 to 7, supports. Only a
+          /// selector outside that range makes it throw.
+          /// </summary>
+          public TriggerSource SegmentTrigger
+          {
+              get
+              {
+                  // Unlike SegmentTimeout, this switch includes case 7, so a trigger source can be
+                  // set for mode 7 even though its level, slope and hysteresis cannot.
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SegmentTrigger;
+                      case 1:
+                          return this.m_p1.SegmentTrigger;
+                      case 2:
+                          return this.m_p2.SegmentTrigger;
+                      case 3:
+                          return this.m_p3.SegmentTrigger;
+                      case 4:
+                          return this.m_p4.SegmentTrigger;
+                      case 5:
+                          return this.m_p5.SegmentTrigger;
+                      case 6:
+                          return this.m_p6.SegmentTrigger;
+                      case 7:
+                          return this.m_p7.SegmentTrigger;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // Each mode keeps its own trigger source. Changing the selector exposes a
+                  // different stored value instead of the one written here.
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SegmentTrigger = value;
+                          break;
+                      case 1:
+                          this.m_p1.SegmentTrigger = value;
+                          break;
+                      case 2:
+                          this.m_p2.SegmentTrigger = value;
+                          break;
+                      case 3:
+                          this.m_p3.SegmentTrigger = value;
+                          break;
+                      case 4:
+                          this.m_p4.SegmentTrigger = value;
+                          break;
+                      case 5:
+                          this.m_p5.SegmentTrigger = value;
+                          break;
+                      case 6:
+                          this.m_p6.SegmentTrigger = value;
+                          break;
+                      case 7:
+                          this.m_p7.SegmentTrigger = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SegmentTriggerHysteresis is supported by selectors 0 to 6 only. Mode 7 takes a trigger
+          /// source but throws here.
+          /// </summary>
+          public double SegmentTriggerHysteresis
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SegmentTriggerHysteresis;
+                      case 1:
+                          return this.m_p1.SegmentTriggerHysteresis;
+                      case 2:
+                          return this.m_p2.SegmentTriggerHysteresis;
+                      case 3:
+                          return this.m_p3.SegmentTriggerHysteresis;
+                      case 4:
+                          return this.m_p4.SegmentTriggerHysteresis;
+                      case 5:
+                          return this.m_p5.SegmentTriggerHysteresis;
+                      case 6:
+                          return this.m_p6.SegmentTriggerHysteresis;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // The hysteresis is passed through unchanged to the selected mode; no range
+                  // check is done in this wrapper.
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SegmentTriggerHysteresis = value;
+                          break;
+                      case 1:
+                          this.m_p1.SegmentTriggerHysteresis = value;
+                          break;
+                      case 2:
+                          this.m_p2.SegmentTriggerHysteresis = value;
+                          break;
+                      case 3:
+                          this.m_p3.SegmentTriggerHysteresis = value;
+                          break;
+                      case 4:
+                          this.m_p4.SegmentTriggerHysteresis = value;
+                          break;
+                      case 5:
+                          this.m_p5.SegmentTriggerHysteresis = value;
+                          break;
+                      case 6:
+                          this.m_p6.SegmentTriggerHysteresis = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SegmentTriggerLevel covers selectors 0 to 6. With selector 7 it throws even though
+          /// SegmentTrigger succeeds.
+          /// </summary>
+          public double SegmentTriggerLevel
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SegmentTriggerLevel;
+                      case 1:
+                          return this.m_p1.SegmentTriggerLevel;
+                      case 2:
+                          return this.m_p2.SegmentTriggerLevel;
+                      case 3:
+                          return this.m_p3.SegmentTriggerLevel;
+                      case 4:
+                          return this.m_p4.SegmentTriggerLevel;
+                      case 5:
+                          return this.m_p5.SegmentTriggerLevel;
+                      case 6:
+                          return this.m_p6.SegmentTriggerLevel;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // Only the active mode's level is changed; the others keep their previous
+                  // levels.
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SegmentTriggerLevel = value;
+                          break;
+                      case 1:
+                          this.m_p1.SegmentTriggerLevel = value;
+                          break;
+                      case 2:
+                          this.m_p2.SegmentTriggerLevel = value;
+                          break;
+                      case 3:
+                          this.m_p3.SegmentTriggerLevel = value;
+                          break;
+                      case 4:
+                          this.m_p4.SegmentTriggerLevel = value;
+                          break;
+                      case 5:
+                          this.m_p5.SegmentTriggerLevel = value;
+                          break;
+                      case 6:
+                          this.m_p6.SegmentTriggerLevel = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SegmentTriggerSlope covers selectors 0 to 6, the same set as level and hysteresis.
+          /// </summary>
+          public TriggerSlope SegmentTriggerSlope
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SegmentTriggerSlope;
+                      case 1:
+                          return this.m_p1.SegmentTriggerSlope;
+                      case 2:
+                          return this.m_p2.SegmentTriggerSlope;
+                      case 3:
+                          return this.m_p3.SegmentTriggerSlope;
+                      case 4:
+                          return this.m_p4.SegmentTriggerSlope;
+                      case 5:
+                          return this.m_p5.SegmentTriggerSlope;
+                      case 6:
+                          return this.m_p6.SegmentTriggerSlope;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // Selector 7 and any out-of-range selector throw InvalidOperationException here.
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SegmentTriggerSlope = value;
+                          break;
+                      case 1:
+                          this.m_p1.SegmentTriggerSlope = value;
+                          break;
+                      case 2:
+                          this.m_p2.SegmentTriggerSlope = value;
+                          break;
+                      case 3:
+                          this.m_p3.SegmentTriggerSlope = value;
+                          break;
+                      case 4:
+                          this.m_p4.SegmentTriggerSlope = value;
+                          break;
+                      case 5:
+                          this.m_p5.SegmentTriggerSlope = value;
+                          break;
+                      case 6:
+                          this.m_p6.SegmentTriggerSlope = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SetupOnly is available for every selector from 0 to 7.
+          /// </summary>
+          public bool SetupOnly
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SetupOnly;
+                      case 1:
+                          return this.m_p1.SetupOnly;
+                      case 2:
+                          return this.m_p2.SetupOnly;
+                      case 3:
+                          return this.m_p3.SetupOnly;
+                      case 4:
+                          return this.m_p4.SetupOnly;
+                      case 5:
+                          return this.m_p5.SetupOnly;
+                      case 6:
+                          return this.m_p6.SetupOnly;
+                      case 7:
+                          return this.m_p7.SetupOnly;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // The flag is stored per mode. Setting it for one mode does not set it for the
+                  // others.
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SetupOnly = value;
+                          break;
+                      case 1:
+                          this.m_p1.SetupOnly = value;
+                          break;
+                      case 2:
+                          this.m_p2.SetupOnly = value;
+                          break;
+                      case 3:
+                          this.m_p3.SetupOnly = value;
+                          break;
+                      case 4:
+                          this.m_p4.SetupOnly = value;
+                          break;
+                      case 5:
+                          this.m_p5.SetupOnly = value;
+                          break;
+                      case 6:
+                          this.m_p6.SetupOnly = value;
+                          break;
+                      case 7:
+                          this.m_p7.SetupOnly = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// Shift exists only when the selector is 6. Any other selector, including 7, throws on
+          /// both get and set, so check the selector before touching this property.
+          /// </summary>
+          public double Shift
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 6:
+                          return this.m_p6.Shift;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // The setter writes only into the mode held at index 6. The other contained
+                  // settings objects keep their own values and never see this one.
+                  switch (m_selector)
+                  {
+                      case 6:
+                          this.m_p6.Shift = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SignalInput is available for every selector from 0 to 7.
+          /// </summary>
+          public SignalInput SignalInput
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SignalInput;
+                      case 1:
+                          return this.m_p1.SignalInput;
+                      case 2:
+                          return this.m_p2.SignalInput;
+                      case 3:
+                          return this.m_p3.SignalInput;
+                      case 4:
+                          return this.m_p4.SignalInput;
+                      case 5:
+                          return this.m_p5.SignalInput;
+                      case 6:
+                          return this.m_p6.SignalInput;
+                      case 7:
+                          return this.m_p7.SignalInput;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // Each mode holds its own input choice, so after a mode change this must be set
+                  // again if the same input is wanted.
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SignalInput = value;
+                          break;
+                      case 1:
+                          this.m_p1.SignalInput = value;
+                          break;
+                      case 2:
+                          this.m_p2.SignalInput = value;
+                          break;
+                      case 3:
+                          this.m_p3.SignalInput = value;
+                          break;
+                      case 4:
+                          this.m_p4.SignalInput = value;
+                          break;
+                      case 5:
+                          this.m_p5.SignalInput = value;
+                          break;
+                      case 6:
+                          this.m_p6.SignalInput = value;
+                          break;
+                      case 7:
+                          this.m_p7.SignalInput = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SignalPathOptimization is supported by selectors 0 to 6. Mode 7 throws.
+          /// </summary>
+          public SignalPathOptimizationMode SignalPathOptimization
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SignalPathOptimization;
+                      case 1:
+                          return this.m_p1.SignalPathOptimization;
+                      case 2:
+                          return this.m_p2.SignalPathOptimization;
+                      case 3:
+                          return this.m_p3.SignalPathOptimization;
+                      case 4:
+                          return this.m_p4.SignalPathOptimization;
+                      case 5:
+                          return this.m_p5.SignalPathOptimization;
+                      case 6:
+                          return this.m_p6.SignalPathOptimization;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SignalPathOptimization = value;
+                          break;
+                      case 1:
+                          this.m_p1.SignalPathOptimization = value;
+                          break;
+                      case 2:
+                          this.m_p2.SignalPathOptimization = value;
+                          break;
+                      case 3:
+                          this.m_p3.SignalPathOptimization = value;
+                          break;
+                      case 4:
+                          this.m_p4.SignalPathOptimization = value;
+                          break;
+                      case 5:
+                          this.m_p5.SignalPathOptimization = value;
+                          break;
+                      case 6:
+                          this.m_p6.SignalPathOptimization = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SingleCapture is supported only by selector 6. With any other selector both accessors
+          /// throw InvalidOperationException instead of returning a default.
+          /// </summary>
+          public bool SingleCapture
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 6:
+                          return this.m_p6.SingleCapture;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // Only the mode at index 6 takes the value. After a later change of selector,
+                  // the value set here is neither visible nor applied.
+                  switch (m_selector)
+                  {
+                      case 6:
+                          this.m_p6.SingleCapture = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SoftwareFilterSelect is supported by selectors 0 to 6. Mode 7 throws on both get and
+          /// set.
+          /// </summary>
+          public SoftwareFirFilterType SoftwareFilterSelect
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SoftwareFilterSelect;
+                      case 1:
+                          return this.m_p1.SoftwareFilterSelect;
+                      case 2:
+                          return this.m_p2.SoftwareFilterSelect;
+                      case 3:
+                          return this.m_p3.SoftwareFilterSelect;
+                      case 4:
+                          return this.m_p4.SoftwareFilterSelect;
+                      case 5:
+                          return this.m_p5.SoftwareFilterSelect;
+                      case 6:
+                          return this.m_p6.SoftwareFilterSelect;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SoftwareFilterSelect = value;
+                          break;
+                      case 1:
+                          this.m_p1.SoftwareFilterSelect = value;
+                          break;
+                      case 2:
+                          this.m_p2.SoftwareFilterSelect = value;
+                          break;
+                      case 3:
+                          this.m_p3.SoftwareFilterSelect = value;
+                          break;
+                      case 4:
+                          this.m_p4.SoftwareFilterSelect = value;
+                          break;
+                      case 5:
+                          this.m_p5.SoftwareFilterSelect = value;
+                          break;
+                      case 6:
+                          this.m_p6.SoftwareFilterSelect = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SpectrogramOffset is passed through only when the selector is 3. It is a uint, so
+          /// negative offsets are already ruled out by the type.
+          /// </summary>
+          public uint SpectrogramOffset
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 3:
+                          return this.m_p3.SpectrogramOffset;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // Any selector other than 3 throws. No other contained object receives the
+                  // offset, so nothing is stored for the other modes.
+                  switch (m_selector)
+                  {
+                      case 3:
+                          this.m_p3.SpectrogramOffset = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SpurSuppressionShiftFrequency is the one setting reachable only through the object at
+          /// index 7. Selectors 0 to 6 all throw on read and write.
+          /// </summary>
+          public double SpurSuppressionShiftFrequency
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 7:
+                          return this.m_p7.SpurSuppressionShiftFrequency;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // The value goes only into the index 7 settings. Switching to another mode
+                  // leaves it unused until the selector returns to 7.
+                  switch (m_selector)
+                  {
+                      case 7:
+                          this.m_p7.SpurSuppressionShiftFrequency = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// The four streaming-marker properties (StreamingMark1/2, StreamingMarkLevel1/2,
+          /// StreamingMarkSlope1/2) all belong to the mode at index 3 only. A source, level and
+          /// slope set here take effect only while that mode is selected.
+          /// </summary>
+          public TriggerSource StreamingMark1
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 3:
+                          return this.m_p3.StreamingMark1;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // Any selector other than 3 throws, so a caller that sets marker 1 first must
+                  // select mode 3 before doing so.
+                  switch (m_selector)
+                  {
+                      case 3:
+                          this.m_p3.StreamingMark1 = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// The second marker mirrors the first. It is supported by selector 3 only, and the two
+          /// markers are stored independently of each other.
+          /// </summary>
+          public TriggerSource StreamingMark2
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 3:
+                          return this.m_p3.StreamingMark2;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // Only index 3 receives the marker 2 source. Other selectors throw before
+                  // anything is stored.
+                  switch (m_selector)
+                  {
+                      case 3:
+                          this.m_p3.StreamingMark2 = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// The marker 1 level is read from the index 3 settings. Every other selector throws
+          /// instead of returning a level.
+          /// </summary>
+          public double StreamingMarkLevel1
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 3:
+                          return this.m_p3.StreamingMarkLevel1;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // This writes the level into the index 3 object only. The number is passed
+                  // unchanged, with no range check in this wrapper.
+                  switch (m_selector)
+                  {
+                      case 3:
+                          this.m_p3.StreamingMarkLevel1 = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// The marker 2 level is supported by selector 3 only. Any other mode throws.
+          /// </summary>
+          public double StreamingMarkLevel2
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 3:
+                          return this.m_p3.StreamingMarkLevel2;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // The level is stored only in the index 3 settings, and no conversion or
+                  // validation happens here.
+                  switch (m_selector)
+                  {
+                      case 3:
+                          this.m_p3.StreamingMarkLevel2 = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// The marker 1 slope is supported only when the selector is 3.
+          /// </summary>
+          public TriggerSlope StreamingMarkSlope1
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 3:
+                          return this.m_p3.StreamingMarkSlope1;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // Any selector other than 3 throws, so the slope cannot be prepared ahead for a
+                  // mode that is not yet selected.
+                  switch (m_selector)
+                  {
+                      case 3:
+                          this.m_p3.StreamingMarkSlope1 = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// The marker 2 slope is supported only when the selector is 3.
+          /// </summary>
+          public TriggerSlope StreamingMarkSlope2
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 3:
+                          return this.m_p3.StreamingMarkSlope2;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // Only the index 3 object takes the slope. All other selectors throw.
+                  switch (m_selector)
+                  {
+                      case 3:
+                          this.m_p3.StreamingMarkSlope2 = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// StreamingPort is available only through the mode at index 2. It is not the same mode
+          /// as the streaming markers, which live at index 3.
+          /// </summary>
+          public StreamPort StreamingPort
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 2:
+                          return this.m_p2.StreamingPort;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // Selectors other than 2 throw, so the port can be set only while mode 2 is
+                  // active.
+                  switch (m_selector)
+                  {
+                      case 2:
+                          this.m_p2.StreamingPort = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// StreamLength is supported by selector 2 only. It is a long, and this wrapper passes it
+          /// on without checking the sign or the range.
+          /// </summary>
+          public long StreamLength
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 2:
+                          return this.m_p2.StreamLength;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // The length is written into the index 2 settings alone. Other selectors throw,
+                  // and the other modes keep no copy of it.
+                  switch (m_selector)
+                  {
+                      case 2:
+                          this.m_p2.StreamLength = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SyncRoute is supported by selectors 0 to 6. Mode 7 throws.
+          /// </summary>
+          public SyncConfig SyncRoute
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SyncRoute;
+                      case 1:
+                          return this.m_p1.SyncRoute;
+                      case 2:
+                          return this.m_p2.SyncRoute;
+                      case 3:
+                          return this.m_p3.SyncRoute;
+                      case 4:
+                          return this.m_p4.SyncRoute;
+                      case 5:
+                          return this.m_p5.SyncRoute;
+                      case 6:
+                          return this.m_p6.SyncRoute;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SyncRoute = value;
+                          break;
+                      case 1:
+                          this.m_p1.SyncRoute = value;
+                          break;
+                      case 2:
+                          this.m_p2.SyncRoute = value;
+                          break;
+                      case 3:
+                          this.m_p3.SyncRoute = value;
+                          break;
+                      case 4:
+                          this.m_p4.SyncRoute = value;
+                          break;
+                      case 5:
+                          this.m_p5.SyncRoute = value;
+                          break;
+                      case 6:
+                          this.m_p6.SyncRoute = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// The array is handed back exactly as the contained object returns it, and this wrapper
+          /// makes no copy. Changes to its elements therefore act on whatever array that object
+          /// holds.
+          /// </summary>
+          public Int32[] SyncRouteConnectedModules
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SyncRouteConnectedModules;
+                      case 1:
+                          return this.m_p1.SyncRouteConnectedModules;
+                      case 2:
+                          return this.m_p2.SyncRouteConnectedModules;
+                      case 3:
+                          return this.m_p3.SyncRouteConnectedModules;
+                      case 4:
+                          return this.m_p4.SyncRouteConnectedModules;
+                      case 5:
+                          return this.m_p5.SyncRouteConnectedModules;
+                      case 6:
+                          return this.m_p6.SyncRouteConnectedModules;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  // The array reference is passed on as given. A null or empty array is not
+                  // checked here, and selector 7 throws.
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SyncRouteConnectedModules = value;
+                          break;
+                      case 1:
+                          this.m_p1.SyncRouteConnectedModules = value;
+                          break;
+                      case 2:
+                          this.m_p2.SyncRouteConnectedModules = value;
+                          break;
+                      case 3:
+                          this.m_p3.SyncRouteConnectedModules = value;
+                          break;
+                      case 4:
+                          this.m_p4.SyncRouteConnectedModules = value;
+                          break;
+                      case 5:
+                          this.m_p5.SyncRouteConnectedModules = value;
+                          break;
+                      case 6:
+                          this.m_p6.SyncRouteConnectedModules = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// SyncRouteGroup covers selectors 0 to 6, matching SyncRoute and
+          /// SyncRouteConnectedModules.
+          /// </summary>
+          public SyncRouteGroup SyncRouteGroup
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.SyncRouteGroup;
+                      case 1:
+                          return this.m_p1.SyncRouteGroup;
+                      case 2:
+                          return this.m_p2.SyncRouteGroup;
+                      case 3:
+                          return this.m_p3.SyncRouteGroup;
+                      case 4:
+                          return this.m_p4.SyncRouteGroup;
+                      case 5:
+                          return this.m_p5.SyncRouteGroup;
+                      case 6:
+                          return this.m_p6.SyncRouteGroup;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.SyncRouteGroup = value;
+                          break;
+                      case 1:
+                          this.m_p1.SyncRouteGroup = value;
+                          break;
+                      case 2:
+                          this.m_p2.SyncRouteGroup = value;
+                          break;
+                      case 3:
+                          this.m_p3.SyncRouteGroup = value;
+                          break;
+                      case 4:
+                          this.m_p4.SyncRouteGroup = value;
+                          break;
+                      case 5:
+                          this.m_p5.SyncRouteGroup = value;
+                          break;
+                      case 6:
+                          this.m_p6.SyncRouteGroup = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// TimeCorrections is supported by selectors 0 to 6. Mode 7 throws.
+          /// </summary>
+          public OnOff TimeCorrections
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.TimeCorrections;
+                      case 1:
+                          return this.m_p1.TimeCorrections;
+                      case 2:
+                          return this.m_p2.TimeCorrections;
+                      case 3:
+                          return this.m_p3.TimeCorrections;
+                      case 4:
+                          return this.m_p4.TimeCorrections;
+                      case 5:
+                          return this.m_p5.TimeCorrections;
+                      case 6:
+                          return this.m_p6.TimeCorrections;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.TimeCorrections = value;
+                          break;
+                      case 1:
+                          this.m_p1.TimeCorrections = value;
+                          break;
+                      case 2:
+                          this.m_p2.TimeCorrections = value;
+                          break;
+                      case 3:
+                          this.m_p3.TimeCorrections = value;
+                          break;
+                      case 4:
+                          this.m_p4.TimeCorrections = value;
+                          break;
+                      case 5:
+                          this.m_p5.TimeCorrections = value;
+                          break;
+                      case 6:
+                          this.m_p6.TimeCorrections = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// Transceiver1Mode is supported by selectors 0 to 6. Mode 7 throws.
+          /// </summary>
+          public LISNTransceiverMode Transceiver1Mode
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.Transceiver1Mode;
+                      case 1:
+                          return this.m_p1.Transceiver1Mode;
+                      case 2:
+                          return this.m_p2.Transceiver1Mode;
+                      case 3:
+                          return this.m_p3.Transceiver1Mode;
+                      case 4:
+                          return this.m_p4.Transceiver1Mode;
+                      case 5:
+                          return this.m_p5.Transceiver1Mode;
+                      case 6:
+                          return this.m_p6.Transceiver1Mode;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.Transceiver1Mode = value;
+                          break;
+                      case 1:
+                          this.m_p1.Transceiver1Mode = value;
+                          break;
+                      case 2:
+                          this.m_p2.Transceiver1Mode = value;
+                          break;
+                      case 3:
+                          this.m_p3.Transceiver1Mode = value;
+                          break;
+                      case 4:
+                          this.m_p4.Transceiver1Mode = value;
+                          break;
+                      case 5:
+                          this.m_p5.Transceiver1Mode = value;
+                          break;
+                      case 6:
+                          this.m_p6.Transceiver1Mode = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// Transceiver2Mode is stored separately from Transceiver1Mode and is also limited to
+          /// selectors 0 to 6.
+          /// </summary>
+          public LISNTransceiverMode Transceiver2Mode
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.Transceiver2Mode;
+                      case 1:
+                          return this.m_p1.Transceiver2Mode;
+                      case 2:
+                          return this.m_p2.Transceiver2Mode;
+                      case 3:
+                          return this.m_p3.Transceiver2Mode;
+                      case 4:
+                          return this.m_p4.Transceiver2Mode;
+                      case 5:
+                          return this.m_p5.Transceiver2Mode;
+                      case 6:
+                          return this.m_p6.Transceiver2Mode;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.Transceiver2Mode = value;
+                          break;
+                      case 1:
+                          this.m_p1.Transceiver2Mode = value;
+                          break;
+                      case 2:
+                          this.m_p2.Transceiver2Mode = value;
+                          break;
+                      case 3:
+                          this.m_p3.Transceiver2Mode = value;
+                          break;
+                      case 4:
+                          this.m_p4.Transceiver2Mode = value;
+                          break;
+                      case 5:
+                          this.m_p5.Transceiver2Mode = value;
+                          break;
+                      case 6:
+                          this.m_p6.Transceiver2Mode = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// The trigger output settings (Trigger1 to Trigger3 output and polarity) are supported
+          /// by selectors 0 to 6 only.
+          /// </summary>
+          public TriggerOutType Trigger1Output
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.Trigger1Output;
+                      case 1:
+                          return this.m_p1.Trigger1Output;
+                      case 2:
+                          return this.m_p2.Trigger1Output;
+                      case 3:
+                          return this.m_p3.Trigger1Output;
+                      case 4:
+                          return this.m_p4.Trigger1Output;
+                      case 5:
+                          return this.m_p5.Trigger1Output;
+                      case 6:
+                          return this.m_p6.Trigger1Output;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.Trigger1Output = value;
+                          break;
+                      case 1:
+                          this.m_p1.Trigger1Output = value;
+                          break;
+                      case 2:
+                          this.m_p2.Trigger1Output = value;
+                          break;
+                      case 3:
+                          this.m_p3.Trigger1Output = value;
+                          break;
+                      case 4:
+                          this.m_p4.Trigger1Output = value;
+                          break;
+                      case 5:
+                          this.m_p5.Trigger1Output = value;
+                          break;
+                      case 6:
+                          this.m_p6.Trigger1Output = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// The polarity is kept per mode and is independent of Trigger1Output. Mode 7 throws.
+          /// </summary>
+          public TriggerOutPolarity Trigger1OutputPolarity
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.Trigger1OutputPolarity;
+                      case 1:
+                          return this.m_p1.Trigger1OutputPolarity;
+                      case 2:
+                          return this.m_p2.Trigger1OutputPolarity;
+                      case 3:
+                          return this.m_p3.Trigger1OutputPolarity;
+                      case 4:
+                          return this.m_p4.Trigger1OutputPolarity;
+                      case 5:
+                          return this.m_p5.Trigger1OutputPolarity;
+                      case 6:
+                          return this.m_p6.Trigger1OutputPolarity;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.Trigger1OutputPolarity = value;
+                          break;
+                      case 1:
+                          this.m_p1.Trigger1OutputPolarity = value;
+                          break;
+                      case 2:
+                          this.m_p2.Trigger1OutputPolarity = value;
+                          break;
+                      case 3:
+                          this.m_p3.Trigger1OutputPolarity = value;
+                          break;
+                      case 4:
+                          this.m_p4.Trigger1OutputPolarity = value;
+                          break;
+                      case 5:
+                          this.m_p5.Trigger1OutputPolarity = value;
+                          break;
+                      case 6:
+                          this.m_p6.Trigger1OutputPolarity = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// Trigger2Output is supported by selectors 0 to 6. Mode 7 throws.
+          /// </summary>
+          public TriggerOutType Trigger2Output
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.Trigger2Output;
+                      case 1:
+                          return this.m_p1.Trigger2Output;
+                      case 2:
+                          return this.m_p2.Trigger2Output;
+                      case 3:
+                          return this.m_p3.Trigger2Output;
+                      case 4:
+                          return this.m_p4.Trigger2Output;
+                      case 5:
+                          return this.m_p5.Trigger2Output;
+                      case 6:
+                          return this.m_p6.Trigger2Output;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.Trigger2Output = value;
+                          break;
+                      case 1:
+                          this.m_p1.Trigger2Output = value;
+                          break;
+                      case 2:
+                          this.m_p2.Trigger2Output = value;
+                          break;
+                      case 3:
+                          this.m_p3.Trigger2Output = value;
+                          break;
+                      case 4:
+                          this.m_p4.Trigger2Output = value;
+                          break;
+                      case 5:
+                          this.m_p5.Trigger2Output = value;
+                          break;
+                      case 6:
+                          this.m_p6.Trigger2Output = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// Trigger2OutputPolarity is supported by selectors 0 to 6. Mode 7 throws.
+          /// </summary>
+          public TriggerOutPolarity Trigger2OutputPolarity
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.Trigger2OutputPolarity;
+                      case 1:
+                          return this.m_p1.Trigger2OutputPolarity;
+                      case 2:
+                          return this.m_p2.Trigger2OutputPolarity;
+                      case 3:
+                          return this.m_p3.Trigger2OutputPolarity;
+                      case 4:
+                          return this.m_p4.Trigger2OutputPolarity;
+                      case 5:
+                          return this.m_p5.Trigger2OutputPolarity;
+                      case 6:
+                          return this.m_p6.Trigger2OutputPolarity;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.Trigger2OutputPolarity = value;
+                          break;
+                      case 1:
+                          this.m_p1.Trigger2OutputPolarity = value;
+                          break;
+                      case 2:
+                          this.m_p2.Trigger2OutputPolarity = value;
+                          break;
+                      case 3:
+                          this.m_p3.Trigger2OutputPolarity = value;
+                          break;
+                      case 4:
+                          this.m_p4.Trigger2OutputPolarity = value;
+                          break;
+                      case 5:
+                          this.m_p5.Trigger2OutputPolarity = value;
+                          break;
+                      case 6:
+                          this.m_p6.Trigger2OutputPolarity = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          }
+  
+          /// <summary>
+          /// Trigger3Output is supported by selectors 0 to 6. Mode 7 throws.
+          /// </summary>
+          public TriggerOutType Trigger3Output
+          {
+              get
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          return this.m_p0.Trigger3Output;
+                      case 1:
+                          return this.m_p1.Trigger3Output;
+                      case 2:
+                          return this.m_p2.Trigger3Output;
+                      case 3:
+                          return this.m_p3.Trigger3Output;
+                      case 4:
+                          return this.m_p4.Trigger3Output;
+                      case 5:
+                          return this.m_p5.Trigger3Output;
+                      case 6:
+                          return this.m_p6.Trigger3Output;
+                  }
+                  throw new InvalidOperationException("Contained type does not implement");
+              }
+              set
+              {
+                  switch (m_selector)
+                  {
+                      case 0:
+                          this.m_p0.Trigger3Output = value;
+                          break;
+                      case 1:
+                          this.m_p1.Trigger3Output = value;
+                          break;
+                      case 2:
+                          this.m_p2.Trigger3Output = value;
+                          break;
+                      case 3:
+                          this.m_p3.Trigger3Output = value;
+                          break;
+                      case 4:
+                          this.m_p4.Trigger3Output = value;
+                          break;
+                      case 5:
+                          this.m_p5.Trigger3Output = value;
+                          break;
+                      case 6:
+                          this.m_p6.Trigger3Output = value;
+                          break;
+                      default:
+                          throw new InvalidOperationException("Contained type does not implement");
+                  }
+              }
+          } 
+      }
+  }

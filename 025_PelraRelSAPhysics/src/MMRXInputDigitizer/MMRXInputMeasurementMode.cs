@@ -1,0 +1,12 @@
+namespace PelraRel.SAPhysics.MMRXInputDigitizer
+{
+	/// <summary>
+	/// Normal is the default measurement mode.
+	/// </summary>
+	public enum MMRXInputMeasurementMode
+	{
+		Normal,
+		ExtCal,
+		EstFreq
+	}
+}

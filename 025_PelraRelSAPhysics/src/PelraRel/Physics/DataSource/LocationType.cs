@@ -1,0 +1,13 @@
+namespace PelraRel.Physics.DataSource
+{
+    /// <summary>
+    /// Local is zero and is the default for any unset LocationType field.
+    /// </summary>
+    public enum LocationType
+    {
+        Local,
+        LAN,
+        File,
+        Simulation
+    }
+}

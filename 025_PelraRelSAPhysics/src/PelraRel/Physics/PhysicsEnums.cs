@@ -1,0 +1,1719 @@
+namespace PelraRel.Physics
+{
+    using System;
+
+
+    /// <summary>
+    ///   ADCAutoRangeMode
+    /// </summary>
+    public enum ADCAutoRangeMode
+    {
+        /// <summary>
+        /// Auto-Ranging disabled
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// Performs a single pass of auto-ranging
+        /// </summary>
+        Fixed = 1,
+        /// <summary>
+        /// Automatically tracks the input power level and adjusts the range during pauses in data capture
+        /// </summary>
+        Auto = 2,
+        /// <summary>
+        /// Tracks the peak input and adjust range to avoid overload
+        /// but also to prevent overly low power level.
+	    /// </summary>
+        AutoPeak = 3,
+        /// <summary>
+        /// Like auto-peak except this mode also does not reduce the range level.
+        /// </summary>
+        AutoPeakLock = 4
+    };
+
+    /// <summary>
+    /// ADCDitherMode
+    /// </summary>
+    public enum ADCDitherMode
+    {
+        /// <summary>
+        /// Disables the internal ADC dithering.
+        /// </summary>
+        Off = 0,
+        /// <summary>
+        /// Enables the internal ADC dithering.
+        /// </summary>
+        On = 1,
+        /// <summary>
+        /// sets ADC dithering to On or Off based on the configuration state.
+        /// </summary>
+        Auto = 2,
+        /// <summary>
+        /// Internal dithering is turned on at maximum amplitude.
+        /// </summary>
+        High = 3
+    };
+
+
+    /// <summary>
+    ///  AccumulationModeEnum
+    /// </summary>
+    public enum AccumulationModeEnum
+    {
+        /// <summary>
+        /// Without explicit values, these numbers may be stored or passed to the instrument, so a
+        /// reorder would change their meaning.
+        /// </summary>
+        Off = 0, 
+        VectorAverage = 1, 
+        Histogram = 2, 
+        VectorHistogram = 3,        
+    };
+
+    /// <summary>
+    /// AcquisitionType
+    /// </summary>
+    public enum AcquisitionType : int
+    {
+        /// <summary>
+        /// The type is explicitly int; members are listed in numeric order.
+        /// </summary>
+        GeneralFft = 0,        
+        Swept = 1,        
+        EmcTimeDomain = 2, 
+        EmcMonitorSpectrum = 3,
+        TdsBuckets = 4
+    };
+
+    /// <summary>
+    /// AnalogOutType
+    /// </summary>
+    public enum AnalogOutType
+    {
+        /// <summary>
+        /// No output
+        /// </summary>
+        Off = 0,
+        /// <summary>
+        /// IF output with a center frequency of 160 MHz with a 100 MHz channel bandwidth. 
+        /// </summary>
+        SVideo = 1,
+        /// <summary>
+        ///  Linear demodulated signal voltage as a function of swept frequency
+        /// </summary>
+        LinVideo = 2,
+        /// <summary>
+        /// Log demodulated signal amplitude as a function of swept frequency input to the spectrum analyzer. 
+	    /// Sweep speed is faster than signal generators with leveled power. 
+        /// </summary>
+        LogVideo = 3,
+        /// <summary>
+        /// (AM/FM) The analog demodulator circuitry is used and configured for AM or FM
+        /// </summary>
+        ADemod = 4,
+        /// <summary>
+        ///  IF output with a center frequency of 60 MHz with an 80 MHz channel bandwidth for older X-Series spectrum analyzer models. 
+        /// </summary>
+        SVideoCompatibility = 5
+    };
+
+    /// <summary>
+    /// AnalogOutZeroSpanState
+    /// </summary>
+    public enum AnalogOutZeroSpanState
+    {
+        /// <summary>
+        /// Numbered by position after Off; a new member added in the middle would renumber the ones
+        /// that follow it.
+        /// </summary>
+        Off = 0,
+        ClearThenOn,
+        On,
+    };
+
+    /// <summary>
+    /// AttenRangeType
+    /// </summary>
+    public enum AttenRangeType
+    {
+        /// <summary>
+        /// Custom is 0, Reference 1, All 2 and Bypass 3, all from their position.
+        /// </summary>
+        Custom = 0, Reference, All, Bypass,
+    };
+
+    /// <summary>
+    /// AutoManual
+    /// </summary>
+    public enum AutoManual
+    {
+        Manual = 0, Auto,
+    };
+
+    /// <summary>
+    /// AutoRangingMode
+    /// </summary>
+    public enum AutoRangingMode
+    {
+        /// <summary>
+        /// Use MPA (ADC) ranging for the dynamic range measurements.
+        /// </summary>
+        InternalMpaDynamicRange = 0,
+        /// <summary>
+        /// Use front-end attenuation ranging for the dynamic range measurements.
+        /// </summary>
+        DirectDynamicRange = 1,
+        /// <summary>
+        /// This member has no summary, unlike the two before it; its value is 2.
+        /// </summary>
+        InternalMpaWcdmaAclr = 2,
+    };
+
+    /// <summary>
+    /// AutoSweepTimeRule
+    /// </summary>
+    public enum AutoSweepTimeRule
+    {
+        Normal = 0, Off,
+    };
+
+    /// <summary>
+    /// AuxIFOutType
+    /// </summary>
+    public enum AuxIFOutType
+    {
+        /// <summary>
+        /// No signal is routed to the rear panel IF Output connector. 
+        /// </summary>
+        Off = 0,
+        /// <summary>
+        /// The selected front end IF is routed to the rear panel IF Output connector.
+        /// </summary>
+        IFOut,
+        /// <summary>
+        /// Implicit values carry on from IFOut = 1, so LogVideoOut is 2 and ArbIFOut is 3.
+        /// </summary>
+        LogVideoOut,
+        ArbIFOut,
+        /// <summary>
+        /// The IF (4-7 GHz) is routed to the rear panel IF Output connector. 
+        /// </summary>
+        HighFreqIFOut,
+        /// <summary>
+        /// Its value is 5, from its position after HighFreqIFOut = 4.
+        /// </summary>
+        IF1GHzOut2,
+    };
+
+    /// <summary>
+    /// QUAVIRIXSourceALCLoopBandwidth
+    /// </summary>
+    public enum QUAVIRIXSourceALCLoopBandwidth
+    {
+        /// <summary>
+        /// This is the only member, so any ALC loop bandwidth setting holds 0.
+        /// </summary>
+        TBD = 0,
+    };
+
+    /// <summary>
+    /// QUAVIRIXSourceArbFileAction
+    /// </summary>
+    public enum QUAVIRIXSourceArbFileAction
+    {
+        Write = 0, Delete, DeleteAll, Diagnostics,
+    };
+
+    /// <summary>
+    /// QUAVIRIXSourceCarrierSignalRouting
+    /// </summary>
+    public enum QUAVIRIXSourceCarrierSignalRouting
+    {
+        SetLo = 0, SetHi, SetFromBBG,
+    };
+
+    /// <summary>
+    /// QUAVIRIXSourceCommonState
+    /// </summary>
+    public enum QUAVIRIXSourceCommonState
+    {
+        OFF = 0, ON,
+    };
+
+    /// <summary>
+    /// QUAVIRIXSourceCompletionCriteria
+    /// </summary>
+    public enum QUAVIRIXSourceCompletionCriteria
+    {
+        Setup = 0, Armed, PlaybackComplete,
+    };
+
+    /// <summary>
+    /// QUAVIRIXSourceInputMode
+    /// </summary>
+    public enum QUAVIRIXSourceInputMode
+    {
+        Arb = 0, NoiseFeldspar, None, ProcessorIn1, Shared,
+    };
+
+    /// <summary>
+    /// QUAVIRIXSourceMarkerRouting
+    /// </summary>
+    public enum QUAVIRIXSourceMarkerRouting
+    {
+        /// <summary>
+        /// Zero means no marker is routed; M1 to M4 take values 1 to 4.
+        /// </summary>
+        None = 0,
+        M1,
+        M2,
+        M3,
+        M4,
+        /// <summary>
+        /// Unspecified is -1, so it falls outside the 0 to 4 range that M1 to M4 and None cover.
+        /// </summary>
+        Unspecified = -1,
+    };
+
+    /// <summary>
+    /// QUAVIRIXSourceOutputMode
+    /// </summary>
+    public enum QUAVIRIXSourceOutputMode
+    {
+        Dac = 0, Off, ProcessorOut, Sum,
+    };
+
+    /// <summary>
+    /// QUAVIRIXSourceRequestType
+    /// </summary>
+    public enum QUAVIRIXSourceRequestType
+    {
+        ConfigureArbMemory = 0,
+        SetupTimeStepsandGlobalControl,
+        SendServiceCommand,
+        SWTrigger,
+        AbortPlayback,
+    };
+
+    /// <summary>
+    /// QUAVIRIXSourceServiceCommand
+    /// </summary>
+    public enum QUAVIRIXSourceServiceCommand
+    {
+
+        /// <summary>
+        /// Numbering starts at 4, so values 0 to 3 are not assigned. Each later member counts up by
+        /// one, so GetCalArraySize is 5 and SetExternalSwitchboxTempCorOn is 35.
+        /// </summary>
+        GetCalFileMap = 4,
+        GetCalArraySize,
+        ReadABUSRaw,
+        ReadABUSScaled,
+        SetIdataInput,
+        SetQdataInput,
+        SetFeldsparIGain,
+        SetFeldsparQGain,
+        SetIdacGain,
+        SetQdacGain,
+        SetIOffset,
+        SetQOffset,
+        SetVirtualGain,
+        SetTargetRmsAtSpitfire,
+        SetFrequencyOffset,
+        SetImbalance,
+        ClearCalOverrides,
+        GetIdataInput,
+        GetQdataInput,
+        GetFeldsparIGain,
+        GetFeldsparQGain,
+        GetIdacGain,
+        GetQdacGain,
+        GetIOffset,
+        GetQOffset,
+        GetTargetRmsAtSpitfire,
+        GetImbalance,
+        WriteDataToSrcEeprom,
+        ReadDataFromSrcEeprom,
+        ReloadSourceCalibrationDatafromDatabase,
+        ClearCacheCalData,
+        /// <summary>
+        /// Adding a member in the middle of this list would shift every command code after it.
+        /// </summary>
+        SetExternalSwitchboxTempCorOn
+    };
+
+    /// <summary>
+    /// QUAVIRIXSourceTriggerType
+    /// </summary>
+    public enum QUAVIRIXSourceTriggerType
+    {
+        /// <summary>
+        /// The values run from None = 0 to SegmentSingle = 7 and SegmentContinuouse = 8, by
+        /// position.
+        /// </summary>
+        None = 0, SingleNoRetrigger, SingleBufferedTrigger, SingleRestart, ContinuousFreeRun, ContinuousTriggerAndRun, ContinuousResetAndRun, SegmentSingle, SegmentContinuouse
+    };
+
+    /// <summary>
+    /// CalibrationType
+    /// </summary>
+    public enum CalibrationType
+    {
+        /// <summary>
+        /// Scalar is 0 and Vector is 1.
+        /// </summary>
+        Scalar = 0, Vector,
+    }
+
+    /// <summary>
+    /// CaptureBitPackingEnum
+    /// </summary>
+    public enum CaptureBitPackingEnum
+    {
+        /// <summary>
+        /// IQ data is not compressed.
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// Pack IQ as 16 bit signed data format before transferring to host.
+        /// </summary>
+        Pack32Bits,
+        /// <summary>
+        /// Pack IQ as 32 bit float  data before transferring to host.
+        /// </summary>
+        Pack64Bits,
+        /// <summary>
+        /// Determine bit packing based on model
+        /// </summary>
+        Auto
+    };
+
+    /// <summary>
+    /// CaptureType
+    /// </summary>
+    public enum CaptureType
+    {
+        /// <summary>
+        /// The values 0 to 2 follow declaration order.
+        /// </summary>
+        IQPairs = 0,
+        PowerAccumulation,
+        PhaseMagnitude
+    };
+
+    /// <summary>
+    /// ChannelFilterShapeEnum
+    /// </summary>
+    public enum ChannelFilterShapeEnum
+    {
+        /// <summary>
+        /// By position, Custom is 6, Rectangular is 8 and EtsiLmrAcp is 10.
+        /// </summary>
+        None = 0,
+        RaisedCosine,
+        RootCosine,
+        ShortNyquist,
+        RootShortNyquist,
+        Gaussian,
+        Custom,
+        Shared,
+        Rectangular,
+        ZeroSpanChannelFilter,
+        EtsiLmrAcp
+    };
+
+    /// <summary>
+    /// ChannelFilterTapMode
+    /// </summary>
+    public enum ChannelFilterTapMode
+    {
+        /// <summary>
+        /// These have explicit values, so reordering the lines does not change them.
+        /// </summary>
+        Real = 0,
+        Complex = 1
+    };
+
+    /// <summary>
+    /// CommandType
+    /// </summary>
+    public enum CommandType
+    {
+        /// <summary>
+        /// The values 0 to 5 follow declaration order.
+        /// </summary>
+        SaveCorrectionSetup = 0,
+        MeasureCorrection,
+        DeleteCorrectionStates,
+        DeleteCorrectionSet,
+        ListCorrections,
+        IdentifyCalibrator
+    }
+
+    /// <summary>
+    /// CompatibleSourcesRequestType
+    /// </summary>
+    public enum CompatibleSourcesRequestType
+    {
+        /// <summary>
+        /// By position, ReleaseAll is 7.
+        /// </summary>
+        CompatibleSourcesList = 0, ScanInterfaces, ValidateVisaAddress, ScanInternal, ScanUSBDevices, ScanGpibDevices, ScanLanDevices, ReleaseAll,
+    }
+
+    /// <summary>
+    /// DemodType
+    /// </summary>
+    public enum DemodType
+    {
+        /// <summary>
+        /// AM is 0, FM 1 and PM 2.
+        /// </summary>
+        AM = 0,
+        FM,
+        PM
+    };
+
+    /// <summary>
+    /// DetectorMode
+    /// </summary>
+    public enum DetectorMode
+    {
+        /// <summary>
+        /// By position, QuasiPeak is 6 and CcEmiAverage is 11.
+        /// </summary>
+        Average = 0,
+        Peak,
+        Pit,
+        Sample,
+        RosenFell,
+        MaxMin,
+        QuasiPeak,
+        RmsAvg,
+        EmiAvg,
+        CcEmiPeak,
+        CcEmiPit,
+        CcEmiAverage
+    };
+
+    /// <summary>
+    /// DigIFType
+    /// </summary>
+    public enum DigIFType
+    {
+        /// <summary>
+        /// NBAND is 0 and WBAND is 1.
+        /// </summary>
+        NBAND = 0,
+        WBAND
+    };
+
+    /// <summary>
+    /// DirectSourceControlRequestType
+    /// </summary>
+    public enum DirectSourceControlRequestType
+    {
+        /// <summary>
+        /// The values 0 to 9 follow declaration order; RfOuptutOn is 5.
+        /// </summary>
+        SetupCW = 0, SetupStepSweep, SetupListSweep, Step, Retrace, RfOuptutOn, RfOutputOff, Preset, TestConnection, SetupComb,
+    }
+
+    /// <summary>
+    /// EMIDetector
+    /// </summary>
+    public enum EMIDetector
+    {
+        /// <summary>
+        /// QPD is 0 and PwrAvg is 7, by position.
+        /// </summary>
+        QPD = 0, EMIAvg, RMSAvg, Peak, Pit, Sample, VoltAvg, PwrAvg,
+    };
+
+    /// <summary>
+    /// This enum has no summary. Its three values are set explicitly.
+    /// </summary>
+    public enum EMIRBWTypes
+    {
+        /// <summary>
+        /// The value 0 is the default for an uninitialised field of this type.
+        /// </summary>
+        Gaussian6dB = 0,
+        Gaussian3dB = 1,
+        Tukey6dB = 2,
+    }
+
+    /// <summary>
+    /// EmiBand
+    /// </summary>
+    public enum EmiBand
+    {
+        /// <summary>
+        /// EMI_BAND_A is 0 and EMI_BAND_E is 4.
+        /// </summary>
+        EMI_BAND_A = 0, EMI_BAND_B, EMI_BAND_C, EMI_BAND_D, EMI_BAND_E,
+    };
+
+    /// <summary>
+    /// ExtTrigOutGate
+    /// </summary>
+    public enum ExtTrigOutGate
+    {
+        /// <summary>
+        /// None is 0, GateArm 1 and GateTrig 2.
+        /// </summary>
+        None = 0, GateArm, GateTrig,
+    };
+
+    /// <summary>
+    /// ExternalCombCalibrationCorrectionStatus
+    /// </summary>
+    [Flags]
+    public enum ExternalCombCalibrationCorrectionStatus : ulong
+    {
+        /// <summary>
+        /// The status is okay and the calibration measurement should is in synch.
+        /// </summary>
+        StatusOkay = 0x0,
+
+        /// <summary>
+        /// There is a problem with the low noise configuration state the measurement was made with.
+        /// </summary>
+        UnknownState = 0x2,
+
+        /// <summary>
+        /// The port use to measure and use the calibration is not the same.
+        /// </summary>
+        PortMismatch = 0x4,
+
+        /// <summary>
+        /// The frequency used to measure and use the calibration is not the same.
+        /// </summary>
+        FrequencyMismatch = 0x8,
+
+        /// <summary>
+        /// The internal IF used to measure and use the calibration is not the same.
+        /// </summary>
+        IFTypeMismatch = 0x10,
+
+        /// <summary>
+        /// The local oscillator mode used to measure and use the calibration is not the same.
+        /// </summary>
+        LOModeMismatch = 0x20,
+
+        /// <summary>
+        /// The internal preamp configuration used to measure and use the calibration is not the same.
+        /// </summary>
+        PreAmpModeMismatch = 0x40,
+
+        /// <summary>
+        /// The DC coupled configuration used to measure and use the calibration is not the same.
+        /// </summary>
+        DCCoupledMismatch = 0x80,
+
+        /// <summary>
+        /// The Hardware Switch Bypass used to measure and use the calibration is not the same.
+        /// </summary>
+        LowBandSwitchBypassMismatch = 0x100,
+
+        /// <summary>
+        /// The mechanical attenuator values used to measure and use the calibration is not the same.
+        /// </summary>
+        MechanicalAttenuatorMismatch = 0x200,
+
+        /// <summary>
+        /// The electrical attenuator value used to measure and use the calibration is not the same.
+        /// </summary>
+        ElectricalAttenuatorMismatch = 0x400,
+
+        /// <summary>
+        /// The 2nd input attenuation value used to measure and use the calibration is not the same.
+        /// </summary>
+        SecondInputAttenuatorMismatch = 0x800,
+
+        /// <summary>
+        /// The IF attenuation value used to measure and use the calibration is not the same.
+        /// </summary>
+        IFAttenuatorMismatch = 0x1000,
+
+        /// <summary>
+        /// Image Shift configuration used to measure and use the calibration is not the same.
+        /// </summary>
+        ImageShiftTypeMismatch = 0x2000,
+    };
+
+    /// <summary>
+    /// ExternalReferenceLockBWType
+    /// </summary>
+    public enum ExternalReferenceLockBWType
+    {
+        /// <summary>
+        /// Narrow is 0, Wide 1 and XWide 2.
+        /// </summary>
+        Narrow = 0, Wide, XWide,
+    };
+
+    /// <summary>
+    /// ExternalSignalInput
+    /// </summary>
+    public enum ExternalSignalInput
+    {
+        /// <summary>
+        /// Selects no front end analog input.
+        /// </summary>
+        RFInputOutputOff = -1,
+        /// <summary>
+        /// RF input 0 is selected as the analog input.
+        /// </summary>
+        RFInputOutput0 = 0,
+
+        /// <summary>
+        /// RF input 1 is selected as the analog input.
+        /// </summary>
+        RFInputOutput1,
+
+        /// <summary>
+        /// RF input 2 is selected as the analog input.
+        /// </summary>
+        RFInputOutput2,
+
+        /// <summary>
+        /// RF input 3 is selected as the analog input.
+        /// </summary>
+        RFInputOutput3,
+
+        /// <summary>
+        /// RF input 4 is selected as the analog input.
+        /// </summary>
+        RFInputOutput4,
+
+        /// <summary>
+        /// RF input 5 is selected as the analog input.
+        /// </summary>
+        RFInputOutput5,
+
+        /// <summary>
+        /// RF input 6 is selected as the analog input.
+        /// </summary>
+        RFInputOutput6,
+
+        /// <summary>
+        /// RF input 7 is selected as the analog input.
+        /// </summary>
+        RFInputOutput7,
+
+    };
+
+    /// <summary>
+    /// ExternalSwitchBoxPreampLevel
+    /// </summary>
+    public enum ExternalSwitchBoxPreampLevel
+    {
+        /// <summary>
+        /// The values are explicit and not contiguous, so a cast from an arbitrary int may land on
+        /// a name that is not defined.
+        /// </summary>
+        Off = 0,
+        Mid = 25,
+        Full = 50,
+        Max = 99,
+    };
+
+    /// <summary>
+    /// ExternalSwitchBoxTddMode
+    /// </summary>
+    public enum ExternalSwitchBoxTddMode
+    {
+        /// <summary>
+        /// Fdd is 0 and TddRx is 3.
+        /// </summary>
+        Fdd = 0, Tdd, TddTx, TddRx,
+    };
+
+    /// <summary>
+    /// FpgaCapability
+    /// </summary>
+    [Flags]
+    public enum FpgaCapability
+    {
+        /// <summary>
+        /// A flags enum: combine with |. NotApplicable = 0 means no bits are set, so a
+        /// HasFlag(NotApplicable) test is always true.
+        /// </summary>
+        NotApplicable = 0x00000000,
+        FullTDSEngine = 0x00000001,
+        /// <summary>
+        /// Both engine bits set gives 0x3.
+        /// </summary>
+        EnhancedChirpEngine = 0x00000002,
+    };
+
+    /// <summary>
+    /// FreqConversionMode
+    /// </summary>
+    public enum FreqConversionMode
+    {
+        /// <summary>
+        /// Auto is 0 and PreferDoubleAcquisition is 3.
+        /// </summary>
+        Auto = 0, PreferHighSide, PreferLowSide, PreferDoubleAcquisition,
+    };
+
+    /// <summary>
+    /// FrequencyCountAccuracy
+    /// </summary>
+    public enum FrequencyCountAccuracy
+    {
+        /// <summary>
+        /// Normal is 0 and HighAccuracy is 1.
+        /// </summary>
+        Normal = 0, HighAccuracy,
+    };
+
+    /// <summary>
+    /// FrequencyReferenceLockStatus
+    /// </summary>
+    public enum FrequencyReferenceLockStatus
+    {
+        /// <summary>
+        /// Each locked and unlocked pair takes consecutive values: 0 and 1, 2 and 3, 4 and 5.
+        /// </summary>
+        FreqRefLocked = 0, FreqRefUnLocked, RefOsc100MHzLocked, RefOsc100MHzUnlocked, SecondLO4800MHzLocked, SecondLO4800MHzUnlocked,
+    };
+
+    /// <summary>
+    /// FrequencyReferenceType
+    /// </summary>
+    public enum FrequencyReferenceType
+    {
+        /// <summary>
+        /// The values 0 to 3 follow declaration order.
+        /// </summary>
+        InternalFrequencyReference = 0, ExternalFrequencyReference, AutoExternalFrequencyReference, ExternalPulseFrequencyReference,
+    };
+
+    /// <summary>
+    /// GateCompensationMode
+    /// </summary>
+    public enum GateCompensationMode
+    {
+        /// <summary>
+        /// Off is 0, Settling 1 and GDelay 2.
+        /// </summary>
+        Off = 0, Settling, GDelay,
+    };
+
+    /// <summary>
+    /// GateHoldOffMode
+    /// </summary>
+    public enum GateHoldOffMode
+    {
+        /// <summary>
+        /// Auto is 0, which is the default for an uninitialised field.
+        /// </summary>
+        Auto = 0, Manual,
+    };
+
+    /// <summary>
+    /// GateMethod
+    /// </summary>
+    public enum GateMethod
+    {
+        /// <summary>
+        /// The indentation has no effect; LO is 1 and Video is 2.
+        /// </summary>
+        None = 0,
+            LO,
+            Video,
+    };
+
+    /// <summary>
+    /// GateRecoveryMode
+    /// </summary>
+    public enum GateRecoveryMode
+    {
+        /// <summary>
+        /// Auto is 0 and Manual is 1.
+        /// </summary>
+        Auto = 0, Manual,
+    };
+
+    /// <summary>
+    /// GateSlope
+    /// </summary>
+    public enum GateSlope
+    {
+        /// <summary>
+        /// Positive is 0 and Negative is 1.
+        /// </summary>
+        Positive = 0, Negative,
+    };
+
+    /// <summary>
+    /// GateSource
+    /// </summary>
+    public enum GateSource
+    {
+        /// <summary>
+        /// By position, PxiTrig0 is 14, PxiTrig7 21 and ProtocolEvent2 28.
+        /// </summary>
+        None = 0, Line, Video, ExtFront, ExtRear, RFBurst, Period, TV, CPU, WBBurst, QUAVIRIXSource, ProtocolChanDetection, ProtocolFrameDataAligned, ProtocolEvent, PxiTrig0, PxiTrig1, PxiTrig2, PxiTrig3, PxiTrig4, PxiTrig5, PxiTrig6, PxiTrig7, ProtocolEventPusch, ProtocolEventPucch, ProtocolEventPrach, ProtocolEventSRS, ProtocolEventBadCRC, ProtocolEvent1, ProtocolEvent2
+    };
+
+    /// <summary>
+    /// GateType 
+    /// </summary>
+    public enum GateType
+    {
+        /// <summary>
+        /// A controlled slice of time that waits for a selected edge and starts gated events after a specified delay.
+        /// </summary>
+        Edge = 0,
+        /// <summary>
+        /// Specifies a controlled slice of time that can start on a selected edge and stop on an adjacent one.
+        /// </summary>
+        Level,
+    };
+
+    /// <summary>
+    /// IFAttenRangeType
+    /// </summary>
+    public enum IFAttenRangeType
+    {
+        /// <summary>
+        /// Custom is 0 and All is 4.
+        /// </summary>
+        Custom = 0, Default, HighGain, LowGain, All,
+    };
+
+    /// <summary>
+    /// IFMuxInput
+    /// </summary>
+    public enum IFMuxInput
+    {
+        /// <summary>
+        /// InternalSaFe is 0, ExternalMixerIF 1 and IFMuxInOff 2.
+        /// </summary>
+        InternalSaFe = 0, ExternalMixerIF, IFMuxInOff,
+    };
+
+    /// <summary>
+    /// IFMuxOutput	
+    /// </summary>
+    public enum IFMuxOutput
+    {
+        /// <summary>
+        /// NarrowBandOut is 0, WideBandOut 1 and IFMuxOutOff 2.
+        /// </summary>
+        NarrowBandOut = 0, WideBandOut, IFMuxOutOff,
+    };
+
+    /// <summary>
+    /// IFMuxRFBurstTrigOut
+    /// </summary>
+    public enum IFMuxRFBurstTrigOut
+    {
+        /// <summary>
+        /// Off is 0 and Reserved is 3.
+        /// </summary>
+        Off = 0, Trig1, Trig2, Reserved,
+    };
+
+    /// <summary>
+    /// IFTypes
+    /// </summary>
+    public enum IFTypes
+    {
+        /// <summary>
+        /// By position, DIF10MHz is 4 and DirectIF is 8.
+        /// </summary>
+        AutoIF = 0, NarrowBandIF, WideBandIF, MediumBandIF, DIF10MHz, DIF25MHz, AuxiliaryWideBandIF, ExternalWideBandIF, DirectIF
+    };
+
+    /// <summary>
+    /// IMLONullingMode
+    /// </summary>
+    public enum IMLONullingMode
+    {
+        /// <summary>
+        /// Off is 0 and LO is 3.
+        /// </summary>
+        Off = 0, Auto, IM, LO,
+    };
+
+    /// <summary>
+    /// IQStreamingState
+    /// </summary>
+    public enum IQStreamingState
+    {
+        /// <summary>
+        /// Off is 0, IQStreaming 1 and TestPattern 2.
+        /// </summary>
+        Off = 0, IQStreaming, TestPattern,
+    };
+
+    /// <summary>
+    /// ImageProtectMode
+    /// </summary>
+    public enum ImageProtectMode
+    {
+        /// <summary>
+        /// The values 0 to 4 follow declaration order.
+        /// </summary>
+        Off = 0,
+        ImageShift, 
+        LOShift,
+        EnhancedImageShift, 
+        EnhancedLOShift,
+    };
+
+    /// <summary>
+    /// ImageProtectedTraceMode
+    /// </summary>
+    [Flags]
+    public enum ImageProtectedTraceMode
+    {
+        /// <summary>
+        /// These bits can be combined, for example ClearWrite | Average = 0x09. There is no zero
+        /// member, so a value of 0 has no name.
+        /// </summary>
+        ClearWrite = 0x01, 
+        MaxHold = 0x02,
+        MinHold = 0x04,
+        Average = 0x08
+    };
+
+    /// <summary>
+    /// ImageShiftFrequency
+    /// </summary>
+    public enum ImageShiftFrequency
+    {
+
+        /// <summary>
+        /// The values 0 to 4 are explicit.
+        /// </summary>
+        None = 0,
+        FirstIF = 1,
+        ThreeTwentyTwoPtFive = 2,
+        NineNineTwoTwoPtFive = 3,
+        Custom = 4
+    }
+    ;
+
+    /// <summary>
+    /// LISNPEarth
+    /// </summary>
+    public enum LISNPEarth
+    {
+        /// <summary>
+        /// GRO is 0 and FLO is 1.
+        /// </summary>
+        GRO = 0, FLO,
+    };
+
+    /// <summary>
+    /// LISNTransceiverMode
+    /// </summary>
+    public enum LISNTransceiverMode
+    {
+        /// <summary>
+        /// Normal is 0 and High_Z is 1.
+        /// </summary>
+        Normal = 0, High_Z,
+    };
+
+    /// <summary>
+    /// LISNType
+    /// </summary>
+    public enum LISNType
+    {
+        /// <summary>
+        /// OFF is 0 and ENV216 is 6.
+        /// </summary>
+        OFF = 0, TWOP, FOURP, ESH3Z5, ESH2Z5, ENV4200, ENV216,
+    };
+
+    /// <summary>
+    /// LISNUserPortDirection
+    /// </summary>
+    public enum LISNUserPortDirection
+    {
+        /// <summary>
+        /// Input is 0 and Output is 1.
+        /// </summary>
+        Input = 0, Output,
+    };
+
+    /// <summary>
+    /// LOMode
+    /// </summary>
+    public enum LOMode
+    {
+        /// <summary>
+        /// No values are given, so SLN is 0 and DLM is 12; the default value of a field of this
+        /// type is SLN.
+        /// </summary>
+        SLN, SLW, DLN, DLW, SLM, LNW, FLL, WBM, WBW, XO, CIA, SLO, DLM,
+    };
+        
+    /// <summary>
+    /// NoiseCorrectionCapability
+    /// </summary>
+    public enum NoiseCorrectionCapability
+    {
+        /// <summary>
+        /// The values 0 and 1 are explicit.
+        /// </summary>
+        NoNoiseCorrectionAvailable = 0,
+        MaxAttenuation = 1
+    };
+
+    /// <summary>
+    /// OffLowMedHigh
+    /// </summary>
+    public enum OffLowMedHigh
+    {
+        /// <summary>
+        /// Feature is turned off.
+        /// </summary>
+        Off = 0,
+        /// <summary>
+        /// Feature is turned to a low level.
+        /// </summary>
+        Low,
+        /// <summary>
+        /// Feature is turned to a middle level. Default for this feature.
+        /// </summary>
+        Med,
+        /// <summary>
+        /// Feature is turned up to a high level.
+        /// </summary>
+        High,
+    };
+
+    /// <summary>
+    /// OnOff
+    /// </summary>
+    public enum OnOff
+    {
+        /// <summary>
+        /// This type has three states, not two: Auto is 2.
+        /// </summary>
+        Off = 0,
+        On,
+        Auto,
+    };
+
+    /// <summary>
+    /// OutputDataTypeEnum
+    /// </summary>
+    public enum OutputDataTypeEnum
+    {
+        /// <summary>
+        /// IQ is 0 and MagSquared is 3.
+        /// </summary>
+        IQ = 0, Polar, Log, MagSquared
+    };
+
+    /// <summary>
+    /// Off is 0, DefaultFrequency 1 and UserFrequency 2.
+    /// </summary>
+    public enum ParkLOMode
+    {
+        Off = 0, DefaultFrequency, UserFrequency,
+    };
+
+    /// <summary>
+    /// PeriodTrigSyncSource
+    /// </summary>
+    public enum PeriodTrigSyncSource
+    {
+        /// <summary>
+        /// By position, PxiTrig0 is 8, PxiTrig7 15 and QUAVIRIXSource 16. These numbers differ from the
+        /// ones GateSource uses for the same names.
+        /// </summary>
+        None = 0, ExtFront, ExtRear, RFBurst, Video, WBBurst, Ext3, Ext4, PxiTrig0, PxiTrig1, PxiTrig2, PxiTrig3, PxiTrig4, PxiTrig5, PxiTrig6, PxiTrig7, QUAVIRIXSource,
+    };
+
+    /// <summary>
+    /// IntegrationBandwidth is 0 and RootRaisedCosineWeighted is 1.
+    /// </summary>
+    public enum PowerChannelFilterType
+    {
+
+        IntegrationBandwidth = 0, RootRaisedCosineWeighted
+
+    }
+
+    /// <summary>
+    /// RmsAverage is 0 and Peak is 1.
+    /// </summary>
+    public enum PowerDetectorType
+    {
+        RmsAverage = 0, Peak
+    };
+
+    /// <summary>
+    /// HardwareFFT is 0 and SoftwareFFT is 2.
+    /// </summary>
+    public enum PowerMeasurementMethod
+    {
+        HardwareFFT = 0, PowerAccumulation, SoftwareFFT
+    }
+
+    /// <summary>
+    /// powerRequestFunction
+    /// </summary>
+    public enum PowerRequestFunction
+    {
+        /// <summary>
+        /// BandPower is 0 and OccupiedBandwidth is 5.
+        /// </summary>
+        BandPower = 0, BandDensity, PeakPower, PeakFrequency, XdBBandwidth, OccupiedBandwidth
+    }
+
+    /// <summary>
+    /// powerResolutionBandwidthMode
+    /// </summary>
+    public enum PowerResolutionBandwidthMode
+    {
+
+        /// <summary>
+        /// BestSpeed is 0, Narrowest 1 and Explicit 2.
+        /// </summary>
+        BestSpeed = 0, Narrowest, Explicit
+
+    }
+
+    /// <summary>
+    /// PreAmpMode
+    /// </summary>
+    public enum PreAmpMode
+    {
+        /// <summary>
+        /// Turn off the internal preamp.
+        /// </summary>
+        Off = 0,
+        /// <summary>
+        /// Enable internal preamp standard mode.
+        /// </summary>
+        Low,
+        /// <summary>
+        /// Enable internal preamp extended mode.
+        /// </summary>
+        Full,
+        /// <summary>
+        /// Enable internal preamp standard mode with low noise front-end.
+        /// </summary>
+        LowNoise,
+        /// <summary>
+        /// Enable internal preamp standard mode with low noise front-end.
+        /// </summary>
+        LowNoiseAndFrontEnd,
+        /// <summary>
+        /// Configuration of clipped preamp bypass with mixer bypass to improve noise floor for high throughput uses.
+        /// </summary>   
+        MaxGain
+    };
+
+    /// <summary>
+    /// Gaussian is 0, FlatTop 1 and Custom 2.
+    /// </summary>
+    public enum RBWType
+    {
+        Gaussian = 0, FlatTop, Custom,
+    }
+
+    /// <summary>
+    /// Invalid is 0, so a field of this type that was never set reads as invalid.
+    /// </summary>
+    public enum RFPreselFilterSeries
+    {
+        RFPreselFilterInvalid = 0x0,
+        RfPreselFilter0Series,
+        RfPreselFilter100Series,
+        RfPreselFilter200Series
+    }
+
+    /// <summary>
+    /// None is -1, so the default value 0 of a field of this type is ConductedThru20_2M, not None.
+    /// </summary>
+    public enum RFPresel_BandLockEnum
+    {
+        None = -1,
+        ConductedThru20_2M = 0,
+        ConductedThru2M_30M = 1,
+        ConductedFreq20_150K = 2,
+        ConductedFreq150K_1M = 3,
+        ConductedFreq1M_2M = 4,
+        ConductedFreq2M_5M = 5,
+        ConductedFreq5M_8M = 6,
+        ConductedFreq8M_11M = 7,
+        ConductedFreq11M_14M = 8,
+        ConductedFreq14M_17M = 9,
+        ConductedFreq17M_20M = 10,
+        ConductedFreq20M_24M = 11,
+        ConductedFreq24M_28M = 12,
+        RadiatedFreq10M_30M = 13,
+        RadiatedFreq30M_70M = 14,
+        RadiatedFreq70M_150M = 15,
+        RadiatedFreq150M_300M = 16,
+        RadiatedFreq300M_600M = 17,
+        RadiatedFreq600M_1000M = 18,
+        RadiatedFreq1G_2G = 19,
+        RadiatedFreq2G_3G7 = 20,
+        RadiatedThru30M_3G6 = 21,
+        InputThru20_3G6 = 22,
+        ConductedFreq20_40K = 23,
+        ConductedFreq2M_3M = 24,
+        ConductedFreq3M_5M = 25,
+        ConductedFreq00_150K_Rev2 = 26,
+        ConductedFreq150K_12M_Rev2 = 27,
+        ConductedFreq12M_30M_Rev2 = 28,
+        RadiatedFreq30M_52M_Rev2 = 29,
+        RadiatedFreq52M_75M_Rev2 = 30,
+        RadiatedFreq75M_120M_Rev2 = 31,
+        RadiatedFreq120M_165M_Rev2 = 32,
+        RadiatedFreq165M_210M_Rev2 = 33,
+        RadiatedFreq210M_255M_Rev2 = 34,
+        RadiatedFreq255M_300M_Rev2 = 35,
+        RadiatedFreq300M_475M_Rev2 = 36,
+        RadiatedFreq475M_650M_Rev2 = 37,
+        RadiatedFreq650M_825M_Rev2 = 38,
+        RadiatedFreq825M_1000M_Rev2 = 39,
+        RadiatedFreq1G_1G6_Rev2 = 40,
+        RadiatedFreq1G6_2G5_Rev2 = 41,
+        RadiatedFreq2G5_3G6_Rev2 = 42,
+        ConductedFreq00_150K_Rev3 = 43,
+        ConductedFreq150K_30M_Rev3 = 44,
+        RadiatedFreq30M_52M_Rev3 = 45,
+        RadiatedFreq52M_75M_Rev3 = 46,
+        RadiatedFreq75M_120M_Rev3 = 47,
+        RadiatedFreq120M_165M_Rev3 = 48,
+        RadiatedFreq165M_210M_Rev3 = 49,
+        RadiatedFreq210M_255M_Rev3 = 50,
+        RadiatedFreq255M_300M_Rev3 = 51,
+        RadiatedFreq300M_475M_Rev3 = 52,
+        RadiatedFreq475M_650M_Rev3 = 53,
+        RadiatedFreq650M_825M_Rev3 = 54,
+        RadiatedFreq825M_1000M_Rev3 = 55,
+        RadiatedFreq1G_1G7_Rev3 = 56,
+        RadiatedFreq1G7_2G9_Rev3 = 57,
+        RadiatedNotchFilterFreq1G7_2G4_Rev3 = 58,
+        RadiatedFreq2G9_3G6_Rev3 = 59,
+        RadiatedWidebandFreq30M_300M_Rev3 = 60,
+        RadiatedWidebandFreq300M_650M_Rev3 = 61,
+        RadiatedWidebandFreq650M_1000M_Rev3 = 62,
+        /// <summary>
+        /// The value 99 leaves a gap after 62, so numbers from 63 to 98 have no name.
+        /// </summary>
+        Bypass00_30M_Rev3 = 99,
+    }
+    ;
+
+    /// <summary>
+    /// CalDDS is 0 and WideBandSynthesizer is 3.
+    /// </summary>
+    public enum RFPresel_CalPathEnum
+    {
+        CalDDS = 0,
+        CalNoiseSource,
+        Off,
+        WideBandSynthesizer
+    };
+
+    /// <summary>
+    /// Normal is 0 and WBTDSAndNotchFilter is 3.
+    /// </summary>
+    public enum RFPresel_Filter_Selection
+    {
+        Normal = 0,
+        NotchFilter,
+        WBTDSFilter,
+        WBTDSAndNotchFilter
+    }
+
+    /// <summary>
+    /// The values 0 to 6 are explicit; Invalid is the last one, not 0.
+    /// </summary>
+    public enum RFPresel_OptionEnum
+    {
+        RFPreselOption526 = 0,
+        RFPreselOption513_514 = 1,
+        RFPreselOption508 = 2,
+        RFPreselOption507 = 3,
+        RFPreselOption506 = 4,
+        RFPreselOption503_504 = 5,
+        RFPreselOption_Invalid = 6
+    }
+
+    /// <summary>
+    /// Internal is 0 and External is 1.
+    /// </summary>
+    public enum ReferenceSetting
+    {
+        Internal = 0, External,
+    }
+
+    /// <summary>
+    /// Narrow is 0 and Wide is 1.
+    /// </summary>
+    public enum SWPreselectedBandwidth
+    {
+        Narrow = 0, Wide,
+    }
+
+    /// <summary>
+    /// Lin is 0 and Log is 1.
+    /// </summary>
+    public enum ScaleType
+    {
+        Lin = 0, Log,
+    }
+
+    /// <summary>
+    /// Off is 0, Trig1 1 and Trig2 2.
+    /// </summary>
+    public enum SharedCardCageTrigger
+    {
+        Off = 0, Trig1, Trig2,
+    }
+
+    /// <summary>
+    /// SignalInput
+    /// </summary>
+    public enum SignalInput
+    {
+        /// <summary>
+        /// The main front end RF input is selected as the analog input.
+        /// 300 Hz to 3.9 GHz for opt 503, 10 MHz to 7.1 GHz for opt 507 or 526.
+        /// </summary>
+        FpMainRf = 0,
+        /// <summary>
+        /// Connect internal 50 MHz CW reference arm frequency.
+        /// </summary>
+        Fp50MHzCW,
+        /// <summary>
+        /// Connect internal 322.5 MHz reference frequency.
+        /// </summary>
+        Fp322pt5MHzCOMB,
+        /// <summary>
+        /// Connect an internal 4800 MHz CW source for preselector center.
+        /// </summary>
+        Fp4800MHzCW,
+        /// <summary>
+        /// Front view: Opens the main signal path at the external input so that additional components may be inserted or removed.
+        /// </summary>
+        FpExternalIF,
+        /// <summary>
+        /// Front view: Input connector for option 503 and 507. Allows the preselector to be bypassed
+        /// </summary>
+        FpUnPreSelected,
+        /// <summary>
+        /// Front view: Connect internal 50 MHz CW reference frequency.
+        /// </summary>
+        ECal50MHzCW,
+        /// <summary>
+        /// Front view: Connect internal 4800 MHz comb reference arm.
+        /// </summary>
+        Fp4800MHzComb,
+        /// <summary>
+        /// Front view: Noise source connector on option 507 in the N8971 and N8972. 
+        /// </summary>
+        FpWideBandNoiseSource,
+        /// <summary>
+        /// Front view: Connect internal 22.5 MHz reference comb frequency.
+        /// </summary>
+        Fp22pt5MHzCOMB,
+        /// <summary>
+        /// Rear view: Rear panel input.
+        /// </summary>
+        RfInput1,
+        /// <summary>
+        /// The values are set by position: RfInput1 is 10, so this one is 11. The value of every
+        /// later member depends on this order.
+        /// </summary>
+        RFInputOutput1,
+        RFInputOutput2,
+        FpSecondaryRf,
+        /// <summary>
+        /// Front view: Main signal path for option 503.
+        /// </summary>
+        FpMainRfPort2,
+        RFHalfDuplex1,
+        RFHalfDuplex2,
+        Loopback_1,
+        Loopback_2,
+        RFInputOutput3,
+        RFInputOutput4,
+        RFHalfDuplex3,
+        RFHalfDuplex4,
+        RFHalfDuplex5,
+        RFHalfDuplex6,
+        IFInputOutput1,
+        IFInputOutput2,
+
+            /// <summary>
+            /// The indentation has no effect; ExternalCal follows IFInputOutput2 = 26 in sequence.
+            /// </summary>
+            ExternalCal,
+            /// <summary>
+            /// Base Band IQ Measurement path for subsystem.
+            /// </summary>
+            BasebandIQ,
+
+            DpHalfDuplex1,
+            DpHalfDuplex2,
+            DpHalfDuplex3,
+            DpHalfDuplex4,
+            DpHalfDuplex5,
+            DpHalfDuplex6,
+        /// <summary>
+        /// Counting on by position, DpHalfDuplex6 is 34 and this is 35.
+        /// </summary>
+        FpRFPreselWideBandSynthesizer,
+        RFInputOutput5,
+        RFInputOutput6,
+        RFInputOutput7,
+        RFInputOutput8,
+        RFInputOutput9,
+        RFInputOutput10,
+        RFInputOutput11,
+        RFInputOutput12,
+        RFInputOutput13,
+        RFInputOutput14,
+        RFInputOutput15,
+            RFInputOutput16,
+            IFInputOutput3,
+        IFInputOutput4,
+        /// <summary>
+        /// By position, IFInputOutput4 is 50 and CalDivideByN is 51.
+        /// </summary>
+        CalDivideByN
+    };
+
+    /// <summary>
+    /// A flags enum with Auto = 0, so HasFlag(Auto) is always true; compare with == to test for
+    /// Auto.
+    /// </summary>
+    [Flags]
+    public enum SignalPathOptimizationMode
+        {
+            /// <summary>
+            /// Automatically optimize the signal path based on the current measurement state.
+            /// </summary>
+            Auto = 0x0,
+            /// <summary>
+            /// Locked configuration describes the current configuration state as the desired state and attempts
+            /// to maintain that state for all down stream measuring and leveling operations.
+            /// </summary>
+            Normal = 0x01,
+            /// <summary>
+            /// Current configuration maintains confidence against spurs above an acceptable level.
+            /// </summary>
+            ImageProtect = 0x02,
+            /// <summary>
+            /// Attenuator, preamp, and YTF are setup to allow for optimum sensitivity
+            /// </summary>
+            SpectralMask = 0x04,
+            /// <summary>
+            ///  Raises the attenuation and lowers the preamp gain to prevent the effect of large signals mixing into significant band and phase noise at the measurement point. 
+            /// </summary>
+            PhaseNoise = 0x08,
+            /// <summary>
+            /// Measures the RF down to 0 Hz by only using the higher LO band. 
+            /// </summary>
+            SingleHighSide = 0x10,
+            /// <summary>
+            /// Measures the RF down to 0 Hz by only using the lowest LO too band.
+            /// </summary>
+            SingleLowSide = 0x20,
+            /// <summary>
+            /// Optimizes the signal path for best RF dynamic range in the N9030A. 
+            /// </summary>
+            PAvt = 0x40,
+            /// <summary>
+            /// The bits from 0x01 to 0x200 do not overlap, so any combination can be stored.
+            /// </summary>
+            SpectralMeasurements = 0x080,
+
+            /// <summary>
+            /// 0x100 and 0x200 are separate bits, so both can be set at once.
+            /// </summary>
+            DodgeSpurLeft = 0x100,
+            DodgeSpurRight = 0x200,
+        };
+
+    /// <summary>
+    /// None is 0 and Filter75Hz is 3.
+    /// </summary>
+    public enum SoftwareFirFilterType
+    {
+        None = 0, Filter1Hz, Filter10Hz, Filter75Hz,
+    };
+
+    /// <summary>
+    /// Linear is 0 and Logarithmic is 1.
+    /// </summary>
+    public enum SourceFrequencySweepType
+    {
+        Linear = 0, Logarithmic,
+    };
+
+    /// <summary>
+    /// None is 0 and Comb is 4.
+    /// </summary>
+    public enum SourceSetupType
+    {
+        None = 0, CW, StepSweep, ListSweep, Comb,
+    };
+
+    /// <summary>
+    /// Bus is 0, Ext1 1 and Ext2 2.
+    /// </summary>
+    public enum SourceTriggerSource
+    {
+        Bus = 0, Ext1, Ext2,
+    };
+
+    /// <summary>
+    /// None is 0 and ExternalSync is 2.
+    /// </summary>
+    public enum SyncConfig
+    {
+        None = 0, InternalSync, ExternalSync,
+    }
+
+    /// <summary>
+    /// None is 0 and ExternalChassis is 2.
+    /// </summary>
+    public enum SyncRouteGroup
+    {
+        None = 0, InternalChassis, ExternalChassis,
+    }
+
+    /// <summary>
+    /// Both is 2, a third value and not a combination of flags.
+    /// </summary>
+    public enum TDSEngine
+    {
+        TDSEngine0 = 0,
+        TDSEngine1,
+        Both
+    };
+
+    /// <summary>
+    /// TRPortPathSelection
+    /// </summary>
+    public enum TRPortPathSelection
+    {
+        /// <summary>
+        /// The enabled path is 0, so it is the default for an uninitialised field.
+        /// </summary>
+        HighPowerAttenuationEnable = 0,
+        HighPowerAttenuationBypass
+    };
+
+    /// <summary>
+    /// EntireFrame is 0 and FieldTwo is 2.
+    /// </summary>
+    public enum TVTriggerField
+    {
+
+        EntireFrame = 0, FieldOne, FieldTwo,
+
+    }
+
+    /// <summary>
+    /// SpectrumAnalyzer is 0 and ExternalVideoInput is 1.
+    /// </summary>
+    public enum TVTriggerSource
+    {
+
+        SpectrumAnalyzer = 0, ExternalVideoInput,
+
+    }
+
+    /// <summary>
+    /// NTSC_M is 0 and SECAM_I is 8.
+    /// </summary>
+    public enum TVTriggerStandard
+    {
+
+        NTSC_M = 0, NTSC_Japan, NTSC_443, PAL_M, PAL_N, PAL_NCombin, PAL_BDGHI, PAL_60, SECAM_I,
+
+    }
+
+    /// <summary>
+    /// PerStart is 0 and PerBlock is 2.
+    /// </summary>
+    public enum TriggerModeEnum
+    {
+        PerStart = 0, PerCapture, PerBlock,
+    };
+
+    /// <summary>
+    /// Positive is 0 and Negative is 1.
+    /// </summary>
+    public enum TriggerOutPolarity
+    {
+        Positive = 0, Negative,
+    };
+
+    /// <summary>
+    /// By position, Off is 10 and ReceiverSyncTrig is 18.
+    /// </summary>
+    public enum TriggerOutType
+    {
+        Sweeping = 0, Measuring, MainTrigger, GateTrigger, Gate, SourcePointTrigger,
+        SourcePatternTrigger, OddEvenTracePoint, SquaredUpVideo, Programmable, Off,
+        CountSweep,
+        ReceiverMainChannelTrigger,
+        ReceiverMainChannelRun,
+        ReceiverMainChannelIdle,
+        ReceiverOtherChannelTrigger,
+        ReceiverOtherChannelRun,
+        ReceiverOtherChannelIdle,
+        ReceiverSyncTrig,
+    }
+
+    public enum TriggerOutput
+    {
+        /// <summary>
+        /// Select Trigger 1 as the trigger out signal
+        /// </summary>
+        Trigger1Output = 0,
+        /// <summary>
+        /// Select Trigger 2 as the trigger out signal
+        /// </summary>
+        Trigger2Output,
+        /// <summary>
+        /// Select Trigger 3 as the trigger out signal
+        /// </summary>
+        Trigger3Output,
+        /// <summary>
+        /// Select Trigger 4 as the trigger out signal
+        /// </summary>
+        Trigger4Output,
+        /// <summary>
+        /// Select PXI as the trigger out signal
+        /// </summary>
+        PxiTriggerOutput
+    };
+
+    /// <summary>
+    /// FreeRun is 0, TriggerIn 1 and TriggerOut 2.
+    /// </summary>
+    public enum TriggerSetting
+    {
+        FreeRun = 0, TriggerIn, TriggerOut,
+    };
+
+    /// <summary>
+    /// Positive is 0 and Negative is 1.
+    /// </summary>
+    public enum TriggerSlope
+    {
+        Positive = 0, Negative,
+    };
+}

@@ -1,0 +1,9 @@
+using PelraRel.Physics;
+
+namespace PelraRel.SAPhysics.PhysicsHardwareStatistics
+{
+	public interface IPhysicsHardwareStatisticsEvents
+    {
+        event CompleteEventHandler Complete;
+    }
+}

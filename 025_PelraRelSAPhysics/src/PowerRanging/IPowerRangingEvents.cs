@@ -1,0 +1,13 @@
+using PelraRel.Units;
+using PelraRel.Physics;
+
+namespace PelraRel.SAPhysics.PowerRanging
+{
+	/// <summary>
+	/// Ranging reports only completion, with no trigger events.
+	/// </summary>
+	public interface IPowerRangingEvents
+	{
+		event CompleteEventHandler Complete;
+	}
+}

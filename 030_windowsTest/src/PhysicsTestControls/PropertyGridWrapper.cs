@@ -1,0 +1,39 @@
+using System;
+using System.Windows.Forms;
+using System.Reflection;
+using System.Linq;
+
+namespace PhysicsTestControls
+{
+    /// <summary>
+    /// Extends .Net PropertyGrid with tab key to navigate property grid items
+    /// </summary>
+    public class PropertyGridWrapper : PropertyGrid
+    {
+        protected override bool ProcessTabKey(bool forward)
+        {
+            // Relies on the grid view being the third child control; a different child order would
+            // break the field lookup below.
+            var view = Controls[2];
+
+            FieldInfo fi = view.GetType().GetField("allGridEntries", BindingFlags.NonPublic | BindingFlags.Instance);
+            // the value of this field is a list, but not generic list<T>
+            var all = (fi.GetValue(view) as System.Collections.IEnumerable).Cast<GridItem>().ToList();
+
+            // the current index is the selected element
+            var currentIndex = all.IndexOf(SelectedGridItem);
+
+            // we can only tab forward if it's not the last element
+            if (forward && currentIndex < all.Count - 1)
+            {
+                // Tab moves to the next entry in display order; on the last entry the base
+                // handling moves focus out of the grid.
+                GridItem nextItem = (GridItem)all[currentIndex + 1];
+                nextItem.Select();
+                return true;
+            }
+            else
+                return base.ProcessTabKey(forward);
+        }
+    }
+}

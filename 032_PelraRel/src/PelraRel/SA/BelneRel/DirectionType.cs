@@ -1,0 +1,11 @@
+namespace PelraRel.SA.BelneRel
+{
+    /// <summary>
+    /// Non-flag direction choice for transforms.
+    /// </summary>
+    public enum DirectionType
+    {
+        Forward,
+        Inverse
+    }
+}

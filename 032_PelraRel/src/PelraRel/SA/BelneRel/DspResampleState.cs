@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.InteropServices;
+using PelraRel.NativeMemory.Arrays;
+
+namespace PelraRel.SA.BelneRel
+{
+    public partial class DspResampleState : IDisposable
+    {
+        internal Type StateType;
+        internal unsafe NativeBlock200C* NativeState;
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            // Only an explicit Dispose call frees the native state; disposing false releases
+            // nothing.
+            if (disposing)
+            {
+                this.ReleaseState();
+            }
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+            // Skips finalization after cleanup already ran.
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace PelraRel.SA.BelneRel
+{
+    /// <summary>
+    /// Distribution used for generated random values.
+    /// </summary>
+    public enum RandType
+    {
+        Uniform,
+        Gauss,
+        Exponential,
+        Laplace
+    }
+}

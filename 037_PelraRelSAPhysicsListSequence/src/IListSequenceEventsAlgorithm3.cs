@@ -1,0 +1,45 @@
+using System;
+
+using PelraRel;
+using PelraRel.Collections;
+using PelraRel.Parameters;
+using PelraRel.Soap;
+
+using PelraRel.Physics;
+
+using PelraRel.Basics.Lists;
+using PelraRel.Basics.Types;
+
+
+using PelraRel.Basics.Devices;
+using PelraRel.Basics.Devices.Generics;
+
+namespace PelraRel.SAPhysics.ListSequence
+{
+    #region AcquisitionCompleteEventHandler
+
+    // do not need method invoke as not used as async result, not remotable ...
+    public delegate void AcquisitionCompleteEventHandler(Object sender, Object outputs);
+
+    #endregion
+
+    #region IListSequenceEventsAlgorithm3
+
+    /// <summary>
+    /// Subscribers are registered with a Guid, presumably so a subscriber can be found and removed
+    /// by that identifier.
+    /// </summary>
+    public interface IListSequenceEventsAlgorithm3 : IListSequenceEventsAlgorithm2
+    {
+        /// <summary>
+        /// The Guid passed here is the one a subscriber gives again when removing its handler.
+        /// </summary>
+        void AddAcquisitionCompleteEventHandler(AcquisitionCompleteEventHandler d, Guid guid);
+        /// <summary>
+        /// Remove with the same delegate instance and Guid used when adding.
+        /// </summary>
+        void RemoveAcquisitionCompleteEventHandler(AcquisitionCompleteEventHandler d, Guid guid);
+    }
+
+    #endregion
+}

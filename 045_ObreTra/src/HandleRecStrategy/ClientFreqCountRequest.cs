@@ -1,0 +1,29 @@
+using ObreTra.Common;
+using ObreTra.Device.CPAAnalyzer;
+using ObreTra.ExtensionMethod;
+
+namespace ObreTra.HandleRecStrategy
+{
+    /// <summary>
+    /// Passes a frequency-count request to the frequency counter.
+    /// </summary>
+    public class ClientFreqCountRequest : HandleRecStrategy
+    {
+        public override TcpInterfaceCodeEnum CommandType
+        {
+            get => TcpInterfaceCodeEnum.ClientFreqCountRequest;
+        }
+
+        public override void DoStrategyWork(StrategyContext strategyContext)
+        {
+            InterfaceFreqCountDataEntity ityTemp =
+                Pollution.JsonDeserialize<InterfaceFreqCountDataEntity>(strategyContext.MJson);
+            ReqFreqCountData freqCountData = ityTemp.Data;
+            // A missing data body is dropped without a reply to the client.
+            if (freqCountData != null)
+            {
+                strategyContext.MFrequencyCountInstance.Process(freqCountData);
+            }
+        }
+    }
+}

@@ -1,0 +1,232 @@
+using PelraRel.Physics;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using ObreTra.Communication;
+using ObreTra.Device.CPAAnalyzer;
+using ObreTra.Log;
+using ObreTra.Manager;
+using CustomServiceBase = ServiceHelper.CustomServiceBase;
+
+namespace ObreTra.MainThread
+{
+    internal class Main : CustomServiceBase
+    {
+        static string hadshwpath;
+        private static CPAAnalyzer cpaAnalyzer;
+
+        public Main()
+        {
+            ShowVersion();
+            LoadAnalyzer();
+            while (true)
+            {
+                Console.ReadLine();
+            }
+        }
+        private void ShowVersion()
+        {
+            string mes = $@"SignalAnalyzerPhysicsServer Version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            Console.WriteLine(mes);
+            LogHelper.Info(mes);
+        }
+        /// <summary>
+        /// 启动本地数据库服务,
+        /// </summary>
+        private void RunningMariaDB()
+        {
+            LogHelper.Info("Start MariaDB");
+            string myDBPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MariaDB");
+            if (!Directory.Exists(myDBPath))
+            {
+                Directory.CreateDirectory(myDBPath);
+            }
+            string str = myDBPath + "\\bin\\mysqld.exe";
+            string defaultsPath = @"..\my.ini";
+            Process process2 = new Process();
+            FileInfo fileInfo = new FileInfo(str);
+            process2.StartInfo.WorkingDirectory = fileInfo.Directory.FullName;
+            process2.StartInfo.FileName = fileInfo.FullName;
+            process2.StartInfo.CreateNoWindow = false;
+            process2.StartInfo.Arguments = "--defaults-file=\"" + defaultsPath + "\"";
+            process2.StartInfo.UseShellExecute = false;
+            process2.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            process2.StartInfo.RedirectStandardOutput = true;
+            if (File.Exists(fileInfo.FullName))
+            {
+                process2.Start();
+                while (!process2.StandardOutput.EndOfStream)
+                {
+                    string t = process2.StandardOutput.ReadLine();
+                    Console.WriteLine(t);
+                    TcpServerManager.GetInstance().SendMessage(t);
+                }
+            }
+            else
+            {
+                LogHelper.Error("path:" + str + " 找不到文件！！！");
+            }
+            LogHelper.Info("Start MariaDB End");
+        }
+        private void StartMariaDB()
+        {
+            LogHelper.Info("Start MariaDB");
+            try
+            {
+                string myDBPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MariaDB");
+                if (!Directory.Exists(myDBPath))
+                {
+                    Directory.CreateDirectory(myDBPath);
+                }
+                string str = myDBPath + "\\start.bat";
+
+                Process process2 = new Process();
+                FileInfo fileInfo = new FileInfo(str);
+                process2.StartInfo.WorkingDirectory = fileInfo.Directory.FullName;
+                process2.StartInfo.FileName = fileInfo.FullName;
+                process2.StartInfo.CreateNoWindow = false;
+                process2.StartInfo.UseShellExecute = false;
+                process2.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                process2.StartInfo.RedirectStandardOutput = true;
+                if (File.Exists(fileInfo.FullName))
+                {
+                    process2.Start();
+                    Thread.Sleep(1000);
+                    while (!process2.StandardOutput.EndOfStream)
+                    {
+                        string t = process2.StandardOutput.ReadLine();
+                        Console.WriteLine(t);
+                        TcpServerManager.GetInstance().SendMessage(t);
+                    }
+                }
+                else
+                {
+                    LogHelper.Error("path:" + str + " 找不到文件！！！");
+                }
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Fatal($@"启动数据库ex:"+ex.ToString());
+                throw;
+            }
+
+        }
+        /// <summary>
+        /// 载入分析仪
+        /// </summary>
+        private void LoadAnalyzer()
+        {
+
+            bool IsTest = false;
+            string[] args = new string[] { "" };
+            Arguments parsedArgs = new Arguments(args);
+            if (parsedArgs["path"] != null)
+            {
+                Console.WriteLine("path " + parsedArgs["path"]);
+                hadshwpath = parsedArgs["path"].Trim() + "\\";
+            }
+            else
+            {
+                //检查注册表是否有值，否则用下面相对路径
+                hadshwpath = GetHadsPath(); 
+            }
+            string ip;
+            bool isLocal;
+            if (parsedArgs["remoteHost"] != null)
+            {
+                isLocal = false;
+                if (parsedArgs["remoteHost"] == "prompt")
+                {
+                    ip = "123456";
+                }
+                else
+                {
+                    ip = parsedArgs["remoteHost"];
+                }
+            }
+            else
+            {
+                isLocal = true;
+                ip = "localHost";
+            }
+            bool isJSON = false;
+            if (parsedArgs["json"] != null)
+            {
+                isJSON = true;
+            }
+            if (!IsTest || !isLocal)
+            {
+                LogHelper.Info("Start new SingalAnalyzer");
+                if (parsedArgs["server"] != null)
+                {
+                    cpaAnalyzer = new CPAAnalyzer(true, hadshwpath, ip, isLocal, isJSON);
+                }
+                else
+                {
+                    cpaAnalyzer = new CPAAnalyzer(false, hadshwpath, ip, isLocal, isJSON);
+                }
+
+            }
+        }
+        /// <summary>
+        ///  料自启动
+        /// </summary>
+        /// <param name="isAuto"></param>
+        private static void AutoStarter(bool isAuto = true, bool showinfo =true)
+        {
+            try
+            {
+                if (!isAuto)
+                {
+                    Microsoft.Win32.RegistryKey localmachine = Microsoft.Win32.Registry.CurrentUser;
+                    Microsoft.Win32.RegistryKey run = localmachine.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
+                    string startpath = Process.GetCurrentProcess().MainModule.FileName;
+                    run.SetValue("频谱分析服务.exe", startpath);
+                    run.Close();
+                    localmachine.Close();
+                }
+                else
+                {
+                    Microsoft.Win32.RegistryKey localmachine = Microsoft.Win32.Registry.CurrentUser;
+                    Microsoft.Win32.RegistryKey run = localmachine.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
+                    run.DeleteValue("频谱分析服务.exe", false);
+                    run.Close();
+                    localmachine.Close();
+                }
+            }
+            catch (Exception)
+            {
+                if (showinfo)
+                    Console.WriteLine("您需要管理员权限修改", "提示");
+            }
+        }
+        /// <summary>
+        /// 获取Hadware目录
+        /// </summary>
+        /// <returns></returns>
+        public static string GetHadsPath()
+        {
+            string hadsPath;
+            try
+            {
+                hadsPath = RegistryAccess.Instance.GetStringSAPhysicsRegistryValue("HardwarePath");
+            }
+            catch
+            {
+                hadsPath = GetRelativeHadsPath();
+            }
+            return hadsPath;
+        }
+        /// <summary>
+        /// 获取相对路径下的 HardwarePath
+        /// </summary>
+        /// <returns></returns>
+        private static string GetRelativeHadsPath()
+        {
+            string hadsPath = System.IO.Path.GetFullPath(Environment.CurrentDirectory+@"..\..\..\..\..\SAHardwareControl\etc\");
+            return hadsPath;
+        }
+    }
+}
