@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PelraRel.Physics.Logging;
 using System.Text.RegularExpressions;
-using PelraRel.Physics.Control;
 using System.Security.AccessControl;
 using System.Security.Principal;
 
@@ -192,7 +191,7 @@ namespace PelraRel.SAPhysics.AlignData
                 }
                 else
                 {
-                    instanceName = Physics.ConfigAccess.Instance.GetRegistryValue(sql, "SQLPhysics") as
+                    instanceName = Physics.RegistryAccess.Instance.GetRegistryValue(sql, "SQLPhysics") as
                             string;
                     dataDir = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Microsoft SQL Server\\" + instanceName + "\\MSSQL\\Data\\";
                 }

@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using PelraRel.Physics.Logging;
-using PelraRel.Physics.Control;
 
 namespace PelraRel.SAPhysics.AlignData
 {

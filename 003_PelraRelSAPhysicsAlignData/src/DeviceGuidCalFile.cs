@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 
-using PelraRel.Control;
 using PelraRel.Physics.Logging;
 using LinqToDB;
 using LinqToDB.Data;

@@ -1,6 +1,5 @@
 using System;
 
-using PelraRel.Physics.IStandard;
 
 using PelraRel.SAPhysics.AlignData.CalFiles;
 

@@ -790,7 +790,7 @@ namespace Antic
                     _dsp.IsComplex = false;
                     _dsp.Create_Line(0, (1.0));
 
-                    _dsp.Inplace_Window(WindowType.Flattop, WindowCorrType.CC_ONE_P_ZERO);
+                    _dsp.Inplace_Window(WindowType.FlatTop, WindowCorrType.CC_ONE_P_ZERO);
                     huge.Stat_Mean(_dsp);
                     _spec.coherentGainFlat = (double)huge.Data.GetValue(0);
 

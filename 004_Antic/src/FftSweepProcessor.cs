@@ -5,8 +5,6 @@ using System.Text;
 using PelraRel.NativeMemory.Arrays;
 using PelraRel.SA.BackusDsp;
 using PelraRel.SA.VeldedorMath;
-using PelraRel.SA.VeldedorUtil;
-using Antic.Peaks;
 
 namespace Antic
 {
@@ -538,9 +536,9 @@ namespace Antic
             VbwAverageCore(_incBins, _bins, _spec.fftLength, _curAvg, avgType);
 
             // Averaging happened in linear units. The last pass converts back to dB (10· or
-            // 20·log10) so that later steps see dB. FtAverage was never converted, so it stays in
+            // 20·log10) so that later steps see dB. LogPower was never converted, so it stays in
             // dB.
-            if (_curAvg == _NAvg && avgType != AverageType.FtAverage)
+            if (_curAvg == _NAvg && avgType != AverageType.LogPower)
             {
                 // Convert output to dB representation everywhere beyond above point
                 _dsp.SetData(_bins);
@@ -575,7 +573,7 @@ namespace Antic
             // Convert to power for averages (only if needed)
             _dsp.SetData(srcSeg);
             // Converts dB to linear before averaging: dB / scale then 10^x, so with Power (scale
-            // 10) -20 dB becomes 0.01. When scale is 0 (FtAverage or any other type) values are
+            // 10) -20 dB becomes 0.01. When scale is 0 (LogPower or any other type) values are
             // averaged as they arrive, still in dB.
             _dsp.InPlaceData = srcSeg;
             _dsp.Points = amount;
@@ -624,7 +622,7 @@ namespace Antic
 
                 // The window is back in dB only once its last pass is averaged. After that, later
                 // passes fall outside the window and change nothing.
-                if (_curAvgToUse == _avgRange && avgType != AverageType.FtAverage)
+                if (_curAvgToUse == _avgRange && avgType != AverageType.LogPower)
                 {
                     _dsp.SetData(_bins);
                     _dsp.InPlaceData = _bins;
@@ -670,7 +668,7 @@ namespace Antic
                     if (curAvgToUse >= _spec.numVbwAvgsBeforeDetector || _curAvg >= _NAvg)
                     {
 
-                        if (avgType != AverageType.FtAverage)
+                        if (avgType != AverageType.LogPower)
                         {
                             _dsp.SetData(_binsWorking);
                             _dsp.InPlaceData = _binsWorking;
@@ -912,7 +910,7 @@ namespace Antic
             // The break-even point is about twice the RBW - the cost by scaling with freq means eventually
             // skipping this step is worth it vs the cost of opt starting/stopping.
             if (!(_spec.doLEBleedthru | _spec.doPeakOverwrite | _spec.doREBleedthru) ||
-                _spec.rbwShape != RbwType.Fft)
+                _spec.rbwShape != RbwShape.Gaussian)
             {
                 _siglocks.Clear();
                 return;
@@ -925,7 +923,7 @@ namespace Antic
 
         private void ApplyPeaks(SimpleSpec dest, int traceIndex)
         {
-            if (!_spec.doPeakOverwrite || _spec.rbwShape != RbwType.Fft)
+            if (!_spec.doPeakOverwrite || _spec.rbwShape != RbwShape.Gaussian)
                 return;
 
             _peakFixer.Execute(_bins, dest.Y, _spec.nbuckets, dest.DetectorMode, _siglocks, _chunkM, traceIndex,
@@ -935,7 +933,7 @@ namespace Antic
         private void LeftEdgeBleedthru(SimpleSpec dest)
         {
             // Edge bleedthrough is applied only for FFT-shaped RBW, and never on chunk 1.
-            if (!(_spec.rbwShape == RbwType.Fft && _chunkM != 1) || !_spec.doLEBleedthru)
+            if (!(_spec.rbwShape == RbwShape.Gaussian && _chunkM != 1) || !_spec.doLEBleedthru)
             {
                 return;
             }
@@ -945,7 +943,7 @@ namespace Antic
 
         private void RightEdgeBleedthru(SimpleSpec dest)
         {
-            if (!(_spec.rbwShape == RbwType.Fft && _chunkM != 1) || !_spec.doREBleedthru)
+            if (!(_spec.rbwShape == RbwShape.Gaussian && _chunkM != 1) || !_spec.doREBleedthru)
             {
                 return;
             }

@@ -1,5 +1,4 @@
 using System;
-using PelraRel.Basics.Event;
 using System.Runtime.InteropServices;
 
 namespace PelraRel.Physics
@@ -17,7 +16,16 @@ namespace PelraRel.Physics
 		Executing,
 
 		/// <summary>inactive</summary>
-		Idle
+		Idle,
+
+		/// <summary>running, but waiting for a hardware event</summary>
+		WAITING,
+
+		// Names the physics algorithms use for the states above.
+		IDLE = Idle,
+		BUSY = Executing,
+		Active = Executing,
+		Completed = Idle
 	}
 
 	public interface IPhysicsRequest

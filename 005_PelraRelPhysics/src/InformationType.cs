@@ -16,5 +16,13 @@ namespace PelraRel.Physics
 
         ///<summary> Information, such as progress report</summary>
 		Information,
+
+        ///<summary>An error after which the instrument cannot go on.</summary>
+        Fatal,
+
+        // Other names in use for the severities above.
+        WARNING = Warning,
+        VALUABLE = Information,
+        Informational = Information,
 	}
 }

@@ -155,6 +155,38 @@ namespace PelraRel.Physics
 		/// <summary>
 		/// Error: Receiver port resource arbitration: Required resource not available.
 		/// </summary>
-		eReceiverPortResourceArbitrationError
+		eReceiverPortResourceArbitrationError,
+
+		// Report names used by the hardware layer (HADS) and the physics algorithms.
+		ALIGNMENT_ALGORITHM,
+		ALIGNMENT_ALGORITHM_ERROR,
+		BindingFailure,
+		BusError,
+		ConstructionFailure,
+		CriticalAlert,
+		DEBUG,
+		ERROR_FATAL,
+		Error,
+		GeneralError,
+		HARDWARE_SETUP_ERROR,
+		HardwareVerifyFailure,
+		ILBCTRL,
+		IndeterminateFailure,
+		InfoNonFaultAbort,
+		IsEngineError,
+		NoObject,
+		None,
+		PE_ABORT_ALGORITHM,
+		PE_INVALID_PARAMETER,
+		ParseFailure,
+		PreInitFailure,
+		REPT_DALAcquisitionConstraints,
+		RETURNVALUEEXCEPTION,
+		RPT_WNG_ACQ_ADC_INTF_FAIL,
+		ReportFile,
+		SECONDLO_ERR,
+		STATUS_CannotConfigAnalogInput,
+		ShutDownFailure,
+		Warn
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using HwMgr.Addresses;
 
 namespace Cypress_USB
 {

@@ -140,7 +140,7 @@ namespace Cypress_USB
 
                     // Flash takes byte addresses, so the word index is multiplied by 4.
                     endPointManager.ReadDataFromFlash(dvector*4, ref m_readBuffer, 1024);
-                    endPointManager.ReadDataFromFlash(dvector*4, ref m_readBuffer, 1024, EndPointManager.FlashStyle.SPANSION);
+                    endPointManager.ReadDataFromFlash(dvector*4, ref m_readBuffer, 1024, EndPointManager.FlashStyle.DataFlash);
                     watch.Stop();
                     timeAlltimeRead += watch.ElapsedMilliseconds;
 

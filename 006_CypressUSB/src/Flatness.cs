@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using HwMgr.Devices;
-using HwMgr.Accessors;
 using HwMgr.Addresses;
 using HwMgr.Addresses.Serial;
 using System.IO.Ports;

@@ -1,5 +1,4 @@
 using HwMgr.Devices;
-using HwMgr.Accessors;
 using HwMgr.Addresses;
 using HwMgr.Addresses.Serial;
 using System.Threading;

@@ -60,7 +60,7 @@ public enum SourceInfoParameterIndex
             // Close is not in a finally block, so a deserialization exception leaves the reader
             // open.
             xmlDoc1.Close();
-            m_simulatedHardware = ConfigAccess.Instance.GetBoolSAPhysicsRegistryValue("SimulatedHardware");
+            m_simulatedHardware = RegistryAccess.Instance.GetBoolSAPhysicsRegistryValue("SimulatedHardware");
             m_CompatibleSources = GetCompatibleSources(false);
             m_AllCompatibleSources = GetCompatibleSources(true);
         }

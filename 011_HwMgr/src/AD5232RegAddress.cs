@@ -4,7 +4,6 @@ using System.Threading;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics.Timing;
 using HwMgr.Devices;
-using HwMgr.Settings;
 
 namespace HwMgr
 {
@@ -14,7 +13,7 @@ namespace HwMgr
 		/// Register addresses for the digital potentiometer. Reads and writes carry an 8-bit value,
 		/// and wider overloads narrow to a byte.
 		/// </summary>
-		[Xml.XmlType("AD5232Reg")]
+		[XmlType("AD5232Reg")]
 		[SimulationType(typeof(RamAddress))]
 		public class AD5232RegAddress : SerialAddress
 		{
@@ -24,6 +23,10 @@ namespace HwMgr
 			/// trailing NOP word.
 			/// </summary>
 			const int NumDataWords = 4;
+			/// <summary>
+			/// The part's words are 16 bits long.
+			/// </summary>
+			protected const ushort SPI_MODE_LENGTH_16 = 16;
 		
 			public AD5232RegAddress(HardwareDevice devIn, EventWaitHandle abortHandle) : base(devIn, abortHandle) { }
 		
@@ -49,7 +52,7 @@ namespace HwMgr
 					return AccessType.ReadWrite;
 				}
 			}
-			[Xml.XmlProperty("register")]
+			[XmlProperty("register")]
 			public int Register
 			{
 				get; 	
@@ -61,7 +64,7 @@ namespace HwMgr
 				
 				// Command encodings come from the register number, so Register must be set before
 				// Init.
-				m_AdInfo = new AD5232Info(Register);
+				m_AdInfo = new AD5232Info(Register, false);
 			}
 			protected override void vwrite(byte value, uint bitEnable = 0)
 			{

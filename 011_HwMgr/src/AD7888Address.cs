@@ -1,6 +1,5 @@
 using System.Threading;
 
-using PelraRel.Physics.Exceptions;
 using PelraRel.Physics.Logging;
 using HwMgr.Devices;
 
@@ -11,7 +10,7 @@ namespace HwMgr
 		/// <summary>
 		/// Configuration for the ADC on the multiplexed-ADC base.
 		/// </summary>
-		[Xml.XmlType("AD7888")]
+		[XmlType("AD7888")]
 		[SimulationType(typeof(RamAddress))]
 		public class AD7888Address : MuxAdcAddress
 		{

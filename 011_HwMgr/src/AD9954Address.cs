@@ -1,11 +1,9 @@
 using System;
 using System.Threading;
 
-using PelraRel.Physics.Exceptions;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics.Timing;
 using HwMgr.Devices;
-using HwMgr.Settings;
 
 namespace HwMgr
 {
@@ -15,7 +13,7 @@ namespace HwMgr
 		/// Write-only synthesizer register, whose packet combines a register field and a data
 		/// field.
 		/// </summary>
-		[Xml.XmlType("AD9954")]
+		[XmlType("AD9954")]
 		[SimulationType(typeof(RamAddress))]
 		public class AD9954Address : SerialAddress
 		{
@@ -37,7 +35,7 @@ namespace HwMgr
 					return AccessType.WriteOnly;
 				}
 			}
-			[Xml.XmlProperty("register")]
+			[XmlProperty("register")]
 			public ulong Register
 			{
 				get
@@ -50,7 +48,7 @@ namespace HwMgr
 					m_RegNum = value;
 				}
 			}
-			[Xml.XmlProperty("registerstart")]
+			[XmlProperty("registerstart")]
 			public int RegStart
 			{
 				get
@@ -63,13 +61,13 @@ namespace HwMgr
 					m_RegShift = value;
 				}
 			}
-			[Xml.XmlProperty("registerwidth")]
+			[XmlProperty("registerwidth")]
 			public int RegWidth 
 			{ 
 				get;
 				set;
 			}
-			[Xml.XmlProperty("datastart")]
+			[XmlProperty("datastart")]
 			public int DataStart
 			{
 				get
@@ -82,7 +80,7 @@ namespace HwMgr
 					m_Shift = value;
 				}
 			}
-			[Xml.XmlProperty("datawidth")]
+			[XmlProperty("datawidth")]
 			public int DataWidth 
 			{ 
 				get;

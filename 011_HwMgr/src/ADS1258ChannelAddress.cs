@@ -15,7 +15,7 @@ namespace HwMgr
 		/// Reads one ADC channel by driving control latches rather than sending direct serial
 		/// packets.
 		/// </summary>
-		[Xml.XmlType("ADS1258Channel")]
+		[XmlType("ADS1258Channel")]
 		[SimulationType(typeof(RamAddress))]
 		public class ADS1258ChannelAddress : SerialAddress
 		{
@@ -43,7 +43,7 @@ namespace HwMgr
 			{
 				get { return AccessType.ReadOnly; }
 			}
-			[Xml.XmlProperty("chanid")]
+			[XmlProperty("chanid")]
 			public UInt16 Channel
 			{
 				get { return m_Channel; }

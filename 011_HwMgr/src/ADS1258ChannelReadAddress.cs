@@ -14,7 +14,7 @@ namespace HwMgr
 		/// <summary>
 		/// Reads the ADC directly over the serial bus with a 40-clock transfer.
 		/// </summary>
-		[Xml.XmlType("ADS1258ChannelRead")]
+		[XmlType("ADS1258ChannelRead")]
 		[SimulationType(typeof(RamAddress))]
 		public class ADS1258ChannelReadAddress : SerialAddress
 		{

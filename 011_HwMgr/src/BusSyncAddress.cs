@@ -12,7 +12,7 @@ namespace HwMgr
 		/// A synchronization point. Any read or write issues one blocking transfer so that earlier
 		/// queued traffic has gone out.
 		/// </summary>
-		[Xml.XmlType("BusSync")]
+		[XmlType("BusSync")]
 		[SimulationType(typeof(RamAddress))]
 		[SimulationPropertySet("InitialValue", 1u)]
 		public class BusSyncAddress : SerialAddress

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using HwMgr.Devices;
 using System.Collections.Concurrent;
-using Cypress_USB_LIB.TypeContainers;
 using Cypress_USB_LIB;
 
 

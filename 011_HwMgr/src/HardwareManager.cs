@@ -18,7 +18,6 @@ using HwMgr.Addresses;
 using HwMgr.AddressHandles;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using PelraRel.Basics.Services.UsbBus.Cypress;
 
 namespace HwMgr
 {
@@ -2225,16 +2224,16 @@ namespace HwMgr
                         switch (addr.Size)
                         {
                             case 1:
-                                newLatch.Set((byte)setValue, overrideProtection: false);
+                                newLatch.Set((byte)setValue, bForceWrite: false);
                                 break;
                             case 2:
-                                newLatch.Set((ushort)setValue, overrideProtection: false);
+                                newLatch.Set((ushort)setValue, bForceWrite: false);
                                 break;
                             case 4:
-                                newLatch.Set((uint)setValue, overrideProtection: false);
+                                newLatch.Set((uint)setValue, bForceWrite: false);
                                 break;
                             case 8:
-                                newLatch.Set((ulong)setValue, overrideProtection: false);
+                                newLatch.Set((ulong)setValue, bForceWrite: false);
                                 break;
                             default:
                                 if (addr is IJumboAddress)
@@ -2246,28 +2245,28 @@ namespace HwMgr
                                             m_ErrorList.Add(String.Format("ERROR: {0} Illegal latch width: {1}",
                                                 newLatch.Name, lhd_len));
                                         else if (lhd_len <= 8)
-                                            newLatch.Set((byte)setValue, overrideProtection: false);
+                                            newLatch.Set((byte)setValue, bForceWrite: false);
                                         else if (lhd_len <= 16)
-                                            newLatch.Set((ushort)setValue, overrideProtection: false);
+                                            newLatch.Set((ushort)setValue, bForceWrite: false);
                                         else if (lhd_len <= 32)
-                                            newLatch.Set((uint)setValue, overrideProtection: false);
+                                            newLatch.Set((uint)setValue, bForceWrite: false);
                                         else
-                                            newLatch.Set(setValue, overrideProtection: false);
+                                            newLatch.Set(setValue, bForceWrite: false);
                                     }
                                     else
                                         switch ((addr as IJumboAddress).ElementSize)
                                         {
                                             case 1:
-                                                newLatch.Set((byte)setValue, overrideProtection: false);
+                                                newLatch.Set((byte)setValue, bForceWrite: false);
                                                 break;
                                             case 2:
-                                                newLatch.Set((ushort)setValue, overrideProtection: false);
+                                                newLatch.Set((ushort)setValue, bForceWrite: false);
                                                 break;
                                             case 4:
-                                                newLatch.Set((uint)setValue, overrideProtection: false);
+                                                newLatch.Set((uint)setValue, bForceWrite: false);
                                                 break;
                                             case 8:
-                                                newLatch.Set((ulong)setValue, overrideProtection: false);
+                                                newLatch.Set((ulong)setValue, bForceWrite: false);
                                                 break;
                                             default:
                                                 m_ErrorList.Add(String.Format("ERROR: {0} Illegal address size: {1}",

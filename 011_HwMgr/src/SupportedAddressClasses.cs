@@ -46,13 +46,13 @@ namespace HwMgr
                 // only doing single seems stupid, however: 
                 //   http://msdn.microsoft.com/en-us/library/system.attribute.getcustomattributes.aspx
                 // gives suggestion for how it should be used..
-                XmlType[] xtAttributes = (XmlType[])t.GetCustomAttributes(typeof(XmlType), true);
+                XmlTypeAttribute[] xtAttributes = (XmlTypeAttribute[])t.GetCustomAttributes(typeof(XmlTypeAttribute), true);
                 // Only the first DeviceType attribute is used; each XmlType attribute registers
                 // its own key.
                 DeviceType[] dtAttributes = (DeviceType[])t.GetCustomAttributes(typeof(DeviceType), true);
 
                 // On second thought, do need to be able to loop over the tags
-                foreach (XmlType xtAttr in xtAttributes)
+                foreach (XmlTypeAttribute xtAttr in xtAttributes)
                 {
                     String devType = null;
 

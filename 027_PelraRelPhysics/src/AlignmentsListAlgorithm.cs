@@ -24,7 +24,7 @@ namespace PelraRel.Physics
         public AlignmentsListAlgorithm(PhysicsServer server, SortedList<int, string> groupList, Dictionary<string, SortedList<int, Tuple<string, Type>>> alignmentDict)
             : base(server)
         {
-            m_SimulatedHardware = ConfigAccess.Instance.GetBoolSAPhysicsRegistryValue("SimulatedHardware");
+            m_SimulatedHardware = RegistryAccess.Instance.GetBoolSAPhysicsRegistryValue("SimulatedHardware");
             m_AlignmentInfo = alignmentDict;
             m_SortedGroup = groupList;
         }

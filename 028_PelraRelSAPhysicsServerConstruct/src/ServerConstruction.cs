@@ -117,7 +117,7 @@ namespace PelraRel.SAPhysics.ServerConstruction
 		public PelraRel.Physics.IPhysicsServer Construct(string path, string family, string model, string[] options, string serialNumber, List<ConstructionSpecifier> constructionSpecifiers, int debugLevel)
 		{
             // Look in the registry values to see if any path is defined there to override what is received.
-            path = ConfigAccess.Instance.GetStringSAPhysicsRegistryValue("HardwarePath");
+            path = RegistryAccess.Instance.GetStringSAPhysicsRegistryValue("HardwarePath");
 
             // The server stays null unless a factory instance is obtained. The path used below
             // comes from the registry lookup above, not from the caller's argument.

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using PelraRel.Common.DispatchedThread;
-using PelraRel.Common.ModuleManagerNS;
 
 namespace PelraRel.Physics
 {

@@ -44,7 +44,7 @@ namespace PelraRel.Physics
                 // The registry value is used as a plain prefix, so it has to end with a path
                 // separator. A null or empty value, or a failed read, falls back to the developer
                 // tree path.
-                result = ConfigAccess.Instance.GetStringSAPhysicsRegistryValue("HardwarePath");
+                result = RegistryAccess.Instance.GetStringSAPhysicsRegistryValue("HardwarePath");
                 if (result == null || result == String.Empty)
                 {
                     result = GetRelativeHadsPath();

@@ -1,18 +1,11 @@
 using System;
 
 using PelraRel;
-using PelraRel.Collections;
-using PelraRel.Parameters;
-using PelraRel.Soap;
 
 using PelraRel.Physics;
 
-using PelraRel.Basics.Lists;
-using PelraRel.Basics.Types;
 
 
-using PelraRel.Basics.Devices;
-using PelraRel.Basics.Devices.Generics;
 
 namespace PelraRel.SAPhysics.ListSequence
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Collections;
 using System.Data.SqlClient;
-using PelraRel.Basics.Services;
 using System.Reflection;
 using MySql.Data.MySqlClient;
 using PelraRel.SAPhysics.AlignData.Properties;
@@ -903,7 +902,7 @@ public void WriteProbesDataToDisk()
                     case ChangeTracker.ChangeType.Added:
                         {
 
-                            m_Factory.DataConnection.Insert(coeffs.Row, null, null, null);
+                            m_Factory.DataConnection.Insert(coeffs.Row);
                             ECVTableModified = true;
 
                         }

@@ -2,7 +2,6 @@ using PelraRel.Physics.Logging;
 using LinqToDB;
 using LinqToDB.Data;
 using MySql.Data.MySqlClient;
-using PhysicsServices.Logging;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -679,7 +678,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         /// Copies rows into a MySQL table by writing them to a CSV file and running LOAD DATA
         /// INFILE on it.
         /// </summary>
-        public class BulkCopyHelper
+        public class BulkCopyHelper : IDisposable
         {
             private string m_TargetConnectionString;
 
@@ -699,6 +698,14 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             }
 
             public string DestinationTableName { get; set; }
+
+            /// <summary>
+            /// Callers may wrap the helper in a using block; it holds nothing between calls, because
+            /// each WriteToServer opens, uses and closes its own connection and file.
+            /// </summary>
+            public void Dispose()
+            {
+            }
 
             private void DoBulkLoad(DbConnection dbConnection, string fileName)
             {

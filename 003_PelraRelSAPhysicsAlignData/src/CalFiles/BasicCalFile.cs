@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Xml.Serialization;
-using PelraRel.Physics.Exceptions;
 using PelraRel.Physics.Logging;
 using LinqToDB;
 using LinqToDB.Mapping;

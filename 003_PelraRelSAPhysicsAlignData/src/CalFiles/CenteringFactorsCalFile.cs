@@ -11,7 +11,6 @@ using System.Diagnostics;
 
 using LinqToDB;
 using LinqToDB.Mapping;
-using LinqToDB.SqlProvider;
 using LinqToDB.DataProvider.MySql;
 using LinqExpressions = System.Linq.Expressions;
 

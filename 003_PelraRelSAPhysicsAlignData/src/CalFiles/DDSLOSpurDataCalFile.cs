@@ -1,4 +1,5 @@
 using System;
+using LinqToDB;
 using System.Collections.Generic;
 using PelraRel.Physics.Logging;
 using System.Linq;

@@ -1,7 +1,5 @@
 using System;
 
-using PelraRel.SAPhysics.Services;
-using PelraRel.Supporting;
 
 using MySql.Data.MySqlClient;
 using MySql.Data.Types;

@@ -11,7 +11,6 @@ using System.Xml.Serialization;
 using LinqToDB;
 using LinqToDB.Data;
 using LinqToDB.Mapping;
-using PelraRel.Framework.Shared;
 using PelraRel.Physics.Logging;
 
 namespace PelraRel.SAPhysics.AlignData.CalFiles

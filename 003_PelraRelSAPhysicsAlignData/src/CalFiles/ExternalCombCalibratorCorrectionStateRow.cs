@@ -302,7 +302,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             tableRow.IFAttenuatorRangeStart = ((PelraRel.SAPhysics.CombCalibration.Range)IFAttenuatorRange).StartVal;
             tableRow.IFAttenuatorRangeStop = ((PelraRel.SAPhysics.CombCalibration.Range)IFAttenuatorRange).EndVal;
             tableRow.IFAttenuatorRangeStep = ((PelraRel.SAPhysics.CombCalibration.Range)IFAttenuatorRange).StepSize;
-            tableRow.IFStepGain = (double)IFAttenuatorRange.StepGain;
+            tableRow.IFStepGain = IFAttenuatorRange.StepGain;
             // SecondInputAttenuatorRange
             tableRow.SecondInputAttenuatorRangeType = SecondInputAttenuatorRange.AttenRangeType.ToString();
             tableRow.SecondInputAttenuatorRangeStart = ((PelraRel.SAPhysics.CombCalibration.Range)SecondInputAttenuatorRange).StartVal;

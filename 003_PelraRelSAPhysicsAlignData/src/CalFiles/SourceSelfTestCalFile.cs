@@ -1,4 +1,5 @@
 using System;
+using LinqToDB;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;

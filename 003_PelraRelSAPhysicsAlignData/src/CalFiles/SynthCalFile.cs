@@ -927,7 +927,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         {
             // The minute we pass in a column by Name, this breaks...... so rename it to m_xxx 
             FieldBuilder fieldBuilder = tb.DefineField("m_" + name, fieldType, FieldAttributes.Private);
-            PropertyBuilder propertyBuilder = tb.DefineProperty(name, PropertyAttributes.None, fieldType, null);
+            PropertyBuilder propertyBuilder = tb.DefineProperty(name, System.Reflection.PropertyAttributes.None, fieldType, null);
 
             //        set
             //        { 

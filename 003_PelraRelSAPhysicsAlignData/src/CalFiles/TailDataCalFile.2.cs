@@ -1,6 +1,4 @@
-using PelraRel.SAPhysics.Services;
 
-using PelraRel.Supporting;
 
 using LinqToDB;
 

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Collections;
 using PelraRel.Physics;
-using PelraRel.Generics;
 
 namespace PelraRel.Physics.Batch
 {

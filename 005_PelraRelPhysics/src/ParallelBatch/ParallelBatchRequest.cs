@@ -1,6 +1,5 @@
 using System.Collections;
 using PelraRel.Physics;
-using PelraRel.Generics;
 
 namespace PelraRel.Physics.ParallelBatch
 {

@@ -13,12 +13,11 @@ using System.IO;
 using PelraRel.SAPhysics.ExternalMixing;
 
 using PelraRel.Physics.Logging;
-using PhysicsServices.Logging;
 using PelraRel.Physics.BasicMath;
 
 using System.Xml.Linq;
 
-namespace SYTATRA
+namespace HADS
 {
 
     public sealed class ExternalMixerUSB

@@ -5,14 +5,10 @@ using System.Threading;
 
 using HwMgr.Devices;
 using HwMgr.Addresses.Serial;
-using HwMgr.Addresses.Cypress;
 using HwMgr.Addresses.Pci;
-using HwMgr.FileManagement;
 using HwMgr.TypeConverters;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using ExternalSourceDriver;
-using HwMgr.XmlParsers;
 
 namespace HwMgr.Addresses
 {

@@ -6,9 +6,9 @@ namespace HwMgr.Addresses {
     /// and the attribute is not inherited by subclasses.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class , AllowMultiple = true, Inherited = false)]
-    class XmlType : Attribute {
+    class XmlTypeAttribute : Attribute {
         private string m_XmlTag;
-        public XmlType(string xmlTagIn) {
+        public XmlTypeAttribute(string xmlTagIn) {
             m_XmlTag = xmlTagIn;
         }
         public string XmlTag { get { return m_XmlTag; } }

@@ -35,7 +35,7 @@ namespace HwMgr.Devices
             {
                 // Latches flagged as headers are skipped; only non-header latches get a header
                 // written.
-                if (latch.IsHeader != false)
+                if (latch.IsHeader != EepromLatch.Header.False)
                     continue;
 
                 // Bus type is not checked here, unlike the assembly-name overload.
@@ -63,7 +63,7 @@ namespace HwMgr.Devices
 
             foreach (EepromLatch latch in eeLatches.Values)
             {
-                if (latch.IsHeader != false)
+                if (latch.IsHeader != EepromLatch.Header.False)
                     continue;
 
                 // Only PCI and USB latches are searched; others never match, so false is returned.

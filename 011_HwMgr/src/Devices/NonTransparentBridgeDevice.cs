@@ -12,7 +12,7 @@ using PelraRel.Physics.Logging;
 
 namespace HwMgr.Devices
 {
-    public class NonTransparentBridgeDevice : HardwareDevice, IHotplugDevice
+    public partial class NonTransparentBridgeDevice : HardwareDevice, IHotplugDevice
     {
         /// <summary>
         /// devIn is not used: the instance starts unbound with empty name, id and settings, and it

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using PelraRel.Basics.Services;
 
 namespace HwMgr.Devices
 {

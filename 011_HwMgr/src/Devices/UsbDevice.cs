@@ -8,7 +8,7 @@ using HwMgr.Latches;
 
 namespace HwMgr.Devices
 {
-    public abstract class UsbDevice : HardwareDevice, IHotplugDevice
+    public abstract partial class UsbDevice : HardwareDevice, IHotplugDevice
     {
         protected DeviceString m_DeviceString;
         protected string m_ExtensionString;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using PelraRel.Basics;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.WBDIFFpgaControl;
 

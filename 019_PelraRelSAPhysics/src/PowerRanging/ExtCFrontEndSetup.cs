@@ -4,7 +4,6 @@ using System.Text;
 using System.Runtime.Serialization;
 
 
-using PelraRel.Basics.Interfaces;
 
 
 namespace PelraRel.SAPhysics.PowerRanging

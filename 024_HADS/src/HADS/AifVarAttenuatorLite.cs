@@ -1,6 +1,4 @@
 using System;
-using PelraRel.Basics.RFModel;
-using PelraRel.Basics;
 
 namespace HADS
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.SAPhysics.AlignData.RawCalFiles;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
 namespace HADS

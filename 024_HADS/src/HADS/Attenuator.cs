@@ -1,4 +1,3 @@
-using PelraRel.Physics.Exceptions;
 
 namespace HADS
 {

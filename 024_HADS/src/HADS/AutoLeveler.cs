@@ -4,17 +4,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
-using PelraRel.Basics.Services.Logging;
 using PelraRel.Physics;
-using PelraRel.Physics.RFModeling;
 using System.Threading.Tasks;
 
-using PelraRel.Physics.RFModeling.AutoRanging;
-using PelraRel.Basics.Services.AbortHandling;
 
-using PelraRel.Basics.Services.Sweep;
 
-using PelraRel.Basics.Services.IQCapture;
 
 namespace HADS
 {
@@ -496,7 +490,7 @@ namespace HADS
 		//========================================================================
 		private void Setup()
 		{
-			string config_path = (string)ConfigAccess.Instance.GetSAPhysicsRegistryValue("HardwarePath");
+			string config_path = (string)RegistryAccess.Instance.GetSAPhysicsRegistryValue("HardwarePath");
 			config_path += RFModelFilename;
 
 			// Set the culture to something known before trying to load the

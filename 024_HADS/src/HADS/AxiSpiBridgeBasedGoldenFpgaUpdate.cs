@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using PelraRel.Basics.HardwareManager;
 
 namespace HADS
 {

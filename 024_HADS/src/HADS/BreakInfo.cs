@@ -1,5 +1,4 @@
 using System;
-using PelraRel.Utility;
 
 namespace HADS
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;                   // ArrayList
-using PelraRel.Utility;
 using PelraRel.SAPhysics.AlignData.CalFiles;  // BasicCalFile
 using HADS.CALSourceEnums;
 

@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.NoiseFloor.Algorithms;
 using PelraRel.Physics;
-using PelraRel.NoiseFloor.AlignData;
 using System.Security.Cryptography;
-using PelraRel.Physics.Cache;
-using PelraRel.NoiseFloor.Physics;
-using PelraRel.NoiseFloor.Messages;
 using System.Xml.Serialization;
-using PelraRel.SignalRouting;
 using System.Linq;
 
 

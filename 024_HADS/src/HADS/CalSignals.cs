@@ -5,18 +5,10 @@ using System.Diagnostics;
 using PelraRel.SAPhysics;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using PelraRel.Physics.Serialization;
 using PelraRel.Physics.Timing;	// PelraRel timing class
 
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.SAPhysics.Requests;
-using PelraRel.SAPhysics.Control;
-using PelraRel.SAPhysics.Services;
-using PelraRel.SAPhysics.Messages;
-using PelraRel.SAPhysics.DataStore;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.AlignData.SettingsFiles;
-using PelraRel.Interfaces13;
 
 using BackusDsp;
 using BlockMemoryManager;

@@ -1,4 +1,3 @@
-using PelraRel.Basics.DSPSignal;
 using PelraRel.Physics.Logging;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;

@@ -1,4 +1,3 @@
-using PelraRel.Instruments.Toronado;
 using PelraRel.Physics.Timing;
 
 namespace HADS

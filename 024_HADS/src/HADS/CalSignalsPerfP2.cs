@@ -1,4 +1,3 @@
-using PelraRel.Instruments.Toronado;
 
 namespace HADS
 {

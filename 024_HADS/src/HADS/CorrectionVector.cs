@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using PelraRel.Interfaces17;
 using System.Linq;
 using System.Collections.ObjectModel;
 using PelraRel.SAPhysics.AlignData;

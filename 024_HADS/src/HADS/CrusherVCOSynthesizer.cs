@@ -9,12 +9,6 @@ using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.Physics.Timing;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics;
-using PelraRel.SAPhysics.HardwareFactory;
-using PelraRel.Mapack;
-using PelraRel.BlockMemoryManager;
-using PelraRel.Physics.SignalProcessing;
-using PelraRel.Physics.DataAcquisition;
-using PelraRel.Physics.HAL.BusController;
 
 
 namespace HADS

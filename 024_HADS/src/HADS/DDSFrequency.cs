@@ -1,6 +1,5 @@
 namespace HADS
 {
-    using PelraRel.Basics.Interfaces13;
 
     public class DDSFrequency
       : LogicalMeasHW

@@ -1,7 +1,6 @@
 namespace HADS
 {
   using System;
-  using PelraRel.Basics.Interfaces13;
 
   public class DDSSynthDBDiagnosticsADC
     : LogicalMeasHW

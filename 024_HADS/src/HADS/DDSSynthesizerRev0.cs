@@ -8,25 +8,12 @@ using System.Linq;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 
-using PelraRel.Physics.CalData;
-using PelraRel.Physics.SKN;
-using PelraRel.Physics.Common.Physics;
-using PelraRel.Physics.Protocol;
-using PelraRel.SA.Data;
-using PelraRel.SA.File;
 using PelraRel.SAPhysics;
-using PelraRel.SAPhysics.Diagnostics;
 using PelraRel.Physics.Timing;
-using HADS.HardwareSupervisor;
-using PelraRel.Physics.DataAcq;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.AlignData.CalTableInfo;
-using PelraRel.Physics.Protocols;
 using PelraRel.SAPhysics.Mapack;
-using PelraRel.Physics.Hardware;
 using PelraRel.Physics.Logging;
-using PelraRel.SAPhysics.Utils;
 
 namespace HADS
 {

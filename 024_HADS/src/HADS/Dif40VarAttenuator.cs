@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelraRel.Basics;
-using PelraRel.Basics.Control;
-using PelraRel.Basics.AlignData;
-using PelraRel.Basics.RFModel;
 
 namespace HADS
 {

@@ -2,17 +2,9 @@ using System.Collections.Generic;
 using PelraRel.SAPhysics.Mapack;
 using System.Numerics;
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.HardwareManager;
 using PelraRel.Physics.Logging;
-using PelraRel.Physics.DSP;
-using PelraRel.Physics.Keyboard;
-using PelraRel.Physics.Units;
 using PelraRel.Physics.Timing;
 using PelraRel.Utilities;
-using PelraRel.Physics.RF;
-using PelraRel.Requests;
-using PelraRel.SAPhysics.RF;
-using PelraRel.Utilities.DeviceInterface;
 
 namespace HADS
 {

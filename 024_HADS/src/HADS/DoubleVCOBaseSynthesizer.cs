@@ -2,13 +2,6 @@ using System;
 using System.Collections;
 
 using PelraRel.Physics;
-using PelraRel.Interfaces12;
-using PelraRel.Mapack;
-using PelraRel.Interfaces15;
-using PelraRel.Requests;
-using PelraRel.HardwareManager;
-using PelraRel.LogicalHardware;
-using PelraRel.Interfaces17;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 

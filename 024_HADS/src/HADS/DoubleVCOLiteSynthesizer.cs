@@ -3,22 +3,9 @@ using System.Collections.Generic;
 using System.Collections;
 
 using PelraRel.SA.BackusDsp;
-using PelraRel.SAModel.SAHardware;
 using PelraRel.Physics;
-using PelraRel.RF;
-using PelraRel.SAHardware.LocalStartController;
-using PelraRel.Utility;
-using PelraRel.Model;
-using PelraRel.Model.IO;
-using PelraRel.HardwareManagerDll;
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.SAPhysics.AlignData.Capabilities;
-using PelraRel.SAPhysics.AlignData.Items;
-using PelraRel.SAPhysics.AlignData.Plate;
-using PelraRel.SAPhysics.AlignData.PlateObj;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.AlignData.CalResults;
-using PelraRel.SAPhysics.AlignDataImporter.CalDataConversion.ASA1;
 
 namespace HADS
 {

@@ -1,10 +1,5 @@
 using System;
-using PelraRel.Control;
 using PelraRel.Physics;
-using PelraRel.DSP;
-using PelraRel.RFModel;
-using PelraRel.HardwareManager;
-using PelraRel.AlignData;
 using HADS;
 using BlockMemoryManager;
 

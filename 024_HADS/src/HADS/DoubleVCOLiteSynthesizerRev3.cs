@@ -1,11 +1,6 @@
 using System;
 using System.Collections;
-using PelraRel.Control;
 using PelraRel.Physics;
-using PelraRel.DSP;
-using PelraRel.RFModel;
-using PelraRel.HardwareManager;
-using PelraRel.AlignData;
 using HADS;
 using BlockMemoryManager;
 

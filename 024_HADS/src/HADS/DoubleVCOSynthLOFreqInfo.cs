@@ -1,13 +1,6 @@
 using System.Numerics;
-using PelraRel.Basics.Control;
-using PelraRel.Basics.DSPSignal;
-using PelraRel.Basics.Interfaces13;
-using PelraRel.Basics.Interfaces17;
 using PelraRel.Physics.Logging;
-using PelraRel.Basics.Requests;
-using PelraRel.Basics.Services;
 using PelraRel.Physics;
-using PelraRel.Physics.DSPSignal;
 using PelraRel.SA.BackusDsp;
 
 namespace HADS

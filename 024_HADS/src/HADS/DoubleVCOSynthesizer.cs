@@ -1,24 +1,9 @@
 using System;
-using PelraRel.Basics.Services;
-using PelraRel.Basics.Requests;
-using PelraRel.Basics.AlignData;
-using PelraRel.Basics.HardwareManager;
 using System.Numerics;
-using PelraRel.Basics.Control;
-using PelraRel.Basics.Interfaces17;
-using PelraRel.Basics.Interfaces13;
 using PelraRel.SA.BackusDsp;
-using PelraRel.Basics.DSPSignal;
-using PelraRel.Basics.RFModel;
 using PelraRel.Physics;
-using PelraRel.Basics.ExternalMixerUSBMonitor;  
-using PelraRel.Communications.Mapack;
 using Mapack;
-using PelraRel.Basics.AbortHandler;
 using BlockMemoryManager;
-using PelraRel.Basics.Interfaces12;
-using PelraRel.Basics.DataAcquisition;
-using PelraRel.Basics.AbortHandler.RFAbort;
 using PelraRel.SAPhysics.AlignData;
 
 namespace HADS

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Basics.Requests;
 using PelraRel.Physics.Timing;
 
 namespace HADS

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelraRel.Basics;
-using PelraRel.Basics.RFModel;
 
 namespace HADS
 {

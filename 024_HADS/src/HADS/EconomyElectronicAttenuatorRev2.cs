@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.AbortHandler;
 
 namespace HADS
 {

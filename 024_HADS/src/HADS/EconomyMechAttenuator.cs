@@ -1,6 +1,4 @@
 using System;
-using PelraRel.Basics;
-using PelraRel.Basics.RFModel;
 
 namespace HADS
 {

@@ -1,5 +1,4 @@
 using PelraRel.Physics.Timing;
-using PelraRel.QUAVIRIXLogger;
 
 namespace HADS
 {

@@ -1,6 +1,4 @@
 using System;
-using PelraRel.Signals;
-using PelraRel.Basics.Interfaces.Requests;
 using PelraRel.Physics.Timing;
 
 namespace HADS

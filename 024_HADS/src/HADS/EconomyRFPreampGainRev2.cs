@@ -1,5 +1,3 @@
-using PelraRel.Signals;
-using PelraRel.Basics.Interfaces.Requests;
 
 namespace HADS
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelraRel.Signals;
-using PelraRel.Basics.Interfaces.Requests;
 using System.Data;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.Physics.Timing;

@@ -2,15 +2,10 @@ namespace HADS
 {
     using MapackLib;
 
-    using PelraRel.CubeRFUSBInterface;
-    using PelraRel.CubeRFUSBInterface.Models;
-    using PelraRel.Utils;
 
     using PelraRel.SAPhysics.AlignData.CalFiles;
     
-    using PelraRel.Basics.Interface17;
 
-    using PelraRel.Basics.HardwareManager;
 
     /// <summary>
     /// Front end for the first hardware revision. It selects a band by writing four band-switch
@@ -340,7 +335,7 @@ namespace HADS
         /// The latches must be bound before any band, preamp or calibrator call, because those all
         /// write through them.
         /// </summary>
-        public override void Bind(PelraRel.Basics.HardwareManager.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
             BandSwitch2To0Latch              .Bind(hwMgr);
             BandSwitch6To3Latch              .Bind(hwMgr);

@@ -2,17 +2,11 @@ namespace HADS
 {
     using MapackLib;
 
-    using PelraRel.CubeRFUSBInterface;
-    using PelraRel.CubeRFUSBInterface.Models;
-    using PelraRel.Utils;
 
     using PelraRel.SAPhysics.AlignData.CalFiles;
     
-    using PelraRel.Basics.Interface17;
 
-    using PelraRel.Basics.HardwareManager;
 
-    using PelraRel.BasicMath;
 
     /// <summary>
     /// Second hardware revision. It reuses the base latches for bits 2 to 0, the second LO, the
@@ -295,7 +289,7 @@ namespace HADS
         /// The base latches for bits 6 to 3, 8 to 7 and 11 to 9 are not bound here, and this
         /// class's band property never uses them.
         /// </summary>
-        public override void Bind(PelraRel.Basics.HardwareManager.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
             BandSwitch2To0Latch      .Bind(hwMgr);
             BandSwitch4To3Latch      .Bind(hwMgr);

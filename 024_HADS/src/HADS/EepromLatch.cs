@@ -50,9 +50,9 @@ namespace HADS
         {
             get
             {
-                // A parsed header is returned only when the latch reports Header.No; otherwise
+                // A parsed header is returned only when the latch is a header latch; otherwise
                 // this returns null. It is parsed again on every access.
-                if (m_InternalLatch.IsHeader == HwMgr.Latches.EepromLatch.Header.No)
+                if (m_InternalLatch.IsHeader == HwMgr.Latches.EepromLatch.Header.True)
                 {
                     HwMgr.Devices.EeHeaderAccessInfo admin = HwMgr.HardwareManager.ParseEeHeader(m_InternalLatch);
                     HwMgr.Devices.ManagedEepromHeader header = new HwMgr.Devices.ManagedEepromHeader(admin);

@@ -5,22 +5,18 @@ using System.Diagnostics;
 using System.Text;
 using System.IO;
 
-using PelraRel.Interfaces.Timing;
 
 
 using PelraRel.Physics.Timing;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using PelraRel.Physics.GenericHardware;
 
 using PelraRel.SAPhysics.ExternalMixing;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
 // use 'partial' hard dependency on 'SA' components
-using PelraRel.SA.HardwareManager;
 
-using PelraRel.SA.Requests;
 
 namespace HADS
 {

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using PelraRel.Physics.NoiseSource;
 using PelraRel.SAPhysics.NoiseSource;
 
 namespace HADS

@@ -4,22 +4,14 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
 using PelraRel.Physics.Logging;
-using PelraRel.Basics.Digital;
 using HwMgr.Addresses.Eeprom;
-using PelraRel.Basics.Physical.Interfaces.Registry;
-using PelraRel.Basics.Physical.Interfaces.Hardware;
-using PelraRel.Basics.Physical.Interfaces;
-using PelraRel.Basics.Physical;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
-using PelraRel.SAPhysics.USB;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using System.Xml.Linq;
 using System.IO;
 using System.Linq;
-using PelraRel.RFModel.Base;
-using PelraRel.SAPhysics.Physics;
 
 namespace HADS
 {

@@ -1,6 +1,5 @@
 using System;
 
-using PelraRel.Basics.Services.LockManagement;
 
 namespace HADS
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelraRel.Basics.Models;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.Physics; 

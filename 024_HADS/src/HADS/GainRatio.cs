@@ -231,7 +231,7 @@ namespace HADS
         /// Binds to HardwareManager.
         /// </summary>
         /// <param name="hardwareManager">hardwareManager.</param>
-        public override void Bind(PelraRel.Basics.HardwareManager.HardwareManager hardwareManager)
+        public override void Bind(HardwareManager hardwareManager)
         {
             BindBaseLatches(hardwareManager);
         }
@@ -459,7 +459,7 @@ namespace HADS
         /// Binds the base latches.
         /// </summary>
         /// <param name="hardwareManager">hardwareManager.</param>
-        protected void BindBaseLatches(PelraRel.Basics.HardwareManager.HardwareManager hardwareManager)
+        protected void BindBaseLatches(HardwareManager hardwareManager)
         {
             // ValueLatch must be assigned before Bind, or this throws; the settling latch is
             // optional.

@@ -9,7 +9,6 @@ using PelraRel.Physics.Timing;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Interfaces;
 
 namespace HADS
     {

@@ -5,14 +5,7 @@ using PelraRel.Physics.Timing;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.LogicalHardware;
 
-using PelraRel.SAApplication.AbortHandler;
-using PelraRel.SAApplication.DataTypes;
-using PelraRel.SAApplication.Utils;
-using PelraRel.SAApplication.ExternalMixerUSBMonitor;
-using PelraRel.Services.LowLevelCommands.Responses;
-using PelraRel.SABackusController;
 
 
 

@@ -1,6 +1,5 @@
 using PelraRel.Physics;
 using PelraRel.SA;
-using PelraRel.SA.Cal.Utils;
 using PelraRel.SAPhysics;
 
 namespace HADS

@@ -4,7 +4,6 @@ namespace HADS
     using System.Diagnostics;
     using System.Net;
 
-    using PelraRel.Basics.AlignData.Control;
     using PelraRel.Physics;
     using PelraRel.Physics.Logging;
     using PelraRel.SAPhysics.AlignData;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading;
 
-using PelraRel.Manager;
 using PelraRel.Physics;
 using PelraRel.SA;
 

@@ -1,6 +1,5 @@
 using System;
 
-using PelraRel.Manager;
 using PelraRel.Physics;
 using PelraRel.SA;
 

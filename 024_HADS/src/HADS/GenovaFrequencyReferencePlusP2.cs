@@ -1,15 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using PelraRel.Basics.HardwareManager;
-using PelraRel.Basics.LogicalHardware;
-using PelraRel.Polynomial;
-using PelraRel.Interfaces;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics.BasicMath;
-using PelraRel.Physics.Translation;
 using PelraRel.Physics.Timing;
-using PelraRel.Basics.Cypress_USB_LIB;
 
 namespace HADS
 {

@@ -1,4 +1,3 @@
-using PelraRel.Basics.Services.AbortHandling;
 namespace HADS
 {
     public class GenovaFrequencyReferencePlusP3 : GenovaFrequencyReferencePlusP2

@@ -3,7 +3,6 @@ namespace HADS
     using System;
     using System.Diagnostics;
     using System.Threading;
-    using PelraRel.Physics.Hardware;
     using PelraRel.Physics.Logging;
     using PelraRel.Physics.Timing;
 

@@ -7,7 +7,6 @@ using System.Xml;
 
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using HwMgr = global::HardwareManager;
 
 
 
@@ -32,7 +31,7 @@ namespace HADS
         /// </summary>
         private HardwareElementList<LogicalMeasHW> m_LogicalHardwareObjects;
 
-        private ConfigAccess m_RegistryAccess;          // Registry access
+        private RegistryAccess m_RegistryAccess;          // Registry access
 
         private string m_DefaultSuffix;    // Current suffix to try when getting an LHWO
 
@@ -45,7 +44,7 @@ namespace HADS
         /// </summary>
         public HardwareManager()
         {
-            m_RegistryAccess = ConfigAccess.Instance;
+            m_RegistryAccess = RegistryAccess.Instance;
             m_SimulatedHardware = false;
             m_HardwareVerified = false;
             m_Latches = new HardwareElementList<Latch>();

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using PelraRel.Basics.Control;
 using System.Threading;
 using System.IO;
 using System.Numerics;
 using PelraRel.SA.BackusDsp;
 using PelraRel.Physics.Logging;
 using System.Diagnostics;
-using PelraRel.Basics.Requests;
 using PelraRel.SAPhysics.DSPSignal;
 
 namespace HADS

@@ -3,11 +3,8 @@ using HwMgr = global::HardwareManager;
 
 using PelraRel.SAPhysics.IQPairs;
 
-using PelraRel.SigAcq;            // for SA Master and SACQ constants
 
 using PelraRel.SAPhysics.RealTimeSA;
-using PelraRel.SAPhysics.BackusDsp;
-using PelraRel.SAPhysics.BackusDsp.SA;
 
 using Factory = PelraRel.SAPhysics.BackusDsp.Factory;
 

@@ -1,5 +1,3 @@
-using PelraRel.Basics;
-using PelraRel.Basics.RFModel;
 
 namespace HADS
 {

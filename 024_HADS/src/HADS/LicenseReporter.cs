@@ -1,10 +1,7 @@
 namespace HADS
 {
 
-    using PelraRel.Basics.Services;
-    using PelraRel.Basics.Interfaces12;
     using PelraRel.Physics;
-    using PelraRel.Basics.Control;
 
     public class LicenseReporter : LogicalMeasHW
     {

@@ -2,39 +2,19 @@ using System;
 using System.Linq;
 using System.Text;
 
-using PelraRel.SAHardware;
 using System.Threading;
 using System.Reflection;
 using System.Diagnostics;
 using System.Data;
 using System.Text.RegularExpressions;
-using HardwareManager.Instrument.Signal;
 using System.Net;
-using DllJobTestControl;
 using System.Runtime.InteropServices;
-using ControlPhysics;
-using InstrumentMakerTranslationLibrary;
 using System.Xml.Serialization;
 using System.Diagnostics.Contracts;
-using PelraRel.Physics.Logging.Enumerations;
 using PelraRel.Physics.Logging;
 using Mapack;
-using HadsLib;
-using PelraRel.Message.ControlPhysics;
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.SAPhysics.PerformanceCharacterization;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAControl;
-using PelraRel.SAPhysics.Path;
-using PelraRel.SAPhysics.Path.PathSegments;
-using PelraRel.SAPhysics.Path.PathSegments.Configuration;
-using PelraRel.SAPhysics.Path.PathSegments.FlatTables;
-using PelraRel.SAPhysics.Path.PathSegments.Tables;
-using PelraRel.SAPhysics.Path.PathSegments.Tables.TableElements;
-using PelraRel.SA.FPGA;
-using PelraRel.SA.RFModel;
-using PelraRel.SAPhysics.BackusModels;
-using PelraRel.SAPhysics.MyMath;
 
 
 

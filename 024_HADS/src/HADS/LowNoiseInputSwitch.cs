@@ -1,12 +1,8 @@
 using System;
 using System.Linq;
-using PelraRel.Basics.Services;
-using PelraRel.Basics.Control;
-using PelraRel.Basics.Requests;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.SAPhysics.RFModels;
 using PelraRel.Physics.Timing;
 
 namespace HADS

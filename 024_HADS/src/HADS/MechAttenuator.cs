@@ -1,7 +1,6 @@
 namespace HADS
 {
     using System;
-    using PelraRel.Basics.HardwareManager;
     using PelraRel.SAPhysics.AlignData.CalFiles;
 
     /// <summary>

@@ -161,7 +161,7 @@ namespace HADS
         /// Binds to hardware manager.
         /// </summary>
         /// <param name="hwMgr">The hardware manager.</param>
-        public override void Bind(PelraRel.Basics.HardwareManager.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
             // The as-cast yields null if the "ElecAttenuator" entry is another type; the field
             // stays typed as the Rev1 class.

@@ -134,7 +134,7 @@ namespace HADS
         /// Binds to hardware manager.
         /// </summary>
         /// <param name="hwMgr">The hardware manager.</param>
-        public override void Bind(PelraRel.Basics.HardwareManager.HardwareManager hwMgr) {
+        public override void Bind(HardwareManager hwMgr) {
             // The electronic stage must be registered as ElecAttenuatorLiteRev2, or the field ends
             // up null.
             m_ElecAttenLite = hwMgr.GetHardware("ElecAttenuator") as ElecAttenuatorLiteRev2;

@@ -333,7 +333,7 @@ namespace HADS
         /// Binds to hardware manager.
         /// </summary>
         /// <param name="hwMgr">The hardware manager.</param>
-        public override void Bind(PelraRel.Basics.HardwareManager.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
             // Every section must be registered under these names; any of them being null makes
             // AllValueInDB throw.

@@ -1,5 +1,3 @@
-using PelraRel.Basics.ExternalMixerUSBMonitor;
-using PelraRel.Basics.HardwareManager;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;

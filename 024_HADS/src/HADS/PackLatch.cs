@@ -1,4 +1,3 @@
-using HADS.Interfaces;
 using System;
 
 namespace HADS

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using PelraRel.SA.HAL;
-using PelraRel.SA.Instruments;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.RFModel;
 

@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelraRel.Basics.AlignData;
-using PelraRel.Basics.Control;
-using PelraRel.Basics.Services;
-using PelraRel.SAPhysics.AbortHandler;
 
 namespace HADS
 {

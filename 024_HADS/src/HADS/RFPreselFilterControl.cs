@@ -4,17 +4,9 @@ using System.Collections.Generic;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
 using PelraRel.Physics.Logging;
-using PelraRel.Physics.Events;
-using PelraRel.Physics.States;
-using PelraRel.Physics.Requests;
-using PelraRel.Processing;
 using PelraRel.SAPhysics;
-using PelraRel.SAPhysics.SA;
-using PelraRel.SAPhysics.HardwareManager;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.BlockMemoryAccess;
-using PelraRel.SAPhysics.Common;
 
 namespace HADS
 {

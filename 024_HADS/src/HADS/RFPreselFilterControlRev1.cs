@@ -4,9 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Diagnostics;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics;  
-using PelraRel.Controls;
 using System.Windows.Forms;
-using PelraRel.Basics;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.AlignData;
 #endregion

@@ -1,15 +1,8 @@
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
 using PelraRel.Physics.Logging;
-using PelraRel.Physics.Events;
-using PelraRel.Physics.States;
-using PelraRel.Physics.Regs;
-using PelraRel.Processing;
 using PelraRel.SAPhysics;
-using PelraRel.SAPhysics.SA;
-using PelraRel.SAPhysics.HardwareManager;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.Common;
 
 namespace HADS
 {

@@ -4,8 +4,6 @@ using PelraRel.SA.BackusDsp;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Hardware;
-using PelraRel.DataBucket;
 
 namespace HADS
 {

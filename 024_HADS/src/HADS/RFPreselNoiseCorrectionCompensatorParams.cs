@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelraRel.Basics.Control;
-using PelraRel.Calibration;
-using PelraRel.Phy;
 using PelraRel.Physics;
 using PelraRel.SA.BackusDsp;
 

@@ -1,4 +1,3 @@
-using HADS.LogicalMeasHwStateDependency;
 using System;
 using System.Collections;
 using System.Collections.Generic;

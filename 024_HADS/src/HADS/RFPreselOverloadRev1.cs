@@ -5,22 +5,10 @@ using Microsoft.Win32;
 using System.Numerics;
 
 using PelraRel.SA.BackusDsp;
-using PelraRel.SA.DataAbstraction;
 using PelraRel.Physics;
-using PelraRel.Basics.BasicEventArgs;
-using PelraRel.Basics.AbortMonitoring;
-using PelraRel.Basics.Cypress_USB;
-using PelraRel.Basics.DSPSignal;
-using PelraRel.Basics.HardwareManager;
-using PelraRel.Basics.Interfaces12;
-using PelraRel.Basics.MathUtils;
-using PelraRel.Basics.RequestInterface;
-using PelraRel.Basics.Services;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.Mapack;
 using PelraRel.SAPhysics.RFModel;
-using PelraRel.SpectrumAnalyzerHardware;
-using PelraRel.SAWeb.LogicalHardware;
 
 namespace HADS
 {

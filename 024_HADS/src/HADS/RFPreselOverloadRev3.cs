@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using PelraRel.Basics.RFModel;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;

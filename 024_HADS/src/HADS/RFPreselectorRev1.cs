@@ -3,12 +3,9 @@ using System.Collections.Generic;
 
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
-using PelraRel.Physics.Diagnostics;
 using PelraRel.Physics.Logging;
-using PelraRel.Physics.LogicalHardware;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.PhysicsServer.Requests;
 
 namespace HADS
 {

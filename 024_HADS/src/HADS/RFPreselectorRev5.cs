@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics;  
-using PelraRel.Controls;
 using System.Linq;
-using PelraRel.Basics;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.AlignData;
 

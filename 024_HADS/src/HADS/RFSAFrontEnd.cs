@@ -2,9 +2,6 @@ using System;
 using System.Numerics;
 
 using PelraRel.Physics.Timing;
-using PelraRel.SAPhysics.Control;
-using PelraRel.SAPhysics.DSP;
-using PelraRel.SAPhysics.DSPTimingRevC;
 using PelraRel.SAPhysics.Mapack;
 
 

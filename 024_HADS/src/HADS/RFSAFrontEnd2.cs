@@ -1,7 +1,6 @@
 using System;
 
 using PelraRel.Physics.Timing;
-using PelraRel.SAPhysics.Control;
 
 namespace HADS {
   public class RFSAFrontEnd2 : SAFrontEnd {

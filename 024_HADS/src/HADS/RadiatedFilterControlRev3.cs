@@ -5,7 +5,6 @@ using System.IO;
 
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using PelraRel.Utils;
 
 namespace HADS
 {

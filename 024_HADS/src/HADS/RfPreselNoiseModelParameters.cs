@@ -1,10 +1,3 @@
-using PelraRel.Basics.Control;
-using PelraRel.Basics.Control.RFSAHardwareManager;
-using PelraRel.Basics.HardwareManager;
-using PelraRel.Basics.Requests;
-using PelraRel.Basics.Services;
-using PelraRel.Calibration;
-using PelraRel.Phy;
 using PelraRel.Physics;
 using PelraRel.SA.BackusDsp;
 

@@ -4,8 +4,6 @@ namespace HADS
     using System.Collections.ObjectModel;
     using System.Net;
 
-    using PelraRel.Basics.AlignData;
-    using PelraRel.Basics.AlignData.DataMap;
     using PelraRel.Physics.Logging;
     using PelraRel.SAPhysics.AlignData.CalFiles;
 

@@ -3,21 +3,11 @@ using System.Text;
 using System.Net;
 
 using PelraRel.Physics.Logging;
+using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.AbortHandling;
-using PelraRel.SAPhysics.Biasing;
-using PelraRel.SAPhysics.Control;
-using PelraRel.SAPhysics.EnvironmentMonitoring;
-using PelraRel.SAPhysics.Filters;
-using PelraRel.SAPhysics.Gears;
-using PelraRel.SAPhysics.HardwareManager;
-using PelraRel.SAPhysics.Interfaces;
 using PelraRel.SAPhysics.Mapack;
-using PelraRel.SAPhysics.Math;
-using PelraRel.SAPhysics.Measurement;
 using PelraRel.SAPhysics.RFModel;
-using PelraRel.SAPhysics.Services;
 
 
 namespace HADS

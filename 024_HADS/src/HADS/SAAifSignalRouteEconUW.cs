@@ -1,7 +1,5 @@
 #region " Imported Namespaces "
-using PelraRel.Basics.Requests;
 using PelraRel.Physics;
-using PelraRel.Services;
 #endregion
 
 namespace HADS

@@ -1,5 +1,4 @@
 using PelraRel.Physics;
-using PelraRel.Physics.Utilities;
 using HwMgr;
 using HwMgr.Latches;
 

@@ -3,13 +3,10 @@ using System.IO;
 using System.Diagnostics;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics.Timing;
-using PelraRel.SAPhysics.AlignData.Adjustments;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.AlignData;
 
-using PelraRel.SAPhysics.AlignData.Operational;
 
-using PelraRel.SAPhysics.RawModel.SignalProcessor;
 using PelraRel.SAPhysics;
 using SAPhysics = PelraRel.SAPhysics;
 
@@ -19,16 +16,16 @@ namespace HADS
     public class SAFecDiagnostics : LogicalMeasHW
     {
 
-        public PelraRel.Basics.LogicalHardware.Latch DiagADCChan0Latch;
-        public PelraRel.Basics.LogicalHardware.Latch DiagADCChan1Latch;
-        public PelraRel.Basics.LogicalHardware.Latch DiagADCChan2Latch;
-        public PelraRel.Basics.LogicalHardware.Latch DiagADCChan3Latch;
-        public PelraRel.Basics.LogicalHardware.Latch DiagADCChan4Latch;
-        public PelraRel.Basics.LogicalHardware.Latch DiagADCChan5Latch;
-        public PelraRel.Basics.LogicalHardware.Latch DiagADCChan6Latch;
-        public PelraRel.Basics.LogicalHardware.Latch DiagMuxLatch;
-        public PelraRel.Basics.LogicalHardware.Latch FeFpgaCodeRev;
-        public PelraRel.Basics.LogicalHardware.EepromLatch FeFaultDetLatch;
+        public Latch DiagADCChan0Latch;
+        public Latch DiagADCChan1Latch;
+        public Latch DiagADCChan2Latch;
+        public Latch DiagADCChan3Latch;
+        public Latch DiagADCChan4Latch;
+        public Latch DiagADCChan5Latch;
+        public Latch DiagADCChan6Latch;
+        public Latch DiagMuxLatch;
+        public Latch FeFpgaCodeRev;
+        public EepromLatch FeFaultDetLatch;
         /// <summary>
         /// This is the volts per count for a 12-bit converter with a 2.5 V reference: 2.5 / 4096 =
         /// 0.0006103515625. It is the exact binary fraction 2^-11 * 1.25.
@@ -537,7 +534,7 @@ namespace HADS
         /// Every latch field must be assigned before Bind is called. A null field throws here,
         /// whereas the read paths check for null.
         /// </summary>
-        public override void Bind(PelraRel.Basics.LogicalHardware.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
             DiagADCChan0Latch.Bind(hwMgr);
             DiagADCChan1Latch.Bind(hwMgr);
@@ -801,11 +798,11 @@ namespace HADS
     /// </summary>
     public class SAFecDiagnosticsEconUW : SAFecDiagnostics
     {
-        public PelraRel.Basics.LogicalHardware.Latch DiagAdcPort0ReadVRETLatch;
-        public PelraRel.Basics.LogicalHardware.Latch DiagAdcPort1Read200VoltLatch;
-        public PelraRel.Basics.LogicalHardware.Latch DiagAdcPort2Read800VoltLatch;
-        public PelraRel.Basics.LogicalHardware.Latch DiagAdcPort3ReadIF225AmplitudeLatch;
-        public PelraRel.Basics.LogicalHardware.Latch DiagAdcPort7ReadTemperatureLatch;
+        public Latch DiagAdcPort0ReadVRETLatch;
+        public Latch DiagAdcPort1Read200VoltLatch;
+        public Latch DiagAdcPort2Read800VoltLatch;
+        public Latch DiagAdcPort3ReadIF225AmplitudeLatch;
+        public Latch DiagAdcPort7ReadTemperatureLatch;
 
         protected const double ADCRefVoltage = 2.5; // ADC reference voltage on econouw =  2.5
         protected enum ADCValues
@@ -878,7 +875,7 @@ namespace HADS
         /// Only the five port latches are bound here. The base class latches stay unbound, so any
         /// inherited mux-based property returns 0.
         /// </summary>
-        public override void Bind(PelraRel.Basics.LogicalHardware.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
             DiagAdcPort0ReadVRETLatch.Bind(hwMgr);
             DiagAdcPort1Read200VoltLatch.Bind(hwMgr);

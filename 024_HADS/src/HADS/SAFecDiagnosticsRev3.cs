@@ -5,7 +5,6 @@ using Ethernet;
 using PelraRel.Physics.Timing;
 using PelraRel.SAPhysics;
 
-using PelraRel.PluginHashSet;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
 namespace HADS

@@ -1,6 +1,3 @@
-using PelraRel.Basics.HardwareManager;
-using PelraRel.Basics.Requests;
-using PelraRel.Basics.Services;
 using PelraRel.Physics;
 
 namespace HADS

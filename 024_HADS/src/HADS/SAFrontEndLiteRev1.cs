@@ -1,4 +1,3 @@
-using PelraRel.SAPhysics.Control;
 
 namespace HADS {
   /// <summary>

@@ -4,15 +4,7 @@ using System.Linq;
 using System.Diagnostics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Basics.HardwareManager;
-using PelraRel.Basics.HardwareManager.Interfaces;
-using PelraRel.Basics.Control;
-using PelraRel.Basics.Services.MessageRouter;
-using PelraRel.Basics.Requests.DataBlocks.SA;
-using PelraRel.Basics.Requests.DataBlocks.Sweep;
-using PelraRel.Basics.Requests.DataBlocks.Alignments;
 using PelraRel.Physics;
-using PelraRel.HardwareControl.SignalAcquisition;
 using HADS.SigAcq;
 
 namespace HADS

@@ -1,34 +1,6 @@
 #region
 
-using PelraRel.Basics.AbortHandler;
-using PelraRel.Basics.Control;
-using PelraRel.Basics.HardwareManager;
-using PelraRel.Basics.LogicalHardware;
-using PelraRel.Core;
-using PelraRel.Dbg;
 using PelraRel.Physics;
-using PelraRel.SA.HADS;
-using PelraRel.SA.HADS.Configuration;
-using PelraRel.SA.HADS.Configuration.AifConfigurationEnums;
-using PelraRel.SA.HADS.ConfigurationDB;
-using PelraRel.SA.HADS.CriticalError;
-using PelraRel.SA.HADS.DeviceUsbCommunication;
-using PelraRel.SA.HADS.DspSignal;
-using PelraRel.SA.HADS.DuallIfImageCompensation;
-using PelraRel.SA.HADS.DynamicRange;
-using PelraRel.SA.HADS.DeviceControlInterfaces;
-using PelraRel.SA.HADS.ExternalDevices;
-using PelraRel.SA.HADS.FrontEndControl;
-using PelraRel.SA.HADS.HwControl;
-using PelraRel.SA.HADS.LinearityGainCorrect;
-using PelraRel.SA.HADS.PhaseNoiseSignalRoute.Control;
-using PelraRel.SA.HADS.PowerSequencing;
-using PelraRel.SA.HADS.Requests;
-using PelraRel.SA.HADS.SigAcq;
-using PelraRel.SA.HADS.StateManagement;
-using PelraRel.SA.HADS.SweepController;
-using PelraRel.TargetDesignerFW.Framework.Sequencing;
-using PelraRel.TargetDesignerFW.Framework.Sequencing.Requests;
 using ExternalMixerUSBMonitor.ExternalMixerUSBMonitor;
 using ExternalMixerUSBMonitorRe;
 using HardwareManager;

@@ -4,17 +4,13 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Xml.Linq;
-using PelraRel.Basics.Services;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using PelraRel.Basics.Requests;
 using PelraRel.SAPhysics.RFModel;
 using PelraRel.SAPhysics.Mapack;
-using PelraRel.Basics.HardwareManager;
 using PelraRel.SAPhysics.AlignData;
 using System.Numerics;
 using PelraRel.SAPhysics.DSPSignal;
-using PelraRel.TestLibrary.Control;
 
 namespace HADS
 {

@@ -1,10 +1,6 @@
-using PelraRel.Core;
-using PelraRel.Core.DataStructures;
-using PelraRel.Core.MemoryManagement;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.RFModel.Specifications;
 
 namespace HADS
 {

@@ -6,15 +6,9 @@ using System.Linq;
 using System.Text;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using PelraRel.Physics.Mapack;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.RFModel;
-using PelraRel.SAPhysics.DetectorFactory;
-using PelraRel.SAPhysics.Hxam.Hardware;
-using PelraRel.SAPhysics.Hxam.Tools.SaFrLbwSwLimitEmi;
-using PelraRel.SAPhysics.Hxam.Tools.SaSignalPath;
 using HADS;
-using HADS.Monitor;
 using HADS.SigAcq;
 namespace HADS
 {

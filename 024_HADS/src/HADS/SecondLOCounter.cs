@@ -1,4 +1,3 @@
-using PelraRel.Physics.Utility.FPGA;
 
 namespace HADS
 {

@@ -1,5 +1,3 @@
-using PelraRel.Physics.SAESAInterface.Requests;
-using PelraRel.Physics.Cypress_USB;
 
 
 namespace HADS

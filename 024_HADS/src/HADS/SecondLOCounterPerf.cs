@@ -1,5 +1,4 @@
 using System;
-using PelraRel.Physics.SAESAInterface.Requests;
 
 
 namespace HADS

@@ -4,7 +4,6 @@ namespace HADS
     using System.Diagnostics.Contracts;
     using PelraRel.Physics;
     using PelraRel.Physics.Logging;
-    using PelraRel.Basics.Interfaces13;
     /// <summary>
     /// Tracks second-LO lock and unlock through the SRQ line, arming only the opposite event after
     /// each one so each change is reported once.

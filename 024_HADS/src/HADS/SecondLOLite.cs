@@ -1,6 +1,5 @@
 using System;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Physics.SAESAInterface.Requests;
 
 namespace HADS
 {

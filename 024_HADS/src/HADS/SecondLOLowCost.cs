@@ -2,8 +2,6 @@ using System;
 using System.Text;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Physics.SAESAInterface.Requests;
-using PelraRel.Physics.Cypress_USB;
 using System.Net;
 using PelraRel.Physics.Logging;
 using System.Diagnostics;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Basics.AlignData;
 
 namespace HADS
 {

@@ -1,6 +1,5 @@
 using System;
 
-using PelraRel.Hardware.Latches;
 
 namespace HADS
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using PelraRel.Physics.Exceptions;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.Physics.Timing;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Diagnostics;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics;
-using PelraRel.SA.Commands;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 

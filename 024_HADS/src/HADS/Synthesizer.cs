@@ -1,4 +1,3 @@
-using PelraRel.Hydra.BusinessObjects.Settings;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
 using PelraRel.SAPhysics.AlignData.CalFiles;

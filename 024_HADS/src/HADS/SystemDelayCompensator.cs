@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using PelraRel.Physics;
-using PelraRel.Basics.Services;
 
 namespace HADS
 {

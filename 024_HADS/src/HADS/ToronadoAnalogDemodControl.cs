@@ -1,12 +1,8 @@
 using System;
 using System.Threading;
 using PelraRel.Physics;
-using PelraRel.Physics.HardwareEnums;
-using PelraRel.Physics.HardwareInterface.CA;
 using PelraRel.Physics.BasicMath;
 using PelraRel.SAPhysics.AnalogDemod;
-using PelraRel.SAPhysics.FIRFilter;
-using PelraRel.SAPhysics.SigAmp;
 using PelraRel.Physics.Timing;
 using PelraRel.SAPhysics.DSPSignal;
 using HADS.SigAcq;

@@ -2,7 +2,6 @@ using System.Linq;
 
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using PelraRel.SA.Domain;
 
 namespace HADS
 {    

@@ -1,7 +1,6 @@
 using System;
 using PelraRel.Physics;
 
-using PelraRel.Utility;
 
 namespace HADS
 {

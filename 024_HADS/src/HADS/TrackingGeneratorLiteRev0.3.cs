@@ -1,7 +1,6 @@
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
-using HADS.HardwareCapabilities;
 
 using System;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using PelraRel.Basics.Cypress_USB_LIB;
 
 
 

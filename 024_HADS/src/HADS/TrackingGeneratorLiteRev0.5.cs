@@ -2,16 +2,7 @@ using System;
 using System.Collections;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
-using PelraRel.Physics.Offsetting;
-using PelraRel.Physics.Modelling;
-using PelraRel.Physics.Monitoring;
-using PelraRel.Physics.Interfacing;
-using PelraRel.AbortHandling;
 using BlockMemoryManager;
-using PelraRel.SAPhysics.External;
-using PelraRel.SAPhysics.Services;
-using PelraRel.SAPhysics.HardwareManager;
-using PelraRel.SAPhysics.External.BackusDsp;
 
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.RFModel;

@@ -4,7 +4,6 @@ using PelraRel.SAPhysics.AlignData.CalFiles;
 using System.Numerics;
 using PelraRel.SAPhysics.Mapack;
 
-using PelraRel.Basics.Interfaces;
 
 namespace HADS
 {

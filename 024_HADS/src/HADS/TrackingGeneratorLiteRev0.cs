@@ -4,12 +4,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Basics.HardwareManager;
-using PelraRel.Debug;
-using PelraRel.DSP;
-using PelraRel.Common.HardCache;
 using BlockMemoryManager;
-using PelraRel.Basics.Application;
 using System.Numerics;
 
 namespace HADS

@@ -1,9 +1,6 @@
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Basics.Control;
 using System.IO.Ports;
-using PelraRel.Basics.Control.Controllers;
-using PelraRel.Basics.Cypress_USB_LIB;
 
 namespace HADS
 {

@@ -1,8 +1,6 @@
 using System;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Basics.Control;
-using PelraRel.Basics.Control.Controllers;
 
 namespace HADS
 {

@@ -7,16 +7,8 @@ using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.Physics.Logging;
 using System.Diagnostics;
-using PelraRel.Physics.DSP;
-using PelraRel.Physics.Units;
 using PelraRel.Physics.Timing;
 using PelraRel.Utilities;
-using PelraRel.Physics.RF;
-using PelraRel.Physics.Keyboard;
-using PelraRel.Requests;
-using PelraRel.SAPhysics.RF;
-using PelraRel.HardwareManager;
-using PelraRel.Utilities.DeviceInterface;
 
 
 namespace HADS

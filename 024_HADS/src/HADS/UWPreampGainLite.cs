@@ -1,15 +1,8 @@
-using PelraRel.Physics.DSP;
-using PelraRel.Physics.Keyboard;
-using PelraRel.Physics.Units;
 using PelraRel.Physics.Logging;
 using PelraRel.Utilities;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Physics.RF;
-using PelraRel.SAPhysics.RF;
 using PelraRel.Physics.Timing;
-using PelraRel.HardwareManager;
-using PelraRel.Utilities.DeviceInterface;
 
 namespace HADS
 {

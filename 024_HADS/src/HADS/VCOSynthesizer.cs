@@ -3,18 +3,14 @@ using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using PelraRel.Physics;
-using PelraRel.Physics.SAA;
 using PelraRel.Physics.Timing;
 using UregSubs;
-using HADS.Requests;
 using HADS.SigAcq;
 using PelraRel.Physics.Logging;
 using PelraRel.SAPhysics;
-using PelraRel.SAPhysics.TestPoints;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.AlignData.EepromData;
-using PelraRel.SAPhysics.AlignData.EepromData.PLLs;
+using CalFiles = PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.AlignData.EepromData.Synthesizers;
 
 namespace HADS

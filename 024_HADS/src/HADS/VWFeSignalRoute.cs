@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PelraRel.Basics.HardwareManager;
 using PelraRel.Physics;
-using PelraRel.Analysis.Diagnostics;
 
 namespace HADS
 {

@@ -3,12 +3,9 @@ using System;
 using PelraRel.Physics;
 using HwMgr = global::HardwareManager;
 
-using PelraRel.SigAcq;            // for SA Master and SACQ constants
 
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.RealTimeSA;
-using PelraRel.SAPhysics.BackusDsp;
-using PelraRel.SAPhysics.BackusDsp.SA;
 
 using Factory = PelraRel.SAPhysics.BackusDsp.Factory;
 

@@ -1,15 +1,7 @@
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.Physics.Logging;
-using PelraRel.Physics.DSP;
-using PelraRel.Physics.Keyboard;
-using PelraRel.Physics.Units;
 using PelraRel.Physics.Timing;
 using PelraRel.Utilities;
-using PelraRel.Physics.RF;
-using PelraRel.SAPhysics.RF;
-using PelraRel.Requests;
-using PelraRel.HardwareManager;
-using PelraRel.Utilities.DeviceInterface;
 
 namespace HADS
 {

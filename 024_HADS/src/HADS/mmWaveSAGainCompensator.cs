@@ -1,7 +1,6 @@
 using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.Emulator;
 
 namespace HADS
 {

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Text;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Basics;
-using PelraRel.Basics.DspInterfaces;
 
 namespace HADS
 {

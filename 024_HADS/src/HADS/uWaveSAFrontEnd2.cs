@@ -1,10 +1,8 @@
 namespace HADS
 {
     using System;
-    using PelraRel.SAPhysics.Utilities;
     using PelraRel.SAPhysics.AlignData;
     using PelraRel.SAPhysics.AlignData.CalFiles;
-    using PelraRel.SAPhysics.LogicalHardware;
 
     /// <summary>
     /// This class represents the uWaveFrontEnd hardware.

@@ -1,4 +1,3 @@
-using PelraRel.Basics.HardwareManager;
 using PelraRel.Physics;
 using static HADS.FESignalRoute;
 using static HADS.MixFreqBandGeneration;

@@ -5,10 +5,10 @@
 using System;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using SYTATRA.SigAcq;
+using HADS.SigAcq;
 
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// This class keeps a cached copy of every register so that unchanged values are not rewritten.
@@ -257,7 +257,7 @@ namespace SYTATRA
                         m_AlignmentSequence = value;                // Updating m_AlignmentSequence 
 
                         // Set the CombSwitchSettlingTime
-                        SytatraHardwareSettling.Instance.QueueSettlingTimemSec(m_CombSwitchSettlingTimeInMilliSecs);
+                        HadsHardwareSettling.Instance.QueueSettlingTimemSec(m_CombSwitchSettlingTimeInMilliSecs);
                     }
                 }
             }

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Drives the SPI controller through latches, moving at most FifoDepth bytes per transfer.

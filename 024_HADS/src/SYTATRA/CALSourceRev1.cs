@@ -6,18 +6,16 @@ using System.Text;
 using System.Linq;
 using System.Security.Cryptography;
 
-using SYTATRA;
-using SYTATRA.CALSourceEnums;
+using HADS;
+using HADS.CALSourceEnums;
 using HwMgr;
 using HwMgr.Devices;
-using PelraRel.Basics.HardwareManager;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.Basics.DSPSignal;
 using PelraRel.SA.BackusDsp;
-using SYTATRA.SigAcq;
+using HADS.SigAcq;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Calibration source and tracking-generator driver. It keeps cached copies of frequency, DAC
@@ -486,7 +484,7 @@ namespace SYTATRA
                 string stringData = "";
                 string data = "";
 
-                List<ManagedEepromHeader> headerList = HardwareManager.Instance.GetEepromHeaders();
+                List<ManagedEepromHeader> headerList = HwMgr.HardwareManager.Instance.GetEepromHeaders();
 
                 foreach (ManagedEepromHeader nextHeader in headerList)
                 {
@@ -1262,7 +1260,7 @@ namespace SYTATRA
                             Data.PreampOff_70dB = 0;
 
                             // Preampoff UWBand1 Path Amplitude Change
-                            if (Data.FrequencyBand == MixFreqBandRouteSelectEnum.BasePath || Data.FrequencyBand == MixFreqBandRouteSelectEnum.UWBand1)
+                            if (Data.FrequencyBand == MixFreqBandRouteSelectEnum.RFBand0 || Data.FrequencyBand == MixFreqBandRouteSelectEnum.UWBand1)
                             {
                                 Data.PreampOff_2dB = 0;
                                 Data.PreampOff_4dB = 0;

@@ -7,11 +7,11 @@ using System;
 using System.Diagnostics;
 using System.Net;
 using PelraRel.Physics.Logging;
-using SYTATRA;
+using HADS;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.AlignData;
 
-namespace SYTATRA
+namespace HADS
 {
     /// \class CobaltYigFilterAssy
     /// \brief This class controls the core filter 

@@ -3,7 +3,7 @@ using System.Linq;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Adds YIG heater setup to the base filter assembly. The heater values come from the

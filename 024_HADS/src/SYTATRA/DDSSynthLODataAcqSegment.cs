@@ -1,4 +1,4 @@
-namespace SYTATRA {
+namespace HADS {
     using PelraRel.Physics;
     using PelraRel.SAPhysics.AlignData;
     using PelraRel.SAPhysics.AlignData.CalFiles;

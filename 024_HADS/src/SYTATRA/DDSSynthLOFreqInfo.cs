@@ -1,6 +1,6 @@
 using System;
 
-namespace SYTATRA
+namespace HADS
 {
     public class DDSSynthLOFreqInfo : LOFreqInfo, ICloneable
     {

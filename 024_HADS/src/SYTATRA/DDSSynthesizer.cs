@@ -6,14 +6,13 @@ using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.ExternalMixing;
-using SYTATRA.SigAcq;
-using SYTATRA.SystemSettings;
+using HADS.SigAcq;
 
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>Summary description for DDSSynthesizer.</summary>
-    public class DDSSynthesizer : Synthesizer
+    public abstract class DDSSynthesizer : Synthesizer
     {
         #region Protected and Intenal classes
 
@@ -141,7 +140,7 @@ namespace SYTATRA
 
         protected LOMode m_currLOMode = default(LOMode);
 
-        private SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState m_SoftwarePreselectionMixerState;
+        private HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState m_SoftwarePreselectionMixerState;
 
         private BandTableMapper m_BandMapper;
 
@@ -258,7 +257,7 @@ namespace SYTATRA
         {
             m_currLOMode = LOMode.Fast;
 
-            m_SoftwarePreselectionMixerState = SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal;
+            m_SoftwarePreselectionMixerState = HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal;
 
             m_GriffinInfoHandler = null;
 
@@ -1082,8 +1081,8 @@ namespace SYTATRA
             }
             else
             {
-                needBind = (m_SoftwarePreselectionMixerState != SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal);
-                m_SoftwarePreselectionMixerState = SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal;
+                needBind = (m_SoftwarePreselectionMixerState != HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal);
+                m_SoftwarePreselectionMixerState = HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal;
             }
 
             // Rebinding is needed when the LO mode changed, when a debug LO mode forces a
@@ -1847,12 +1846,12 @@ namespace SYTATRA
                     if (useXMultiplier)
                     {
                         m_bandBreakDict = sm_330MHzIFX_BandBreaksDict;
-                        m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_330MHzIFX_BandBreaksDict, sm_XBand_Scarlett330MHz_FactorsDict);
+                        m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_330MHzIFX_BandBreaksDict, sm_XBand_Scarlett330MHz_FactorsDict);
                     }
                     else
                     {
                         m_bandBreakDict = sm_LOYTOScarlett330MHzBandBreaksDict;
-                        m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_LOYTOScarlett330MHzBandBreaksDict, sm_LOYTOScarlett330MHzBandFactorsDict);
+                        m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_LOYTOScarlett330MHzBandBreaksDict, sm_LOYTOScarlett330MHzBandFactorsDict);
                     }
                 }
                 // DDS output to two mixing mux for dual output Scarlett
@@ -1861,12 +1860,12 @@ namespace SYTATRA
                     if (useXMultiplier)
                     {
                         m_bandBreakDict = sm_840MHzIFX_BandBreaksDict;
-                        m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_840MHzIFX_BandBreaksDict, sm_XBand_Scarlett840MHz_FactorsDict);
+                        m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_840MHzIFX_BandBreaksDict, sm_XBand_Scarlett840MHz_FactorsDict);
                     }
                     else
                     {
                         m_bandBreakDict = sm_LOYTOScarlett840MHzBandBreaksDict;
-                        m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_LOYTOScarlett840MHzBandBreaksDict, sm_LOYTOScarlett840MHzBandFactorsDict);
+                        m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_LOYTOScarlett840MHzBandBreaksDict, sm_LOYTOScarlett840MHzBandFactorsDict);
                     }
                 }
                 else if (NarrowBandIFreq == this.m_CurrentIFreq)
@@ -1882,10 +1881,10 @@ namespace SYTATRA
                                 // C and D tables.
                                 m_bandBreakDict = sm_NBIFXBandBreaksDict;
                                 // Only using the factors for now to add the band statments
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_NBIFXBandBreaksDict, sm_XBandFactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_NBIFX_A_BandBreaksDict, sm_XBand_A_FactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, sm_NBIFX_C_BandBreaksDict, sm_XBand_C_FactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, sm_NBIFX_D_BandBreaksDict, sm_XBand_D_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_NBIFXBandBreaksDict, sm_XBandFactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_NBIFX_A_BandBreaksDict, sm_XBand_A_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, sm_NBIFX_C_BandBreaksDict, sm_XBand_C_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, sm_NBIFX_D_BandBreaksDict, sm_XBand_D_FactorsDict);
                             }
                             break;
                             case SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate:
@@ -1914,10 +1913,10 @@ namespace SYTATRA
                             {
                                 m_bandBreakDict = sm_NBIFYTOBandBreaksDict;
                                 // Only using the factors for now to add the band statments
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_NBIFYTOBandBreaksDict, sm_YTOBandFactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_NBIFYTO_A_BandBreaksDict, sm_YTOBand_A_FactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, sm_NBIFYTO_C_BandBreaksDict, sm_YTOBand_C_FactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, sm_NBIFYTO_D_BandBreaksDict, sm_YTOBand_D_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_NBIFYTOBandBreaksDict, sm_YTOBandFactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_NBIFYTO_A_BandBreaksDict, sm_YTOBand_A_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, sm_NBIFYTO_C_BandBreaksDict, sm_YTOBand_C_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, sm_NBIFYTO_D_BandBreaksDict, sm_YTOBand_D_FactorsDict);
                             }
                             break;
                             case SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate:
@@ -1949,11 +1948,11 @@ namespace SYTATRA
                             {
                                 m_bandBreakDict = sm_MBIFXBandBreaksDict;
                                 // Only using the factors for now to add the band statments
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_MBIFXBandBreaksDict, sm_XBandFactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_MBIFX_A_BandBreaksDict, sm_XBand_A_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_MBIFXBandBreaksDict, sm_XBandFactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_MBIFX_A_BandBreaksDict, sm_XBand_A_FactorsDict);
                                 // We only add them just to check for Mix322_5 to see if it's supported
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null); 
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null); 
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
                             }
                             break;
                             case SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate:
@@ -1974,11 +1973,11 @@ namespace SYTATRA
                             {
                                 m_bandBreakDict = sm_MBIFYTOBandBreaksDict;
                                 // Only using the factors for now to add the band statments
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_MBIFYTOBandBreaksDict, sm_YTOBandFactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_MBIFYTO_A_BandBreaksDict, sm_YTOBand_A_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_MBIFYTOBandBreaksDict, sm_YTOBandFactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_MBIFYTO_A_BandBreaksDict, sm_YTOBand_A_FactorsDict);
                                 // We only add them just to check for Mix322_5 to see if it's supported
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null); 
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null); 
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
                             }
                             break;
                             case SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate:
@@ -2000,11 +1999,11 @@ namespace SYTATRA
                             {
                                 m_bandBreakDict = sm_WBIFXBandBreaksDict;
                                 // Only using the factors for now to add the band statments
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_WBIFXBandBreaksDict, sm_XBandFactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_WBIFX_A_BandBreaksDict, sm_XBand_A_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_WBIFXBandBreaksDict, sm_XBandFactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_WBIFX_A_BandBreaksDict, sm_XBand_A_FactorsDict);
                                 // We only add them just to check for Mix322_5 to see if it's supported
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null); 
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null); 
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
                             }
                             break;
                             case SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate:
@@ -2023,11 +2022,11 @@ namespace SYTATRA
                             {
                                 m_bandBreakDict = sm_WBIFYTOBandBreaksDict;
                                 // Only using the factors for now to add the band statments
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_WBIFYTOBandBreaksDict, sm_YTOBandFactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_WBIFYTO_A_BandBreaksDict, sm_YTOBand_A_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_WBIFYTOBandBreaksDict, sm_YTOBandFactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_WBIFYTO_A_BandBreaksDict, sm_YTOBand_A_FactorsDict);
                                 // We only add them just to check for Mix322_5 to see if it's supported
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
                             }
                             break;
                             case SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate:
@@ -2050,23 +2049,23 @@ namespace SYTATRA
                                 if (CurrentIFType == IFTypes.OneGHzWideIFLowSideBand)
                                 {
                                     m_bandBreakDict = sm_OneGHzWideX_BandBreaksDict;
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_OneGHzWideX_BandBreaksDict, sm_XBand_OneGHzWideFactorsDict);
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_OneGHzWideX_A_BandBreaksDict, sm_XBand_A_OneGHzWideFactorsDict);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_OneGHzWideX_BandBreaksDict, sm_XBand_OneGHzWideFactorsDict);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_OneGHzWideX_A_BandBreaksDict, sm_XBand_A_OneGHzWideFactorsDict);
                                     // We only add them just to check for Mix322_5 to see if it's supported
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
                                 }
                                 else
                                 {
                                     m_bandBreakDict = sm_UWBIFXBandBreaksDict;
                                     // Only using the factors for now to add the band statments
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_UWBIFXBandBreaksDict, sm_XBand_UltraWideFactorsDict);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_UWBIFXBandBreaksDict, sm_XBand_UltraWideFactorsDict);
                                     // In ultra-wide Normal mode, the MixAlternate entry pairs the
                                     // _A break table with the non-A X-band factors.
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_UWBIFX_A_BandBreaksDict, sm_XBand_UltraWideFactorsDict);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_UWBIFX_A_BandBreaksDict, sm_XBand_UltraWideFactorsDict);
                                     // We only add them just to check for Mix322_5 to see if it's supported
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
                                 }
                             }
                             break;
@@ -2090,20 +2089,20 @@ namespace SYTATRA
                                 if (CurrentIFType == IFTypes.OneGHzWideIFLowSideBand)
                                 {
                                     m_bandBreakDict = sm_OneGHzWideYTOBandBreaksDict;
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_OneGHzWideYTOBandBreaksDict, sm_YTO_OneGHzWideFactorsDict);
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_OneGHzWide_A_YTOBandBreaksDict, sm_YTO__A_OneGHzWideFactorsDict);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_OneGHzWideYTOBandBreaksDict, sm_YTO_OneGHzWideFactorsDict);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_OneGHzWide_A_YTOBandBreaksDict, sm_YTO__A_OneGHzWideFactorsDict);
                                     // We only add them just to check for Mix322_5 to see if it's supported
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
                                 }
                                 else
                                 {
                                     m_bandBreakDict = sm_UWBIFYTOBandBreaksDict;
                                     // Only using the factors for now to add the band statments
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_UWBIFYTOBandBreaksDict, sm_YTO_UltraWideFactorsDict);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_UWBIFYTOBandBreaksDict, sm_YTO_UltraWideFactorsDict);
                                     // Unlike the other paths, ultra-wide YTO registers no C or D
                                     // placeholder entries.
-                                    m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_UWBIFYTO_A_BandBreaksDict, sm_YTO_A_UltraWideFactorsDict);
+                                    m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_UWBIFYTO_A_BandBreaksDict, sm_YTO_A_UltraWideFactorsDict);
 
                                 }
                             }
@@ -2130,11 +2129,11 @@ namespace SYTATRA
                             {
                                 m_bandBreakDict = sm_DualUWBIFXBandBreaksDict;
                                 // Only using the factors for now to add the band statments
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_DualUWBIFXBandBreaksDict, sm_XBandFactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_DualUWBIFX_A_BandBreaksDict, sm_XBand_A_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_DualUWBIFXBandBreaksDict, sm_XBandFactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_DualUWBIFX_A_BandBreaksDict, sm_XBand_A_FactorsDict);
                                 // We only add them just to check for Mix322_5 to see if it's supported
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
                             }
                             break;
                             case SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate:
@@ -2153,11 +2152,11 @@ namespace SYTATRA
                             {
                                 m_bandBreakDict = sm_DualUWBIFYTOBandBreaksDict;
                                 // Only using the factors for now to add the band statments
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_DualUWBIFYTOBandBreaksDict, sm_YTOBandFactorsDict);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_DualUWBIFYTO_A_BandBreaksDict, sm_YTOBand_A_FactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Normal, sm_DualUWBIFYTOBandBreaksDict, sm_YTOBandFactorsDict);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate, sm_DualUWBIFYTO_A_BandBreaksDict, sm_YTOBand_A_FactorsDict);
                                 // We only add them just to check for Mix322_5 to see if it's supported
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
-                                m_BandMapper.AddBand(SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5, null, null);
+                                m_BandMapper.AddBand(HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5, null, null);
                             }
                             break;
                             case SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate:
@@ -2290,27 +2289,27 @@ namespace SYTATRA
                     if (useXMultiplier) bandBreaks = sm_WBIFOUTX_BandBreaksDict;
                     else bandBreaks = sm_WBIFOUT_BandBreaksDict;
                 }
-                else if (IFFreq == this.NarrowBandIFreq)
+                else if (IFFreq == NarrowBandIFreq)
                 {
                     if (useXMultiplier) bandBreaks = sm_NBIFXBandBreaksDict;
                     else bandBreaks = sm_NBIFYTOBandBreaksDict;
                 }
-                else if (IFFreq == this.FortyMHzIFBWIFFreq)
+                else if (IFFreq == FortyMHzIFBWIFFreq)
                 {
                     if (useXMultiplier) bandBreaks = sm_MBIFXBandBreaksDict;
                     else bandBreaks = sm_MBIFYTOBandBreaksDict;
                 }
-                else if (IFFreq == this.WideBandIFreq)
+                else if (IFFreq == WideBandIFreq)
                 {
                     if (useXMultiplier) bandBreaks = sm_WBIFXBandBreaksDict;
                     else bandBreaks = sm_WBIFYTOBandBreaksDict;
                 }
-                else if (IFFreq == this.UltraWideBandIFreq)
+                else if (IFFreq == UltraWideBandIFreq)
                 {
                     if (useXMultiplier) bandBreaks = sm_UWBIFXBandBreaksDict;
                     else bandBreaks = sm_UWBIFYTOBandBreaksDict;
                 }
-                else if (IFFreq == this.DualUltraWideBandIFreq)
+                else if (IFFreq == DualUltraWideBandIFreq)
                 {
                     if (useXMultiplier) bandBreaks = sm_DualUWBIFXBandBreaksDict;
                     else bandBreaks = sm_DualUWBIFYTOBandBreaksDict;
@@ -3596,7 +3595,7 @@ namespace SYTATRA
         public override void RemapSegment(SweepSegmentInfo segment, double bucketWidth)
         {
             // Need the clone because we need to change it back after the method is called
-            SYTATRA.SigAcq.SoftwarePreselectionConfig preselectCloned = SoftwarePreselection.Clone();
+            HADS.SigAcq.SoftwarePreselectionConfig preselectCloned = SoftwarePreselection.Clone();
             preselectCloned.ActiveSegment = segment;
             m_BandMapper.RemapSegment(segment, preselectCloned, bucketWidth);
         }
@@ -3612,11 +3611,11 @@ namespace SYTATRA
             List<Dictionary<Int32, BandBreakInfo>> alternateBands = new List<Dictionary<int, BandBreakInfo>>();
             if (m_BandMapper.Count > 0)
             {
-               SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState[] mixerSettings = 
-                   {SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate,
-                       SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5,
-                       SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5,};
-               foreach (SYTATRA.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState state in mixerSettings)
+               HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState[] mixerSettings = 
+                   {HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.MixAlternate,
+                       HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix322_5,
+                       HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState.Mix9922_5,};
+               foreach (HADS.SigAcq.SoftwarePreselectionConfig.PreselectorMixerState state in mixerSettings)
                {
                    // Alternate tables are returned in the fixed order A, C, D. A registered state
                    // with no break table contributes an empty dictionary, and an unregistered

@@ -1,6 +1,6 @@
 using System;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Adds calibration-table listeners on top of the base binding so that edits to the DDS init

@@ -2,52 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Microsoft.Win32;
-using PelraRel.AbortHandler;
-using PelraRel.Hardware.Basic;
-using PelraRel.Cube.Hardware.Memory;
-using PelraRel.Cube.Hardware.Sweep;
-using PelraRel.Interfaces;
-using PelraRel.Interfaces.Hardware.Basic;
-using PelraRel.Interfaces.Hardware;
-using PelraRel.Interfaces.Hardware.Logical;
-using PelraRel.Interfaces.Hardware.Motherboard;
-using PelraRel.Interfaces.Hardware.Consolidated;
-using PelraRel.Interfaces.Hardware.ADCRelatedComponents;
-using PelraRel.Interfaces.Hardware.Cypress;
-using PelraRel.Interfaces.Services;
-using PelraRel.Interfaces.Requests.Logical;
-using PelraRel.Interfaces.Requests;
-using PelraRel.Interfaces.Requests.Motherboard;
-using PelraRel.Hardware.MemoryManager;
-using PelraRel.Hardware.ASIC.USBSPI; 
-using PelraRel.Hardware.Basic.HardwareBlockType;
-using PelraRel.Hardware.Basic.HardwareDeviceType;
-using PelraRel.Hardware.Proxies.ControlProxy;
-using PelraRel.Hardware.Misc;
-using PelraRel.Hardware.Registers;
-using PelraRel.Hardware.RegisterCollection;
-using PelraRel.Hardware.LOChain;
-using PelraRel.Hardware.Control;
-using PelraRel.Hardware.Registers.DSPReqGateway;
-using PelraRel.Hardware.Adapters;
-using PelraRel.Basics.Services;
-using PelraRel.Basics.LogicalHardware.SA;
-using PelraRel.Basics.LogicalHardware.LO;
-using PelraRel.Basics.HardwareManager;
-using PelraRel.Basics.LogicalHardware.PathModel; 
-using PelraRel.Basics.Requests.Logical;
 using PelraRel.Physics;
-using PelraRel.Physics.Display;
-using PelraRel.Physics.ModelShare;
-using PelraRel.Physics.RFModel;
-using PelraRel.Physics.PathModel;
-using PelraRel.Physics.DSP;
-using PelraRel.Basics.LogicalHardware;
-using PelraRel.Basics.Requests;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
-namespace SYTATRA
+namespace HADS
 {
 	public class DoubleVCOSynthesizer : DoubleVCOBaseSynthesizer 
 	{

@@ -2,13 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using PelraRel.Basics.Interfaces;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics.Timing;
 
 
-namespace SYTATRA
+namespace HADS
 {
     public class DoubleVCOSynthesizerCubeRev0 : DoubleVCOSynthesizer
     {
@@ -299,7 +298,7 @@ namespace SYTATRA
                     segCtrl.LastSegment = 1;
 
 
-                if (loSegment.Sync == Sync.Auto)
+                if (loSegment.Sync == HADS.Sync.Auto)
                 {
                     segCtrl.SyncMode = 0;
                 }

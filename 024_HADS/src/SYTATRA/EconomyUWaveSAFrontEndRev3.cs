@@ -1,10 +1,8 @@
-namespace SYTATRA
+namespace HADS
 {
     using System.Collections;
 	using System.IO;
-    using PelraRel.Basics.Services;
     using PelraRel.SAPhysics.AlignData.CalFiles;
-    using PelraRel.Basics.HardwareManager;
 	using System.Numerics;
 
 	/// <summary>
@@ -888,5 +886,5 @@ namespace SYTATRA
 		{
         }//ReadCalFile
 	    #endregion
-	} //SYTATRA.EconomyUWaveSAFrontEndRev3
+	} //HADS.EconomyUWaveSAFrontEndRev3
 }

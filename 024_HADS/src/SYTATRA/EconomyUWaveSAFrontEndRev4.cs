@@ -1,8 +1,6 @@
-namespace SYTATRA
+namespace HADS
 {
-	using PelraRel.Basics.Services;
 	using PelraRel.SAPhysics.AlignData.CalFiles;
-	using PelraRel.Basics.HardwareManager;
 	using System.Numerics;
 
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using PelraRel.SAPhysics;
 
-namespace SYTATRA
+namespace HADS
 {
 	/// <summary>
 	/// Supports the Genova Frequency Reference sub-unit.
@@ -781,8 +781,8 @@ namespace SYTATRA
 			this.Ref100MHZDifOutput = true;
 			
 			SetupInterruptRegister();
-			this.dj.Set100MHzFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unknown);
-			this.dj.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Locked);
+			this.m_StatusReporter.Set100MHzFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unknown);
+			this.m_StatusReporter.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Locked);
 			SetFrequencyRefCapabilities();
             // A fixed word is written to all cal DAC channels at once after the capabilities are
             // set.
@@ -814,7 +814,7 @@ namespace SYTATRA
                     TbIntRefSw0.Set(0x01, false);
                     TbIntRefSw1.Set(0x01, false);
           
-                    dj.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.InternalReference);
+                    m_StatusReporter.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.InternalReference);
 					MaskOscillatorUnlocks = false;
 					break;
 				case GenovaFrequencyReference.TimebaseSource.ExternalReference:
@@ -824,7 +824,7 @@ namespace SYTATRA
                     TbIntRefSw0.Set(0x01, false);
                     TbIntRefSw1.Set(0x00 , false);
           
-                    dj.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.ExternalReference);
+                    m_StatusReporter.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.ExternalReference);
 					MaskOscillatorUnlocks = false;
 					break;
 				}
@@ -895,13 +895,13 @@ namespace SYTATRA
 
 			if (this.CurrentReference == GenovaFrequencyReference.DetectedRefSource.None)
 			{
-				this.dj.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.InternalReference);
+				this.m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.InternalReference);
 				tempMask |= 0x0100;
 
 			}
 			else if (this.CurrentReference == GenovaFrequencyReference.DetectedRefSource.ExternalRF)
 			{
-				this.dj.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.ExternalReference);
+				this.m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.ExternalReference);
 				tempMask |= 0x0200;
 			}
 			// clear dvas ext rf other rf
@@ -914,12 +914,12 @@ namespace SYTATRA
 			// neither bit is set, no lock edge is armed here.
 			if ((interReg & 0x1000) != 0)
 			{
-				this.dj.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unlocked);
+				this.m_StatusReporter.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unlocked);
 				tempMask |= 0x2000;
 			}
 			else if ((interReg & 0x2000) != 0)
 			{
-				this.dj.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Locked);
+				this.m_StatusReporter.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Locked);
 				tempMask |= 0x1000;
 			}
 			else
@@ -973,13 +973,13 @@ namespace SYTATRA
 			if((locked & 0x04000) != 0) //vcxo is unlocked
 			{
 				this.InterruptEnableMask = this.InterruptEnableMask | 0x2000;
-				this.dj.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unlocked);
+				this.m_StatusReporter.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unlocked);
 
 			}
 			else
 			{
 				this.InterruptEnableMask = this.InterruptEnableMask | 0x1000;
-				this.dj.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Locked);
+				this.m_StatusReporter.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Locked);
 			}
 			
 		}
@@ -1016,7 +1016,7 @@ namespace SYTATRA
                             {
                                 this.InterruptEnableMask = this.InterruptEnableMask & 0xfcff; // clear interrupt
                                 this.InterruptClear = 0x300;
-                                this.dj.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.InternalReference);
+                                this.m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.InternalReference);
                                 this.InterruptEnableMask = this.InterruptEnableMask | 0x0100;
                                 ExternalFrequencyValid = false;
                             }
@@ -1029,10 +1029,10 @@ namespace SYTATRA
                             {
                                 this.InterruptEnableMask = this.InterruptEnableMask & 0xfcff; // clear interrupt
                                 this.InterruptClear = 0x300;
-                                this.dj.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.ExternalReference);
+                                this.m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.ExternalReference);
                                 this.InterruptEnableMask = this.InterruptEnableMask | 0x0200;
                                 this.InterruptEnableMask = this.InterruptEnableMask | 0x0C00;
-                                this.dj.SetExtFreqRefValid(true);
+                                this.m_StatusReporter.SetExtFreqRefValid(true);
                             }
 							break;
 						default:
@@ -1062,7 +1062,7 @@ namespace SYTATRA
 						this.InterruptEnableMask = this.InterruptEnableMask & 0xf3ff; // clear interrupt
 						this.InterruptClear = 0x0C00;
 						this.InterruptEnableMask = this.InterruptEnableMask | 0x0800;
-						this.dj.SetExtFreqRefValid(true);
+						this.m_StatusReporter.SetExtFreqRefValid(true);
 					}
 					else if((SRQstatus & 0x0800) != 0) 
 					{
@@ -1070,7 +1070,7 @@ namespace SYTATRA
 						this.InterruptEnableMask = this.InterruptEnableMask & 0xf3ff; // clear interrupt
 						this.InterruptClear = 0x0C00;
 						this.InterruptEnableMask = this.InterruptEnableMask | 0x0400;
-						this.dj.SetExtFreqRefValid(false);
+						this.m_StatusReporter.SetExtFreqRefValid(false);
 					}
 					else
 					{
@@ -1164,7 +1164,7 @@ namespace SYTATRA
 						this.ResetVCOFlag = false;
 						// gotta wait for it to settle before you interrupt it
 						PelraRel.Physics.Timing.SystemTimer.Tarry(
-							this.ExternalReferenceSwitchingSettlingTime);
+							ExternalReferenceSwitchingSettlingTime);
 					}
 					break;
 				case GenovaFrequencyReference.DetectedRefSource.None:
@@ -1175,7 +1175,7 @@ namespace SYTATRA
                     this.ResetVCOFlag = true;
 					// gotta wait for it to settle before you interrupt it
 					PelraRel.Physics.Timing.SystemTimer.Tarry(
-						this.ExternalReferenceSwitchingSettlingTime);
+						ExternalReferenceSwitchingSettlingTime);
 					break;
 				}
 			}

@@ -5,12 +5,11 @@ using System.Net;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.RFModel;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics.Timing;
 
-namespace SYTATRA
+namespace HADS
 {
     public class GenovaFrequencyReferencePerf : GenovaFrequencyReference
     {
@@ -824,7 +823,7 @@ namespace SYTATRA
         {
             get
             {
-                uint rawStatus = this.RealTimeStatusLatch.Value;
+                uint rawStatus = (uint)this.RealTimeStatusLatch.Value;
                 // bit 2 shows it is detected 0x00000004
                 if ((rawStatus & (uint)(RealTimeStatus.RealTimeExtPPSRefDetectedStatus)) != 0)
                 {
@@ -880,7 +879,7 @@ namespace SYTATRA
             get
             {
                 uint status;
-                status = m_SecondLOPerf.REFDB_InterruptsStatusLatch.Value;
+                status = (uint)m_SecondLOPerf.REFDB_InterruptsStatusLatch.Value;
                 return status;
             }
         }
@@ -913,7 +912,7 @@ namespace SYTATRA
             {
                 uint detectedRefInput;
                 DetectedRefSource detectedReference = DetectedRefSource.None;
-                detectedRefInput = this.RealTimeStatusLatch.Value;
+                detectedRefInput = (uint)this.RealTimeStatusLatch.Value;
                 if ((detectedRefInput & (uint)RealTimeStatus.RealTimeExtRFRefDetectedStatus) != 0)
                 {
                     detectedReference = DetectedRefSource.ExternalRF;
@@ -1127,20 +1126,20 @@ namespace SYTATRA
             InterruptClear = 0;
 
             //define interrupt bits
-            rawStatus = this.RealTimeStatusLatch.Value;
+            rawStatus = (uint)this.RealTimeStatusLatch.Value;
 
             // The edge opposite the current state is armed. If the VCXO is unlocked now, the
             // interrupt fires when it locks, and the reverse.
             if ((rawStatus & (uint)RealTimeStatus.RealTimeVCXOUnlockStatus) != 0)
             {                
                 status |= (uint)StatusBits.VCXOLocked;
-                dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzUnlocked);
+                m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzUnlocked);
                 m_VCXOLockStatus = false;
             }
             else
             {                
                 status |= (uint)StatusBits.VCXOUnlocked;
-                dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzLocked);
+                m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzLocked);
                 m_VCXOLockStatus = true;
             }
 
@@ -1150,20 +1149,20 @@ namespace SYTATRA
                 // If an RF reference is present, loss of it is armed. RF detection takes priority
                 // over PPS when both are present.
                 status |= (uint)StatusBits.ExtRFRefNotDetected;
-                dj.SetFreqRefSource(FrequencyReferenceType.ExternalRFReference);
+                m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.ExternalRFReference);
                 this.CurrentReference = DetectedRefSource.ExternalRF;
             }
             else if ((rawStatus & (uint)RealTimeStatus.RealTimeExtPPSRefDetectedStatus) != 0)
             {
                 status |= (uint)(StatusBits.ExtPPSRefNotDetected | StatusBits.TimebaseDACUpdatedInterrupt);
-                dj.SetFreqRefSource(FrequencyReferenceType.ExternalPulseReference);
+                m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.ExternalPulseReference);
                 this.CurrentReference = DetectedRefSource.ExternalPPS;
             }
             else
             {                
                 // If neither reference is present, both detection edges are armed.
                 status |= (uint)(StatusBits.ExtRFRefDetected | StatusBits.ExtPPSRefDetected);
-                dj.SetFreqRefSource(FrequencyReferenceType.InternalReference);
+                m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.InternalReference);
                 this.CurrentReference = DetectedRefSource.None;
             }
 
@@ -1171,13 +1170,13 @@ namespace SYTATRA
             {
                 // Valid now means the "not valid" edge is armed, and the reverse.
                 status |= (uint)StatusBits.ExtFreqRefNotValid;
-                dj.SetExtFreqRefValid(true);
+                m_StatusReporter.SetExtFreqRefValid(true);
                 ExternalFrequencyValid = true;
             }
             else
             {
                 status |= (uint)StatusBits.ExtFreqRefValid;
-                dj.SetExtFreqRefValid(false);
+                m_StatusReporter.SetExtFreqRefValid(false);
                 ExternalFrequencyValid = false;
             }
             InterruptEnableMask = status;
@@ -1235,29 +1234,29 @@ namespace SYTATRA
             DaughterBoardInterruptClear = 0;
 
             //define interrupt bits
-            rawStatus = m_SecondLOPerf.REFDB_RealTimeStatusLatch.Value;
+            rawStatus = (uint)m_SecondLOPerf.REFDB_RealTimeStatusLatch.Value;
 
             if ((rawStatus & (uint)RealTimeStatus_DaughterBoard.RealTimeSecondLOUnlockStatus) != 0)
             {
                 status |= (uint)StatusBits_DaughterBoard.SecondLOLocked;
-                dj.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOUnlocked);
+                m_StatusReporter.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOUnlocked);
                 m_SecondLOLockStatus = false;
             }
             else
             {
                 status |= (uint)StatusBits_DaughterBoard.SecondLOUnlocked;
-                dj.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOLocked);
+                m_StatusReporter.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOLocked);
                 m_SecondLOLockStatus = true;
             }
 
             // The combined lock state needs both the VCXO and the second LO to be locked.
             if (m_SecondLOLockStatus && m_VCXOLockStatus)
             {
-                dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
+                m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
             }
             else
             {
-                dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
+                m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
             }
 
             DaughterBoardInterruptEnableMask = status;
@@ -1273,7 +1272,7 @@ namespace SYTATRA
             // are 5 ms apart, so this takes about 100 ms. Any unlocked sample restarts the count.
             while (true)
             {
-                rawStatus = this.RealTimeStatusLatch.Value;
+                rawStatus = (uint)this.RealTimeStatusLatch.Value;
                 if ((rawStatus & (uint)RealTimeStatus.RealTimeVCXOUnlockStatus) == 0)
                 {
                     ++unlockCounter;
@@ -1385,15 +1384,15 @@ namespace SYTATRA
                 // Notify Hardware of state change
                 if (m_TimebaseSource == TimebaseSource.InternalReference)
                 {
-                    dj.SetTimebaseState(FrequencyReferenceType.InternalReference);
+                    m_StatusReporter.SetTimebaseState(FrequencyReferenceType.InternalReference);
                 }
                 else if (m_TimebaseSource == TimebaseSource.ExternalReference)
                 {
-                    dj.SetTimebaseState(FrequencyReferenceType.ExternalRFReference);
+                    m_StatusReporter.SetTimebaseState(FrequencyReferenceType.ExternalRFReference);
                 }
                 else if (m_TimebaseSource == TimebaseSource.ExternalPulseReference)
                 {
-                    dj.SetTimebaseState(FrequencyReferenceType.ExternalPulseReference);
+                    m_StatusReporter.SetTimebaseState(FrequencyReferenceType.ExternalPulseReference);
                 }
 
                 // The flag is reset only after a complete switch. An early exit would leave it
@@ -1415,7 +1414,7 @@ namespace SYTATRA
             delayTimer.SetDelay(0.5);
             while (true)
             {
-                rawStatus = this.RealTimeStatusLatch.Value;
+                rawStatus = (uint)this.RealTimeStatusLatch.Value;
                 bool delayDoneReturn = (delayTimer.DelayDone());
                 if (((rawStatus & (uint)RealTimeStatus.RealTimeInternal10MHzNoSignalStatus) == 0) | delayDoneReturn)
                 {
@@ -1457,7 +1456,7 @@ namespace SYTATRA
                     // The reference is now gone, so only the "detected" edge is armed. The "not
                     // detected" bit stays masked until the reference comes back.
                     InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.ExtRFRefDetected);
-                    dj.SetFreqRefSource(FrequencyReferenceType.InternalReference);
+                    m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.InternalReference);
                     CurrentReference = DetectedRefSource.None;
                 }
                 else if ((SRQstatus & ((uint)StatusBits.ExtRFRefDetected)) != 0)
@@ -1467,7 +1466,7 @@ namespace SYTATRA
                     // The reference is present, so only the "not detected" edge is armed for the
                     // next change.
                     InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.ExtRFRefNotDetected);
-                    dj.SetFreqRefSource(FrequencyReferenceType.ExternalRFReference);
+                    m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.ExternalRFReference);
                     CurrentReference = DetectedRefSource.ExternalRF;
                 }
                 else if ((SRQstatus & ((uint)StatusBits.ExtPPSRefNotDetected)) != 0)
@@ -1476,7 +1475,7 @@ namespace SYTATRA
                     InterruptEnableMask = InterruptEnableMask & (uint)(DisableInterruptEnums.ClearExtPPSDetectedInterrupt);
                     InterruptClear = (uint)(StatusBits.ExtPPSRefDetected | StatusBits.ExtPPSRefNotDetected);
                     InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.ExtPPSRefDetected);
-                    dj.SetFreqRefSource(FrequencyReferenceType.InternalReference);
+                    m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.InternalReference);
                     CurrentReference = DetectedRefSource.None;
                     PulseRefLost();
                     
@@ -1490,7 +1489,7 @@ namespace SYTATRA
                     // SetupInterruptRegister arms the same pair when PPS is already present at
                     // start.
                     InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.ExtPPSRefNotDetected | StatusBits.TimebaseDACUpdatedInterrupt);
-                    dj.SetFreqRefSource(FrequencyReferenceType.ExternalPulseReference);
+                    m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.ExternalPulseReference);
                     CurrentReference = DetectedRefSource.ExternalPPS;
                     // The pulse state machine follows the value last requested in
                     // m_PulseRefRequested, so the user's choice is restored when the pulse comes
@@ -1507,7 +1506,7 @@ namespace SYTATRA
                     InterruptEnableMask = InterruptEnableMask & (uint)(DisableInterruptEnums.ClearVCXOInterrupt);
                     InterruptClear = (uint)(StatusBits.VCXOLocked | StatusBits.VCXOUnlocked);
                     InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.VCXOLocked);
-                    dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzUnlocked);
+                    m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzUnlocked);
                     m_VCXOLockStatus = false;
                 }
                 else if ((SRQstatus & (uint)StatusBits.VCXOLocked) != 0)
@@ -1515,7 +1514,7 @@ namespace SYTATRA
                     InterruptEnableMask = InterruptEnableMask & (uint)(DisableInterruptEnums.ClearVCXOInterrupt);
                     InterruptClear = (uint)(StatusBits.VCXOLocked | StatusBits.VCXOUnlocked);
                     InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.VCXOUnlocked);
-                    dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzLocked);
+                    m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzLocked);
                     m_VCXOLockStatus = true;
                 }
 
@@ -1525,11 +1524,11 @@ namespace SYTATRA
                 // combined state.
                 if (m_SecondLOLockStatus && m_VCXOLockStatus)
                 {
-                    dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
+                    m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
                 }
                 else
                 {
-                    dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
+                    m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
                 }
             }
             else if ((SRQstatus & ((uint)StatusBits.ExtFreqRefValidStatus)) != 0)
@@ -1542,7 +1541,7 @@ namespace SYTATRA
                     InterruptClear = (uint)StatusBits.ExtFreqRefValidStatus;
                     InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.ExtFreqRefValid);
 
-                    dj.SetExtFreqRefValid(false);
+                    m_StatusReporter.SetExtFreqRefValid(false);
                     ExternalFrequencyValid = false;
                 }
                 else if ((SRQstatus & (uint)StatusBits.ExtFreqRefValid) != 0)
@@ -1551,7 +1550,7 @@ namespace SYTATRA
                     InterruptClear = (uint)StatusBits.ExtFreqRefValidStatus;
                     InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.ExtFreqRefNotValid);
 
-                    dj.SetExtFreqRefValid(true);
+                    m_StatusReporter.SetExtFreqRefValid(true);
                     ExternalFrequencyValid = true;
                 }
             }
@@ -1560,8 +1559,8 @@ namespace SYTATRA
                 // Only the DAC-updated bit is masked here. The other enabled bits stay armed while
                 // the shadow value is read.
                 InterruptEnableMask = InterruptEnableMask & ~(uint)StatusBits.TimebaseDACUpdatedInterrupt;
-                uint timebaseDAC = Ref10MHZTuneDacShadowLatch.Value;
-                uint timebaseUpdating = TimebaseDACUpdateStatusLatch.Value;
+                uint timebaseDAC = (uint)Ref10MHZTuneDacShadowLatch.Value;
+                uint timebaseUpdating = (uint)TimebaseDACUpdateStatusLatch.Value;
                 // While an update is in progress the value is read again through Get. Otherwise
                 // the value read above, from the last completed update, is kept.
                 if (timebaseUpdating != 0)
@@ -1574,7 +1573,7 @@ namespace SYTATRA
                 InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.TimebaseDACUpdatedInterrupt);
 
                 m_InternalTimebaseDacValue = timebaseDAC;
-                dj.SetTimebaseDacValue(timebaseDAC);
+                m_StatusReporter.SetTimebaseDacValue(timebaseDAC);
             }
             else
             {
@@ -1600,7 +1599,7 @@ namespace SYTATRA
                     DaughterBoardInterruptEnableMask = DaughterBoardInterruptEnableMask & (uint)(DisableInterruptEnums.ClearSecondLOInterrupt);
                     DaughterBoardInterruptClear = (uint)(StatusBits_DaughterBoard.SecondLOLocked | StatusBits_DaughterBoard.SecondLOUnlocked);
                     DaughterBoardInterruptEnableMask = DaughterBoardInterruptEnableMask | (uint)(StatusBits_DaughterBoard.SecondLOLocked);
-                    dj.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOUnlocked);
+                    m_StatusReporter.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOUnlocked);
                     m_SecondLOLockStatus = false;
                 }
                 else if ((SRQstatus & (uint)StatusBits_DaughterBoard.SecondLOLocked) != 0)
@@ -1608,17 +1607,17 @@ namespace SYTATRA
                     DaughterBoardInterruptEnableMask = DaughterBoardInterruptEnableMask & (uint)(DisableInterruptEnums.ClearSecondLOInterrupt);
                     DaughterBoardInterruptClear = (uint)(StatusBits_DaughterBoard.SecondLOLocked | StatusBits_DaughterBoard.SecondLOUnlocked);
                     DaughterBoardInterruptEnableMask = DaughterBoardInterruptEnableMask | (uint)(StatusBits_DaughterBoard.SecondLOUnlocked);
-                    dj.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOLocked);
+                    m_StatusReporter.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOLocked);
                     m_SecondLOLockStatus = true;
                 }
 
                 if (m_SecondLOLockStatus && m_VCXOLockStatus)
                 {
-                    dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
+                    m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
                 }
                 else
                 {
-                    dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
+                    m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
                 }
             }
             else

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.IO;
 
-namespace SYTATRA
+namespace HADS
 {
     public class GoldenFpgaUpdate
     {

@@ -1,9 +1,8 @@
 using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using BlockMemoryManager;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Adds the ultra-low-noise preamplifier routes to the base gain compensator. It keeps
@@ -671,7 +670,7 @@ namespace SYTATRA
                 // just chosen is replaced by the per-filter-band gain. The temperature and delta
                 // set above are kept. Only the first preselector segment is used, and with no
                 // segments the table gain stands.
-                if (m_RFPreselector != null && CompensationState && m_RFPreselector.RFPreselectorRoute == RFPreselector.RFPreselectorRouteSelectEnum.RFPreselectorInRoute)
+                if (m_RFPreselector != null && CompensationState && m_RFPreselector.RFPreselectorRoute == RFPreselector.RFPreselectorRouteSelectEnum.Preselected)
                 {
                     bool preamp = false;
                     bool eAtten = false;
@@ -721,7 +720,7 @@ namespace SYTATRA
                 {
                     base.SetupSystemGain(segment);
                 }
-                if (m_RFPreselector != null && CompensationState && m_RFPreselector.RFPreselectorRoute == RFPreselector.RFPreselectorRouteSelectEnum.RFPreselectorInRoute)
+                if (m_RFPreselector != null && CompensationState && m_RFPreselector.RFPreselectorRoute == RFPreselector.RFPreselectorRouteSelectEnum.Preselected)
                 {
                     bool preamp = false;
                     bool eAtten = false;

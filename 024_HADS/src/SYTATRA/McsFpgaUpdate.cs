@@ -6,7 +6,7 @@ using System.Linq;
 using System.Numerics;
 using System.Text.RegularExpressions;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Reads Intel-hex MCS images into address-tagged chunks of contiguous bytes, used for hashing

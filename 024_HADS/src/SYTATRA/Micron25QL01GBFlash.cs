@@ -4,7 +4,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Net;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Flash driver using 3-byte-address commands plus an upper-address register (byte 24-31) to

@@ -1,11 +1,10 @@
 using System;
-using PelraRel.Basics.Services;
 using PelraRel.Physics.Logging;
 using System.Diagnostics;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// RF burst trigger: holds the relative trigger latches and the level DAC, keeps two 81-entry
@@ -186,7 +185,7 @@ namespace SYTATRA
             }
         }
 
-        public override void Bind(PelraRel.Basics.HardwareManager.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
             PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile bcf = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("IFMuxRFBurstTriggerDac") as PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
             if (bcf != null)

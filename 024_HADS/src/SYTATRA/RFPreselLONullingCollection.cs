@@ -6,7 +6,7 @@ using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.AlignData;
 
-namespace SYTATRA
+namespace HADS
 {
     #region RF Presel 
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using PelraRel.Physics;
 
 
-namespace SYTATRA
+namespace HADS
 {
     public class RFPreselLONullingValue : IComparable<RFPreselLONullingValue>, IEquatable<RFPreselLONullingValue>
     {

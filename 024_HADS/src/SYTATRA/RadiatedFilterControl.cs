@@ -2,19 +2,12 @@ using System;
 using System.IO;
 using System.Diagnostics;
 using System.Net;
-using PelraRel.Control;
-using PelraRel.Data;
 using PelraRel.Physics;
-using PelraRel.SA.Display;
-using PelraRel.SA.HardwareManager;
 using PelraRel.Physics.Logging;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.Exceptions;
-using RFPreselectorBand = PelraRel.SAPhysics.Band;
-using SweepSegmentInfo = PelraRel.SAPhysics.SweepInfo.SweepSegmentInfo;
 
-namespace SYTATRA
+namespace HADS
 {
     public class RadiatedFilterControl : SweptLogicalMeasHW
     {

@@ -2,10 +2,9 @@ using System;
 using System.Diagnostics;
 using PH = PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.Reflection;
 using PelraRel.SAPhysics;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Lite version of SAFecDiagnostics.
@@ -176,44 +175,44 @@ namespace SYTATRA
             switch(diagMuxSelection)
             {
                 case (int)0:
-                    DiagAdcPort1ReadIF3225AmplitudeLatch.Get(out cnts); //read value
+                    DiagAdcPort1ReadIF3225AmplitudeLatch.Get(ref cnts); //read value
                     val  = cnts * (double)1;      //scale  value
                     // Counts are converted to volts with 2.5 V / 4096. For example, 2048 counts
                     // gives 1.25 V.
                     val = val * SAFecDiagnosticsLite.ADCRefVoltage / (double)SAFecDiagnosticsLite.ADCValues.ADCCountRange;   //covert to voltage    
                 break;
                 case 1:
-                    DiagAdcPort2ReadIF225AmplitudeLatch.Get(out cnts);
+                    DiagAdcPort2ReadIF225AmplitudeLatch.Get(ref cnts);
                     val = cnts * (double)1;    
                     val = val * SAFecDiagnosticsLite.ADCRefVoltage / (double)SAFecDiagnosticsLite.ADCValues.ADCCountRange;       
                 break;
                 case 2:
-                    DiagAdcPort3ReadLOPowerLatch.Get(out cnts);
+                    DiagAdcPort3ReadLOPowerLatch.Get(ref cnts);
                     val = cnts * (double)1;
                     val = val * SAFecDiagnosticsLite.ADCRefVoltage / (double)SAFecDiagnosticsLite.ADCValues.ADCCountRange;
                 break;
                 case 3:
-                    DiagAdcPort4ReadVRETLatch.Get(out cnts);
+                    DiagAdcPort4ReadVRETLatch.Get(ref cnts);
                     val = cnts * (double)1;
                     val = val * SAFecDiagnosticsLite.ADCRefVoltage / (double)SAFecDiagnosticsLite.ADCValues.ADCCountRange;
                 break;
                 case 4:
-                    DiagAdcPort5Read10VREFLatch.Get(out cnts);
+                    DiagAdcPort5Read10VREFLatch.Get(ref cnts);
                     val = cnts * (double)1;
                     val = val * SAFecDiagnosticsLite.ADCRefVoltage / (double)SAFecDiagnosticsLite.ADCValues.ADCCountRange;
                 break;
                 case 5:
-                    DiagAdcPort6Read10VRETLatch.Get(out cnts);
+                    DiagAdcPort6Read10VRETLatch.Get(ref cnts);
                     val = cnts * (double)1;
                     val = val * SAFecDiagnosticsLite.ADCRefVoltage / (double)SAFecDiagnosticsLite.ADCValues.ADCCountRange;
                 break;
                 case 6:
-                    DiagAdcPort7Read2LOPowerLatch.Get(out cnts);
+                    DiagAdcPort7Read2LOPowerLatch.Get(ref cnts);
                     val = cnts * (double)1;
                     val = val * SAFecDiagnosticsLite.ADCRefVoltage / (double)SAFecDiagnosticsLite.ADCValues.ADCCountRange;
                 break;
                 case 7:
-                    DiagAdcPort8ReadTemperatureLatch.Get(out cnts);
+                    DiagAdcPort8ReadTemperatureLatch.Get(ref cnts);
                     val = cnts * (double)1;
                     // For the temperature port the voltage is multiplied by 100. For example, 2048
                     // counts gives 1.25 V, which gives 125.
@@ -227,4 +226,4 @@ namespace SYTATRA
         #endregion
     }       // class SAFecDiagnosticsLite
 
-} // namespace SYTATRA
+} // namespace HADS

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.Text;
 using System.Diagnostics;
 using System.Net;
-using PelraRel.Physics.Requests;
 using PH = PelraRel.Physics;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SA.BackusDsp;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Adds the AUX IF-out relay cycle statistics to the Rev3 diagnostics. These are counted in
@@ -299,7 +298,7 @@ namespace SYTATRA
                             {
                                 if (DiagADCChan7Latch.Bound == true)
                                 {
-                                    DiagADCChan7Latch.Get(out ADC);
+                                    DiagADCChan7Latch.Get(ref ADC);
                                     // Example: 1000 counts times m_diagADCCountToVoltScaling times
                                     // a gain of -2 gives a negative volt reading.
                                     temperature = (double)ADC * m_diagADCCountToVoltScaling;
@@ -313,7 +312,7 @@ namespace SYTATRA
                             {
                                 if (DiagADCChan4Latch.Bound == true)
                                 {
-                                    DiagADCChan4Latch.Get(out ADC);
+                                    DiagADCChan4Latch.Get(ref ADC);
                                     temperature = (double)ADC * m_diagADCCountToVoltScaling;
                                     temperature *= scalingValue;
                                 }
@@ -555,4 +554,4 @@ namespace SYTATRA
 
         #endregion
     }       // class SAFecDiagnosticsRev4
-} // namespace SYTATRA
+} // namespace HADS

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using PH = PelraRel.Physics;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Class: SAFecHopRam - Generic Class for all Hop Ram Based Instruments.
@@ -258,7 +258,7 @@ namespace SYTATRA
                     // The value is read back from the latch and mapped back through m_eAttTable.
                     // When the written value is not an attenuator entry, such as bypass or preamp,
                     // the lookup is null and Convert gives 0, so EAtten becomes 0.
-                    HopRamWriteSafeSwitchControlAll.Get(out writtenEAttenValue);
+                    HopRamWriteSafeSwitchControlAll.Get(ref writtenEAttenValue);
 
                     Int16 tempsamp = Convert.ToInt16(m_eAttTable[writtenEAttenValue]);
 
@@ -283,4 +283,4 @@ namespace SYTATRA
         }
         #endregion Hop Ram
     }       // class SAFecHopRam
-}  // namespace SYTATRA
+}  // namespace HADS

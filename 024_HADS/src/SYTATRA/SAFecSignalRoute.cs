@@ -5,14 +5,12 @@ using System.Diagnostics;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
 
-using SYTATRA.SigAcq;
-
-using Internal.Utils;
-
-using Hardware.EventHelpers;
+using HADS.SigAcq;
 
 
-namespace SYTATRA
+
+
+namespace HADS
 {
 	/// <summary>
 	/// A FESignalRoute responsible for instrument specific signal routing
@@ -1235,7 +1233,7 @@ namespace SYTATRA
 				if (signalInput == SignalInput.AnalogIFInput || signalInput == SignalInput.TurboHarmonicUpconvLowFreqsInput)
 				{
 					//cannot conifgure an analog IF signal without a RFIO switch
-					SytatraErrorBuilder.Instance.insertReport(ReportEnumType.STATUS_CannotConfigAnalogInput, "SignalInput");
+					HadsErrorBuilder.Instance.insertReport(ReportEnumType.STATUS_CannotConfigAnalogInput, "SignalInput");
 				}
 			}
 		} //SetupRFIOSignalInPath

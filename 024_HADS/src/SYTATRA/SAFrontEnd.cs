@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using PelraRel.Physics.Logging;
 using PT = System.Diagnostics.TraceEventType;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Base front end for the spectrum analyzer. It binds the shared latches, DACs and gain stages,
@@ -878,11 +878,11 @@ namespace SYTATRA
                     if (m_SwitchSettlingCompensator != null && m_SwitchSettlingCompensator.CompensationState && !(oldMixFreqBand == m_MixFreqBandRoute))
                     {
                         // The settling queue takes microseconds, e.g. 4 ms is queued as 4000.
-                        SytatraHardwareSettling.Instance.QueueSettlingTimeuSec((uint)(m_SwitchSettlingCompensator.SettlingTimeInMilliSec * 1000.0));
+                        HadsHardwareSettling.Instance.QueueSettlingTimeuSec((uint)(m_SwitchSettlingCompensator.SettlingTimeInMilliSec * 1000.0));
                     }
                     else
                     {
-                        SytatraHardwareSettling.Instance.QueueSettlingTimeuSec((uint)(m_settlingTimeInMilliSecs * 1000.0));
+                        HadsHardwareSettling.Instance.QueueSettlingTimeuSec((uint)(m_settlingTimeInMilliSecs * 1000.0));
                     }
                 }
 

@@ -1,17 +1,11 @@
 using System;
 using System.Collections;
 using System.Numerics;
-using PelraRel.StdLib;
-using PelraRel.AbcExcpHndlr;
-using PelraRel.SAPhysics.RFModel;
-using PelraRel.SAPhysics.HardwareManager;
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.SAPhysics.LogicalHardware;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.Control;
 
 
-namespace SYTATRA
+namespace HADS
 {
      public class SAFrontEndLite : FrontEnd
      {

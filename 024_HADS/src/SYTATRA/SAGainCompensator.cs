@@ -1,35 +1,12 @@
 //-------------------------------------------------------------------------
 using System;
 using System.Text;
-using SYTATRA.BSAgent.Analyzers.LogicalHardware;
-using SYTATRA.BSAgent.Analyzers.Physics;
 using PelraRel.Physics;
-using PelraRel.Physics.ApplicationParams;
-using SYTATRA.BSAgent.Common;
-using PelraRel.Physics.Abstract;
-using PelraRel.Physics.Services;
-using PelraRel.Physics.LogicalHardware;
-using PelraRel.Physics.Physics;
-using PelraRel.Physics.Cal;
-using PelraRel.Physics.HardwareManager;
-using PelraRel.Physics.Requests;
-using PelraRel.Physics.Control;
-using PelraRel.Physics.AbortHandler;
-using PelraRel.Physics.Signal;
-using PelraRel.Physics.RFModel;
-using PelraRel.Physics.Interfaces;
-using PelraRel.SAPhysics.LogicalHardware;
-using PelraRel.SAPhysics.HardwareManager;
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.SAPhysics.Cable;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.ExternalMixing;
-using PelraRel.SAPhysics.ExternalMixing.ExtDevice;
-using PelraRel.SAPhysics.ExternalMixing.SwitchConfg;
-using PelraRel.SAPhysics.HardwareManager.T213;
-using mathUtilities = PelraRel.Physics.Utilities.MathUtility;
 
-namespace SYTATRA
+namespace HADS
 {
     #region SAGainCompensator
     public partial class SAGainCompensator : GainCompensator

@@ -7,11 +7,8 @@ using PelraRel.Physics;
 using PelraRel.Physics.Logging;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.RFStates;
-using PelraRel.SAPhysics.ReportData;
-using PelraRel.PhysicalMathLib;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Second LO board variant that drives the reference-board DACs and digital pots from EEPROM

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Checks the flash against known golden images by hash and updates only when the file's image

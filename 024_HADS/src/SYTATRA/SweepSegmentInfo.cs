@@ -2,16 +2,11 @@ using System;
 using System.Text;
 using PelraRel;
 using PelraRel.Physics;
-using PelraRel.Interfaces;
-using PelraRel.Interfaces.HardwareLayer;
 using System.Collections;
 using System.Collections.Generic;
-using Lorravan.Mathematics;
-using SYTATRA;
-using PelraRel.Interfaces.DigitalSignalAcquisition;
-using PelraRel.Physics.Mapack;
+using HADS;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Settings of one segment of a frequency sweep, plus the LO, preselector and internal TG
@@ -557,7 +552,7 @@ namespace SYTATRA
         /// <summary>
         /// Applies the loPolicy to the segments LOMode
         /// </summary>
-        public void ApplyLOModePolicy(SYTATRA.SigAcq.SoftwarePreselectionConfig policy)
+        public void ApplyLOModePolicy(HADS.SigAcq.SoftwarePreselectionConfig policy)
         {
             //Need to convert YTFSingle -> YTFMulti system wide
             if ((LOMode == LOMode.YTFSingle) &&

@@ -1,7 +1,6 @@
 using System;
-using Lorravan.Mathematics;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// LO data-acquisition segment for the Synergy synthesizer. Apply computes sweep mode, sweep

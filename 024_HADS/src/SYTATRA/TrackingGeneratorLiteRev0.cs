@@ -3,26 +3,16 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections;
 using System.Collections.Generic;
-using PelraRel.Basics.RfModel;
-using PelraRel.Basics.Services;
-using PelraRel.Basics.DSPSignal;
-using PelraRel.Basics.Requests;
-using PelraRel.Basics.Abortable;
-using PelraRel.Basics.Backus;
-using PelraRel.Basics.BitMap;
-using PelraRel.Basics.BlockMemory;
-using PelraRel.Basics.DataAccessLayer;
-using PelraRel.Basics.AlignData;
-using SYTATRA.TrackingGeneratorEnums;
+using HADS.TrackingGeneratorEnums;
 
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// This is a tracking generator variant that splits swept segments at calibration points before
     /// programming its controller.
     /// </summary>
-    public class TrackingGeneratorLiteRev0 : TrackingGeneratorLite
+    public partial class TrackingGeneratorLiteRev0 : TrackingGeneratorLite
     {
         #region TG segment management
         [SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "oResult")]

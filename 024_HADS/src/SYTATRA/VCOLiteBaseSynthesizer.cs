@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 
-using PelraRel.Basics.RFModel;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics.Timing;
@@ -11,7 +10,7 @@ using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
-namespace SYTATRA
+namespace HADS
 {
     public abstract class VCOLiteBaseSynthesizer : Synthesizer
     {
@@ -175,7 +174,7 @@ namespace SYTATRA
                
                 if (SynthesizerFpgaCodeRev.Bound)
                 {
-                    SynthesizerFpgaCodeRev.Get(out codeRev);
+                    SynthesizerFpgaCodeRev.Get(ref codeRev);
                 }
                 return codeRev;
             }
@@ -190,7 +189,7 @@ namespace SYTATRA
             {
                 int adcData = 0;
                
-                LoPowerDetectLatch.Get(out adcData);
+                LoPowerDetectLatch.Get(ref adcData);
                 double volts = (double)adcData;
                 // 12-bit ADC scaled to the 5 V reference; for example 2048 counts is 2.5 V.
                 volts = volts * VCOLiteBaseSynthesizer.ADCRefVoltage / (double)VCOLiteBaseSynthesizer.ADCValues.ADCCountRange;
@@ -208,7 +207,7 @@ namespace SYTATRA
             get
             {
                 int adcData = 0;
-                LoTuneVoltLatch.Get(out adcData);
+                LoTuneVoltLatch.Get(ref adcData);
                 
                 double volts = (double)adcData;
                 volts = volts * VCOLiteBaseSynthesizer.ADCRefVoltage / (double)VCOLiteBaseSynthesizer.ADCValues.ADCCountRange;
@@ -227,7 +226,7 @@ namespace SYTATRA
 
                 if (TempSensorLatch != null)
                 {
-                    TempSensorLatch.Get(out adcData);
+                    TempSensorLatch.Get(ref adcData);
 
                     volts = (double)adcData;
                     volts = volts * VCOLiteBaseSynthesizer.ADCRefVoltage / (double)VCOLiteBaseSynthesizer.ADCValues.ADCCountRange;
@@ -246,7 +245,7 @@ namespace SYTATRA
             get
             {
                 ushort status = 0;
-                SRQ_StatusLatch.Get(out status);
+                SRQ_StatusLatch.Get(ref status);
                 return status;
             }
         }
@@ -255,7 +254,7 @@ namespace SYTATRA
             get
             {
                 ushort interrupts = 0;
-                InterruptsStatusLatch.Get(out interrupts);
+                InterruptsStatusLatch.Get(ref interrupts);
                 return interrupts;
             }
         }
@@ -1380,7 +1379,7 @@ namespace SYTATRA
         protected virtual void SetupInitialTransitionSegment(ref LODataAcqSegment transitionLOSegment)
         {
             transitionLOSegment.SweepRate = 500e9;
-            transitionLOSegment.Sync = Sync.Auto;
+            transitionLOSegment.Sync = HADS.Sync.Auto;
             transitionLOSegment.ApplyDelayCompensation = true;
             transitionLOSegment.LOReadyEnable = false;
             transitionLOSegment.LOMode = LOMode.Fundamental;
@@ -2054,7 +2053,7 @@ namespace SYTATRA
 
             while (count++ < maxCount)
             {
-                StatusMLCycleSlipLatch.Get(out cycleSlip);
+                StatusMLCycleSlipLatch.Get(ref cycleSlip);
                 if (cycleSlip != 0)
                 {
                     SystemTimer.Tarry(LockWaitPeriod);

@@ -1,32 +1,14 @@
-namespace SYTATRA
+namespace HADS
 {
     using PelraRel.Physics.Timing;
     using PelraRel.Physics.Logging;
     using PelraRel.SAPhysics.AlignData.CalFiles;
     using PelraRel.SAPhysics.AlignData;
-    using PelraRel.SAPhysics.AlignData.Db;
-    using PelraRel.SAPhysics.AlignData.ParamData;
     using PelraRel.Physics;
-    using PelraRel.Physics.Control;
-    using PelraRel.Physics.GPIArray;
-    using PelraRel.Physics.Services;
-    using PelraRel.Physics.Services.Logging;
-    using PelraRel.Physics.Services.Requesting;
-    using PelraRel.SAPhysics.AlignData.Db.BasicCalFile;
-    using PelraRel.SAPhysics.AlignData.ParamData.YTFPresweepFreqCoeffs;
-    using PelraRel.SAPhysics.AlignData.ParamData.LO_DLoopNarrowIFBandBreaks;
-    using PelraRel.SAPhysics.AlignData.ParamData.LO_DLoopSynthInternalFactors;
-    using PelraRel.SAPhysics.AlignData.ParamData.LO_DLoopWideExternalFactors;
-    using PelraRel.SAPhysics.AlignData.ParamData.LO_DLoopUWBandFactors;
-    using PelraRel.SAPhysics.AlignData.ParamData.YtfPostDehysteresisSettlingTime;
-    using PelraRel.SAPhysics.AlignData.ParamData.YtfTuningTemperatureErrors;
     using System;
     using System.Collections;
     using System.Collections.Generic;
     using System.Diagnostics;
-    using PelraRel.SAPhysics.AlignData.ParamData.YtfDelayCompDefaults;
-    using PelraRel.SAPhysics.AlignData.ParamData.SystemTemperature;
-    using PelraRel.SAPhysics.AlignData.ParamData.YTFDelayParameters;
 
     public abstract class Ytf : Preselector
     {
@@ -294,7 +276,7 @@ namespace SYTATRA
         private double m_ytfDelaySlope;
         private PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile m_RFPathDelays;
 
-        private SYTATRA.SigAcq.ToronadoTrigger m_ToronadoTrigger;
+        private HADS.SigAcq.ToronadoTrigger m_ToronadoTrigger;
 
         private Dictionary<int, double> m_LastStartFreqForBand;
         #endregion
@@ -1715,7 +1697,7 @@ namespace SYTATRA
             }
             m_Synth = hwMgr.GetHardware("Synthesizer") as Synthesizer;
 
-            m_ToronadoTrigger = hwMgr.GetHardware("ToronadoTrigger") as SYTATRA.SigAcq.ToronadoTrigger;
+            m_ToronadoTrigger = hwMgr.GetHardware("ToronadoTrigger") as HADS.SigAcq.ToronadoTrigger;
 
             m_FECapabilitiesContainer = hwMgr.GetHardware("FECapabilitiesContainer") as FECapabilitiesContainer;
             m_hardwareStatistics = hwMgr.GetHardware("HardwareStatistics") as HardwareStatistics;
@@ -1845,7 +1827,7 @@ namespace SYTATRA
                         // The preselector is used when the band is locked to a positive value, or
                         // when it is unlocked and not on band 0, and the route has a preselector.
                         if (((BandLock > 0 || (BandLock == -1 &&
-                            sweepSegmentInfo.MixFreqBandRoute != MixFreqBandRouteSelectEnum.B0)) && PreselectorAvailable(sweepSegmentInfo.MixFreqBandRoute)))
+                            sweepSegmentInfo.MixFreqBandRoute != MixFreqBandRouteSelectEnum.RFBand0)) && PreselectorAvailable(sweepSegmentInfo.MixFreqBandRoute)))
                         {
                             preselectorSegment.PreselectorActive = true;
                             double centerFreq = (loSegment.DataAcqStop.Freq + loSegment.DataAcqStart.Freq) / 2.0;
@@ -1886,7 +1868,7 @@ namespace SYTATRA
                         PreselectorSegment preselectorSegment = new PreselectorSegment();
                         preselectorSegment.ScanUpSweepRateNormal = m_scanUpRateNormal;
 
-                        if (((BandLock > 0 || (BandLock == -1 && sweepSegmentInfo.MixFreqBandRoute != MixFreqBandRouteSelectEnum.B0)) && PreselectorAvailable(sweepSegmentInfo.MixFreqBandRoute)))
+                        if (((BandLock > 0 || (BandLock == -1 && sweepSegmentInfo.MixFreqBandRoute != MixFreqBandRouteSelectEnum.RFBand0)) && PreselectorAvailable(sweepSegmentInfo.MixFreqBandRoute)))
                         {
                             preselectorSegment.PreselectorActive = true;
                             preselectorSegment.UseFreqStepRegister = sweepSegmentInfo.YtfFreqStepSegment;
@@ -2822,13 +2804,13 @@ namespace SYTATRA
         {
             if (m_ToronadoTrigger != null)
             {
-                SYTATRA.SigAcq.ToronadoTrigger.TimingConfig timeConfig = new SYTATRA.SigAcq.ToronadoTrigger.TimingConfig();
-                SYTATRA.SigAcq.SacqTriggerConfig trigConfig = new SYTATRA.SigAcq.SacqTriggerConfig();
+                HADS.SigAcq.ToronadoTrigger.TimingConfig timeConfig = new HADS.SigAcq.ToronadoTrigger.TimingConfig();
+                HADS.SigAcq.SacqTriggerConfig trigConfig = new HADS.SigAcq.SacqTriggerConfig();
 
                 // A software trigger arms capture for the given length, converted from seconds to
                 // sample clock counts.
                 trigConfig.TriggerType = PelraRel.Physics.TriggerSource.sw;
-                timeConfig.SweepLength = (ulong)(sweepLengthInSecs * SYTATRA.SigAcq.ToronadoDigitalIf.SampleClockRate);
+                timeConfig.SweepLength = (ulong)(sweepLengthInSecs * HADS.SigAcq.ToronadoDigitalIf.SampleClockRate);
                 m_ToronadoTrigger.SetupTiming(timeConfig);
                 m_ToronadoTrigger.SetupTrigger(trigConfig, abortHandler);
                 m_ToronadoTrigger.ArmTrigger(trigConfig, abortHandler);

@@ -1,9 +1,9 @@
 using System;
 using PelraRel.Physics;
-using PelraRel.Basics.Services;
 using PelraRel.Physics.Logging;
+using static HADS.FESignalRoute;
 
-namespace SYTATRA
+namespace HADS
 {
     /// <summary>
     /// Front end that adds the millimetre-wave mixing bands 5 to 9 and the high-band preamp input
@@ -98,7 +98,7 @@ namespace SYTATRA
             }
         }
 
-        public override void Bind(PelraRel.Basics.HardwareManager.HardwareManager hdwMgr)
+        public override void Bind(HardwareManager hdwMgr)
         {
            
             // Cal-file handlers are attached after the base bind; a cal file that is missing is

@@ -173,10 +173,10 @@ namespace PelraRel.SAPhysics.Apd
                 info.AddValue("ApdParameters+m_MechanicalAttenuatorBypass", (bool)m_MechanicalAttenuatorBypass);
                 // The cast to string means a null value is stored as a null entry, not left out,
                 // so the key is always present once this group is written.
-                info.AddValue("ApdParameters+m_CaptureID", (string)m_CaptureID);
+                info.AddValue("ApdParameters+m_CaptureID", (Guid)m_CaptureID);
                 info.AddValue("ApdParameters+m_CaptureName", (string)m_CaptureName);
                 info.AddValue("ApdParameters+m_DeepCapture", (bool)m_DeepCapture);
-                info.AddValue("ApdParameters+m_ArbitrarySampleRate", (double)m_ArbitrarySampleRate);
+                info.AddValue("ApdParameters+m_ArbitrarySampleRate", (bool)m_ArbitrarySampleRate);
                 info.AddValue("ApdParameters+m_RelativeWBBurstTrigger", (bool)m_RelativeWBBurstTrigger);
                 info.AddValue("ApdParameters+m_RelativeWBBurstTriggerPeakHoldTime", (double)m_RelativeWBBurstTriggerPeakHoldTime);
                 info.AddValue("ApdParameters+m_YtfLowNoise", (bool)m_YtfLowNoise);
@@ -283,7 +283,7 @@ namespace PelraRel.SAPhysics.Apd
                 info.AddValue("ApdParameters+m_VarPreampGain", (double)this.m_VarPreampGain);
                 info.AddValue("ApdParameters+m_FeElectAttenuation", m_FeElectAttenuation);
                 info.AddValue("ApdParameters+m_AutoFeGainMode", m_AutoFeGainMode);
-                info.AddValue("ApdParameters+m_AutoFeGain", (bool)m_AutoFeGain);
+                info.AddValue("ApdParameters+m_AutoFeGain", (double)m_AutoFeGain);
             }
             #endregion IF007361:  PA channel gain chain extension
 

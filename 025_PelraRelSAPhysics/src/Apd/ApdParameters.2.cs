@@ -4,15 +4,7 @@ using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.ExternalMixing;
 using PelraRel.SAPhysics.FrequencyMaskTrigger;
 using PelraRel.SAPhysics.PowerRanging;
-using PelraRel.SAPhysics.Arb;
-using PelraRel.SAPhysics.Demod;
-using PelraRel.SAPhysics.Mod;
-using PelraRel.SAPhysics.PresCal;
-using PelraRel.SAPhysics.Precorrection;
 using PelraRel.SAPhysics.DataMarshalling;
-using PelraRel.SAPhysics.Diagnostics;
-using PelraRel.SAPhysics.GenCal;
-using PelraRel.SAPhysics.ModCal;
 
 namespace PelraRel.SAPhysics.Apd
 {

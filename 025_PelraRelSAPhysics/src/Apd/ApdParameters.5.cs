@@ -2,8 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 
 using PelraRel.Physics;
-using PelraRel.SAPhysics.Utility;
-using PelraRel.SAPhysics.HardwareInteraction;
 
 
 namespace PelraRel.SAPhysics.Apd

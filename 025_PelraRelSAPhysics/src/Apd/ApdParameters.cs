@@ -1,7 +1,6 @@
 namespace PelraRel.SAPhysics.Apd
 {
     using PelraRel.Physics;
-    using PelraRel.SAPhysics.SpectrumAnalyzer;
     using PelraRel.SAPhysics.ExternalMixing;
     using PelraRel.SAPhysics.FrequencyMaskTrigger;
     using PelraRel.SAPhysics.PowerRanging;

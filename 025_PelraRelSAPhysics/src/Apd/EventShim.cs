@@ -1,4 +1,3 @@
-using CV.SAPhysics;
 using System;
 using System.Collections;
 using System.Runtime.Remoting;

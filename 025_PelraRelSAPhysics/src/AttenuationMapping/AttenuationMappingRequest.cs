@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using PelraRel.Basics.Interfaces;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.PowerRanging;
 using System.Threading;

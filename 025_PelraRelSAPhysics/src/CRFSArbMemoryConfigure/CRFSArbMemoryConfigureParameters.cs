@@ -4,7 +4,6 @@ namespace PelraRel.SAPhysics.CRFSArbMemoryConfigure
 	using System.Collections.Generic;
 	using System.Runtime.Serialization;
 	using System.Text;
-	using PelraRel.Basics.Interfaces;
 	using PelraRel.SAPhysics;
 	
 	/// <summary>

@@ -1,7 +1,6 @@
 using System;
 
 using System.Collections.Generic;
-using PelraRel.Basics;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.CRFSArbMemoryConfigure;
 

@@ -3,9 +3,6 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Runtime.Serialization;
 
-using PelraRel.Basics.Interfaces;
-using PelraRel.Basics.Interfaces1;
-using PelraRel.Basics.Control;
 
 using PelraRel.Physics;
 

@@ -1,14 +1,10 @@
 using System;
 
-using PelraRel.Basics.Interfaces;
 
 using PelraRel.Physics;
 using PelraRel.Physics.DataSource;
 
-using Physics;
-using PelraRel.SAPhysics.Requests;
 using PelraRel.SAPhysics.IQPairs;
-using PelraRel.Physics.EMC;
 
 namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 {

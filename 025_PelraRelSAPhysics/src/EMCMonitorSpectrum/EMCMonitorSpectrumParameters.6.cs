@@ -1,18 +1,10 @@
 using System.Runtime.CompilerServices;
 using System.ComponentModel.Design;
 
-using PelraRel.Framework.InteractiveDataUI;
-using PelraRel.Framework.View;
-using PelraRel.Framework.Sequence;
 using PelraRel.Physics;
-using PelraRel.Physics.Interfaces;
 using PelraRel.SAPhysics;
-using PelraRel.SAPhysics.Interfaces;
 using PelraRel.SAPhysics.IQPairs;
-using PelraRel.SAPhysics.IQPairs.Interfaces;
 using PelraRel.SAPhysics.EMCTimeDomain;
-using PelraRel.SAPhysics.EMCTimeDomain.Interfaces;
-using PelraRel.SAPhysics.EMCMonitorSpectrum.Interfaces;
 
 using System.Runtime.Serialization;
 

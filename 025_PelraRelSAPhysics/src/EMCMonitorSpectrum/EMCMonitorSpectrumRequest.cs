@@ -2,14 +2,11 @@ using System;
 using System.Text;
 using System.Threading;
 
-using PelraRel.BasicInterfaces;
 using PelraRel.Physics;
-using PelraRel.Physics.Enum;
-using PelraRel.Physics.Test;
 using PelraRel.SAPhysics;
-using PelraRel.Basics.RecordingStudioCarrierInterfaceNamespace;
 
 using PelraRel.SAPhysics.EMCMonitorSpectrum;
+using PelraRel.SAPhysics.IQPairs;
 
 namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 {

@@ -3,6 +3,7 @@ using System;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.AnalogDemod;
+using DemodType = PelraRel.SAPhysics.AnalogDemod.DemodType;
 
 namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 {
@@ -656,7 +657,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 		/// Version is implemented explicitly for ICompleteEventArgs and returns the base class
 		/// value unchanged.
 		/// </summary>
-		IVersion ICompleteEventArgs.Version
+		IVersion IQPairs.ICompleteEventArgs.Version
 		{
 			get {
 				return base.Version;

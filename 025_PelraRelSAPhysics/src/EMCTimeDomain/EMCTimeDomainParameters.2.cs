@@ -3,28 +3,12 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 
 using PelraRel.Physics;
-using PelraRel.SAPhysics.DPXFrontend;
-using PelraRel.SAPhysics.Mass;
-using PelraRel.SAPhysics.MassAdvanced;
 using PelraRel.SAPhysics.IQPairs;
-using PelraRel.SAPhysics.PowerTime;
 using PelraRel.SAPhysics.PowerRanging;
 using PelraRel.SAPhysics.ExternalMixing;
-using PelraRel.SAPhysics.RTSA;
-using PelraRel.SAPhysics.SpectScanner;
-using PelraRel.SAPhysics.WirelessTX;
-using PelraRel.SAPhysics.DemodBase;
-using PelraRel.SAPhysics.ISBE;
-using PelraRel.SAPhysics.TETRABlindScan;
-using PelraRel.ComponentLibrary.Constants;
-using PelraRel.SAPhysics.EMVSettings;
-using PelraRel.SAPhysics.EMVData;
 using PelraRel.SAPhysics.DataMarshalling;
 using PelraRel.SAPhysics.FrequencyMaskTrigger;
-using PelraRel.SAPhysics.IBWStreaming;
 using PelraRel.SAPhysics.EMCTimeDomain;
-using PelraRel.RFC;
-using PelraRel.Physics.Utils;
 using System.IO.IsolatedStorage;
 using System.Security;
 
@@ -67,16 +51,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
        
 
         #region field List
-        /// <summary>
-        /// Each field block below backs the properties of one versioned interface. The accessors
-        /// only read and write the field, with no range checks, no coupling between related values
-        /// and no change notification. Because the class implements ISerializable, formatters that
-        /// honor it persist only what GetObjectData supplies, so a new field here is not carried
-        /// over until GetObjectData handles it. This array defaults to null and is held by
-        /// reference. The getter returns that same array, so element changes made by a caller show
-        /// up in this object.
-        /// </summary>
-        private double[] m_ChannelFilterTaps; //[ChannelFilter] ChannelFilterTaps
         #endregion
         #region Field Access
         #region IEMCTimeDomainParams Implementation
@@ -100,7 +74,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private bool m_ForceFrameTrigSync = false; //[IQPairs] ForceFrameTrigSync
         #endregion
         #region Field Access
         #region IIQPairsParams4 Implementation
@@ -120,13 +93,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #endregion
         #region field List
-        /// <summary>
-        /// Each interface-typed field like this one starts as null. Its matching property has only
-        /// a getter, so the field can be assigned only from inside the class. Until that happens,
-        /// the property returns null.
-        /// </summary>
-        private IIQPairsParams4 m_IQPairsParams4;
-        private System.Guid m_ResourceHandle =Guid.Empty; //[IqPairs] ResourceHandle
         #endregion
         #region Field Access
         #region IIQPairsParams4 Implementation
@@ -162,8 +128,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private PelraRel.Physics.AuxIFOutType m_AuxIFOutType =PelraRel.Physics.AuxIFOutType.ArbIF; //[AuxIFOut] AuxIFOutType
-        private double m_ArbIFOutFreq = 0f; //[AuxIFOut] ArbIFOutFreq
         #endregion
         #region Field Access
         #region IIQPairsParams3 Implementation
@@ -206,7 +170,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private bool m_SetupOnly = false; //[IQPairs] SetupOnly
         #endregion
         #region Field Access
         #region IIQPairsParams3 Implementation
@@ -227,7 +190,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private bool m_EnableAuxTriggerDelay = false; //[IQPairs] EnableAuxTriggerDelay
         #endregion
         #region Field Access
         #region IIQPairsParams3 Implementation
@@ -248,8 +210,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams5 m_IQPairsParams5;
-        private PelraRel.Physics.ExternalReferenceLockBWType m_ExternalReferenceLockBWType = PelraRel.Physics.ExternalReferenceLockBWType.Narrow; //[IQPairs] ExternalReferenceLockBWType
         #endregion
         #region Field Access
         #region IIQPairsParams5 Implementation
@@ -281,8 +241,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private bool m_LowBandSwitchBypass = false; //[IQPairs] LowBandSwitchBypass
-        private bool m_MechanicalAttenuatorBypass = false; //[IQPairs] MechanicalAttenuatorBypass
         #endregion
         #region Field Access
         #region IIQPairsParams6 Implementation
@@ -318,13 +276,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        /// <summary>
-        /// CaptureID starts as Guid.Empty. CaptureName starts as
-        /// CaptureConstants.StandardCaptureName, and its setter stores any string, null included.
-        /// </summary>
-        private System.Guid m_CaptureID= Guid.Empty; //[IqPairs] CaptureID
-        private string m_CaptureName = CaptureConstants.StandardCaptureName; //[IqPairs] CaptureName
-        private bool m_DeepCapture = false; //[IqPairs] DeepCapture
         #endregion
         #region Field Access
         #region IIQPairsParams7 Implementation
@@ -379,10 +330,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private bool m_ArbitrarySampleRate = false; //[IQPairs] ArbitrarySampleRate
-        private bool m_RelativeWBBurstTrigger = false; //[IQPairs] RelativeWBBurstTrigger
-        private double m_RelativeWBBurstTriggerPeakHoldTime = 0.05; //[IQPairs] RelativeWBBurstTriggerPeakHoldTime
-        private bool m_YtfLowNoise = false; //[IqPairs] YtfLowNoise
 
         #endregion
         #region Field Access
@@ -449,14 +396,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private PelraRel.Physics.AccumulationModeEnum m_AccumulationMode = AccumulationModeEnum.None; //[IQPairs]
-        /// <summary>
-        /// The count starts at 1 and the period at 256. Both setters store any int unchanged,
-        /// including zero and negative values.
-        /// </summary>
-        private int m_AccumulationCount = 1; //[IQPairs]
-        private int m_AccumulationPeriod = 256; //[IQPairs]
-        private PelraRel.Physics.CaptureBitPackingEnum m_CaptureBitPacking = Physics.CaptureBitPackingEnum.AutomaticDetection; //[IQPairs] CaptureBitPacking        
         #endregion
         #region Field Access
         #region IIQPairsParams9 Implementation
@@ -522,8 +461,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams6 m_IQPairsParams6;
-        private PelraRel.SAPhysics.DataMarshalling.DataMarshallingObject m_DataMarshallingObject = null;
 
         #endregion
         #region Field Access
@@ -555,8 +492,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams7 m_IQPairsParams7;
-        private PelraRel.SAPhysics.IQPairs.FeldsparHardbopControl m_HardbopControl = PelraRel.SAPhysics.IQPairs.FeldsparHardbopControl.RetainOff; //[Hardbop]
         #endregion
         #region Field Access
         #region IIQPairsParams7 Implementation
@@ -587,12 +522,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        /// <summary>
-        /// The default 0.0003 sits above GateGlitchMaskLow's default of 0.0002. Neither setter
-        /// looks at the other field, so the order between High and Low holds only if callers keep
-        /// it.
-        /// </summary>
-        private double m_GateGlitchMaskHigh = 0.0003; //[IQPairs] GateGlitchMaskHigh
         #endregion
         #region Field Access
         #region IIQPairsParams8 Implementation
@@ -613,11 +542,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        /// <summary>
-        /// This default of 0.0002 is below GateGlitchMaskHigh's default of 0.0003. The two values
-        /// are stored independently.
-        /// </summary>
-        private double m_GateGlitchMaskLow = 0.0002; //[IQPairs] GateGlitchMaskLow
         #endregion
         #region Field Access
         #region IIQPairsParams8 Implementation
@@ -638,15 +562,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams8 m_IQPairsParams8;
-        private bool m_UseRFPreselector = false; //[RF Preselector] UseRFPreselector
-        private PelraRel.Physics.RFPresel_BandLockEnum m_RFPresel_BandLock = PelraRel.Physics.RFPresel_BandLockEnum.Normal; //[RF Preselector] RFPresel_BandLock
-        private PelraRel.Physics.RFPresel_CalPathEnum m_RFPresel_CalPath = PelraRel.Physics.RFPresel_CalPathEnum.Normal; //[RF Preselector] RFPresel_CalPath
-        private double m_RFPresel_FilterTuningFrequency = 0f; //[RF Preselector] RFPresel_FilterTuningFrequency
-        /// <summary>
-        /// 1200000000 is an int literal within int range, and it widens to double exactly.
-        /// </summary>
-        private double m_RFPresel_DDSFrequency = 1200000000; //[RF Preselector] RFPresel_DDSFrequency
         #endregion
         #region Field Access
         #region IIQPairsParams8 Implementation
@@ -742,12 +657,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams9 m_IQPairsParams9;
-        /// <summary>
-        /// This defaults to null, as do DataMarshallingObject and FrontEndSetup. Code that reads
-        /// these must allow for an unset value.
-        /// </summary>
-        private PelraRel.SAPhysics.ExternalMixing.MixerSetup m_MixerSetup = null;
 
         #endregion
         #region Field Access
@@ -779,14 +688,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams10 m_IQPairsParams10;
-        private bool m_UseExternalSwitchBox = false; //[ExternalSwitchBox]
-        /// <summary>
-        /// This defaults to Preamp while ExternalRxPreampOn defaults to false. They are separate
-        /// fields, and setting one does not change the other or UseExternalSwitchBox.
-        /// </summary>
-        private PelraRel.Physics.ExternalSignalInput m_ExternalRxInSwitch = PelraRel.Physics.ExternalSignalInput.Preamp; //[ExternalSwitchBox]
-        private bool m_ExternalRxPreampOn = false; //[ExternalSwitchBox]
         #endregion
         #region Field Access
         #region IIQPairsParams10 Implementation
@@ -849,13 +750,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams11 m_IQPairsParams11;
-        /// <summary>
-        /// This defaults to null, unlike ExternalCombCalibrationCorrections, which starts as an
-        /// empty array. Readers must check for null before enumerating. The array reference passes
-        /// through both accessors unchanged, so a caller that keeps it can alter the IDs seen here.
-        /// </summary>
-        private string[] m_ExtAmpCorIDs = null; //[External Amplitude Correction]
         #endregion
         #region Field Access
         #region IIQPairsParams11 Implementation
@@ -886,7 +780,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private bool m_ExtendIfFlatness = false; //[ExtendIF] ExtendIfFlatness
         #endregion
         #region Field Access
         #region IIQPairsParams12 Implementation
@@ -907,8 +800,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams12 m_IQPairsParams12;
-        private SyncConfig m_SyncRoute = SyncConfig.Off; //[Sync] SyncRoute
         #endregion
         #region Field Access
         #region IIQPairsParams12 Implementation
@@ -938,13 +829,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams13 m_IQPairsParams13;
-        /// <summary>
-        /// Each instance builds its own FrequencyMaskTriggerSetup at construction, so two new
-        /// parameter objects never start out sharing one. The setter stores the given reference as
-        /// is, and it may be null or an object held elsewhere.
-        /// </summary>
-        private PelraRel.SAPhysics.FrequencyMaskTrigger.FrequencyMaskTriggerSetup m_FrequencyMaskTriggerSetup = new FrequencyMaskTriggerSetup();
         #endregion
         #region Field Access
         #region IIQPairsParams13 Implementation
@@ -974,15 +858,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams14 m_IQPairsParams14;
-        private double m_VarPreampGain = 0f; //[IQPairs] VarPreampGain
-        private double m_FeElectAttenuation = 0f; //[IQPairs] FeElectAttenuation
-        /// <summary>
-        /// The automatic gain mode, its gain value, VarPreampGain and FeElectAttenuation are stored
-        /// side by side. No setter derives one from another, and all four default to off or 0.
-        /// </summary>
-        private bool m_AutoFeGainMode = false; //[IQPairs] AutoFeGainMode
-        private double m_AutoFeGain = 0f; //[IQPairs] AutoFeGain
         #endregion
         #region Field Access
         #region IIQPairsParams14 Implementation
@@ -1057,8 +932,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams15 m_IQPairsParams15;
-        private PelraRel.Physics.ExternalSwitchBoxPreampLevel m_ExternalRxPreampLevel = PelraRel.Physics.ExternalSwitchBoxPreampLevel.Low;
         #endregion
         #region Field Access
         #region IIQPairsParams15 Implementation
@@ -1094,25 +967,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private bool m_CustomUserPortEnabled = false; //[RF Presel IOB] CustomUserPortEnabled
-        /// <summary>
-        /// This defaults to 0. The setter stores any int without a check against the other IOB
-        /// settings.
-        /// </summary>
-        private int m_IOBCustomOutput = 0; //[RF Presel IOB] IOBCustomOutput
-        private bool m_DiagnosticMode = false; //[RF Presel IOB] DiagnosticMode
-        /// <summary>
-        /// Transceiver 1 and 2, and user ports 1 and 2, start with the same values (None and
-        /// Input). Each has its own field, so changing one leaves its partner unchanged.
-        /// </summary>
-        private PelraRel.Physics.LISNTransceiverMode m_Transceiver1Mode =  PelraRel.Physics.LISNTransceiverMode.None; //[RF Presel IOB] Transceiver1Mode
-        private PelraRel.Physics.LISNTransceiverMode m_Transceiver2Mode = PelraRel.Physics.LISNTransceiverMode.None; //[RF Presel IOB] Transceiver2Mode
-        private PelraRel.Physics.LISNUserPortDirection m_UserPort1Direction = PelraRel.Physics.LISNUserPortDirection.Input; //[RF Presel IOB] UserPort1Direction
-        private PelraRel.Physics.LISNUserPortDirection m_UserPort2Direction = PelraRel.Physics.LISNUserPortDirection.Input; //[RF Presel IOB] UserPort2Direction
-        private PelraRel.Physics.LISNType m_LISNType = PelraRel.Physics.LISNType.BICONICAL; //[RF Presel IOB] LISNType
-        private PelraRel.Physics.UserPortLine m_UserPortLine = PelraRel.Physics.UserPortLine.N; //[RF Presel IOB] UserPortLine
-        private PelraRel.Physics.LISNPEarth m_ProtectiveEarthMode = PelraRel.Physics.LISNPEarth.EUT; //[RF Presel IOB] ProtectiveEarthMode
-        private bool m_HighPassFilterMode = false; //[RF Presel IOB] HighPassFilterMode
         #endregion
         #region Field Access
         #region IIQPairsParams16 Implementation
@@ -1289,7 +1143,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private PelraRel.SAPhysics.PowerRanging.IFrontEndSetup m_FrontEndSetup = null; //[Front End Ranging]
         #endregion
         #region Field Access
         #region IIQPairsParams17 Implementation
@@ -1310,7 +1163,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private PelraRel.Physics.SignalPathOptimizationMode m_SignalPathOptimization = PelraRel.Physics.SignalPathOptimizationMode.LowDistortion;
         #endregion
         #region Field Access
         #region IIQPairsParams17 Implementation
@@ -1331,24 +1183,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams16 m_IQPairsParams16;
-        private PelraRel.Physics.TriggerOutType m_Trigger3Output = PelraRel.Physics.TriggerOutType.Off; //[IqPairs] Trigger3Output
-        private PelraRel.Physics.TriggerOutPolarity m_Trigger3OutputPolarity = PelraRel.Physics.TriggerOutPolarity.Normal; //[IqPairs] Trigger3OutputPolarity
-        private PelraRel.Physics.TriggerOutType m_Trigger4Output = PelraRel.Physics.TriggerOutType.Off; //[IqPairs] Trigger4Output
-        private PelraRel.Physics.TriggerOutPolarity m_Trigger4OutputPolarity = PelraRel.Physics.TriggerOutPolarity.Normal; //[IqPairs] Trigger4OutputPolarity
-        /// <summary>
-        /// Null and an empty array are different stored values, and neither is replaced by the
-        /// other. The array is shared by reference with whoever assigned it.
-        /// </summary>
-        private int[] m_SyncRouteConnectedModules = null; //[IQPairs] SyncRouteConnectedModules
-        private PelraRel.Physics.TriggerTimeQualificationCriteria m_TriggerTimeQualificationCriterion = PelraRel.Physics.TriggerTimeQualificationCriteria.None; //[IQPairs]
-        /// <summary>
-        /// The f suffix stores a float widened to double, about 9.99999975e-5. It therefore does
-        /// not compare equal to the double literal 0.0001. Both qualify durations start from this
-        /// same value, and neither setter checks the other.
-        /// </summary>
-        private double m_TriggerTimeQualifyDuration1 = 0.0001f; //[IQPairs]
-        private double m_TriggerTimeQualifyDuration2 = 0.0001f; //[IQPairs]
         #endregion
         #region Field Access
         #region IIQPairsParams18 Implementation
@@ -1485,7 +1319,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private PelraRel.Physics.ChannelFilterTapMode m_ChannelFilterMode = PelraRel.Physics.ChannelFilterTapMode.SoftwareFilter; //[ChannelFilter] ChannelFilterMode
         #endregion
         #region Field Access
         #region IIQPairsParams19 Implementation
@@ -1506,11 +1339,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams17 m_IQPairsParams17;
-        private int m_IFGainOffset = 0; //[IQPairs] IFGainOffset
-        private int m_PxiTriggerOutputIndex = 0; //[IQPairs] PxiTriggerOutputIndex
-        private PelraRel.Physics.TriggerOutType m_PxiTriggerOutput = PelraRel.Physics.TriggerOutType.Off; //[IQPairs] PxiTriggerOutput
-        private PelraRel.Physics.TriggerOutPolarity m_PxiTriggerOutputPolarity = PelraRel.Physics.TriggerOutPolarity.Normal; //[IQPairs] PxiTriggerOutputPolarity
         #endregion
         #region Field Access
         #region IIQPairsParams20 Implementation
@@ -1586,40 +1414,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams18 m_IQPairsParams18;
-        /// <summary>
-        /// Segmented capture starts off. The segment fields below keep their values whether it is
-        /// on or off, and changing this flag does not reset them.
-        /// </summary>
-        private bool m_SegmentedCapture = false; //[SegmentedCapture]
-        /// <summary>
-        /// This defaults to 1. The setter takes any int, including zero or negative values, without
-        /// a range check.
-        /// </summary>
-        private int m_SegmentCount = 1; //[SegmentedCapture]
-        private double m_SegmentPreTrigger = 0f; //[SegmentedCapture]
-        private int m_SegmentPreTriggerPoints = 0; //[SegmentedCapture]
-        /// <summary>
-        /// 0.001f widens to about 0.00100000005. With 16384 post-trigger points, this matches the
-        /// segment length defaults of 0.002 and 32768 points: both pairs give 16,384,000 points per
-        /// second. The seconds value and the points value are separate fields, and nothing here
-        /// recomputes one when the other is set.
-        /// </summary>
-        private double m_SegmentPostTrigger = 0.001f; //[SegmentedCapture]
-        private int m_SegmentPostTriggerPoints = 16384; //[SegmentedCapture]
-        private bool m_FixedSegmentLength = false; //[SegmentedCapture]
-        private bool m_FastSegmentRearm = false; //[SegmentedCapture]
-        private PelraRel.Physics.TriggerSource m_SegmentTrigger = PelraRel.Physics.TriggerSource.RF; //[SegmentedCapture]
-        private double m_SegmentTriggerLevel = -30f; //[SegmentedCapture]
-        private PelraRel.Physics.TriggerSlope m_SegmentTriggerSlope = PelraRel.Physics.TriggerSlope.Positive; //[SegmentedCapture]
-        /// <summary>
-        /// 0.002f widens to about 0.0020000001. Its 32768 points over that time give the same
-        /// 16,384,000 points per second as the post-trigger defaults. Setting SegmentLength does
-        /// not change SegmentLengthPoints, and setting SegmentLengthPoints does not change
-        /// SegmentLength.
-        /// </summary>
-        private double m_SegmentLength = 0.002f; //[SegmentedCapture]
-        private int m_SegmentLengthPoints = 32768; //[SegmentedCapture]
 
         #endregion
         #region Field Access
@@ -1831,8 +1625,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private PelraRel.Physics.ImageProtectMode m_ImageProtect = PelraRel.Physics.ImageProtectMode.Off; //[IQPairs]
-        private double m_SecondInputAttenuation = 0.0; //[Attenuation]
         #endregion
         #region Field Access
         #region ISSBParams2 Implementation
@@ -1868,8 +1660,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams19 m_IQPairsParams19;
-        private PelraRel.Physics.SyncRouteGroup m_SyncRouteGroup = PelraRel.Physics.SyncRouteGroup.Local; //[IQPairs] SyncRouteGroup
         #endregion
         #region Field Access
         #region IIQPairsParams19 Implementation
@@ -1900,8 +1690,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams20 m_IQPairsParams20;
-        private bool m_LoDithering = false; //[Performance] LoDithering
         #endregion
         #region Field Access
         #region IIQPairsParams21 Implementation
@@ -1932,8 +1720,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams21 m_IQPairsParams21;
-        private PelraRel.Physics.ImageShiftFrequency m_ImageShiftType = PelraRel.Physics.ImageShiftFrequency.Mhz210;
         #endregion
         #region Field Access
         #region IIQPairsParams22 Implementation
@@ -1964,19 +1750,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams22 m_IQPairsParams22;
-        /// <summary>
-        /// The float cast loses nothing here. 175000000 is a multiple of 16, and 16 is the spacing
-        /// of float values between 2^27 (134217728) and 2^28, so the double holds exactly
-        /// 175000000. This value is stored apart from ImageShiftType, which defaults to Mhz210, and
-        /// neither setter touches the other.
-        /// </summary>
-        private double m_ImageShiftCustom = (float)175000000; //[ImageProtect]
-        /// <summary>
-        /// This field belongs with the segmented capture settings and defaults to 1. The setter
-        /// accepts any double, zero and negative values included.
-        /// </summary>
-        private double m_SegmentTimeout = 1f; //[SegmentedCapture]
 
         #endregion
         #region Field Access
@@ -2033,16 +1806,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams23 m_IQPairsParams23;
-        private PelraRel.Physics.SoftwareFirFilterType m_SoftwareFilterSelect = PelraRel.Physics.SoftwareFirFilterType.Normal; //[IqSettings]
-        private PelraRel.Physics.TRPortPathSelection m_TRPortPathSelect = PelraRel.Physics.TRPortPathSelection.TB5ChanHi; //[IQPairs] TRPortPathSelect
-        private bool m_DodgeSpurs = false; //[IQPairs]
-        /// <summary>
-        /// This field belongs with the segment trigger settings despite sitting in this block. It
-        /// uses the same "Segmented Capture" category text. Its default of 3 is independent of
-        /// SegmentTriggerLevel, which defaults to -30.
-        /// </summary>
-        private double m_SegmentTriggerHysteresis = 3f; //[SegmentedCapture]
         #endregion
         #region Field Access
         #region IIQPairsParams23 Implementation
@@ -2117,8 +1880,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams24 m_IQPairsParams24;
-        private PelraRel.Physics.RFPresel_Filter_Selection m_RFPresel_Filter_Selection = PelraRel.Physics.RFPresel_Filter_Selection.Nutova; //[RF Preselector] RFPresel_Filter_Selection
         #endregion
         #region Field Access
         #region IIQPairsParams24 Implementation
@@ -2149,12 +1910,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams25 m_IQPairsParams25;
-        /// <summary>
-        /// This is typed long, so point counts above int.MaxValue (2147483647) fit. It defaults to
-        /// 0 and accepts any value, negative included.
-        /// </summary>
-        private long m_AcquisitionPoints64 = 0; //[IQPairs]
         #endregion
         #region Field Access
         #region IIQPairsParams25 Implementation
@@ -2185,8 +1940,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams26 m_IQPairsParams26;
-        private bool m_UsePortInSharedMemoryMap = false;
         #endregion
         #region Field Access
         #region IIQPairsParams26 Implementation
@@ -2217,13 +1970,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IIQPairsParams27 m_IQPairsParams27;
-        /// <summary>
-        /// This array starts empty rather than null, so a fresh instance can be enumerated without
-        /// a null check. The setter still stores whatever it is given, null included, and the
-        /// getter returns the stored array itself, not a copy.
-        /// </summary>
-        private System.Guid[] m_ExternalCombCalibrationCorrections = new System.Guid[0]; //[ExternalCombCalibration]
         #endregion
         #region Field Access
         #region IIQPairsParams27 Implementation
@@ -2256,11 +2002,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        private IEMCTimeDomainParams4 m_EMCTimeDomainParams4;
-        /// <summary>
-        /// This defaults to 1. The setter accepts any int without a range check.
-        /// </summary>
-        private int m_NumIterations = 1; //[TimeDomain]
         #endregion
         #region Field Access
         #region IEMCTimeDomainParams4 Implementation
@@ -2292,11 +2033,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         #endregion
         #region field List
 
-        /// <summary>
-        /// This field starts as null like the other interface-typed fields. The read-only
-        /// EMCTimeDomainParams9 property below returns it directly.
-        /// </summary>
-        private IEMCTimeDomainParams9 m_EMCTimeDomainParams9;
 
         #endregion
         #region Field Access

@@ -5,12 +5,10 @@ namespace PelraRel.SAPhysics.EMCTimeDomain {
 	using System.Runtime.Serialization;
 	using System.Runtime.CompilerServices;
 
-	using Modulation = PelraRel.SAPhysics.IQPairs.Modulation;
 	using OffLowMedHigh = PelraRel.Physics.OffLowMedHigh;
 	using PreFilterEnable = PelraRel.SAPhysics.IQPairs.PreFilterEnable;
 	using PelraRel.SAPhysics.IQPairs;
 	using PelraRel.Physics;
-	using PelraRel.Physics.TypeConverters;
 	using PelraRel.Physics.DataSource;
 	/// <summary>
 	/// Parameters for EMCTimeDomain acquisition.

@@ -1,13 +1,11 @@
 using System;
 using System.Runtime.Serialization;
-using PelraRel.Utility;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.DataMarshalling;
 using PelraRel.SAPhysics.PowerRanging;
 using PelraRel.SAPhysics.ExternalMixing ;
 using PelraRel.SAPhysics.FrequencyMaskTrigger;
-using PelraRel.Physics.PhysicsResult;
 namespace PelraRel.SAPhysics.EMCTimeDomain
 {
     /// <summary>

@@ -4,10 +4,6 @@ using System.Runtime.Serialization;
 using PelraRel.Physics;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.IQPairs;
-using PelraRel.SAPhysics.Spectrogram;
-using PelraRel.Physics.Plugins;
-using PelraRel.Pairs;
-using PelraRel.GenericTypes;
 
 namespace PelraRel.SAPhysics.EMCTimeDomain
 {

@@ -4,11 +4,6 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
     using System.ComponentModel;
     using System.Text;
     using System.Threading;
-    using PelraRel.Config;
-    using PelraRel.DriverBridge;
-    using PelraRel.ErrorInfo;
-    using PelraRel.HelperClasses;
-    using PelraRel.Modularity;
     using PelraRel.Physics;
     using PelraRel.SAPhysics.DataMarshalling;
     using PelraRel.SAPhysics.ExternalMixing;

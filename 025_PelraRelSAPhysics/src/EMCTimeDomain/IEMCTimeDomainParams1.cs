@@ -1,4 +1,3 @@
-using System.Ext;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.IQPairs;
 

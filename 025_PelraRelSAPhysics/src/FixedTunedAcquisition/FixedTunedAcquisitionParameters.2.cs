@@ -1,22 +1,14 @@
 using System;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.IQPairs;
-using PelraRel.SAPhysics.SystemResponse;
-using PelraRel.SAPhysics.AnalogInLib;
 using PelraRel.SAPhysics.DataMarshalling;
-using PelraRel.SAPhysics.ElementTypes;
 using PelraRel.SAPhysics.IQPairsStream;
 using PelraRel.SAPhysics.RealTimeSA;
 using PelraRel.SAPhysics.EMCMonitorSpectrum;
 using PelraRel.SAPhysics.EMCTimeDomain;
-using PelraRel.SAPhysics.FIR;
 using PelraRel.SAPhysics.Power;
-using PelraRel.SAPhysics.Signal;
 using PelraRel.SAPhysics.HardwareFFT;
 using PelraRel.SAPhysics.Apd;
-using AuxTriggerInfo = PelraRel.SAPhysics.AuxTrigger.AuxTriggerInfo;
-using DataSourceType = PelraRel.SAPhysics.AnalogInLib.DataSourceType;
-using SweepMode = PelraRel.Physics.SweepMode;
 
 namespace PelraRel.SAPhysics.FixedTunedAcquisition
 {

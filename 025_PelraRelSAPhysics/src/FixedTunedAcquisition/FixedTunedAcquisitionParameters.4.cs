@@ -3,7 +3,6 @@ using System;
 using PelraRel.Physics;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.FixedTunedAcquisition;
-using PelraRel.SAPhysics.FixedTunedAcquisition.JSONObjects;
 
 // Using statements here add
 using PelraRel.SAPhysics.HardwareFFT;

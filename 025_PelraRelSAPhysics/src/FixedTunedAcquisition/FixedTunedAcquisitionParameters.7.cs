@@ -9,7 +9,6 @@ using PelraRel.SAPhysics.EMCTimeDomain;
 using PelraRel.SAPhysics.EMCMonitorSpectrum;
 using PelraRel.SAPhysics.Apd;
 using PelraRel.SAPhysics.Power;
-using PelraRel.SAPhysics.Detector;
 
 namespace PelraRel.SAPhysics.FixedTunedAcquisition
 {

@@ -2,11 +2,8 @@ using System;
 using System.Xml.Serialization;
 
 using PelraRel;
-using PelraRel.Interfaces;
 using PelraRel.SAPhysics;
-using PelraRel.Control;
 using PelraRel.SAPhysics.RealTimeSA;
-using PelraRel.SAPhysics.Amptd;
 
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.HardwareFFT;

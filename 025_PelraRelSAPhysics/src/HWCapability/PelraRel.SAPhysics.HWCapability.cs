@@ -201,10 +201,6 @@ namespace PelraRel.SAPhysics.IQPairs
     using System;
     using PelraRel.Physics;
     using System.Collections;
-    using PelraRel.Physics.FFTAnalysis;
-    using PelraRel.Monitoring;
-    using PelraRel.Physics.AsyncMeasurement;
-    using PelraRel.Physics.ResultTransformers;
 
 	/// <summary>
 	/// The numeric values are fixed explicitly. Reordering the members, or inserting one in the
@@ -223,7 +219,7 @@ namespace PelraRel.SAPhysics.IQPairs
 	/// These are the results a finished IQ capture reports. Fields named Actual hold the values the
 	/// capture actually used, which may differ from what was requested in IIQPairsParams.
 	/// </summary>
-	public interface ICompleteEventArgs1 : PelraRel.Physics.ICompleteEventArgs
+	public interface ICompleteEventArgs1 : PelraRel.SAPhysics.IQPairs.ICompleteEventArgs
 	{
 		double ActualAcqTime
 		{
@@ -565,7 +561,7 @@ namespace PelraRel.SAPhysics.IQPairs
         /// attached. Waiting code relies on it being raised, so adding or moving these attributes
         /// changes how completion is signalled.
         /// </summary>
-        [CustomTransparentProxyAttribute("InvokeCompleteData"), AddAutoResetEventAttribute(true)]
+        [CustomTransparentProxy("InvokeCompleteData"), AddAutoResetEventAttribute(true)]
         event CompleteEventHandler Complete;
     }
 

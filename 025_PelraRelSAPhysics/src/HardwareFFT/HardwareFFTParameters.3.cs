@@ -1,20 +1,9 @@
 using System;
 
-using PelraRel.Utilities;
-using PelraRel.ExceptionHandling;
-using PelraRel.WorkspaceFramework;
-using PelraRel.Framework.RfExceptionInterface;
-using PelraRel.ToolboxFramework.XML;
-using PelraRel.SystemFramework;
-using PelraRel.SystemFramework.Worksheets;
 
 using System.Xml.Serialization;
 using PelraRel.Physics;
 using PelraRel.SAPhysics;
-using PelraRel.HardwareInterfaces;
-using PelraRel.HardwareInterfaces.HardwareInterfaceInfo;
-using PelraRel.Phy.HardwareInterface;
-using PelraRel.Framework.PhysicsInterface;
 using PelraRel.SAPhysics.IQPairs;
 
 namespace PelraRel.SAPhysics.HardwareFFT

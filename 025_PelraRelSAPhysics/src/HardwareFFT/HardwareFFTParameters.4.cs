@@ -1,13 +1,11 @@
 using System;
 
-using PelraRel.Basics;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.DataMarshalling;
 using PelraRel.SAPhysics.ExternalMixing;
 using PelraRel.SAPhysics.FrequencyMaskTrigger;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.PowerRanging;
-using PelraRel.SAPhysics.RequestResponse;
 
 namespace PelraRel.SAPhysics.HardwareFFT
 {

@@ -1,9 +1,7 @@
 using System.Runtime.Serialization;
-using PelraRel.Basics;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.FrequencyMaskTrigger;
 using PelraRel.SAPhysics.IQPairs;
-using PelraRel.SAPhysics.SpectrumAnalyzer;
 
 
 namespace PelraRel.SAPhysics.HardwareFFT

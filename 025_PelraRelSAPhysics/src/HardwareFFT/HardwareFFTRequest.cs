@@ -1554,9 +1554,9 @@ public event CompleteEventHandler Complete
         sb.AppendLine("MixerSetup=");
       } else{
         // A nested object's own text is escaped so that it fits on one line of this format. '='
-        // becomes '&', CRLF becomes '|' and ',' becomes '%'. Example: "A=1,2\r\nB=3" is written as
+        // becomes '&', each line break (Environment.NewLine) becomes '|' and ',' becomes '%'. Example: "A=1,2\r\nB=3" is written as
         // "A&1%2|B&3". MixerSetup.Parse receives this escaped text.
-        sb.AppendLine("MixerSetup="+this.MixerSetup.ToString().Replace("=","&").Replace("\r\n","|").Replace(",","%"));
+        sb.AppendLine("MixerSetup="+this.MixerSetup.ToString().Replace("=","&").Replace(Environment.NewLine,"|").Replace(",","%"));
       }
       sb.AppendLine("UseExternalSwitchBox="+this.UseExternalSwitchBox.ToString());
       sb.AppendLine("ExternalRxInSwitch="+this.ExternalRxInSwitch.ToString());
@@ -1579,7 +1579,7 @@ public event CompleteEventHandler Complete
       } else{
         // Same escaping as MixerSetup. The parser below reverses it: it splits on '|', splits each
         // piece at '&', and turns '%' back into ','.
-        sb.AppendLine("FrequencyMaskTriggerSetup="+this.FrequencyMaskTriggerSetup.ToString().Replace("=","&").Replace("\r\n","|").Replace(",","%"));
+        sb.AppendLine("FrequencyMaskTriggerSetup="+this.FrequencyMaskTriggerSetup.ToString().Replace("=","&").Replace(Environment.NewLine,"|").Replace(",","%"));
       }
       sb.AppendLine("VarPreampGain="+this.VarPreampGain.ToString());
       sb.AppendLine("FeElectAttenuation="+this.FeElectAttenuation.ToString());
@@ -1602,7 +1602,7 @@ public event CompleteEventHandler Complete
       } else{
         // Same escaping. IFrontEndSetup.Parse receives the escaped text exactly as it is written
         // here.
-        sb.AppendLine("FrontEndSetup="+this.FrontEndSetup.ToString().Replace("=","&").Replace("\r\n","|").Replace(",","%"));
+        sb.AppendLine("FrontEndSetup="+this.FrontEndSetup.ToString().Replace("=","&").Replace(Environment.NewLine,"|").Replace(",","%"));
       }
       sb.AppendLine("SignalPathOptimization="+this.SignalPathOptimization.ToString());
       sb.AppendLine("Trigger3Output="+this.Trigger3Output.ToString());

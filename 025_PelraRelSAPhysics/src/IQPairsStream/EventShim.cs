@@ -10,10 +10,10 @@ namespace PelraRel.SAPhysics.IQPairsStream
 		/// <param name="target">Target</param>
 		/// <returns>The event handler wich is called on both sides.</returns>
 		
-		public static CompleteEventHandler Create( CompleteEventHandler target ) { return Create<CompleteEventHandler>( target ); }
+		public static CompleteEventHandler Create( CompleteEventHandler target ) { return EventShim1.Create( target ); }
 		/// <summary>Creates a <see cref="NewDataEventHandler"/></summary>
 		/// <param name="target">Target</param>
 		/// <returns>The event handler wich is called on both sides.</returns>
-		public static NewDataEventHandler Create( NewDataEventHandler target ) { return Create<NewDataEventHandler>( target ); }
+		public static NewDataEventHandler Create( NewDataEventHandler target ) { return EventShim1.Create( target ); }
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
-using PelraRel.Basics.Control;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.DataMarshalling;
 using PelraRel.SAPhysics.IQPairs;

@@ -2,9 +2,6 @@ using System;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
-using PelraRel.Basics.Control;
-using PelraRel.Basics.Interfaces;
-using PelraRel.Basics.Interfaces3;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.Physics;
 

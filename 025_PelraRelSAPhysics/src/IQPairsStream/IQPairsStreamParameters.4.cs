@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 
-using Response = PelraRel.Physics.ParameterResponse;
-using Param = PelraRel.Physics.PhysicsParameterValue<object>;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.ExternalMixing;

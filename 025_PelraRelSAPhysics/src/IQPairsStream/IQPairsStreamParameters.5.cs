@@ -3,10 +3,7 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters;
 using System.Text.RegularExpressions;
 
-using PelraRel.Settings;
 using PelraRel.Physics;
-using PelraRel.Infrastructure.GenericTypeConverter;
-using PelraRel.SAPhysics.DemodOutput;
 using PelraRel.SAPhysics.ExternalMixing;
 using PelraRel.SAPhysics.FrequencyMaskTrigger;
 using PelraRel.SAPhysics.PowerRanging;

@@ -125,7 +125,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
                 // Fields already assigned earlier in the same try are overwritten here. For every
                 // field the catch assigns, the group is therefore taken whole from storage or
                 // whole from defaults, never as a mix.
-                m_StreamingPort = StreamPort.Port1;
+                m_StreamingPort = StreamPort.None;
                 m_UpdateRate = 0.1;
                 m_OverloadStatusPollingRate = 0.5;
                 m_StreamLength = 1000000;

@@ -858,730 +858,340 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
     protected bool m_SetupOnly;
 
-    public virtual bool SetupOnly
-    {
-      get { return m_SetupOnly; }
-      set { m_SetupOnly = value; }
-    }
 
 
     protected bool m_EnableAuxTriggerDelay;
 
-    public virtual bool EnableAuxTriggerDelay
-    {
-      get { return m_EnableAuxTriggerDelay; }
-      set { m_EnableAuxTriggerDelay = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams5 m_IQPairsParams5;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams5 IQPairsParams5
-    {
-      get { return m_IQPairsParams5; }
-    }
 
 
     protected PelraRel.Physics.ExternalReferenceLockBWType m_ExternalReferenceLockBWType;
 
-    public virtual PelraRel.Physics.ExternalReferenceLockBWType ExternalReferenceLockBWType
-    {
-      get { return m_ExternalReferenceLockBWType; }
-      set { m_ExternalReferenceLockBWType = value; }
-    }
 
 
     protected bool m_LowBandSwitchBypass;
 
-    public virtual bool LowBandSwitchBypass
-    {
-      get { return m_LowBandSwitchBypass; }
-      set { m_LowBandSwitchBypass = value; }
-    }
 
 
     protected bool m_MechanicalAttenuatorBypass;
 
-    public virtual bool MechanicalAttenuatorBypass
-    {
-      get { return m_MechanicalAttenuatorBypass; }
-      set { m_MechanicalAttenuatorBypass = value; }
-    }
 
 
     protected System.Guid m_CaptureID;
 
-    public virtual System.Guid CaptureID
-    {
-      get { return m_CaptureID; }
-      set { m_CaptureID = value; }
-    }
 
 
     // The capture name is null until assigned.
     protected string m_CaptureName;
 
-    public virtual string CaptureName
-    {
-      get { return m_CaptureName; }
-      set { m_CaptureName = value; }
-    }
 
 
     protected bool m_DeepCapture;
 
-    public virtual bool DeepCapture
-    {
-      get { return m_DeepCapture; }
-      set { m_DeepCapture = value; }
-    }
 
 
     protected bool m_ArbitrarySampleRate;
 
-    public virtual bool ArbitrarySampleRate
-    {
-      get { return m_ArbitrarySampleRate; }
-      set { m_ArbitrarySampleRate = value; }
-    }
 
 
     protected bool m_RelativeWBBurstTrigger;
 
-    public virtual bool RelativeWBBurstTrigger
-    {
-      get { return m_RelativeWBBurstTrigger; }
-      set { m_RelativeWBBurstTrigger = value; }
-    }
 
 
     protected double m_RelativeWBBurstTriggerPeakHoldTime;
 
-    public virtual double RelativeWBBurstTriggerPeakHoldTime
-    {
-      get { return (double) m_RelativeWBBurstTriggerPeakHoldTime; }
-      set { m_RelativeWBBurstTriggerPeakHoldTime = value; }
-    }
 
 
     protected bool m_YtfLowNoise;
 
-    public virtual bool YtfLowNoise
-    {
-      get { return m_YtfLowNoise; }
-      set { m_YtfLowNoise = value; }
-    }
 
 
     protected PelraRel.Physics.AccumulationModeEnum m_AccumulationMode;
 
-    public virtual PelraRel.Physics.AccumulationModeEnum AccumulationMode
-    {
-      get { return m_AccumulationMode; }
-      set { m_AccumulationMode = value; }
-    }
 
 
     protected int m_AccumulationCount;
 
-    public virtual int AccumulationCount
-    {
-      get { return m_AccumulationCount; }
-      set { m_AccumulationCount = value; }
-    }
 
 
     protected int m_AccumulationPeriod;
 
-    public virtual int AccumulationPeriod
-    {
-      get { return m_AccumulationPeriod; }
-      set { m_AccumulationPeriod = value; }
-    }
 
 
     protected PelraRel.Physics.CaptureBitPackingEnum m_CaptureBitPacking;
 
-    public virtual PelraRel.Physics.CaptureBitPackingEnum CaptureBitPacking
-    {
-      get { return m_CaptureBitPacking; }
-      set { m_CaptureBitPacking = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams6 m_IQPairsParams6;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams6 IQPairsParams6
-    {
-      get { return m_IQPairsParams6; }
-    }
 
 
     protected PelraRel.SAPhysics.DataMarshalling.DataMarshallingObject m_DataMarshallingObject;
 
-    public virtual PelraRel.SAPhysics.DataMarshalling.DataMarshallingObject DataMarshallingObject
-    {
-      get { return m_DataMarshallingObject; }
-      set { m_DataMarshallingObject = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams7 m_IQPairsParams7;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams7 IQPairsParams7
-    {
-      get { return m_IQPairsParams7; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.FeldsparHardbopControl m_HardbopControl;
 
-    public virtual PelraRel.SAPhysics.IQPairs.FeldsparHardbopControl HardbopControl
-    {
-      get { return m_HardbopControl; }
-      set { m_HardbopControl = value; }
-    }
 
 
     // The gate glitch masks follow the same rule: they are two independent values with no ordering
     // enforced.
     protected double m_GateGlitchMaskHigh;
 
-    public virtual double GateGlitchMaskHigh
-    {
-      get { return (double) m_GateGlitchMaskHigh; }
-      set { m_GateGlitchMaskHigh = value; }
-    }
 
 
     protected double m_GateGlitchMaskLow;
 
-    public virtual double GateGlitchMaskLow
-    {
-      get { return (double) m_GateGlitchMaskLow; }
-      set { m_GateGlitchMaskLow = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams8 m_IQPairsParams8;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams8 IQPairsParams8
-    {
-      get { return m_IQPairsParams8; }
-    }
 
 
     protected bool m_UseRFPreselector;
 
-    public virtual bool UseRFPreselector
-    {
-      get { return m_UseRFPreselector; }
-      set { m_UseRFPreselector = value; }
-    }
 
 
     protected PelraRel.Physics.RFPresel_BandLockEnum m_RFPresel_BandLock;
 
-    public virtual PelraRel.Physics.RFPresel_BandLockEnum RFPresel_BandLock
-    {
-      get { return m_RFPresel_BandLock; }
-      set { m_RFPresel_BandLock = value; }
-    }
 
 
     protected PelraRel.Physics.RFPresel_CalPathEnum m_RFPresel_CalPath;
 
-    public virtual PelraRel.Physics.RFPresel_CalPathEnum RFPresel_CalPath
-    {
-      get { return m_RFPresel_CalPath; }
-      set { m_RFPresel_CalPath = value; }
-    }
 
 
     protected double m_RFPresel_FilterTuningFrequency;
 
-    public virtual double RFPresel_FilterTuningFrequency
-    {
-      get { return (double) m_RFPresel_FilterTuningFrequency; }
-      set { m_RFPresel_FilterTuningFrequency = value; }
-    }
 
 
     // The DDS frequency and RFPresel_FilterTuningFrequency are stored independently. Neither
     // setter updates the other.
     protected double m_RFPresel_DDSFrequency;
 
-    public virtual double RFPresel_DDSFrequency
-    {
-      get { return (double) m_RFPresel_DDSFrequency; }
-      set { m_RFPresel_DDSFrequency = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams9 m_IQPairsParams9;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams9 IQPairsParams9
-    {
-      get { return m_IQPairsParams9; }
-    }
 
 
     protected PelraRel.SAPhysics.ExternalMixing.MixerSetup m_MixerSetup;
 
-    public virtual PelraRel.SAPhysics.ExternalMixing.MixerSetup MixerSetup
-    {
-      get { return m_MixerSetup; }
-      set { m_MixerSetup = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams10 m_IQPairsParams10;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams10 IQPairsParams10
-    {
-      get { return m_IQPairsParams10; }
-    }
 
 
     protected bool m_UseExternalSwitchBox;
 
-    public virtual bool UseExternalSwitchBox
-    {
-      get { return m_UseExternalSwitchBox; }
-      set { m_UseExternalSwitchBox = value; }
-    }
 
 
     protected PelraRel.Physics.ExternalSignalInput m_ExternalRxInSwitch;
 
-    public virtual PelraRel.Physics.ExternalSignalInput ExternalRxInSwitch
-    {
-      get { return m_ExternalRxInSwitch; }
-      set { m_ExternalRxInSwitch = value; }
-    }
 
 
     protected bool m_ExternalRxPreampOn;
 
-    public virtual bool ExternalRxPreampOn
-    {
-      get { return m_ExternalRxPreampOn; }
-      set { m_ExternalRxPreampOn = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams11 m_IQPairsParams11;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams11 IQPairsParams11
-    {
-      get { return m_IQPairsParams11; }
-    }
 
 
     // The array reference is stored and returned without copying, so element changes made by the
     // caller show up here. Null is accepted.
     protected string[] m_ExtAmpCorIDs;
 
-    public virtual string[] ExtAmpCorIDs
-    {
-      get { return m_ExtAmpCorIDs; }
-      set { m_ExtAmpCorIDs = value; }
-    }
 
 
     protected bool m_ExtendIfFlatness;
 
-    public virtual bool ExtendIfFlatness
-    {
-      get { return m_ExtendIfFlatness; }
-      set { m_ExtendIfFlatness = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairsStream.IIQPairsStreamParams m_IQPairsStreamParams;
 
-    public PelraRel.SAPhysics.IQPairsStream.IIQPairsStreamParams IQPairsStreamParams
-    {
-      get { return m_IQPairsStreamParams; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams12 m_IQPairsParams12;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams12 IQPairsParams12
-    {
-      get { return m_IQPairsParams12; }
-    }
 
 
     protected PelraRel.Physics.SyncConfig m_SyncRoute;
 
-    public virtual PelraRel.Physics.SyncConfig SyncRoute
-    {
-      get { return m_SyncRoute; }
-      set { m_SyncRoute = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams13 m_IQPairsParams13;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams13 IQPairsParams13
-    {
-      get { return m_IQPairsParams13; }
-    }
 
 
     protected PelraRel.SAPhysics.FrequencyMaskTrigger.FrequencyMaskTriggerSetup m_FrequencyMaskTriggerSetup;
 
-    public virtual PelraRel.SAPhysics.FrequencyMaskTrigger.FrequencyMaskTriggerSetup FrequencyMaskTriggerSetup
-    {
-      get { return m_FrequencyMaskTriggerSetup; }
-      set { m_FrequencyMaskTriggerSetup = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams14 m_IQPairsParams14;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams14 IQPairsParams14
-    {
-      get { return m_IQPairsParams14; }
-    }
 
 
     protected double m_VarPreampGain;
 
-    public virtual double VarPreampGain
-    {
-      get { return (double) m_VarPreampGain; }
-      set { m_VarPreampGain = value; }
-    }
 
 
     protected double m_FeElectAttenuation;
     
-    public virtual double FeElectAttenuation
-    {
-      get { return (double) m_FeElectAttenuation; }
-      set { m_FeElectAttenuation = value; }
-    }
 
 
     // AutoFeGain keeps its stored value regardless of this mode flag. Neither setter changes the
     // other.
     protected bool m_AutoFeGainMode;
 
-    public virtual bool AutoFeGainMode
-    {
-      get { return m_AutoFeGainMode; }
-      set { m_AutoFeGainMode = value; }
-    }
 
 
     protected double m_AutoFeGain;
 
-    public virtual double AutoFeGain
-    {
-      get { return (double) m_AutoFeGain; }
-      set { m_AutoFeGain = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams15 m_IQPairsParams15;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams15 IQPairsParams15
-    {
-      get { return m_IQPairsParams15; }
-    }
 
 
     protected PelraRel.Physics.ExternalSwitchBoxPreampLevel m_ExternalRxPreampLevel;
 
-    public virtual PelraRel.Physics.ExternalSwitchBoxPreampLevel ExternalRxPreampLevel
-    {
-      get { return m_ExternalRxPreampLevel; }
-      set { m_ExternalRxPreampLevel = value; }
-    }
 
 
     protected bool m_CustomUserPortEnabled;
 
-    public virtual bool CustomUserPortEnabled
-    {
-      get { return m_CustomUserPortEnabled; }
-      set { m_CustomUserPortEnabled = value; }
-    }
 
 
     protected int m_IOBCustomOutput;
 
-    public virtual int IOBCustomOutput
-    {
-      get { return m_IOBCustomOutput; }
-      set { m_IOBCustomOutput = value; }
-    }
 
 
     protected bool m_DiagnosticMode;
 
-    public virtual bool DiagnosticMode
-    {
-      get { return m_DiagnosticMode; }
-      set { m_DiagnosticMode = value; }
-    }
 
 
     protected PelraRel.Physics.LISNTransceiverMode m_Transceiver1Mode;
 
-    public virtual PelraRel.Physics.LISNTransceiverMode Transceiver1Mode
-    {
-      get { return m_Transceiver1Mode; }
-      set { m_Transceiver1Mode = value; }
-    }
 
 
     protected PelraRel.Physics.LISNTransceiverMode m_Transceiver2Mode;
 
-    public virtual PelraRel.Physics.LISNTransceiverMode Transceiver2Mode
-    {
-      get { return m_Transceiver2Mode; }
-      set { m_Transceiver2Mode = value; }
-    }
 
 
     protected PelraRel.Physics.LISNUserPortDirection m_UserPort1Direction;
 
-    public virtual PelraRel.Physics.LISNUserPortDirection UserPort1Direction
-    {
-      get { return m_UserPort1Direction; }
-      set { m_UserPort1Direction = value; }
-    }
 
 
     protected PelraRel.Physics.LISNUserPortDirection m_UserPort2Direction;
 
-    public virtual PelraRel.Physics.LISNUserPortDirection UserPort2Direction
-    {
-      get { return m_UserPort2Direction; }
-      set { m_UserPort2Direction = value; }
-    }
 
 
     protected PelraRel.Physics.LISNType m_LISNType;
 
-    public virtual PelraRel.Physics.LISNType LISNType
-    {
-      get { return m_LISNType; }
-      set { m_LISNType = value; }
-    }
 
 
     protected PelraRel.Physics.UserPortLine m_UserPortLine;
 
-    public virtual PelraRel.Physics.UserPortLine UserPortLine
-    {
-      get { return m_UserPortLine; }
-      set { m_UserPortLine = value; }
-    }
 
 
     protected PelraRel.Physics.LISNPEarth m_ProtectiveEarthMode;
 
-    public virtual PelraRel.Physics.LISNPEarth ProtectiveEarthMode
-    {
-      get { return m_ProtectiveEarthMode; }
-      set { m_ProtectiveEarthMode = value; }
-    }
 
 
     protected bool m_HighPassFilterMode;
 
-    public virtual bool HighPassFilterMode
-    {
-      get { return m_HighPassFilterMode; }
-      set { m_HighPassFilterMode = value; }
-    }
 
 
     protected PelraRel.SAPhysics.PowerRanging.IFrontEndSetup m_FrontEndSetup;
 
-    public virtual PelraRel.SAPhysics.PowerRanging.IFrontEndSetup FrontEndSetup
-    {
-      get { return m_FrontEndSetup; }
-      set { m_FrontEndSetup = value; }
-    }
 
 
     protected PelraRel.Physics.SignalPathOptimizationMode m_SignalPathOptimization;
 
-    public virtual PelraRel.Physics.SignalPathOptimizationMode SignalPathOptimization
-    {
-      get { return m_SignalPathOptimization; }
-      set { m_SignalPathOptimization = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams16 m_IQPairsParams16;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams16 IQPairsParams16
-    {
-      get { return m_IQPairsParams16; }
-    }
 
 
     protected PelraRel.Physics.TriggerOutType m_Trigger3Output;
 
-    public virtual PelraRel.Physics.TriggerOutType Trigger3Output
-    {
-      get { return m_Trigger3Output; }
-      set { m_Trigger3Output = value; }
-    }
 
 
     protected PelraRel.Physics.TriggerOutPolarity m_Trigger3OutputPolarity;
 
-    public virtual PelraRel.Physics.TriggerOutPolarity Trigger3OutputPolarity
-    {
-      get { return m_Trigger3OutputPolarity; }
-      set { m_Trigger3OutputPolarity = value; }
-    }
 
 
     protected PelraRel.Physics.TriggerOutType m_Trigger4Output;
 
-    public virtual PelraRel.Physics.TriggerOutType Trigger4Output
-    {
-      get { return m_Trigger4Output; }
-      set { m_Trigger4Output = value; }
-    }
 
 
     protected PelraRel.Physics.TriggerOutPolarity m_Trigger4OutputPolarity;
 
-    public virtual PelraRel.Physics.TriggerOutPolarity Trigger4OutputPolarity
-    {
-      get { return m_Trigger4OutputPolarity; }
-      set { m_Trigger4OutputPolarity = value; }
-    }
 
 
     // The module list is shared with the caller, not copied. Null is accepted.
     protected int[] m_SyncRouteConnectedModules;
 
-    public virtual int[] SyncRouteConnectedModules
-    {
-      get { return m_SyncRouteConnectedModules; }
-      set { m_SyncRouteConnectedModules = value; }
-    }
 
 
     protected PelraRel.Physics.TriggerTimeQualificationCriteria m_TriggerTimeQualificationCriterion;
 
-    public virtual PelraRel.Physics.TriggerTimeQualificationCriteria TriggerTimeQualificationCriterion
-    {
-      get { return m_TriggerTimeQualificationCriterion; }
-      set { m_TriggerTimeQualificationCriterion = value; }
-    }
 
 
     protected double m_TriggerTimeQualifyDuration1;
 
-    public virtual double TriggerTimeQualifyDuration1
-    {
-      get { return (double) m_TriggerTimeQualifyDuration1; }
-      set { m_TriggerTimeQualifyDuration1 = value; }
-    }
 
 
     protected double m_TriggerTimeQualifyDuration2;
 
-    public virtual double TriggerTimeQualifyDuration2
-    {
-      get { return (double) m_TriggerTimeQualifyDuration2; }
-      set { m_TriggerTimeQualifyDuration2 = value; }
-    }
 
 
     protected PelraRel.Physics.ChannelFilterTapMode m_ChannelFilterMode;
 
-    public virtual PelraRel.Physics.ChannelFilterTapMode ChannelFilterMode
-    {
-      get { return m_ChannelFilterMode; }
-      set { m_ChannelFilterMode = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams17 m_IQPairsParams17;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams17 IQPairsParams17
-    {
-      get { return m_IQPairsParams17; }
-    }
 
 
     protected int m_IFGainOffset;
 
-    public virtual int IFGainOffset
-    {
-      get { return m_IFGainOffset; }
-      set { m_IFGainOffset = value; }
-    }
 
 
     // A plain int with no range check, so a negative index is stored as given.
     protected int m_PxiTriggerOutputIndex;
 
-    public virtual int PxiTriggerOutputIndex
-    {
-      get { return m_PxiTriggerOutputIndex; }
-      set { m_PxiTriggerOutputIndex = value; }
-    }
 
 
     protected PelraRel.Physics.TriggerOutType m_PxiTriggerOutput;
 
-    public virtual PelraRel.Physics.TriggerOutType PxiTriggerOutput
-    {
-      get { return m_PxiTriggerOutput; }
-      set { m_PxiTriggerOutput = value; }
-    }
 
 
     protected PelraRel.Physics.TriggerOutPolarity m_PxiTriggerOutputPolarity;
 
-    public virtual PelraRel.Physics.TriggerOutPolarity PxiTriggerOutputPolarity
-    {
-      get { return m_PxiTriggerOutputPolarity; }
-      set { m_PxiTriggerOutputPolarity = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams18 m_IQPairsParams18;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams18 IQPairsParams18
-    {
-      get { return m_IQPairsParams18; }
-    }
 
 
     // This flag is stored apart from SegmentCount and the segment trigger settings. Those values
     // stay as they are whether the flag is true or false.
     protected bool m_SegmentedCapture;
 
-    public virtual bool SegmentedCapture
-    {
-      get { return m_SegmentedCapture; }
-      set { m_SegmentedCapture = value; }
-    }
 
 
     // Stored with no range check, so zero or a negative count is kept as given.
     protected int m_SegmentCount;
 
-    public virtual int SegmentCount
-    {
-      get { return m_SegmentCount; }
-      set { m_SegmentCount = value; }
-    }
 
 
     // Each segment window has both a time value and a point count:
@@ -1590,344 +1200,162 @@ namespace PelraRel.SAPhysics.IQPairsStream
     // of a pair leaves the other unchanged.
     protected double m_SegmentPreTrigger;
 
-    public virtual double SegmentPreTrigger
-    {
-      get { return (double) m_SegmentPreTrigger; }
-      set { m_SegmentPreTrigger = value; }
-    }
 
 
     protected int m_SegmentPreTriggerPoints;
 
-    public virtual int SegmentPreTriggerPoints
-    {
-      get { return m_SegmentPreTriggerPoints; }
-      set { m_SegmentPreTriggerPoints = value; }
-    }
 
 
     protected double m_SegmentPostTrigger;
 
-    public virtual double SegmentPostTrigger
-    {
-      get { return (double) m_SegmentPostTrigger; }
-      set { m_SegmentPostTrigger = value; }
-    }
 
 
     protected int m_SegmentPostTriggerPoints;
 
-    public virtual int SegmentPostTriggerPoints
-    {
-      get { return m_SegmentPostTriggerPoints; }
-      set { m_SegmentPostTriggerPoints = value; }
-    }
 
 
     protected bool m_FixedSegmentLength;
 
-    public virtual bool FixedSegmentLength
-    {
-      get { return m_FixedSegmentLength; }
-      set { m_FixedSegmentLength = value; }
-    }
 
 
     protected bool m_FastSegmentRearm;
 
-    public virtual bool FastSegmentRearm
-    {
-      get { return m_FastSegmentRearm; }
-      set { m_FastSegmentRearm = value; }
-    }
 
 
     protected PelraRel.Physics.TriggerSource m_SegmentTrigger;
 
-    public virtual PelraRel.Physics.TriggerSource SegmentTrigger
-    {
-      get { return m_SegmentTrigger; }
-      set { m_SegmentTrigger = value; }
-    }
 
 
     protected double m_SegmentTriggerLevel;
 
-    public virtual double SegmentTriggerLevel
-    {
-      get { return (double) m_SegmentTriggerLevel; }
-      set { m_SegmentTriggerLevel = value; }
-    }
 
 
     protected PelraRel.Physics.TriggerSlope m_SegmentTriggerSlope;
 
-    public virtual PelraRel.Physics.TriggerSlope SegmentTriggerSlope
-    {
-      get { return m_SegmentTriggerSlope; }
-      set { m_SegmentTriggerSlope = value; }
-    }
 
 
     protected double m_SegmentLength;
 
-    public virtual double SegmentLength
-    {
-      get { return (double) m_SegmentLength; }
-      set { m_SegmentLength = value; }
-    }
 
 
     protected int m_SegmentLengthPoints;
 
-    public virtual int SegmentLengthPoints
-    {
-      get { return m_SegmentLengthPoints; }
-      set { m_SegmentLengthPoints = value; }
-    }
 
 
     protected PelraRel.Physics.ImageProtectMode m_ImageProtect;
 
-    public virtual PelraRel.Physics.ImageProtectMode ImageProtect
-    {
-      get { return m_ImageProtect; }
-      set { m_ImageProtect = value; }
-    }
 
 
     protected double m_SecondInputAttenuation;
 
-    public virtual double SecondInputAttenuation
-    {
-      get { return (double) m_SecondInputAttenuation; }
-      set { m_SecondInputAttenuation = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams19 m_IQPairsParams19;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams19 IQPairsParams19
-    {
-      get { return m_IQPairsParams19; }
-    }
 
 
     protected PelraRel.Physics.SyncRouteGroup m_SyncRouteGroup;
 
-    public virtual PelraRel.Physics.SyncRouteGroup SyncRouteGroup
-    {
-      get { return m_SyncRouteGroup; }
-      set { m_SyncRouteGroup = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairsStream.IIQPairsStreamParams2 m_IQPairsStreamParams2;
 
-    public PelraRel.SAPhysics.IQPairsStream.IIQPairsStreamParams2 IQPairsStreamParams2
-    {
-      get { return m_IQPairsStreamParams2; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams20 m_IQPairsParams20;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams20 IQPairsParams20
-    {
-      get { return m_IQPairsParams20; }
-    }
 
 
     protected bool m_LoDithering;
 
-    public virtual bool LoDithering
-    {
-      get { return m_LoDithering; }
-      set { m_LoDithering = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams21 m_IQPairsParams21;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams21 IQPairsParams21
-    {
-      get { return m_IQPairsParams21; }
-    }
 
 
     protected PelraRel.Physics.ImageShiftFrequency m_ImageShiftType;
 
-    public virtual PelraRel.Physics.ImageShiftFrequency ImageShiftType
-    {
-      get { return m_ImageShiftType; }
-      set { m_ImageShiftType = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams22 m_IQPairsParams22;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams22 IQPairsParams22
-    {
-      get { return m_IQPairsParams22; }
-    }
 
 
     // The custom image shift value is kept whatever ImageShiftType selects.
     protected double m_ImageShiftCustom;
 
-    public virtual double ImageShiftCustom
-    {
-      get { return (double) m_ImageShiftCustom; }
-      set { m_ImageShiftCustom = value; }
-    }
 
 
     protected double m_SegmentTimeout;
 
-    public virtual double SegmentTimeout
-    {
-      get { return (double) m_SegmentTimeout; }
-      set { m_SegmentTimeout = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams23 m_IQPairsParams23;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams23 IQPairsParams23
-    {
-      get { return m_IQPairsParams23; }
-    }
 
 
     protected PelraRel.Physics.SoftwareFirFilterType m_SoftwareFilterSelect;
 
-    public virtual PelraRel.Physics.SoftwareFirFilterType SoftwareFilterSelect
-    {
-      get { return m_SoftwareFilterSelect; }
-      set { m_SoftwareFilterSelect = value; }
-    }
 
 
     protected PelraRel.Physics.TRPortPathSelection m_TRPortPathSelect;
 
-    public virtual PelraRel.Physics.TRPortPathSelection TRPortPathSelect
-    {
-      get { return m_TRPortPathSelect; }
-      set { m_TRPortPathSelect = value; }
-    }
 
 
     protected bool m_DodgeSpurs;
 
-    public virtual bool DodgeSpurs
-    {
-      get { return m_DodgeSpurs; }
-      set { m_DodgeSpurs = value; }
-    }
 
 
     protected double m_SegmentTriggerHysteresis;
 
-    public virtual double SegmentTriggerHysteresis
-    {
-      get { return (double) m_SegmentTriggerHysteresis; }
-      set { m_SegmentTriggerHysteresis = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams24 m_IQPairsParams24;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams24 IQPairsParams24
-    {
-      get { return m_IQPairsParams24; }
-    }
 
 
     protected PelraRel.Physics.RFPresel_Filter_Selection m_RFPresel_Filter_Selection;
 
-    public virtual PelraRel.Physics.RFPresel_Filter_Selection RFPresel_Filter_Selection
-    {
-      get { return m_RFPresel_Filter_Selection; }
-      set { m_RFPresel_Filter_Selection = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairsStream.IIQPairsStreamParams10 m_IQPairsStreamParams10;
 
-    public PelraRel.SAPhysics.IQPairsStream.IIQPairsStreamParams10 IQPairsStreamParams10
-    {
-      get { return m_IQPairsStreamParams10; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams25 m_IQPairsParams25;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams25 IQPairsParams25
-    {
-      get { return m_IQPairsParams25; }
-    }
 
 
     // This is the long counterpart of AcquisitionPoints. For example, 3,000,000,000 points fits
     // here but is 852,516,353 more than AcquisitionPoints can hold.
     protected long m_AcquisitionPoints64;
 
-    public virtual long AcquisitionPoints64
-    {
-      get { return m_AcquisitionPoints64; }
-      set { m_AcquisitionPoints64 = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairsStream.IIQPairsStreamParams11 m_IQPairsStreamParams11;
 
-    public PelraRel.SAPhysics.IQPairsStream.IIQPairsStreamParams11 IQPairsStreamParams11
-    {
-      get { return m_IQPairsStreamParams11; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams26 m_IQPairsParams26;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams26 IQPairsParams26
-    {
-      get { return m_IQPairsParams26; }
-    }
 
 
     protected bool m_UsePortInSharedMemoryMap;
 
-    public virtual bool UsePortInSharedMemoryMap
-    {
-      get { return m_UsePortInSharedMemoryMap; }
-      set { m_UsePortInSharedMemoryMap = value; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairsStream.IIQPairsStreamParams12 m_IQPairsStreamParams12;
 
-    public PelraRel.SAPhysics.IQPairsStream.IIQPairsStreamParams12 IQPairsStreamParams12
-    {
-      get { return m_IQPairsStreamParams12; }
-    }
 
 
     protected PelraRel.SAPhysics.IQPairs.IIQPairsParams27 m_IQPairsParams27;
 
-    public PelraRel.SAPhysics.IQPairs.IIQPairsParams27 IQPairsParams27
-    {
-      get { return m_IQPairsParams27; }
-    }
 
 
     // The array of correction identifiers is shared with the caller, not copied. Null is accepted.
     protected System.Guid[] m_ExternalCombCalibrationCorrections;
 
-    public virtual System.Guid[] ExternalCombCalibrationCorrections
-    {
-      get { return m_ExternalCombCalibrationCorrections; }
-      set { m_ExternalCombCalibrationCorrections = value; }
-    }
 
     protected PelraRel.SAPhysics.IQPairsStream.IIQPairsStreamParams3 m_IQPairsStreamParams3;
 

@@ -84,7 +84,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
             PhysicsParameters.FrequencyReferenceSource = FrequencyReferenceType.InternalFrequencyReference;
             PhysicsParameters.ExternalReferenceFrequency = 1.0e7;
             PhysicsParameters.IQAccuracyMode = true;
-            PhysicsParameters.StreamingPort = StreamPort.Port0;
+            PhysicsParameters.StreamingPort = StreamPort.None;
             PhysicsParameters.UpdateRate = .1;
             PhysicsParameters.OverloadStatusPollingRate = .5;
             // StreamLength is a long, and it is read back with Int64.Parse.

@@ -2,12 +2,6 @@ namespace PelraRel.SAPhysics.RealTimeSA
 {
     using System;
     using System.Runtime.Serialization;
-    using PelraRel.Basics.Interfaces;
-    using PelraRel.Basics.Interfaces1;
-    using PelraRel.Basics.Interfaces3;
-    using PelraRel.Basics.Interfaces34;
-    using PelraRel.Basics.Interfaces5;
-    using PelraRel.Basics.Requests;
 
     #region PelraRel.SAPhysics.RealTimeSA.NewPowerVsTimeDataEventArgs.cs
     /// <summary>
@@ -16,7 +10,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
     /// GetObjectData.
     /// </summary>
     [System.Serializable]
-    public class NewPowerVsTimeDataEventArgs : PelraRel.Physics.PhysicsResultEventArgs, INewPowerVsTimeDataEventArgs7
+    public class NewPowerVsTimeDataEventArgs : PelraRel.Physics.PhysicsResultEventArgs, INewPowerVsTimeDataEventArgs7, ISerializable
     {
         /// <summary>
         /// Each accessor field points at this object while its interface group is usable. The
@@ -661,7 +655,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
         #region ISerializable Members
 
         /// <summary>ISerializable member.</summary>
-        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             // The base class writes its own entries first. The prefixed keys below keep this
             // class's names from colliding with them.
@@ -726,7 +720,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
     /// class cannot be read by the other.
     /// </summary>
     [System.Serializable]
-    public class NewRealTimePowerVsTimeDataEventArgs : PelraRel.Physics.PhysicsResultEventArgs, INewRealTimePowerVsTimeDataEventArgs5
+    public class NewRealTimePowerVsTimeDataEventArgs : PelraRel.Physics.PhysicsResultEventArgs, INewRealTimePowerVsTimeDataEventArgs5, ISerializable
     {
         /// <summary>
         /// Null after deserialization when the matching group failed to read. Non-null for objects
@@ -1143,7 +1137,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
         #region ISerializable Members
 
         /// <summary>ISerializable member.</summary>
-        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             // Base entries come first. The class-name prefix on each key keeps them apart from the
             // base class's names.

@@ -3,30 +3,10 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using PelraRel.Physics;
-using PelraRel.Basics.Interfaces;
-using PelraRel.Basics.Interfaces1;
-using PelraRel.Basics.Interfaces19;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.ExternalMixing;
 using PelraRel.SAPhysics.PowerRanging;
 using PelraRel.SAPhysics.FrequencyMaskTrigger;
-using PelraRel.Basics.Interfaces36;
-using PelraRel.Basics.Interfaces35;
-using PelraRel.Basics.Interfaces10;
-using PelraRel.Basics.Interfaces3;
-using PelraRel.Basics.Interfaces8;
-using PelraRel.Basics.Interfaces12;
-using PelraRel.Basics.Interfaces14;
-using PelraRel.Basics.Interfaces17;
-using PelraRel.Basics.Interfaces20_5;
-using PelraRel.Basics.Interfaces18;
-using PelraRel.Basics.Interfaces24_5;
-using PelraRel.Basics.Interfaces34;
-using PelraRel.Basics.Interfaces9;
-using PelraRel.Basics.Interfaces15;
-using PelraRel.Basics.Interfaces25;
-using PelraRel.Basics.Interfaces16;
-using PelraRel.Basics.Interfaces26;
 
 namespace PelraRel.SAPhysics.RealTimeSA
 {

@@ -1,20 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using PelraRel.FrqProtocol;
 using PelraRel.SAPhysics.DataMarshalling;
-using PelraRel.SAPhysics.DeviceInterface;
-using PelraRel.SAPhysics.Datatype;
 using PelraRel.SAPhysics.ExternalMixing;
+using PelraRel.SAPhysics.FrequencyMaskTrigger;
 using PelraRel.Physics;
-using PelraRel.Utilities;
-using PelraRel.Utilities.Interfaces;
-using Interfaces20;
-using PelraRel.Basics.Control;
-using Interfaces18;
-using PelraRel.BasicsTypes;
-using Interfaces20_5;
-using Interfaces36;
 
 
 namespace PelraRel.SAPhysics.RealTimeSA

@@ -5,7 +5,6 @@ using System.Threading;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.ExternalMixing;
-using PelraRel.SAPhysics.ExternalCombCA;
 using PelraRel.SAPhysics.FrequencyMaskTrigger;
 using PelraRel.SAPhysics.PowerRanging;
 using DataFormat = PelraRel.SAPhysics.IQPairs.DataFormat;

@@ -3,9 +3,6 @@ using System.ComponentModel;
 using System.Text;
 using System.Text.RegularExpressions;
 
-using PelraRel.Basics;
-using PelraRel.Basics.Shared;
-using PelraRel.Basics.Interfaces;
 using PelraRel.Physics;
 using PelraRel.Physics.SweepingAnalyzer;
 using PelraRel.BaseClasses;

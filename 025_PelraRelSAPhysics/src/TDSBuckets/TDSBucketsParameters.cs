@@ -6,7 +6,6 @@ using PelraRel.Physics;
 using PelraRel.Instrument.Controls;
 using PelraRel.Interfaces;
 using System.ComponentModel;
-using PelraRel.Basics.Misc;
 
 namespace PelraRel.SAPhysics.TDSBuckets
 {

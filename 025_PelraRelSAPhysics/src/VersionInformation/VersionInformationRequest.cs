@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using PelraRel.Physics;
 using System.Threading;
-using PelraRel.Basics.Requests;
 
 namespace PelraRel.SAPhysics.VersionInformation
 {

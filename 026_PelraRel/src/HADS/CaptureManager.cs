@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PelraRel.SAPhysics.CapturePlayback;
 using PelraRel.NativeMemory.Arrays;
-using PelraRel.Basics.Services.Memory;
 using PelraRel.Physics.Logging;
 using PelraRel.Common.Enumerations;
 using HADS;

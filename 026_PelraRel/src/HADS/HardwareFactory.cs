@@ -192,7 +192,7 @@ namespace HADS
 
             // All files below are resolved against the HardwarePath configuration value. It is
             // joined without a separator, so it must end with a backslash.
-            path = ConfigAccess.Instance.GetStringSAPhysicsRegistryValue("HardwarePath");
+            path = RegistryAccess.Instance.GetStringSAPhysicsRegistryValue("HardwarePath");
             System.Diagnostics.Debug.WriteLine("构造硬件信息");
             m_Path = path;
             m_Family = family;

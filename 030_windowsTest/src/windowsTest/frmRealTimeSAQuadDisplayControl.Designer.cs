@@ -17,11 +17,11 @@ namespace windowsTest
             this.FFTMemoryReadModeOverflow = new System.Windows.Forms.Label();
             this.FifoOverflow = new System.Windows.Forms.Label();
             this.SpectrogramTable = new System.Windows.Forms.TableLayoutPanel();
-            this.Spectrogram = new PelraRel.Basics.Control.SpectrogramControl();
+            this.Spectrogram = new SpectrogramControl();
             this.SpectrogramScrollBar = new System.Windows.Forms.VScrollBar();
             this.SpectrogramMarkerTime = new System.Windows.Forms.Label();
             this.PowergramTable = new System.Windows.Forms.TableLayoutPanel();
-            this.Powergram = new PelraRel.Basics.Control.SpectrogramControl();
+            this.Powergram = new SpectrogramControl();
             this.PowergramScrollbar = new System.Windows.Forms.VScrollBar();
             this.PowergramMarkerTime = new System.Windows.Forms.Label();
             this.TableLayout.SuspendLayout();
@@ -545,10 +545,10 @@ namespace windowsTest
         private System.Windows.Forms.Label FifoOverflow;
         private System.Windows.Forms.Label FFTMemoryReadModeOverflow;
         private System.Windows.Forms.TableLayoutPanel SpectrogramTable;
-        private PelraRel.Basics.Control.SpectrogramControl Spectrogram;
+        private SpectrogramControl Spectrogram;
         private System.Windows.Forms.VScrollBar SpectrogramScrollBar;
         private System.Windows.Forms.TableLayoutPanel PowergramTable;
-        private PelraRel.Basics.Control.SpectrogramControl Powergram;
+        private SpectrogramControl Powergram;
         private System.Windows.Forms.VScrollBar PowergramScrollbar;
         private System.Windows.Forms.Label SpectrogramMarkerTime;
         private System.Windows.Forms.Label PowergramMarkerTime;

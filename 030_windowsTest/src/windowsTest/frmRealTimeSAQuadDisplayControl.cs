@@ -7,7 +7,6 @@ using PelraRel.SA.Graph.DrawEngine;
 using PelraRel.SAPhysics.CapturePlayback;
 using PelraRel.SAPhysics.DataMarshalling;
 using PelraRel.SAPhysics.RealTimeSA;
-using SpectrogramControl = PelraRel.Basics.Control.SpectrogramControl;
 
 namespace windowsTest
 {

@@ -1,11 +1,6 @@
 namespace PelraRel.Physics
 {
-    using PelraRel.Basics;
-    using PelraRel.Basics.Fundamentals;
-    using PelraRel.Basics.StarGrid;
     using PelraRel.Physics;
-    using PelraRel.Physics.SA;
-    using PelraRel.Physics.Materials.Interfaces;
     
 
     /// <summary>

@@ -1,4 +1,4 @@
-namespace PelraRel.LorneVo.DSPSignal
+namespace PelraRel.SAPhysics.DSPSignal
 {
 	/// <summary>
 	/// Primitive element type stored in a buffer's array. Invalid is the default value.

@@ -1,6 +1,6 @@
 using System;
 
-namespace PelraRel.LorneVo.DSPSignal
+namespace PelraRel.SAPhysics.DSPSignal
 {
 	/// <summary>
 	/// Indexed access to complex samples stored in a flat buffer.

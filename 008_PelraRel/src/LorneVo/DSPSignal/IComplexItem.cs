@@ -1,4 +1,4 @@
-namespace PelraRel.LorneVo.DSPSignal
+namespace PelraRel.SAPhysics.DSPSignal
 {
 	/// <summary>
 	/// One complex sample as a real and imaginary pair of T.

@@ -1,7 +1,7 @@
 using System;
 using PelraRel.Common.MemoryManager;
 
-namespace PelraRel.LorneVo.DSPSignal
+namespace PelraRel.SAPhysics.DSPSignal
 {
 	/// <summary>
 	/// A sample store whose valid region is [Offset..Offset+Length-1] of Buffer, with elements of

@@ -1,6 +1,6 @@
 using System;
 
-namespace PelraRel.LorneVo.DSPSignal
+namespace PelraRel.SAPhysics.DSPSignal
 {
 	/// <summary>
 	/// Supplies arrays for buffers of one DataType.
@@ -9,9 +9,9 @@ namespace PelraRel.LorneVo.DSPSignal
 	{
 		DataType DataType { get; }
 		/// <summary>
-		/// Returns the array and, through the ref argument, the offset at which usable data begins
+		/// Returns the array and, through the out argument, the offset at which usable data begins
 		/// in it.
 		/// </summary>
-		Array Allocate(Int32 size, ref Int32 newBufferOffset);
+		Array Allocate(Int32 size, out Int32 newBufferOffset);
 	}
 }

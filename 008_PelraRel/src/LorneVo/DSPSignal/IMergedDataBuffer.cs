@@ -1,6 +1,6 @@
 using System;
 
-namespace PelraRel.LorneVo.DSPSignal
+namespace PelraRel.SAPhysics.DSPSignal
 {
 	/// <summary>
 	/// A data buffer built from several per-thread buffers. ActiveBuffer selects which one the

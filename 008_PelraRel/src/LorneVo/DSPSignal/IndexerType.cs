@@ -1,4 +1,4 @@
-namespace PelraRel.LorneVo.DSPSignal
+namespace PelraRel.SAPhysics.DSPSignal
 {
 	/// <summary>
 	/// Selects which half of a complex pair an indexer addresses.

@@ -1,8 +1,5 @@
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using PelraRel.Virtual64;
-using PelraRel.SAPhysics.Message;
-using PelraRel.SAPhysics.Parameter;
 
 namespace PelraRel.SAPhysics.DSPSignal
 {

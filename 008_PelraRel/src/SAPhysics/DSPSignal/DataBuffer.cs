@@ -279,7 +279,7 @@ namespace PelraRel.SAPhysics.DSPSignal
                 {
                     // The pool replaces the array and sets the new offset. Old contents are not
                     // carried over, so the data must be copied again after a grow.
-                    m_Buffer = (T[])m_MemoryPool.Allocate(size, ref m_Offset);
+                    m_Buffer = (T[])m_MemoryPool.Allocate(size, out m_Offset);
                     m_Length = size;
                 }
                 else
@@ -298,7 +298,7 @@ namespace PelraRel.SAPhysics.DSPSignal
             // Allocates a fresh window from the same pool and then copies this buffer's data into
             // it. The clone shares the pool but not the array.
             int offset = 0;
-            T[] newBuffer = (T[])m_MemoryPool.Allocate(m_Length, ref offset);
+            T[] newBuffer = (T[])m_MemoryPool.Allocate(m_Length, out offset);
             DataBuffer<T> dataBuffer = new DataBuffer<T>(newBuffer, m_Length, offset, m_AllowResize, m_MemoryPool);
             dataBuffer.CopyFrom(this, m_Length);
 

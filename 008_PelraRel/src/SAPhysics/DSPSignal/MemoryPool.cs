@@ -42,7 +42,7 @@ namespace PelraRel.SAPhysics.DSPSignal
         /// <param name="size">number of elements to allocate</param>
         /// <param name="newBufferOffset">The offset into the buffer where the array of size "size" begins</param>
         /// <returns>the newly allocated buffer</returns>
-        public Array Allocate(int size, ref int newBufferOffset)
+        public Array Allocate(int size, out int newBufferOffset)
 		{
             // Every allocation is a new, separate array with the data starting at index 0. Nothing
             // is reused, so the offset returned is always 0.

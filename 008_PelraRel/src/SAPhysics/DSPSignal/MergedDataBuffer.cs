@@ -1,7 +1,6 @@
 using System;
 
 using PelraRel.Physics;
-using PelraRel.Virtual64;
 using PelraRel.Common.MemoryManager;
 using System.Threading;
 

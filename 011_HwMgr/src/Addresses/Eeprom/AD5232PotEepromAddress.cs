@@ -1,6 +1,5 @@
 using System.Threading;
 using HwMgr.Addresses.Serial;
-using HwMgr.Bases;
 using HwMgr.Devices;
 
 namespace HwMgr.Addresses.Eeprom

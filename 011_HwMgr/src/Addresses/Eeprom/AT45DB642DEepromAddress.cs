@@ -7,7 +7,6 @@ namespace HwMgr.Addresses.Eeprom
    using HwMgr.Mgrs;
    using System.Threading;
    using PelraRel.Physics.Timing;
-   using PelraRel.Basics.Services;
    using HwMgr.Ini;
    
    /// <summary>

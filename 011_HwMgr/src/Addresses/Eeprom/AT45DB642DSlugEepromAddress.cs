@@ -10,9 +10,6 @@ namespace HwMgr.Addresses.Eeprom
    using System.Threading;
    using PelraRel.Physics.Timing;
    using HwMgr.Exceptions;
-   using PelraRel.Basics.DataTypes;
-   using PelraRel.Basics.Services;
-   using PelraRel.Basics.Miscellaneous;
 
    /// <summary>
    /// A class to talk to the Atmel AT45DB642D EEPROM

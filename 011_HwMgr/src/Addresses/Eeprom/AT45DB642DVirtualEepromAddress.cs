@@ -3,7 +3,6 @@ namespace HwMgr.Addresses.Eeprom
    using System.Threading;
    using HwMgr.Addresses.Serial;
    using HwMgr.Devices;
-   using HwMgr.Ini;
 
    /// <summary>
    /// A class to talk to the Atmel AT45DB642D EEPROM.

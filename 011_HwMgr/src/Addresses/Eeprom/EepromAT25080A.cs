@@ -1,5 +1,4 @@
 using System;
-using PelraRel.DsTypes.HwInterface;
 
 namespace HwMgr.Addresses.Eeprom
 {

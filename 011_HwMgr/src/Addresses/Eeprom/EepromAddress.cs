@@ -3,8 +3,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics.Timing;
-using CypressLib.Cypress.USB;
-using HwMgr.Addresses.I2C;
 using HwMgr.Addresses.Serial;
 using HwMgr.Devices;
 using HwMgr.Latches;

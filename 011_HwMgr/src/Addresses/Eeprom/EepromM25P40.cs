@@ -1,4 +1,3 @@
-using PelraRel.DsTypes.HwInterface;
 
 namespace HwMgr.Addresses.Eeprom
 {

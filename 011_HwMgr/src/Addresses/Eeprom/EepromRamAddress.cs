@@ -2,10 +2,7 @@ using System;
 using System.Threading;
 using HwMgr.Addresses.Serial;
 using HwMgr.Devices;
-using PelraRel.Basics.Services;
 using PelraRel.Physics.Timing;
-using PelraRel.Communications.PacketComms;
-using PelraRel.DsTypes.HwInterface;
 
 namespace HwMgr.Addresses.Eeprom
 {

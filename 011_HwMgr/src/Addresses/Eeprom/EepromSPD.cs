@@ -1,5 +1,4 @@
 using System;
-using HwMgr.Addresses.I2C;
 
 namespace HwMgr.Addresses.Eeprom
 {

@@ -1,4 +1,3 @@
-using HwMgr.Eeprom;
 
 namespace HwMgr.Addresses.Eeprom
 {

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Xml.Serialization;
 using HwMgr.Addresses.Serial;
 using HwMgr.Devices;
-using PelraRel.Basics.Services;
 using PelraRel.Physics.Timing;
 using PelraRel.Communications.PacketComms;
 using PelraRel.DsTypes.HwInterface;

@@ -1,10 +1,7 @@
 using System.Threading;
 using HwMgr.Addresses.Serial;
 using HwMgr.Devices;
-using PelraRel.Basics.Services;
 using PelraRel.Physics.Timing;
-using PelraRel.Communications.PacketComms;
-using PelraRel.DsTypes.HwInterface;
 
 namespace HwMgr.Addresses.Eeprom
 {

@@ -66,9 +66,8 @@ namespace HwMgr.Addresses.Eeprom
 
 
         #region protected utiltity methods
-        [DllImport( "Kernel32.dll", CharSet = CharSet.Auto, SetLastError = true )]
-        [SuppressUnmanagedCodeSecurity]
-        protected static extern Boolean DeviceIoControl(
+        // The board's driver controls are answered by the USB device's driver emulation.
+        protected static Boolean DeviceIoControl(
             SafeFileHandle hDevice,
             UInt32 IoControlCode,
             [In] IntPtr InBuffer,
@@ -76,7 +75,10 @@ namespace HwMgr.Addresses.Eeprom
             IntPtr OutBuffer,
             UInt32 nOutBufferSize,
             out UInt32 pBytesReturned,
-            [In, Out]IntPtr Overlapped );
+            [In, Out]IntPtr Overlapped )
+        {
+            return Cypress_USB_LIB.EndPointManager.GetInstance().DeviceCtrl.DeviceIoControl( hDevice, IoControlCode, InBuffer, nInBufferSize, OutBuffer, nOutBufferSize, out pBytesReturned, Overlapped );
+        }
 
         #endregion
 

@@ -3,7 +3,6 @@ using System.Threading;
 
 using HwMgr.Addresses.Pci;
 using HwMgr.Devices;
-using HwMgr.NonNative;
 using PelraRel.Physics.Logging;
 
 namespace HwMgr.Addresses.Eeprom

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using PelraRel.Physics.Logging;
-using PelraRel.Platforms.Cube;
 
 namespace HwMgr.Addresses.Serial
 {

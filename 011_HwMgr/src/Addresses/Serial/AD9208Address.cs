@@ -1,6 +1,5 @@
 using System;
 using PelraRel.Physics.Logging;
-using PelraRel.Platforms.Cube;
 
 namespace HwMgr.Addresses.Serial
 {

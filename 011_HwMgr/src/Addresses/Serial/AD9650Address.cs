@@ -1,6 +1,5 @@
 using System;
 
-using PelraRel.Rfsw.Devices.Spi;
 
 namespace HwMgr.Addresses.Serial
 {

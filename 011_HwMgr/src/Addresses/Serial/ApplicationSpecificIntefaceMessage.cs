@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using PelraRel.Basics.External.InstrumentationSDR;
 using HwMgr.Devices;
 using HwMgr.TypeConverters;
-using PelraRel.Basics.Cypress_USB_LIB;
 
 using System.Runtime.InteropServices;
 using System.ComponentModel;

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using HwMgr.Devices;
-using HwMgr.Exceptions;
 
 namespace HwMgr.Addresses.Serial
 {

@@ -7,7 +7,7 @@ namespace HwMgr.Addresses.Serial
   /// <summary>
   /// Serial address with no overrides beyond its default access, which is read-write.
   /// </summary>
-  public class CtrlSerialAddess : SerialAddress
+  public abstract class CtrlSerialAddess : SerialAddress
   {
     public CtrlSerialAddess(HardwareDevice devIn, EventWaitHandle abortHandle)
       : base(devIn, abortHandle) 

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using HwMgr.Devices;
 using System.Threading;
-using PelraRel.Basics.Services;
 using System.Xml.Serialization;
 
 namespace HwMgr.Addresses.Serial

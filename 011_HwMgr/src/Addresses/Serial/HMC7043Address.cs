@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Diagnostics;
 using PelraRel.Physics.Logging;
-using HwMgr.Registers;
 
 namespace HwMgr.Addresses.Serial
 {
@@ -57,7 +56,7 @@ namespace HwMgr.Addresses.Serial
 				{
 					// If the read throws, the error is only logged and the result is taken from
 					// the zeroed receive array, so the caller gets 0.
-					BufferMgr.ReadWait<LongPack> (pktBuf, pktBuf.Size, rcvPackets, (uint) (sizeof (UInt32) * rcvPackets.Length), BufferIoCtrl, -1) ;
+					BufferMgr.ReadWait (pktBuf, pktBuf.Size, rcvPackets, (uint) (sizeof (UInt32) * rcvPackets.Length), BufferIoCtrl, -1) ;
 				}
 				catch (Exception e)
 				{

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using PelraRel.Physics.Logging;
-using HwMgr.Registers;
 
 namespace HwMgr.Addresses.Serial
 {
@@ -205,7 +204,7 @@ namespace HwMgr.Addresses.Serial
 
 				try
 				{
-					BufferMgr.ReadWait<LongLongPack> (pktBuf, pktBuf.Size, rcvPackets, (uint) (sizeof (UInt64) * rcvPackets.Length), BufferIoCtrl, -1) ;
+					BufferMgr.ReadWait (pktBuf, pktBuf.Size, rcvPackets, (uint) (sizeof (UInt64) * rcvPackets.Length), BufferIoCtrl, -1) ;
 				}
 				catch (Exception e)
 				{

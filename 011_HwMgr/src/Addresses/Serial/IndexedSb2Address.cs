@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Diagnostics;
 using PelraRel.Physics.Logging;
-using HwMgr.Registers;
 
 namespace HwMgr.Addresses.Serial
 {
@@ -162,7 +161,7 @@ namespace HwMgr.Addresses.Serial
 
 				try
 				{
-					BufferMgr.ReadWait<LongPack> (pktBuf, pktBuf.Size, rcvData, (uint) (sizeof (UInt32) * rcvData.Length), BufferIoCtrl, -1) ;
+					BufferMgr.ReadWait (pktBuf, pktBuf.Size, rcvData, (uint) (sizeof (UInt32) * rcvData.Length), BufferIoCtrl, -1) ;
 				}
 				catch (Exception e)
 				{

@@ -2,12 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Threading;
 using HwMgr.Devices;
-using HwMgr.Controls;
 using PelraRel.Physics.Timing;
 using PelraRel.Physics.Logging;
 using System.Diagnostics;
 using System.Linq;
-using HwMgr.Exceptions;
 
 namespace HwMgr.Addresses.Serial
 {

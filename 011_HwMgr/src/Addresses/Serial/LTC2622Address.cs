@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Diagnostics;
 using PelraRel.Physics.Logging;
-using HwMgr.Registers;
 
 namespace HwMgr.Addresses.Serial
 {

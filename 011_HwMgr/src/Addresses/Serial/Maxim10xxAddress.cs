@@ -74,7 +74,7 @@ namespace HwMgr.Addresses.Serial
             m_RegWidth = 8;
             // A clear mask of all ones and a set mask of zero leave m_PacketShadow unchanged when
             // vread builds the outgoing word.
-            m_RegClearMask = 0xFFFFFFFF;
+            m_RegClearMask = 0xFFFF;
             m_RegSetMask = 0;
             m_PacketWidth = 16;
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Threading;
 using HwMgr.Devices;
-using HwMgr.Controls;
 using HwMgr.Latches;
 using PelraRel.Physics.Timing;
 using PelraRel.Physics.Logging;

@@ -2,11 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Threading;
 using HwMgr.Devices;
-using HwMgr.Controls;
 using PelraRel.Physics.Timing;
 using PelraRel.Physics.Logging;
 using System.Diagnostics;
-using HwMgr.Exceptions;
 
 namespace HwMgr.Addresses.Serial
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using HwMgr.Devices;
-using HwMgr.Controls;
 
 namespace HwMgr.Addresses.Serial
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
-using HwMgr.Controls;
 using HwMgr.Devices;
-using HwMgr.Exceptions;
 
 namespace HwMgr.Addresses.Serial {
 	/// <summary>

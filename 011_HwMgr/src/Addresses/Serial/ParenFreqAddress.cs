@@ -4,8 +4,6 @@ namespace HwMgr.Addresses.Serial
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.Threading;
-    using PelraRel.Basics.Services;
-    using HwMgr.Addresses.Serial.PackStructs;
     using HwMgr.Devices;
 
     //----------------

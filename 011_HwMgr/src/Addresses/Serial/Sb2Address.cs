@@ -5,7 +5,6 @@ using System.Threading;
 
 using System.Runtime.InteropServices;
 
-using PelraRel.Basics.Services;
 
 using HwMgr.TypeConverters;
 

@@ -625,7 +625,7 @@ namespace HwMgr.Addresses.Serial
 
             // For read or write-read access, the shadow value is shifted out during the read
             // instead of zero.
-            if( AccessType.Read == Access || AccessType.WriteRead == Access )
+            if( AccessType.ReadWrite == Access || AccessType.WriteRead == Access )
                 Shadow.GetShadow( out value );
 
             pkg.dataVal = SafeIntegerTypeConverter.ConvertTo<UInt64>( value );

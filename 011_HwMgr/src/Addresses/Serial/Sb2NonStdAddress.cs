@@ -1,5 +1,4 @@
 using PelraRel.Physics.Logging;
-using PelraRel.Basics.Services;
 
 using HwMgr.Devices;
 

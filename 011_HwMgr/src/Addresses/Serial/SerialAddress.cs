@@ -1,4 +1,3 @@
-using PelraRel.Basics.Services;
 using PelraRel.Physics.Logging;
 
 using HwMgr.Devices;
@@ -24,6 +23,16 @@ namespace HwMgr.Addresses.Serial
   public abstract class SerialAddress : Address
   {
 
+    /// <summary>
+    /// Low bits of a bus command word: clock a data field out, and send it least significant
+    /// bit first.
+    /// </summary>
+    public enum HardwareCommands
+    {
+      ControlData = PcsBits.BusDataMask,
+      LsbOnFirstBit = PcsBits.BusDirMask,
+    }
+
     [System.ComponentModel.TypeConverter(typeof(DataOrderTypeConverter))]
     public enum DataOrder
     {
@@ -38,6 +47,12 @@ namespace HwMgr.Addresses.Serial
     protected static uint m_BaudRate = 3750000;
 
     public const uint NumSubAdrs = 8;
+
+    /// <summary>
+    /// Packets that open every transfer before its data: the master address and the
+    /// sub-address (see SetupAddressAndDirection), so data starts at packet 2.
+    /// </summary>
+    protected const int spieHeaderNumPackets = 2;
 
     public const byte HdwrIdInRegister = 0x00;
     public const byte HdwrIdNotFound = 0x0F;

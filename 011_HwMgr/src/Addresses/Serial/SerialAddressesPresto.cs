@@ -3,9 +3,8 @@ namespace HwMgr.Addresses.Serial
     using System;
     using System.Diagnostics;
     using System.Threading;
-    using PelraRel.Basics.Services;
     using PelraRel.Physics.Logging;
-    using HwMgr.Addresses.Serial.PackStructs;
+//HBTMP     using HwMgr.Addresses.Serial.PackStructs;
     using HwMgr.Devices;
 
     //----------------

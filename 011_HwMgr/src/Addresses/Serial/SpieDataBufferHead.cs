@@ -17,7 +17,7 @@ namespace HwMgr.Addresses.Serial
         /// Bytes 10 and 11 are not used.
         /// </summary>
         private const int BaudRateOffset = 12;
-        public const int HeaderSize = 16;
+        public const int StructSize = 16;
 
         private IntPtr m_Buffer;
 

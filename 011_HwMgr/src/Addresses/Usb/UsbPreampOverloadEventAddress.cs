@@ -3,7 +3,7 @@ namespace HwMgr.Addresses.Usb
     /// <summary>
     /// Address to allow for read of PreAmpOverload Event
     /// </summary>
-    [HwMgr.XmlType("UsbPreampOverloadEvent")]
+    [HwMgr.Addresses.XmlType("UsbPreampOverloadEvent")]
     public class UsbPreampOverloadEventAddress : WinUsbAddress, System.IDisposable
     {
         private const int ERROR_BAD_COMMAND = 22;
@@ -33,7 +33,7 @@ namespace HwMgr.Addresses.Usb
 #region Abstract - Public Members
 
         /// <value>Divisor applied to the value read from the device</value>
-        [HwMgr.XmlProperty("scale")]
+        [HwMgr.Addresses.XmlProperty("scale")]
         public double Scale { get; set; } = 0;
 
         public override AccessType DefaultAccess

@@ -1,4 +1,3 @@
-using PelraRel.Basics.Interfaces;
 using PelraRel.Physics;
 using System.Security.Permissions;
 using System.ServiceModel;

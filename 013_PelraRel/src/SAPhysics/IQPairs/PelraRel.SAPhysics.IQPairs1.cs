@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Remoting;
-using PelraRel.Basics.Interfaces;
 using PelraRel.Physics;
 
 namespace PelraRel.SAPhysics.IQPairs

@@ -1,7 +1,6 @@
 using System.Security.Permissions;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using PelraRel.Basics.Interfaces;
 using PelraRel.Physics;
 using IPCLibrary;
 

@@ -1,6 +1,5 @@
 using System;
 
-using PelraRel.Basics.HardwareInterface;
 
 using PelraRel.Physics;
 using PelraRel.SAPhysics.DSPSignal;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Text;
-using PelraRel.Basics.DSPSignal;
 using HADS;
 using PelraRel.SAPhysics.DSPSignal;
 using PelraRel.Physics.Timing;

@@ -2,7 +2,6 @@ using System;
 
 using PelraRel.Physics;
 using PelraRel.SAPhysics.DSPSignal;
-using PelraRel.Basics.HardwareInterface;
 using PelraRel.SAPhysics.AlignData;
 using BlockMemoryManager;
 

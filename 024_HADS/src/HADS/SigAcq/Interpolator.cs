@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using PelraRel.SAPhysics.Utility;
 
 using PelraRel.Physics;
 using PelraRel.Common.MemoryManager;

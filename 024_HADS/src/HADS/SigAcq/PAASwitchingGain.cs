@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
-using PelraRel.SAPhysics.CAL;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.DSPSignal;

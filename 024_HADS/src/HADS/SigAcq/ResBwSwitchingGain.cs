@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using PelraRel.Physics;
 using PelraRel.SA.BackusDsp;
-using PelraRel.SA.SAPhysics.SacqBucketController;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.DSPSignal;

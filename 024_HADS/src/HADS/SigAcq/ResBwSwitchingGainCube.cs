@@ -1,7 +1,4 @@
 using PelraRel.Physics;
-using PelraRel.Physics.Filter;
-using PelraRel.Physics.HardwareManager;
-using PelraRel.Services.BackgroundTaskManager;
 
 namespace HADS.SigAcq
 {

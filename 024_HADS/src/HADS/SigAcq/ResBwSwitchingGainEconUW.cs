@@ -1,7 +1,5 @@
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
-using PelraRel.SA.SAPhysics.SacqBucketController;
-using PelraRel.SAPhysics.CalFiles;
 using PelraRel.SAPhysics.DSPSignal;
 using HADS.AifSignalRouteEnums;
 

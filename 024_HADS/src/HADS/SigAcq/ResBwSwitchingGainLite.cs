@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using PelraRel.Physics;
-using PelraRel.Physics.DSPASIC;
-using PelraRel.Physics.Filter;
-using PelraRel.Services.BackgroundTaskManager;
 
 namespace HADS.SigAcq
 {

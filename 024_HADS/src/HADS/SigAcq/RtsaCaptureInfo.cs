@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using PelraRel.QuavirixWrappers;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
 

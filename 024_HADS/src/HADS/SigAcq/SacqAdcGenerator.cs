@@ -1,4 +1,3 @@
-using PelraRel.Basics.Services;
 
 using PelraRel.SAPhysics.DSPSignal;
 using PelraRel.Physics.Logging;

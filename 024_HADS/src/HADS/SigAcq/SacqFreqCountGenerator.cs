@@ -1,4 +1,3 @@
-using PelraRel.Basics.Services;
 
 
 namespace HADS.SigAcq

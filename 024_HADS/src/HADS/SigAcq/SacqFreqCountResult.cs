@@ -2,7 +2,6 @@ using System.Diagnostics;
 
 
 
-using PelraRel.Basics.HardwareInterface;
 
 
 using PelraRel.SAPhysics.DSPSignal;

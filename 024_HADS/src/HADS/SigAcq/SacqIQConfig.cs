@@ -1,6 +1,4 @@
 using System.Diagnostics;
-using PelraRel.Basics.Services;
-using PelraRel.SAPhysics.Calibration;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;

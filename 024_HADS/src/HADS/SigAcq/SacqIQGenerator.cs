@@ -1,6 +1,3 @@
-using PelraRel.Basics.Utilities;
-using PelraRel.Basics.Services;
-using PelraRel.Common.Math;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.DSPSignal;
 using PelraRel.Physics.Logging;
@@ -8,7 +5,6 @@ using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
 
-using PelraRel.Basics.Requests;
 
 using PelraRel.Common.MemoryManager;
 

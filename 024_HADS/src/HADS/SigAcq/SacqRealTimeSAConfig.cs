@@ -1,12 +1,9 @@
 using PelraRel.Physics;
-using PelraRel.SAPhysics.ControlRFA;
 using PelraRel.SAPhysics.RealTimeSA;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PelraRel.Basics.HardMgr;
 using HADS;
-using HADS.Services.Implementations;
 
 namespace HADS.SigAcq
 {

@@ -1,5 +1,4 @@
 using System;
-using PelraRel.QuavirixWrappers;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
 

@@ -2,9 +2,7 @@ using System;
 using System.Text;
 using System.Diagnostics;
 using PelraRel.Physics;
-using PelraRel.Physics.ExceptionHandling;
 using PelraRel.Physics.Logging;
-using PelraRel.Basics.Services;
 
 namespace HADS.SigAcq
 {
@@ -968,7 +966,7 @@ namespace HADS.SigAcq
         /// <summary>
         /// Defaults to a single IF route until a value is set or copied.
         /// </summary>
-        private PelraRel.Basics.Services.AIFSignalRouteConfig.DualIFConfiguration m_DualIFSetting = PelraRel.Basics.Services.AIFSignalRouteConfig.DualIFConfiguration.Single;
+        private AIFSignalRouteConfig.DualIFConfiguration m_DualIFSetting = AIFSignalRouteConfig.DualIFConfiguration.Single;
         private int m_MinNumberOfFFTs;
         private double m_TQTTimeStepSize;
         #endregion

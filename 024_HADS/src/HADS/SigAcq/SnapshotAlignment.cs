@@ -1,5 +1,4 @@
 using PelraRel.SAPhysics.DSPSignal;
-using PelraRel.Physics.HardwareManager;
 
 namespace HADS.SigAcq
 {

@@ -1,5 +1,4 @@
 using System;
-using PelraRel.Common.CalFile;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.Physics;
 

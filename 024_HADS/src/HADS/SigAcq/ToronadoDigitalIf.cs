@@ -7,7 +7,6 @@ using System.Threading;
 
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using PelraRel.Physics.CustomWarningToError;
 using PelraRel.Physics.Timing;
 
 using HwMgr;

@@ -7,17 +7,9 @@ namespace HADS.SigAcq
     using System.Xml.Serialization;
     using System.Drawing.Imaging;
 
-    using PelraRel.SAPhysics.Control;                 //  sweep control stuff
-    using PelraRel.SAPhysics.Instrument;          //  hardware manager stuff
-    using PelraRel.SAPhysics.Requests;
     using PelraRel.SAPhysics.RFModel;                 //  signal processing stuff
-    using PelraRel.SAPhysics.Services;
     using PelraRel.SAPhysics.AlignData.CalFiles;
     using PelraRel.SAPhysics.AlignData;
-    using PelraRel.SAPhysics.AlignData.Tables;
-    using PelraRel.SAPhysics.Interfaces17;
-    using PelraRel.SAPhysics.Interfaces12;
-    using PelraRel.SAPhysics.Interfaces13;
 
     public class ToronadoFractionalTrigger : LogicalMeasHW
     {

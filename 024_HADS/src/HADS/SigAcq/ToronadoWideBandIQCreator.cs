@@ -7,16 +7,9 @@ using PelraRel.SAPhysics.DSPSignal;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
-using PelraRel.Logging;
 using PelraRel.Physics;
-using PelraRel.Services;
-using PelraRel.Control;
-using PelraRel.Requests;
-using PelraRel.DSP;
 
-using PelraRel.Logging.QUAVIRIXException;
 
-using PelraRel.Constant;
 
 
 namespace HADS.SigAcq

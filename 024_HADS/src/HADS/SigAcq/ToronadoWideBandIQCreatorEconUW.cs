@@ -1,10 +1,7 @@
 using System;
 
 using PelraRel.SAPhysics.RFModel;
-using PelraRel.Logging;
-using PelraRel.Control;
 
-using PelraRel.Logging.QUAVIRIXException;
 using PelraRel.Physics;
 
 namespace HADS.SigAcq

@@ -1,7 +1,6 @@
 using System;
 
 using HADS ;
-using HADS.Interfaces ;
 
 namespace HADS.SigGen
 {

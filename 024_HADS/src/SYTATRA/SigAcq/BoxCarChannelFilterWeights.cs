@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using PelraRel.Physics;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
 	/// <summary>
 	/// <para>This class constructor generates the BoxCar filter equations, more than one algorithm may be able to use this class, but, presently only the Power Channel is using it.

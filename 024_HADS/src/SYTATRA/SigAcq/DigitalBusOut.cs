@@ -1,6 +1,6 @@
-using SYTATRA.SigAcq;
+using HADS.SigAcq;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
     /// <summary>
     /// Base for digital bus outputs; disabled until Enabled is set.

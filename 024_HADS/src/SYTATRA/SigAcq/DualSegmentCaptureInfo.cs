@@ -1,6 +1,6 @@
 using System;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
     /// <summary>
     /// Combines several deep captures into one segmented capture; elements 0-3 describe the

@@ -1,4 +1,4 @@
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
     /// <summary>
     /// Deep capture taken through an external wideband IF; it adds only the IF name and a

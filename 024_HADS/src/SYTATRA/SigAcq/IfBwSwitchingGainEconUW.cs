@@ -1,11 +1,7 @@
 using System;
-using PelraRel.Services;
-using PelraRel.Requests;
-using SYTATRA.TrackingGeneratorEnums;
-using SYTATRA.SALogicalEnums.FrontEndEnums;
-using SYTATRA.SALogicalEnums.InputRouteEnums;
+using HADS.TrackingGeneratorEnums;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
 /// <summary>
 /// IfBw Switching The ifbw switching solution for the Economy Ultra Wide SA front end is now modeled.

@@ -1,12 +1,8 @@
 using System;
-using PelraRel.Services;
-using PelraRel.Requests;
 using System.Collections;
-using SYTATRA.TrackingGeneratorEnums;
-using SYTATRA.SALogicalEnums.FrontEndEnums;
-using SYTATRA.SALogicalEnums.InputRouteEnums;
+using HADS.TrackingGeneratorEnums;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
 /// <summary>
 /// IfBw Switching The ifbw switching solution for the Challenger Lite front end is now modeled.
@@ -104,7 +100,7 @@ namespace SYTATRA.SigAcq
 
 			// build the table key for ease of retrieving the item
 			PelraRel.Physics.ADCDitherMode m_AifDither	        = m_AifSignalRoute.AifDitherMode;
-			SYTATRA.AifSignalRouteEnums.AifSignalRouteSelectEnum m_AifRouteSelection	  = m_AifSignalRoute.AifSignalRoute;
+			HADS.AifSignalRouteEnums.AifSignalRouteSelectEnum m_AifRouteSelection	  = m_AifSignalRoute.AifSignalRoute;
 			// Attenuation is truncated to whole dB for the key, so 10.7 dB and 10.2 dB share the
 			// entry for 10.
 			int m_AttenValue											             = (int)m_AifSignalRoute.AifVarAttenInDB;

@@ -1,7 +1,7 @@
 using System;
-using SYTATRA.SigAcq;
+using HADS.SigAcq;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
     /// <summary>
     /// Reads the memory module's SPD EEPROM and programs the FPGA memory controller latches from

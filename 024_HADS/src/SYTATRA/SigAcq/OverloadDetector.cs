@@ -1,7 +1,6 @@
 using System;
-using BlockMemory;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
 	/// <summary>
 	/// class that implements ADC (and only the ADC) overload detection
@@ -102,8 +101,8 @@ namespace SYTATRA.SigAcq
             {
                 ml_OverloadIntRequest.Bind(hwMgr);
             }
-            // Must run before ReportStatus, which dereferences dj.
-            dj = StatusReporter.Instance;
+            // Must run before ReportStatus, which dereferences m_StatusReporter.
+            m_StatusReporter = StatusReporter.Instance;
         }
 
 		/// <summary>
@@ -151,7 +150,7 @@ namespace SYTATRA.SigAcq
             {
                 if (m_OverloadStatus == false)
                 {
-                    dj.SetAdcOverload();
+                    m_StatusReporter.SetAdcOverload();
                     m_OverloadStatus = true;
                 }
             }
@@ -159,7 +158,7 @@ namespace SYTATRA.SigAcq
             {
                 if (m_OverloadStatus == true)
                 {
-                    dj.ClearAdcOverload();
+                    m_StatusReporter.ClearAdcOverload();
                     m_OverloadStatus = false;
                 }
             }

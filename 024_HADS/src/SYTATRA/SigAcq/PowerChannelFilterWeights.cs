@@ -3,7 +3,7 @@ using System.Linq;
 using System.Diagnostics;
 using PelraRel.Physics;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
 	/// <summary>
 	/// <para>The computed gains are compensated by the offset_dB parameter.</para>

@@ -1,10 +1,6 @@
-using SYTATRA.Services.ServiceHelpers;
-using SYTATRA.HWManager;
-using SYTATRA.HWManager.HWControl;
 using PelraRel.SAPhysics.DSPSignal;
-using PelraRel.SAPhysics.Mapack;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
     public class SacqApdConfig : SacqIQConfig
     {

@@ -5,12 +5,11 @@ using PelraRel.Physics;
 using PelraRel.SA.BackusDsp;
 using PelraRel.Physics.Timing;
 using System.Diagnostics;
-using PelraRel.Utilities;
 using PelraRel.Common.MemoryManager;
 using PelraRel.Common;
 
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
     public class SacqToronadoAdcGenerator : SacqAdcGenerator
     {
@@ -37,7 +36,7 @@ namespace SYTATRA.SigAcq
 
         private ToronadoDmaDriver.CaptureConfig                 m_CaptureConfig;
 
-        private MemoryManager.ArraySegmentEx<Int32>             m_RawData;
+        private PelraRel.Common.MemoryManager.ArraySegmentEx<Int32> m_RawData;
 
         public SacqToronadoAdcGenerator()
             : base()

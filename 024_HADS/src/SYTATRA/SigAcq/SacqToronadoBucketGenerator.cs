@@ -4,18 +4,12 @@ using PelraRel.Common;
 using PelraRel.Common.MemoryManager;
 using PelraRel.Physics;
 using PelraRel.Physics.BasicMath;
-using PelraRel.Common.HwDrivers;
-using PelraRel.Common.Enums;
-using PelraRel.Common.HwDrivers.Cypress;
-using PelraRel.Common.HwDrivers.Cypress64;
-using PelraRel.PhysicsPrototype.SupportObjects;
-using PelraRel.Physics.AbortHandler;
 using PelraRel.Physics.Timing;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
     public class SacqToronadoBucketGenerator : SacqBucketGenerator
     {

@@ -1,12 +1,11 @@
 using System;
 
-using PelraRel.Interfaces;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
 
 
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
     /// <summary>
     /// SigAcq object that acquires a frequency count using the Toronado.

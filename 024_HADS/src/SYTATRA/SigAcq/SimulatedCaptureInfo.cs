@@ -1,6 +1,6 @@
 using PelraRel.Physics;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
     /// <summary>
     /// Deep capture fed from a simulated data source instead of hardware.

@@ -7,13 +7,10 @@ using PelraRel.Physics;
 using PelraRel.Physics.BasicMath;
 using PelraRel.Physics.Logging;
 using HwMgr;
-using HwMgr.CodeExecutor;
-using HwMgr.DeviceManager;
 using HwMgr.NativeWrapper;
-using XSAReport;
 using Cypress_USB_LIB;
 
-namespace SYTATRA.SigAcq
+namespace HADS.SigAcq
 {
     /// <summary>
     /// Programs capture buffers, triggers and DMA through latches and reads samples over a USB I/O

@@ -140,6 +140,7 @@ namespace PelraRel.Physics
         /// Custom is 0, Reference 1, All 2 and Bypass 3, all from their position.
         /// </summary>
         Custom = 0, Reference, All, Bypass,
+        Dynamic = Custom, // ranging over start/stop/step values (003 comb calibration tables)
     };
 
     /// <summary>
@@ -884,6 +885,7 @@ namespace PelraRel.Physics
         /// Custom is 0 and All is 4.
         /// </summary>
         Custom = 0, Default, HighGain, LowGain, All,
+        Dynamic = Custom, // ranging over start/stop/step values (003 comb calibration tables)
     };
 
     /// <summary>
@@ -927,7 +929,8 @@ namespace PelraRel.Physics
         /// <summary>
         /// By position, DIF10MHz is 4 and DirectIF is 8.
         /// </summary>
-        AutoIF = 0, NarrowBandIF, WideBandIF, MediumBandIF, DIF10MHz, DIF25MHz, AuxiliaryWideBandIF, ExternalWideBandIF, DirectIF
+        AutoIF = 0, NarrowBandIF, WideBandIF, MediumBandIF, DIF10MHz, DIF25MHz, AuxiliaryWideBandIF, ExternalWideBandIF, DirectIF,
+        Zero, Unknown, SAW, If250, If250Low, If10p7, If322p4, If322p15 // IF paths the flatness cal files (003) key on
     };
 
     /// <summary>
@@ -1241,6 +1244,7 @@ namespace PelraRel.Physics
     public enum RFPresel_BandLockEnum
     {
         None = -1,
+        NoPreselFilterPath = None, // no RF preselector filter path (003 flatness keys)
         ConductedThru20_2M = 0,
         ConductedThru2M_30M = 1,
         ConductedFreq20_150K = 2,
@@ -1389,6 +1393,7 @@ namespace PelraRel.Physics
         /// 300 Hz to 3.9 GHz for opt 503, 10 MHz to 7.1 GHz for opt 507 or 526.
         /// </summary>
         FpMainRf = 0,
+        Primary = FpMainRf, // the primary (main) RF input, as the flatness cal files (003) name it
         /// <summary>
         /// Connect internal 50 MHz CW reference arm frequency.
         /// </summary>

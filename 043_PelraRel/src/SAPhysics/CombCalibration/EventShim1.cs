@@ -1,5 +1,4 @@
 using PelraRel.Physics;
-using PelraRel.Design;
 
 namespace PelraRel.SAPhysics.CombCalibration
 {

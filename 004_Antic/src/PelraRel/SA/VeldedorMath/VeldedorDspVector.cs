@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 using PelraRel.Common.MemoryManager;
 using PelraRel.NativeMemory.Arrays;
-using PelraRel.SA.SynedorDsp;
+using PelraRel.SA.BackusDsp;
 using PelraRel.SA.VeldedorCore;
 
 namespace PelraRel.SA.VeldedorMath

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using PelraRel.Physics.Logging;
 using HwMgr.Addresses;
 using HwMgr.Addresses.Serial;
-using HwMgr.Addresses.Spie;
 using HwMgr.Devices;
 using HwMgr.AddressHandles;
 using Marshal = System.Runtime.InteropServices.Marshal;

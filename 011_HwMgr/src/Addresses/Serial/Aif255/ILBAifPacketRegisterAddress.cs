@@ -3,7 +3,6 @@ using System.Threading;
 
 using HwMgr.Addresses;
 using HwMgr.Addresses.Serial;
-using HwMgr.Addresses.Spie;
 using HwMgr.AddressHandles;
 using HwMgr.Devices;
 

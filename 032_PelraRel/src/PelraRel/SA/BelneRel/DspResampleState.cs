@@ -17,6 +17,15 @@ namespace PelraRel.SA.BelneRel
                 this.ReleaseState();
             }
         }
+        internal unsafe void ReleaseState()
+        {
+            // Frees the native block once; later calls find the pointer cleared.
+            if (this.NativeState != null)
+            {
+                Marshal.FreeHGlobal(new IntPtr(this.NativeState));
+                this.NativeState = null;
+            }
+        }
         public void Dispose()
         {
             this.Dispose(true);

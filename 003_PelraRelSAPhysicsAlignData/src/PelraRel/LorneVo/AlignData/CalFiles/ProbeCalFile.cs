@@ -1,15 +1,12 @@
 using System;
 using System.Text;
-using PelraRel.LorneVo.Servers;
-using PelraRel.LorneVo.Interfaces;
-using PelraRel.LorneVo.Services;
 using System.Xml.Serialization;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 
-namespace PelraRel.LorneVo.AlignData.CalFiles
+namespace PelraRel.SAPhysics.AlignData.CalFiles
 {
     /// <summary>
     /// Event Arguements used to transmit changes in probe calibration.

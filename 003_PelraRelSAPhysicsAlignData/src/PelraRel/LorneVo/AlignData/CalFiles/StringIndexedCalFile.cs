@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelraRel.LorneVo.Servers;
-using PelraRel.LorneVo.Interfaces;
 using LinqToDB;
 using System.Diagnostics;
 using System.Linq;
@@ -10,10 +8,8 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Reflection;
 using System.Reflection.Emit;
-using System.Data.Linq;
-using System.Data.Linq.Mapping;
 
-namespace PelraRel.LorneVo.AlignData.CalFiles
+namespace PelraRel.SAPhysics.AlignData.CalFiles
 {
     /// <summary>
     /// Event changed that describes a data change for a specified
@@ -533,7 +529,7 @@ namespace PelraRel.LorneVo.AlignData.CalFiles
             // The source connection is always read through the MySQL provider, whatever database
             // type the source really is.
             using (LinqToDB.Data.DataConnection fromConn =
-                        new LinqToDB.Data.DataConnection(new LinqToDB.DataProvider.MySql.MySqlDataProvider(), fromDb))
+                        new LinqToDB.Data.DataConnection(LinqToDB.DataProvider.MySql.MySqlTools.GetDataProvider(LinqToDB.DataProvider.MySql.MySqlVersion.MariaDB10, LinqToDB.DataProvider.MySql.MySqlProvider.MySqlData), fromDb))
             {
                 var calFileTable = fromConn.GetTable<T>();
                 var rowSet =

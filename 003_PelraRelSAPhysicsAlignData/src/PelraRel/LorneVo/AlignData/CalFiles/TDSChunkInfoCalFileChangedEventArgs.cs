@@ -1,6 +1,6 @@
 using System;
 
-namespace PelraRel.LorneVo.AlignData.CalFiles
+namespace PelraRel.SAPhysics.AlignData.CalFiles
 {
 
     public class TDSChunkInfoCalFileChangedEventArgs

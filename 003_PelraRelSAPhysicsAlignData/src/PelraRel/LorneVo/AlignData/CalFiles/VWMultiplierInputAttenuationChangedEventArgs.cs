@@ -1,4 +1,4 @@
-namespace PelraRel.LorneVo.AlignData.CalFiles
+namespace PelraRel.SAPhysics.AlignData.CalFiles
 {
 	/// <summary>
 	/// Describes one changed row of the calibration table: its position and its new content.

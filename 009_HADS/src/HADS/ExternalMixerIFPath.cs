@@ -1,0 +1,13 @@
+namespace HADS
+{
+    /// <summary>
+    /// IF paths of the USB external mixer. The device codes them as 1 (IF input),
+    /// 0 (inverter) and 2 (dual-conversion path); ExternalMixerUSB maps between the two.
+    /// </summary>
+    public enum ExternalMixerIFPath
+    {
+        IFInput,
+        Inverter,
+        DualConvPath
+    }
+}

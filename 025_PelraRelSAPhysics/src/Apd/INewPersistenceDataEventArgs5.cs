@@ -1,0 +1,9 @@
+namespace PelraRel.SAPhysics.Apd
+{
+    /// <summary>
+    /// Adds the IQPairs results of versions 13 to 16 to INewPersistenceDataEventArgs4.
+    /// </summary>
+    public interface INewPersistenceDataEventArgs5 : INewPersistenceDataEventArgs4, PelraRel.SAPhysics.IQPairs.ICompleteEventArgs13, PelraRel.SAPhysics.IQPairs.ICompleteEventArgs14, PelraRel.SAPhysics.IQPairs.ICompleteEventArgs15, PelraRel.SAPhysics.IQPairs.ICompleteEventArgs16
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace PelraRel.SAPhysics.CRFSServiceCommand
+{
+    /// <summary>
+    /// The handler called when a CRFSServiceCommand request has completed
+    /// </summary>
+    /// <param name="sender">the source of the event</param>
+    /// <param name="outputs">the outputs of the request</param>
+    public delegate void CompleteEventHandler(object sender, object outputs);
+
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace PelraRel.Physics.Batch
+{
+    /// <summary>
+    /// Arguments of the Batch Complete event: no results of their own, only the information
+    /// (errors, warnings) gathered while the sub requests ran.
+    /// </summary>
+    [Serializable]
+    public class CompleteEventArgs : PhysicsResultEventArgs, ISerializable
+    {
+        public CompleteEventArgs()
+        {
+        }
+
+        public CompleteEventArgs(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+}

@@ -1,0 +1,210 @@
+// Stand-in for the CyUSB driver library and the analyzer's USB device behind it:
+// the device. It answers the project's 24-byte register frames from an in-memory register
+// image and runs the flash controller over an in-memory flash image, so that written
+// registers and flash words read back and every transfer completes.
+//
+// Frame layout (as the project builds it): bytes 0-3 byte mask (set bits keep the old
+// register bits), byte 4 function (low nibble) and address area (high nibble), byte 7 0x80
+// for a write and 0x00 for a read, bytes 8-11 address, bytes 12-15 data. A read frame
+// queues the register value as a 4-byte reply on the IN endpoint 0x81.
+using System;
+using System.Collections.Generic;
+
+namespace CyUSB
+{
+    public class CyUSBDevice
+    {
+        /// <summary>The one device attached to the stand-in bus.</summary>
+        internal static readonly CyUSBDevice Attached = new CyUSBDevice("PelraRel", "CPA");
+
+        internal const byte CommandOut = 0x01;
+        internal const byte ReplyIn = 0x81;
+        internal const byte AcquisitionIn = 0x83;
+
+        // Registers the device acts on (function, area, address), as the project addresses them.
+        private const int FuncVersion = 1;
+        private const int FuncLatch = 8;
+        private const int FuncFlashWriteBuffer = 9;
+        private const int FuncFlashReadBuffer = 10;
+        private const uint VersionAddr = 104;
+        private const uint FlashStatusAddr = 4;
+        private const uint FlashStyleAddr = 8;
+        private const uint FlashStartAddr = 12;
+        private const uint FlashLengthAddr = 16;
+
+        private const uint FlashWriteBit = 1;
+        private const uint FlashReadBit = 2;
+        private const uint ErasedWord = 0xFFFFFFFF;
+
+        /// <summary>
+        /// FPGA version register, one hex digit per version digit: 1.2.2.0, a 1.2.x.x board
+        /// whose flash controller works in the new mode.
+        /// </summary>
+        private const uint FpgaVersion = 0x1220;
+
+        private readonly object m_lock = new object();
+        private readonly Dictionary<ulong, uint> m_registers = new Dictionary<ulong, uint>();
+        private readonly Dictionary<uint, Dictionary<uint, uint>> m_flash = new Dictionary<uint, Dictionary<uint, uint>>();
+        private readonly Queue<uint> m_replies = new Queue<uint>();
+        private readonly Dictionary<byte, ushort> m_vendorLevels = new Dictionary<byte, ushort>();
+        private readonly Dictionary<byte, CyUSBEndPoint> m_endPoints = new Dictionary<byte, CyUSBEndPoint>();
+        private readonly CyControlEndPoint m_controlEndPoint;
+
+        private CyUSBDevice(string manufacturer, string product)
+        {
+            Manufacturer = manufacturer;
+            Product = product;
+            m_registers[Key(FuncVersion, 1, VersionAddr)] = FpgaVersion;
+            m_endPoints[CommandOut] = new CyUSBEndPoint(this, CommandOut);
+            m_endPoints[ReplyIn] = new CyUSBEndPoint(this, ReplyIn);
+            m_endPoints[AcquisitionIn] = new CyUSBEndPoint(this, AcquisitionIn);
+            m_controlEndPoint = new CyControlEndPoint(this);
+        }
+
+        public string Manufacturer { get; private set; }
+
+        public string Product { get; private set; }
+
+        public CyControlEndPoint ControlEndPt
+        {
+            get { return m_controlEndPoint; }
+        }
+
+        /// <summary>The endpoint at the given address, null when the device has none there.</summary>
+        public CyUSBEndPoint EndPointOf(byte address)
+        {
+            CyUSBEndPoint endPoint;
+            return m_endPoints.TryGetValue(address, out endPoint) ? endPoint : null;
+        }
+
+        /// <summary>Port reset: replies not yet collected are lost; registers and flash keep their values.</summary>
+        public bool Reset()
+        {
+            lock (m_lock)
+            {
+                m_replies.Clear();
+            }
+            return true;
+        }
+
+        /// <summary>Re-enumeration: as a reset, the device keeps its memory.</summary>
+        public bool ReConnect()
+        {
+            return Reset();
+        }
+
+        internal void ClearReplies()
+        {
+            lock (m_lock)
+            {
+                m_replies.Clear();
+            }
+        }
+
+        /// <summary>Runs every whole 24-byte frame of an OUT transfer.</summary>
+        internal void ReceiveFrames(byte[] buffer, int length)
+        {
+            lock (m_lock)
+            {
+                for (int off = 0; off + 24 <= length; off += 24)
+                {
+                    uint keepMask = BitConverter.ToUInt32(buffer, off);
+                    int func = buffer[off + 4] & 0x0F;
+                    int area = buffer[off + 4] >> 4;
+                    bool write = (buffer[off + 7] & 0x80) != 0;
+                    uint addr = BitConverter.ToUInt32(buffer, off + 8);
+                    uint data = BitConverter.ToUInt32(buffer, off + 12);
+                    if (write)
+                    {
+                        uint value = (Get(func, area, addr) & keepMask) | (data & ~keepMask);
+                        m_registers[Key(func, area, addr)] = value;
+                        if (func == FuncLatch && area == 1 && addr == FlashStatusAddr)
+                        {
+                            RunFlashController(value);
+                        }
+                    }
+                    else
+                    {
+                        m_replies.Enqueue(Get(func, area, addr));
+                    }
+                }
+            }
+        }
+
+        /// <summary>Takes the oldest queued reply; false when the host asks before any read frame.</summary>
+        internal bool TakeReply(out uint value)
+        {
+            lock (m_lock)
+            {
+                if (m_replies.Count == 0)
+                {
+                    value = 0;
+                    return false;
+                }
+                value = m_replies.Dequeue();
+                return true;
+            }
+        }
+
+        /// <summary>A vendor control request sets the level of one control line (request code).</summary>
+        internal void VendorRequest(byte reqCode, ushort value)
+        {
+            lock (m_lock)
+            {
+                m_vendorLevels[reqCode] = value;
+            }
+        }
+
+        /// <summary>
+        /// Bit 0 of the status register programs the staged words (write buffer, function 9
+        /// area 0) into flash, bit 1 copies flash into the read buffer (function 10 area 1),
+        /// both from the start address for the length in bytes, in the flash chosen by the style
+        /// register. An operation finishes at once and clears its bit.
+        /// </summary>
+        private void RunFlashController(uint status)
+        {
+            uint style = Get(FuncLatch, 1, FlashStyleAddr);
+            uint start = Get(FuncLatch, 1, FlashStartAddr);
+            uint words = Get(FuncLatch, 1, FlashLengthAddr) / 4;
+            Dictionary<uint, uint> flash;
+            if (!m_flash.TryGetValue(style, out flash))
+            {
+                flash = new Dictionary<uint, uint>();
+                m_flash[style] = flash;
+            }
+            if ((status & FlashWriteBit) != 0)
+            {
+                for (uint i = 0; i < words; i++)
+                {
+                    flash[start + i * 4] = Get(FuncFlashWriteBuffer, 0, i * 4);
+                }
+                status &= ~FlashWriteBit;
+            }
+            if ((status & FlashReadBit) != 0)
+            {
+                for (uint i = 0; i < words; i++)
+                {
+                    uint word;
+                    if (!flash.TryGetValue(start + i * 4, out word))
+                    {
+                        word = ErasedWord;
+                    }
+                    m_registers[Key(FuncFlashReadBuffer, 1, i * 4)] = word;
+                }
+                status &= ~FlashReadBit;
+            }
+            m_registers[Key(FuncLatch, 1, FlashStatusAddr)] = status;
+        }
+
+        private uint Get(int func, int area, uint addr)
+        {
+            uint value;
+            return m_registers.TryGetValue(Key(func, area, addr), out value) ? value : 0;
+        }
+
+        private static ulong Key(int func, int area, uint addr)
+        {
+            return ((ulong)(uint)func << 40) | ((ulong)(uint)area << 32) | addr;
+        }
+    }
+}

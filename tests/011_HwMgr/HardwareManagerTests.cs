@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using HwMgr;
+using HwMgr.Latches;
+using Xunit;
+
+namespace Tests.HwMgrPart
+{
+    public class HardwareManagerTests : IDisposable
+    {
+        private readonly string m_Dir;
+
+        public HardwareManagerTests()
+        {
+            m_Dir = Path.Combine(Path.GetTempPath(), "hwmgr-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_Dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(m_Dir, true);
+        }
+
+        private string Describe(string addressType)
+        {
+            return Describe(
+                "  <address type=\"" + addressType + "\">" +
+                "    <size>1</size><subaddress>3</subaddress>" +
+                "    <latch><name>CTRL</name></latch>" +
+                "    <latch><name>MODE</name><start>4</start><width>3</width></latch>" +
+                "  </address>");
+        }
+
+        private string Describe(string addresses, bool unused = false)
+        {
+            File.WriteAllText(Path.Combine(m_Dir, "board.xml"), "<latches>" + addresses + "</latches>");
+            string devices = Path.Combine(m_Dir, "devices.xml");
+            File.WriteAllText(devices,
+                "<devices>" +
+                "  <device name=\"Test Board\">" +
+                "    <assemblyid>TestBoard</assemblyid><revision>1</revision>" +
+                "    <driver>\\\\.\\TestBoard</driver>" +
+                "    <latchfile>board.xml</latchfile>" +
+                "  </device>" +
+                "</devices>");
+            return devices;
+        }
+
+        [Fact]
+        public void BuiltLatchesWriteAndReadBackThroughTheirAddress()
+        {
+            HardwareManager manager = HardwareManager.Instance;
+            manager.Build(Describe("Sb2"), new string[0], true, null, 0);
+
+            Latch ctrl = manager.GetLatch("CTRL_0");
+            Latch mode = manager.GetLatch("MODE_0");
+            Assert.NotNull(ctrl);
+            Assert.NotNull(mode);
+
+            Assert.True(ctrl.Set((byte)0xA5));
+            // The bit field rewrites bits 4..6 of the same register and keeps the others.
+            Assert.True(mode.Set((byte)5));
+
+            byte whole = 0;
+            byte field = 0;
+            Assert.True(ctrl.Get(ref whole));
+            Assert.True(mode.Get(ref field));
+            Assert.Equal(0xD5, whole);
+            Assert.Equal(5, field);
+            Assert.Contains("TestBoard_0", manager.GetAssemblyIDs());
+        }
+
+        [Fact]
+        public void EepromHeaderWrittenAsTextReadsBackInTheHeaderLayout()
+        {
+            HardwareManager manager = HardwareManager.Instance;
+            manager.Build(Describe(
+                "  <address type=\"M24C32Eeprom\">" +
+                "    <latch type=\"Eeprom\"><name>EEHEAD</name><start>0</start><width>64</width><header>true</header></latch>" +
+                "  </address>", true), new string[0], true, null, 0);
+
+            Assert.True(manager.EeHeaderWrite("EEHEAD_0", "12,3,PN123,SN456,1,Test board"));
+            string header;
+            Assert.True(manager.EeHeaderRead("EEHEAD_0", out header));
+            // hardware id, board revision, part, serial, NPI revision, board revision, description
+            Assert.Equal("12,3,PN123,SN456,1,3,Test board", header);
+        }
+
+        [Fact]
+        public void AnAddressTypeNobodyDeclaresIsReportedAndBuildsNoLatch()
+        {
+            HardwareManager manager = HardwareManager.Instance;
+            manager.Build(Describe("NoSuchChip"), new string[0], true, null, 0);
+
+            Assert.Contains("Can't find address class NoSuchChip", manager.ErrorList);
+            Assert.Null(manager.GetLatch("CTRL_0"));
+        }
+    }
+}
