@@ -11,7 +11,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
     {
         private bool m_Disposed = false;
 
-        protected PelraRel.Physics.SourceSetupType m_SourceSetupType = PelraRel.Physics.SourceSetupType.Cw;
+        protected PelraRel.Physics.SourceSetupType m_SourceSetupType = PelraRel.Physics.SourceSetupType.CW;
 
         protected FormattedIO488 m_SourceDIO;
 
@@ -221,7 +221,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
              * this error here, we can move the event to SetupCw; if parameter setting
              * is complete successfully, we can trigger the error event in RFOutputOn 
              * when SMT try it to turn on the source.*/
-            if ((error != string.Empty) && (!((m_SourceSetupType==PelraRel.Physics.SourceSetupType.ListCw)
+            if ((error != string.Empty) && (!((m_SourceSetupType==PelraRel.Physics.SourceSetupType.ListSweep)
                                 && error.Contains("Frequency list and power list are of unequal size"))))
             {
                 throw new Exception(m_SourceError + prefix + " : Source Reported Errors " + error);
@@ -351,7 +351,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
         {
             double returnTime = 0;
 
-            if (triggerSource == PelraRel.Physics.SourceTriggerSource.SW)
+            if (triggerSource == PelraRel.Physics.SourceTriggerSource.Bus)
             {
                 returnTime = this.m_SWSettleTimePerPointSecs;
             }
@@ -432,7 +432,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
                 string[] sourceInfoParameters = SourceInfoParameterTable[index].Split(',');
                 if (sourceInfoParameters[0] == sourceInfo.Model)
                 {
-                    if (triggerSource == PelraRel.Physics.SourceTriggerSource.SW)
+                    if (triggerSource == PelraRel.Physics.SourceTriggerSource.Bus)
                     {
                         settleTimePerPointSecs = double.Parse(sourceInfoParameters[7]);
                     }

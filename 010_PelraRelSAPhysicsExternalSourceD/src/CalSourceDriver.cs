@@ -1,4 +1,3 @@
-using PelraRel.SAPhysics.Services;
 using PelraRel.SAPhysics.SourceControl;
 using PelraRel.SAPhysics.DirectSourceControl;
 using Ivi.Visa.Interop;

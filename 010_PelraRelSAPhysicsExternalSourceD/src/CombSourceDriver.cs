@@ -1,4 +1,3 @@
-using PelraRel.SAPhysics.Services;
 using PelraRel.SAPhysics.SourceControl;
 using PelraRel.SAPhysics.DirectSourceControl;
 using Ivi.Visa.Interop;
@@ -62,7 +61,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			// The short cut applies only when CW is already active, nothing is forced, the data
 			// matches and no preset is asked for. A Preset request always sends the full command
 			// sequence again.
-			if( m_SourceSetupType == Physics.SourceSetupType.Cw && ! forceSetup && m_SetupCwData == setupCwData && !setupCwData.Preset ) 
+			if( m_SourceSetupType == Physics.SourceSetupType.CW && ! forceSetup && m_SetupCwData == setupCwData && !setupCwData.Preset ) 
 			{
 				return m_SetupCwData.Clone() as SetupCwData;
 				// skip all the setups if setupCwData did not change and we are already in CW mode
@@ -70,7 +69,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			
 			// The mode and the saved setup are updated before any I/O. A failed setup therefore
 			// still counts as CW with the new data on the next call.
-			m_SourceSetupType = Physics.SourceSetupType.Cw;
+			m_SourceSetupType = Physics.SourceSetupType.CW;
 
 			// save a copy of setupCwData here
 			m_SetupCwData = setupCwData.Clone() as SetupCwData;
@@ -164,7 +163,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			}
 
 			// we don't allow to combine local and remote control now
-			m_SourceSetupType = Physics.SourceSetupType.Cw;
+			m_SourceSetupType = Physics.SourceSetupType.CW;
 
 			// save a copy of the comb data here
 			m_SetupCombData = data.Clone() as SetupCombData;

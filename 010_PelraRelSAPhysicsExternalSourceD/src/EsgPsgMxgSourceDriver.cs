@@ -85,14 +85,14 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 		{
 			// The cached result is returned only when nothing has changed and no preset was asked
 			// for; forceSetup or Preset always sends the full setup.
-			if ((m_SourceSetupType == SourceSetupType.SourceSetupTypeCw) && !forceSetup && (m_SetupCwData == setupCwData) && (!setupCwData.Preset))
+			if ((m_SourceSetupType == SourceSetupType.CW) && !forceSetup && (m_SetupCwData == setupCwData) && (!setupCwData.Preset))
 			{
 				// A clone is returned so that callers cannot change the cached setup.
 				return m_SetupCwData.Clone() as SetupCwData;
 			}
 			else
 			{
-				m_SourceSetupType = SourceSetupType.SourceSetupTypeCw;
+				m_SourceSetupType = SourceSetupType.CW;
 				m_SetupCwData = setupCwData.Clone() as SetupCwData;
 
 				try
@@ -134,13 +134,13 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			{
 				// Unchanged settings skip reprogramming but still retrace, so the sweep restarts
 				// from its first point.
-				if ((m_SourceSetupType == SourceSetupType.SourceSetupTypeStepSweep) && !forceSetup && (m_SetupStepSweepData == setupStepSweepData))
+				if ((m_SourceSetupType == SourceSetupType.StepSweep) && !forceSetup && (m_SetupStepSweepData == setupStepSweepData))
 				{
 					Retrace();
 					return m_SetupStepSweepData.Clone() as SetupStepSweepData;
 				}
 
-				m_SourceSetupType = SourceSetupType.SourceSetupTypeStepSweep;
+				m_SourceSetupType = SourceSetupType.StepSweep;
 				m_SetupStepSweepData = setupStepSweepData.Clone() as SetupStepSweepData;
 				// Presets unless the instrument supports skipping the preset.
 				SourceInit(!m_SupportsNoPreset, m_SetupStepSweepData.RfOutputOn);
@@ -178,7 +178,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				{
 					if (m_SetupStepSweepData.FrequencySweepType == SourceFrequencySweepType.Linear)
 						m_SourceDIO.WriteString("SWE:SPAC LIN");
-					else if (m_SetupStepSweepData.FrequencySweepType == SourceFrequencySweepType.Log)
+					else if (m_SetupStepSweepData.FrequencySweepType == SourceFrequencySweepType.Logarithmic)
 						m_SourceDIO.WriteString("SWE:SPAC LOG");
 					CheckSourceErrorsThrowException("Step Sweep Setup setting lin/log mode");
 				}
@@ -243,13 +243,13 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			try
 			{
 				// Unlike the step sweep path, a requested preset always forces a full list setup.
-				if ((m_SourceSetupType == SourceSetupType.SourceSetupTypeListSweep) && !forceSetup && (m_SetupListSweepData == setupListSweepData) && (!setupListSweepData.Preset))
+				if ((m_SourceSetupType == SourceSetupType.ListSweep) && !forceSetup && (m_SetupListSweepData == setupListSweepData) && (!setupListSweepData.Preset))
 				{
 					Retrace();
 					return m_SetupListSweepData.Clone() as SetupListSweepData;
 				}
 
-				m_SourceSetupType = SourceSetupType.SourceSetupTypeListSweep;
+				m_SourceSetupType = SourceSetupType.ListSweep;
 				m_SetupListSweepData = setupListSweepData.Clone() as SetupListSweepData;
 				SourceInit(m_SetupListSweepData.Preset, m_SetupListSweepData.RfOutputOn);
 				if (m_SetupRetraceOff)

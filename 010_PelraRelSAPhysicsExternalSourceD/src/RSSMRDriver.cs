@@ -141,13 +141,13 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			{
 				// A repeat call with identical data only retraces the sweep. It does not resend
 				// the setup, and the cached request is returned.
-				if (m_SourceSetupType == SourceSetupType.Step_Sweep && !forceSetup && m_SetupStepSweepData == setupStepSweepData)
+				if (m_SourceSetupType == SourceSetupType.StepSweep && !forceSetup && m_SetupStepSweepData == setupStepSweepData)
 				{
 					Retrace();
 					return (m_SetupStepSweepData.Clone() as SetupStepSweepData);
 				}
 
-				m_SourceSetupType = SourceSetupType.Step_Sweep;
+				m_SourceSetupType = SourceSetupType.StepSweep;
 				m_SetupStepSweepData = setupStepSweepData.Clone() as SetupStepSweepData;
 
 				SourceInit(true);
@@ -228,13 +228,13 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			{
 				// A preset request always forces a full setup, even when the data matches the
 				// cached list.
-				if (m_SourceSetupType == SourceSetupType.List_Sweep && !forceSetup && m_SetupListSweepData == setupListSweepData && !setupListSweepData.Preset)
+				if (m_SourceSetupType == SourceSetupType.ListSweep && !forceSetup && m_SetupListSweepData == setupListSweepData && !setupListSweepData.Preset)
 				{
 					Retrace();
 					return (m_SetupListSweepData.Clone() as SetupListSweepData);
 				}
 
-				m_SourceSetupType = SourceSetupType.List_Sweep;
+				m_SourceSetupType = SourceSetupType.ListSweep;
 				m_SetupListSweepData = setupListSweepData.Clone() as SetupListSweepData;
 
 				SourceInit(m_SetupListSweepData.Preset);
@@ -354,7 +354,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 		public override void SetupTriggering(SourceTriggerSource source, TriggerSlope slope, TriggerOutPolarity polarity)
 		{
 			// RSSMR4003
-			if (source == SourceTriggerSource.Single)
+			if (source == SourceTriggerSource.Bus)
 			{
 				m_SourceDIO.WriteString(":TRIG:SWE:SOUR SINGLE", true);
 			}
@@ -428,7 +428,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				WaitForSettled();
 
 				// Resume status reporting on the oper:event bits
-				if ((int)m_SetupStepSweepData.TriggerSource != (int)SourceTriggerSource.Single)
+				if ((int)m_SetupStepSweepData.TriggerSource != (int)SourceTriggerSource.Bus)
 				{
 					if (m_SupportsSuppressStatus)
 				    {

@@ -346,13 +346,13 @@ public enum SourceInfoParameterIndex
                         // HardwareInterfaceType. Every value other than 1 maps to
                         // LANVisaInterface.
                         case 1 /*GPIB*/:
-                            visaInterface = VisaInterfaceType.GPIBVisaInterface;
+                            visaInterface = VisaInterfaceType.GPIB;
                             break;
                         case 6 /*USB*/:
-                            visaInterface = VisaInterfaceType.LANVisaInterface;
+                            visaInterface = VisaInterfaceType.TCPIP;
                             break;
                         default:
-                            visaInterface = VisaInterfaceType.LANVisaInterface;
+                            visaInterface = VisaInterfaceType.TCPIP;
                             break;
                     }
                     VisaInterfaceType[] inter = new VisaInterfaceType[] { visaInterface };

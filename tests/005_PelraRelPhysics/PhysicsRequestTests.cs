@@ -27,7 +27,8 @@ namespace Tests.PelraRelPhysics
             if (call.MethodName == "Schedule" && ScheduleFailure != null)
                 return new ReturnMessage(ScheduleFailure, call);
             var returnType = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
-            object result = returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null;
+            object result = returnType == typeof(IVersion) ? new PelraRel.Physics.Version("2.1.0.0")
+                : returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null;
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
         }
     }

@@ -23,7 +23,7 @@ namespace Tests.HwMgrPart
 
         private string Describe(string addressType)
         {
-            return Describe(
+            return DescribeAddresses(
                 "  <address type=\"" + addressType + "\">" +
                 "    <size>1</size><subaddress>3</subaddress>" +
                 "    <latch><name>CTRL</name></latch>" +
@@ -31,7 +31,7 @@ namespace Tests.HwMgrPart
                 "  </address>");
         }
 
-        private string Describe(string addresses, bool unused = false)
+        private string DescribeAddresses(string addresses)
         {
             File.WriteAllText(Path.Combine(m_Dir, "board.xml"), "<latches>" + addresses + "</latches>");
             string devices = Path.Combine(m_Dir, "devices.xml");
@@ -74,10 +74,10 @@ namespace Tests.HwMgrPart
         public void EepromHeaderWrittenAsTextReadsBackInTheHeaderLayout()
         {
             HardwareManager manager = HardwareManager.Instance;
-            manager.Build(Describe(
+            manager.Build(DescribeAddresses(
                 "  <address type=\"M24C32Eeprom\">" +
                 "    <latch type=\"Eeprom\"><name>EEHEAD</name><start>0</start><width>64</width><header>true</header></latch>" +
-                "  </address>", true), new string[0], true, null, 0);
+                "  </address>"), new string[0], true, null, 0);
 
             Assert.True(manager.EeHeaderWrite("EEHEAD_0", "12,3,PN123,SN456,1,Test board"));
             string header;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Runtime.InteropServices;
 using PelraRel.SAPhysics.DataMarshalling;
 using PelraRel.Common.MemoryManager;
 using PelraRel.Physics;
@@ -77,12 +78,32 @@ namespace Tests.PelraRelPhysics029
         }
 
         [Fact]
-        public void ModelFamilyConverterMapsModelsToFamilies()
+        public void SerialNumberIsReadFromTheFlashHeader()
         {
-            var converter = PhysicsModelFamilyConverter.Instance;
-            Assert.Equal("MXA", converter.GetFamilyFromModel("N9020B"));
-            Assert.Equal("N9020A", converter.GetModelFromFamily("MXA"));
-            Assert.Null(converter.GetModelFromFamily("mxa"));
+            // EndPointManager reads the USB index from BaseDirectory\Basicsconfig\systemInfo.config.
+            string baseDir = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.CreateDirectory(Path.Combine(baseDir, "Basicsconfig"));
+            File.WriteAllText(Path.Combine(baseDir, "Basicsconfig", "systemInfo.config"),
+                "<configuration><usbInfo><index value=\"0\" /></usbInfo></configuration>");
+            var header = new Cypress_USB.HeadTest { nLength = 0, nVersion = 1, nTime = "1", sSn = "CPA1234567", sModel = "A1000" };
+            var bytes = new byte[4096];
+            IntPtr p = Marshal.AllocHGlobal(Marshal.SizeOf(header));
+            Marshal.StructureToPtr(header, p, false);
+            Marshal.Copy(p, bytes, 0, Marshal.SizeOf(header));
+            Marshal.FreeHGlobal(p);
+            var words = new uint[1024];
+            Buffer.BlockCopy(bytes, 0, words, 0, bytes.Length);
+            var flash = Cypress_USB_LIB.EndPointManager.GetInstance();
+            try
+            {
+                Assert.True(flash.WriteDataToFlash(0, words, 1024));
+                Assert.Equal("CPA1234567", PhysicsModelFamilyConverter.Instance.GetModelSerialNumber());
+                Assert.True(PhysicsModelFamilyConverter.Instance.IsReadDataFromFlashSuccess());
+            }
+            finally
+            {
+                flash.WriteDataToFlash(0, new uint[1024], 1024);
+            }
         }
     }
 }

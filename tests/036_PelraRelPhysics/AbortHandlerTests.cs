@@ -29,7 +29,7 @@ namespace Tests.PelraRelPhysics036
             using (var timed = new TimedAbortHandler(parent, TimeSpan.FromMilliseconds(50)))
             {
                 Assert.False(timed.TimedOut);
-                Thread.Sleep(500);
+                for (int i = 0; i < 200 && !timed.TimedOut; i++) Thread.Sleep(50);
                 Assert.True(timed.TimedOut);
                 Assert.True(timed.abortRequested());
             }

@@ -144,7 +144,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         /// <param name="value">The new value</param>
         /// <param name="addRow">True if the index may be added when it does not exist yet</param>
         /// <returns>True if the value was set</returns>
-        public bool SetValue(int index, double value, bool addRow)
+        public bool SetValue(int index, double value, bool addRow = false)
         {
             lock (AlignDataFactory.MainDataConnectionLock)
             {

@@ -1,6 +1,5 @@
 using PelraRel.Physics.Timing;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.RFModel;
 
 namespace HADS{
   /// <summary>

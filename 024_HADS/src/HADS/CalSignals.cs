@@ -11,7 +11,6 @@ using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
 using BackusDsp;
-using BlockMemoryManager;
 
 namespace HADS
 {

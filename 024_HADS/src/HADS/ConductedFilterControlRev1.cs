@@ -4,7 +4,6 @@ using PelraRel.Physics;
 using PelraRel.Physics.Timing;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.RFModel;
 
 namespace HADS
 {

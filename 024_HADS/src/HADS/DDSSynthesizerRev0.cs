@@ -12,7 +12,6 @@ using PelraRel.SAPhysics;
 using PelraRel.Physics.Timing;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.Mapack;
 using PelraRel.Physics.Logging;
 
 namespace HADS

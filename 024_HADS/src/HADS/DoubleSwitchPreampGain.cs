@@ -1,10 +1,8 @@
 using System.Collections.Generic;
-using PelraRel.SAPhysics.Mapack;
 using System.Numerics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics.Timing;
-using PelraRel.Utilities;
 
 namespace HADS
 {
@@ -67,7 +65,7 @@ namespace HADS
         /// </summary>
         /// <param name="hardwareManager">
 
-        public override void Bind(HardwareManager.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
             // bind state latches
             LowSwitchLatch.Bind(hwMgr);

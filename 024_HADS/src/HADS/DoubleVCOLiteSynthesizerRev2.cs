@@ -1,7 +1,6 @@
 using System;
 using PelraRel.Physics;
 using HADS;
-using BlockMemoryManager;
 
 namespace HADS
 {

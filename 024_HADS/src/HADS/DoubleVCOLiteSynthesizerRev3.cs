@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using PelraRel.Physics;
 using HADS;
-using BlockMemoryManager;
 
 namespace HADS
 {

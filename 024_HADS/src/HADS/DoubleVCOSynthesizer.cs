@@ -3,7 +3,6 @@ using System.Numerics;
 using PelraRel.SA.BackusDsp;
 using PelraRel.Physics;
 using Mapack;
-using BlockMemoryManager;
 using PelraRel.SAPhysics.AlignData;
 
 namespace HADS

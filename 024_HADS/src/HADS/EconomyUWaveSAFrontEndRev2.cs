@@ -1,6 +1,5 @@
 namespace HADS
 {
-    using MapackLib;
 
 
     using PelraRel.SAPhysics.AlignData.CalFiles;

@@ -5,7 +5,6 @@ namespace HADS
     using PelraRel.Physics;
     using PelraRel.SAPhysics.AlignData;
     using PelraRel.SAPhysics.AlignData.CalFiles;
-    using HardwareManager = HADS.HardwareManager;
 
     /// <summary>
     /// Keeps an in-memory copy of the comb calibration corrections, updated by cal file events, and

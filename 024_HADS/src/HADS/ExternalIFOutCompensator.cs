@@ -4,7 +4,6 @@ namespace HADS
     using System.Collections.Generic;
     using PelraRel.SAPhysics.AlignData;
     using PelraRel.SAPhysics.AlignData.CalFiles;
-    using HardwareManager = HADS.HardwareManager;
     using System.Diagnostics;
     using IDictionary = System.Collections.IDictionary;
 

@@ -441,7 +441,7 @@ namespace HADS
 		/// <summary>
 		/// Get refs to the logical hardware pieces needed for this object to work, and connect calibrations to their change events
 		/// </summary>
-        public override void Bind(PelraRel.SA.HardwareManager.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
 			m_ExtLOSweepEnableLatch.Bind(hwMgr);
 			m_ExtLORamAddressLatch.Bind(hwMgr);

@@ -286,7 +286,7 @@ namespace HADS
             dj.ClearExternalUsbPreampOverload();
         }
 
-        public override void Bind(PelraRel.Physics.Hal.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
             m_ErrLatch.Bind(hwMgr);
             m_BusyLedLatch.Bind(hwMgr);

@@ -1,7 +1,6 @@
 namespace HADS
 {
     using PelraRel.SAPhysics.AlignData;
-    using HardwareManager = HADS.HardwareManager;
 
     /// <summary>
     /// this class implements the system gain and freq resp compensation.

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Net;
 using System.Threading;
-using BlockMemoryManager;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics.Timing;

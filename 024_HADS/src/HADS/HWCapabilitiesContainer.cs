@@ -7,8 +7,6 @@ using PelraRel.SA.BackusDsp;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.RealTimeSA;
-using FIA.AppServices;
-using FIA.SigAcq;
 
 namespace HADS
 {

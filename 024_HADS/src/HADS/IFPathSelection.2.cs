@@ -1,14 +1,11 @@
 using PelraRel.Physics;
-using HwMgr = global::HardwareManager;
 
 using PelraRel.SAPhysics.IQPairs;
 
 
 using PelraRel.SAPhysics.RealTimeSA;
 
-using Factory = PelraRel.SAPhysics.BackusDsp.Factory;
 
-using DSP = PelraRel.DSPSignal;
 
 
 namespace HADS
@@ -16,7 +13,7 @@ namespace HADS
     /// <summary>
     /// Control class for IQ capture mode IF path, to allow IF behaviour to be modified depending on chosen path.
     /// </summary>
-    public class IFPathSelection : LogicalMeasHW
+    public partial class IFPathSelection : LogicalMeasHW
     {
         #region Member variables
 

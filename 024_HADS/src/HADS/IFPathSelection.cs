@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace HADS
 {
-	public class IFPathSelection		// For PerfDev CL in 2013
+	public partial class IFPathSelection		// For PerfDev CL in 2013
 	{
 		public IFPathSelection( AifSignalRoute aifSignalRoute, double firstIfFrequency, double[] firstIfFrequencyList, IList<SwitchedIFFilterPaths> switchedIFFilterPathIn )
 		{

@@ -1,6 +1,5 @@
 using System;
 using PelraRel.Physics.Logging;
-using PelraRel.Utilities;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.Physics.Timing;
@@ -53,7 +52,7 @@ namespace HADS
         /// </summary>
         /// <param name="hardwareManager">
 
-        public override void Bind(HardwareManager.HardwareManager hdwMgr)
+        public override void Bind(HardwareManager hdwMgr)
         {
             // base.Bind comes first so the base switch latches are bound before the status latch.
             base.Bind(hdwMgr);

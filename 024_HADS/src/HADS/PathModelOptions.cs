@@ -4,7 +4,6 @@ using System.Collections;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.RFModel;
 
 namespace HADS
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.SAPhysics.RFModel;
 
 namespace HADS
 {

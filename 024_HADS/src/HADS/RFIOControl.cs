@@ -74,7 +74,7 @@ namespace HADS
             get
             {
                 // Get Source output setting
-                QUAVIRIXSourceRFIO result = QUAVIRIXSourceRFIO.RFOut;
+                QUAVIRIXSourceRFIO result = QUAVIRIXSourceRFIO.RFO_1;
                 // Source codes 1 and 3 both read back as RFIO1.
                 switch (RfioSwitchCtrl & 3u) // mask with 0b0011 to keep only the source bits
                 {

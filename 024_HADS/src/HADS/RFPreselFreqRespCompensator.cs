@@ -220,7 +220,7 @@ namespace HADS
         /// </summary>
         /// <param name="freq">The frequency for which the absolute flatness is returned.</param>
         /// <returns>An absolute dbm amplitude for a given frequency with flatness applied.</returns>
-        public override double GetFlatnessPoint(double freq, MixFreqBandRouteSelectEnum band, bool dcCoupled, ImageShiftFrequency imageShiftType = ImageShiftFrequency.NoShift, IFTypes ifType = IFTypes.NORMAL)
+        public override double GetFlatnessPoint(double freq, MixFreqBandRouteSelectEnum band, bool dcCoupled, ImageShiftFrequency imageShiftType = ImageShiftFrequency.None, IFTypes ifType = IFTypes.NORMAL)
         {
             FreqRespUtility flatnessUtil = FreqRespUtility.Instance;
             UserSweepTypeEnum SweepType = MapImageShiftTypeToSweepType(imageShiftType);
@@ -244,7 +244,7 @@ namespace HADS
             return result + tempCompOffset + tempCompSlope + paaCompensaton;
         }
 
-        public override double[] GetCalFlatnessPoints(MixFreqBandRouteSelectEnum band, bool dcCoupled, ImageShiftFrequency imageShiftType = ImageShiftFrequency.NoShift)
+        public override double[] GetCalFlatnessPoints(MixFreqBandRouteSelectEnum band, bool dcCoupled, ImageShiftFrequency imageShiftType = ImageShiftFrequency.None)
         {
             UserSweepTypeEnum SweepType = MapImageShiftTypeToSweepType(imageShiftType);
             CorrectionPoints corrPoints = new CorrectionPoints(this.m_RFPreselFlatness.ReferenceCalFileVector, false);

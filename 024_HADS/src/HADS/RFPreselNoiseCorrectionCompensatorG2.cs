@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData;
-using Common;
 
 
 namespace HADS

@@ -7,8 +7,6 @@ using System.Numerics;
 using PelraRel.SA.BackusDsp;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData;
-using PelraRel.SAPhysics.Mapack;
-using PelraRel.SAPhysics.RFModel;
 
 namespace HADS
 {

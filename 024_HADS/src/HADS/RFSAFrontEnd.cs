@@ -2,7 +2,7 @@ using System;
 using System.Numerics;
 
 using PelraRel.Physics.Timing;
-using PelraRel.SAPhysics.Mapack;
+using static HADS.FESignalRoute;
 
 
 namespace HADS {

@@ -1,6 +1,7 @@
 using System;
 
 using PelraRel.Physics.Timing;
+using static HADS.FESignalRoute;
 
 namespace HADS {
   public class RFSAFrontEnd2 : SAFrontEnd {

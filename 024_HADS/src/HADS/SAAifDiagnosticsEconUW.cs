@@ -6,8 +6,6 @@ using PelraRel.Physics.Logging;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.Mapack;
-using PelraRel.SAPhysics.RFModel;
 
 
 namespace HADS

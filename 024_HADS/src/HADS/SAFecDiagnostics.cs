@@ -10,7 +10,6 @@ using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics;
 using SAPhysics = PelraRel.SAPhysics;
 
-using SA100.FolderPath;
 namespace HADS
 {
     public class SAFecDiagnostics : LogicalMeasHW

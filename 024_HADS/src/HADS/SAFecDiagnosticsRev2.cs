@@ -1,6 +1,5 @@
 using PelraRel.SAPhysics;
 
-using Ethernet;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
 

@@ -1,6 +1,5 @@
 using System;
 
-using Ethernet;
 
 using PelraRel.Physics.Timing;
 using PelraRel.SAPhysics;

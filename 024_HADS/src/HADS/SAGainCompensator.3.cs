@@ -1,13 +1,6 @@
 #region
 
 using PelraRel.Physics;
-using ExternalMixerUSBMonitor.ExternalMixerUSBMonitor;
-using ExternalMixerUSBMonitorRe;
-using HardwareManager;
-using Interfaces.Requests;
-using Requests;
-using Services;
-using Services.Cleanup;
 
 #endregion
 

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Xml.Linq;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
-using PelraRel.SAPhysics.RFModel;
-using PelraRel.SAPhysics.Mapack;
 using PelraRel.SAPhysics.AlignData;
 using System.Numerics;
 using PelraRel.SAPhysics.DSPSignal;

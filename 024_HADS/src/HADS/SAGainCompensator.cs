@@ -7,7 +7,6 @@ using System.Text;
 using PelraRel.Physics;
 using PelraRel.Physics.Logging;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.RFModel;
 using HADS;
 using HADS.SigAcq;
 namespace HADS

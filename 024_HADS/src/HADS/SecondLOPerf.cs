@@ -387,7 +387,7 @@ namespace HADS
         /// Every latch here has to be assigned before Bind runs, because each one is dereferenced
         /// without a null check.
         /// </summary>
-        public override void Bind(PelraRel.SAPhysics.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {              
             base.Bind(hwMgr);
             REFDB_InterruptsStatusLatch.Bind(hwMgr);

@@ -93,7 +93,7 @@ namespace HADS
         /// The three extra channel latches are bound after the base, which binds everything else
         /// and attaches the calibration listeners.
         /// </summary>
-        public override void Bind(PelraRel.SAPhysics.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
             base.Bind(hwMgr);
 

@@ -3,6 +3,7 @@ using System.Threading;
 using PelraRel.Physics;
 using PelraRel.Physics.BasicMath;
 using PelraRel.SAPhysics.AnalogDemod;
+using DemodType = PelraRel.SAPhysics.AnalogDemod.DemodType;
 using PelraRel.Physics.Timing;
 using PelraRel.SAPhysics.DSPSignal;
 using HADS.SigAcq;

@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
-using BlockMemoryManager;
 
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.RFModel;
 namespace HADS
 {
     /// <summary>

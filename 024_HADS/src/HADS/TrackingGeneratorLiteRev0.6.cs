@@ -2,7 +2,6 @@ using System;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using System.Numerics;
-using PelraRel.SAPhysics.Mapack;
 
 
 namespace HADS

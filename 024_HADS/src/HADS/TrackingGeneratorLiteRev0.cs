@@ -4,7 +4,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using BlockMemoryManager;
 using System.Numerics;
 
 namespace HADS

@@ -1,14 +1,12 @@
 using System;
 using System.Text;
 using System.Net;
-using PelraRel.SAPhysics.Mapack;
 using System.Numerics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.Physics.Logging;
 using System.Diagnostics;
 using PelraRel.Physics.Timing;
-using PelraRel.Utilities;
 
 
 namespace HADS

@@ -1,5 +1,4 @@
 using PelraRel.Physics.Logging;
-using PelraRel.Utilities;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.Physics.Timing;
@@ -74,7 +73,7 @@ namespace HADS
         /// </summary>
         /// <param name="hardwareManager">
         /// </param>
-        public override void Bind(HardwareManager.HardwareManager hwMgr)
+        public override void Bind(HardwareManager hwMgr)
         {
             // bind state latches
             BindBaseLatches(hwMgr);

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
-using UregSubs;
 using HADS.SigAcq;
 using PelraRel.Physics.Logging;
 using PelraRel.SAPhysics;

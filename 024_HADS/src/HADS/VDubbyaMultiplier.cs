@@ -2,7 +2,6 @@ using PelraRel.Physics;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.Mapack;
 using System;
 using System.Collections.Generic;
 using System.Linq;

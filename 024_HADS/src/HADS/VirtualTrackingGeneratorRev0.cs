@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Diagnostics;
 using System.Xml.Serialization;
-using Synthesizer;
 
 namespace HADS
 {

@@ -1,15 +1,12 @@
 using System;
 
 using PelraRel.Physics;
-using HwMgr = global::HardwareManager;
 
 
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.RealTimeSA;
 
-using Factory = PelraRel.SAPhysics.BackusDsp.Factory;
 
-using DSP = PelraRel.DSPSignal;
 
 namespace HADS
 {

@@ -1,7 +1,6 @@
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.Physics.Logging;
 using PelraRel.Physics.Timing;
-using PelraRel.Utilities;
 
 namespace HADS
 {
@@ -85,7 +84,7 @@ namespace HADS
         /// Binds latches with hardware managers
         /// </summary>
         /// <param name="hardwareManager"></param>
-        public override void Bind(HardwareManager.HardwareManager hardwareManager)
+        public override void Bind(HardwareManager hardwareManager)
         {
             BindBaseLatches(hardwareManager);
             m_HardwareStatistics = hardwareManager.GetHardware("HardwareStatistics") as HardwareStatistics;

@@ -1,4 +1,5 @@
 using PelraRel.Physics.Timing;
+using static HADS.FESignalRoute;
 
 namespace HADS {  
   public class uWaveSAFrontEnd : RFSAFrontEnd {

@@ -278,7 +278,7 @@ namespace HADS
 
             // The IF_ZERO output uses the main table; any other IF output uses the WB255 table.
             // Both share the index built from the main settings.
-            if (m_IFMuxSigRt.IFOutputMux == PelraRel.Physics.IFMuxOutput.IF_ZERO)
+            if (m_IFMuxSigRt.IFOutputMux == PelraRel.Physics.IFMuxOutput.NarrowBandOut)
             {
                 dacValue = m_RFBurstTriggerDacValues[lowerEntry]
                         + (ifAttenIdx - lowerEntry) * (m_RFBurstTriggerDacValues[upperEntry] - m_RFBurstTriggerDacValues[lowerEntry]) / (upperEntry - lowerEntry);

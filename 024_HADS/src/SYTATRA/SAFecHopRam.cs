@@ -183,7 +183,7 @@ namespace HADS
 					}
 					else
 					{
-						pa[i] = PH.PreAmpMode.Bypass;
+						pa[i] = PH.PreAmpMode.Off;
 						bypass[i] = false;
 						MB[i] = 0;
 

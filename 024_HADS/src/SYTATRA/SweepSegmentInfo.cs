@@ -503,16 +503,16 @@ namespace HADS
                         {
                             switch (m_ImageShiftType)
                             {
-                                case ImageShiftFrequency.none:
+                                case ImageShiftFrequency.None:
                                     UserType = UserSweepTypeEnum.Default;
                                     break;
-                                case ImageShiftFrequency.threeTwoTwoFive:
+                                case ImageShiftFrequency.ThreeTwentyTwoPtFive:
                                     UserType = UserSweepTypeEnum.Three_Two_Two_Five;
                                     break;
-                                case ImageShiftFrequency.nineNineTwoTwoFive:
+                                case ImageShiftFrequency.NineNineTwoTwoPtFive:
                                     UserType = UserSweepTypeEnum.Nine_Nine_Two_Two_Five;
                                     break;
-                                case ImageShiftFrequency.fourEightTwoFiveZero:
+                                case ImageShiftFrequency.FourEightTwoFiveZero:
                                     UserType = UserSweepTypeEnum.Four_Eight_Two_Five_Zero;
                                     break;
                             }
@@ -826,7 +826,7 @@ namespace HADS
         private MixFreqBandRouteSelectEnum m_MixFreqBandRoute;
         private bool m_StepSweep;
         private LOMode m_LOMode = LOMode.DefaultLOMode;
-        private PreampSetting m_PreAmpModeSetting = new PreampSetting(PreAmpMode.ModeDefault);
+        private PreampSetting m_PreAmpModeSetting = new PreampSetting(PreAmpMode.Off);
         private bool m_LowNoisePA = false;
         private bool m_RfPreselPreAmpState;
         private double m_SecondLOFreq;

@@ -815,6 +815,21 @@ namespace HADS
         }
 
         /// <summary>
+        /// Plans the sweep's LO segments from the sweep segments (no settings prediction).
+        /// </summary>
+        public override void PreviewFullSweep(List<SweepSegmentInfo> segments)
+        {
+            PreviewFullSweep(segments, false);
+        }
+
+        /// <summary>
+        /// The VCO lite synthesizers program the LO controller in InitializeFullSweep, not by pages.
+        /// </summary>
+        protected override void ProgramSegmentPage()
+        {
+        }
+
+        /// <summary>
         /// Inserts transition segments between normal segments, an optional retrace back to the
         /// first segment, and an optional warm-up segment, then sets dither reset and re-applies
         /// all LO segments. Step sweeps and a first segment with tracking-generator state are left

@@ -1,5 +1,4 @@
 using PelraRel.Physics;
-using PelraRel.Control;
 
 namespace PelraRel.SAPhysics.AssemblyUpdate
 {

@@ -1,7 +1,6 @@
 #region Using directives
 
 using PelraRel.Physics;
-using PelraRel.Control;
 
 #endregion
 

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using PelraRel.Physics;
-using PelraRel.Physics.UL;
 using PelraRel.SAPhysics.AudioGenerator;
-using PelraRel.SAPhysics.ModulationResource;
 using PelraRel.SAPhysics.CRFSPlay;
 
 namespace PelraRel.SAPhysics.CRFSPlay
@@ -227,7 +225,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
             PhysicsParameters.NextTriggerAction = CRFSNextTriggerAction.Next;
             PhysicsParameters.OperatingMode = CRFSOperatingMode.cont;
             PhysicsParameters.ResourceHandle = System.Guid.Empty;
-            PhysicsParameters.RFPath = QUAVIRIXSourceRFIO.RFOut1;
+            PhysicsParameters.RFPath = QUAVIRIXSourceRFIO.RFO_1;
             PhysicsParameters.SequencedRFPath = false;
             // TimeStepData and SyncRouteConnectedModules start out null, while AfGenerators starts
             // as an empty list. Code that reads them must allow for null.

@@ -1,4 +1,3 @@
-using PelraRel.Physics.Scpi;
 
 //IMPORTANT: do not include any physics namespaces
 

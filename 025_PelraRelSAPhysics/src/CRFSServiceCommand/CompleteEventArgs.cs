@@ -1,6 +1,5 @@
 using System;
 
-using PelraRel.Error;
 
 namespace PelraRel.SAPhysics.CRFSServiceCommand
 {

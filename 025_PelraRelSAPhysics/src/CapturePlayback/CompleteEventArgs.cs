@@ -3,7 +3,6 @@ using System.Collections.Generic ;
 using System.Runtime.Serialization ;
 using PelraRel.Physics ;
 using PelraRel.SAPhysics.DataMarshalling ;
-using PelraRel.SAPhysics.SAEssentialFunctions ;
 
 namespace PelraRel.SAPhysics.CapturePlayback
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Runtime.Remoting;
-using PelraRel.CalData;
 using PelraRel.Physics;
 
 namespace PelraRel.SAPhysics.DataMarshalling

@@ -3,12 +3,6 @@ using System.Text;
 using System.Runtime.Serialization;
 
 using PelraRel.Physics;
-using PelraRel.Physics.Control;
-using PelraRel.Physics.Interfaces;
-using PelraRel.Physics.Physical;
-using PelraRel.Physics.Setup;
-using PelraRel.Physics.Requests;
-using PelraRel.Measurements.V0000;
 
 namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 {

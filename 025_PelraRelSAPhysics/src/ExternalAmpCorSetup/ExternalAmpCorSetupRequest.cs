@@ -3,8 +3,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Text;
 using PelraRel.Physics;
-using PelraRel.Instruments;
-using PelraRel.Control;
 
 namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 {

@@ -1,5 +1,4 @@
 using PelraRel.Physics;
-using PelraRel.ResourceManager;
 using PelraRel.SAPhysics.PowerRanging;
 
 namespace PelraRel.SAPhysics.FastBurstCount

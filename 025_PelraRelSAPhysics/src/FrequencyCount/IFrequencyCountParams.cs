@@ -1,6 +1,5 @@
 using PelraRel.Physics;
 using PelraRel.Physics.DataSource;
-using PelraRel.ResourceManager;
 using PelraRel.SAPhysics.ExternalMixing;
 
 namespace PelraRel.SAPhysics.FrequencyCount

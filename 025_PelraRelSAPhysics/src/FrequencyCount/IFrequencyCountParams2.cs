@@ -1,7 +1,5 @@
 using System;
-using System.Ext;
 using PelraRel.Physics;
-using PelraRel.ResourceManager;
 
 namespace PelraRel.SAPhysics.FrequencyCount
 {

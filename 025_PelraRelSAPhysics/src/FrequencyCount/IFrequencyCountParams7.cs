@@ -1,6 +1,4 @@
-using System.Ext;
 using PelraRel.Physics;
-using PelraRel.ResourceManager;
 
 namespace PelraRel.SAPhysics.FrequencyCount
 {

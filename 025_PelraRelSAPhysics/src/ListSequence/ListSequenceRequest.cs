@@ -5,7 +5,6 @@ using System.Text;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.DataMarshalling;
-using PelraRel.SAPlugin.DataResults;
 
 namespace PelraRel.SAPhysics.ListSequence
 {

@@ -6,7 +6,6 @@ namespace PelraRel.SAPhysics.NoiseSource
     using System.Text;
     using System.Runtime.Serialization;
     using PelraRel.Physics;
-    using PelraRel.Physics.Instruments;
 
     #endregion
 

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Runtime.Serialization;
 using PelraRel.Physics;
-using PelraRel.WinCS.Interfaces; 
 
 namespace PelraRel.SAPhysics.PhysicsHardwareStatistics
 {

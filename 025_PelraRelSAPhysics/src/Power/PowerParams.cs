@@ -1,6 +1,5 @@
 using System;
 using PelraRel.Physics;
-using PelraRel.Units;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.Power;
 using PelraRel.SAPhysics.PowerRanging;

@@ -4,7 +4,6 @@ namespace PelraRel.SAPhysics.Power
     using System.ComponentModel;
     using System.Text;
     using PelraRel.Physics;
-    using PelraRel.Physics.Power;
     using PelraRel.SAPhysics.PowerRanging;
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using SA = PelraRel.SA;
-using Datafile = PelraRel.Datafile;
 using PelraRel.Physics;
 using System.Runtime.Serialization;
 

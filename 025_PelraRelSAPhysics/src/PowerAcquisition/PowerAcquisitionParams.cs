@@ -1,9 +1,7 @@
 using System;
 using PelraRel.Physics;
-using PelraRel.Units;
 using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.PowerAcquisition;
-using PelraRel.SAPhysics.SpectrumAnalyzerDataAcquisition;
 using PelraRel.SAPhysics.DataMarshalling;
 using PelraRel.SAPhysics.PowerRanging;
 using PelraRel.SAPhysics.ExternalMixing;

@@ -1,4 +1,3 @@
-using PelraRel.Units;
 using PelraRel.Physics;
 
 namespace PelraRel.SAPhysics.PowerRanging

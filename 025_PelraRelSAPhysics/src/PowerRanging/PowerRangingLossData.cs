@@ -1,6 +1,5 @@
 using System;
 using PelraRel.Physics;
-using PelraRel.SAPhysics.ExternalCombCalibration;
 
 namespace PelraRel.SAPhysics.PowerRanging
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 using PelraRel.Physics;
-using PelraRel.Datafile;
-using PelraRel.ResourceManager;
 using PelraRel.SAPhysics.PowerAcquisition;
 
 namespace PelraRel.SAPhysics.PowerRanging

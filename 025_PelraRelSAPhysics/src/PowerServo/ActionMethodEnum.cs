@@ -575,6 +575,9 @@ namespace PelraRel.SAPhysics.PowerServo
         /// <summary>
         /// dis connect a usb dev by userself
         /// </summary>
-        DisConectUsbDevices = 2
+        DisConectUsbDevices = 2,
+        // Names the second copy of this enum used for the same two actions.
+        ConnectDev = ConnectUsbDevices,
+        DisConnectDev = DisConectUsbDevices
     }
 }

@@ -67,10 +67,4 @@ namespace PelraRel.SAPhysics.PowerServo
         Stop,
         Wait
     }
-    public enum UsbActionStatus
-    {
-        GetDevNames,
-        ConnectDev,
-        DisConnectDev
-    }
 }

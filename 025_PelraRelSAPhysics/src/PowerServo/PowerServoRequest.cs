@@ -1,8 +1,6 @@
 using System;
 using PelraRel.Physics;
-using PelraRel.SAPhysics.PowerServo.UsbProvider;
 using PelraRel.SAPhysics.PowerRanging;
-using PelraRel.CUControl;
 
 namespace PelraRel.SAPhysics.PowerServo
 {
@@ -96,7 +94,7 @@ namespace PelraRel.SAPhysics.PowerServo
             PhysicsParameters.GeneratePulseArbSequence = false;
             PhysicsParameters.VsgCenterFreq = 1e6;
             PhysicsParameters.VsgOffsetFreq = 0.0;
-            PhysicsParameters.SignalOutput = QUAVIRIXSourceRFIO.RFOutput1;
+            PhysicsParameters.SignalOutput = QUAVIRIXSourceRFIO.RFO_1;
             PhysicsParameters.OutputPower = 0.0;
             PhysicsParameters.OutputEnable = true;
             PhysicsParameters.OutputMaxLimit = 0.0;

@@ -5,7 +5,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
 
     /// <summary>
     /// What a RealTimeSA algorithm offers its requests: handlers added and removed per request,
-    /// keyed by the Guid of the request's parameters.
+    /// keyed by the Guid of the request's parameters, and the event data handed out in chunks.
     /// </summary>
     public interface IRealTimeSAEventsAlgorithm
     {
@@ -21,5 +21,13 @@ namespace PelraRel.SAPhysics.RealTimeSA
         void RemoveNewSpectrumDataEventHandler(NewSpectrumDataEventHandler d, Guid guid);
         void AddNewSpectrogramDataEventHandler(NewSpectrogramDataEventHandler d, Guid guid);
         void RemoveNewSpectrogramDataEventHandler(NewSpectrogramDataEventHandler d, Guid guid);
+
+        // A remote client pulls the data of an event in chunks; an empty chunk ends the data.
+        byte[] GetPersistenceDataChunk(CompressType compressType);
+        byte[] GetSpectrumDataChunk(int traceIndex);
+        byte[] GetSpectrogramDataChunk();
+        byte[] GetSpectrogramSliceTimeChunk();
+        byte[] GetPvTDataChunk();
+        byte[] GetPvTSliceTimeChunk();
     }
 }

@@ -4,11 +4,12 @@ namespace PelraRel.SAPhysics.RealTimeSA
     using PelraRel.Physics;
 
     /// <summary>
-    /// Adds the real time power versus time handlers.
+    /// Adds the real time power versus time handlers and the chunks of that data.
     /// </summary>
-    public interface IRealTimeSAEventsAlgorithm5 : IRealTimeSAEventsAlgorithm3
+    public interface IRealTimeSAEventsAlgorithm5 : IRealTimeSAEventsAlgorithm4
     {
         void AddNewRealTimePowerVsTimeDataEventHandler(NewRealTimePowerVsTimeDataEventHandler d, Guid guid);
         void RemoveNewRealTimePowerVsTimeDataEventHandler(NewRealTimePowerVsTimeDataEventHandler d, Guid guid);
+        byte[] GetRealTimePvTDataChunk();
     }
 }

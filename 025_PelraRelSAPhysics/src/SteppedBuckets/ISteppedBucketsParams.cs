@@ -13,6 +13,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets
     using PelraRel.SAPhysics.ExternalMixing;
     using PelraRel.SAPhysics.SweptBuckets;
     using PelraRel.SAPhysics.IQPairs;
+    using DataFormat = PelraRel.SAPhysics.SweptBuckets.DataFormat;
     using System.Collections.Generic;
 
     /// <summary>

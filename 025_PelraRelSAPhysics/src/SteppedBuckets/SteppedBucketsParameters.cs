@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Runtime.Serialization;
 using System.Text;
 using PelraRel.Physics;
+using DataFormat = PelraRel.SAPhysics.SweptBuckets.DataFormat;
 
 
 namespace PelraRel.SAPhysics.SteppedBuckets {

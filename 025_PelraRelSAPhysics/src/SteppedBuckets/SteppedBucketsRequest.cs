@@ -10,6 +10,7 @@ using PelraRel.SAPhysics.PowerRanging;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.SweptBuckets;
 using MixerSetup = PelraRel.SAPhysics.ExternalMixing.MixerSetup;
+using DataFormat = PelraRel.SAPhysics.SweptBuckets.DataFormat;
 
 namespace PelraRel.SAPhysics.SteppedBuckets
 {

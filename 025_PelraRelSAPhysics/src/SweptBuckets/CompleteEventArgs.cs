@@ -337,4 +337,71 @@ namespace PelraRel.SAPhysics.SweptBuckets
         /// </summary>
         void SetRFPreselIOBInput(Int32 arg);
     } //endinterface ICompleteEventArgs9
+
+    /// <summary>
+    /// Results of a finished swept buckets measurement: the bucket data of its last sweep (as
+    /// NewDataEventArgs) and the timing and path values the sweep used (ICompleteEventArgs12).
+    /// </summary>
+    [Serializable]
+    public class CompleteEventArgs : NewDataEventArgs, ICompleteEventArgs12
+    {
+        private Double m_MinFastGatedLOSec;
+        private Double m_AutoGateHoldOffValueSec;
+        private Boolean m_LowBandSwitchBypassUsed;
+        private Boolean m_MechanicalAttenuatorBypassUsed;
+        private Double m_ReferenceOfGateDelaySec;
+        private Double m_CompensatedGateDelaySec;
+        private Double m_CompensatedGateDurationSec;
+        private Double m_ExecutionTimeSec;
+        private Double m_TGMinSweepTimeSec;
+        private Double m_AutoSweepTimeSec;
+        private Boolean m_RFPreselOverloaded;
+        private Boolean m_ExternalSwitchBoxUsed;
+        private Double m_AutoCoupledRBWVBWSweepTimeFactor;
+        private Boolean m_ClippedCompensatedGateDuration;
+        private Int32 m_RFPreselIOBInput;
+        private BandLimitInfo m_BandBreakLimitsWhenLocked;
+        private Boolean m_SoftwarePreselected;
+        private Double m_EstimatedTotalSweepTime;
+        private Boolean m_MultiSegmentSweep;
+
+        public Double MinFastGatedLOSec { get { return m_MinFastGatedLOSec; } }
+        public void SetMinFastGatedLOSec(Double arg) { m_MinFastGatedLOSec = arg; }
+        public Double AutoGateHoldOffValueSec { get { return m_AutoGateHoldOffValueSec; } }
+        public void SetAutoGateHoldOffValueSec(Double arg) { m_AutoGateHoldOffValueSec = arg; }
+        public Boolean LowBandSwitchBypassUsed { get { return m_LowBandSwitchBypassUsed; } }
+        public void SetLowBandSwitchBypassUsed(Boolean arg) { m_LowBandSwitchBypassUsed = arg; }
+        public Boolean MechanicalAttenuatorBypassUsed { get { return m_MechanicalAttenuatorBypassUsed; } }
+        public void SetMechanicalAttenuatorBypassUsed(Boolean arg) { m_MechanicalAttenuatorBypassUsed = arg; }
+        public Double ReferenceOfGateDelaySec { get { return m_ReferenceOfGateDelaySec; } }
+        public void SetReferenceOfGateDelaySec(Double arg) { m_ReferenceOfGateDelaySec = arg; }
+        public Double CompensatedGateDelaySec { get { return m_CompensatedGateDelaySec; } }
+        public void SetCompensatedGateDelaySec(Double arg) { m_CompensatedGateDelaySec = arg; }
+        public Double CompensatedGateDurationSec { get { return m_CompensatedGateDurationSec; } }
+        public void SetCompensatedGateDurationSec(Double arg) { m_CompensatedGateDurationSec = arg; }
+        public Double ExecutionTimeSec { get { return m_ExecutionTimeSec; } }
+        public void SetExecutionTimeSec(Double arg) { m_ExecutionTimeSec = arg; }
+        public Double TGMinSweepTimeSec { get { return m_TGMinSweepTimeSec; } }
+        public void SetTGMinSweepTimeSec(Double arg) { m_TGMinSweepTimeSec = arg; }
+        public Double AutoSweepTimeSec { get { return m_AutoSweepTimeSec; } }
+        public void SetAutoSweepTimeSec(Double arg) { m_AutoSweepTimeSec = arg; }
+        public Boolean RFPreselOverloaded { get { return m_RFPreselOverloaded; } }
+        public void SetRFPreselOverloaded(Boolean arg) { m_RFPreselOverloaded = arg; }
+        public Boolean ExternalSwitchBoxUsed { get { return m_ExternalSwitchBoxUsed; } }
+        public void SetExternalSwitchBoxUsed(Boolean arg) { m_ExternalSwitchBoxUsed = arg; }
+        public Double AutoCoupledRBWVBWSweepTimeFactor { get { return m_AutoCoupledRBWVBWSweepTimeFactor; } }
+        public void SetAutoCoupledRBWVBWSweepTimeFactor(Double arg) { m_AutoCoupledRBWVBWSweepTimeFactor = arg; }
+        public Boolean ClippedCompensatedGateDuration { get { return m_ClippedCompensatedGateDuration; } }
+        public void SetClippedCompensatedGateDuration(Boolean arg) { m_ClippedCompensatedGateDuration = arg; }
+        public Int32 RFPreselIOBInput { get { return m_RFPreselIOBInput; } }
+        public void SetRFPreselIOBInput(Int32 arg) { m_RFPreselIOBInput = arg; }
+        public BandLimitInfo BandBreakLimitsWhenLocked { get { return m_BandBreakLimitsWhenLocked; } }
+        public void SetBandBreakLimitsWhenLocked(BandLimitInfo arg) { m_BandBreakLimitsWhenLocked = arg; }
+        public Boolean SoftwarePreselected { get { return m_SoftwarePreselected; } }
+        public void SetSoftwarePreselected(Boolean arg) { m_SoftwarePreselected = arg; }
+        public Double EstimatedTotalSweepTime { get { return m_EstimatedTotalSweepTime; } }
+        public void SetEstimatedTotalSweepTime(Double arg) { m_EstimatedTotalSweepTime = arg; }
+        public Boolean MultiSegmentSweep { get { return m_MultiSegmentSweep; } }
+        public void SetMultiSegmentSweep(Boolean arg) { m_MultiSegmentSweep = arg; }
+    }
 } //endnamespace

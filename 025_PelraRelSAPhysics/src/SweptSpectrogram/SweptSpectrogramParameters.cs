@@ -4,8 +4,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 using PelraRel.Physics;
-using PelraRel.Physics.SweepingAnalyzer;
-using PelraRel.BaseClasses;
 
 namespace PelraRel.SAPhysics.SweptSpectrogram
 {

@@ -5,7 +5,6 @@ using System.Threading;
 using System.ComponentModel;
 
 using PelraRel.Physics;
-using PelraRel.Helpers;
 using PelraRel.SAPhysics.ExternalMixing;
 using PelraRel.SAPhysics.RealTimeSA;
 using PelraRel.SAPhysics.FrequencyMaskTrigger;

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using PelraRel.Physics;
-using PelraRel.Instrument.Controls;
-using PelraRel.Interfaces;
 using System.ComponentModel;
 
 namespace PelraRel.SAPhysics.TDSBuckets
@@ -820,7 +818,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
                                                                                                                         else
                                                                                                                             if (String.Compare(name, "DataFormat") == 0)
                                                                                                                             {
-                                                                                                                                this.DataFormat = (PelraRel.Instrument.Controls.DataFormat)Enum.Parse(typeof(PelraRel.Instrument.Controls.DataFormat), val);
+                                                                                                                                this.DataFormat = (DataFormat)Enum.Parse(typeof(DataFormat), val);
                                                                                                                             }
                                                                                                                             else
                                                                                                                                 if (String.Compare(name, "DCCoupled") == 0)
@@ -1336,7 +1334,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
             m_AutoAttenuator = (Boolean)info.GetValue("TDSBucketsParameters+m_AutoAttenuator", typeof(System.Boolean));
             m_AutoFeGain = (Double)info.GetValue("TDSBucketsParameters+m_AutoFeGain", typeof(System.Double));
             m_AutoFeGainMode = (Boolean)info.GetValue("TDSBucketsParameters+m_AutoFeGainMode", typeof(System.Boolean));
-            m_DataFormat = (DataFormat)info.GetValue("TDSBucketsParameters+m_DataFormat", typeof(PelraRel.Instrument.Controls.DataFormat));
+            m_DataFormat = (DataFormat)info.GetValue("TDSBucketsParameters+m_DataFormat", typeof(DataFormat));
             m_DataMarshallingObject = (SAPhysics.DataMarshalling.DataMarshallingObject)info.GetValue("TDSBucketsParameters+m_DataMarshallingObject", typeof(SAPhysics.DataMarshalling.DataMarshallingObject));
             m_DCCoupled = (Boolean)info.GetValue("TDSBucketsParameters+m_DCCoupled", typeof(System.Boolean));
             m_ElecAttBypass = (Boolean)info.GetValue("TDSBucketsParameters+m_ElecAttBypass", typeof(System.Boolean));

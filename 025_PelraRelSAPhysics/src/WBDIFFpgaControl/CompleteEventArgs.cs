@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Collections;
 using System.Security.Permissions;
 using PelraRel.Physics;
-using PelraRel.WBDIFFpgaControlCommonLib;
 
 namespace PelraRel.SAPhysics.WBDIFFpgaControl
 {

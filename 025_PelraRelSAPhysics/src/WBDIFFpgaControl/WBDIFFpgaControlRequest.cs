@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using PelraRel.Physics;
-using PelraRel.WBDIFFpgaControlCommonLib;
 
 
 namespace PelraRel.SAPhysics.WBDIFFpgaControl

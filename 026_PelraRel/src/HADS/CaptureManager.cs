@@ -3,14 +3,9 @@ using System.Collections.Generic;
 using PelraRel.SAPhysics.CapturePlayback;
 using PelraRel.NativeMemory.Arrays;
 using PelraRel.Physics.Logging;
-using PelraRel.Common.Enumerations;
 using HADS;
 using System.Runtime.InteropServices;
-using PelraRel.Common.XmlDescriptors;
-using PelraRel.Common.RFM;
-using PelraRel.Common.Antic;
 using PelraRel.Physics;
-using PelraRel.NativeMemory.UtilityFunctions;
 
 namespace HADS
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 using PelraRel.Physics;
-using PelraRel.Common.Enumerations;
 
 namespace HADS
 {

@@ -1,7 +1,6 @@
 using System;
 
 using PelraRel.Physics.Logging;
-using PelraRel.Common.Enumerations;
 using PelraRel.Physics;
 
 namespace HADS

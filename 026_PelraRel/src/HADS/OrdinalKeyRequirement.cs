@@ -2,8 +2,6 @@ using System;
 
 using PelraRel.Physics.Logging;
 using PelraRel.Physics;
-using PelraRel.Common.Devices;
-using PelraRel.Common.Enumerations;
 
 namespace HADS
 {

@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 
 using PelraRel.Physics.Logging;
 using PelraRel.Physics;
-using PelraRel.Common.Devices;
 
 namespace HADS
 {

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Text;
 using Newtonsoft.Json;
 
@@ -31,6 +33,11 @@ namespace ObreTra.ExtensionMethod
         public static byte[] GetBytesByAscii(this string text)
         {
             return Encoding.ASCII.GetBytes(text);
+        }
+
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (T item in items) action(item);
         }
     }
 }

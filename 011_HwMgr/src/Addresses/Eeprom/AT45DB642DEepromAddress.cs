@@ -7,7 +7,6 @@ namespace HwMgr.Addresses.Eeprom
    using HwMgr.Mgrs;
    using System.Threading;
    using PelraRel.Physics.Timing;
-   using HwMgr.Ini;
    
    /// <summary>
    /// A class to talk to the Atmel AT45DB642D EEPROM

@@ -4,8 +4,6 @@ using System.Xml.Serialization;
 using HwMgr.Addresses.Serial;
 using HwMgr.Devices;
 using PelraRel.Physics.Timing;
-using PelraRel.Communications.PacketComms;
-using PelraRel.DsTypes.HwInterface;
 
 namespace HwMgr.Addresses.Eeprom
 {

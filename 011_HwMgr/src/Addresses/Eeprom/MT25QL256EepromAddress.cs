@@ -1,12 +1,10 @@
 using System;
 using System.Threading;
 
-using HwMgr.Command;
 using HwMgr.Devices;
 using HwMgr.Addresses.Serial;
 
 using PelraRel.Physics.Logging;
-using HwMgr.NonNative;
 
 namespace HwMgr.Addresses.Eeprom
 {

@@ -16,6 +16,14 @@ namespace HwMgr.Addresses.Eeprom
         private const byte writeShift = 16;
         private const byte readShift = 17;
 
+        /// <summary>
+        /// Bus command of a packet that clocks its data field out.
+        /// </summary>
+        private static class Cmd
+        {
+            public const int doData = PcsBits.BusDataMask;
+        }
+
         private EepromPart m_EeProm;
         private ushort m_PauseCount;
 
@@ -196,7 +204,7 @@ namespace HwMgr.Addresses.Eeprom
             using (SpieDataBuffer<LongPack> tran3 = new SpieDataBuffer<LongPack>(9))
             {
                 SetupHeader(tran3, 9);
-                SetupAddressAndDirection(tran3, m_EeProm.CmdWidth);
+                SetupAddressAndDirection(tran3, (ushort)m_EeProm.CmdWidth);
 
                 //
                 // write enable

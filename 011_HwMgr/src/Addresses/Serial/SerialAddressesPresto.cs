@@ -4,7 +4,6 @@ namespace HwMgr.Addresses.Serial
     using System.Diagnostics;
     using System.Threading;
     using PelraRel.Physics.Logging;
-//HBTMP     using HwMgr.Addresses.Serial.PackStructs;
     using HwMgr.Devices;
 
     //----------------

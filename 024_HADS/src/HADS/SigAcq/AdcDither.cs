@@ -1,6 +1,5 @@
 using System;
 
-using LogicalHardwareLibrary;
 
 namespace HADS.SigAcq
 {
@@ -68,8 +67,8 @@ namespace HADS.SigAcq
     /// </summary>
     public virtual PelraRel.Physics.ADCDitherMode PreviewDitherMode(PelraRel.Physics.ADCDitherMode mode, double ifbw)
     {
-        if (mode == PelraRel.Physics.ADCDitherMode.DITHER_AUTO)
-            return PelraRel.Physics.ADCDitherMode.DITHER_OFF;
+        if (mode == PelraRel.Physics.ADCDitherMode.Auto)
+            return PelraRel.Physics.ADCDitherMode.Off;
 
         return mode;
     }

@@ -41,7 +41,7 @@ namespace HADS.SigAcq
             m_LatchAccessMarker = 0 ;
             m_PerformanceMarker = 0;
 
-            dj = global::StatusReporter.Instance ;
+            m_StatusReporter = global::StatusReporter.Instance ;
         }
 
         #region Virtual Methods                                                                             //

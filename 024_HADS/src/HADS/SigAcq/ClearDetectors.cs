@@ -64,7 +64,7 @@ namespace HADS.SigAcq
             newConfig.SegSweeptime = 1.0e-6;
             newConfig.SweepLength = (UInt64)82;
             newConfig.SweepTime = 1.0e-6;
-            newConfig.TriggerConfig.TriggerType = TriggerSource.Immediate;
+            newConfig.TriggerConfig.TriggerType = TriggerSource.Free;
             newConfig.TriggerConfig.UseSettled = false;
 			newConfig.TriggerConfig.AutoTrigger = 0.0;
 			newConfig.TriggerConfig.TriggerDelaySec = 0.0;

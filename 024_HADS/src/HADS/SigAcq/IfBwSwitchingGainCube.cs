@@ -3,7 +3,6 @@ using System;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.DSPSignal;
 using PelraRel.SAPhysics.AlignData;
-using BlockMemoryManager;
 
 namespace HADS.SigAcq
 {

@@ -23,7 +23,7 @@ namespace HADS.SigAcq
     {
     }
 
-    public override void Bind ( LogicalHardwareLibrary.HardwareManager hwMgr )
+    public override void Bind ( HardwareManager hwMgr )
     {
       ml_FpgaVersion.Bind ( hwMgr );
       ml_FpgaUpdateAddress.Bind ( hwMgr );

@@ -1,4 +1,3 @@
-using LogicalHardwareLibrary;
 
 namespace HADS.SigAcq
 {

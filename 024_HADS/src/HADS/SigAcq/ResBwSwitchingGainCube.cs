@@ -42,7 +42,7 @@ namespace HADS.SigAcq
 
 		public override void SetAifSignalRoute()
         {
-			m_AifSignalRoute.AifDitherMode = ADCDitherMode.RandomNoDither;
+			m_AifSignalRoute.AifDitherMode = ADCDitherMode.Off;
 			m_AifSignalRoute.AifSignalRoute = AifSignalRouteEnums.AifSignalRouteSelectEnum.NarrowBandDemod;
 			m_AifSignalRoute.StepGain = AifSignalRouteEnums.StepGainSelectEnum.StepGainDisabled;
 			m_AifSignalRoute.AifVarAttenInDB = 17.0;

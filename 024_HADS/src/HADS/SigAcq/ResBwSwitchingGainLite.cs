@@ -75,7 +75,7 @@ namespace HADS.SigAcq
 
             // The reference IF bandwidth with no dither on NarrowBandSwept3 is the reference path,
             // so its delta comes from the gain compensator and nothing is measured or cached.
-            if ((bucketConfig.IfBw == m_AifSignalRoute.ReferenceIFBWInHz) && (ditheringMode == ADCDitherMode.RandomNoDither)
+            if ((bucketConfig.IfBw == m_AifSignalRoute.ReferenceIFBWInHz) && (ditheringMode == ADCDitherMode.Off)
                    && (aifSignalRoute == AifSignalRouteEnums.AifSignalRouteSelectEnum.NarrowBandSwept3))
             {
                 return m_GainCompensator.GetCurrentAifRefPathGainDelta();      

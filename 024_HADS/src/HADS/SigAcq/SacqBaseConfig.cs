@@ -179,7 +179,7 @@ namespace HADS.SigAcq
             m_UsePrefilterCompensation = true;
             m_RecycleMode = OffLowMedHigh.Off;
             m_IFType = IFTypes.IF1;
-            m_emiBand = EmiBand.BandA;
+            m_emiBand = EmiBand.EMI_BAND_A;
             m_ContinuousCapture = false;
             m_IsFirstAcquisition = true;
             m_ArbitrarySampleRate = false;

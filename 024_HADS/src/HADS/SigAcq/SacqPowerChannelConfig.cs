@@ -11,9 +11,9 @@ namespace HADS.SigAcq
         public SacqPowerChannelConfig(
            double bandwidth_Hz = 1e6,
            double offsetFreq_Hz = 0,
-           PowerChannelFilterType filterType = PowerChannelFilterType.Standard,
+           PowerChannelFilterType filterType = PowerChannelFilterType.IntegrationBandwidth,
            double filterAlpha = 0.22,
-           PowerRequestFunction function = PowerRequestFunction.Power,
+           PowerRequestFunction function = PowerRequestFunction.BandPower,
            double xdBBandwidth = -3.01,
            double occupiedBandwidthPercent = 0.99
            )

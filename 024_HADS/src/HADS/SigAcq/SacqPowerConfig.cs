@@ -18,13 +18,13 @@ namespace HADS.SigAcq
         private double m_DigitalLoShiftFreq_Hz = 0; // extra LO shift in hz
         private double m_AcquisitionTime_s = 1e-3;	// seconds
         private int m_PointsPerChannel = 1;	// points worth of data
-        private PowerDetectorType m_DetectorType = PowerDetectorType.Average;
+        private PowerDetectorType m_DetectorType = PowerDetectorType.RmsAverage;
         private PowerMeasurementMethod m_MeasurementMethod = PowerMeasurementMethod.RRC;
 
         // if m_resolutionBandwidthMode == RBW_ANALYSIS_BANDWIDTH, then this controls the
         // actual RBW that the sacq code will allocate. (it results in the filter alpha for
         // the RRC filter implementation.)
-        private PowerResolutionBandwidthMode m_ResolutionBandwidthMode = PowerResolutionBandwidthMode.ResolutionBandwidth;
+        private PowerResolutionBandwidthMode m_ResolutionBandwidthMode = PowerResolutionBandwidthMode.Explicit;
 
         private double m_ResolutionBandwith_Hz;
 
@@ -159,7 +159,7 @@ namespace HADS.SigAcq
                 for (int ii = 0; ii < ChannelParameters.Length; ii++)
                 {
                     double bw = ChannelParameters[ii].Bandwidth_Hz;
-                    if (ChannelParameters[ii].FilterType == PowerChannelFilterType.RootRaisedCosine)
+                    if (ChannelParameters[ii].FilterType == PowerChannelFilterType.RootRaisedCosineWeighted)
                     {
                         // The "1+alpha" value is the same value the IqTracker app uses. So the value chosen by this
                         // code should match what the IqTracker would choose, including filter edges.

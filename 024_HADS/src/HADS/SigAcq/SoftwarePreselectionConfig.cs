@@ -105,7 +105,7 @@ namespace HADS.SigAcq
         /// </summary>
         public SoftwarePreselectionConfig()
         {
-            m_ImageShiftType = ImageShiftFrequency.Normal;
+            m_ImageShiftType = ImageShiftFrequency.None;
             m_ImageShift = false;
             m_ImageMode = ImageProtectMode.NotEnabled;
             m_PreselectorBypass = true;
@@ -200,17 +200,17 @@ namespace HADS.SigAcq
                 }
                 else
                 {
-                    if (m_ImageShiftType != ImageShiftFrequency.Normal)
+                    if (m_ImageShiftType != ImageShiftFrequency.None)
                     {                        
                         switch (m_ImageShiftType)
                         {
-                            case ImageShiftFrequency.Normal:
+                            case ImageShiftFrequency.None:
                                 return PreselectorMixerState.Normal;
                             case ImageShiftFrequency.AlternateMixerInput:
                                 return PreselectorMixerState.MixAlternate;
-                            case ImageShiftFrequency.Alternate3225:
+                            case ImageShiftFrequency.ThreeTwentyTwoPtFive:
                                 return PreselectorMixerState.Mix322_5;
-                            case ImageShiftFrequency.Alternate99225:
+                            case ImageShiftFrequency.NineNineTwoTwoPtFive:
                                 return PreselectorMixerState.Mix9922_5;                            
                         }
                         return PreselectorMixerState.Normal;
@@ -440,7 +440,7 @@ namespace HADS.SigAcq
                             break;
                         case SoftwarePreselectionPolicy.SoftwarePreselectionStateEnum.Mix322_5:
                             preselectedSegment.SoftwarePreselectionState = SoftwarePreselectionType.Alternate3225Segment;
-                            preselectedSegment.ImageShiftType = ImageShiftFrequency.Alternate3225;
+                            preselectedSegment.ImageShiftType = ImageShiftFrequency.ThreeTwentyTwoPtFive;
                             break;
                         case SoftwarePreselectionPolicy.SoftwarePreselectionStateEnum.IFShift:
                             preselectedSegment.SoftwarePreselectionState = SoftwarePreselectionType.AlternateImageShiftSegment;
@@ -448,7 +448,7 @@ namespace HADS.SigAcq
                             break;
                         case SoftwarePreselectionPolicy.SoftwarePreselectionStateEnum.Mix9922_5:
                             preselectedSegment.SoftwarePreselectionState = SoftwarePreselectionType.Alternate99225Segment;
-                            preselectedSegment.ImageShiftType = ImageShiftFrequency.Alternate99225;
+                            preselectedSegment.ImageShiftType = ImageShiftFrequency.NineNineTwoTwoPtFive;
                             break;
                     }
                     segments.Add(preselectedSegment);

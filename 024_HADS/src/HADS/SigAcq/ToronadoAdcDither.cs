@@ -81,7 +81,7 @@ namespace HADS.SigAcq
             // ml_DitherMode must be set before Bind is called; a null latch throws here.
             ml_DitherMode.Bind(hwMgr);
 
-            BasicCalFile calFile = AlignData.AlignDataFactory.Instance.GetCalFile("DitherLevel") as BasicCalFile;
+            BasicCalFile calFile = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("DitherLevel") as BasicCalFile;
             if (calFile != null)
                 calFile.ItemChanged += new BasicCalFile.ItemChangedEventHandler(DitherLevelRowChanged);
         }

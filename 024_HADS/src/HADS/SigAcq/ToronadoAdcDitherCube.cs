@@ -91,7 +91,7 @@ namespace HADS.SigAcq
             ml_DitherGainDAC.Bind(hwMgr);
             m_ToronadoDigitalIf = hwMgr.GetHardware("ToronadoDigitalIf") as ToronadoDigitalIf;
 
-            BasicCalFile calFile = AlignData.AlignDataFactory.Instance.GetCalFile("DitherLevel") as BasicCalFile;
+            BasicCalFile calFile = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("DitherLevel") as BasicCalFile;
             if (calFile != null)
                 calFile.ItemChanged += new BasicCalFile.ItemChangedEventHandler(DitherLevelRowChanged);
         }

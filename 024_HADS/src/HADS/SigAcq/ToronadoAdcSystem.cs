@@ -123,13 +123,13 @@ namespace HADS.SigAcq
                 // The mask watches the opposite status bit, so the next interrupt reports the
                 // change of state, here a disconnect.
                 m_SRQnMask = 4;
-                dj.SetSNSConnected();
+                m_StatusReporter.SetSNSConnected();
             }
             else if ((SRQstatus & 4) != 0)
             {
                 m_SNSConnected = false;
                 m_SRQnMask = 2;
-                dj.ClearSNSConnected();
+                m_StatusReporter.ClearSNSConnected();
             }
             else
             {
@@ -215,13 +215,13 @@ namespace HADS.SigAcq
             {
                 m_SNSConnected = true;
                 m_SRQnMask = 4;
-                dj.SetSNSConnected();
+                m_StatusReporter.SetSNSConnected();
             }
             else if ((SRQstatus & 0x0004) != 0)
             {
                 m_SNSConnected = false;
                 m_SRQnMask = 2;
-                dj.ClearSNSConnected();
+                m_StatusReporter.ClearSNSConnected();
             }
             else
             {

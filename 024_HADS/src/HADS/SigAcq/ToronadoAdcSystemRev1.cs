@@ -57,13 +57,13 @@ namespace HADS.SigAcq
             {
                 m_SNSConnected = true;
                 m_SRQnMask = 4;
-                dj.SetSNSConnected();
+                m_StatusReporter.SetSNSConnected();
             }
             else
             {
                 m_SNSConnected = false;
                 m_SRQnMask = 2;
-                dj.ClearSNSConnected();
+                m_StatusReporter.ClearSNSConnected();
             }
 
             // enable interrupts from new assembly status

@@ -30,8 +30,8 @@ namespace HADS.SigAcq
 
             if (detectorMode == PelraRel.Physics.DetectorMode.Sample ||
                 detectorMode == PelraRel.Physics.DetectorMode.Peak ||
-                detectorMode == PelraRel.Physics.DetectorMode.Negative ||
-                detectorMode == PelraRel.Physics.DetectorMode.NegPk_PosPk)
+                detectorMode == PelraRel.Physics.DetectorMode.Pit ||
+                detectorMode == PelraRel.Physics.DetectorMode.MaxMin)
             {
                 // The averaging path uses the plain log-mag factors, without the interpolation and
                 // decimation correction.
@@ -41,17 +41,17 @@ namespace HADS.SigAcq
                     // For any other averaging type the destination entry is left unwritten.
                     switch (averageMode)
                     {
-                        case VBWAverageType.Logarithmic:
+                        case VBWAverageType.LogPowerAverage:
                             // Each bucket holds a sum word, and its count word sits avgCntOffset
                             // entries later.
                             destData[destStart + i] = FindAverageLog((uint)source[i * sourceInterval + sourceStartOffset], (uint)source[i * sourceInterval + avgCntOffset + sourceStartOffset]) * slope + offset;
                             break;
 
-                        case VBWAverageType.Voltage:
+                        case VBWAverageType.VoltageAverage:
                             destData[destStart + i] = FindAverageLinear((uint)source[i * sourceInterval + sourceStartOffset], (uint)source[i * sourceInterval + avgCntOffset + sourceStartOffset], 0.5) * slope + offset;
                             break;
 
-                        case VBWAverageType.Power:
+                        case VBWAverageType.PowerAverage:
                             destData[destStart + i] = FindAverageLinear((uint)source[i * sourceInterval + sourceStartOffset], (uint)source[i * sourceInterval + avgCntOffset + sourceStartOffset], 1) * slope + offset;
                             break;
                     }

@@ -11,8 +11,6 @@ using PelraRel.Physics.Timing;
 
 using HwMgr;
 using HwMgr.NativeWrapper;
-using HW.IoctlCodeHADS;
-using RF.RfModel;
 using HADS.AifSignalRouteEnums;
 
 namespace HADS.SigAcq

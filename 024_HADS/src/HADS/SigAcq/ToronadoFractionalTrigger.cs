@@ -7,7 +7,6 @@ namespace HADS.SigAcq
     using System.Xml.Serialization;
     using System.Drawing.Imaging;
 
-    using PelraRel.SAPhysics.RFModel;                 //  signal processing stuff
     using PelraRel.SAPhysics.AlignData.CalFiles;
     using PelraRel.SAPhysics.AlignData;
 

@@ -6,7 +6,6 @@ using System.Threading;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
 
-using BlockMemoryManager;
 using HwMgr;
 using HwMgr.NativeWrapper;
 

@@ -2,7 +2,6 @@ using System;
 
 using System.Linq;
 
-using PelraRel.SAPhysics.RFModel;
 using PelraRel.SAPhysics.DSPSignal;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;

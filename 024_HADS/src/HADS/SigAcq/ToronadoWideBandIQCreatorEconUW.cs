@@ -1,6 +1,5 @@
 using System;
 
-using PelraRel.SAPhysics.RFModel;
 
 using PelraRel.Physics;
 

@@ -354,7 +354,7 @@ namespace HADS.SigAcq
             else
             {
                 // is all this spd information for memory controller setup?
-                if (spdData[SpdChecksumByte] != ComputeSpdChecksum(spdData, SpdChecksumByte))
+                if (spdData[SpdChecksumByte] != ComputeSpdChecksum(spdData, (int)SpdChecksumByte))
                 {
                     // Checked before any latch is written, so a bad SPD leaves the controller
                     // unprogrammed.

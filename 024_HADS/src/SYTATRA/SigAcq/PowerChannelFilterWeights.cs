@@ -37,10 +37,10 @@ namespace HADS.SigAcq
         {
             switch (channelParameters.FilterType)
             {
-                case PowerChannelFilterType.BoxCar:
+                case PowerChannelFilterType.IntegrationBandwidth:
                     return new BoxCarChannelFilterWeights(channelParameters, fftLength, fftBinSpacing_Hz, fftCenterFrequency, offset_dB);
 
-                case PowerChannelFilterType.RootRaisedCosine:
+                case PowerChannelFilterType.RootRaisedCosineWeighted:
                     return new RootRaisedCosineFilterWeights(channelParameters, fftLength, fftBinSpacing_Hz, fftCenterFrequency, offset_dB);
 
                 default:

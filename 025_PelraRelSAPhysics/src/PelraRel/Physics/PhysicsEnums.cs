@@ -51,7 +51,11 @@ namespace PelraRel.Physics
         /// <summary>
         /// Internal dithering is turned on at maximum amplitude.
         /// </summary>
-        High = 3
+        High = 3,
+        /// <summary>
+        /// Dithering on at a quarter of the full dither level.
+        /// </summary>
+        OnByQuarter
     };
 
 
@@ -930,7 +934,9 @@ namespace PelraRel.Physics
         /// By position, DIF10MHz is 4 and DirectIF is 8.
         /// </summary>
         AutoIF = 0, NarrowBandIF, WideBandIF, MediumBandIF, DIF10MHz, DIF25MHz, AuxiliaryWideBandIF, ExternalWideBandIF, DirectIF,
-        Zero, Unknown, SAW, If250, If250Low, If10p7, If322p4, If322p15 // IF paths the flatness cal files (003) key on
+        Zero, Unknown, SAW, If250, If250Low, If10p7, If322p4, If322p15, // IF paths the flatness cal files (003) key on
+        Wideband65, IFCoarse, ClassicNarrow, Vid, UWB160RL, UWB320RL, OneGHzWideIFLowSideBand, IFVideo, IFNarrow, IFFull, LogPWR, RF_7TO12GHZ, // IF paths the gain compensators (024) key on
+        aif, AlternateNarrow, Analog, AuxHi, AuxWB, AuxWBand, BasebandEMC, BW100kHz, BW1MHz, BW3MHz, BW7MHz, BW7MHzCustomRBW, Dif10FM, DIF40, Dif40, DifferentialEMC, DIRECT, Direct, Div40, DualIF, DualWide_High, DualWide_Low, External321MHzRef, ExternalIF, FOURHUNDRED_AND_TWENTYONEMHZ24BIT_IF, FOURHUNDRED_AND_TWENTYONEMHZ_IF, FRA, Hi, HighestIF, hz300, IF1, IF_1_2K, IF_1_Bypass, IF_461, IF_A, IF_HRPSA00, IF_HRPSA08, IF_HRPSA30, IF_HRPSAToronadoIQ, IFDirect, IFEmc, IFWide, ILF1, ILF2, ILF3, ILF6, ILF7, ILF8, IQ, IQHC, Lo, LowNoiseNarrow, Medium, MedLow, MidBand, Narrow, NarrowBand, NarrowbandIF, NarrowLow, NarrowLow_BWExt, NarrowLow_BWExt_Bypass, NarrowLow_Bypass, NOM_BW, None, Normal, NORMAL, Primary, SecondWide, SED, SlaveBurstFFTMb, SpectralAnalysisBypass, Standard, StandardNarrow, SuperNarrow, SweptIF, SweptLNB, TDS, UnConfigured, VideoOut, WB, WBIF, Wide, WideBand, WideLow, WideLow_BWExt, WideLow_Bypass, WideNarrow, WindowingHi, Zero20M, Zero300MDirect, Zero40KDirect, ZeroSpan, ZSPAN_0, // IF paths the HADS hardware objects (024) name
     };
 
     /// <summary>
@@ -999,7 +1005,16 @@ namespace PelraRel.Physics
         FirstIF = 1,
         ThreeTwentyTwoPtFive = 2,
         NineNineTwoTwoPtFive = 3,
-        Custom = 4
+        Custom = 4,
+        /// <summary>
+        /// Shifts the HADS gain compensators and preselection (024) name: the alternate mixer
+        /// input, one to three CGC widths, and 4825.0 MHz.
+        /// </summary>
+        AlternateMixerInput,
+        CGCWidth,
+        TwiceCGCWidth,
+        ThreeTimesCGCWidth,
+        FourEightTwoFiveZero
     }
     ;
 
@@ -1057,6 +1072,9 @@ namespace PelraRel.Physics
         /// type is SLN.
         /// </summary>
         SLN, SLW, DLN, DLW, SLM, LNW, FLL, WBM, WBW, XO, CIA, SLO, DLM,
+        Ultra, UltraA, Fast, Res, I, X, Value, DdsSrN, DdsSrC, DdsSrV, DdsSrW, DdsSrB, DdsSrX, // LO modes the HADS synthesizers (024) name
+        Fundamental, YTFSingle, YTFMulti, Normal, PResel, NormalPhaseNoise, DerivedLoFast, NormalNoDither, External, FixedYIG, LNPLL, LockNone, Tek, WCB,
+        DefaultLOMode = SLN,
     };
         
     /// <summary>
@@ -1161,7 +1179,8 @@ namespace PelraRel.Physics
     /// </summary>
     public enum PowerMeasurementMethod
     {
-        HardwareFFT = 0, PowerAccumulation, SoftwareFFT
+        HardwareFFT = 0, PowerAccumulation, SoftwareFFT,
+        RRC, // root-raised-cosine channel filtering of the IQ capture (024 SacqPowerConfig)
     }
 
     /// <summary>
@@ -1494,7 +1513,11 @@ namespace PelraRel.Physics
         /// <summary>
         /// By position, IFInputOutput4 is 50 and CalDivideByN is 51.
         /// </summary>
-        CalDivideByN
+        CalDivideByN,
+        /// <summary>
+        /// The IF taken from the IF output (the sweep segments' default IF source).
+        /// </summary>
+        fromIFOut
     };
 
     /// <summary>
@@ -1555,6 +1578,7 @@ namespace PelraRel.Physics
     public enum SoftwareFirFilterType
     {
         None = 0, Filter1Hz, Filter10Hz, Filter75Hz,
+        MWider, Wider, Narrow, Full, // the IQ result filter widths (024 SacqIQResult)
     };
 
     /// <summary>

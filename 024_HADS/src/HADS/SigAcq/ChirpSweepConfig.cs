@@ -1,0 +1,67 @@
+using System;
+
+
+namespace HADS.SigAcq
+{
+    /// <summary>
+    /// Whether swept acquisitions use the chirp filter. The setting comes from the hardware
+    /// description (UseChirpFilter) and can be changed at run time. SuspendChirpFiltering
+    /// turns the filter off until the returned object is disposed; suspensions nest, and the
+    /// setting reads false while any is open.
+    /// </summary>
+    public class ChirpSweepConfig : LogicalMeasHW
+    {
+        private bool m_UseChirpFilter;
+        private int m_Suspensions;
+        private readonly object m_Lock = new object();
+
+        public ChirpSweepConfig() : base() { }
+
+        /// <summary>
+        /// The setting comes from the hardware description; there is nothing to bind.
+        /// </summary>
+        public override void Bind(HardwareManager hardwareManager)
+        {
+        }
+
+        public bool UseChirpFilter
+        {
+            get { lock (m_Lock) { return m_UseChirpFilter && m_Suspensions == 0; } }
+            set { lock (m_Lock) { m_UseChirpFilter = value; } }
+        }
+
+        public IDisposable SuspendChirpFiltering()
+        {
+            lock (m_Lock) { m_Suspensions++; }
+            return new Suspension(this);
+        }
+
+        private void Resume()
+        {
+            lock (m_Lock)
+            {
+                if (m_Suspensions > 0)
+                    m_Suspensions--;
+            }
+        }
+
+        private sealed class Suspension : IDisposable
+        {
+            private ChirpSweepConfig m_Owner;
+
+            public Suspension(ChirpSweepConfig owner)
+            {
+                m_Owner = owner;
+            }
+
+            public void Dispose()
+            {
+                // a second Dispose does nothing
+                ChirpSweepConfig owner = m_Owner;
+                m_Owner = null;
+                if (owner != null)
+                    owner.Resume();
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace PelraRel.Physics
+{
+    /// <summary>
+    /// The modulation the signal generator applies to its waveform.
+    /// </summary>
+    public enum CRFSModulationType
+    {
+        QAM
+    }
+}

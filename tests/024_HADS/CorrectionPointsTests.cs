@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using HADS;
+using Xunit;
+
+namespace Tests.HADS024
+{
+    public class CorrectionPointsTests
+    {
+        // Two bands meeting at 3.6 GHz: the break frequency stands once in each band.
+        private static List<CorrectionCoefficient> TwoBands()
+        {
+            return new List<CorrectionCoefficient>
+            {
+                new CorrectionCoefficient(10e6, 0.5, 0),
+                new CorrectionCoefficient(3.6e9, 0.7, 0),
+                new CorrectionCoefficient(3.6e9, 1.1, 1),
+                new CorrectionCoefficient(8.4e9, 1.3, 1),
+            };
+        }
+
+        [Fact]
+        public void PointsOutsideTheirBandEdgesGiveTheEdgeAsLimit()
+        {
+            var points = new CorrectionPoints(TwoBands());
+
+            CorrectionCoefficient limit;
+            Assert.False(points.CheckCorrectionPointOutsideLimits(new CorrectionCoefficient(1e9, 0.0, 0), out limit));
+            Assert.Null(limit);
+
+            Assert.True(points.CheckCorrectionPointOutsideLimits(new CorrectionCoefficient(9e9, 0.0, 1), out limit));
+            Assert.Equal(8.4e9, limit.Frequency);
+            Assert.Equal(1, limit.Band);
+
+            // 3 GHz lies inside band 0 but below the first point of band 1
+            Assert.True(points.CheckCorrectionPointOutsideLimits(new CorrectionCoefficient(3e9, 0.0, 1), out limit));
+            Assert.Equal(1.1, limit.Correction);
+        }
+
+        [Fact]
+        public void ABandWithoutPointsIsOutsideWithNoLimit()
+        {
+            var points = new CorrectionPoints(TwoBands());
+
+            CorrectionCoefficient limit;
+            Assert.True(points.CheckCorrectionPointOutsideLimits(new CorrectionCoefficient(1e9, 0.0, 5), out limit));
+            Assert.Null(limit);
+        }
+
+        [Fact]
+        public void ADeepCopyKeepsTheCallersCoefficientsApart()
+        {
+            var source = TwoBands();
+            var points = new CorrectionPoints(source, useDeepCopy: true);
+
+            source[0].Correction = 9.9;
+            source[3].Frequency = 20e9;
+
+            Assert.Equal(new[] { 0.5, 0.7, 1.1, 1.3 }, points.Amplitude);
+            CorrectionCoefficient limit;
+            Assert.True(points.CheckCorrectionPointOutsideLimits(new CorrectionCoefficient(9e9, 0.0, 1), out limit));
+            Assert.Equal(8.4e9, limit.Frequency);
+        }
+    }
+}

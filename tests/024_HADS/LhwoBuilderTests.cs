@@ -1,0 +1,56 @@
+using System;
+using System.Xml;
+using HADS;
+using HADS.SigAcq;
+using Xunit;
+
+namespace Tests.HADS024
+{
+    public class LhwoBuilderTests
+    {
+        private static LogicalMeasHW[] Build(string description)
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml(description);
+            return new LhwoBuilder().ConstructHardwareObjects(doc.DocumentElement,
+                new[] { typeof(OptionMap), typeof(ChirpSweepConfig), typeof(FirstLOMultiplier) });
+        }
+
+        [Fact]
+        public void HardwareObjectsAreBuiltAndFilledFromTheDescription()
+        {
+            LogicalMeasHW[] hw = Build(
+                "<Hardware>" +
+                "<OptionMap><Name>OptionMap</Name><MaxB25>25000000</MaxB25><Max526>26500000000</Max526><LNP>true</LNP></OptionMap>" +
+                "<ChirpSweepConfig><Name>ChirpSweepConfig</Name><UseChirpFilter>true</UseChirpFilter></ChirpSweepConfig>" +
+                "<FirstLOMultiplier><Name>FirstLOMultiplier</Name></FirstLOMultiplier>" +
+                "</Hardware>");
+
+            Assert.Equal(3, hw.Length);
+            var options = Assert.IsType<OptionMap>(hw[0]);
+            Assert.Equal("OptionMap", options.Name);
+            Assert.Equal(25e6, options.MaxB25);
+            Assert.Equal(26.5e9, options.Max526);
+            Assert.True(options.LNP);
+            Assert.Equal(0.0, options.MaxB40);
+            Assert.True(Assert.IsType<ChirpSweepConfig>(hw[1]).UseChirpFilter);
+            Assert.IsType<FirstLOMultiplier>(hw[2]);
+        }
+
+        [Fact]
+        public void ChirpFilteringStaysOffUntilEverySuspensionIsDisposed()
+        {
+            var chirp = (ChirpSweepConfig)Build(
+                "<Hardware><ChirpSweepConfig><UseChirpFilter>true</UseChirpFilter></ChirpSweepConfig></Hardware>")[0];
+
+            IDisposable outer = chirp.SuspendChirpFiltering();
+            IDisposable inner = chirp.SuspendChirpFiltering();
+            Assert.False(chirp.UseChirpFilter);
+            inner.Dispose();
+            inner.Dispose();
+            Assert.False(chirp.UseChirpFilter);
+            outer.Dispose();
+            Assert.True(chirp.UseChirpFilter);
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using HADS;
+using Microsoft.Win32;
+using PelraRel.Physics;
+using Xunit;
+
+namespace Tests.HardwareFactory026
+{
+    public class HardwareFactoryTests
+    {
+        private const string PhysicsKey = "SOFTWARE\\AGILENT\\SA\\PHYSICS";
+
+        // The hardware description: no hardware manager settings, two keys. "Base" holds for
+        // every model; "OtherModel" only for model X9999.
+        private const string PhysicsHdw =
+            "<Physics><HardwareManager />" +
+            "<Keys>" +
+            "<Key><Name>Base</Name><DefinitionFile>Base.xml</DefinitionFile></Key>" +
+            "<Key><Name>OtherModel</Name><Model>X9999</Model><DefinitionFile>Base.xml</DefinitionFile></Key>" +
+            "</Keys></Physics>";
+
+        private const string KeyDefinitions =
+            "<HardwareBuilder>" +
+            "<Base><FecSpecs><Name>FecSpecs</Name><MaxPreselectorCurrent>1250</MaxPreselectorCurrent></FecSpecs></Base>" +
+            "<OtherModel><FecSpecs><Name>FecSpecsOther</Name></FecSpecs></OtherModel>" +
+            "</HardwareBuilder>";
+
+        /// <summary>The factory reads its directory from the HardwarePath registry value, cached by RegistryAccess.</summary>
+        private static void SetHardwarePath(string value)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(PhysicsKey))
+            {
+                if (value == null)
+                    key.DeleteValue("HardwarePath", false);
+                else
+                    key.SetValue("HardwarePath", value);
+            }
+            typeof(RegistryAccess).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        [Fact]
+        public void BuildConstructsTheObjectsOfTheKeysThatHoldForTheModel()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "HardwareFactory026_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir + "KeyXml");
+            File.WriteAllText(dir + "PhysicsHdw.TestModel.xml", PhysicsHdw);
+            // Named the way the factory names it, so it is found with or without MONO_IOMAP.
+            File.WriteAllText(dir + @"KeyXml\" + "Base.xml", KeyDefinitions);
+            File.WriteAllText(dir + "devices.TestModel.xml", "<devices />");
+            File.WriteAllText(dir + "GenovaHardwareDiscoveryManager.xml", "<GenovaHardwareDiscoveryManager />");
+
+            SetHardwarePath(dir);
+            try
+            {
+                HardwareFactory factory = HardwareFactory.Instance;
+                factory.Build(dir, "N9020A", "TestModel", new[] { "526" }, new List<ConstructionSpecifier>(), 0);
+
+                List<LogicalMeasHW> built = factory.HardwareManager.LogicalHardwareObjects.ToList();
+                FecSpecs fecSpecs = Assert.IsType<FecSpecs>(Assert.Single(built));
+                Assert.Equal("FecSpecs", fecSpecs.Name);
+                Assert.Equal(1250.0, fecSpecs.MaxPreselectorCurrent);
+                Assert.True(factory.HardwareManager.HardwareVerified);
+            }
+            finally
+            {
+                SetHardwarePath(null);
+            }
+        }
+    }
+}
