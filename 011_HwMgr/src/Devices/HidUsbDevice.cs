@@ -102,5 +102,18 @@ namespace HwMgr.Devices
             int value = -1;
             return latch != null && latch.Get(ref value) && value == int.Parse(revision.Value.Trim());
         }
+            #region I/O (HID output report)
+        // No HID driver is to be had here: the LED output report last written is kept in memory.
+        private UInt32 m_LedState;
+
+        public void WriteLED(UInt32 value)
+        {
+            if (!m_IsConnected)
+            {
+                throw new HardwareManagerException(String.Format("{0} is not connected", Name));
+            }
+            m_LedState = value;
+        }
+        #endregion
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Xml.Linq;
 using HwMgr.Latches;
 
@@ -102,5 +103,87 @@ namespace HwMgr.Devices
             int value = -1;
             return latch != null && latch.Get(ref value) && value == int.Parse(revision.Value.Trim());
         }
+            #region I/O (SCPI)
+        // No USB test-and-measurement driver is to be had here: the instrument is kept in memory.
+        // A command "KEY value" stores value under KEY, a query "KEY?" answers it ("0" before
+        // anything is stored). A definite-length block sent with DoCommandIEEEBlock is stored
+        // under its command and a block query "KEY?" answers it, or "KEY? start,count" the count
+        // elements from the 1-based start.
+        private readonly Dictionary<string, string> m_Settings = new Dictionary<string, string>();
+        private readonly Dictionary<string, byte[]> m_Blocks = new Dictionary<string, byte[]>();
+
+        private void CheckConnected()
+        {
+            if (!m_IsConnected)
+            {
+                throw new HardwareManagerException(String.Format("{0} is not connected", Name));
+            }
+        }
+
+        public void DoCommand(string command)
+        {
+            CheckConnected();
+            string text = command.Trim();
+            int split = text.LastIndexOf(' ');
+            if (split > 0)
+            {
+                m_Settings[text.Substring(0, split).Trim()] = text.Substring(split + 1);
+            }
+        }
+
+        public StringBuilder DoQueryString(string query)
+        {
+            CheckConnected();
+            string value;
+            return new StringBuilder(m_Settings.TryGetValue(query.Trim().TrimEnd('?').Trim(), out value) ? value : "0");
+        }
+
+        public double DoQueryNumber(string query)
+        {
+            return Double.Parse(DoQueryString(query).ToString(), System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        public void DoCommandIEEEBlock(string command, byte[] block)
+        {
+            CheckConnected();
+            m_Blocks[command.Trim()] = (byte[])block.Clone();
+        }
+
+        private byte[] QueryBlock(string query, int elementSize)
+        {
+            CheckConnected();
+            string[] parts = query.Trim().Split(new[] { '?' }, 2);
+            byte[] block;
+            if (!m_Blocks.TryGetValue(parts[0].Trim(), out block))
+            {
+                block = new byte[0];
+            }
+            string range = parts.Length > 1 ? parts[1].Trim() : String.Empty;
+            if (range.Length == 0)
+            {
+                return block;
+            }
+            string[] startCount = range.Split(',');
+            int first = (int.Parse(startCount[0]) - 1) * elementSize;
+            int count = int.Parse(startCount[1]) * elementSize;
+            byte[] slice = new byte[Math.Max(0, Math.Min(count, block.Length - first))];
+            Array.Copy(block, first, slice, 0, slice.Length);
+            return slice;
+        }
+
+        public int DoQueryIEEEBlock_Bytes(string query, out byte[] values)
+        {
+            values = QueryBlock(query, 1);
+            return values.Length;
+        }
+
+        public int DoQueryIEEEBlock_Words(string query, out short[] values)
+        {
+            byte[] block = QueryBlock(query, 2);
+            values = new short[block.Length / 2];
+            Buffer.BlockCopy(block, 0, values, 0, values.Length * 2);
+            return values.Length;
+        }
+        #endregion
     }
 }

@@ -1676,12 +1676,12 @@ namespace HADS
 				// leave it as is.
 				case ExternalMixerUSB.ExternalMixerState.UsbNotDetected:
 					RemoveUSBInfo();
-                    dj.ClearUSBDeviceConnected();
+                    m_StatusReporter.ClearUSBDeviceConnected();
 					m_ExtMixUsbConnected = false;
 					break;
 				case ExternalMixerUSB.ExternalMixerState.UsbNetworkDetected:
 					AddUSBInfo();
-                    dj.SetUSBDeviceConnected();
+                    m_StatusReporter.SetUSBDeviceConnected();
 					m_ExtMixUsbConnected = true;
 					break;
 			}
@@ -1704,11 +1704,11 @@ namespace HADS
 			{
 				if (!m_UsbLoPwrDetected)
 				{
-                    dj.SetExtMixLostLOPower();
+                    m_StatusReporter.SetExtMixLostLOPower();
 				}
 				else
 				{
-                    dj.ClearExtMixLostLOPower();
+                    m_StatusReporter.ClearExtMixLostLOPower();
 
 				}
 			}
@@ -1723,11 +1723,11 @@ namespace HADS
 			{
 				if (m_UsbPllUnlockDetected)
 				{
-                    dj.SetExtMixPLLUnlocked();
+                    m_StatusReporter.SetExtMixPLLUnlocked();
 				}
 				else
 				{
-                    dj.ClearExtMixPLLUnlocked();
+                    m_StatusReporter.ClearExtMixPLLUnlocked();
 				}
 			}
 		}

@@ -283,7 +283,7 @@ namespace HADS
             m_PreampOverloadMonitor.AbortRequest = true;
             // The overload flag is cleared last so that no overload indication survives the device
             // going away.
-            dj.ClearExternalUsbPreampOverload();
+            m_StatusReporter.ClearExternalUsbPreampOverload();
         }
 
         public override void Bind(HardwareManager hwMgr)
@@ -297,7 +297,7 @@ namespace HADS
             m_OverloadLatch.Bind(hwMgr);
             m_OverloadEventLatch.Bind(hwMgr);
             m_OverloadThresholdVoltageLatch.Bind(hwMgr);
-            dj = StatusReporter.Instance;
+            m_StatusReporter = StatusReporter.Instance;
             m_UsbPreampThermometer = hwMgr.GetHardware("UsbPreampThermometer") as RemoteThermometer;
             m_CalDataEepromLatch.Bind(hwMgr);
             m_CardInfoEepromLatch.Bind(hwMgr);
@@ -524,13 +524,13 @@ namespace HADS
             if (arg)
             {
                 AddUSBInfo();
-                dj.SetUSBDeviceConnected();
+                m_StatusReporter.SetUSBDeviceConnected();
             }
 
             else
             {
                 RemoveUSBInfo();
-                dj.ClearUSBDeviceConnected();
+                m_StatusReporter.ClearUSBDeviceConnected();
             }
         }
 
@@ -912,11 +912,11 @@ namespace HADS
                 if ((overload == 1) && (error == 0))  
                 {
                     m_ErrLedLatch.Set(1);
-                    dj.SetExternalUsbPreampOverload();
+                    m_StatusReporter.SetExternalUsbPreampOverload();
                 }
                 else
                 {
-                    dj.ClearExternalUsbPreampOverload();
+                    m_StatusReporter.ClearExternalUsbPreampOverload();
                     m_ErrLedLatch.Set(0);
                 }
 
@@ -934,11 +934,11 @@ namespace HADS
             if (arg == 1)
             {
                 m_ErrLedLatch.Set(1);
-                dj.SetExternalUsbPreampOverload();
+                m_StatusReporter.SetExternalUsbPreampOverload();
             }
             else
             {
-                dj.ClearExternalUsbPreampOverload();
+                m_StatusReporter.ClearExternalUsbPreampOverload();
                 m_ErrLedLatch.Set(0);
             }
          }

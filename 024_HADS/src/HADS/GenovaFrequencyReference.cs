@@ -504,7 +504,7 @@ namespace HADS
             // the source is unchanged.
             m_NeedPllGainCalc = true;
             m_RefSyncPhaseEnable = false;
-            dj = global::StatusReporter.Instance;
+            m_StatusReporter = global::StatusReporter.Instance;
             m_ExtRefPulseCapable = false;
             m_ExtRefPulseEnabled = true;
             m_AdjustPhase = true;
@@ -1726,7 +1726,7 @@ namespace HADS
                 {
                 if (this.Ref10MHZTuneDacShadowLatch.Get(ref tag))
                     {
-                    this.dj.SetTimebaseDacValue((uint)tag);
+                    this.m_StatusReporter.SetTimebaseDacValue((uint)tag);
                     } // if
                 } // if
 
@@ -1769,7 +1769,7 @@ namespace HADS
             {
             if ((this.m_TimebaseSource == TimebaseSource.ExternalReference) && m_AdjustPhase)
                 {
-                if (dj.GetFreqRefLockStatus() == 0)
+                if (m_StatusReporter.GetFreqRefLockStatus() == 0)
                     {
                     }
                 }
@@ -1986,13 +1986,13 @@ namespace HADS
                 switch (m_TimebaseSource)
                     {
                     case TimebaseSource.InternalReference:
-                        dj.SetTimebaseState(FrequencyReferenceType.Internal);
+                        m_StatusReporter.SetTimebaseState(FrequencyReferenceType.Internal);
                         break;
                     case TimebaseSource.ExternalReference:
-                        dj.SetTimebaseState(FrequencyReferenceType.External);
+                        m_StatusReporter.SetTimebaseState(FrequencyReferenceType.External);
                         break;
                     case TimebaseSource.ExternalPulseReference:
-                        dj.SetTimebaseState(FrequencyReferenceType.ExternalPRef);
+                        m_StatusReporter.SetTimebaseState(FrequencyReferenceType.ExternalPRef);
                         break;
                     } // switch
 

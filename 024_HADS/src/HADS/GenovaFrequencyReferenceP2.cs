@@ -404,13 +404,13 @@ namespace HADS
 			if((statusWord & (uint)RealTimeStatus.RealTimeVCXOUnlockStatus) != 0)
 			{
 				enableMask |= StatusBits.VCXOLocked;
-				dj.Set100MHzFreqRefLockStatus( FrequencyReferenceLockStatus.Ref100MHzUnlocked );
+				m_StatusReporter.Set100MHzFreqRefLockStatus( FrequencyReferenceLockStatus.Ref100MHzUnlocked );
 				m_VCXOLockStatus = false;
 			}
 			else
 			{
 				enableMask |= StatusBits.VCXOUnlocked;
-				dj.Set100MHzFreqRefLockStatus( FrequencyReferenceLockStatus.Ref100MHzLocked );
+				m_StatusReporter.Set100MHzFreqRefLockStatus( FrequencyReferenceLockStatus.Ref100MHzLocked );
 				m_VCXOLockStatus = true;
 			}
 
@@ -419,7 +419,7 @@ namespace HADS
 			if((statusWord & (uint)RealTimeStatus.RealTimeExtRFRefDetectedStatus) != 0)
 			{
 				enableMask |= StatusBits.ExtRFRefNotDetected;
-				dj.SetFreqRefSource( FrequencyReferenceType.ExternalRF );
+				m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.ExternalRF );
 				CurrentReference = DetectedRefSource.ExternalRF;
 			}
 			else if((statusWord & (uint)RealTimeStatus.RealTimeExtPPSRefDetectedStatus) != 0)
@@ -427,7 +427,7 @@ namespace HADS
 				// The timebase DAC update interrupt is enabled only while a PPS reference drives
 				// the timebase.
 				enableMask = enableMask | StatusBits.ExtPPSRefNotDetected | StatusBits.TimebaseDACUpdatedInterrupt;
-				dj.SetFreqRefSource( FrequencyReferenceType.ExternalPPS );
+				m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.ExternalPPS );
 				CurrentReference = DetectedRefSource.ExternalPPS;
 			}
 			else
@@ -435,43 +435,43 @@ namespace HADS
 				// With no external reference, both RF and PPS detection are armed so whichever
 				// appears first raises an SRQ.
 				enableMask = enableMask | StatusBits.ExtRFRefDetected | StatusBits.ExtPPSRefDetected;
-				dj.SetFreqRefSource( FrequencyReferenceType.InternalRef );
+				m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.InternalRef );
 				CurrentReference = DetectedRefSource.None;
 			}
 
 			if((statusWord & (uint)RealTimeStatus.RealTimeExtRefFreqValidStatus) != 0)
 			{
 				enableMask |= StatusBits.ExtFreqRefNotValid;
-				dj.SetExtFreqRefValid( true );
+				m_StatusReporter.SetExtFreqRefValid( true );
 				ExternalFrequencyValid = true;
 			}
 			else
 			{
 				enableMask |= StatusBits.ExtFreqRefValid;
-				dj.SetExtFreqRefValid( false );
+				m_StatusReporter.SetExtFreqRefValid( false );
 				ExternalFrequencyValid = false;
 			}
 
 			if((statusWord & (uint)RealTimeStatus.RealTimeSecondLOUnlockStatus) != 0)
 			{
 				enableMask |= StatusBits.SecondLOLocked;
-				dj.Set4800MHzSecondLOLockStatus( FrequencyReferenceLockStatus.SecondLO4800MHzUnlocked );
+				m_StatusReporter.Set4800MHzSecondLOLockStatus( FrequencyReferenceLockStatus.SecondLO4800MHzUnlocked );
 				m_SecondLOLockStatus = false;
 			}
 			else
 			{
 				enableMask |= StatusBits.SecondLOUnlocked;
-				dj.Set4800MHzSecondLOLockStatus( FrequencyReferenceLockStatus.SecondLO4800MHzLocked );
+				m_StatusReporter.Set4800MHzSecondLOLockStatus( FrequencyReferenceLockStatus.SecondLO4800MHzLocked );
 				m_SecondLOLockStatus = true;
 			}
 
 			if(m_SecondLOLockStatus && m_VCXOLockStatus)
 			{
-				dj.SetFreqRefLockStatus( FrequencyReferenceLockStatus.Locked );
+				m_StatusReporter.SetFreqRefLockStatus( FrequencyReferenceLockStatus.Locked );
 			}
 			else
 			{
-				dj.SetFreqRefLockStatus( FrequencyReferenceLockStatus.Unlocked );
+				m_StatusReporter.SetFreqRefLockStatus( FrequencyReferenceLockStatus.Unlocked );
 			}
 
 			// The mask is written last so that every branch above has contributed its bit before
@@ -625,7 +625,7 @@ namespace HADS
                     // Losing RF re-arms PPS detection as well, because PPS may already be present
                     // behind the RF reference.
                     InterruptEnableMask |= (uint)StatusBits.ExtRFRefDetected | (uint)StatusBits.ExtPPSRefDetected;
-					dj.SetFreqRefSource( FrequencyReferenceType.InternalRef );
+					m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.InternalRef );
 					CurrentReference = DetectedRefSource.None;
                 }
 				else if((SRQstatus & (uint)StatusBits.ExtRFRefDetected) != 0)
@@ -633,7 +633,7 @@ namespace HADS
 					InterruptEnableMask &= DisableInterruptEnums.ClearExtRFDetectedInterrupt;
 					InterruptClear = (uint)StatusBits.ExtRFRefDetected | (uint)StatusBits.ExtRFRefNotDetected;
 					InterruptEnableMask |= (uint)StatusBits.ExtRFRefNotDetected | (uint)StatusBits.ExtPPSRefDetected; 
-					dj.SetFreqRefSource( FrequencyReferenceType.ExternalRF );
+					m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.ExternalRF );
 					CurrentReference = DetectedRefSource.ExternalRF;
                 }
                 else if((SRQstatus & (uint)StatusBits.ExtPPSRefNotDetected) != 0)
@@ -643,7 +643,7 @@ namespace HADS
 					// The DAC update interrupt is also disabled, matching SetupInterruptRegister,
 					// since it is armed only while PPS is the reference.
 					InterruptEnableMask = (InterruptEnableMask | (uint)StatusBits.ExtPPSRefDetected | (uint)StatusBits.ExtRFRefDetected) & ~(uint)StatusBits.TimebaseDACUpdatedInterrupt;
-					dj.SetFreqRefSource( FrequencyReferenceType.InternalRef );
+					m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.InternalRef );
 					CurrentReference = DetectedRefSource.None;
 					PulseRefLost();
                 }
@@ -654,7 +654,7 @@ namespace HADS
 					// RF detection stays armed while on PPS, so an RF reference appearing later
 					// will pre-empt PPS.
 					InterruptEnableMask |= (uint)StatusBits.ExtPPSRefNotDetected | (uint)StatusBits.ExtRFRefDetected | (uint)StatusBits.TimebaseDACUpdatedInterrupt;
-					dj.SetFreqRefSource( FrequencyReferenceType.ExternalPPS );
+					m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.ExternalPPS );
 					CurrentReference = DetectedRefSource.ExternalPPS;
 					SetPulseRefStateMachine(m_PulseRefRequested);
                 }
@@ -667,7 +667,7 @@ namespace HADS
                     InterruptEnableMask &= DisableInterruptEnums.ClearVCXOInterrupt;
                     InterruptClear = (uint)(StatusBits.VCXOUnlocked | StatusBits.VCXOLocked);
                     InterruptEnableMask |= (uint)StatusBits.VCXOLocked;
-					dj.Set100MHzFreqRefLockStatus( FrequencyReferenceLockStatus.Ref100MHzUnlocked );
+					m_StatusReporter.Set100MHzFreqRefLockStatus( FrequencyReferenceLockStatus.Ref100MHzUnlocked );
 					m_VCXOLockStatus = false;
                 }
                 else if((SRQstatus & (uint)StatusBits.VCXOLocked) != 0)
@@ -675,7 +675,7 @@ namespace HADS
                     InterruptEnableMask &= DisableInterruptEnums.ClearVCXOInterrupt;
                     InterruptClear = (uint)(StatusBits.VCXOUnlocked | StatusBits.VCXOLocked);
                     InterruptEnableMask |= (uint)StatusBits.VCXOUnlocked;
-					dj.Set100MHzFreqRefLockStatus( FrequencyReferenceLockStatus.Ref100MHzLocked );
+					m_StatusReporter.Set100MHzFreqRefLockStatus( FrequencyReferenceLockStatus.Ref100MHzLocked );
 					m_VCXOLockStatus = true;
                 }
                 else if((SRQstatus & (uint)StatusBits.SecondLOUnlocked) != 0)
@@ -683,7 +683,7 @@ namespace HADS
                     InterruptEnableMask &= DisableInterruptEnums.ClearSecondLOInterrupt;
                     InterruptClear = (uint)(StatusBits.SecondLOUnlocked | StatusBits.SecondLOLocked);
                     InterruptEnableMask |= (uint)StatusBits.SecondLOLocked;
-					dj.Set4800MHzSecondLOLockStatus( FrequencyReferenceLockStatus.SecondLO4800MHzUnlocked );
+					m_StatusReporter.Set4800MHzSecondLOLockStatus( FrequencyReferenceLockStatus.SecondLO4800MHzUnlocked );
 					m_SecondLOLockStatus = false;
                 }
                 else if((SRQstatus & (uint)StatusBits.SecondLOLocked) != 0)
@@ -691,18 +691,18 @@ namespace HADS
                     InterruptEnableMask &= DisableInterruptEnums.ClearSecondLOInterrupt;
                     InterruptClear = (uint)(StatusBits.SecondLOUnlocked | StatusBits.SecondLOLocked);
                     InterruptEnableMask |= (uint)StatusBits.SecondLOUnlocked;
-					dj.Set4800MHzSecondLOLockStatus( FrequencyReferenceLockStatus.SecondLO4800MHzLocked );
+					m_StatusReporter.Set4800MHzSecondLOLockStatus( FrequencyReferenceLockStatus.SecondLO4800MHzLocked );
 					m_SecondLOLockStatus = true;
                 }
 				// The overall lock status is derived from both loops and is recomputed after any
 				// change to either one.
 				if(m_SecondLOLockStatus && m_VCXOLockStatus)
 				{
-					dj.SetFreqRefLockStatus( FrequencyReferenceLockStatus.Locked );
+					m_StatusReporter.SetFreqRefLockStatus( FrequencyReferenceLockStatus.Locked );
 				}
 				else
 				{
-					dj.SetFreqRefLockStatus( FrequencyReferenceLockStatus.Unlocked );
+					m_StatusReporter.SetFreqRefLockStatus( FrequencyReferenceLockStatus.Unlocked );
 				}
             }
             // section 3 have priority if section 1 + 2 are disabled
@@ -713,7 +713,7 @@ namespace HADS
                     InterruptEnableMask &= DisableInterruptEnums.ClearExtFreqRefValidStatus;
                     InterruptClear = (uint)(StatusBits.ExtFreqRefValid | StatusBits.ExtFreqRefNotValid);
                     InterruptEnableMask |= (uint)StatusBits.ExtFreqRefValid;
-					dj.SetExtFreqRefValid( false );
+					m_StatusReporter.SetExtFreqRefValid( false );
 					ExternalFrequencyValid = false;
                 }
                 else if((SRQstatus & (uint)StatusBits.ExtFreqRefValid) != 0)
@@ -721,7 +721,7 @@ namespace HADS
                     InterruptEnableMask &= DisableInterruptEnums.ClearExtFreqRefValidStatus;
                     InterruptClear = (uint)(StatusBits.ExtFreqRefValid | StatusBits.ExtFreqRefNotValid);
                     InterruptEnableMask |= (uint)StatusBits.ExtFreqRefNotValid;
-					dj.SetExtFreqRefValid( true );
+					m_StatusReporter.SetExtFreqRefValid( true );
 					ExternalFrequencyValid = true;
                 }
             }
@@ -748,7 +748,7 @@ namespace HADS
 				InterruptClear = (uint)StatusBits.TimebaseDACUpdatedInterrupt;
 				InterruptEnableMask |= (uint)StatusBits.TimebaseDACUpdatedInterrupt;
 				m_InternalTimebaseDacValue = shadowDacValue;
-				dj.SetTimebaseDacValue( shadowDacValue );
+				m_StatusReporter.SetTimebaseDacValue( shadowDacValue );
             }
             else
             {

@@ -271,11 +271,11 @@ namespace HADS
                 EnableInterrupts();
                 if (m_TimebaseSource == GenovaFrequencyReference.TimebaseSource.InternalReference)
                 {
-                    dj.SetTimebaseState(FrequencyReferenceType.Internal);
+                    m_StatusReporter.SetTimebaseState(FrequencyReferenceType.Internal);
                 }
                 else if (m_TimebaseSource == GenovaFrequencyReference.TimebaseSource.ExternalReference)
                 {
-                    dj.SetTimebaseState(FrequencyReferenceType.External);
+                    m_StatusReporter.SetTimebaseState(FrequencyReferenceType.External);
                 }
                 // Clearing this last means a failure part way through leaves the recalculation
                 // pending.
@@ -700,7 +700,7 @@ namespace HADS
                     InterruptClear = StatusBits.ExtRFRefNotDetected + StatusBits.ExtRFRefDetected;
                     InterruptEnableMask = InterruptEnableMask | StatusBits.ExtRFRefDetected;
                     // We will need to setup for internal timebase
-                    dj.SetFreqRefSource(FrequencyReferenceType.Internal);
+                    m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.Internal);
                     CurrentReference = GenovaFrequencyReference.DetectedRefSource.None;
                 }
                 else if ((SRQstatus & StatusBits.ExtRFRefDetected) != 0)
@@ -710,7 +710,7 @@ namespace HADS
                     InterruptClear = StatusBits.ExtRFRefNotDetected + StatusBits.ExtRFRefDetected;
                     InterruptEnableMask = InterruptEnableMask | StatusBits.ExtRFRefNotDetected;
                     // We need to switch reference source to the external input port
-                    dj.SetFreqRefSource(FrequencyReferenceType.External);
+                    m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.External);
                     CurrentReference = GenovaFrequencyReference.DetectedRefSource.ExternalRF;
                 }
             }
@@ -728,7 +728,7 @@ namespace HADS
                     InterruptClear = StatusBits.VCXOUnlocked + StatusBits.VCXOLocked;
                     InterruptEnableMask = InterruptEnableMask | StatusBits.VCXOLocked;
                     // Notify the ReferenceIntDJ we need an offset correction
-                    dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.VcxoUnlocked);
+                    m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.VcxoUnlocked);
                     m_VCXOLockStatus = false;
                 }
                 else if ((SRQstatus & StatusBits.VCXOLocked) != 0)
@@ -741,15 +741,15 @@ namespace HADS
                     InterruptClear = StatusBits.VCXOLocked + StatusBits.VCXOUnlocked;
                     InterruptEnableMask = InterruptEnableMask | StatusBits.VCXOUnlocked;
                     // Notify the ReferenceIntDJ we need an offset correction
-                    dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.VcxoLocked);
+                    m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.VcxoLocked);
                     m_VCXOLockStatus = true;
                 }
                 // Overall lock is reported only when both the SecondLO and the VCXO are locked; it
                 // is re-reported on every lock-group SRQ.
                 if (m_SecondLOLockStatus && m_VCXOLockStatus)
-                    dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
+                    m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
                 else
-                    dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
+                    m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
             }
 
             else if ((SRQstatus & StatusBits.ExtFreqRefValidStatus) != 0)
@@ -760,7 +760,7 @@ namespace HADS
                     InterruptEnableMask = InterruptEnableMask & DisableInterruptEnums.ClearExtFreqRefValidStatus;
                     InterruptClear = StatusBits.ExtFreqRefNotValid + StatusBits.ExtFreqRefValid;
                     InterruptEnableMask = InterruptEnableMask | StatusBits.ExtFreqRefValid;
-                    dj.SetExtFreqRefValid(false);
+                    m_StatusReporter.SetExtFreqRefValid(false);
                     ExternalFrequencyValid = false;
                 }
                 else if ((SRQstatus & StatusBits.ExtFreqRefValid) != 0)
@@ -768,7 +768,7 @@ namespace HADS
                     InterruptEnableMask = InterruptEnableMask & DisableInterruptEnums.ClearExtFreqRefValidStatus;
                     InterruptClear = StatusBits.ExtFreqRefNotValid + StatusBits.ExtFreqRefValid;
                     InterruptEnableMask = InterruptEnableMask | StatusBits.ExtFreqRefNotValid;
-                    dj.SetExtFreqRefValid(true);
+                    m_StatusReporter.SetExtFreqRefValid(true);
                     ExternalFrequencyValid = true;
                 }
             }
@@ -797,42 +797,42 @@ namespace HADS
             {
                 // VCXO UnLocked
                 mask |= StatusBits.VCXOLocked;
-                dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.VcxoUnlocked);
+                m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.VcxoUnlocked);
                 m_VCXOLockStatus = false;
             }
             else
             {
                 // VCXO Locked
                 mask |= StatusBits.VCXOUnlocked;
-                dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.VcxoLocked);
+                m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.VcxoLocked);
                 m_VCXOLockStatus = true;
             }
             if ((status & RealTimeStatus.RealTimeExtRFRefDetectedStatus) != 0)
             {
                 // Ext. RF Detected, Wait for Ext RF Lost Status
                 mask |= StatusBits.ExtRFRefNotDetected;
-                dj.SetFreqRefSource(FrequencyReferenceType.External);
+                m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.External);
                 CurrentReference = GenovaFrequencyReference.DetectedRefSource.ExternalRF;
             }
             else
             {
                 // Ext RF Lost statsu, Wait for Ext RF Detected Status
                 mask |= StatusBits.ExtRFRefDetected;
-                dj.SetFreqRefSource(FrequencyReferenceType.Internal);
+                m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.Internal);
                 CurrentReference = GenovaFrequencyReference.DetectedRefSource.None;
             }
             if ((status & RealTimeStatus.RealTimeExtRefFreqValidStatus) != 0)
             {
                 // Ext Valid, Wait for Ext. Invalid Status
                 mask |= StatusBits.ExtFreqRefNotValid;
-                dj.SetExtFreqRefValid(true);
+                m_StatusReporter.SetExtFreqRefValid(true);
                 ExternalFrequencyValid = true;
             }
             else
             {
                 // Ext. Not Valid, Wait for Ext. Valid Status
                 mask |= StatusBits.ExtFreqRefValid;
-                dj.SetExtFreqRefValid(false);
+                m_StatusReporter.SetExtFreqRefValid(false);
                 ExternalFrequencyValid = false;
             }
             InterruptEnableMask = mask;

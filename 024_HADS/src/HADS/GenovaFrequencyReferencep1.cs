@@ -306,12 +306,12 @@ namespace HADS
             InterruptClear = 0;
             if (CurrentReference == DetectedRefSource.None)
             {
-                dj.SetFreqRefSource(FrequencyReferenceType.NoFrequencyReference);
+                m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.NoFrequencyReference);
                 newEnable |= (uint)StatusBits.ExtRFRefDetected;
             }
             else if(CurrentReference == DetectedRefSource.ExternalRF)
             {
-                dj.SetFreqRefSource(FrequencyReferenceType.ExternalReference);
+                m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.ExternalReference);
                 newEnable |= (uint)StatusBits.ExtRFRefNotDetected; 
             }
             InterruptClear = 0;
@@ -320,31 +320,31 @@ namespace HADS
             // second LO states are then reported separately.
             if ((status & (uint)StatusBits.RefUnlockedStatus) != 0)
             {
-                dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
+                m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
             }
             else
             {
-                dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
+                m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
             }
 
             if ((status & (uint)StatusBits.VCXOUnlocked) != 0)
             {
-                dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzUnlocked);
+                m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzUnlocked);
                 newEnable |= (uint)StatusBits.VCXOLocked;
             }
             else if ((status & (uint)StatusBits.VCXOLocked) != 0)
             {
-                dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzLocked);
+                m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzLocked);
                 newEnable |= (uint)StatusBits.VCXOUnlocked;
             }
             if ((status & (uint)StatusBits.SecondLOUnlocked) != 0)
             {
-                dj.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOUnlocked);
+                m_StatusReporter.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOUnlocked);
                 newEnable |= (uint)StatusBits.SecondLOLocked;
             }
             else if ((status & (uint)StatusBits.SecondLOLocked) != 0)
             {
-                dj.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOLocked);
+                m_StatusReporter.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOLocked);
                 newEnable |= (uint)StatusBits.SecondLOUnlocked;
             }
             // New enable bits are ORed into the existing mask, so bits set earlier stay enabled.
@@ -385,7 +385,7 @@ namespace HADS
                                         // opposite edge is armed, so only the next transition
                                         // raises an interrupt.
                                         InterruptEnableMask = InterruptEnableMask & (uint)DisableInterruptEnums.ClearExtRFDetectedInterrupt;
-                                        dj.SetFreqRefSource(FrequencyReferenceType.NoFrequencyReference);
+                                        m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.NoFrequencyReference);
                                         InterruptEnableMask = InterruptEnableMask | (uint)StatusBits.ExtRFRefDetected; //refreshes the next mask
                                     }
 
@@ -394,7 +394,7 @@ namespace HADS
                                     if ((SRQstatus & (uint)StatusBits.ExtRFRefDetected) != 0)
                                     {
                                         InterruptEnableMask = InterruptEnableMask & (uint)DisableInterruptEnums.ClearExtRFDetectedInterrupt;
-                                        dj.SetFreqRefSource(FrequencyReferenceType.ExternalReference);
+                                        m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.ExternalReference);
                                         InterruptEnableMask = InterruptEnableMask | (uint)StatusBits.ExtRFRefNotDetected; //refreshes the next mask
                                     }
                                     break;
@@ -409,7 +409,7 @@ namespace HADS
                         {
                             if ((SRQstatus & (uint)StatusBits.VCXOUnlocked) != 0)
                             {
-                                dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzUnlocked);
+                                m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzUnlocked);
                                 // The stale pair is cleared and the opposite state is armed, so
                                 // each lock loop interrupts once per transition.
                                 InterruptEnableMask = InterruptEnableMask & (uint)DisableInterruptEnums.ClearVCXOInterrupt;
@@ -417,17 +417,17 @@ namespace HADS
                             }
                             if ((SRQstatus & (uint)StatusBits.SecondLOUnlocked) != 0)
                             {
-                                dj.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOUnlocked);
+                                m_StatusReporter.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOUnlocked);
                                 InterruptEnableMask = InterruptEnableMask & (uint)DisableInterruptEnums.ClearSecondLOInterrupt;
                                 InterruptEnableMask = InterruptEnableMask | (uint)StatusBits.SecondLOLocked; //Refresh status for next interrupt
                             }
-                            dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
+                            m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
                         }
                         else
                         {
                             if ((SRQstatus & (uint)StatusBits.VCXOLocked) != 0)
                             {
-                                dj.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzLocked);
+                                m_StatusReporter.Set100MHzFreqRefLockStatus(FrequencyReferenceLockStatus.Ref100MHzLocked);
                                 InterruptEnableMask = InterruptEnableMask & (uint)DisableInterruptEnums.ClearVCXOInterrupt;
                                 InterruptEnableMask = InterruptEnableMask | (uint)StatusBits.VCXOUnlocked; //Refresh status for next interrupt
                             }
@@ -435,7 +435,7 @@ namespace HADS
 
                             if ((SRQstatus & (uint)StatusBits.SecondLOLocked) != 0)
                             {
-                                dj.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOLocked);
+                                m_StatusReporter.Set4800MHzSecondLOLockStatus(FrequencyReferenceLockStatus.SecondLOLocked);
                                 InterruptEnableMask = InterruptEnableMask & (uint)DisableInterruptEnums.ClearSecondLOInterrupt;
                                 InterruptEnableMask = InterruptEnableMask | (uint)StatusBits.SecondLOUnlocked; //Refresh status for next interrupt
                             }
@@ -446,11 +446,11 @@ namespace HADS
                             InterruptClear = 0; //clear the second LO lock interrupts
                             if ((InterruptRegister & (uint)StatusBits.SecondLOLocked) != 0 && (InterruptRegister & (uint)StatusBits.VCXOLocked) != 0)
                             {
-                                dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);//full frequency lock
+                                m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);//full frequency lock
                             }
                             else
                             {
-                                dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
+                                m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
                             }
 
                         }

@@ -358,7 +358,7 @@ namespace HADS
                     Thread.Sleep(5000);
                 }
                 // The LO unlock check runs on every pass, whether or not an SRQ occurred.
-                if (dj.LOUnlockTimedOut())
+                if (m_StatusReporter.LOUnlockTimedOut())
                 {
                     FireIlbEvent(LOUnlockAbort);
                 }

@@ -348,7 +348,7 @@ namespace HADS
             finally
             {
                 // Latch polling is stopped on every exit path, including after a failed step.
-                m_EepromLatch.Ctrl((uint)LatchAction.StopPollTtd);
+                m_EepromLatch.Ctrl((int)LatchAction.StopPollTtd);
             }
 
             return 0;
@@ -476,7 +476,7 @@ namespace HADS
             double bootWaitTime = BootWaitTime;
             // The latch converts the boot wait time into a delay bit count. A result of 1 is
             // treated as an invalid latch address.
-            m_BootWaitBits = base.m_EepromLatch.Ctrl((uint)LatchAction.SetDlyBits, ref bootWaitTime);
+            m_BootWaitBits = base.m_EepromLatch.Ctrl((int)LatchAction.SetDlyBits, ref bootWaitTime);
             if (1 == m_BootWaitBits)
             {
                 throw new Exception("PSoC3HexJtagParser.setupIoBuffers(): Inappropriate EepromAddress");
@@ -515,47 +515,47 @@ namespace HADS
 
             // Reserve room for the TestMode Window scan chain register
             dataCode = m_DRbytes;
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdIOmem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdIOmem, ref dataCode);
 
             dataCode = TAPtoTLRbyteLen;
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdDlyMem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdDlyMem, ref dataCode);
 
             dataCode = m_BootWaitBytes;
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdDlyMem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdDlyMem, ref dataCode);
 
             dataCode = InterfaceResetByteLen;
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdDlyMem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdDlyMem, ref dataCode);
 
             // Reserve room for SWD to JTAG FSM  transition
             dataCode = m_SWDtoJTAGbuf[0];
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdTmsMem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdTmsMem, ref dataCode);
 
             dataCode = TAPtoTLRbyteLen;
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdDlyMem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdDlyMem, ref dataCode);
 
             dataCode = m_TLRtoShiftIRbuf[0];
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdTmsMem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdTmsMem, ref dataCode);
 
             dataCode = m_IRbytes;
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdIOmem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdIOmem, ref dataCode);
 
             dataCode = m_ExitXRtoShiftDRbuf[0];
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdTmsMem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdTmsMem, ref dataCode);
 
             dataCode = m_DRbytes;
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdIOmem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdIOmem, ref dataCode);
 
             dataCode = m_ExitXRtoShiftDRbuf[0];
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdTmsMem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdTmsMem, ref dataCode);
 
             dataCode = m_DRbytes;
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdIOmem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdIOmem, ref dataCode);
 
             dataCode = m_ExitXRtoShiftDRbuf[0];
-            payLoadBytes += base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdTmsMem, ref dataCode);
+            payLoadBytes += base.m_EepromLatch.Ctrl((int)LatchAction.SetttdTmsMem, ref dataCode);
 
             dataCode = payLoadBytes;
-            return base.m_EepromLatch.Ctrl((uint)LatchAction.SetttdIOmemEnd, ref dataCode);
+            return base.m_EepromLatch.Ctrl((int)LatchAction.SetttdIOmemEnd, ref dataCode);
         }    // End allocateTestModeBytes
         /// <summary>
         /// bufferTestModeIoData
@@ -582,7 +582,7 @@ namespace HADS
             {
                 payload[IoBufHeaderByteLen + cnt] = SCPselectSRCbuf[cnt];
             }
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdBuf, payload);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdBuf, payload);
 
             // TAP to TestLogicReset
             payload = new byte[IoBufHeaderByteLen + TAPtoTLRbyteLen];
@@ -592,7 +592,7 @@ namespace HADS
             {
                 payload[IoBufHeaderByteLen + cnt] = m_TAPtoTLRbuf[cnt];
             }
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdDlyBuf, payload);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdDlyBuf, payload);
 
             // Boot wait delay
             payload = new byte[IoBufHeaderByteLen + m_BootWaitBytes];
@@ -602,7 +602,7 @@ namespace HADS
             {
                 payload[IoBufHeaderByteLen + cnt] = m_BootWaitBuf[cnt];
             }
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdDlyBuf, payload);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdDlyBuf, payload);
 
             // Hold Reset Button Connection
             payload = new byte[IoBufHeaderByteLen + InterfaceResetByteLen];
@@ -613,10 +613,10 @@ namespace HADS
             {
                 payload[IoBufHeaderByteLen + cnt] = m_ResetBuf[cnt];
             }
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdDlyBuf, payload);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdDlyBuf, payload);
 
             // SWD_to_JTAG transition
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdTmsBuf, m_SWDtoJTAGbuf);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdTmsBuf, m_SWDtoJTAGbuf);
 
             // Second TLR for the device config TAP selects
             payload = new byte[IoBufHeaderByteLen + TAPtoTLRbyteLen];
@@ -626,10 +626,10 @@ namespace HADS
             {
                 payload[IoBufHeaderByteLen + cnt] = m_TAPtoTLRbuf[cnt];
             }
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdDlyBuf, payload);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdDlyBuf, payload);
 
             // TLR To ShiftIR pre payload add
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdTmsBuf, m_TLRtoShiftIRbuf);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdTmsBuf, m_TLRtoShiftIRbuf);
 
             // Payload 1: Program the APACC IR register
             payload = new byte[IoBufHeaderByteLen + m_IRbytes];
@@ -639,8 +639,8 @@ namespace HADS
             {
                 payload[IoBufHeaderByteLen + cnt] = m_APACC_IRbuf[cnt];
             }
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdBuf, payload);
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdTmsBuf, m_ExitXRtoShiftDRbuf);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdBuf, payload);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdTmsBuf, m_ExitXRtoShiftDRbuf);
 
             // Payload 2: Set APACC to TMKey address
             payload = new byte[IoBufHeaderByteLen + m_DRbytes];
@@ -650,16 +650,16 @@ namespace HADS
             {
                 payload[IoBufHeaderByteLen + cnt] = m_APACC_AdrsBuf[cnt];
             }
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdBuf, payload);
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdTmsBuf, m_ExitXRtoShiftDRbuf);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdBuf, payload);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdTmsBuf, m_ExitXRtoShiftDRbuf);
 
             // Write new contents to APACC TMKey
             for (int cnt = 0; cnt < m_DRbytes; cnt++)
             {
                 payload[IoBufHeaderByteLen + cnt] = m_DPAPACC_DataBuf[cnt];
             }
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdBuf, payload);
-            m_EepromLatch.Ctrl((uint)LatchAction.SetttdTmsBuf, m_ExitXRtoShiftDRbuf);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdBuf, payload);
+            m_EepromLatch.Ctrl((int)LatchAction.SetttdTmsBuf, m_ExitXRtoShiftDRbuf);
 
         }    // End bufferTestModeIoData
 
@@ -2328,7 +2328,7 @@ namespace HADS
                 // StartPollTtd replays the test-mode sequence that setupIoBuffers buffered on the
                 // latch: TLR, boot wait, reset, SWD to JTAG, IR select, and the TMKey address and
                 // data writes.
-                m_EepromLatch.Ctrl((uint)LatchAction.StartPollTtd);
+                m_EepromLatch.Ctrl((int)LatchAction.StartPollTtd);
 
                 timedOut = bootTimer.DelayDone();
 

@@ -48,7 +48,7 @@ namespace HADS
 		public RFPreselInputControl() 
 		{
 			m_DDSFrequency = 0.0;
-			dj = StatusReporter.Instance;
+			m_StatusReporter = StatusReporter.Instance;
 
 			m_InterruptErrorRegister = new bool[3];
 			m_PreviousInterruptErrorRegister = new bool[3];
@@ -355,7 +355,7 @@ namespace HADS
 			{
 				if(!m_PreviousInterruptErrorRegister [0])
 				{
-					dj.SetRFPreselOverload();
+					m_StatusReporter.SetRFPreselOverload();
 					m_PreviousInterruptErrorRegister [0] = true; 
 				}
 			}
@@ -364,7 +364,7 @@ namespace HADS
 			{
 				if(m_PreviousInterruptErrorRegister [0])   //checks to see if the overload has been cleared
 				{
-					dj.ClearRFPreselOverload();
+					m_StatusReporter.ClearRFPreselOverload();
 					m_PreviousInterruptErrorRegister [0] = false; 
 				}
 			}
@@ -373,7 +373,7 @@ namespace HADS
 			{
 				if(!m_PreviousInterruptErrorRegister [1])
 				{
-					dj.SetRFPreselBypassSwitchError();
+					m_StatusReporter.SetRFPreselBypassSwitchError();
 					m_PreviousInterruptErrorRegister [1] = true; 
 				}
 			}
@@ -382,7 +382,7 @@ namespace HADS
 			{
 				if(m_PreviousInterruptErrorRegister [1])	//checks to see if the Bypass SW has been cleared
 				{
-					dj.SetRFPreselBypassSwitchError();
+					m_StatusReporter.SetRFPreselBypassSwitchError();
 					m_PreviousInterruptErrorRegister [1] = false; 
 				}
 			}
@@ -391,7 +391,7 @@ namespace HADS
 			{
 				if(!m_PreviousInterruptErrorRegister [2])
 				{
-					dj.SetRFPreselRF2SwitchError();
+					m_StatusReporter.SetRFPreselRF2SwitchError();
 					m_PreviousInterruptErrorRegister [2] = true; 
 				}
 			}
@@ -400,7 +400,7 @@ namespace HADS
 			{
 				if(m_PreviousInterruptErrorRegister [2])  //checks to see if the RF2 SW has been cleared
 				{
-					dj.SetRFPreselRF2SwitchError();	
+					m_StatusReporter.SetRFPreselRF2SwitchError();	
 					m_PreviousInterruptErrorRegister [2] = false; 
 				}
 			}

@@ -357,7 +357,7 @@ namespace HADS
             {
                 if (!m_PreviousInterruptErrorRegister[(int)RFPresel.ConductedOverloadINT])
                 {
-                    dj.SetRFPreselOverload();
+                    m_StatusReporter.SetRFPreselOverload();
                     m_PreviousInterruptErrorRegister[(int)RFPresel.ConductedOverloadINT] = true;
                 }
             }
@@ -365,7 +365,7 @@ namespace HADS
             {
                 if (m_PreviousInterruptErrorRegister[(int)RFPresel.ConductedOverloadINT])
                 {
-                    dj.ClearRFPreselOverload();
+                    m_StatusReporter.ClearRFPreselOverload();
                     m_PreviousInterruptErrorRegister[(int)RFPresel.ConductedOverloadINT] = false;
                 }
             }
@@ -374,7 +374,7 @@ namespace HADS
             {
                 if (!m_PreviousInterruptErrorRegister[(int)RFPresel.RFBypassSWErrorINT])
                 {
-                    dj.SetRFPreselBypassSwitchError();
+                    m_StatusReporter.SetRFPreselBypassSwitchError();
                     m_PreviousInterruptErrorRegister[(int)RFPresel.RFBypassSWErrorINT] = true;
                 }
             }
@@ -382,7 +382,7 @@ namespace HADS
             {
                 if (m_PreviousInterruptErrorRegister[(int)RFPresel.RFBypassSWErrorINT])
                 {
-                    dj.SetRFPreselBypassSwitchError();
+                    m_StatusReporter.SetRFPreselBypassSwitchError();
                     m_PreviousInterruptErrorRegister[(int)RFPresel.RFBypassSWErrorINT] = false;
                 }
             }
@@ -391,7 +391,7 @@ namespace HADS
             {
                 if (!m_PreviousInterruptErrorRegister[(int)RFPresel.RF2SWErrorINT])
                 {
-                    dj.SetRFPreselRF2SwitchError();
+                    m_StatusReporter.SetRFPreselRF2SwitchError();
                     m_PreviousInterruptErrorRegister[(int)RFPresel.RF2SWErrorINT] = true;
                 }
             }
@@ -399,7 +399,7 @@ namespace HADS
             {
                 if (m_PreviousInterruptErrorRegister[(int)RFPresel.RF2SWErrorINT])
                 {
-                    dj.SetRFPreselRF2SwitchError();
+                    m_StatusReporter.SetRFPreselRF2SwitchError();
                     m_PreviousInterruptErrorRegister[(int)RFPresel.RF2SWErrorINT] = false;
                 }
             }

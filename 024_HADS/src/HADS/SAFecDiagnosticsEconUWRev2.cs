@@ -44,7 +44,7 @@ namespace HADS
     public SAFecDiagnosticsEconUWRev2()
       : base()
     {
-      this.dj = StatusReporter.Instance;
+      this.m_StatusReporter = StatusReporter.Instance;
     }
 
 
@@ -376,7 +376,7 @@ namespace HADS
     public override void Init()
     {
       this.SetupInterruptRegister();
-            this.dj.SetModuleOverTemperatureStatus(false);
+            this.m_StatusReporter.SetModuleOverTemperatureStatus(false);
     }
 
     /// <summary>
@@ -402,7 +402,7 @@ namespace HADS
       // register again after the clear would not show the bit.
       if ((srqStatus & (uint)StatusBits.OverTempStatus) != 0)
       {
-                this.dj.SetModuleOverTemperatureStatus(true);
+                this.m_StatusReporter.SetModuleOverTemperatureStatus(true);
       }
 
       // Only the over-temperature bit is enabled; bit 0 is left out of the mask here.
@@ -453,7 +453,7 @@ namespace HADS
           // And the overtemperature bit is set
           // Clear interrupt directly on the ASPC bus
           InterruptClear = (uint)StatusBits.OverTempStatus; // Clear after reading Over Temp status in hardware after the processor interrupt line is low.
-          this.dj.SetModuleOverTemperatureStatus(true);
+          this.m_StatusReporter.SetModuleOverTemperatureStatus(true);
         }
 
         #endregion These should only happen on the FEC, not the LBT

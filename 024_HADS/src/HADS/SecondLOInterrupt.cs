@@ -182,13 +182,13 @@ namespace HADS
                             // After a lock only unlock is armed, and after an unlock only lock, so
                             // the state alternates.
                             LOInterruptEnableMask = StatusBits.sencondLoUnLock;
-                            dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.SecondLOLocked);
+                            m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.SecondLOLocked);
                         }
                         else if ((interruptReg & StatusBits.sencondLoUnLock) != 0)
                         {
                             InterruptClear = StatusBits.sencondLoUnLock;
                             LOInterruptEnableMask = StatusBits.sencondLoLock;
-                            dj.SetFreqRefLockStatus(FrequencyReferenceLockStatus.SecondLOUnLocked);
+                            m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.SecondLOUnLocked);
                         }
 
 

@@ -244,7 +244,7 @@ namespace HADS
 		public SecondLOPLLControllerP2()
 		{
 			this.SecondLOFreqInHz = 0.0;
-			dj = StatusReporter.Instance;
+			m_StatusReporter = StatusReporter.Instance;
 		}
 
 		private enum FEInterrupts
@@ -311,7 +311,7 @@ namespace HADS
 			// later lock is still reported.
 			if (WaitForSecondLOLock(0.8))
 			{
-				dj.Set4800MHzSecondLOLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.LockLatched);
+				m_StatusReporter.Set4800MHzSecondLOLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.LockLatched);
 				// Pending lock bits are cleared before enabling so a stale state change does not
 				// fire at once.
 				FEInterruptClear = 0;
@@ -319,7 +319,7 @@ namespace HADS
 			}
 			else
 			{
-				dj.Set4800MHzSecondLOLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unlocked);
+				m_StatusReporter.Set4800MHzSecondLOLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unlocked);
 
 				// Should not happen, but just in case, wait for the re-lock interrupt
 				FEInterruptClear = 0;
@@ -347,7 +347,7 @@ namespace HADS
 					// If second LO Lost lock (change of state)
 					if (0 != (masked & (ushort)FEInterrupts.SecondLOUnlocked))
 					{
-						dj.Set4800MHzSecondLOLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unlocked);
+						m_StatusReporter.Set4800MHzSecondLOLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unlocked);
 
 						// Clear UNLOCK bit.
 						FEInterruptClear = (ushort)(this.FEInterruptRegister & (ushort)FEInterrupts.SecondLOUnlocked);
@@ -358,7 +358,7 @@ namespace HADS
 						// Else if second LO gained lock (change of state)
 					else if (0 != (masked & (ushort)FEInterrupts.SecondLORelocked))
 					{
-						dj.Set4800MHzSecondLOLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.LockLatched);
+						m_StatusReporter.Set4800MHzSecondLOLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.LockLatched);
 
 						// Clear RELOCK bit.
 						FEInterruptClear = (ushort)(this.FEInterruptRegister & (ushort)FEInterrupts.SecondLORelocked);

@@ -968,7 +968,7 @@ namespace HADS
             this.BandLock = -1;
             this.LOBandLock = -1;
 
-            this.GateMethod = GateMethod.NoMethod;
+            this.GateMethod = GateMethod.None;
             this.GateType = GateType.NoType;
             this.TGState = false;
             this.RFPreselStepMode = false;

@@ -1,4 +1,5 @@
 using System;
+using PelraRel.Physics;
 
 namespace HADS
 {

@@ -450,7 +450,7 @@ namespace HADS
             BandLock = -1; // force band table transition
             LOBandLock = -1;
             GateMethod = GateMethod.Trigger;
-            GateType = GateType.LeftEdge;
+            GateType = GateType.Edge;
             SuppressUnlockReporting = true;
             // Create a full sweep segment table
             this.m_BandBreakArr = GetInitialBandBreakArrays();
@@ -860,7 +860,7 @@ namespace HADS
                         if (segment == segments[0] && 0 == i)
                             firstLoSegment = loSegment;
 
-                        if (SegmentType.Normal != loSegment.SegmentType)
+                        if (SegmentType.DataAcq != loSegment.SegmentType)
                             continue;
 
                         LODataAcqSegment nextLoSegment;
@@ -917,7 +917,7 @@ namespace HADS
 
                 // Add a retrace segment to speed up the transition to the center of the first segment.
                 if (!firstLoSegment.HwAccListSweep
-                    && firstLoSegment.SegmentType == SegmentType.Normal
+                    && firstLoSegment.SegmentType == SegmentType.DataAcq
                     && firstLoSegment.SweepMode == LOSweepMode.Swept
                     && firstLoSegment.GateMethod != PelraRel.Physics.GateMethod.Untriggered)
                 {
@@ -999,7 +999,7 @@ namespace HADS
                     for (int i = 0; i < loList.Count; ++i)
                     {
                         LODataAcqSegment loSegment = (LODataAcqSegment)loList[i];
-                        if (SegmentType.Normal != loSegment.SegmentType)
+                        if (SegmentType.DataAcq != loSegment.SegmentType)
                             continue;
 
                         sb = new StringBuilder();

@@ -22,6 +22,16 @@ namespace PelraRel.SAPhysics.AudioGenerator
         private AfGenType m_AfGenType;
         private float[] m_ArbData;
 
+        [NonSerialized]
+        private IPhysicsAlgorithm m_Algorithm;
+
+        /// <summary>The algorithm of the parameters this entry belongs to; set before the parameters are written.</summary>
+        public IPhysicsAlgorithm Algorithm
+        {
+            get { return m_Algorithm; }
+            set { m_Algorithm = value; }
+        }
+
         public AFGenParams()
         {
         }

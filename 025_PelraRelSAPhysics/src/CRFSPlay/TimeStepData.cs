@@ -61,6 +61,16 @@ namespace PelraRel.SAPhysics.CRFSPlay
         private CRFSTriggerOutSelection m_Trigger3OutSelection = CRFSTriggerOutSelection.Ignore;
         private byte m_UserDefinedDataMarkRoutingForTrig3;
 
+        [NonSerialized]
+        private IPhysicsAlgorithm m_Algorithm;
+
+        /// <summary>The algorithm of the parameters this entry belongs to; set before the parameters are written.</summary>
+        public IPhysicsAlgorithm Algorithm
+        {
+            get { return m_Algorithm; }
+            set { m_Algorithm = value; }
+        }
+
         public TimeStepData()
         {
         }

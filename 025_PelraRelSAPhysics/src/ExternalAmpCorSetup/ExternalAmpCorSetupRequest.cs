@@ -227,7 +227,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 	{
 		public static CompleteEventHandler Create(CompleteEventHandler target)
 		{
-			return EventShim<CompleteEventHandler,CompleteEventArgs>.Create(target);
+			return EventShim1.Create(target);
 		}
 	}
 }

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Text;
 using System.Runtime.Serialization;
 using PelraRel.Physics;
+using PelraRel.SAPhysics.PowerRanging;
 
 namespace PelraRel.SAPhysics.FastBurstCount
 {

@@ -6,26 +6,6 @@ using PelraRel.Physics;
 
 namespace PelraRel.SAPhysics.LogicalHardwareAccess
 {
-	#region Interfaces
-
-	public interface ILogicalHardwareAccessParams : IPhysicsParams
-	{
-		#region Properties
-		CommandEnum Command
-		{
-			get;
-			set;
-		}
-
-		string LogicalHardwareName
-		{
-			get;
-			set;
-		}
-		#endregion
-
-	}
-	#endregion
 
 	/// <summary>
 	/// Summary description for LogicalHardwareAccess.

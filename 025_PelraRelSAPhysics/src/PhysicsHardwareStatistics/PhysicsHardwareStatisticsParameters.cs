@@ -5,27 +5,6 @@ using PelraRel.Physics;
 
 namespace PelraRel.SAPhysics.PhysicsHardwareStatistics
 {
-	#region Interfaces
-
-	public interface IPhysicsHardwareStatisticsParams : IPhysicsParams
-	{
-		#region Properties
-		HardwareStatsAction Mode
-		{
-			get;
-			set;
-		}
-
-		ResetHardwareStats Defaults
-		{
-			get;
-			set;
-		}
-
-		#endregion
-
-	}
-	#endregion
 
 	/// <summary>
 	/// Summary description for PhysicsHardwareStatistics.

@@ -9,7 +9,7 @@ namespace PelraRel.SAPhysics.ProbeSetup
 	{
 		public static CompleteEventHandler Create( CompleteEventHandler target )
 		{
-			return EventShim.Create( target );
+			return EventShim1.Create( target );
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace PelraRel.SAPhysics.ResourceLock
         {
             // Wraps the caller's handler so algorithm-level complete results are forwarded to it
             // as CompleteEventArgs.
-            return ResultShim<CompleteEventArgs>.Create(target);
+            return EventShim1.Create(target);
         }
         
         /// <summary>
@@ -28,8 +28,8 @@ namespace PelraRel.SAPhysics.ResourceLock
         /// <returns>Shimmed event handler.</returns>
         static public PollingEventHandler Create(PollingEventHandler target)
         {
-            // Same as the complete overload, forwarding polling results typed as PollingEventArgs.
-            return ResultShim<PollingEventArgs>.Create(target);
+            // Same as the complete overload, for the polling results.
+            return EventShim1.Create(target);
         }
     }
 }

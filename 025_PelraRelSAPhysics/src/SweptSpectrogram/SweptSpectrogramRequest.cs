@@ -153,7 +153,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
             PhysicsParameters.TriggerTimeQualifyDuration2 = 0.0;
             PhysicsParameters.AmplitudeScale = 10.0;
             PhysicsParameters.AmplitudeOffset = 0.0;
-            PhysicsParameters.FFTWindow = FFTWindowType.Flat_Top;
+            PhysicsParameters.FFTWindow = FFTWindowType.FlatTop;
             PhysicsParameters.FFTWindowLength = 1024;
             PhysicsParameters.FFTOverlapEnabled = true;
             PhysicsParameters.FFTOverlapPoints = 0;

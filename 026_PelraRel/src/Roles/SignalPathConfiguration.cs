@@ -2,7 +2,7 @@ using System;
 using PelraRel.SAPhysics.BBIQ;
 using HADS.SigAcq;
 using PelraRel.Physics;
-using HADS.Preselector;
+using static HADS.Preselector;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.ExternalMixing;
 using PelraRel.SAPhysics.MMRXInputDigitizer;

@@ -9,7 +9,6 @@ namespace HwMgr.Addresses.Eeprom
    using Ini;
    using System.Threading;
    using PelraRel.Physics.Timing;
-   using HwMgr.Exceptions;
 
    /// <summary>
    /// A class to talk to the Atmel AT45DB642D EEPROM

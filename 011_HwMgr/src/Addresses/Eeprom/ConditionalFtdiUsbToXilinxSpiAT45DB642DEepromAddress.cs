@@ -2,7 +2,6 @@ namespace HwMgr.Addresses.Eeprom
 {
    using HwMgr.Addresses.Serial;
    using HwMgr.Devices;
-   using Ini;
    using System;
    using System.Collections.Generic;
    using System.Linq;

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Text;
 
 using HwMgr.Devices;
-using HwMgr.NonNative;
 using PelraRel.Physics.Logging;
 
 namespace HwMgr.Addresses.Eeprom

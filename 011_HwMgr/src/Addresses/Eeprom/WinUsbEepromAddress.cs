@@ -3,9 +3,7 @@ using System.Text;
 using System.Threading;
 
 using HwMgr.Addresses.Pci;
-using HwMgr.Command;
 using HwMgr.Devices;
-using HwMgr.NonNative;
 using PelraRel.Physics.Logging;
 
 namespace HwMgr.Addresses.Eeprom

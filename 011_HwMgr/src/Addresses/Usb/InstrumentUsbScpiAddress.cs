@@ -4,7 +4,6 @@ using System.Threading;
 
 
 using HwMgr.Devices;
-using HwMgr.Adapters;
 
 namespace HwMgr.Addresses.Usb
 {

@@ -1048,7 +1048,7 @@ namespace HADS.SigAcq
                     alignConfig.IfBwType = IfBwTypeSELECT.ifbwFLATTOP;
                     alignConfig.IfWideMax = false;
                     alignConfig.VideoDecimation = 1;
-                    alignConfig.VideoDecimationMode = PelraRel.Physics.AutoManual.AUTO;
+                    alignConfig.VideoDecimationMode = PelraRel.Physics.AutoManual.Auto;
                     alignConfig.TriggerDelaySec = 0.0;
                     alignConfig.UseCorrections = false;
                     alignConfig.TriggerConfig.TriggerType = PelraRel.Physics.TriggerSource.Free;

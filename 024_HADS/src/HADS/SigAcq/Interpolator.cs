@@ -532,7 +532,7 @@ namespace HADS.SigAcq
 
                 switch (avgMode)
                 {
-                    case VBWAverageType.Linear:
+                    case VBWAverageType.PowerAverage:
 
                         for (i = 0; i < SamplingLimit; i++)
                         {
@@ -571,7 +571,7 @@ namespace HADS.SigAcq
 
                         }
                         break;
-                    case VBWAverageType.Log:
+                    case VBWAverageType.LogPowerAverage:
                         for (i = 0; i < SamplingLimit; i++)
                         {
                             x1 = (intParams.SampleClock * intParams.ST * i / (intParams.Nbuck * 2));
@@ -605,7 +605,7 @@ namespace HADS.SigAcq
                             intParams.Z[i] = cm_twoPos26 * (Math.Log(y, 2));
                         }
                         break;
-                    case VBWAverageType.Volt:
+                    case VBWAverageType.VoltageAverage:
 
                         for (i = 0; i < SamplingLimit; i++)
                         {

@@ -18,7 +18,7 @@ namespace HADS.SigAcq
         /// <summary>
         /// On the edge, are we rising or falling?
         /// </summary>
-        private GateSlope m_gateSlope = GateSlope.Rising;
+        private GateSlope m_gateSlope = GateSlope.Positive;
         /// <summary>
         /// Method for capturing gated data, as defined by the GateMethod enum
         /// </summary>
@@ -179,7 +179,7 @@ namespace HADS.SigAcq
             // These repeat the field initializers, so both places must change together if a
             // default changes.
             m_gateType = GateType.Pulse;
-            m_gateSlope = GateSlope.Rising;
+            m_gateSlope = GateSlope.Positive;
             m_gateMethod = GateMethod.Both;
             m_gateSource = GateSource.OutputA;
             m_GateTrigDataType = SacqTriggerConfig.TrigDataType.LogMag;

@@ -173,7 +173,7 @@ namespace HADS.SigAcq
         private VbwInfo[] m_VbwInfo;
         private int m_ChannelsUsed;
         private VBWAverageType[] m_PreviousAverageTypes;
-        private EmiBand m_emiBand = EmiBand.A;
+        private EmiBand m_emiBand = EmiBand.EMI_BAND_A;
 
         HwMgr.NativeWrapper.IOSession m_ToronadoIOSession;
         ToronadoIfBwFreqResponse m_IfBwFreqResponse;
@@ -204,7 +204,7 @@ namespace HADS.SigAcq
             m_CurrentIfBwType = IfBwTypeSELECT.ifbwUNKNOWN;
             m_UpdateVbw = false;
             m_ChannelsUsed = 0;
-            m_emiBand = EmiBand.A;
+            m_emiBand = EmiBand.EMI_BAND_A;
             m_previousWasQPD = false;
             m_bwSettlingGaussian = 5.17;
             m_bwSettlingFlattop = 12.98;
@@ -1260,7 +1260,7 @@ namespace HADS.SigAcq
             if (maxIndex != -1)
             {
                 m_VbwInfo[2].vbw = vbws[maxIndex];
-                m_VbwInfo[2].avgType = VBWAverageType.AverageRms;
+                m_VbwInfo[2].avgType = VBWAverageType.PowerAverage;
                 m_VbwInfo[2].detectors[0].index = maxIndex;
                 m_VbwInfo[2].detectors[0].bitfield = 8;
 
@@ -1321,14 +1321,14 @@ namespace HADS.SigAcq
 
             // Idle VBW banks are put back to log averaging once, so their state matches what
             // m_PreviousAverageTypes says.
-            if (m_VbwInfo[1].vbw == 0.0 && m_PreviousAverageTypes[1] != VBWAverageType.AverageLog)
+            if (m_VbwInfo[1].vbw == 0.0 && m_PreviousAverageTypes[1] != VBWAverageType.LogPowerAverage)
             {
-                SetAverageType(DetectorMode.DETECTOR_POS_PEAK, VBWAverageType.AverageLog, 1);
+                SetAverageType(DetectorMode.DETECTOR_POS_PEAK, VBWAverageType.LogPowerAverage, 1);
             }
 
-            if (m_VbwInfo[3].vbw == 0.0 && m_PreviousAverageTypes[3] != VBWAverageType.AverageLog)
+            if (m_VbwInfo[3].vbw == 0.0 && m_PreviousAverageTypes[3] != VBWAverageType.LogPowerAverage)
             {
-                SetAverageType(DetectorMode.DETECTOR_POS_PEAK, VBWAverageType.AverageLog, 3);
+                SetAverageType(DetectorMode.DETECTOR_POS_PEAK, VBWAverageType.LogPowerAverage, 3);
             }
 
             lastChannel = 0;
@@ -1696,21 +1696,21 @@ namespace HADS.SigAcq
 
             switch (m_VbwInfo[channel].avgType)
             {
-                case VBWAverageType.AverageLog:
+                case VBWAverageType.LogPowerAverage:
                     // The settling time is a fixed multiple of 1/VBW. Example: linear at 10 Hz
                     // gives 0.735 s. Switching into log from another type uses 19.3/VBW instead of
                     // 1.25/VBW.
                     computeVbwSettlingTime = 1.25 / m_VbwInfo[channel].vbw;
-                    if (m_PreviousAverageTypes[channel] != VBWAverageType.AverageLog)
+                    if (m_PreviousAverageTypes[channel] != VBWAverageType.LogPowerAverage)
                     {
                         PhysicsTrace.Trace(TraceEventType.Resume, "ToronadoDigitalIf::Switching to Log Power Average type");
                         computeVbwSettlingTime = 19.3 / m_VbwInfo[channel].vbw;
                     }
                     break;
-                case VBWAverageType.AverageLinear:
+                case VBWAverageType.VoltageAverage:
                     computeVbwSettlingTime = 7.35 / m_VbwInfo[channel].vbw;
                     break;
-                case VBWAverageType.AverageRms:
+                case VBWAverageType.PowerAverage:
                     computeVbwSettlingTime = 7.35 / m_VbwInfo[channel].vbw;
                     break;
                 default:
@@ -1742,7 +1742,7 @@ namespace HADS.SigAcq
             // When switching into log averaging, the filter is first opened wide and flushed.
             // m_UpdateVbw then forces the register write below even if the bandwidth has not
             // changed.
-            if (avgType == VBWAverageType.AverageLog && m_PreviousAverageTypes[channel] != avgType)
+            if (avgType == VBWAverageType.LogPowerAverage && m_PreviousAverageTypes[channel] != avgType)
             {
                 ForceWideVBWSettling(channel);
                 m_UpdateVbw = true;
@@ -1850,7 +1850,7 @@ namespace HADS.SigAcq
             // 4 plus a low nibble. Example for band A: 53<<4 + 7 = 855.
             switch (emiBand)
             {
-                case EmiBand.B:
+                case EmiBand.EMI_BAND_B:
                     exponent = 57;
                     multCode = 7;
                     vbwDecayAmount = 49;
@@ -1858,13 +1858,13 @@ namespace HADS.SigAcq
                     break;
                 case EmiBand.CDMicroPulsed:
                 case EmiBand.CDPulsed:
-                case EmiBand.E:
+                case EmiBand.EMI_BAND_E:
                     exponent = 53;
                     multCode = 0xF;
                     vbwDecayAmount = 44;
                     vbwDecayController = ((ushort)((vbwDecayAmount << 4) + 0));
                     break;
-                case EmiBand.A:
+                case EmiBand.EMI_BAND_A:
                 default:
                     exponent = 56;
                     vbwDecayAmount = 53;
@@ -1918,11 +1918,11 @@ namespace HADS.SigAcq
             // -Infinity.
             switch (emiBand)
             {
-                case EmiBand.A:
+                case EmiBand.EMI_BAND_A:
                     VBWfalling = EMI_BAND_A_VBWfalling;
                     VBWRising = EMI_BAND_A_VBWRising;
                     break;
-                case EmiBand.B:
+                case EmiBand.EMI_BAND_B:
                     VBWfalling = EMI_BAND_B_VBWfalling;
                     VBWRising = EMI_BAND_B_VBWRising;
                     break;
@@ -1931,7 +1931,7 @@ namespace HADS.SigAcq
                     VBWfalling = EMI_BAND_CD_VBWfalling;
                     VBWRising = EMI_BAND_CD_VBWRising;
                     break;
-                case EmiBand.E:
+                case EmiBand.EMI_BAND_E:
                     VBWfalling = EMI_BAND_E_VBWfalling;
                     VBWRising = EMI_BAND_E_VBWRising;
                     break;
@@ -2106,17 +2106,17 @@ namespace HADS.SigAcq
             switch (type)
             {
                 /* VBW_AVG_LOG */
-                case VBWAverageType.AverageLog:
+                case VBWAverageType.LogPowerAverage:
                     bitPattern = 0;
                     break;
 
                 /* VBW_AVG_LINEAR */
-                case VBWAverageType.AverageLinear:
+                case VBWAverageType.VoltageAverage:
                     bitPattern = 3;
                     break;
 
                 /* VBW_AVG_RM */
-                case VBWAverageType.AverageRms:
+                case VBWAverageType.PowerAverage:
                     bitPattern = 2;
                     break;
 

@@ -557,6 +557,7 @@ namespace PelraRel.Physics
         /// EMI_BAND_A is 0 and EMI_BAND_E is 4.
         /// </summary>
         EMI_BAND_A = 0, EMI_BAND_B, EMI_BAND_C, EMI_BAND_D, EMI_BAND_E,
+        CDPulsed, CDMicroPulsed, // the pulsed band C/D settings the digital IF (024) names
     };
 
     /// <summary>
@@ -830,6 +831,7 @@ namespace PelraRel.Physics
         None = 0,
             LO,
             Video,
+        Trigger, Untriggered, Software, Sample, Source, External, Internal, Both, ChirpGate, // the LO segment and digitizer gating the HADS objects (024) name
     };
 
     /// <summary>
@@ -878,6 +880,7 @@ namespace PelraRel.Physics
         /// Specifies a controlled slice of time that can start on a selected edge and stop on an adjacent one.
         /// </summary>
         Level,
+        Fractional, SAcq, Pulse, // gate types the HADS LO segments (024) name
     };
 
     /// <summary>
@@ -1007,13 +1010,10 @@ namespace PelraRel.Physics
         NineNineTwoTwoPtFive = 3,
         Custom = 4,
         /// <summary>
-        /// Shifts the HADS gain compensators and preselection (024) name: the alternate mixer
-        /// input, one to three CGC widths, and 4825.0 MHz.
+        /// Shifts the HADS preselection and sweep segments (024) name: the alternate mixer input
+        /// and 4825.0 MHz.
         /// </summary>
         AlternateMixerInput,
-        CGCWidth,
-        TwiceCGCWidth,
-        ThreeTimesCGCWidth,
         FourEightTwoFiveZero
     }
     ;
@@ -1331,6 +1331,7 @@ namespace PelraRel.Physics
         /// The value 99 leaves a gap after 62, so numbers from 63 to 98 have no name.
         /// </summary>
         Bypass00_30M_Rev3 = 99,
+        B315M, B433M, B868M, B915M, B24G, B59G, B178G, B358G, // the radiated band filters RadiatedFilterControl (024) selects
     }
     ;
 

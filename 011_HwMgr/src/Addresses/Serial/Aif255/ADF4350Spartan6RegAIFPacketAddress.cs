@@ -37,7 +37,7 @@ namespace HwMgr.Addresses.Serial.Aif255
             CommonTransportSetup();
 
             // Only the low 3 bits of RegAddress are kept.
-            m_TargetAddress = RegAddress & ADF4350AddressMask;
+            m_TargetAddress = (UInt32)(RegAddress & ADF4350AddressMask);
 			if (m_Transport != null)
 			{
 				m_Transport.Control = Spartan6ADF4350Register;

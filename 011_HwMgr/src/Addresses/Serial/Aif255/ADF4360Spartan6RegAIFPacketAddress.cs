@@ -27,7 +27,7 @@ namespace HwMgr.Addresses.Serial.Aif255
 		{
 			// The base setup runs first so that RegAddress is available before the mask is taken.
 			base.ConfigureTransport();//Access AddressingMode from Address
-			m_TargetAddress = RegAddress & ADF4360AddressMask;
+			m_TargetAddress = (UInt32)(RegAddress & ADF4360AddressMask);
 			if (m_Transport != null)
 			{
 				//managing Transport setup in here since Aif Size is determined by Address type and its not known externally

@@ -22,6 +22,7 @@ namespace HwMgr.Addresses.Serial.Aif255
         protected const ushort SPIRegisterAddressSize = 1;
         protected const ushort Spartan6RegisterDataElementSize = 2;
         protected const ushort Spartan6RegisterDataElementCount = 1;
+        protected const ushort RegDataSize3 = 3;      // endpoint of the Spartan6 register transport
         protected int m_ReadDataBytes;
 
         public PSoCAIFPacketAddress(HardwareDevice devIn, EventWaitHandle abortHandle)

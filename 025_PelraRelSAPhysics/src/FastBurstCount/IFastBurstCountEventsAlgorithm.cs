@@ -1,0 +1,14 @@
+namespace PelraRel.SAPhysics.FastBurstCount
+{
+    using System;
+
+    /// <summary>
+    /// What an algorithm serving FastBurstCount requests offers for their Complete event: handlers are
+    /// added and removed under the Guid of the request's parameters.
+    /// </summary>
+    public interface IFastBurstCountEventsAlgorithm
+    {
+        void AddCompleteEventHandler(CompleteEventHandler d, Guid guid);
+        void RemoveCompleteEventHandler(CompleteEventHandler d, Guid guid);
+    }
+}

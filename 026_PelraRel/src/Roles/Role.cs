@@ -1,0 +1,27 @@
+using System.Runtime.Serialization;
+
+namespace Roles
+{
+    /// <summary>
+    /// A role gathers the hardware objects one job needs (Bind looks them up by name in the
+    /// hardware manager) and can save its settings to RoleState and recall them later.
+    /// </summary>
+    public abstract class Role
+    {
+        /// <summary>True when Bind found the hardware the role needs.</summary>
+        public bool ValidHardware { get; protected set; }
+
+        /// <summary>The settings SaveRoleState stored, read back by RecallRoleState.</summary>
+        protected SerializationInfo RoleState { get; set; }
+
+        public abstract void Bind(HADS.HardwareManager hwMgr);
+
+        public abstract void Init();
+
+        public abstract void Shutdown();
+
+        public abstract void SaveRoleState();
+
+        public abstract void RecallRoleState();
+    }
+}
