@@ -48,8 +48,8 @@ namespace Tests.HardwareFactory026
             string dir = Path.Combine(Path.GetTempPath(), "HardwareFactory026_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(dir + "KeyXml");
             File.WriteAllText(dir + "PhysicsHdw.TestModel.xml", PhysicsHdw);
-            // Named the way the factory names it, so it is found with or without MONO_IOMAP.
-            File.WriteAllText(dir + @"KeyXml\" + "Base.xml", KeyDefinitions);
+            // The factory loads m_Path + @"KeyXml\Base.xml"; XmlDocument.Load reads it as a URI, so under Mono it opens KeyXml/Base.xml.
+            File.WriteAllText(Path.Combine(dir + "KeyXml", "Base.xml"), KeyDefinitions);
             File.WriteAllText(dir + "devices.TestModel.xml", "<devices />");
             File.WriteAllText(dir + "GenovaHardwareDiscoveryManager.xml", "<GenovaHardwareDiscoveryManager />");
 

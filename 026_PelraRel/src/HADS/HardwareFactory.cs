@@ -298,7 +298,7 @@ namespace HADS
         {
             List<HardwareDiscoveryRequirementsSpecifier> discoverySpecifiers = new List<HardwareDiscoveryRequirementsSpecifier>();
 
-            // Only Instance and Lambic records produce specifiers, and other types are dropped. A
+            // Only Instance and PciAddress records produce specifiers, and other types are dropped. A
             // null list throws.
             foreach (var constructionRecord in inputSpecifiers)
             {
@@ -306,7 +306,7 @@ namespace HADS
                 {
                     discoverySpecifiers.Add(new HardwareDiscoveryRequirementsSpecifier(constructionRecord.Instance));
                 }
-                else if(constructionRecord.Type == ConstructionSpecifier.SpecifierType.Lambic)
+                else if(constructionRecord.Type == ConstructionSpecifier.SpecifierType.PciAddress)
                 {
                     discoverySpecifiers.Add(new HardwareDiscoveryRequirementsSpecifier(constructionRecord.PciBus, constructionRecord.PciDevice));
                 }

@@ -45,7 +45,7 @@ namespace HADS
                 return false;
             }
 
-            PelraRel.Physics.Latch latch = HardwareFactory.Instance.HardwareManager.GetLatch(m_LatchName);
+            Latch latch = HardwareFactory.Instance.HardwareManager.GetLatch(m_LatchName);
             Int32 latchVal = 0;
 
             if (latch != null)
