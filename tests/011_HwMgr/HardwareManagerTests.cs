@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Tests.HwMgrPart
 {
+    [Collection("Stand-in USB device")]
     public class HardwareManagerTests : IDisposable
     {
         private readonly string m_Dir;

@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Tests.PelraRelPhysics029
 {
+    [Collection("Stand-in USB device")]
     public class FitAndRequirementTests
     {
         [Fact]
