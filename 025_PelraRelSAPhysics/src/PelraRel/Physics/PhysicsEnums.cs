@@ -498,7 +498,13 @@ namespace PelraRel.Physics
         EmiAvg,
         CcEmiPeak,
         CcEmiPit,
-        CcEmiAverage
+        CcEmiAverage,
+        /// <summary>
+        /// The program's names for the same detectors: the normal detector is RosenFell, the
+        /// positive detector is Peak.
+        /// </summary>
+        Normal = RosenFell,
+        Positive = Peak
     };
 
     /// <summary>

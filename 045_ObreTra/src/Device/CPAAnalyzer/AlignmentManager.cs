@@ -8,7 +8,6 @@ using System;
 using System.Text;
 using PelraRel.Physics.Batch;
 using PelraRel.Physics.AlignmentsList;
-using PelraRel.SAPhysics.StatusMonitor;
 using System.Diagnostics;
 using System.Linq;
 using ObreTra.Log;

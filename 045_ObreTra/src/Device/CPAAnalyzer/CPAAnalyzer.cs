@@ -44,7 +44,7 @@ namespace ObreTra.Device.CPAAnalyzer
         private Thread thread;
         public SweptBucketsRequest sweptBucketsRequest;
         private ResourceLockRequest ResourceLockRequest;
-        private CompleteEventHandler m_ResourceLockCompeteEventHandler;
+        private PelraRel.SAPhysics.ResourceLock.CompleteEventHandler m_ResourceLockCompeteEventHandler;
         private int m_defaultPort = 3574;
         private object completeLock = new object();
         private AutoResetEvent m_IQWait = new AutoResetEvent(false);

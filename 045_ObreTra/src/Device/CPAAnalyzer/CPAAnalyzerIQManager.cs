@@ -49,7 +49,7 @@ namespace ObreTra.Device.CPAAnalyzer
         /// </summary>
         PelraRel.Physics.PhysicsRequestFactory m_requestFactory;
         public IQPairsRequest m_IQPairsRequest;
-        private CompleteEventHandler m_CompleteEventHandler;
+        private PelraRel.SAPhysics.IQPairs.CompleteEventHandler m_CompleteEventHandler;
         private BaseCompleteEventHandler m_BaseCompleteEventHandler;
 
         private AbortCompleteEventHandler abortCompleteEventhandler;
@@ -1071,7 +1071,7 @@ namespace ObreTra.Device.CPAAnalyzer
             }
         }
 
-        private void ProcessDeepCaptureRequest(CompleteEventArgs iqOutputs)
+        private void ProcessDeepCaptureRequest(PelraRel.SAPhysics.IQPairs.CompleteEventArgs iqOutputs)
         {
 
         }
@@ -1096,7 +1096,7 @@ namespace ObreTra.Device.CPAAnalyzer
 
 
 
-        private InterfaceEntity BuildEntity(double[] iData, double[] qData, CompleteEventArgs iqOutputs)
+        private InterfaceEntity BuildEntity(double[] iData, double[] qData, PelraRel.SAPhysics.IQPairs.CompleteEventArgs iqOutputs)
         {
             InterfaceEntity obj;
             // Code 204 carries one IQ result. IData and QData hold Length points each.
@@ -1122,7 +1122,7 @@ namespace ObreTra.Device.CPAAnalyzer
         /// <param name="length"></param>
         /// <param name="iqOutputs"></param>
         /// <returns></returns>
-        private InterfaceEntity BuildEntityForMemeory(int length, CompleteEventArgs iqOutputs)
+        private InterfaceEntity BuildEntityForMemeory(int length, PelraRel.SAPhysics.IQPairs.CompleteEventArgs iqOutputs)
         {
             return new InterfaceEntity()
             {

@@ -1,5 +1,4 @@
 using PelraRel.Physics;
-using PelraRel.SAPhysics.CalibrationTables;
 using PelraRel.SAPhysics.DataMarshalling;
 using PelraRel.SAPhysics.ResourceLock;
 using PelraRel.SAPhysics.SweptBuckets;
@@ -16,7 +15,6 @@ using ObreTra.Utils;
 using MSG = PelraRel.SAPhysics.SweptBuckets.NewDataEventArgs;
 using MSS = PelraRel.SAPhysics.SweptBuckets.CompleteEventArgs;
 using PelraRel.SAPhysics.EMCMonitorSpectrum;
-using ObreTra.Core;
 
 namespace ObreTra.Device.CPAAnalyzer
 {
@@ -49,7 +47,7 @@ namespace ObreTra.Device.CPAAnalyzer
 
         BaseCompleteEventHandler basecompleteEventhandler;
 
-        NewDataEventHandler newdataEventhandler;
+        PelraRel.SAPhysics.SweptBuckets.NewDataEventHandler newdataEventhandler;
 
         PelraRel.SAPhysics.SourceCapability.SourceCapabilityRequest sourceCapabilityRequest;
 

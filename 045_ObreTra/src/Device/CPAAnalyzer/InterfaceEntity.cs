@@ -1,4 +1,3 @@
-using ProtoCPA;
 
 namespace ObreTra.Device.CPAAnalyzer
 {

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
-using ObreTra.CommonDefine;
-using ObreTra.Device.Status;
 using ObreTra.Log;
 using ObreTra.Manager;
 using ObreTra.Utils;
