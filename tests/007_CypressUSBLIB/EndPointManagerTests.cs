@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.CypressUSBLIB
 {
-    [Collection("Stand-in USB device")]
+    [Collection("Shared hardware state")]
     public class EndPointManagerTests
     {
         private static readonly Lazy<EndPointManager> s_manager = new Lazy<EndPointManager>(Create);

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.HwMgrPart
 {
-    [Collection("Stand-in USB device")]
+    [Collection("Shared hardware state")]
     public class FtdiSpiAddressTests
     {
         private static FT4232hToXilinxSpiAddress Register(FtdiUsbDevice device, uint deviceAddress)

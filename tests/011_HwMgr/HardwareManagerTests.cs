@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.HwMgrPart
 {
-    [Collection("Stand-in USB device")]
+    [Collection("Shared hardware state")]
     public class HardwareManagerTests : IDisposable
     {
         private readonly string m_Dir;

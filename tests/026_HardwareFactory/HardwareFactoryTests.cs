@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Tests.HardwareFactory026
 {
+    [Collection("Shared hardware state")]
     public class HardwareFactoryTests
     {
         private const string PhysicsKey = "SOFTWARE\\AGILENT\\SA\\PHYSICS";

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests.PelraRelPhysics029
 {
-    [Collection("Stand-in USB device")]
+    [Collection("Shared hardware state")]
     public class FitAndRequirementTests
     {
         [Fact]
