@@ -12,7 +12,7 @@ namespace Tests.ExternalSource010
 {
     public class EsgPsgMxgSourceDriverTests
     {
-        private const string Maker = "Agilent Technologies";
+        private const string Maker = "Test Instruments";
         private const string Model = "N5181A";
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace Tests.ExternalSource010
         [Fact]
         public void CwSetupProgramsTheSourceAndReadsBackWhatItHolds()
         {
-            SimulatedInstrument instrument = AttachSource("TCPIP0::192.168.10.21::inst0::INSTR");
+            SimulatedInstrument instrument = AttachSource("TCPIP0::localhost::inst0::INSTR");
             EsgPsgMxgSourceDriver driver = Connect(instrument.Address);
 
             Assert.Equal(3e9, driver.SourceCapability.FrequencyMaximum);
@@ -87,7 +87,7 @@ namespace Tests.ExternalSource010
         [Fact]
         public void AnErrorTheSourceReportsDuringSetupIsThrown()
         {
-            SimulatedInstrument instrument = AttachSource("TCPIP0::192.168.10.22::inst0::INSTR");
+            SimulatedInstrument instrument = AttachSource("TCPIP0::localhost::inst1::INSTR");
             EsgPsgMxgSourceDriver driver = Connect(instrument.Address);
 
             instrument.Reject("POW", -222, "Data out of range");

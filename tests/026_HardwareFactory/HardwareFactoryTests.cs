@@ -1,10 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using HADS;
-using Microsoft.Win32;
 using PelraRel.Physics;
 using Xunit;
 
@@ -13,8 +13,6 @@ namespace Tests.HardwareFactory026
     [Collection("Shared hardware state")]
     public class HardwareFactoryTests
     {
-        private const string PhysicsKey = "SOFTWARE\\AGILENT\\SA\\PHYSICS";
-
         // The hardware description: no hardware manager settings, two keys. "Base" holds for
         // every model; "OtherModel" only for model X9999.
         private const string PhysicsHdw =
@@ -30,17 +28,15 @@ namespace Tests.HardwareFactory026
             "<OtherModel><FecSpecs><Name>FecSpecsOther</Name></FecSpecs></OtherModel>" +
             "</HardwareBuilder>";
 
-        /// <summary>The factory reads its directory from the HardwarePath registry value, cached by RegistryAccess.</summary>
+        /// <summary>The factory reads its directory from the HardwarePath registry value, cached by RegistryAccess: a fresh cache holds it.</summary>
         private static void SetHardwarePath(string value)
         {
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(PhysicsKey))
-            {
-                if (value == null)
-                    key.DeleteValue("HardwarePath", false);
-                else
-                    key.SetValue("HardwarePath", value);
-            }
-            typeof(RegistryAccess).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            RegistryAccess access = new RegistryAccess();
+            Hashtable values = new Hashtable();
+            if (value != null)
+                values["HardwarePath"] = value;
+            typeof(RegistryAccess).GetField("m_saPhysicsRegKeys", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(access, values);
+            typeof(RegistryAccess).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, access);
         }
 
         [Fact]

@@ -115,6 +115,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
          IsTuneAndListenSupported,
          PxiTriggerSuppported,
          LowNoisePreampMinFreq,
+         IFMaximumBW = MaxIFBW, // 024 SAAifSignalRoute
       };
 
       /// <summary>

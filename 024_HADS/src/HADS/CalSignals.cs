@@ -10,7 +10,7 @@ using PelraRel.Physics.Timing;	// PelraRel timing class
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 
-using BackusDsp;
+using PelraRel.SA.BackusDsp;
 
 namespace HADS
 {

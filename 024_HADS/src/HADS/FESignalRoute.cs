@@ -265,6 +265,7 @@ namespace HADS
             LowNoisePreamp,
             LowNoiseAndFrontEndPreamp,
             MaxGain,
+            FrontEndPreamp = RFPreampOnly, // the front end (RF) preamp only (uWaveSAFrontEnd2)
         }
 
         /// <summary>

@@ -141,6 +141,9 @@ namespace HADS
         /// <summary>
         /// Invalid band
         /// </summary>
-        InvalidBand = -99
+        InvalidBand = -99,
+        UWBand0 = UWBand1, // the lowest microwave band (024 PAASwitchingGain)
+        RFExtBand1 = ExMxBandX1, RFExtBand2 = ExMxBandX2, RFExtBand3 = ExMxBandX2A, // the external mixing bands on the waveguide input (024 VWFeSignalRoute)
+        Band6 = UWBand6, // 024 SAGainCompensator: the highest internal high band
     };
 }

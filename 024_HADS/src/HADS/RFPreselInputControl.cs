@@ -289,6 +289,20 @@ namespace HADS
 			m_sync = false;		
 		}
 		
+		/// <summary>
+		/// Entries of m_InterruptErrorRegister: RF preselector overload, bypass switch error, RF2
+		/// switch error (the order ReportRFPreselOverloadStatus reads them in).
+		/// </summary>
+		public enum ErrorInterruptBits
+		{
+			RFPreselFilterOverload = 0,
+			RFPreselSwBypass = 1,
+			RFPreselSwPath = 2,
+			ConductedOverloadINT = RFPreselFilterOverload, // RFPreselInputControlRev3 names
+			RFBypassSWErrorINT = RFPreselSwBypass,
+			RF2SWErrorINT = RFPreselSwPath
+		}
+
 		public enum OverloadStatusBitsRegister{
 			ConductedOverloadINT = 0x01, //data bit defines
 			RadiatedOverloadINT = 0x02,

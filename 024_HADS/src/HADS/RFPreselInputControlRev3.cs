@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using RFPresel = HADS.RFPreselInputControl.ErrorInterruptBits;
 
 // this module tells you which rev of HADS box you're using.  This object controls parameters 
 // which changes from rev to rev usually because of some late engineering improvements

@@ -13,7 +13,8 @@ namespace HADS
 		public enum InputPortSelectEnum
 		{
             RFInput1,
-            RFInput2
+            RFInput2,
+            Port1 = RFInput1, Port2 = RFInput2 // RFPreselectorRev4/Rev5 names
 		};
 		private FreqRespUtility m_Evaluator = FreqRespUtility.Instance;
 		protected double m_Rf1RadiatedTempAtTimeOfOverloadAdjustmentInDegC;

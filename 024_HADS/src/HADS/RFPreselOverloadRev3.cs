@@ -11,6 +11,9 @@ namespace HADS
     {
         private const int LastPhysicsBandIndex = 62;
         private const int InvalidBandIndex = -1;
+        // Full scale of the 10-bit overload DAC: a threshold no signal reaches, so overload detection
+        // is off (the 1023 the other overload revisions use).
+        private const int RF_PRESEL_OL_DAC_DISABLE_OL = 1023;
 
         // Alternate overload DAC for 150kHz&30MHz for ByPass
         private double m_Rf1AlternateOverloadDac150kHz;

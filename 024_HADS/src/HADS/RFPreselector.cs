@@ -17,6 +17,7 @@ namespace HADS
         {
             Preselected,
             Bypassed,
+            Select = Preselected, // 024 SAGainCompensator: the preselected route
         }
 
         public enum FilterPathEnum

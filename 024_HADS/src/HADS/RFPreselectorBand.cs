@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using PelraRel.Physics;
 
 namespace HADS
@@ -33,6 +34,9 @@ namespace HADS
         private static HashSet<RFPresel_BandLockEnum> m_BypassBands;
         private static HashSet<RFPresel_BandLockEnum> m_WidebandFreqBands;
         private static HashSet<RFPresel_BandLockEnum> m_1GBands;
+        // A band value may carry several member names (aliases); its first declared name is the one
+        // that classifies it and that ToString gives.
+        private static Dictionary<RFPresel_BandLockEnum, string> m_BandNames;
 
         /*****************************************************************************************/
         /// <summary>
@@ -118,12 +122,17 @@ namespace HADS
             m_BypassBands = new HashSet<RFPresel_BandLockEnum>();
             m_WidebandFreqBands = new HashSet<RFPresel_BandLockEnum>();
             m_1GBands = new HashSet<RFPresel_BandLockEnum>();
+            m_BandNames = new Dictionary<RFPresel_BandLockEnum, string>();
 
             // Built once per process; a member name may match several substrings and then sits in
             // several sets, e.g. a name with both "Conducted" and "1G".
-            foreach (RFPresel_BandLockEnum e in Enum.GetValues(enumType))
+            foreach (FieldInfo field in enumType.GetFields(BindingFlags.Public | BindingFlags.Static))
             {
-                string value = Enum.GetName(enumType, e);
+                RFPresel_BandLockEnum e = (RFPresel_BandLockEnum)field.GetValue(null);
+                if (m_BandNames.ContainsKey(e))
+                    continue;
+                string value = field.Name;
+                m_BandNames.Add(e, value);
                 if (value.Contains("Conducted"))
                 {
                     m_ConductedBands.Add(e);
@@ -255,7 +264,7 @@ namespace HADS
             if (m_ToStringCache == null)
             {
                 // Cached lazily; safe because m_BandEnum never changes after construction.
-                m_ToStringCache = Enum.GetName(typeof(RFPresel_BandLockEnum), m_BandEnum);
+                m_BandNames.TryGetValue(m_BandEnum, out m_ToStringCache);
             }
             return m_ToStringCache;
         }

@@ -342,14 +342,14 @@ namespace HADS
                 {
                     // The direct-IF table keys only on Off or the legacy preamp setting, so the
                     // bool maps to one of these two.
-                    PreampSetting preamp = new PreampSetting(PreAmpMode.EN_PreAmp_Off);
+                    PreampSetting preamp = new PreampSetting(PreAmpMode.Off);
                     if (rfpPreampMode)
                     {
-                        preamp = new PreampSetting(PreAmpMode.EN_PreAmp_13VguessRev3);
+                        preamp = new PreampSetting(PreAmpMode.Low);
                     }
                     else
                     {
-                        preamp = new PreampSetting(PreAmpMode.EN_PreAmp_Off);
+                        preamp = new PreampSetting(PreAmpMode.Off);
                     }
 
                     Tuple<RFPreselectorBand, PreampSetting> dacKey = BandPathHashKey.GetRFPreselDCOffsetDACDirectIFFilterPathKey(band, preamp);
@@ -397,7 +397,7 @@ namespace HADS
                     {
                         // A legacy preamp is normalised to the setting the table is keyed on.
                         // Other preamp settings are looked up as given.
-                        preamp = new PreampSetting(PreAmpMode.EN_PreAmp_13VguessRev3);		// The first PA cal table is for Rev1 and legacy preamp.
+                        preamp = new PreampSetting(PreAmpMode.Low);		// The first PA cal table is for Rev1 and legacy preamp.
                     }
 
                     Tuple<RFPreselectorBand, PreampSetting> dacKey = BandPathHashKey.GetRFPreselDCOffsetDACDirectIFFilterPathKey(band, preamp);

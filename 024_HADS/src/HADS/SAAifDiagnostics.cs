@@ -573,7 +573,7 @@ namespace HADS
         {
             const int INTTODOUBLESCALING = 100;
 
-            Collection<int> indices = file.Indices;
+            System.Collections.Generic.List<int> indices = file.Indices;
 
             // The file must contain exactly five indices, one per stored field. Any index outside
             // 0 to 4 throws later, in the default case, and a duplicate index silently overwrites

@@ -1131,7 +1131,7 @@ namespace HADS
             // If we're on the internal loss band, turn off the step gain. Note we don't want to re-enable if the step
             // gain would be turned on, so that we don't have to monitor for regions where the user sets a "high"
             // IF Gain.
-            if (segment.MixFreqBandRoute > SignalRoute.PathType.SA26p5to50GHz
+            if (segment.MixFreqBandRoute > MixFreqBandRouteSelectEnum.UWBand6
                 && segment.VWBandStepGain > 0)
             {
                 SetStepGain(0);

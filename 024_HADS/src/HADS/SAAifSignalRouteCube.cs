@@ -520,8 +520,8 @@ namespace HADS
             public override void AifMainGainAdjustDacRowChanged(object sender, CalFileChangedEventArgs e)
             {
                 bool bUpdateGainSettings = false;
-                // Index 0 is the column default, not a DAC value. Columns 1–3 feed AifVarGainMap
-                // and columns 4–6 feed AifVarGainMapExtra. Columns n and n+3 share the same filter
+                // Index 0 is the column default, not a DAC value. Columns 1–3 feed the auto-dither map
+                // and columns 4–6 the high-dither map. Columns n and n+3 share the same filter
                 // key.
                 var Index= e.Index;//Column header with index offset by one
                 if (Index <= 0)
@@ -582,11 +582,11 @@ namespace HADS
                 // Indices above 6 leave mapKey at 0 and write no map, so they have no effect.
                 if (Index >= 1 && Index <= 3)
                 {
-                    AifVarGainMap[mapKey] = (int) attInDB;
+                    m_DitherAutoVariableGainDacMap[mapKey] = (int) attInDB;
                 }
                 else if (Index >= 4 && Index <= 6)
                 {
-                    AifVarGainMapExtra[mapKey] = (int) attInDB;
+                    m_DitherHighVariableGainDacMap[mapKey] = (int) attInDB;
                 }
 
                 // The DAC is rewritten only when the edited row matches the filter combination

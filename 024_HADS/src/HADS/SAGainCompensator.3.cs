@@ -70,7 +70,7 @@ namespace HADS
                                 //Here +(-X)=-X Required eleAtten Value
                                 //and -(-Y)= eleAtten measured Value
                                 gain += (m_FESignalRoute.ElecAttenValueInDB -
-                                         GetMeasuredElecAttenValueInDB(m_FESignalRoute.ElecAttenValueInDB));
+                                         GetMeasuredElecAttenValueInDB((int)m_FESignalRoute.ElecAttenValueInDB));
                             }
                             if ((m_FESignalRoute.PreampRoute == FESignalRoute.PreampRouteSelectEnum.Preamp) ||
                                 (m_FESignalRoute.PreampRoute ==

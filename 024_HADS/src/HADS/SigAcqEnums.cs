@@ -83,7 +83,8 @@ namespace HADS
         sacqReturnAUTOTRIGGERED,
 
         /// <summary> the requested Acquisition has already done,maybe this return code to the caller without re-sending the Acq CMD to the scope</summary>
-        sacqReturnACQ_ALREADYDONE
+        sacqReturnACQ_ALREADYDONE,
+        sacqReturnDATA_BUFF_FAILURE = sacqReturnACQ_FAILURE, // data buffer failure of an acquisition
     }
 
     /// <summary>

@@ -22,7 +22,9 @@ namespace HADS
         public enum PositionEnum
         {
             Opened = 0,
-            Closed = 1
+            Closed = 1,
+            Zero = Opened, One = Closed, // RFPreselInputControl names
+            Position0 = Opened, Position1 = Closed // RadiatedFilterControlRev1 names
         }
 
         /// <summary>

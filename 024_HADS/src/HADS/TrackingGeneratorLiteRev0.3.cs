@@ -4,7 +4,6 @@ using PelraRel.SAPhysics.AlignData.CalFiles;
 
 using System;
 
-using RFModel.Utility;
 
 using DataKey = System.String;
 

@@ -10,7 +10,6 @@ using PelraRel.SAPhysics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using CalFiles = PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.AlignData.EepromData.Synthesizers;
 
 namespace HADS
 {

@@ -234,7 +234,7 @@ namespace HADS
 
                 foreach(var segment in sweepSegments)
                 {
-                    foreach(var loSegment in segment.LOSegments)
+                    foreach(LODataAcqSegment loSegment in segment.LOSegments)
                     {
                         if(loSegment.SegmentType == SegmentType.DataAcq)
                         {
@@ -265,7 +265,7 @@ namespace HADS
                             // These recounted hops for the segment that opens the new page are
                             // reset by the next statement, so a page opened this way starts its
                             // count at zero.
-                            foreach (var loSegment in segment.LOSegments)
+                            foreach (LODataAcqSegment loSegment in segment.LOSegments)
                             {
                                 if (loSegment.SegmentType == SegmentType.DataAcq)
                                 {

@@ -133,7 +133,7 @@ namespace HADS
 
                 switch (rowData.MMM_Multiplier1)
                 {
-                    case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.Multiplier1Setting.Zero: // 0x00:
+                    case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.Multiplier1Setting.x0: // 0x00:
                         Multiplier1 = FirstLOMultiplier.Multiplier1Setting.x0;
                         break;
                     case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.Multiplier1Setting.x1:
@@ -192,16 +192,16 @@ namespace HADS
                     case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.IFTypeSetting.Swept: // 0x00
                         IFPath = IFType.Swept;
                         break;
-                    case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.IFTypeSetting.DIF40: // 0x01
+                    case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.IFTypeSetting.Dif40: // 0x01
                         IFPath = IFType.DIF40;
                         break;
-                    case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.IFTypeSetting.Wideband_750: // 0x02
+                    case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.IFTypeSetting.DifB2X: // 0x02
                         IFPath = IFType.Wideband_750;
                         break;
-                    case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.IFTypeSetting.H1G: // 0x03
+                    case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.IFTypeSetting.DifH1G: // 0x03
                         IFPath = IFType.H1G;        // Both 1G only used by Horizontal PNA
                         break;
-                    case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.IFTypeSetting.DIFExternal: // 0x04
+                    case PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.IFTypeSetting.DifExternal: // 0x04
                         IFPath = IFType.DIFExternal;
                         break;
 

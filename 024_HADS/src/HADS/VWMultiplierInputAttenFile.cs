@@ -61,11 +61,11 @@ namespace HADS
         /// temperature type are ignored. A file name the factory cannot resolve leaves m_CalFile
         /// null, and LoadData then does nothing.
         /// </summary>
-        public VWMultiplierInputAttenFile(string fileName, Action dirtyCallback, PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting tempType = VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.VWCoarseTemperature)
+        public VWMultiplierInputAttenFile(string fileName, Action dirtyCallback, PelraRel.SAPhysics.AlignData.CalFiles.VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting tempType = VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.Room)
         {
             m_DirtyCallback = dirtyCallback;
             m_CalFile = AlignDataFactory.Instance.GetCalFile(fileName);
-            m_TempType = tempType;  // default to the VW Coarse Temperature
+            m_TempType = tempType;  // default to the room (coarse) temperature
             
             if (m_CalFile != null)
             {

@@ -1,6 +1,5 @@
 using PelraRel.Physics;
 using static HADS.FESignalRoute;
-using static HADS.MixFreqBandGeneration;
 
 namespace HADS
 {

@@ -94,16 +94,16 @@ namespace HADS
             m_CalFileData = new List<VWMultiplierInputAttenFile>();
             // V-Band Hot (ordered for Langrange intepolation
             m_CalFileData.Add(new VWMultiplierInputAttenFile("VWMultiplierInputAttenAdjustV", new Action(AttenDataDirty), 
-                                                             VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.HotTemp));
+                                                             VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.Hot));
             // W-Band Hot
             m_CalFileData.Add(new VWMultiplierInputAttenFile("VWMultiplierInputAttenAdjustW", new Action(AttenDataDirty),
-                                                             VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.HotTemp));
+                                                             VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.Hot));
             // V-Band Cold
             m_CalFileData.Add(new VWMultiplierInputAttenFile("VWMultiplierInputAttenAdjustV", new Action(AttenDataDirty),
-                                                             VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.ColdTemp));
+                                                             VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.Cold));
             // W-Band Cold
             m_CalFileData.Add(new VWMultiplierInputAttenFile("VWMultiplierInputAttenAdjustW", new Action(AttenDataDirty),
-                                                             VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.ColdTemp));
+                                                             VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.Cold));
         }
 
         public override void Init()

@@ -9,6 +9,11 @@ namespace PelraRel.SAPhysics.AnalogDemod
         HPF20HZ = 1,
         HPF50HZ = 2,
         HPF300HZ = 3,
-        CCITT = 4
+        CCITT = 4,
+        None = OFF, // 024 ToronadoAnalogDemodControl names
+        _20 = HPF20HZ,
+        _50 = HPF50HZ,
+        _300 = HPF300HZ,
+        _3000 = 5, // 3 kHz high-pass: nothing else means it
     }
 }

@@ -14,6 +14,7 @@ namespace PelraRel.SAPhysics.AnalogDemod
         LPF15KHZ = 15000,
         LPF30KHZ = 30000,
         LPF80KHZ = 80000,
-        LPF300KHZ = 300000
+        LPF300KHZ = 300000,
+        None = OFF, // 024 ToronadoAnalogDemodControl name
     }
 }

@@ -10,6 +10,7 @@ namespace PelraRel.SAPhysics.IQPairs
         /// <summary>Manual</summary>
         Manual,
         /// <summary>Auto</summary>
-        Auto
+        Auto,
+        AutoPreFilter = Auto, Disable = Off, Enable = Manual, // 024 AIF signal routes
     }
 }

@@ -6,13 +6,17 @@ namespace PelraRel.SAPhysics.NoiseSource
 	public enum NoiseSourceType
 	{
 		Smart,
-		Dumb
+		Dumb,
+		DiodeType3200 = Dumb, // the plain diode (dumb) noise source, DNS in 024 ToronadoNoiseSourceControl
 	}
 
 	public enum EepromFormatType
 	{
 		None,
 		Raw,
-		Format
+		Format,
+		UnknownEepromFormat = None, // 024 ToronadoNoiseSourceControl names
+		OldEepromFormat = Raw,
+		NewEepromFormat = Format,
 	}
 }

@@ -8,6 +8,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
         None,
         Hanning,
         FlatTop,
-        Kaiser
+        Kaiser,
+        HANN = Hanning, // 024 l_AifSignalRoute
     }
 }

@@ -7,11 +7,8 @@ using HADS;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
 using System.Runtime.Serialization;
-using PelraRel.Measurements;
 using PelraRel.SAPhysics.PowerRanging;
 using PelraRel.SAPhysics.ExternalMixing;
-using PelraRel.SAPhysics.QualityAssessment;
-using PelraRel.Physics.RFModeling.AutoRanging;
 using PelraRel.SAPhysics.ResourceLock;
 
 namespace Roles

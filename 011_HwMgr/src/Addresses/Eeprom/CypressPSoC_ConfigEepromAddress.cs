@@ -4,8 +4,6 @@ using System;
 using System.Xml.Serialization;
 using System.Runtime.InteropServices;
 using System.Threading;
-using PelraRel.Communications.PacketComms;
-using PelraRel.DsTypes.HwInterface;
 using HwMgr.Addresses.Serial;
 using HwMgr.Devices;
 

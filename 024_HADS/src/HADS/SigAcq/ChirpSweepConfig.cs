@@ -13,6 +13,7 @@ namespace HADS.SigAcq
     {
         private bool m_UseChirpFilter;
         private int m_Suspensions;
+        private double m_DecimationRatio = 1.0;
         private readonly object m_Lock = new object();
 
         public ChirpSweepConfig() : base() { }
@@ -28,6 +29,16 @@ namespace HADS.SigAcq
         {
             get { lock (m_Lock) { return m_UseChirpFilter && m_Suspensions == 0; } }
             set { lock (m_Lock) { m_UseChirpFilter = value; } }
+        }
+
+        /// <summary>
+        /// Decimation ratio of the chirp filter path (ADC clock over the decimated clock), from the
+        /// hardware description like UseChirpFilter; 1 (no decimation) when not given.
+        /// </summary>
+        public double DecimationRatio
+        {
+            get { lock (m_Lock) { return m_DecimationRatio; } }
+            set { lock (m_Lock) { m_DecimationRatio = value; } }
         }
 
         public IDisposable SuspendChirpFiltering()

@@ -56,7 +56,7 @@ namespace HADS.SigAcq
         public SoftwarePreselectionConfig(bool imageShiftIn, ImageProtectMode imageModeIn, IList<SoftwareImageSuppressionInfo> supressionInfoIn, bool preselectorBypass, double totalSweepTime, int totalNumberofBuckets, double updateRate, ImageShiftFrequency imageShiftTypeIn)
         {
             // The FS2 option lowers the floor to 1000, but the next step overrides it.
-            if (PelraRel.Physics.PathModelOptions.Instance.IsOption("FS2"))
+            if (PathModelOptions.Instance.IsOption("FS2"))
             {
                 MinBuckets = MinBucketsFS2;
             }

@@ -54,7 +54,7 @@ namespace HADS.SigAcq
         // constructor
         static SweepTimeCalculator()
         {
-            BasicCalFile calFile = AlignDataFactory.Instance.GetCalFile(SweepTimeCalFileId) as BasicCalFile;
+            BasicCalFile calFile = AlignDataFactory.Instance.GetCalFile(SweepTimeCalFileId.ToString()) as BasicCalFile;
             try
             {
                 double result = calFile.GetValue(AttenSettleIndex);

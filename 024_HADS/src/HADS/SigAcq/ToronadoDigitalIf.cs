@@ -17,6 +17,18 @@ namespace HADS.SigAcq
 {
     public class ToronadoDigitalIf : LogicalMeasHW, IDisposable
     {
+        /// <summary>
+        /// Detector slot codes that carry IQ data to an output instead of a detected trace
+        /// (SacqToronadoBucketGenerator skips them when scaling traces). The detector codes are
+        /// 0 to 6 in banks 0/1 and 8 to 14 in banks 2/3 (GetBitPattern); these take the codes
+        /// left free in each group, chosen here as nothing in the tree gives them.
+        /// </summary>
+        public enum IqToAnyCtrl : uint
+        {
+            IQ_AND_144 = 7,
+            I_AND_REF_AND_Q_AND_144 = 15,
+        }
+
         public string DriverName;
         public Latch ml_SoftReset;
         public Latch ml_intRequest;

@@ -387,10 +387,10 @@ namespace HADS.SigAcq
             m_AmpErrorsOverSweepComp = 0;
             m_YTFMinStepSize = 0;
 
-            // Sweep compensation applies only to auto-coupled RBW while sweeping (rate above zero)
+            // Sweep compensation applies only to the Gaussian RBW while sweeping (rate above zero)
             // with Normal, Sample or Peak detection, and never with time gating or preselector
             // stepping. Any other case leaves the compensation at zero.
-            if (m_Config.IfBwType == IFbwCOUPLEtype.IFbwAUTOtype && m_Config.SweepRate > 0.0
+            if (m_Config.IfBwType == IfBwTypeSELECT.ifbwGAUSSIAN && m_Config.SweepRate > 0.0
                 && (m_Config.DetectionMode == DetectorMode.Normal || m_Config.DetectionMode == DetectorMode.Sample || m_Config.DetectionMode == DetectorMode.Peak)
                 && !m_Config.GateConfig.TGState && !m_Config.GateConfig.RFPreselStepMode)
             {
@@ -720,7 +720,7 @@ namespace HADS.SigAcq
 
             // This is the same sweep compensation as LateConfigure, except that gating and
             // preselector stepping do not turn it off here.
-            if (m_Config.IfBwType == IFbwCOUPLEtype.IFbwAUTOtype && m_Config.SweepRate > 0.0
+            if (m_Config.IfBwType == IfBwTypeSELECT.ifbwGAUSSIAN && m_Config.SweepRate > 0.0
                 && (m_Config.DetectionMode == DetectorMode.Normal || m_Config.DetectionMode == DetectorMode.Sample || m_Config.DetectionMode == DetectorMode.Peak))
             {
                 double effectiveIfBw = m_ToronadoDigitalIf.PreviewSweepCompFactor(m_Config.IfBw, m_Config.IfBwType) * m_Config.IfBw;

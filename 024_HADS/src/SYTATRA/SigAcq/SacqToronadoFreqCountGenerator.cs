@@ -316,10 +316,10 @@ namespace HADS.SigAcq
             // This order matters. The counter is stopped first, then the clear line is pulsed high
             // and low so the accumulators are zeroed while counting is off, and only then is
             // counting restarted. This way the count holds nothing from an earlier measurement.
-            m_ToronadoDigitalIf.FreqCountEnable = false;
-            m_ToronadoDigitalIf.FreqCountClear = true;
-            m_ToronadoDigitalIf.FreqCountClear = false;
-            m_ToronadoDigitalIf.FreqCountEnable = true;
+            m_ToronadoDigitalIf.set_FreqCountEnable(false);
+            m_ToronadoDigitalIf.set_FreqCountClear(true);
+            m_ToronadoDigitalIf.set_FreqCountClear(false);
+            m_ToronadoDigitalIf.set_FreqCountEnable(true);
 
             // Reenable the overload detector.
             m_OverloadDetector.Arm();
@@ -417,9 +417,9 @@ namespace HADS.SigAcq
             // make sure configuration and result are valid.
             if ((m_Config != null) && (m_Result != null))
             {
-                int zeroCrossCount = m_ToronadoDigitalIf.ZeroCrossCount;
-                int deltaPhase = m_ToronadoDigitalIf.DeltaPhase;
-                uint countPeriod = m_ToronadoDigitalIf.CountPeriod;
+                int zeroCrossCount = m_ToronadoDigitalIf.get_ZeroCrossCount();
+                int deltaPhase = m_ToronadoDigitalIf.get_DeltaPhase();
+                uint countPeriod = m_ToronadoDigitalIf.get_CountPeriod();
 
                 double clock = ToronadoDigitalIf.SampleClockRate;
                 // Shifting left by 3 and then dividing by 8.0 keeps the low 29 bits of the count
@@ -508,9 +508,9 @@ namespace HADS.SigAcq
             {
                 // Counting is disabled and the accumulators are cleared but counting is not
                 // re-enabled, so other modes start with the counter idle.
-                m_ToronadoDigitalIf.FreqCountEnable = false;
-                m_ToronadoDigitalIf.FreqCountClear = true;
-                m_ToronadoDigitalIf.FreqCountClear = false;
+                m_ToronadoDigitalIf.set_FreqCountEnable(false);
+                m_ToronadoDigitalIf.set_FreqCountClear(true);
+                m_ToronadoDigitalIf.set_FreqCountClear(false);
             }
 
             return success;

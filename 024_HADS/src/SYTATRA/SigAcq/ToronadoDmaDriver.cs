@@ -332,7 +332,7 @@ namespace HADS.SigAcq
             this.m_GateControlMethod = null;
             this.m_Config            = new CaptureConfig();
             this.m_IOCompletionEvent = 0;
-            this.m_TimeoutEvent      = NativeIO.WAIT_TIMEOUT;
+            this.m_TimeoutEvent      = Win32ApiConstants.WAIT_TIMEOUT;
         }
 
         public void Dispose()

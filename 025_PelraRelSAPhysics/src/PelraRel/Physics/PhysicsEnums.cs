@@ -28,7 +28,8 @@ namespace PelraRel.Physics
         /// <summary>
         /// Like auto-peak except this mode also does not reduce the range level.
         /// </summary>
-        AutoPeakLock = 4
+        AutoPeakLock = 4,
+        ADCAUTO_OFF = None, ADCAUTO_ON = Auto, Normal = Auto, // 024 SigAcq names (SacqIQConfig, SigAcqBaseConfigs)
     };
 
     /// <summary>
@@ -55,7 +56,11 @@ namespace PelraRel.Physics
         /// <summary>
         /// Dithering on at a quarter of the full dither level.
         /// </summary>
-        OnByQuarter
+        OnByQuarter,
+        ADCDitherOn = On,
+        DitherOff = Off, // 024 ResBwSwitchingGain
+        Enabled = On, DITHER_ON = On, DITHER_HIGH = High, Low = OnByQuarter, // 024 AIF signal routes
+        ADCDitherMode_Off = Off, ForceOff = Off, Normal = On, // 024 compensator names
     };
 
 
@@ -71,7 +76,8 @@ namespace PelraRel.Physics
         Off = 0, 
         VectorAverage = 1, 
         Histogram = 2, 
-        VectorHistogram = 3,        
+        VectorHistogram = 3,
+        AccumulationModeNone = Off, // 024 SacqIQConfig
     };
 
     /// <summary>
@@ -86,7 +92,9 @@ namespace PelraRel.Physics
         Swept = 1,        
         EmcTimeDomain = 2, 
         EmcMonitorSpectrum = 3,
-        TdsBuckets = 4
+        TdsBuckets = 4,
+        AcquisitionType_Swept = Swept, TDSWEPT_SPECTRUM = TdsBuckets, TDSWEPT_SPECTROGRAM = EmcTimeDomain, // 024 compensator names
+        Zero = 5, Zerospan = Zero, Zoom = 6, Realtime = 7, AcquisitionType_Sweptcw = 8, AcquisitionType_FFTcw = 9, // zero span, zoom, realtime and CW acquisitions of the 024 noise compensators; nothing above means them, values chosen
     };
 
     /// <summary>
@@ -118,7 +126,17 @@ namespace PelraRel.Physics
         /// <summary>
         ///  IF output with a center frequency of 60 MHz with an 80 MHz channel bandwidth for older X-Series spectrum analyzer models. 
         /// </summary>
-        SVideoCompatibility = 5
+        SVideoCompatibility = 5,
+        Demod = ADemod,
+        outputNormallySwept = SVideo, // 024 SacqToronadoBucketGenerator names
+        POS_PEAK = LinVideo, // forces linear scaling (024 ToronadoVideoOut)
+        NEG_PEAK = LogVideo, // forces log scaling
+        Pos_IF = 6, // IF outputs and fast-span/zero-span video outputs: nothing else means them
+        Neg_IF = 7,
+        outputSweptZeroSpan = 8,
+        outputSweptFastspan = 9,
+        outputRealtimeFastspan = 10,
+        DefaultSetting = Off, // 024 SigAcqBaseConfigs default
     };
 
     /// <summary>
@@ -133,6 +151,11 @@ namespace PelraRel.Physics
         Off = 0,
         ClearThenOn,
         On,
+        chopNone = Off, // 024 SacqToronadoBucketGenerator names
+        chopZero = ClearThenOn, // video out cleaned, then on
+        chopBlank = On,
+        Auto = Off, // the default state (024 ToronadoAnalogDemodControl)
+        Default = Off, // 024 SigAcqBaseConfigs
     };
 
     /// <summary>
@@ -153,6 +176,7 @@ namespace PelraRel.Physics
     public enum AutoManual
     {
         Manual = 0, Auto,
+        MANUAL = Manual, // 024 ResBwSwitchingGain
     };
 
     /// <summary>
@@ -208,6 +232,10 @@ namespace PelraRel.Physics
         /// Its value is 5, from its position after HighFreqIFOut = 4.
         /// </summary>
         IF1GHzOut2,
+        Disable = Off, // 024 SacqIQConfig
+        Normal = IFOut, LOG = LogVideoOut, Minimum = ArbIFOut, // 024 IFMuxSignalRoute (Minimum: the arbitrary IF, which needs the VCO bias)
+        Detected = 6, // detected (log video) aux output; code chosen
+        InvalidAuxIFOutType = -1, // none chosen yet (024 FESignalRouteConfig); value chosen
     };
 
     /// <summary>
@@ -390,7 +418,8 @@ namespace PelraRel.Physics
         /// <summary>
         /// Determine bit packing based on model
         /// </summary>
-        Auto
+        Auto,
+        CaptureBitPacking_PackMSB = None, // 024 SacqIQConfig default: no packing, as the IQ pairs request
     };
 
     /// <summary>
@@ -424,7 +453,8 @@ namespace PelraRel.Physics
         Shared,
         Rectangular,
         ZeroSpanChannelFilter,
-        EtsiLmrAcp
+        EtsiLmrAcp,
+        ChannelFilter_Off = None, // 024 SacqIQConfig
     };
 
     /// <summary>
@@ -504,7 +534,29 @@ namespace PelraRel.Physics
         /// positive detector is Peak.
         /// </summary>
         Normal = RosenFell,
-        Positive = Peak
+        Positive = Peak,
+        /// <summary>
+        /// The swept buckets policy's names: the negative detector is Pit, the EMI detectors are
+        /// QPAverage (QuasiPeak), EmiRMSAverage (RmsAvg), EmiAverage (EmiAvg), and the
+        /// EmiPositive/EmiPit/EmiParametricAverage trio the CcEmi ones.
+        /// </summary>
+        Negative = Pit,
+        QPAverage = QuasiPeak,
+        EmiRMSAverage = RmsAvg,
+        EmiAverage = EmiAvg,
+        EmiPositive = CcEmiPeak,
+        EmiPit = CcEmiPit,
+        EmiParametricAverage = CcEmiAverage,
+        /// <summary>
+        /// Plain RMS (power average) detector, apart from the EMI RMS-average one.
+        /// </summary>
+        RMS = 12,
+        Qpd = QuasiPeak,
+        MaxPeak = Peak, MinPeak = Pit, AutoPeak = RosenFell, DetectionMean = Average, SAMPLE = Sample, DETECTOR_POS_PEAK = Peak, DETECTOR_AVG_SAMPLE = Sample, DETECTOR_NEG_PEAK = Pit, DETECTOR_PEAK_SPL_PTP = RosenFell, DETECTOR_AVG_LINEAR = Average, DETECTOR_AVG_POWER = RMS, DETECTOR_RMS = RmsAvg, MAX_AVG_DETECT = QuasiPeak, MIN_AVG_DETECT = EmiAvg, // the digital IF and interpolator names (024 SigAcq)
+        None = -1, ExtendedMaxPeak = 1000, ExtendedMinPeak = 1001, DETECTOR_AVG_SAMPLE_2 = 1002, DETECTOR_NEG_PEAK_2 = 1003, DETECTOR_AVG_NEGPEAK = 1004, // detectors nothing else means (024 SigAcq); values chosen
+        DetectorMode_Normal = Normal, NORMAL = Normal, AVERAGE = Average, POSITIVE_PEAK = Peak, NEGATIVE_PEAK = Pit, UNDEFINED = None, // 024 noise correction names
+        PeakNegative = QuasiPeak, // RFPreselNoiseCorrectionCompensator applies its QPD offset for it
+        PEAKED_SAMPLE = 1005, REAL = 1006, NEGATIVE_PEAKVBW = 1007, WIDE_PEAK = 1008, // 024 NoiseCorrectionCompensatorBase detectors nothing else means; values chosen
     };
 
     /// <summary>
@@ -564,6 +616,7 @@ namespace PelraRel.Physics
         /// </summary>
         EMI_BAND_A = 0, EMI_BAND_B, EMI_BAND_C, EMI_BAND_D, EMI_BAND_E,
         CDPulsed, CDMicroPulsed, // the pulsed band C/D settings the digital IF (024) names
+        Invalid = -1, // no EMI band set (024 SigAcqBaseConfigs); value chosen
     };
 
     /// <summary>
@@ -575,6 +628,9 @@ namespace PelraRel.Physics
         /// None is 0, GateArm 1 and GateTrig 2.
         /// </summary>
         None = 0, GateArm, GateTrig,
+        SHARED_CC_XTO_NONE = None, // 024 SharedTriggerManager names
+        SHARED_CC_XTO_ARM = GateArm,
+        SHARED_CC_XTO_TRIG = GateTrig,
     };
 
     /// <summary>
@@ -652,6 +708,10 @@ namespace PelraRel.Physics
         /// Image Shift configuration used to measure and use the calibration is not the same.
         /// </summary>
         ImageShiftTypeMismatch = 0x2000,
+        Good = StatusOkay, InvalidPortSelection = PortMismatch, InvalidFrequencyPoint = FrequencyMismatch, InvalidIFType = IFTypeMismatch, InvalidLOMode = LOModeMismatch, InvalidPreAmpMode = PreAmpModeMismatch, // 024 ExternalCombCalibration* names
+        MissmatchDCCoupling = DCCoupledMismatch, MissmatchLowBandSwitchBypass = LowBandSwitchBypassMismatch, MismatchImageShiftType = ImageShiftTypeMismatch,
+        InvalidMechAttenRange = MechanicalAttenuatorMismatch, InvalidElecAttenRange = ElectricalAttenuatorMismatch, InvalidSecondInputAttenRange = SecondInputAttenuatorMismatch, InvalidIFAttenRange = IFAttenuatorMismatch,
+        MismatchImageShiftFrequency = 0x4000, // the image shift frequency differs; nothing above means it (next free bit)
     };
 
     /// <summary>
@@ -758,6 +818,7 @@ namespace PelraRel.Physics
         /// Both engine bits set gives 0x3.
         /// </summary>
         EnhancedChirpEngine = 0x00000002,
+        FMTTriggerMode2 = 0x00000004, // capability named by its string (024 SystemDelayCompensator)
     };
 
     /// <summary>
@@ -780,6 +841,7 @@ namespace PelraRel.Physics
         /// Normal is 0 and HighAccuracy is 1.
         /// </summary>
         Normal = 0, HighAccuracy,
+        FreqCountAccuracyHigh = HighAccuracy,
     };
 
     /// <summary>
@@ -838,6 +900,10 @@ namespace PelraRel.Physics
             LO,
             Video,
         Trigger, Untriggered, Software, Sample, Source, External, Internal, Both, ChirpGate, // the LO segment and digitizer gating the HADS objects (024) name
+        gateControlATC = LO, // gated-LO sweep: no sweep-end check, no capture timeout (024 SacqToronadoBucketGenerator)
+        INTERNAL_GATE = Internal,
+        GateMethodPulse = Internal, // internally timed gate pulse (024 SacqToronadoFreqCountGenerator)
+        Disabled = None, VideoDemod = Video, // 024 SigAcq names (ToronadoGate, SacqToronadoIQGenerator)
     };
 
     /// <summary>
@@ -870,7 +936,12 @@ namespace PelraRel.Physics
         /// <summary>
         /// By position, PxiTrig0 is 14, PxiTrig7 21 and ProtocolEvent2 28.
         /// </summary>
-        None = 0, Line, Video, ExtFront, ExtRear, RFBurst, Period, TV, CPU, WBBurst, QUAVIRIXSource, ProtocolChanDetection, ProtocolFrameDataAligned, ProtocolEvent, PxiTrig0, PxiTrig1, PxiTrig2, PxiTrig3, PxiTrig4, PxiTrig5, PxiTrig6, PxiTrig7, ProtocolEventPusch, ProtocolEventPucch, ProtocolEventPrach, ProtocolEventSRS, ProtocolEventBadCRC, ProtocolEvent1, ProtocolEvent2
+        None = 0, Line, Video, ExtFront, ExtRear, RFBurst, Period, TV, CPU, WBBurst, QUAVIRIXSource, ProtocolChanDetection, ProtocolFrameDataAligned, ProtocolEvent, PxiTrig0, PxiTrig1, PxiTrig2, PxiTrig3, PxiTrig4, PxiTrig5, PxiTrig6, PxiTrig7, ProtocolEventPusch, ProtocolEventPucch, ProtocolEventPrach, ProtocolEventSRS, ProtocolEventBadCRC, ProtocolEvent1, ProtocolEvent2,
+        GateSourceTrigger = CPU, // gate started by software once the trigger is verified (024 SacqToronadoFreqCountGenerator)
+        OutputA = None, Disabled = None, CpuControl = CPU, Frame = Period, BurstCarrier = RFBurst, External1 = ExtFront, External2 = ExtRear, Magnitude = Video, // 024 SigAcq names (SacqGateConfig, ToronadoGate)
+        ASGen = 1000, DebugPortJ3j4 = 1001, DebugPortJ3 = 1002, DebugPortJ2 = 1003, DebugPortJ1 = 1004, DebugPortJ0 = 1005, BlockingTrigInDPort4 = 1006, BlockingTrigInDPort3 = 1007, WBBurstTrig = 1008, // gate sources nothing else means (024 ToronadoGate); values chosen, DebugPortJ3j4..WBBurstTrig consecutive as ToronadoGate needs
+        FRAME_TRIGGER = Frame, // 024 SAAifSignalRouteLite
+        ZspanGate = 1100, // zero-span gate (024 SAAifSignalRouteEconUW); value chosen
     };
 
     /// <summary>
@@ -887,6 +958,7 @@ namespace PelraRel.Physics
         /// </summary>
         Level,
         Fractional, SAcq, Pulse, // gate types the HADS LO segments (024) name
+        Internal = Level, // internal gate: level gating (024 ToronadoGate)
     };
 
     /// <summary>
@@ -910,6 +982,10 @@ namespace PelraRel.Physics
         /// InternalSaFe is 0, ExternalMixerIF 1 and IFMuxInOff 2.
         /// </summary>
         InternalSaFe = 0, ExternalMixerIF, IFMuxInOff,
+        Normal = InternalSaFe, LinearInput = InternalSaFe, SwitchPath = InternalSaFe, // the internal front end IF (024 IFMuxSignalRoute, SAFecSignalRoute*)
+        AltIn = ExternalMixerIF, // the alternate (external mixer) input
+        DirectIn = 3, NoiseInput = 4, T_RFIO = 5, HighSpeedIFFilter = 6, // mux inputs nothing above means; codes chosen
+        InvalidIFMuxInput = -1, // none chosen yet (024 FESignalRouteConfig); value chosen
     };
 
     /// <summary>
@@ -921,6 +997,9 @@ namespace PelraRel.Physics
         /// NarrowBandOut is 0, WideBandOut 1 and IFMuxOutOff 2.
         /// </summary>
         NarrowBandOut = 0, WideBandOut, IFMuxOutOff,
+        NormalNominalIF = NarrowBandOut, AlternateWBIF = WideBandOut, // 024 IFMuxSignalRoute
+        Minimum = 3, // the alternate narrow IF output; code chosen
+        InvalidIFMuxOutput = -1, // none chosen yet (024 FESignalRouteConfig); value chosen
     };
 
     /// <summary>
@@ -932,6 +1011,7 @@ namespace PelraRel.Physics
         /// Off is 0 and Reserved is 3.
         /// </summary>
         Off = 0, Trig1, Trig2, Reserved,
+        IF = Trig1, Log = Trig2, // the RF burst trigger taken from the IF or the log detector (024 IFMuxSignalRoute); chosen
     };
 
     /// <summary>
@@ -946,6 +1026,12 @@ namespace PelraRel.Physics
         Zero, Unknown, SAW, If250, If250Low, If10p7, If322p4, If322p15, // IF paths the flatness cal files (003) key on
         Wideband65, IFCoarse, ClassicNarrow, Vid, UWB160RL, UWB320RL, OneGHzWideIFLowSideBand, IFVideo, IFNarrow, IFFull, LogPWR, RF_7TO12GHZ, // IF paths the gain compensators (024) key on
         aif, AlternateNarrow, Analog, AuxHi, AuxWB, AuxWBand, BasebandEMC, BW100kHz, BW1MHz, BW3MHz, BW7MHz, BW7MHzCustomRBW, Dif10FM, DIF40, Dif40, DifferentialEMC, DIRECT, Direct, Div40, DualIF, DualWide_High, DualWide_Low, External321MHzRef, ExternalIF, FOURHUNDRED_AND_TWENTYONEMHZ24BIT_IF, FOURHUNDRED_AND_TWENTYONEMHZ_IF, FRA, Hi, HighestIF, hz300, IF1, IF_1_2K, IF_1_Bypass, IF_461, IF_A, IF_HRPSA00, IF_HRPSA08, IF_HRPSA30, IF_HRPSAToronadoIQ, IFDirect, IFEmc, IFWide, ILF1, ILF2, ILF3, ILF6, ILF7, ILF8, IQ, IQHC, Lo, LowNoiseNarrow, Medium, MedLow, MidBand, Narrow, NarrowBand, NarrowbandIF, NarrowLow, NarrowLow_BWExt, NarrowLow_BWExt_Bypass, NarrowLow_Bypass, NOM_BW, None, Normal, NORMAL, Primary, SecondWide, SED, SlaveBurstFFTMb, SpectralAnalysisBypass, Standard, StandardNarrow, SuperNarrow, SweptIF, SweptLNB, TDS, UnConfigured, VideoOut, WB, WBIF, Wide, WideBand, WideLow, WideLow_BWExt, WideLow_Bypass, WideNarrow, WindowingHi, Zero20M, Zero300MDirect, Zero40KDirect, ZeroSpan, ZSPAN_0, // IF paths the HADS hardware objects (024) name
+        RF_1TO6GHZ, // ADC capture IF types of 024 SacqToronadoAdcGenerator; nothing else means them
+        RF_1TO6GHZ_1X,
+        RF_1TO6GHZ_EXT,
+        BASEBAND_NARROW,
+        BASEBAND_WIDE,
+        LuMax50, // the high-speed IF filter / direct conversion path (024 SAFecSignalRoute); nothing else means it
     };
 
     /// <summary>
@@ -968,6 +1054,7 @@ namespace PelraRel.Physics
         /// Off is 0, IQStreaming 1 and TestPattern 2.
         /// </summary>
         Off = 0, IQStreaming, TestPattern,
+        Disabled = Off, // 024 SacqIQConfig
     };
 
     /// <summary>
@@ -983,6 +1070,7 @@ namespace PelraRel.Physics
         LOShift,
         EnhancedImageShift, 
         EnhancedLOShift,
+        NotEnabled = Off, SinglePeakPreservAutoIF = LOShift, MultiPeakProgAutoIF = EnhancedLOShift, PreselectedPeakPreservAutoIF = ImageShift, EnhancedMultiPeakProgAutoIF = EnhancedImageShift, // 024 SoftwarePreselectionConfig: the image-shifting modes are the *ImageShift ones, the multi-peak (enhanced) modes the Enhanced* ones
     };
 
     /// <summary>
@@ -998,7 +1086,8 @@ namespace PelraRel.Physics
         ClearWrite = 0x01, 
         MaxHold = 0x02,
         MinHold = 0x04,
-        Average = 0x08
+        Average = 0x08,
+        NoProtection = 0, IFPeakPreservation = ClearWrite, PositivePeakPreservation = MaxHold, IFBandpassPreservation = MinHold, ImageIQPreservation = Average, // 024 SoftwarePreselectionConfig names; NoProtection: no flag set
     };
 
     /// <summary>
@@ -1020,7 +1109,15 @@ namespace PelraRel.Physics
         /// and 4825.0 MHz.
         /// </summary>
         AlternateMixerInput,
-        FourEightTwoFiveZero
+        FourEightTwoFiveZero,
+        OffsetNone = None, Default = None, // 024 FESignalRouteConfig, VWCarrierHopRam
+        Plus3225MHzSide = ThreeTwentyTwoPtFive, ImageShift_3_225GHz = ThreeTwentyTwoPtFive, Shift300MHz = ThreeTwentyTwoPtFive, // the 322.5 MHz shift (024 IFMux/MoMux/SAFec routes)
+        ImageShift_99_225GHz = NineNineTwoTwoPtFive, // the 992.25 MHz shift (024 MoMuxSignalRoute)
+        Minus3225MHzSide = 1100, Alternate6225MHz = 1101, Image3 = Alternate6225MHz, // shifts nothing above means (024 IFMux/VW routes); values chosen
+        none = None, ImageShiftOffDefault = None, // 024 names of no image shift
+        IFFrequency = Custom, // shift by a given frequency (024 ExternalCombCalibrationStateComparer)
+        Set322MHz = ThreeTwentyTwoPtFive, // as UserSweepTypeEnum.Set322MHz
+        Set25MHz = 7, SetSweep0 = 8, // the 25 MHz and 0 Hz image shift sweeps of FreqRespCompensator; nothing above means them
     }
     ;
 
@@ -1033,6 +1130,7 @@ namespace PelraRel.Physics
         /// GRO is 0 and FLO is 1.
         /// </summary>
         GRO = 0, FLO,
+        EMI_FILTER = GRO, // RFPreselInputControl: earth through the EMI filter
     };
 
     /// <summary>
@@ -1044,6 +1142,7 @@ namespace PelraRel.Physics
         /// Normal is 0 and High_Z is 1.
         /// </summary>
         Normal = 0, High_Z,
+        CM_INJECTION = Normal, CM_MEASUREMENT = High_Z, // RFPreselInputControl names
     };
 
     /// <summary>
@@ -1055,6 +1154,7 @@ namespace PelraRel.Physics
         /// OFF is 0 and ENV216 is 6.
         /// </summary>
         OFF = 0, TWOP, FOURP, ESH3Z5, ESH2Z5, ENV4200, ENV216,
+        NONE = OFF, IEEE_L1_L2 = TWOP, // RFPreselInputControl names: no LISN, the two-line LISN
     };
 
     /// <summary>
@@ -1066,6 +1166,7 @@ namespace PelraRel.Physics
         /// Input is 0 and Output is 1.
         /// </summary>
         Input = 0, Output,
+        ELECTRICAL = Output, // RFPreselInputControl: the port drives the LISN lines
     };
 
     /// <summary>
@@ -1160,6 +1261,9 @@ namespace PelraRel.Physics
         /// ones GateSource uses for the same names.
         /// </summary>
         None = 0, ExtFront, ExtRear, RFBurst, Video, WBBurst, Ext3, Ext4, PxiTrig0, PxiTrig1, PxiTrig2, PxiTrig3, PxiTrig4, PxiTrig5, PxiTrig6, PxiTrig7, QUAVIRIXSource,
+        External1 = ExtFront, External2 = ExtRear, ExternalTrigger1 = ExtFront, ExternalTrigger2 = ExtRear, BurstCarrier = RFBurst, AnalogIfTrigger = RFBurst, RFBURST = RFBurst, Magnitude = Video, VIDEO = Video, CardTrig2_Line0 = PxiTrig0, CardTrig2_Line7 = PxiTrig7, // 024 SigAcq names (ToronadoGate, DifTrigger*, ToronadoWideBandIQCreator)
+        CurrentCardCage = 1000, LineSync = 1001, LINE = LineSync, LimScalerTrig0 = 1002, LimScalerTrig1 = 1003, LimScalerTrig2 = 1004, LimScalerTrig3 = 1005, LimScalerTrig4 = 1006, LimScalerTrig5 = 1007, LimScalerTrig6 = 1008, LimScalerTrig7 = 1009, PT1000US = 1010, MSEC = 1011, IFEXTERN = 1012, IF = 1013, ANALOGVIDEO = 1014, // sync sources nothing else means (024 SigAcq); values chosen, LimScalerTrig0..7 consecutive as ToronadoGate needs
+        FRAME_TRIGGER = 1100, Zspan = 1101, // frame / zero-span sync (024 SAAifSignalRouteLite/EconUW); nothing above means them; values chosen
     };
 
     /// <summary>
@@ -1197,7 +1301,10 @@ namespace PelraRel.Physics
         /// <summary>
         /// BandPower is 0 and OccupiedBandwidth is 5.
         /// </summary>
-        BandPower = 0, BandDensity, PeakPower, PeakFrequency, XdBBandwidth, OccupiedBandwidth
+        BandPower = 0, BandDensity, PeakPower, PeakFrequency, XdBBandwidth, OccupiedBandwidth,
+        PowerSummedChannelPowerBandwidth1 = BandPower, // 024 BoxCarChannelFilterWeights: channel power summed over the bandwidth
+        PowerMinusOne = 6, // edge-weighted power functions of 024 BoxCarChannelFilterWeights; nothing else means them
+        SignalTransformSingle = 7,
     }
 
     /// <summary>
@@ -1241,7 +1348,18 @@ namespace PelraRel.Physics
         /// <summary>
         /// Configuration of clipped preamp bypass with mixer bypass to improve noise floor for high throughput uses.
         /// </summary>   
-        MaxGain
+        MaxGain,
+        Enabled = Full, NCP = Off, // 024 PAASwitchingGain: preamp route on / no preamp
+        None = Off, Preamp_Off = Off, Bypass = Off, // 024 names of the preamp off (SAGainCompensator*, PreampSetting)
+        Low_Band = Low, LowBand = Low, // low-band (standard) preamp only
+        Both = Full, LowBandAndADCDither = Full, // low- and high-band preamp (extended mode)
+        Low_Band_Bypass = LowNoise, // low-noise preamp with the low-band preamp bypassed
+        Low_Band_F_Option = LowNoiseAndFrontEnd, LowNoiseAndADCDither = LowNoiseAndFrontEnd, // low-noise and front-end preamps
+        LowBandAndLowBandAifGain = MaxGain, // low-band preamp plus extra AIF gain: the max-gain configuration
+        PreampBypass = Off, NoPreAmp = Off, LowNoisePreampBypass_FrontEndPreampBypass = Off, // 024 FESignalRouteConfig, BandPathHashKey, SAFecSignalRoute
+        SingleFrontEndPreamp = Low, ILow_Band = Low, ILow_and_Med_Band = Full,
+        LowNoisePreamp_FrontEndPreampBypass = LowNoise, LowNoisePreamp_FrontEndPreamp = LowNoiseAndFrontEnd, RFPreAmpOnlyToOutput = MaxGain,
+        SingleLowNoisePreamp = 1100, // low-noise preamp straight to the output, main preamp bypassed (024 SAFecSignalRoute); value chosen
     };
 
     /// <summary>
@@ -1250,6 +1368,9 @@ namespace PelraRel.Physics
     public enum RBWType
     {
         Gaussian = 0, FlatTop, Custom,
+        RBW_Standard = Gaussian, // 024 NoiseCorrectionCompensatorParams default
+        GAUSSIAN = Gaussian, // 024 SAAifSignalRoute
+        EMC = 1100, EXCL_MARKER = 1101, // EMC and marker-excluded filter shapes (024 SAAifSignalRoute); nothing above means them; values chosen
     }
 
     /// <summary>
@@ -1270,6 +1391,7 @@ namespace PelraRel.Physics
     {
         None = -1,
         NoPreselFilterPath = None, // no RF preselector filter path (003 flatness keys)
+        RFPresel_UnDefined = None, INVALID = None, NotActive = None, Undefined = None, // "no band lock" as RFPreselectorRev1/Rev2/Rev3 and ConductedFilterControlRev3 name it
         ConductedThru20_2M = 0,
         ConductedThru2M_30M = 1,
         ConductedFreq20_150K = 2,
@@ -1293,6 +1415,7 @@ namespace PelraRel.Physics
         RadiatedFreq2G_3G7 = 20,
         RadiatedThru30M_3G6 = 21,
         InputThru20_3G6 = 22,
+        FROM_WIDEBAND_INPUT = InputThru20_3G6, // the preselector input-thru path (RF1/RF2 input thru flatness in RFPreselFreqRespCompensator)
         ConductedFreq20_40K = 23,
         ConductedFreq2M_3M = 24,
         ConductedFreq3M_5M = 25,
@@ -1338,6 +1461,64 @@ namespace PelraRel.Physics
         /// </summary>
         Bypass00_30M_Rev3 = 99,
         B315M, B433M, B868M, B915M, B24G, B59G, B178G, B358G, // the radiated band filters RadiatedFilterControl (024) selects
+        // The names the RF preselector revisions (024 HADS) give these bands. Aliases come after the
+        // names above: RFPreselectorBand sorts a band as conducted/radiated/bypass by its first name.
+        Band0 = 0, Band1 = 1, Band2 = 2, Band3 = 3, Band4 = 4, Band5 = 5, Band6 = 6, Band7 = 7, Band8 = 8, Band9 = 9, Band10 = 10, // RFPreselector, ConductedFilterControl: band by number
+        Band11 = 11, Band12 = 12, Band13 = 13, Band14 = 14, Band15 = 15, Band16 = 16, Band17 = 17, Band18 = 18, Band19 = 19, Band20 = 20, Band21 = 21,
+        Thru = InputThru20_3G6, RFPresel_Through = InputThru20_3G6,
+        Band5A = ConductedFreq2M_3M, Band5B = ConductedFreq3M_5M, // ConductedFilterControlRev1: Band5 split at 3 MHz
+        RFPresel_Conducted_20k_150k = ConductedFreq20_150K, RFPresel_Conducted_150k_1M = ConductedFreq150K_1M, RFPresel_Conducted_1M_2M = ConductedFreq1M_2M, // RFPreselectorRev1
+        RFPresel_Conducted_2M_3M = ConductedFreq2M_3M, RFPresel_Conducted_3M_5M = ConductedFreq3M_5M, RFPresel_Conducted_5M_8M = ConductedFreq5M_8M,
+        RFPresel_Conducted_8M_30M = ConductedFreq8M_11M, // Rev1's last conducted filter (RFPreselFilterBandConsts.ConductedFreq8M_11M)
+        RFPresel_Radiated_10M_30M = RadiatedFreq10M_30M, RFPresel_Radiated_30M_70M = RadiatedFreq30M_70M, RFPresel_Radiated_70M_150M = RadiatedFreq70M_150M,
+        RFPresel_Radiated_150M_300M = RadiatedFreq150M_300M, RFPresel_Radiated_300M_600M = RadiatedFreq300M_600M, RFPresel_Radiated_600M_1G = RadiatedFreq600M_1000M,
+        RFPresel_Radiated_1G_2G = RadiatedFreq1G_2G, RFPresel_Radiated_2G_3G7 = RadiatedFreq2G_3G7,
+        F0Hi = RadiatedFreq10M_30M, F1Hi = RadiatedFreq30M_70M, F2Hi = RadiatedFreq70M_150M, F3Hi = RadiatedFreq150M_300M, F4Hi = RadiatedFreq300M_600M, // RadiatedFilterControlRev1, in band order
+        F5Hi = RadiatedFreq600M_1000M, F6Hi = RadiatedFreq1G_2G, F7Hi = RadiatedFreq2G_3G7, F8Hi = RadiatedThru30M_3G6,
+        MWB = ConductedFreq150K_1M, MHzB = RadiatedFreq30M_70M, // RFPreselOverloadRev1: the 150 kHz and 30 MHz bands
+        RFPreselFilter1 = ConductedFreq00_150K_Rev2, RFPreselFilter2 = ConductedFreq150K_12M_Rev2, RFPreselFilter3 = ConductedFreq12M_30M_Rev2, // RFPreselFilterControl: the 17 Rev2 filters in order
+        RFPreselFilter4 = RadiatedFreq30M_52M_Rev2, RFPreselFilter5 = RadiatedFreq52M_75M_Rev2, RFPreselFilter6 = RadiatedFreq75M_120M_Rev2, RFPreselFilter7 = RadiatedFreq120M_165M_Rev2,
+        RFPreselFilter8 = RadiatedFreq165M_210M_Rev2, RFPreselFilter9 = RadiatedFreq210M_255M_Rev2, RFPreselFilter10 = RadiatedFreq255M_300M_Rev2, RFPreselFilter11 = RadiatedFreq300M_475M_Rev2,
+        RFPreselFilter12 = RadiatedFreq475M_650M_Rev2, RFPreselFilter13 = RadiatedFreq650M_825M_Rev2, RFPreselFilter14 = RadiatedFreq825M_1000M_Rev2, RFPreselFilter15 = RadiatedFreq1G_1G6_Rev2,
+        RFPreselFilter16 = RadiatedFreq1G6_2G5_Rev2, RFPreselFilter17 = RadiatedFreq2G5_3G6_Rev2,
+        None_RFP = None, LOCK_NONE = None, RFPM_BL_NONE = None, BAND_ERROR = None,
+        COND_BAND_LOCK_9K_N_150K = ConductedFreq00_150K_Rev2, // RFPreselectorRev2 band locks: the Rev2 filter that covers each range
+        COND_BAND_LOCK_150K_N_500K = ConductedFreq150K_12M_Rev2, COND_BAND_LOCK_500K_N_1200K = ConductedFreq150K_12M_Rev2, COND_BAND_LOCK_1200K_N_3000K = ConductedFreq150K_12M_Rev2,
+        COND_BAND_LOCK_3000K_N_5200K = ConductedFreq150K_12M_Rev2, COND_BAND_LOCK_5200k_N_7500K = ConductedFreq150K_12M_Rev2, COND_BAND_LOCK_7500K_N_12000K = ConductedFreq150K_12M_Rev2,
+        COND_BAND_LOCK_12000K_N_30000K = ConductedFreq12M_30M_Rev2,
+        RAD_BAND_LOCK_30000K_N_52000K = RadiatedFreq30M_52M_Rev2, RAD_BAND_LOCK_52000K_N_75000K = RadiatedFreq52M_75M_Rev2, RAD_BAND_LOCK_75M_N_120M = RadiatedFreq75M_120M_Rev2,
+        RAD_BAND_LOCK_120M_N_165M = RadiatedFreq120M_165M_Rev2, RAD_BAND_LOCK_165M_N_210M = RadiatedFreq165M_210M_Rev2, RAD_BAND_LOCK_210M_N_255M = RadiatedFreq210M_255M_Rev2,
+        RAD_BAND_LOCK_255M_N_300M = RadiatedFreq255M_300M_Rev2, RAD_BAND_LOCK_300M_N_650M = RadiatedFreq300M_475M_Rev2, RAD_BAND_LOCK_650M_N_825M = RadiatedFreq650M_825M_Rev2,
+        BAND_0 = 0, BAND_1 = 1, BAND_2 = 2, BAND_3 = 3, BAND_4 = 4, BAND_5 = 5, BAND_6 = 6, BAND_7 = 7, BAND_8 = 8, BAND_9 = 9, BAND_10 = 10, BAND_11 = 11, BAND_12 = 12, // RFPreselOverload: band by number
+        BAND_13 = 13, BAND_14 = 14, BAND_15 = 15, BAND_16 = 16, BAND_17 = 17, BAND_18 = 18, BAND_19 = 19, BAND_20 = 20, BAND_21 = 21, BAND_22 = 22, BAND_23 = 23, BAND_24 = 24, BAND_25 = 25,
+        Band_0 = InputThru20_3G6, // RFPreselectorRev3: Band_0 is the through path, Band_1..Band_20 the Rev3 filters in order
+        Band_1 = ConductedFreq00_150K_Rev3, Band_2 = ConductedFreq150K_30M_Rev3, Band_3 = RadiatedFreq30M_52M_Rev3, Band_4 = RadiatedFreq52M_75M_Rev3, Band_5 = RadiatedFreq75M_120M_Rev3,
+        Band_6 = RadiatedFreq120M_165M_Rev3, Band_7 = RadiatedFreq165M_210M_Rev3, Band_8 = RadiatedFreq210M_255M_Rev3, Band_9 = RadiatedFreq255M_300M_Rev3, Band_10 = RadiatedFreq300M_475M_Rev3,
+        Band_11 = RadiatedFreq475M_650M_Rev3, Band_12 = RadiatedFreq650M_825M_Rev3, Band_13 = RadiatedFreq825M_1000M_Rev3, Band_14 = RadiatedFreq1G_1G7_Rev3, Band_15 = RadiatedFreq1G7_2G9_Rev3,
+        Band_16 = RadiatedNotchFilterFreq1G7_2G4_Rev3, Band_17 = RadiatedFreq2G9_3G6_Rev3, Band_18 = RadiatedWidebandFreq30M_300M_Rev3, Band_19 = RadiatedWidebandFreq300M_650M_Rev3, Band_20 = RadiatedWidebandFreq650M_1000M_Rev3,
+        PreselON = RadiatedFreq2G9_3G6_Rev3, // Rev3 zero span: the top radiated filter (chosen)
+        LowPass = ConductedFreq00_150K_Rev3, Preselected = ConductedFreq150K_30M_Rev3, Bypass = Bypass00_30M_Rev3, // ConductedFilterControlRev3
+        Band2_8to3_2GHz = RadiatedFreq30M_52M_Rev3, Band3_1to3_4GHz = RadiatedFreq52M_75M_Rev3, Band3_3to3_8GHz = RadiatedFreq75M_120M_Rev3, // RadiatedFilterControlRev3: the 18 Rev3 radiated filters by latch code 1..18
+        Band3_7to4_2GHz = RadiatedFreq120M_165M_Rev3, Band4_1to4_6GHz = RadiatedFreq165M_210M_Rev3, Band4_5to5_5GHz = RadiatedFreq210M_255M_Rev3, Band5_2to6_0GHz = RadiatedFreq255M_300M_Rev3,
+        Band5_8to6_6GHz = RadiatedFreq300M_475M_Rev3, Band6_4to7_4GHz = RadiatedFreq475M_650M_Rev3, Band7_2to8_0GHz = RadiatedFreq650M_825M_Rev3, Band7_6to8_4GHz = RadiatedFreq825M_1000M_Rev3,
+        Band8_0to8_8GHz = RadiatedFreq1G_1G7_Rev3, Band8_5to9_0GHz = RadiatedFreq1G7_2G9_Rev3, Band9_0to9_5GHz = RadiatedNotchFilterFreq1G7_2G4_Rev3, Band9_3to10_0GHz = RadiatedFreq2G9_3G6_Rev3,
+        Band9_8to10_6GHz = RadiatedWidebandFreq30M_300M_Rev3, Band10_4to11_0GHz = RadiatedWidebandFreq300M_650M_Rev3, Band3_3to3_9GHz = RadiatedWidebandFreq650M_1000M_Rev3,
+        BypassLowBand = 108, // ConductedFilterControl's low-path bypass (low filter latch code 2); nothing above means it
+        BYPASS_BAND_LOCK_1555M_N_2400M = 109, // RFPreselectorRev2's through (bypass) band lock for 1555-2400 MHz; nothing above means it
+        // The cellular/UWB band locks of the band path hash keys (024 BandPathHashKey), in the order the keys
+        // list them; nothing above means them. Values chosen, from 200 (names with "Bypass" sort as bypass bands).
+        Band_LTE10_0 = 200, Band_Cell850 = 201, Band_LTE12 = 202, Band_PCS19 = 203, Band_LTE2_B_25 = 204, Band_LTE3_B_1800 = 205,
+        Band_LTE30Widea_2B_25B = 206, Band_LTE351721 = 207, Band_LTEB95_7_850_Dup = 208, Band_100MHz = 209, Band_LTE_U_100M_2A = 210, Band_LTE_U_1100MHz_3 = 211,
+        Band_LTE12_NonContiguous = 212, UWB_RFP_RFPBypass_4 = 213, UWB_900mHz_1 = 214, UWB_1100mHz_2 = 215, UWB_1900mHz_3 = 216, UWB_RFBypass_4 = 217,
+        UWB_RFP_2mHz_1 = 218, UWB_RFP_900mHz_2 = 219, UWB_RFP_1100mHz_3 = 220, UWB_2mHz_0 = 221, Band_2500mHz = 222, Band_LTE12_NonContiguous1 = 223,
+        Band_DualBand2_Cell_GSM = 224, Band_DualBand2_PCS_GSM = 225, Band_422022222 = 226, Band_800mHz = 227, UWB_RFP_2mHz_A0 = 228, UWB_RFP_900mHz_A1 = 229,
+        UWB_RFP_1100mHz_A2 = 230, UWB_RFP_RFPBypass_A3 = 231, UWB_2mHz_8 = 232, UWB_900mHz_9 = 233, UWB_1100mHz_10 = 234, UWB_RFBypass_11 = 235,
+        Band2C = 236, Band0C = 237, Band1C = 238, Band3C = 239, Band4C = 240, Band5C = 241,
+        Band_2000mHz = 242, Band_2100mHz = 243, Band6C = 244, Band7C = 245, Band8C = 246, Band9C = 247,
+        Band10C = 248, Band11C = 249, Band12C = 250, Band13C = 251, Band14C = 252, Band15C = 253,
+        Band16C = 254, Low_Band_LTE10_0_A = 255, Low_Cell850_1_A = 256, Low_PGSM900Pat_2_A = 257, Low_LTE30Wide_2B_25B_A = 258, Low_LTE351721_3_A = 259,
+        Low_LTEB95_7_850_Dup_4_A = 260, Low_PCS19_5_A = 261, Band_PGSM900Pat = 262,
+        Low = None, // no preselector filter path: FreqRespCompensator sets it with RfPreselected false
     }
     ;
 
@@ -1349,7 +1530,15 @@ namespace PelraRel.Physics
         CalDDS = 0,
         CalNoiseSource,
         Off,
-        WideBandSynthesizer
+        WideBandSynthesizer,
+        // The names the RF preselector revisions (024 HADS) give these routes: the cal switch opened
+        // (DDS side) or closed (noise source), no cal signal (input through the filter), the WB synthesizer.
+        Bypass = CalDDS, NoiseSource = CalNoiseSource, ToCalSignalSwitch = Off, // RFPreselector
+        RFPresel_InputThrough = Off, // RFPreselectorRev1
+        OpenPath = CalDDS, CalSignal = CalNoiseSource, ThroughFilter = Off, // RFPreselectorRev2
+        InternalWB = WideBandSynthesizer, // RFPreselectorRev3
+        RFPMCalPathRoutetoNoSigGen = CalDDS, RFPMCalPathRoutetoWBSG = WideBandSynthesizer, RFPMCalPathRoutetoOtherBand = Off, // RFPreselectorRev4 (DDS on / WB synthesizer on / both off)
+        ExternalSource = 4, ExternalMixer = 5, // RFPreselectorRev3 external cal sources; nothing above means them
     };
 
     /// <summary>
@@ -1360,7 +1549,14 @@ namespace PelraRel.Physics
         Normal = 0,
         NotchFilter,
         WBTDSFilter,
-        WBTDSAndNotchFilter
+        WBTDSAndNotchFilter,
+        /// <summary>The filter the preselector chooses by itself: the normal selection.</summary>
+        Auto = Normal,
+        Through = Normal, // RFPreselector's default
+        HADS_1_706_40 = Normal, // RFPreselectorRev3 filter sets: plain bands,
+        HADS_0_30_7_23 = NotchFilter, // plus the 1.7-2.4 GHz notch filter (Band_16),
+        HADS_3_0_30_0_1000 = WBTDSFilter, // wideband 30 MHz-1 GHz filters (Band_18..20),
+        HADS_0_30_300_1000 = WBTDSAndNotchFilter // both
     }
 
     /// <summary>
@@ -1399,6 +1595,9 @@ namespace PelraRel.Physics
     public enum ScaleType
     {
         Lin = 0, Log,
+        LIN = Lin,
+        LOG = Log,
+        dBm = Log, // 024 SigAcqBaseConfigs
     }
 
     /// <summary>
@@ -1407,6 +1606,10 @@ namespace PelraRel.Physics
     public enum SharedCardCageTrigger
     {
         Off = 0, Trig1, Trig2,
+        SHARED_CC_SCC_NONE = Off, // 024 SharedTriggerManager names
+        SHARED_CC_SCC_TRIG1 = Trig1,
+        SHARED_CC_SCC_TRIG2 = Trig2,
+        None = Off, CCT_None = Off, CardTrig1 = Trig1, CardTrig2 = Trig2, CUBE_DEBUG_PORT_J3 = 1000, // 024 SigAcq names (DifTrigger, SacqTriggerConfig, ToronadoGate); CUBE_DEBUG_PORT_J3: value chosen
     }
 
     /// <summary>
@@ -1524,7 +1727,22 @@ namespace PelraRel.Physics
         /// <summary>
         /// The IF taken from the IF output (the sweep segments' default IF source).
         /// </summary>
-        fromIFOut
+        fromIFOut,
+        PreSelectorRF2Input = FpMainRfPort2, IF_Rear = FpMainRfPort2, RFInput2 = FpMainRfPort2, // RF input 2 as RFPreselector, RFPreselectorRev3 and RFPreselectorRev4 name it
+        RFIO1 = RFInputOutput1, RFIO2 = RFInputOutput2, // RFIOControl receiver inputs
+        RFOutN = fromIFOut + 1, // RFIOControl's receiver input from the RF Out (N) path; nothing above means it
+        InvalidSignalInput = -1, // no input chosen yet (024 FESignalRoute default); value chosen
+        UserInput = FpMainRf, // the user (main RF) input (024 front-end signal routes)
+        ElectronicCal = ECal50MHzCW, ECalInput = ECal50MHzCW, ExternalCalibrator = ExternalCal, Noise = FpWideBandNoiseSource, // 024 SAFecSignalRoute(Economy)
+        RF50MHzCWCal = Fp50MHzCW, IF22pt5MHzCWCal = Fp22pt5MHzCOMB, // 024 SAAifSignalRouteCube cal inputs
+        // Inputs the 024 front-end/AIF signal routes name that nothing above means; values chosen, from 2000.
+        IF50MHzCWCal = 2000, Cal, CalAmplitude, CalFlatness, Phasenoise, FilterShape, FirstFrequency, SecondFrequency, FourthFrequency, CWAccuracy,
+        RFCalInput, RFCalFieldInput, RFCalPermInput, RFCalStatorInput, LowBandClose, RFCalBypassedInputs, ECalDiskInput, IFGRoutedInput, WBIP1Input,
+        AnalogRFBypassInput, AnalogRFInput, AnalogIFInput, TurboHarmonicUpconvLowFreqsInput,
+        RF = FpMainRf, SignalInput_RF = FpMainRf, LowPort = FpMainRf, ExternalUSBMixer = FpMainRf, TwoPortExtMixerIF = FpMainRf, // the main RF input, where the external USB preamp sits (024 noise correction compensators)
+        RF2 = FpMainRfPort2, SecondInput = FpMainRfPort2, // RF input 2 (024 FreqRespCompensator, SAGainCompensator, ExternalCombCalibrationStateComparer)
+        AmptdRef = RFOutN + 1, LPFIn, SecondaryLPFIn, // down-converter inputs of FreqRespCompensator; nothing above means them
+        AllMechAttenCalPath, TwoPortAutoOffsetRFIF = AllMechAttenCalPath, // the full-band mech atten cal path of the noise correction compensators; nothing above means it
     };
 
     /// <summary>
@@ -1586,6 +1804,7 @@ namespace PelraRel.Physics
     {
         None = 0, Filter1Hz, Filter10Hz, Filter75Hz,
         MWider, Wider, Narrow, Full, // the IQ result filter widths (024 SacqIQResult)
+        SoftwareFir_Off = None, // 024 SacqIQConfig
     };
 
     /// <summary>
@@ -1610,6 +1829,9 @@ namespace PelraRel.Physics
     public enum SourceTriggerSource
     {
         Bus = 0, Ext1, Ext2,
+        TGSourceTriggerSource = Bus, // trigger from the tracking generator source over the bus
+        InternalSourceTrigger = 3, // source triggered internally (software gate arm); nothing else means it
+        Internal = Bus, Local = Bus, TRIG_SWP = Bus, External1 = Ext1, External2 = Ext2, // 024 SigAcq names (ToronadoGate, SacqGateConfig, SacqTriggerConfig)
     };
 
     /// <summary>
@@ -1618,6 +1840,7 @@ namespace PelraRel.Physics
     public enum SyncConfig
     {
         None = 0, InternalSync, ExternalSync,
+        NoSyncRoute = None, // 024 SacqTriggerConfig
     }
 
     /// <summary>
@@ -1657,7 +1880,7 @@ namespace PelraRel.Physics
     {
 
         EntireFrame = 0, FieldOne, FieldTwo,
-
+        Field1 = FieldOne, // 024 SacqTriggerConfig
     }
 
     /// <summary>
@@ -1667,7 +1890,7 @@ namespace PelraRel.Physics
     {
 
         SpectrumAnalyzer = 0, ExternalVideoInput,
-
+        Luma = SpectrumAnalyzer, // 024 SacqTriggerConfig
     }
 
     /// <summary>
@@ -1677,7 +1900,7 @@ namespace PelraRel.Physics
     {
 
         NTSC_M = 0, NTSC_Japan, NTSC_443, PAL_M, PAL_N, PAL_NCombin, PAL_BDGHI, PAL_60, SECAM_I,
-
+        PAL = PAL_BDGHI, // 024 SacqTriggerConfig
     }
 
     /// <summary>
@@ -1686,6 +1909,7 @@ namespace PelraRel.Physics
     public enum TriggerModeEnum
     {
         PerStart = 0, PerCapture, PerBlock,
+        Normal = PerStart, // 024 SacqTriggerConfig
     };
 
     /// <summary>
@@ -1694,6 +1918,8 @@ namespace PelraRel.Physics
     public enum TriggerOutPolarity
     {
         Positive = 0, Negative,
+        TRIGGER_OUT_POLO_NORMAL = Positive, // 024 trigger out routers' names
+        TRIGGER_OUT_POLO_INVERTED = Negative,
     };
 
     /// <summary>
@@ -1711,6 +1937,18 @@ namespace PelraRel.Physics
         ReceiverOtherChannelRun,
         ReceiverOtherChannelIdle,
         ReceiverSyncTrig,
+        NoTrigger = Off, // 024 ToronadoTriggerOutRouter/TriggerOutManager names
+        TRIG_OUT_INVALID = Off, // no trigger out
+        MinTrigger = Sweeping, // first value; muxed to the internal sweep signal
+        IntSweep = Measuring, // internal sweep running
+        CpuOut = Programmable, // driven directly by the CPU
+        ExtArm = MainTrigger, // follows the sweep trigger input
+        GateTrigIn = GateTrigger,
+        FirstBucket = OddEvenTracePoint, // bucket LSB
+        MaxMagnitudeTrigger = SquaredUpVideo, // magnitude trigger
+        eMinimumStartStop = CountSweep,
+        None = Off, GATE = Gate, // 024 SigAcq names (PAASwitchingGain, ResBwSwitchingGain)
+        AttenuatorSettling = 1000, AfterCalculationsSettling = 1001, TuneComplete = 1002, ZERO_SPAN_SEGMENT_GATE = 1003, // alignment trigger-out settings nothing else means (024 IFBWswitchingGain, PAASwitchingGain, ResBwSwitchingGain); values chosen, the trigger-out router leaves them disabled
     }
 
     public enum TriggerOutput
@@ -1751,5 +1989,6 @@ namespace PelraRel.Physics
     public enum TriggerSlope
     {
         Positive = 0, Negative,
+        Slope_Positive = Positive, Slope_Negative = Negative, // 024 SacqTriggerConfig
     };
 }

@@ -9,6 +9,7 @@ namespace PelraRel.Physics
         Neutral,
         L1,
         L2,
-        L3
+        L3,
+        NONE = Off, LINE_1 = L1, LINE_2 = L2, LINE_3 = L3, LINE_4 = Neutral, // RFPreselInputControl names
     }
 }

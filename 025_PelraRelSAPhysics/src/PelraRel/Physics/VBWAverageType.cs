@@ -7,6 +7,9 @@ namespace PelraRel.Physics
     {
         LogPowerAverage,
         PowerAverage,
-        VoltageAverage
+        VoltageAverage,
+        PostDistUP = VoltageAverage, // demodulated (post-detection) output averaged linearly (024 ToronadoAnalogDemodControl)
+        Video = LogPowerAverage, // video (log) averaging (024 SigAcqBaseConfigs)
+        VideoAverage_Log = LogPowerAverage, LOG = LogPowerAverage, LOG10 = PowerAverage, VOLTAGE = VoltageAverage, // 024 noise correction names
     }
 }

@@ -3,15 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using AlignmentAlgorithm;
-using Rendalor.Physics;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.ConstMap;
-using PelraRel.SAPhysics.Masters;
 using HADS;
-using PelraRel.Physics.Bands;
 using Mapack;
 
 namespace PelraRel.SAPhysics.Alignment

@@ -3,21 +3,11 @@ using System.Collections;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using _LogTool;
-using AlignmentAlgorithm;
-using Rendalor.Physics;
 using PelraRel.Physics;
-using PelraRel.Physics.Processing;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
-using PelraRel.SAPhysics.ConstMap;
-using PelraRel.SAPhysics.Masters;
-using PelraRel.SAPhysics.SADriverKit;
 using PelraRel.SAPhysics.SweptBuckets;
 using HADS;
-using PelraRel.Physics.Bands;
-using PelraRel.SAPhysics.PL.Ifsg;
-using PelraRel.SAPhysics.PL.SineGen;
 using System.Diagnostics;
 
 namespace PelraRel.SAPhysics.Alignment

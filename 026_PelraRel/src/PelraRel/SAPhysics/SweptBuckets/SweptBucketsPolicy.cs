@@ -644,7 +644,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
                 inputs.DetectorMode2 == Physics.DetectorMode.EmiRMSAverage ||
                 inputs.DetectorMode2 == Physics.DetectorMode.EmiPositive ||
                 inputs.DetectorMode2 == Physics.DetectorMode.EmiPit ||
-                inputs.DetectorMode1 == Physics.DetectorMode.EmiParametricAverage) && inputs.NumDetectors >= 2)
+                inputs.DetectorMode2 == Physics.DetectorMode.EmiParametricAverage) && inputs.NumDetectors >= 2)
             {
                 EmiDetectorEnabled = true;
             }
@@ -653,7 +653,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
                 inputs.DetectorMode3 == Physics.DetectorMode.EmiRMSAverage ||
                 inputs.DetectorMode3 == Physics.DetectorMode.EmiPositive ||
                 inputs.DetectorMode3 == Physics.DetectorMode.EmiPit ||
-                inputs.DetectorMode1 == Physics.DetectorMode.EmiParametricAverage) && inputs.NumDetectors == 3)
+                inputs.DetectorMode3 == Physics.DetectorMode.EmiParametricAverage) && inputs.NumDetectors == 3)
                 
             {
                 EmiDetectorEnabled = true;
