@@ -39,28 +39,63 @@ namespace Tests.HardwareFactory026
             typeof(RegistryAccess).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, access);
         }
 
-        [Fact]
-        public void BuildConstructsTheObjectsOfTheKeysThatHoldForTheModel()
+        /// <summary>Writes the hardware description into a fresh directory and points HardwarePath at it.</summary>
+        private static string WriteDescription(string keyDefinitions)
         {
             string dir = Path.Combine(Path.GetTempPath(), "HardwareFactory026_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(dir + "KeyXml");
             File.WriteAllText(dir + "PhysicsHdw.TestModel.xml", PhysicsHdw);
             // The factory loads m_Path + @"KeyXml\Base.xml"; XmlDocument.Load reads it as a URI, so under Mono it opens KeyXml/Base.xml.
-            File.WriteAllText(Path.Combine(dir + "KeyXml", "Base.xml"), KeyDefinitions);
+            File.WriteAllText(Path.Combine(dir + "KeyXml", "Base.xml"), keyDefinitions);
             File.WriteAllText(dir + "devices.TestModel.xml", "<devices />");
             File.WriteAllText(dir + "GenovaHardwareDiscoveryManager.xml", "<GenovaHardwareDiscoveryManager />");
-
             SetHardwarePath(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void BuildConstructsTheObjectsOfTheKeysThatHoldForTheModel()
+        {
+            string dir = WriteDescription(KeyDefinitions);
             try
             {
                 HardwareFactory factory = HardwareFactory.Instance;
-                factory.Build(dir, "N9020A", "TestModel", new[] { "526" }, new List<ConstructionSpecifier>(), 0);
+                factory.Build(dir, "CPA", "TestModel", new[] { "526" }, new List<ConstructionSpecifier>(), 0);
 
                 List<LogicalMeasHW> built = factory.HardwareManager.LogicalHardwareObjects.ToList();
                 FecSpecs fecSpecs = Assert.IsType<FecSpecs>(Assert.Single(built));
                 Assert.Equal("FecSpecs", fecSpecs.Name);
                 Assert.Equal(1250.0, fecSpecs.MaxPreselectorCurrent);
                 Assert.True(factory.HardwareManager.HardwareVerified);
+            }
+            finally
+            {
+                SetHardwarePath(null);
+            }
+        }
+
+        [Fact]
+        public void BuildConstructsTheHadsHardwareObjectsTheDescriptionNames()
+        {
+            string dir = WriteDescription(
+                "<HardwareBuilder><Base>" +
+                "<ScarletAttenuator><Name>InputAtten</Name></ScarletAttenuator>" +
+                "<MultiplierFilter><Name>MultFilter</Name></MultiplierFilter>" +
+                "<SecondLO><Name>SecondLO</Name></SecondLO>" +
+                "<OverloadDetector><Name>AdcOverload</Name></OverloadDetector>" +
+                "<RFPreselInputControlRev3><Name>PreselInput</Name></RFPreselInputControlRev3>" +
+                "</Base></HardwareBuilder>");
+            try
+            {
+                HardwareFactory factory = HardwareFactory.Instance;
+                factory.Build(dir, "CPA", "TestModel", new[] { "526" }, new List<ConstructionSpecifier>(), 0);
+
+                Dictionary<string, LogicalMeasHW> built = factory.HardwareManager.LogicalHardwareObjects.ToDictionary(o => o.Name);
+                Assert.IsType<ScarletAttenuator>(built["InputAtten"]);
+                Assert.IsType<MultiplierFilter>(built["MultFilter"]);
+                Assert.IsType<SecondLO>(built["SecondLO"]);
+                Assert.IsType<HADS.SigAcq.OverloadDetector>(built["AdcOverload"]);
+                Assert.IsType<RFPreselInputControlRev3>(built["PreselInput"]);
             }
             finally
             {

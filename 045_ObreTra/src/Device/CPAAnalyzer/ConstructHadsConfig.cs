@@ -18,7 +18,7 @@ namespace ObreTra.Device.CPAAnalyzer
         public bool ExitNow;
         public int NumberOfConfigurations = 1;
 
-        public ModelNumber ProductFamilyMember = ModelNumber.N9020A;
+        public ModelNumber ProductFamilyMember = ModelNumber.CPA;
         public string Model = "Genova";
         public string SerialNumber = "";
         public ushort PciAddress;
