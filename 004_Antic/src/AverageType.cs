@@ -7,6 +7,7 @@ namespace Antic
     {
         LogPower,
         Power,
-        Voltage
+        Voltage,
+        ZERO = LogPower, FIVE = Voltage, TEN = Power, // names 026 AnticPhysicsPlatform maps to
     }
 }

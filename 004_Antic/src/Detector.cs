@@ -9,6 +9,7 @@ namespace Antic
         Pit,
         Sample,
         Rosenfell,
-        Average
+        Average,
+        NORMAL = Rosenfell, POSNEG = Peak, MINIMUM = Average, REAL = Sample, AUTO = Peak, // names 026 AnticPhysicsPlatform maps to
     }
 }

@@ -6,6 +6,7 @@ namespace Antic
     public enum RbwShape
     {
         Gaussian,
-        Flattop
+        Flattop,
+        GAUSSIAN = Gaussian, FLAT_TOP = Flattop, // names 026 AnticPhysicsPlatform maps to
     }
 }

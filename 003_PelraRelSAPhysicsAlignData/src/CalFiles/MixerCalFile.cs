@@ -70,7 +70,8 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             /// <summary>
             /// The maximum LO frequency for the microwave filter.
             /// </summary>
-            LPFMaxLOFreq
+            LPFMaxLOFreq,
+            Harmonic = LOHarmonic, LODoubler = Doubler, LpfMinLoFreq = LPFMinLOFreq, LpfMaxLoFreq = LPFMaxLOFreq, // 024 Synthesizer names
         }
 
         /// <summary>

@@ -8,6 +8,8 @@ namespace HADS
     {
         IFInput,
         Inverter,
-        DualConvPath
+        DualConvPath,
+        AuxIF = Inverter, // the aux IF path, which inverts the sweep direction (024 ExternalMixLo)
+        IF_3_9GHZ = 3, // 026 SignalPathRole; nothing above means it
     }
 }

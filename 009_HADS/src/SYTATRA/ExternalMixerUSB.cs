@@ -2851,7 +2851,11 @@ namespace HADS
             NotConnected = 1,
             Connected = 2,
             AlignedAndReady = 3,
-        }
+            UsbNotDetected = NotConnected, UsbNetworkDetected = Connected, UsbFpgaPresent = AlignedAndReady, // 024 ExternalMixLo names (present = Connected or AlignedAndReady, as AlignableState)
+            Active = AlignedAndReady, // 024 Synthesizer: mixer in use
+            DiagActive = 4, // 024 Synthesizer: mixer in use in diagnostic mode; nothing above means it, value chosen
+        IF_MODE = 4, RF_MODE = 5, // IF and RF modes of the USB mixer (026 SignalPathRole); nothing above means them
+    }
 
         [Flags]
         public enum MixerCondition
@@ -2859,6 +2863,7 @@ namespace HADS
             LOPowered = 1,
             PLLLocked = 2,
             PLLEnabled = 4,
+            PllLocked = PLLLocked, PllUnlocked = PLLEnabled, // 024 ExternalMixLo: unlocked = PLL enabled and not locked
         }
     }
 }

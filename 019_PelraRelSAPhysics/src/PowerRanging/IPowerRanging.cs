@@ -13,7 +13,8 @@ namespace PelraRel.SAPhysics.PowerRanging
         NoiseFloor,
         WcdmaAclr,
         MixerPowerTarget,
-        Manual
+        Manual,
+        MinimizeNoise = NoiseFloor, MaximizeDynamicRange = MixerPowerTarget, // names 026 SweptBucketsPolicy/SignalPathRole use
     }
 
     public delegate void CompleteEventHandler(Object sender, Object outputs);

@@ -9,6 +9,7 @@ using PelraRel.Physics.Timing;	// PelraRel timing class
 
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
+using CalFiles = PelraRel.SAPhysics.AlignData.CalFiles;
 
 using PelraRel.SA.BackusDsp;
 
@@ -275,8 +276,10 @@ namespace HADS
 			Cal22pt5MHzComb,				
 			CalToronado2StepCal,			
 			CalWideBandCw,
-			Cal300MHzCwEcal,	// 3600MHz/8400MHz tracking high-band accuracy check signal           
-		}
+			Cal300MHzCwEcal,	// 3600MHz/8400MHz tracking high-band accuracy check signal
+   Off = CalNoSignal, // names 026 SignalPathRole uses
+   Wideband, Narrowband, Combined, Combined1, Combined2, Combined3, FW350MHZUWQDRIVE, // cal signals 026 SignalPathRole selects; nothing above means them
+  }
 		private bool m_CalSignalState = false;
 		private CalSignalTypes m_CalSignalSelection = CalSignalTypes.CalNoSignal;
 		public CalSignalTypes CalSignalSelection

@@ -40,6 +40,25 @@ namespace HADS
         private const int DiagMuxCal50ALCLatchValue = 31;
         private const double DiagMuxCal50DetVoltageScaling = 0.00122073;
         private const int DiagMuxCal50DetLatchValue = 27;
+
+        /// <summary>
+        /// Rows of the CalibratorLevel50MHz cal file, the same layout as
+        /// CalibratorLevel50MHzFile.eCalLevel50MHz (row 1 the ALC drive DAC, row 2 the amplitude).
+        /// </summary>
+        protected enum CalibratorLevel50MHzCalFileIndex
+        {
+            eFreqDACIndex = 1,
+            eAmpLevelIndex = 2,
+        }
+
+        /// <summary>
+        /// Rows of the CalibratorLevel22Pt5MHz cal file, laid out as the 50 MHz one.
+        /// </summary>
+        protected enum CalibratorLevel22pt5MHzCalFileIndex
+        {
+            eFreqDACIndex = 1,
+            eAmpDACIndex = 2,
+        }
         #endregion
 
         #region CalSignals Overrides

@@ -13,6 +13,8 @@ using PelraRel.Physics.Timing;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.Physics.Logging;
+using PelraRel.Physics;
+using gInfos = PelraRel.Physics.CalData.DDSInitInfos;
 
 namespace HADS
 {
@@ -227,6 +229,45 @@ namespace HADS
 
         private bool                m_GriffinPoweredOn;
         private bool                m_SkewTrainingDoneDuringInit;
+
+        /// <summary>
+        /// Rows of the DDSDebugControl cal file; the numbers are DDSSynthesizer.LOControlConsts'
+        /// indexes for the same rows.
+        /// </summary>
+        private enum DDSDebugControl
+        {
+            LOMode = 0,
+            ClkHarmXModeMaxSpur = 1,
+            MaxClkHarmonic = 2,
+            DefeatShortDelay = 3,
+            MaxStepFreqSpan = 4,
+            SpurEffectiveBWWbpll_W = 8,
+            SpurEffectiveBWWbpll_N = 9,
+            SpurEffectiveBWLn = 10,
+            SpurEffectiveBWXonly = 11,
+            SpurEffectiveBWZeroSpan = 12,
+            InitDitherState = 13,
+            InitDEMPermuteState = 14,
+            Ref2400MHzLBWSettleTime = 15,
+        }
+
+        /// <summary>
+        /// Rows of the DDSSweepControl cal file (row number chosen).
+        /// </summary>
+        private enum DDSSyntheizerSweepControl
+        {
+            SweepDelayCompScale = 0,
+        }
+
+        /// <summary>
+        /// Rows of the DDSConfigOptions cal file; 8 and 9 are the reference limits, as
+        /// DDSSynthesizerRev1.DDSConfigRowChanged numbers them.
+        /// </summary>
+        private enum DDSConfigOptions
+        {
+            RefFreqMin = 8,
+            RefFreqMax = 9,
+        }
 
         private class MiscLOControlConsts
         {
@@ -891,7 +932,7 @@ namespace HADS
             SpecifyLOFreqs = true;
 
             // calculate capability for given loMode and preamp in/out
-            IList<CapabilityItem> ci = CalculateCapability(loMode,new PreampSetting(PelraRel.Physics.PreAmpMode.Out));
+            IList<CapabilityItem> ci = CalculateCapability(loMode,new PreampSetting(PelraRel.Physics.PreAmpMode.Off));
 
             int bandBreakIndex=-1;
             // using the capability table, find the band and adjust the start and stop freq. to be within the band
@@ -1860,7 +1901,7 @@ namespace HADS
             LODataAcqSegment segment = (LODataAcqSegment) fromLOSegment.Clone();
 
             segment.SegmentType = SegmentType.Transition;
-            segment.Sync = Sync.Auto;
+            segment.Sync = HADS.Sync.Auto;
             segment.LOReadyEnable = false;
 
             // Modify frequencies
@@ -2007,7 +2048,7 @@ namespace HADS
                     segCtrl.LastSegment = 1;
                 }
 
-                if (ddsLoSegment.Sync == Sync.Auto)
+                if (ddsLoSegment.Sync == HADS.Sync.Auto)
                 {
                     segCtrl.SyncMode = MiscLOControlConsts.SyncModeAuto;
                 }

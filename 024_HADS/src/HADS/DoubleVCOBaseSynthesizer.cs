@@ -9,6 +9,19 @@ namespace HADS
 {
 	public abstract class DoubleVCOBaseSynthesizer : VCOLiteBaseSynthesizer
 	{
+		/// <summary>
+		/// Strobe bits of the LO controller strobe latch, laid out as the Synergy controller's
+		/// (segment data 1, sweep run 2, register load 4, cycle counter reset 8); values chosen.
+		/// </summary>
+		protected enum Strobe : byte
+		{
+			dataRegStrobe = 0x01,
+			sweepRunStrobe = 0x02,
+			lsbRegStrobe = 0x04,
+			lsbReg15Strobe = 0x08,
+		}
+
+
 		#region Constants
 
 		protected const double LowEndVCOFreqL  = 1.9e9;
@@ -146,7 +159,7 @@ namespace HADS
 			LODataAcqSegment transitionLOSegment)
 		{
 			transitionLOSegment.SweepRate = 2.0E+12;
-			transitionLOSegment.Sync = Sync.Auto;
+			transitionLOSegment.Sync = HADS.Sync.Auto;
 			transitionLOSegment.ApplyDelayCompensation = true;
 			transitionLOSegment.LOReadyEnable = false;
 			transitionLOSegment.LOMode = LOMode.FractionalN;
@@ -580,7 +593,7 @@ namespace HADS
 			StartCountLatch.Set(0, false);
 			StrobeLatch.Set((byte)(Strobe.lsbReg15Strobe), false);
 
-			if (GateMethod == Physics.GateMethod.Latching)
+			if (GateMethod == PelraRel.Physics.GateMethod.Latching)
 			{
 				gateLOEnable = 1;
 			}
@@ -634,7 +647,7 @@ namespace HADS
 
 				segmentControl.GateStepEnable = 0;
 				if ((segment.SweepMode &
-					PelraRel.Interfaces15.LOSweepMode.Tune) == LOSweepMode.Tune)
+					LOSweepMode.Tune) == LOSweepMode.Tune)
 				{
 					//The Rev 1.6.01 FRS requires Tune Always hold
 					//Also for segmented source measurements a Tune Segment is 
@@ -652,8 +665,8 @@ namespace HADS
 				}
 				else if (segment.SweepMode == LOSweepMode.Swept)
 				{
-					if (GateMethod == Physics.GateMethod.Latching &&
-						segment.GateType == Physics.GateType.Gate &&
+					if (GateMethod == PelraRel.Physics.GateMethod.Latching &&
+						segment.GateType == PelraRel.Physics.GateType.Gate &&
 						!segment.HwAccListSweep)
 					{
 						if (segment.TGState == true)
@@ -684,7 +697,7 @@ namespace HADS
 					segmentControl.LastSegment = 1;
 				}
 
-				if (segment.Sync == Sync.Auto)
+				if (segment.Sync == HADS.Sync.Auto)
 				{
 					segmentControl.SyncMode = 0;
 				}

@@ -12,6 +12,30 @@ namespace HADS
     // Double VCO_Lite
     public class DoubleVCOLiteSynthesizer : DoubleVCOBaseSynthesizer
     {
+        /// <summary>
+        /// Hardware LO bands of the synthesizer (BandLock values); -1 is no band.
+        /// </summary>
+        protected static class SynthBands
+        {
+            public const int UndefinedBand = -1;
+            public const int Band0 = 0;
+            public const int Band1 = 1;
+            public const int Band2 = 2;
+            public const int Band3 = 3;
+            public const int Band4 = 4;
+            public const int Band5 = 5;
+            public const int Band6 = 6;
+        }
+
+        /// <summary>
+        /// BandLock value for automatic band choice (-1, as Synthesizer treats BandLock).
+        /// </summary>
+        protected static class UdSettings
+        {
+            public const int AutomaticSetting = -1;
+        }
+
+
         // Move 2nd LO Width for Different Break Frequency
         private const double m_Move2ndLOWidth_InRFBand0ResidualResp = 3.5e6;
         private const double m_Move2ndLOWidth_InRBBand0LOSpur = 2.5e6;

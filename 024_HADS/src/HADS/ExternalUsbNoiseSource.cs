@@ -476,7 +476,7 @@ namespace HADS
 
             var hashInfo = new Hashtable();
             hashInfo.Add("ID", m_DeviceGuid);
-            hashInfo.Add("Type", USBDeviceType.ExternalMixerUSB);
+            hashInfo.Add("Type", USBDeviceType.ExternalNoiseSource);
             hashInfo.Add("Model", Model);
             hashInfo.Add("Serial", SerialNumber);
             UsbDevicesContainer.Instance.AddUsbDevicesInfo(m_DeviceGuid.ToString(), hashInfo);

@@ -357,7 +357,7 @@ namespace HADS
             // connected.
             if (!HwMgr.HardwareManager.Instance.SetDeviceHeaderLocally(m_CardInfoEepromLatch.Name, newEeHeader))
             {
-                m_HadsErrorBuilder.insertConstructionWarning(MessageSeverity.WARNING,
+                m_HadsErrorBuilder.insertConstructionWarning(InformationType.Warning,
                                                               Name,
                                                               "Unable to set serial number for VersionInformation",
                                                               "");
@@ -506,7 +506,7 @@ namespace HADS
 
             // Set individual parameters
             tempHashtable.Add("ID", m_ExtUsbPreampGUID);
-            tempHashtable.Add("Type", USBDeviceType.ExtUsbPreamp);
+            tempHashtable.Add("Type", USBDeviceType.ExternalUsbPreamp);
             tempHashtable.Add("Model", m_Model);
             tempHashtable.Add("Serial", m_SerialNumber);
 

@@ -37,7 +37,8 @@ namespace HADS
             /// <summary>
             /// The front end calibrator input
             /// </summary>
-            Cal
+            Cal,
+            Normal = UserInput, ExternalBypass = 3, // 026 SignalPathRole names (the ECal switch out of the path = front end input; ExternalBypass: nothing above means it)
         }
 
         /// <summary>
@@ -164,7 +165,8 @@ namespace HADS
             /// <summary>
             /// Electrical Attenuator route bypass
             /// </summary>
-            ElecAttenBypass
+            ElecAttenBypass,
+            AttenuationInPath = ElecAtten, AttenuationBypass = ElecAttenBypass, // 026 SignalPathRole names
         }
 
         /// <summary>
@@ -266,6 +268,7 @@ namespace HADS
             LowNoiseAndFrontEndPreamp,
             MaxGain,
             FrontEndPreamp = RFPreampOnly, // the front end (RF) preamp only (uWaveSAFrontEnd2)
+            Bypass = PreampBypass, High = Preamp, Low = RFPreampOnly, Both = LowNoiseAndFrontEndPreamp, Ultra = 6, DoubleLow = 7, // 026 SignalPathRole names: Low = RF (low band) preamp only, High = the preamp, Both = low noise and front end; Ultra/DoubleLow: nothing above means them
         }
 
         /// <summary>
@@ -294,7 +297,8 @@ namespace HADS
         public enum ECalRouteSelectEnum
         {
             FEInput,
-            ECal
+            ECal,
+            Normal = FEInput, Disconnect = FEInput, // 026 SignalPathRole names (the ECal switch out of the path = front end input; ExternalBypass: nothing above means it)
         }
 
         /// <summary>

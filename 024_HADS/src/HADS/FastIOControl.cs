@@ -23,7 +23,7 @@ namespace HADS
 		public override void Bind(HardwareManager hwMgr)
 		{
 			// Latch FPGA device object
-			devInfo = HardwareManager.Instance.GetPciDeviceExtension(DeviceName, HardwareSuffix) 
+			devInfo = HwMgr.HardwareManager.Instance.GetPciDeviceExtension(DeviceName, HardwareSuffix) 
 				as NonTransparentBridgeDevice;
 			// Assumes streaming is stopped after binding, so the first StartSending call is always
 			// sent.

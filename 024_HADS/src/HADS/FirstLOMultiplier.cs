@@ -90,5 +90,16 @@ namespace HADS
             uint bias = (m_LOMultDoublerBiasDac == null) ? 0u : (uint)m_LOMultDoublerBiasDac.CurrentDacValue;
             return new Tuple<uint, uint, uint>(latchValue, limiter, bias);
         }
+
+        /// <summary>
+        /// Routes the multiplier for the segment: writes the path latch value that
+        /// PreviewCurrentMultiplierRoute gives (as the hop RAM's manual hop does); the DACs keep
+        /// their current values.
+        /// </summary>
+        public void SetCurrentMultiplierRoute(SweepSegmentInfo segment)
+        {
+            Tuple<uint, uint, uint> route = PreviewCurrentMultiplierRoute(segment);
+            LOMultPathControl.Set(route.Item1, false);
+        }
     }
 }

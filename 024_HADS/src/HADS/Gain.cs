@@ -260,7 +260,7 @@ namespace HADS
             return (retValueInDB);
         }
 
-        public virtual void SetCurrentValueInDB(double valueInDB, bool settleNow)
+        public virtual void SetCurrentValueInDB(double valueInDB, bool settleNow = false)
         {
             if (Locked)
             {

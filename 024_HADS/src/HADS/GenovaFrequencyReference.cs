@@ -649,7 +649,9 @@ namespace HADS
             /// Use external pulse reference.
             /// </summary>
             ExternalPulseReference,
-            }
+            Internal = InternalReference, External = ExternalReference, // names 026 SignalPathRole uses
+            COMB = 4, WaveGuide = 5, // 026 SignalPathRole: comb and waveguide timebases, as FrequencyReferenceType Comb/WaveGuide; nothing above means them
+        }
              
         #endregion
 
@@ -2468,6 +2470,27 @@ namespace HADS
             }
 
         /// <summary>
+        /// Publishes this reference board's capabilities (timebase DAC size, lock bandwidth paths,
+        /// pulse capability and selectable sources) to the shared capabilities container, when the
+        /// hardware manager has one.
+        /// </summary>
+        protected virtual void SetFrequencyRefCapabilities()
+            {
+            if (m_FreqRefCapabilitiesContainer == null)
+                {
+                return;
+                }
+
+            m_FreqRefCapabilitiesContainer.RefTimebaseDACBitness = this.RefTimebaseDACBitness;
+            m_FreqRefCapabilitiesContainer.IsExtRefLockBWPathWideAvailable = this.IsExtRefLockBWPathWideAvailable;
+            m_FreqRefCapabilitiesContainer.IsExtRefLockBWPathXWideAvailable = this.IsExtRefLockBWPathXWideAvailable;
+            m_FreqRefCapabilitiesContainer.ExtRefPulseCapable = this.ExtRefPulseCapable;
+            m_FreqRefCapabilitiesContainer.RefFreqSource = this.ExtRefPulseCapable
+                ? new FrequencyReferenceType[] { FrequencyReferenceType.InternalFrequencyReference, FrequencyReferenceType.ExternalFrequencyReference, FrequencyReferenceType.AutoExternalFrequencyReference, FrequencyReferenceType.ExternalPulseFrequencyReference }
+                : new FrequencyReferenceType[] { FrequencyReferenceType.InternalFrequencyReference, FrequencyReferenceType.ExternalFrequencyReference, FrequencyReferenceType.AutoExternalFrequencyReference };
+            } // method
+
+        /// <summary>
         /// Searches the 100MHz Lo Gain Range easier to locate the best Index value.
         /// </summary>
         /// <param name="gainValue">The Lo Gain Value.</param>
@@ -3221,7 +3244,8 @@ namespace HADS
             /// there was not too much changes for the rest of the code.
             /// </summary>
             XWideLoopBW     = 3,
-            } // enum
+            Loop50Hz = NarrowLoopBW, Loop700Hz = WideLoopBW, Loop7000Hz = XWideLoopBW, // names 026 SignalPathRole uses
+        } // enum
 
         /// <summary>
         /// private enumeration to make the code more readable and less tool index

@@ -54,6 +54,16 @@ namespace HADS
             ExtRefDetection = 0x300,
         }
 
+        /// <summary>
+        /// SRQ bits of the interrupt registers: bit 0 is the SRQ enable/request bit (as
+        /// StatusBitsEnable.SRQEnable in the base class); None is no bit set.
+        /// </summary>
+        protected enum StatusSrqBits : int
+        {
+            None = 0x0,
+            Enabled = 0x1,
+        }
+
         public const int DiagMux300MHZALCDriveVoltageLatchValue = 0x1e;
         public const int DiagMux300MHZALCDetVoltageLatchValue = 0x1d;
         public const int DiagMux100MHZTuneVoltageLatchValue = 0x1c;
@@ -455,8 +465,8 @@ namespace HADS
             // the interrupt for the opposite transition.
             SetupInterruptRegister();
 
-            DCManager.Set100MHzFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.InculusiveLockRange);   
-            DCManager.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Locked);
+            m_StatusReporter.Set100MHzFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.InculusiveLockRange);   
+            m_StatusReporter.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Locked);
             // m_sync is cleared before the capability setup, so later writes are skipped when the
             // value is unchanged.
             m_sync = false;
@@ -510,12 +520,12 @@ namespace HADS
 
             if (CurrentReference == DetectedRefSource.None)
             {
-                DCManager.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.Internal);
+                m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.Internal);
                 EnableLatchValue |= (uint)StatusBits.ExtRFRefDetected;
             }
             else if (CurrentReference == DetectedRefSource.ExternalRF)
             {
-                DCManager.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.External);
+                m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.External);
                 EnableLatchValue |= (uint)StatusBits.ExtRFRefNotDetected;
             }
             else //This _shouldn't_ ever happen
@@ -624,7 +634,7 @@ namespace HADS
                                     // edge is armed. The mask then holds exactly one bit, which
                                     // the setter requires before it re-enables SRQ.
                                     InterruptEnableMask &= (uint)DisableInterruptsEnum.ClearExtRFDetectedInterrupt;
-                                    DCManager.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.Internal);
+                                    m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.Internal);
                                     InterruptEnableMask |= (uint)StatusBits.ExtRFRefDetected;
                                 }
                                 break;
@@ -633,7 +643,7 @@ namespace HADS
                                 if (((uint)StatusBits.ExtRFRefDetected & SRQstatus) != 0)
                                 {
                                     InterruptEnableMask &= (uint)DisableInterruptsEnum.ClearExtRFDetectedInterrupt;
-                                    DCManager.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.External);
+                                    m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.External);
                                     InterruptEnableMask |= (uint)StatusBits.ExtRFRefNotDetected;
                                 }
                                 break;
@@ -679,7 +689,7 @@ namespace HADS
                         {
                             DisableExternalReferencePath = true;
                         }
-                        DCManager.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.Internal);
+                        m_StatusReporter.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.Internal);
 
                         break;
 
@@ -692,7 +702,7 @@ namespace HADS
 						RefVcoPllLatch.Set(VCOPLLVALUE2);
 						RefVcoPllLatch.Set(VCOPLLVALUE3);
 						
-                        DCManager.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.External);
+                        m_StatusReporter.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.External);
 
                         break;
                 }

@@ -368,12 +368,12 @@ namespace HADS
 
             if (CurrentReference == DetectedRefSource.None)
             {
-                DCManager.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.Internal);
+                m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.Internal);
                 EnableLatchValue |= (uint)StatusBits.ExtRFRefDetected;
             }
             else if (CurrentReference == DetectedRefSource.ExternalRF)
             {
-                DCManager.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.External);
+                m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.External);
                 EnableLatchValue |= (uint)StatusBits.ExtRFRefNotDetected;
             }
             else //This _shouldn't_ ever happen
@@ -390,12 +390,12 @@ namespace HADS
             // latched, no lock interrupt is armed.
             if ((tempUI & (uint)StatusBits.VCXOUnlocked) != (uint)StatusSrqBits.None)
             {
-                DCManager.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unlocked);
+                m_StatusReporter.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Unlocked);
                 EnableLatchValue |= (uint)StatusBits.VCXOLocked;
             }
             else if ((tempUI & (uint)StatusBits.VCXOLocked) != (uint)StatusSrqBits.None)
             {
-                DCManager.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Locked);
+                m_StatusReporter.SetFreqRefLockStatus(PelraRel.Physics.FrequencyReferenceLockStatus.Locked);
                 EnableLatchValue |= (uint)StatusBits.VCXOUnlocked;
             }
             else //This _shouldn't_ ever happen
@@ -484,7 +484,7 @@ namespace HADS
                                     // edge that just fired cannot retrigger once the opposite edge
                                     // is armed.
                                     InterruptClear = ((uint)StatusBits.ExtRefDetection);
-                                    DCManager.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.Internal);
+                                    m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.Internal);
                                     InterruptEnableMask |= (uint)StatusBits.ExtRFRefDetected;
 
                                     ExternalFrequencyValid = false;
@@ -496,12 +496,12 @@ namespace HADS
                                 {
                                     InterruptEnableMask &= (uint)DisableInterruptEnums.ClearExtRFDetectedInterrupt;
                                     InterruptClear = ((uint)StatusBits.ExtRefDetection);
-                                    DCManager.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.External);
+                                    m_StatusReporter.SetFreqRefSource(PelraRel.Physics.FrequencyReferenceType.External);
                                     InterruptEnableMask |= (uint)StatusBits.ExtRFRefNotDetected;
                                     // Both validity edges are armed when a reference appears, so
                                     // whichever validity state comes first is reported.
                                     InterruptEnableMask |= ((uint)StatusBits.ExtFreqRefValidStatus);
-                                    DCManager.SetExtFreqRefValid(true);
+                                    m_StatusReporter.SetExtFreqRefValid(true);
                                 }
                                 break;
                             default:
@@ -531,7 +531,7 @@ namespace HADS
 
                         InterruptEnableMask |= (uint)StatusBits.ExtFreqRefNotValid;
 
-                        DCManager.SetExtFreqRefValid(true);
+                        m_StatusReporter.SetExtFreqRefValid(true);
                     }
                     else if ((SRQstatus & (uint)StatusBits.ExtFreqRefNotValid) != (uint)StatusSrqBits.None)
                     {
@@ -541,7 +541,7 @@ namespace HADS
                         InterruptClear = ((uint)StatusBits.ExtFreqRefValidStatus);
 
                         InterruptEnableMask |= (uint)StatusBits.ExtFreqRefValid;
-                        DCManager.SetExtFreqRefValid(false);
+                        m_StatusReporter.SetExtFreqRefValid(false);
 
                     }
                     else
@@ -589,13 +589,13 @@ namespace HADS
             if ((statusReadBack & (uint)RealTimeStatus.VCXOStatusUnlocked) != 0)
             {
                 InterruptEnableMask |= ((uint)StatusBits.VCXOLocked);
-                DCManager.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
+                m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Unlocked);
 
             }
             else
             {
                 InterruptEnableMask |= ((uint)StatusBits.VCXOUnlocked);
-                DCManager.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
+                m_StatusReporter.SetFreqRefLockStatus(FrequencyReferenceLockStatus.Locked);
             }
 
         }
@@ -624,7 +624,7 @@ namespace HADS
                         RefVcoPllLatch.Set(VCOPLLVALUE2); //register 2
                         RefVcoPllLatch.Set(VCOPLLVALUE3); //register 3
 
-                        DCManager.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.Internal);
+                        m_StatusReporter.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.Internal);
                         // remove mask VCXO lock signals as settled now
                         MaskOscillatorUnlocks = false;
                         // pause for external ref to settle
@@ -647,7 +647,7 @@ namespace HADS
                         // Set reference detected state so that VCO doesn't get reset the first time (since we just programmed it to external ref mode)
                         m_ExtReference = DetectedRefSource.None;
 
-                        DCManager.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.External);
+                        m_StatusReporter.SetTimebaseState(PelraRel.Physics.FrequencyReferenceType.External);
 
                         // remove mask VCXO lock signals as settled now
                         MaskOscillatorUnlocks = false;

@@ -635,15 +635,15 @@ namespace HADS
             double plld = 2.0 * 3.341;
             switch (Ref100MHZPLLAmpMode)
             {
-                case PelraRel.SA.GenovaFrequencyReference.Vcxo100MHzPLLMode.NarrowLoopBW:
+                case GenovaFrequencyReference.Vcxo100MHzPLLMode.NarrowLoopBW:
                     bw = 15.0;
                     cu = 1.24;
                     break;
-                case PelraRel.SA.GenovaFrequencyReference.Vcxo100MHzPLLMode.WideLoopBW:
+                case GenovaFrequencyReference.Vcxo100MHzPLLMode.WideLoopBW:
                     bw = 60.0;
                     cu = 4.67;
                     break;
-                case PelraRel.SA.GenovaFrequencyReference.Vcxo100MHzPLLMode.XWideLoopBW:
+                case GenovaFrequencyReference.Vcxo100MHzPLLMode.XWideLoopBW:
                 default:
                     bw = 120.0;
                     cu = 6.45;

@@ -91,15 +91,15 @@ namespace HADS
             
             switch (Ref100MHZPLLAmpMode)
             {
-                case PelraRel.SA.GenovaFrequencyReference.Vcxo100MHzPLLMode.NarrowLoopBW:
+                case GenovaFrequencyReference.Vcxo100MHzPLLMode.NarrowLoopBW:
                     bw = 15.0;
                     cu = 1.0168; // Change due to drastically different gain settings
                     break;
-                case PelraRel.SA.GenovaFrequencyReference.Vcxo100MHzPLLMode.WideLoopBW:
+                case GenovaFrequencyReference.Vcxo100MHzPLLMode.WideLoopBW:
                     bw = 60.0;
                     cu = 1.073; // Change due to drastically different gain settings
                     break;
-                case PelraRel.SA.GenovaFrequencyReference.Vcxo100MHzPLLMode.XWideLoopBW:
+                case GenovaFrequencyReference.Vcxo100MHzPLLMode.XWideLoopBW:
                 default:
                     bw = 120.0;
                     cu = 1.1556; // Change due to drastically different gain settings

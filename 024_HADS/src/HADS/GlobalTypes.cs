@@ -191,7 +191,8 @@ namespace HADS
         /// synchronization.
         /// </summary>
         Auto = 0,
-        IntSweep
+        IntSweep,
+        Primary = Auto, // 026 SignalPathRole: the primary (automatic) sync
     };
 
     /// <summary>
@@ -278,7 +279,8 @@ namespace HADS
         /// <summary>
         /// Data Output
         /// </summary>
-        DataOutput //added for list mode
+        DataOutput, //added for list mode
+        Primary = DataAcq, // names 026 Roles/SweptBucketsPolicy use
     };
 
     /// <summary>
@@ -315,7 +317,8 @@ namespace HADS
 
         AlternateImageShiftSegment,
 
-        Alternate99225Segment
+        Alternate99225Segment,
+        OFF = none, // names 026 Roles/SweptBucketsPolicy use
     };
     #endregion
 

@@ -2187,6 +2187,18 @@ namespace HADS
 			m_TOIRFPathPreampAndPreselectorBypass[index] = value;
 		}
 
+		/// <summary>Rows of the two-line NFE cal file flag table (row 0 holds no flag).</summary>
+		private enum NFECalFiles
+		{
+			NFECalFileCalibrated = 1
+		}
+
+		/// <summary>Rows of the mixing band breaks extension table (row 0 holds no flag).</summary>
+		private enum MixingBandBreaksFields
+		{
+			AdjustedBreaksEnabled = 1
+		}
+
 		private void cf124RowChanged(object sender, CalFileChangedEventArgs e)
 		{
 			// Table is statically two lines, with a value of 1 entered if NFE cal file has been calibrated.

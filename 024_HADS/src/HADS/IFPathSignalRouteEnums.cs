@@ -121,7 +121,8 @@ namespace HADS
             /// <summary>
             /// IFInputRouteInvalid
             /// </summary>
-            IFInputRouteInvalid
+            IFInputRouteInvalid,
+            Normal_Result = UserInput, Direct_UnSwitched_Input = 100, Direct_CrusherLO = 101, // 026 SignalPathRole: the normal result is the user input; the direct inputs nothing above means
         }
 
         /// <summary>

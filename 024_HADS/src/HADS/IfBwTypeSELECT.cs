@@ -8,6 +8,8 @@ namespace HADS
 		ifbwGAUSSIAN,
 		ifbwFLATTOP,
 		ifbwCUSTOM,
-		ifbwUNKNOWN
+		ifbwUNKNOWN,
+		BW_Gaussian = ifbwGAUSSIAN, Gaußian = ifbwGAUSSIAN, BW_Flat = ifbwFLATTOP, Flattop = ifbwFLATTOP, BW_Custom = ifbwCUSTOM, // names 026 Roles use
+		Blackman = 4, // 026 AnalogDemodRole; nothing above means it
 	} // IfBwTypeSELECT;
 }

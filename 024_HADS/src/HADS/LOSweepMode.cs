@@ -3,7 +3,7 @@ using System;
 namespace HADS
 {
 	/// <summary>
-	/// Bit flags; note that 0x8 is skipped and Tune is 0x10.
+	/// Bit flags; 0x8 is ListMode, declared after the others, and Tune is 0x10.
 	/// </summary>
 	[Flags]
 		/// <summary>
@@ -27,5 +27,6 @@ namespace HADS
         /// Synthesiser has tune modesegment configuration
         /// </summary>
 		Tune = 0x10,
-	} // LOSweepMode
+        ListMode = 0x8, // list sweep: the free flag bit, value chosen (026 SignalPathRole)
+    } // LOSweepMode
 }

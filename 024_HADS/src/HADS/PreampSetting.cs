@@ -21,7 +21,7 @@ namespace HADS
         }
 
         /// <summary>
-        /// On for the Low_Band, Low_Band_F_Option and Both modes.
+        /// On for the Low, LowNoiseAndFrontEnd and Full modes.
         /// </summary>
         public bool LowBandEnabled
         {
@@ -29,9 +29,9 @@ namespace HADS
             {
                 switch (m_Mode)
                 {
-                    case PreAmpMode.Low_Band:
-                    case PreAmpMode.Low_Band_F_Option:
-                    case PreAmpMode.Both: 
+                    case PreAmpMode.Low:
+                    case PreAmpMode.LowNoiseAndFrontEnd:
+                    case PreAmpMode.Full: 
                         return true;
                     default:    // suppress switch statement warning
                         break;
@@ -42,7 +42,7 @@ namespace HADS
 
         /// <summary>
         /// On only for the two low-band variants that also use the high-band path.
-        /// Low_Band_F_Option enables both the low-band and low-noise paths.
+        /// LowNoiseAndFrontEnd enables both the low-band and low-noise paths.
         /// </summary>
         public bool LowNoiseEnabled
         {
@@ -50,8 +50,8 @@ namespace HADS
             {
                 switch (m_Mode)
                 {
-                    case PreAmpMode.Low_Band_Bypass:
-                    case PreAmpMode.Low_Band_F_Option:
+                    case PreAmpMode.LowNoise:
+                    case PreAmpMode.LowNoiseAndFrontEnd:
                         return true;
                     default:    // suppress switch statement warning
                         break;
@@ -64,24 +64,24 @@ namespace HADS
         {
             get
             {
-                return m_Mode == PreAmpMode.Preamp_Off;
+                return m_Mode == PreAmpMode.Off;
             }
         }
 
         /// <summary>
-        /// Every mode other than Preamp_Off counts as on, including any mode that enables none of
+        /// Every mode other than Off counts as on, including any mode that enables none of
         /// the individual paths.
         /// </summary>
         public bool IsOn
         {
             get
             {
-                return m_Mode != PreAmpMode.Preamp_Off;
+                return m_Mode != PreAmpMode.Off;
             }
         }
 
         /// <summary>
-        /// A subset of LowBandEnabled: it excludes Low_Band_F_Option.
+        /// A subset of LowBandEnabled: it excludes LowNoiseAndFrontEnd.
         /// </summary>
         public bool IsLegacyPreampEnabled
         {
@@ -89,8 +89,8 @@ namespace HADS
             {
                 switch (m_Mode)
                 {
-                    case PreAmpMode.Both:
-                    case PreAmpMode.Low_Band:
+                    case PreAmpMode.Full:
+                    case PreAmpMode.Low:
                         return true;
                     default:
                         break;    // suppress switch statement warning
@@ -100,7 +100,7 @@ namespace HADS
         }
 
         /// <summary>
-        /// On for Both, Low_Band_F_Option and Low_Band_Bypass. Plain Low_Band does not use this
+        /// On for Full, LowNoiseAndFrontEnd and LowNoise. Plain Low does not use this
         /// path.
         /// </summary>
         public bool HighBandPreampEnabled
@@ -109,9 +109,9 @@ namespace HADS
             {
                 switch (m_Mode)
                 {
-                    case PreAmpMode.Both:
-                    case PreAmpMode.Low_Band_F_Option:
-                    case PreAmpMode.Low_Band_Bypass:
+                    case PreAmpMode.Full:
+                    case PreAmpMode.LowNoiseAndFrontEnd:
+                    case PreAmpMode.LowNoise:
                         return true;
                     default:
                         break;  // suppress switch statement warning

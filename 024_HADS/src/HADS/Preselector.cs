@@ -56,7 +56,8 @@ namespace HADS
         public enum PreselectorRouteSelectEnum
         {
             Presel,
-            PreselBypass
+            PreselBypass,
+            InBuildEstimationPath = Presel, BypassPath = PreselBypass, // names 026 SignalPathRole uses
         } ;
 
         public abstract PreselectorRouteSelectEnum PreselectorRoute { get; set; }
@@ -277,7 +278,8 @@ namespace HADS
 
         public enum PreselectorSweepAccuracyModeEnum
         {
-            NormalSweepAccuracyMode, AccuracySweepAccuracyMode, AlignmentSweepAccuracyMode
+            NormalSweepAccuracyMode, AccuracySweepAccuracyMode, AlignmentSweepAccuracyMode,
+            Normal = NormalSweepAccuracyMode, // names 026 SignalPathRole uses
         };
 
 

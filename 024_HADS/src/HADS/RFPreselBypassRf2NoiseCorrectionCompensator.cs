@@ -17,6 +17,12 @@ namespace HADS
         private double m_eLONoiseDensity1NPRU;
         private double m_eLONoiseDensity2NPRU;
 
+        /// <summary>
+        /// Gain offset of the second RF input, from the RFPreselSecondRfGainOffset cal file; 0 until
+        /// a row arrives.
+        /// </summary>
+        private double RfPreselNoiseModelSecondRfOffset { get; set; }
+
         public RFPreselBypassRf2NoiseCorrectionCompensator() : base()
         {
             m_eLONoiseDensity1NPRU = 0.0;

@@ -18,6 +18,7 @@ namespace HADS
             Preselected,
             Bypassed,
             Select = Preselected, // 024 SAGainCompensator: the preselected route
+            OutBuildEstimationPath = Preselected, BypassPath = Bypassed, // names 026 SignalPathRole uses
         }
 
         public enum FilterPathEnum

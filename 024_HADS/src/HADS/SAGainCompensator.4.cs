@@ -117,14 +117,14 @@ namespace HADS
                 // caller's value only survives for modes not listed here.
                 switch (segment.PreAmpModeSetting.Mode)
                 {
-                    case PreAmpMode.None:
-                    case PreAmpMode.LowBand:
-                    case PreAmpMode.LowBandAndADCDither:
+                    case PreAmpMode.Off:
+                    case PreAmpMode.Low:
+                    case PreAmpMode.Full:
                         lowNoisePreampEnabled = false;
                         break;
-                    case PreAmpMode.LowBandAndLowBandAifGain:
+                    case PreAmpMode.MaxGain:
                     case PreAmpMode.LowNoise:
-                    case PreAmpMode.LowNoiseAndADCDither:
+                    case PreAmpMode.LowNoiseAndFrontEnd:
                         lowNoisePreampEnabled = true;
                         break;
                 }
@@ -236,19 +236,19 @@ namespace HADS
                             // changed.
                             switch (segment.PreAmpModeSetting.Mode)
                             {
-                                case PreAmpMode.None:
+                                case PreAmpMode.Off:
                                     break;
 
                                 // Since Low Band seems to be related to LBA, just set the Ref Mech ATTEN
                                 // to the lowband value
-                                case PreAmpMode.LowBand:
+                                case PreAmpMode.Low:
                                     if (segment.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RFBand0)
                                     {
                                         refMechAttenInDB = GetReferencePreampMechanicalAttenuation(ReferenceMechanicalAttenuationState.LowBand);
                                     }
                                     break;
 
-                                case PreAmpMode.LowBandAndADCDither:
+                                case PreAmpMode.Full:
                                     if (segment.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RFBand0)
                                     {
                                         refMechAttenInDB = GetReferencePreampMechanicalAttenuation(

@@ -198,7 +198,7 @@ namespace HADS
                                 flatnessLoss = 0 + paaComp;
                             }
 
-                            preamp = (segment.PreAmpModeSetting.Mode == PelraRel.Physics.PreAmpMode.Bypass) ? false : true;
+                            preamp = (segment.PreAmpModeSetting.Mode == PelraRel.Physics.PreAmpMode.Off) ? false : true;
 
                             systemGain = GetSystemGainInDBPerPath(freqBand, preselector, preamp, eAtten, false);
                             clippingHeadroom = GetClippingHeadroomPerPathInDB(freqBand);

@@ -263,7 +263,7 @@ namespace HADS
                                 flatnessLoss = 0;
                             }
 
-                            preamp = (segment.PreAmpModeSetting.Mode == PreAmpMode.Bypass) ? false : true;
+                            preamp = (segment.PreAmpModeSetting.Mode == PreAmpMode.Off) ? false : true;
 
                             systemGain = GetSystemGainInDBPerPath(freqBand, preselector, preamp, eAtten, false);
                             

@@ -170,7 +170,7 @@ namespace HADS
             { 
                 // Compares with the cached Value and writes only on a change, to avoid redundant
                 // latch writes.
-                if (REFDB_2400MCounterEnable.Value != (value ? 1 : 0))
+                if (REFDB_2400MCounterEnable.Value != (value ? 1UL : 0UL))
                 {
                     REFDB_2400MCounterEnable.Set(value ? 1 : 0);
                 }

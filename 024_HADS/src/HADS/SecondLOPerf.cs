@@ -728,7 +728,7 @@ namespace HADS
             }
             // Checksum is stored in network byte order; ReadPotsAdjust reverses this before it
             // compares.
-            potsData.CheckSum = (UInt16)IPAddress.HostToNetworkOrder((Int16)potsData.ComputeCheckSum());
+            potsData.CheckSum = IPAddress.HostToNetworkOrder((Int16)potsData.ComputeCheckSum());
             potsData.Write();
         }
 
@@ -823,7 +823,7 @@ namespace HADS
                         }
                 }
             }
-            loPhaseDetSenseData.CheckSum = (UInt16)IPAddress.HostToNetworkOrder((Int16)loPhaseDetSenseData.ComputeCheckSum());
+            loPhaseDetSenseData.CheckSum = IPAddress.HostToNetworkOrder((Int16)loPhaseDetSenseData.ComputeCheckSum());
             loPhaseDetSenseData.Write();
         }
         /// <summary>

@@ -51,7 +51,8 @@ namespace HADS
         public enum SoftwarePreselectionBandwidthEnum
         {
             NarrowBW,
-            WideBW
+            WideBW,
+            NormalBw = NarrowBW, WideBw = WideBW, // names 026 SignalPathRole uses
         }
 
         /// <summary>

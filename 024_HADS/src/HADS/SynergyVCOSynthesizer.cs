@@ -9,6 +9,19 @@ namespace HADS
 {	
 	public class SynergyVCOSynthesizer : VCOLiteBaseSynthesizer
 	{
+		/// <summary>
+		/// Strobe bits of the LO controller strobe latch; the values are the ones the strobe calls
+		/// note beside them.
+		/// </summary>
+		protected enum SynthWideWidth : byte
+		{
+			SegCtrl = 1,
+			StartCntr = 2,
+			Load = 4,
+			IntCycleCntr = 8,
+		}
+
+
 		private const double SynergyNarrowBandIFreq = 322.5e6;// Hz
 		private const double SynergyWideBandIFreq = 250e6;// Hz
 		private const double InitialRefFreq = 50e6;// Hz
@@ -447,7 +460,7 @@ namespace HADS
 				if (i >= (loSegments.Length - 1))
 					scv.LastSegment = 1;
 				// SyncMode 0 is auto sync, and every other sync setting sends 3.
-				if (loSegment.Sync == Sync.Auto) {
+				if (loSegment.Sync == HADS.Sync.Auto) {
 					scv.SyncMode = 0;
 				} else {
 					scv.SyncMode = 3;

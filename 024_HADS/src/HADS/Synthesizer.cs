@@ -1284,7 +1284,7 @@ namespace HADS
                 // In LO-band preamp mode on the low path, the priority is lowered one step so the
                 // boundary moves to the next band's start.
                 if (preamp.Mode == PreAmpMode.LOBand &&
-                    GetMixFreqBandRoute(MapLOBandToHarmonicBand(key)) == (MixFreqBandRouteSelectEnum)HfPathSwitchResult.LowPath &&
+                    GetMixFreqBandRoute(MapLOBandToHarmonicBand(key)) == MixFreqBandRouteSelectEnum.RFBand0 &&
                     nextPriority != key)
                 {
                   nextPriority--;
@@ -1641,8 +1641,8 @@ namespace HADS
         Dictionary<int, BandBreakInfo> ht,
         CalFileChangedEventArgs e,
         string tableName,
-        bool LoFreqsInUse,
-        int deleteBreak)
+        bool LoFreqsInUse = false,
+        int deleteBreak = -1)
     {
       int breaki = e.Index;
       double v = e.Value;
@@ -2554,10 +2554,10 @@ namespace HADS
       {
         switch (mixerSetup.IFPath)
         {
-          case (PelraRel.SAPhysics.ExternalMixing.ExternalMixerIFPath.IF_PATH_1):
+          case (HADS.ExternalMixerIFPath.IFInput):
             additionalFreq = 0f;
             break;
-          case (PelraRel.SAPhysics.ExternalMixing.ExternalMixerIFPath.IF_PATH_3):
+          case (HADS.ExternalMixerIFPath.DualConvPath):
             // Determine 2nd LO Frequency
             // 2nd LO from External Mixer or Frontend
             additionalFreq = this.GetExternalMixerSecondLOFrequency(mixerSetup);
@@ -2569,7 +2569,7 @@ namespace HADS
               additionalFreq -= 2.0 * instrumentIFreq;
             }
             break;
-          case (PelraRel.SAPhysics.ExternalMixing.ExternalMixerIFPath.IF_AUX_PATH):
+          case (HADS.ExternalMixerIFPath.AuxIF):
             // Abs allows a negatively entered auxiliary IF. The offset makes IF + offset equal the
             // auxiliary frequency.
             additionalFreq = Math.Abs(mixerSetup.AuxIFFrequency) - instrumentIFreq;

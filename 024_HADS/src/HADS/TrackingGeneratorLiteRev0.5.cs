@@ -202,7 +202,7 @@ namespace HADS
         /// level-check values. Any other selection returns 0.0. scalingValue is not used by any
         /// case.
         /// </summary>
-        private double ReadDiagADC(uint diagMuxSelection, double scalingValue)
+        private double ReadDiagADC(uint diagMuxSelection, double scalingValue = 1.0)
         {
             double DiagADCValue = 0.0;
             uint temperature = 0;

@@ -17,6 +17,13 @@ namespace HADS
     /// </summary>
     public class UWPreampGain : Gain
     {
+        /// <summary>Latch values of the two preamp states: 0 = Off, 1 = On.</summary>
+        protected enum GainValue
+        {
+            Off = 0,
+            On = 1
+        }
+
         // private class to maintain the EepromData
 
         private class DetectorOffsetData : EepromCalData

@@ -1530,7 +1530,7 @@ namespace HADS
 			segment.StopFreq = stopFrequency;
 			segment.SweepTime = sweepTime;
 			segment.NBuckets = nBuckets;
-			IList<SweepSegmentInfo> segmentList = new List<SweepSegmentInfo>();
+			List<SweepSegmentInfo> segmentList = new List<SweepSegmentInfo>();
 			segmentList.Add(segment);
 
 			PreviewFullSweep(segmentList);
@@ -1574,7 +1574,7 @@ namespace HADS
                     throw new Exception("VCOSynthesizer::Tune()");
             }
             segment.BandBreakIndex = i;
-            IList<SweepSegmentInfo> segmentList = new List<SweepSegmentInfo>();
+            List<SweepSegmentInfo> segmentList = new List<SweepSegmentInfo>();
             segmentList.Add(segment);
             PreviewFullSweep(segmentList);
 
@@ -1642,7 +1642,7 @@ namespace HADS
             }
             segment.BandBreakIndex = i;
 
-			IList<SweepSegmentInfo> segmentList = new List<SweepSegmentInfo> ();
+			List<SweepSegmentInfo> segmentList = new List<SweepSegmentInfo> ();
 			segmentList.Add (segment);
 
 			PreviewFullSweep (segmentList);
@@ -2421,7 +2421,7 @@ namespace HADS
 				if (lastSegment)
 					segmentControlBase.Mode |= 1;           // sync pin out
 				
-				if (loSegment.Sync == Sync.Auto)
+				if (loSegment.Sync == HADS.Sync.Auto)
 					segmentControlBase.Sync = 0;						// auto advance on sync in
 				else
 					segmentControlBase.Sync = 3;					// advance on right polarity of sync in
@@ -2431,8 +2431,8 @@ namespace HADS
 				if (GateMethod == GateMethod.Softgate && loSegment.HwAccListSweep == false)
 				{
 					segmentControlBase.HoldPretune = 1;
-					this.m_DataAcqStep = fracNSweepInfoArray[i].Step;
-					this.m_GateBackupStep = fracNSweepInfoArray[i].GateBackupStep;
+					this.m_DataAcqStep = (NFDeltaInfo)fracNSweepInfoArray[i].Step;
+					this.m_GateBackupStep = (NFDeltaInfo)fracNSweepInfoArray[i].GateBackupStep;
 				}
 
 				segmentControlBase.LOReadyEnable = (ushort)(loSegment.LOReadyEnable ? 1 : 0);
@@ -3583,7 +3583,7 @@ namespace HADS
 				else
 					transitionSegment.SweepRate = BaseBandSweepRateSLW;
 			}
-			transitionSegment.Sync = Sync.Auto;
+			transitionSegment.Sync = HADS.Sync.Auto;
 			transitionSegment.ApplyDelayCompensation = true;
 			transitionSegment.LOReadyEnable = false;
 			transitionSegment.LOMode = LOMode.SingleLoopAF;
@@ -3630,7 +3630,7 @@ namespace HADS
 					firstSegment.Start.NFFloor();
 				
 				firstSegment.SweepRate = 500E9;
-				firstSegment.Sync = Sync.Auto;
+				firstSegment.Sync = HADS.Sync.Auto;
 				firstSegment.ApplyDelayCompensation = true;
 				firstSegment.LOReadyEnable = false;
 				firstSegment.LOMode = LOMode.SingleLoopAF;
@@ -4352,6 +4352,96 @@ namespace HADS
 			return carefulMinSB1.ToString();
 		}
 		/// <summary>
+		/// Builds one LO data-acquisition segment per sweep segment from the internal table entry of
+		/// the segment's band-break index, in the same way as the band-forced preview below: the
+		/// IF is 0 when LO frequencies are specified, and harmonic-0 entries add the second LO.
+		/// The synthesizer's gate, TG and preselector step settings are carried into each segment.
+		/// </summary>
+		public override void PreviewFullSweep(List<SweepSegmentInfo> segments)
+		{
+			if (this.m_newInternalTable)
+				this.UpdateInternalFactors(ref this.m_InternalFactorList);
+			for (int s = 0; s < segments.Count; s++)
+			{
+				SweepSegmentInfo segment = segments[s];
+				if (this.m_SoftwarePreselection != null)
+				{
+					SoftwarePreselectionConfig.PreselectorMixerState preselMixerState = this.SoftwarePreselection.ImageShift;
+					this.SoftwarePreselection.ActiveSegment = segment;
+					if (this.SoftwarePreselection.ImageShift != preselMixerState)
+					{
+						this.BindDataTables();
+						this.UpdateInternalFactors(ref this.m_InternalFactorList);
+						this.m_SoftwarePreselectionMixerState = this.SoftwarePreselection.ImageShift;
+					}
+				}
+				Synthesizer.InternalTable band = null;
+				for (int i = 0; i < this.m_InternalFactorList.Count; i++)
+				{
+					if (this.m_InternalFactorList[i].Index == segment.BandBreakIndex)
+					{
+						band = this.m_InternalFactorList[i];
+						break;
+					}
+				}
+				if (band == null)
+					throw new Exception("VCOSynthesizer::PreviewFullSweep(); no internal factors for band break " + segment.BandBreakIndex);
+
+				double ifFreq = 0.0;
+				if (this.SpecifyLOFreqs == false)
+				{
+					if (band.LOHarmonic == 0)
+						ifFreq = this.m_CurrentIFreq + SecondLOFreq;
+					else
+						ifFreq = this.m_CurrentIFreq;
+				}
+				LODataAcqSegment dataAcqSegment = this.DataAcqSegmentHelper
+					(segment.NBuckets, ifFreq, band.LOHarmonic, band.VCOHarmonic, segment.LOMode);
+				dataAcqSegment.ConfigureLOBand = ConfigureLOBand.Manual;
+				dataAcqSegment.LOBand = band.LOBand;
+				dataAcqSegment.LOBandIndex = band.Index;
+				dataAcqSegment.RFBand = band.RFBand;
+				dataAcqSegment.VCOBand = band.VCOBand;
+				dataAcqSegment.LOMultiplier = band.LOMultiplier;
+				dataAcqSegment.LOMultiplierHarmonic = band.LOMultiplierHarmonic;
+				dataAcqSegment.FirstLOMultiplier = band.FirstLOMultiplier;
+				dataAcqSegment.VDubbyaMultiplier = band.VDubbyaMultiplier;
+				dataAcqSegment.MaximumSweepRate = (segment.LOMode == LOMode.SLW) ? band.MaxSweepRateSLW : band.MaxSweepRateSLN;
+				dataAcqSegment.GateMethod = this.GateMethod;
+				dataAcqSegment.GateType = this.GateType;
+				dataAcqSegment.GateLengthUISecs = segment.GateLengthSecs;
+				dataAcqSegment.TGState = this.TGState;
+				dataAcqSegment.RFPreselStepMode = this.RFPreselStepMode;
+				dataAcqSegment.ResBw = segment.ResBw;
+				dataAcqSegment.ZeroSpanStepSegment = segment.ZeroSpanStepSegment;
+				if (dataAcqSegment.TGState || dataAcqSegment.RFPreselStepMode)
+				{
+					// TG and preselector step modes trim half a bucket from each end.
+					double segWidth = (segment.StopFreq - segment.StartFreq);
+					dataAcqSegment.DataAcqStart.Freq = segment.StartFreq + segWidth / (2 * (segment.NBuckets - 1));
+					dataAcqSegment.DataAcqStop.Freq = segment.StopFreq - segWidth / (2 * (segment.NBuckets - 1));
+					dataAcqSegment.ApplyDelayCompensation = false;
+				}
+				else
+				{
+					dataAcqSegment.DataAcqStart.Freq = segment.StartFreq;
+					dataAcqSegment.DataAcqStop.Freq = segment.StopFreq;
+				}
+				var dataAcqFreqRange = dataAcqSegment.DataAcqStop.Freq - dataAcqSegment.DataAcqStart.Freq;
+				var fullFreqRange = segment.StopFreq - segment.StartFreq;
+				if (fullFreqRange != 0)
+					dataAcqSegment.DataAcqSweepTime = (segment.SweepTime * (dataAcqFreqRange) / fullFreqRange);
+				else
+					dataAcqSegment.DataAcqSweepTime = segment.SweepTime;
+				dataAcqSegment.PosNegMixing = DeterminePositiveOrNegativeMixing(dataAcqSegment.LOHarmonic, dataAcqSegment.LOMultiplierHarmonic, dataAcqSegment.RFBand);
+				dataAcqSegment.Apply();
+
+				segment.LOSegments.Clear();
+				segment.LOSegments.Add(dataAcqSegment);
+			}
+		}
+
+		/// <summary>
 		/// Builds one LO segment for each internal table entry whose LO band matches loBand, with
 		/// the band and reference select forced. A preselector image change seen here rebinds the
 		/// tables and rebuilds the factor list first. Dual-loop modes are changed to single-loop
@@ -4387,7 +4477,7 @@ namespace HADS
 						// Harmonic-0 entries add the second LO frequency to the IF. When
 						// SpecifyLOFreqs is set the IF is 0, so frequencies are LO frequencies.
 						if (wallabyLOInternalTableFactors.LOHarmonic == 0)
-							ifFreq = this.m_CurrentIFreq + this.SecondLOFreq;
+							ifFreq = this.m_CurrentIFreq + SecondLOFreq;
 						else
 							ifFreq = this.m_CurrentIFreq;
 					}
@@ -4426,7 +4516,7 @@ namespace HADS
 					{
 						dataAcqSegment.DataAcqSweepTime = psuedoSegment.SweepTime;
 					}
-					dataAcqSegment.PosNegMixing = Synthesizer.DeterminePositiveOrNegativeMixing(dataAcqSegment.LOHarmonic, dataAcqSegment.LOMultiplierHarmonic, dataAcqSegment.RFBand);
+					dataAcqSegment.PosNegMixing = DeterminePositiveOrNegativeMixing(dataAcqSegment.LOHarmonic, dataAcqSegment.LOMultiplierHarmonic, dataAcqSegment.RFBand);
 					dataAcqSegment.Apply( );
 					
 					// add this lo segment to the psuedo-segment
@@ -4521,7 +4611,7 @@ namespace HADS
 						throw new Exception(fault);
 				}
 			}
-			data.CheckSum = (UInt32)System.Net.IPAddress.HostToNetworkOrder((Int32)data.ComputeCheckSum());
+			data.CheckSum = System.Net.IPAddress.HostToNetworkOrder(data.ComputeCheckSum());
 			data.Write();
 		}
 
@@ -4533,7 +4623,7 @@ namespace HADS
 		{
 			FracNDelayData data = new FracNDelayData(FracNDelayCalLatch);		
 			data.Read();
-			if (System.Net.IPAddress.NetworkToHostOrder((Int32)data.CheckSum) != data.ComputeCheckSum())
+			if (System.Net.IPAddress.NetworkToHostOrder(data.CheckSum) != data.ComputeCheckSum())
 			{
 				string fault = String.Format("VCOSynthesizer::ReadFracNDelayCal: {0} Checksum failure", FracNDelayCalLatch.Name);
 				throw new Exception(fault);
@@ -4577,7 +4667,7 @@ namespace HADS
                         throw new Exception(fault);
                 }
             }
-			data.CheckSum = (UInt32)System.Net.IPAddress.HostToNetworkOrder((Int32)data.ComputeCheckSum());
+			data.CheckSum = System.Net.IPAddress.HostToNetworkOrder(data.ComputeCheckSum());
             data.Write();
         }
 
@@ -4589,7 +4679,7 @@ namespace HADS
         {
             RefDacData data = new RefDacData(VcoRefDacCalLatch);
             data.Read();
-            if (System.Net.IPAddress.NetworkToHostOrder((Int32)data.CheckSum) != data.ComputeCheckSum())
+            if (System.Net.IPAddress.NetworkToHostOrder(data.CheckSum) != data.ComputeCheckSum())
             {
                 string fault = String.Format("VCOSynthesizer::ReadVcoRefDacCal: {0} Checksum failure", VcoRefDacCalLatch.Name);
                 throw new Exception(fault);

@@ -222,15 +222,15 @@ namespace HADS
             m_CalFileData.Add(new VWMultiplierInputAttenFile(
                 "VWMultiplierInputAttenAdjust",
                 new Action(AttenDataDirty),
-                VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.TemperatureType0to50));
+                VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.Room));
              m_CalFileData.Add(new VWMultiplierInputAttenFile(
                 "VWMultiplierInputAttenAdjustV", 
                 new Action(AttenDataDirty),
-                VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.TemperatureType0to50));
+                VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.Room));
              m_CalFileData.Add(new VWMultiplierInputAttenFile(
                 "VWMultiplierInputAttenAdjustW", 
                 new Action(AttenDataDirty),
-                VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.TemperatureType0to50));
+                VWMultiplierInputAttenuationCalFile.VWMultiplierInputAttenuationRow.TemperatureTypeSetting.Room));
 
             // -1 matches no real filter, so the first SetMultiplierRoute always programs the
             // filter.

@@ -1004,7 +1004,7 @@ namespace HADS
                     if (table.Keys.Count % 40 == 0) // 40 values per entry
                     {
                         calDataList = new ArrayList();
-                        PAACalibrationDataInformation paaCalMuchData;
+                        SigAcq.PAACalibrationDataInformation paaCalMuchData;
                         for (int n = 0; n < table.Keys.Count; n++)
                         {
                             // Each PAA entry is 40 consecutive values: frequency, band, DAC value,
@@ -1014,12 +1014,12 @@ namespace HADS
                             int ex = n % 40; // Value index within the entry
                             if (ex == 0)
                             {
-                                paaCalMuchData = new PAACalibrationDataInformation();
+                                paaCalMuchData = new SigAcq.PAACalibrationDataInformation();
                                 calDataList.Add(paaCalMuchData);
                             }
                             else
                             {
-                                paaCalMuchData = (PAACalibrationDataInformation)(calDataList[index]);
+                                paaCalMuchData = (SigAcq.PAACalibrationDataInformation)(calDataList[index]);
                             }
 
                             switch (ex)
@@ -1243,11 +1243,11 @@ namespace HADS
                 {
                     byte[] paaCalDataByte = PAACalData;
                     ArrayList paaCalList = ByteArrayToPAACalDataList(paaCalDataByte);
-                    PAACalibrationDataInformation[] paaCalArray = (PAACalibrationDataInformation[])paaCalList.ToArray(typeof(PAACalibrationDataInformation));
+                    SigAcq.PAACalibrationDataInformation[] paaCalArray = (SigAcq.PAACalibrationDataInformation[])paaCalList.ToArray(typeof(SigAcq.PAACalibrationDataInformation));
 
                     if (dataFile.Equals("PAAAlignmentData"))
                     {
-                        foreach (PAACalibrationDataInformation Data in paaCalArray)
+                        foreach (SigAcq.PAACalibrationDataInformation Data in paaCalArray)
                         {
                             Data.PreampOn_30dB = 0;
                             Data.PreampOff_0dB = 0;
@@ -1968,7 +1968,7 @@ namespace HADS
         private byte[] PAACalDataListToByteArray(ArrayList calDataList)
         {
             ArrayList paaData = new ArrayList();
-            PAACalibrationDataInformation[] paaDataArray = (PAACalibrationDataInformation[])calDataList.ToArray(typeof(PAACalibrationDataInformation));
+            SigAcq.PAACalibrationDataInformation[] paaDataArray = (SigAcq.PAACalibrationDataInformation[])calDataList.ToArray(typeof(SigAcq.PAACalibrationDataInformation));
             for (int count = 0; count < paaDataArray.Length; count++)
             {
                 for (int nCal = 0; nCal < 40; nCal++)
@@ -2106,7 +2106,7 @@ namespace HADS
 
         private ArrayList ByteArrayToPAACalDataList(byte[] calDataByte)
         {
-            PAACalibrationDataInformation paaCalMuchData; 
+            SigAcq.PAACalibrationDataInformation paaCalMuchData; 
             ArrayList calDataList = new ArrayList();
             double[] paaDataArray = ByteArrayToDoubleArray(calDataByte, 8);
 
@@ -2116,12 +2116,12 @@ namespace HADS
                 int modCount = count % 40;
                 if (modCount == 0)
                 {
-                    paaCalMuchData = new PAACalibrationDataInformation();
+                    paaCalMuchData = new SigAcq.PAACalibrationDataInformation();
                     calDataList.Add(paaCalMuchData);
                 }
                 else
                 {
-                    paaCalMuchData = (PAACalibrationDataInformation)calDataList[index];
+                    paaCalMuchData = (SigAcq.PAACalibrationDataInformation)calDataList[index];
                 }
 
                 switch (modCount)

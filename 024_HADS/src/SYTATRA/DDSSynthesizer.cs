@@ -14,6 +14,19 @@ namespace HADS
     /// <summary>Summary description for DDSSynthesizer.</summary>
     public abstract class DDSSynthesizer : Synthesizer
     {
+        /// <summary>
+        /// Gate kinds of the wideband PLL: the row pair of the DDSGateControl cal file and the index
+        /// of sm_GateMaxStepSize / sm_GateStepDelay (rows 2k and 2k+1, see GateControlRowChanged).
+        /// The order is chosen.
+        /// </summary>
+        protected enum WBPLLGateControlIndices
+        {
+            WBGateH = 0,
+            WBGateN = 1,
+            WBGateUltra = 2,
+        }
+
+
         #region Protected and Intenal classes
 
         protected class LOControlConsts
@@ -1111,6 +1124,77 @@ namespace HADS
         public override void PreviewFullSweep(List<SweepSegmentInfo> segments)
         {
             PreviewFullSweep(segments, false);
+        }
+
+        /// <summary>
+        /// Builds one DDS LO data-acquisition segment per sweep segment from the internal table
+        /// entry of the segment's band-break index. The IF is 0 when LO frequencies are specified.
+        /// The synthesizer's gate, TG and preselector step settings are carried into each segment,
+        /// which is then applied (with settings prediction when asked).
+        /// </summary>
+        public override void PreviewFullSweep(List<SweepSegmentInfo> segments, bool isPredictSettings)
+        {
+            if (m_newInternalTable)
+                UpdateInternalFactors(ref m_InternalFactorList);
+            for (int s = 0; s < segments.Count; s++)
+            {
+                SweepSegmentInfo segment = segments[s];
+                InternalTable currentBand = null;
+                for (int i = 0; i < m_InternalFactorList.Count; i++)
+                {
+                    if (m_InternalFactorList[i].Index == segment.BandBreakIndex)
+                    {
+                        currentBand = m_InternalFactorList[i];
+                        break;
+                    }
+                }
+                if (currentBand == null)
+                    throw new Exception("DDSSynthesizer::PreviewFullSweep(); no internal factors for band break " + segment.BandBreakIndex);
+
+                double ifFreq = SpecifyLOFreqs ? 0.0 : m_CurrentIFreq;
+                DDSSynthLODataAcqSegment loSegment = new DDSSynthLODataAcqSegment(segment.NBuckets, ifFreq, currentBand.LOHarmonic, currentBand.LOBand, segment.LOMode);
+                loSegment.ConfigureLOBand = ConfigureLOBand.Manual;
+                loSegment.LOBand = currentBand.LOBand;
+                loSegment.LOBandIndex = currentBand.Index;
+                loSegment.RFBand = currentBand.RFBand;
+                loSegment.VCOBand = currentBand.VCOBand;
+                loSegment.LOMultiplier = currentBand.LOMultiplier;
+                loSegment.LOMultiplierHarmonic = currentBand.LOMultiplierHarmonic;
+                loSegment.FirstLOMultiplier = currentBand.FirstLOMultiplier;
+                loSegment.VDubbyaMultiplier = currentBand.VDubbyaMultiplier;
+                loSegment.MaximumSweepRate = (segment.LOMode == LOMode.SLW) ? currentBand.MaxSweepRateSLW : currentBand.MaxSweepRateSLN;
+                loSegment.GateMethod = this.GateMethod;
+                loSegment.GateType = this.GateType;
+                loSegment.GateLengthUISecs = segment.GateLengthSecs;
+                loSegment.TGState = this.TGState;
+                loSegment.RFPreselStepMode = this.RFPreselStepMode;
+                loSegment.ResBw = segment.ResBw;
+                loSegment.ZeroSpanStepSegment = segment.ZeroSpanStepSegment;
+                if (loSegment.TGState || loSegment.RFPreselStepMode)
+                {
+                    // TG and preselector step modes trim half a bucket from each end.
+                    double segWidth = (segment.StopFreq - segment.StartFreq);
+                    loSegment.DataAcqStart.Freq = segment.StartFreq + segWidth / (2 * (segment.NBuckets - 1));
+                    loSegment.DataAcqStop.Freq = segment.StopFreq - segWidth / (2 * (segment.NBuckets - 1));
+                    loSegment.ApplyDelayCompensation = false;
+                }
+                else
+                {
+                    loSegment.DataAcqStart.Freq = segment.StartFreq;
+                    loSegment.DataAcqStop.Freq = segment.StopFreq;
+                }
+                double dataAcqFreqRange = loSegment.DataAcqStop.Freq - loSegment.DataAcqStart.Freq;
+                double fullFreqRange = segment.StopFreq - segment.StartFreq;
+                if (fullFreqRange != 0)
+                    loSegment.DataAcqSweepTime = (segment.SweepTime * (dataAcqFreqRange) / fullFreqRange);
+                else
+                    loSegment.DataAcqSweepTime = segment.SweepTime;
+                loSegment.PosNegMixing = DeterminePositiveOrNegativeMixing(loSegment.LOHarmonic, loSegment.LOMultiplierHarmonic, loSegment.RFBand);
+                loSegment.Apply(isPredictSettings);
+
+                segment.LOSegments.Clear();
+                segment.LOSegments.Add(loSegment);
+            }
         }
 
         /// <summary>

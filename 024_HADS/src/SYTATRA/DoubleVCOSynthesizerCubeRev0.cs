@@ -11,6 +11,19 @@ namespace HADS
 {
     public class DoubleVCOSynthesizerCubeRev0 : DoubleVCOSynthesizer
     {
+        /// <summary>
+        /// Strobe values of the LO controller strobe latch, in the Synergy controller's bit layout
+        /// (segment control 1, sweep trigger 2, counters 4, whole sweep table 8); values chosen.
+        /// </summary>
+        protected enum LatchValue : byte
+        {
+            LoadSegCtrlOnly = 0x01,
+            SoftSweepTrigger = 0x02,
+            LoadCountersOnly = 0x04,
+            LoadSweepTable = 0x08,
+        }
+
+
 
         /// <summary>
         /// Initial fracN reference frequency of 50MHz.
@@ -61,7 +74,7 @@ namespace HADS
 
         public DoubleVCOSynthesizerCubeRev0()
         {
-            m_Capabilities[(int)Capability.ABORT] = "DoubleVCO_CPA";
+            m_Capabilities[CapabilityVal.LabelIndex] = "DoubleVCO_CPA";
         }
 
         public override void Bind(HardwareManager hwMgr)

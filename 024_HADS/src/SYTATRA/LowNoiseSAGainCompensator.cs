@@ -12,6 +12,125 @@ namespace HADS
     /// </summary>
     public class LowNoiseSAGainCompensator : SAGainCompensator
     {
+        // Row indices of the low-noise preamp system gain cal files (row 0 carries no gain). No
+        // table layout exists in the tree, so the rows are numbered from 1 in the order the row
+        // handlers below take them.
+        /// <summary>Rows of the LowNoisePreampPathSystemGain cal file.</summary>
+        protected enum LowNoisePreampPathSystemGainDataEnum
+        {
+            LowBandLowNoisePreamp_IFNarrow = 1,
+            LowBandLowNoiseAndFrontEndPreamp_IFNarrow = 2,
+            LowBandLowNoisePreamp_IFFull = 3,
+            LowBandLowNoiseAndFrontEndPreamp_IFFull = 4,
+            LowBandLowNoisePreamp_IFCoarse = 5,
+            LowBandLowNoiseAndFrontEndPreamp_IFCoarse = 6,
+            LowBandLowNoisePreamp_IFCoarseScan = 7,
+            LowBandLowNoiseAndFrontEndPreamp_IFCoarseScan = 8,
+            HighBandLowNoisePreamp_IFNarrow = 9,
+            HighBandLowNoiseAndFrontEndPreamp_IFNarrow = 10,
+            HighBandLowNoisePreamp_IFFull = 11,
+            HighBandLowNoiseAndFrontEndPreamp_IFFull = 12,
+            HighBandLowNoisePreamp_IFCoarse = 13,
+            HighBandLowNoiseAndFrontEndPreamp_IFCoarse = 14,
+            HighBandLowNoisePreamp_IFCoarseScan = 15,
+            HighBandLowNoiseAndFrontEndPreamp_IFCoarseScan = 16,
+            HighBandMaxGainPreamp_IFNarrow = 17,
+            HighBandMaxGainPreamp_IFFull = 18,
+            HighBandMaxGainPreamp_IFCoarse = 19,
+            HighBandMaxGainPreamp_IFCoarseScan = 20,
+            LowBandLowNoisePreamp_IFVideo = 21,
+            LowBandLowNoiseAndFrontEndPreamp_IFVideo = 22,
+            HighBandLowNoisePreamp_IFVideo = 23,
+            HighBandLowNoiseAndFrontEndPreamp_IFVideo = 24
+        }
+
+        /// <summary>Rows of the LowNoisePreampMultWBPathsSystemGain cal file.</summary>
+        protected enum LowNoisePreampMultWBPathsSystemGainDataEnum
+        {
+            LowBandLowNoisePreamp_IFCoarse_1XGC = 1,
+            LowBandLowNoiseAndFrontEndPreamp_IFCoarse_1XGC = 2,
+            LowBandLowNoisePreamp_IFCoarse_2XGC = 3,
+            LowBandLowNoiseAndFrontEndPreamp_IFCoarse_2XGC = 4,
+            LowBandLowNoisePreamp_IFCoarse_3XGC = 5,
+            LowBandLowNoiseAndFrontEndPreamp_IFCoarse_3XGC = 6,
+            HighBandLowNoisePreamp_IFCoarse_1XGC = 7,
+            HighBandLowNoiseAndFrontEndPreamp_IFCoarse_1XGC = 8,
+            HighBandLowNoisePreamp_IFCoarse_2XGC = 9,
+            HighBandLowNoiseAndFrontEndPreamp_IFCoarse_2XGC = 10,
+            HighBandLowNoisePreamp_IFCoarse_3XGC = 11,
+            HighBandLowNoiseAndFrontEndPreamp_IFCoarse_3XGC = 12
+        }
+
+        /// <summary>Rows of the LowNoisePreampMultDualWBPathsSystemGain cal file.</summary>
+        protected enum LowNoisePreampMultDualWBPathsSystemGainDataEnum
+        {
+            LowBandLowNoisePreamp_IFCoarse_1XGC = 1,
+            LowBandLowNoiseAndFrontEndPreamp_IFCoarse_1XGC = 2,
+            LowBandLowNoisePreamp_IFCoarse_2XGC = 3,
+            LowBandLowNoiseAndFrontEndPreamp_IFCoarse_2XGC = 4,
+            LowBandLowNoisePreamp_IFCoarse_3XGC = 5,
+            LowBandLowNoiseAndFrontEndPreamp_IFCoarse_3XGC = 6,
+            HighBandLowNoisePreamp_IFCoarse_1XGC = 7,
+            HighBandLowNoiseAndFrontEndPreamp_IFCoarse_1XGC = 8,
+            HighBandLowNoisePreamp_IFCoarse_2XGC = 9,
+            HighBandLowNoiseAndFrontEndPreamp_IFCoarse_2XGC = 10,
+            HighBandLowNoisePreamp_IFCoarse_3XGC = 11,
+            HighBandLowNoiseAndFrontEndPreamp_IFCoarse_3XGC = 12
+        }
+
+        /// <summary>Rows of the LowNoisePreampPreselBypassSystemGain cal file.</summary>
+        protected enum LowNoisePreampPreselBypassPathSystemGainDataEnum
+        {
+            HighBandLowNoisePreampPreselBypass_IFNarrow = 1,
+            HighBandLowNoiseAndFrontEndPreampPreselBypass_IFNarrow = 2,
+            HighBandLowNoisePreampPreselBypass_IFFull = 3,
+            HighBandLowNoiseAndFrontEndPreampPreselBypass_IFFull = 4,
+            HighBandLowNoisePreampPreselBypass_IFCoarse = 5,
+            HighBandLowNoiseAndFrontEndPreampPreselBypass_IFCoarse = 6,
+            HighBandLowNoisePreampPreselBypass_IFCoarseScan = 7,
+            HighBandLowNoiseAndFrontEndPreampPreselBypass_IFCoarseScan = 8,
+            HighBandMaxGainPreampPreselBypass_IFNarrow = 9,
+            HighBandMaxGainPreampPreselBypass_IFFull = 10,
+            HighBandMaxGainPreampPreselBypass_IFCoarse = 11,
+            HighBandMaxGainPreampPreselBypass_IFCoarseScan = 12,
+            HighBandLowNoisePreampPreselBypass_IFVideo = 13,
+            HighBandLowNoiseAndFrontEndPreampPreselBypass_IFVideo = 14
+        }
+
+        /// <summary>Rows of the LowNoisePreampPreselBypassMultWBPathsSystemGain cal file.</summary>
+        protected enum LowNoisePreampPreselBypassMultWBPathsSystemGainDataEnum
+        {
+            HighBandLowNoisePreampPreselBypass_IFCoarse_1XGC = 1,
+            HighBandLowNoiseAndFrontEndPreampPreselBypass_IFCoarse_1XGC = 2,
+            HighBandLowNoisePreampPreselBypass_IFCoarse_2XGC = 3,
+            HighBandLowNoiseAndFrontEndPreampPreselBypass_IFCoarse_2XGC = 4
+        }
+
+        /// <summary>Rows of the LowNoisePreampPreselBypassMultDualWBPathsSystemGain cal file.</summary>
+        protected enum LowNoisePreampPreselBypassMultDualWBPathsSystemGainDataEnum
+        {
+            HighBandLowNoisePreampPreselBypass_IFCoarse_1XGC = 1,
+            HighBandLowNoiseAndFrontEndPreampPreselBypass_IFCoarse_1XGC = 2,
+            HighBandLowNoisePreampPreselBypass_IFCoarse_2XGC = 3,
+            HighBandLowNoiseAndFrontEndPreampPreselBypass_IFCoarse_2XGC = 4
+        }
+
+        /// <summary>Rows of the RFPreselLowBandLowNoisePreampSystemGain cal file.</summary>
+        protected enum RFPreselLowBandLowNoisePreampPathSystemGainDataEnum
+        {
+            LowBandLowNoisePreamp_IFNarrow = 1,
+            LowBandLowNoisePreamp_IFFull = 2,
+            LowBandLowNoisePreamp_IFCoarse = 3,
+            LowBandLowNoisePreamp_IFVideo = 4
+        }
+
+        /// <summary>Rows of the RFPreselLowBandLowNoisePreampMultWBPathsSystemGain cal file.</summary>
+        protected enum RFPreselLowBandLowNoisePreampMultWBPathsSystemGainDataEnum
+        {
+            LowBandLowNoisePreamp_IFCoarse_1XGC = 1,
+            LowBandLowNoisePreamp_IFCoarse_2XGC = 2
+        }
+
         /// <summary>
         /// The AIF path gain delta captured when the low-band narrow-IF low-noise row was last
         /// written. It is reported with the low-band gain so that later AIF path changes can be
@@ -631,7 +750,7 @@ namespace HADS
 
             // Without a preselector, the route is treated as preselected. The high band then
             // always uses the preselected tables.
-            Preselector.PreselectorRouteSelectEnum bypass = PelraRel.Physics.Preselector.PreselectorRouteSelectEnum.Presel;
+            Preselector.PreselectorRouteSelectEnum bypass = Preselector.PreselectorRouteSelectEnum.Presel;
             if (m_Preselector != null)
             {
                 bypass = m_Preselector.PreselectorRoute;

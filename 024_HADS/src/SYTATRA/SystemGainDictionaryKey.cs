@@ -72,6 +72,15 @@ namespace HADS
         {
         }
 
+        /// <summary>
+        /// A key for a wideband path told apart by its image shift (the 1X/2X/3X CGC width rows of
+        /// the low-noise preamp tables): the shift's value stands as the internal path index.
+        /// </summary>
+        public SystemGainDictionaryKey(RFPath rfPath, IFTypes ifType, bool dualIFConfig, ImageShiftFrequency imageShift)
+            : this(rfPath, ifType, dualIFConfig, (int)imageShift)
+        {
+        }
+
         public bool Equals(SystemGainDictionaryKey other)
         {
             return other != null &&

@@ -823,6 +823,89 @@ namespace HADS
         }
 
         /// <summary>
+        /// Builds one LO data-acquisition segment per sweep segment (through CreateLOSegment) from
+        /// the internal table entry of the segment's band-break index, or the locked band's entry
+        /// when both BandLock and LOBandLock are set. The IF is 0 when LO frequencies are specified.
+        /// The second LO for the segment comes from GetSecondLOFreq under the current moving
+        /// second-LO selection. The synthesizer's gate, TG and preselector step settings are
+        /// carried into each segment, which is then applied.
+        /// </summary>
+        public override void PreviewFullSweep(List<SweepSegmentInfo> segments, bool isPredictSettings)
+        {
+            if (m_newInternalTable)
+                UpdateInternalFactors(ref m_InternalFactorList);
+            for (int s = 0; s < segments.Count; s++)
+            {
+                SweepSegmentInfo segment = segments[s];
+                InternalTable currentBand = null;
+                int realBandBreakIndex = segment.BandBreakIndex;
+                if ((this.LOBandLock != -1) && (this.BandLock != -1))
+                {
+                    FindBandInfoWhenBandLocked(ref currentBand, ref realBandBreakIndex);
+                }
+                else
+                {
+                    for (int i = 0; i < m_InternalFactorList.Count; i++)
+                    {
+                        if (m_InternalFactorList[i].Index == segment.BandBreakIndex)
+                        {
+                            currentBand = m_InternalFactorList[i];
+                            break;
+                        }
+                    }
+                }
+                if (currentBand == null)
+                    throw new Exception("VCOLiteBaseSynthesizer::PreviewFullSweep(); no internal factors for band break " + segment.BandBreakIndex);
+
+                double ifFreq = SpecifyLOFreqs ? 0.0 : m_CurrentIFreq;
+                segment.VariableSecondLOFreq = GetSecondLOFreq(segment.StartFreq, segment.StopFreq, m_moving2ndLOSelect, realBandBreakIndex);
+
+                LODataAcqSegment loSegment = CreateLOSegment(segment, currentBand, ifFreq, false);
+                loSegment.ConfigureLOBand = ConfigureLOBand.Manual;
+                loSegment.LOBand = currentBand.LOBand;
+                loSegment.LOBandIndex = currentBand.Index;
+                loSegment.RFBand = currentBand.RFBand;
+                loSegment.VCOBand = currentBand.VCOBand;
+                loSegment.LOMultiplier = currentBand.LOMultiplier;
+                loSegment.LOMultiplierHarmonic = currentBand.LOMultiplierHarmonic;
+                loSegment.FirstLOMultiplier = currentBand.FirstLOMultiplier;
+                loSegment.VDubbyaMultiplier = currentBand.VDubbyaMultiplier;
+                loSegment.MaximumSweepRate = (segment.LOMode == LOMode.SLW) ? currentBand.MaxSweepRateSLW : currentBand.MaxSweepRateSLN;
+                loSegment.GateMethod = this.GateMethod;
+                loSegment.GateType = this.GateType;
+                loSegment.GateLengthUISecs = segment.GateLengthSecs;
+                loSegment.TGState = this.TGState;
+                loSegment.RFPreselStepMode = this.RFPreselStepMode;
+                loSegment.ResBw = segment.ResBw;
+                loSegment.ZeroSpanStepSegment = segment.ZeroSpanStepSegment;
+                if (loSegment.TGState || loSegment.RFPreselStepMode)
+                {
+                    // TG and preselector step modes trim half a bucket from each end.
+                    double segWidth = (segment.StopFreq - segment.StartFreq);
+                    loSegment.DataAcqStart.Freq = segment.StartFreq + segWidth / (2 * (segment.NBuckets - 1));
+                    loSegment.DataAcqStop.Freq = segment.StopFreq - segWidth / (2 * (segment.NBuckets - 1));
+                    loSegment.ApplyDelayCompensation = false;
+                }
+                else
+                {
+                    loSegment.DataAcqStart.Freq = segment.StartFreq;
+                    loSegment.DataAcqStop.Freq = segment.StopFreq;
+                }
+                double dataAcqFreqRange = loSegment.DataAcqStop.Freq - loSegment.DataAcqStart.Freq;
+                double fullFreqRange = segment.StopFreq - segment.StartFreq;
+                if (fullFreqRange != 0)
+                    loSegment.DataAcqSweepTime = (segment.SweepTime * (dataAcqFreqRange) / fullFreqRange);
+                else
+                    loSegment.DataAcqSweepTime = segment.SweepTime;
+                loSegment.PosNegMixing = DeterminePositiveOrNegativeMixing(loSegment.LOHarmonic, loSegment.LOMultiplierHarmonic, loSegment.RFBand);
+                loSegment.Apply(isPredictSettings);
+
+                segment.LOSegments.Clear();
+                segment.LOSegments.Add(loSegment);
+            }
+        }
+
+        /// <summary>
         /// The VCO lite synthesizers program the LO controller in InitializeFullSweep, not by pages.
         /// </summary>
         protected override void ProgramSegmentPage()
@@ -2504,7 +2587,8 @@ namespace HADS
             RemoveNull = 0,
             OnlyRemoveLOSpur = 1,
             OnlyRemoveRFResidualResponse = 2,
-            RemoveLOSpurAndRFResidualResponse = 3
+            RemoveLOSpurAndRFResidualResponse = 3,
+            No = RemoveNull, RemoveNothing = RemoveNull, // 024 DoubleVCOBaseSynthesizer, DoubleVCOLiteSynthesizer
         }
 
         #endregion

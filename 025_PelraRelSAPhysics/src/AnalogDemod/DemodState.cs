@@ -7,6 +7,7 @@ namespace PelraRel.SAPhysics.AnalogDemod
     {
         ON,
         OFF,
-        CONT
+        CONT,
+        Running = ON, Stopped = OFF, // names 026 SweptBucketsPolicy/SignalPathRole use
     }
 }

@@ -15,5 +15,6 @@ namespace PelraRel.SAPhysics.AnalogDemod
         _50 = HPF50HZ,
         _300 = HPF300HZ,
         _3000 = 5, // 3 kHz high-pass: nothing else means it
+        Bypassed = OFF, // names 026 SweptBucketsPolicy/SignalPathRole use
     }
 }

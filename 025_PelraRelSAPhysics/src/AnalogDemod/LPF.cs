@@ -16,5 +16,6 @@ namespace PelraRel.SAPhysics.AnalogDemod
         LPF80KHZ = 80000,
         LPF300KHZ = 300000,
         None = OFF, // 024 ToronadoAnalogDemodControl name
+        Bypassed = OFF, // names 026 SweptBucketsPolicy/SignalPathRole use
     }
 }

@@ -34,6 +34,8 @@ namespace PelraRel.SAPhysics.ExternalMixing
         protected Guid m_LOBandID = Guid.Empty;
         protected Guid m_LOBandSigID = Guid.Empty;
         protected double m_MixerBias;
+        protected double m_AuxIFFrequency;
+        protected HADS.ExternalMixerIFPath m_IFPath = HADS.ExternalMixerIFPath.IFInput;
 
         public MixerSetup()
         {
@@ -63,6 +65,8 @@ namespace PelraRel.SAPhysics.ExternalMixing
             m_LOBandID = setup.m_LOBandID;
             m_LOBandSigID = setup.m_LOBandSigID;
             m_MixerBias = setup.m_MixerBias;
+            m_AuxIFFrequency = setup.m_AuxIFFrequency;
+            m_IFPath = setup.m_IFPath;
         }
 
         /// <summary>Number of band slots the per-band arrays hold.</summary>
@@ -161,6 +165,20 @@ namespace PelraRel.SAPhysics.ExternalMixing
             set { m_MixerBias = value; }
         }
 
+        /// <summary>IF frequency of the aux IF path (may be entered negative).</summary>
+        public virtual double AuxIFFrequency
+        {
+            get { return m_AuxIFFrequency; }
+            set { m_AuxIFFrequency = value; }
+        }
+
+        /// <summary>IF path of the mixer: the IF input (default), the aux IF path or the dual conversion path.</summary>
+        public virtual HADS.ExternalMixerIFPath IFPath
+        {
+            get { return m_IFPath; }
+            set { m_IFPath = value; }
+        }
+
         /// <summary>
         /// True when the harmonic or LO doubler arrays differ from the ones the band tables were
         /// last built from (saved in the shadow arrays).
@@ -197,6 +215,8 @@ namespace PelraRel.SAPhysics.ExternalMixing
             m_LOBandID = Guid.Empty;
             m_LOBandSigID = Guid.Empty;
             m_MixerBias = 0.0;
+            m_AuxIFFrequency = 0.0;
+            m_IFPath = HADS.ExternalMixerIFPath.IFInput;
         }
 
         public virtual object Clone()
@@ -223,7 +243,9 @@ namespace PelraRel.SAPhysics.ExternalMixing
                 && m_ClipMaxFreq == other.m_ClipMaxFreq
                 && m_LOBandID == other.m_LOBandID
                 && m_LOBandSigID == other.m_LOBandSigID
-                && m_MixerBias == other.m_MixerBias;
+                && m_MixerBias == other.m_MixerBias
+                && m_AuxIFFrequency == other.m_AuxIFFrequency
+                && m_IFPath == other.m_IFPath;
         }
 
         public override int GetHashCode()

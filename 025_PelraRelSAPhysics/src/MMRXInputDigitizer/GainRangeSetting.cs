@@ -10,6 +10,7 @@ namespace PelraRel.SAPhysics.MMRXInputDigitizer
 		GainRange3  = 3,
 		GainRange2  = 2,
 		GainRange1  = 1,
-		GainRange0  = 0
-	}
+		GainRange0  = 0,
+        MM_RF_GAIN_RANGE_0_ADC_GAIN_MINUS_12_DB = GainRange0, // 026 SignalPathConfiguration
+    }
 }

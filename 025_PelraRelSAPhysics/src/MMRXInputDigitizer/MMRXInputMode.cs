@@ -7,5 +7,6 @@ namespace PelraRel.SAPhysics.MMRXInputDigitizer
 	{
 		MMRXInput,
 		MMRXInputCalibrator,
-	}
+        Normal = MMRXInput, // 026 SignalPathConfiguration
+    }
 }

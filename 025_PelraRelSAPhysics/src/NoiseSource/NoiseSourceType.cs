@@ -18,5 +18,7 @@ namespace PelraRel.SAPhysics.NoiseSource
 		UnknownEepromFormat = None, // 024 ToronadoNoiseSourceControl names
 		OldEepromFormat = Raw,
 		NewEepromFormat = Format,
+		Formatted = Format, // 024 ExternalUsbNoiseSource
+		Serialized = 3, // 024 ExternalUsbNoiseSource: the serialized form of the cal data; nothing above means it
 	}
 }

@@ -23,5 +23,15 @@ namespace Roles
         public abstract void SaveRoleState();
 
         public abstract void RecallRoleState();
+
+        /// <summary>
+        /// Reports that hardware a role method needs was not bound: method names the caller,
+        /// hardware the missing part.
+        /// </summary>
+        protected void ReportMissingHardware(string method, string hardware)
+        {
+            PelraRel.Physics.HadsErrorBuilder.Instance.insertReport(PelraRel.Physics.ReportEnumType.eRequiredHardwareUnavailable,
+                method + ": " + hardware + " is not available");
+        }
     }
 }

@@ -1499,14 +1499,14 @@ namespace Roles
                     {
                         if (parameters.StopBucketFreq > meshMaxFreq + bucketWidth)
                         {
-                            HadsErrorBuilder.insertError(ReportEnumType.PE_INVALID_PARAMETER,
+                            HadsErrorBuilder.Instance.insertError(ReportEnumType.PE_INVALID_PARAMETER,
                                 "Stop frequency above maximum frequency of RF/LO band table");
                             return segments;
                         }
 
                         if (parameters.StartBucketFreq < meshMinFreq)
                         {
-                            HadsErrorBuilder.insertError(ReportEnumType.PE_INVALID_PARAMETER,
+                            HadsErrorBuilder.Instance.insertError(ReportEnumType.PE_INVALID_PARAMETER,
                                 "Start frequency below minimum frequency of RF/LO band table");
                             return segments;
                         }
@@ -3899,7 +3899,7 @@ namespace Roles
                         m_FrontEndSignalRoute.ECalRoute = FESignalRoute.ECalRouteSelectEnum.Normal;
                         // Change the center frequency to an artificial IF
                         m_Multiplier.SetupCenterFrequency(22.5E6);
-                        m_AifSignalRoute.IFInputRoute = AifSignalRouteEnums.IFInputRouteSelectEnum.Direct_UnSwitched_Input;
+                        m_AifSignalRoute.IFInputRoute = HADS.AifSignalRouteEnums.IFInputRouteSelectEnum.Direct_UnSwitched_Input;
                         m_FrontEndSignalRoute.SetCenterFreq(22.5E6);
                         m_FrontEndSignalRoute.MixFreqBandRoute = MixFreqBandRouteSelectEnum.RX0_1;
                         break;
@@ -3916,7 +3916,7 @@ namespace Roles
                         // Change the center frequency to an artificial IF
                         m_Multiplier.SetupCenterFrequency(50E6);
                         m_Multiplier.SetupSecondLOFreq(4E9);
-                        m_AifSignalRoute.IFInputRoute = AifSignalRouteEnums.IFInputRouteSelectEnum.Direct_CrusherLO;
+                        m_AifSignalRoute.IFInputRoute = HADS.AifSignalRouteEnums.IFInputRouteSelectEnum.Direct_CrusherLO;
                         m_FrontEndSignalRoute.SetCenterFreq(50E6);
                         m_FrontEndSignalRoute.MixFreqBandRoute = MixFreqBandRouteSelectEnum.RX0_1;
                         break;
@@ -3956,7 +3956,7 @@ namespace Roles
                         m_CalibrationSignals.CalSignalState = false;
                         m_CalibrationSignals.CalSignalSelection = CalSignals.CalSignalTypes.Off;
                         m_FrontEndSignalRoute.InputRoute = FESignalRoute.InputRouteSelectEnum.Normal;
-                        m_AifSignalRoute.IFInputRoute = AifSignalRouteEnums.IFInputRouteSelectEnum.Normal_Result;
+                        m_AifSignalRoute.IFInputRoute = HADS.AifSignalRouteEnums.IFInputRouteSelectEnum.Normal_Result;
                         m_FrontEndSignalRoute.ECalRoute = FESignalRoute.ECalRouteSelectEnum.Disconnect;
                         if (m_FrontEndSignalRoute != null)
                         {
@@ -4542,10 +4542,10 @@ namespace Roles
                 // During alignment, a free OCXO is accepted instead.
                 if ((safe != null) && (safe.AuxIFOutType != AuxIFOutType.Off))
                 {
-                    if (!(StatusReporter.Instance.GetAligning() && ResourceManager.IsResourceAvailable(ResourcesToAcquireEnum.OCXO, Guid.Empty)) &&
-                        !ResourceManager.IsResourceLockedByThisHandle(ResourcesToAcquireEnum.OCXO, config.ResourceHandle))
+                    if (!(StatusReporter.Instance.GetAligning() && ResourceManager.Instance.IsResourceAvailable(ResourcesToAcquireEnum.OCXO, Guid.Empty)) &&
+                        !ResourceManager.Instance.IsResourceLockedByThisHandle(ResourcesToAcquireEnum.OCXO, config.ResourceHandle))
                     {
-                        HadsErrorBuilder.insertError(ReportEnumType.PE_ABORT_ALGORITHM, "Aux IF Out cannot be used unless the resource has been locked.");
+                        HadsErrorBuilder.Instance.insertError(ReportEnumType.PE_ABORT_ALGORITHM, "Aux IF Out cannot be used unless the resource has been locked.");
                         retCode = SignalPathReturnCode.Failure;
                     }
                 }
@@ -5111,7 +5111,7 @@ namespace Roles
 
             // Aux IF output is turned off unless this handle still holds the OCXO lock. Hop RAM is
             // cleaned up when it is enabled.
-            if (!ResourceManager.IsResourceLockedByThisHandle(ResourcesToAcquireEnum.OCXO, config.ResourceHandle))
+            if (!ResourceManager.Instance.IsResourceLockedByThisHandle(ResourcesToAcquireEnum.OCXO, config.ResourceHandle))
             {
                 SAFecSignalRoute safe = m_FrontEndSignalRoute as SAFecSignalRoute;
                 if (safe != null)

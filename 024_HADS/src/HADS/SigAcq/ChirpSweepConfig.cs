@@ -41,6 +41,21 @@ namespace HADS.SigAcq
             set { lock (m_Lock) { m_DecimationRatio = value; } }
         }
 
+        /// <summary>
+        /// Sample rate the chirp filter path runs at for a resolution bandwidth (used to preview
+        /// chirp sweep times): the undecimated digital IF rate divided by the largest whole
+        /// decimation that still oversamples the RBW by the digital IF's oversample ratio, kept
+        /// within the digital IF's sample rate limits. The filter type does not change the rate.
+        /// </summary>
+        public static double PreviewFeldsparSampleRate_Hz(double rbw_Hz, IfBwTypeSELECT ifbwType)
+        {
+            double needed = ToronadoDigitalIf.OverSampleRatio * Math.Max(rbw_Hz, 1.0);
+            double undecimated = ToronadoDigitalIf.UndecimatedSampleClockRate;
+            int decimation = Math.Max(1, (int)Math.Floor(undecimated / needed));
+            double rate = undecimated / decimation;
+            return Math.Min(Math.Max(rate, ToronadoDigitalIf.MinSampleRate), ToronadoDigitalIf.MaxSampleRate);
+        }
+
         public IDisposable SuspendChirpFiltering()
         {
             lock (m_Lock) { m_Suspensions++; }

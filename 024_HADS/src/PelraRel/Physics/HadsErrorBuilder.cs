@@ -90,6 +90,12 @@ namespace PelraRel.Physics
             Add(m_Construction, new PhysicsInformation(eId, type, text, optionalText, InformationType.Error));
         }
 
+        /// <summary>A construction report of the given severity that carries no error id (id 0).</summary>
+        public void insertConstructionWarning(InformationType severity, string type, string text, string optionalText)
+        {
+            Add(m_Construction, new PhysicsInformation(0, type, text, optionalText, severity));
+        }
+
         /// <summary>
         /// Severity from the report name: fatal/critical names are Fatal, warning names
         /// (Warning, Warn, WNG) Warning, information names (Info, DEBUG, STATUS, REPT, None,

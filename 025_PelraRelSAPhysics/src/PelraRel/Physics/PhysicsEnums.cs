@@ -95,6 +95,7 @@ namespace PelraRel.Physics
         TdsBuckets = 4,
         AcquisitionType_Swept = Swept, TDSWEPT_SPECTRUM = TdsBuckets, TDSWEPT_SPECTROGRAM = EmcTimeDomain, // 024 compensator names
         Zero = 5, Zerospan = Zero, Zoom = 6, Realtime = 7, AcquisitionType_Sweptcw = 8, AcquisitionType_FFTcw = 9, // zero span, zoom, realtime and CW acquisitions of the 024 noise compensators; nothing above means them, values chosen
+        FFTCoupledCalculated = GeneralFft, Time = Zero, // names 026 SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -137,6 +138,7 @@ namespace PelraRel.Physics
         outputSweptFastspan = 9,
         outputRealtimeFastspan = 10,
         DefaultSetting = Off, // 024 SigAcqBaseConfigs default
+        Video = SVideo, Video1 = LinVideo, Video2 = LogVideo, // names 026 SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -196,6 +198,7 @@ namespace PelraRel.Physics
         /// This member has no summary, unlike the two before it; its value is 2.
         /// </summary>
         InternalMpaWcdmaAclr = 2,
+        Auto_SignalSwitchBox = InternalMpaDynamicRange, Maximum = DirectDynamicRange, Manual = 3, // names 026 SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -204,6 +207,7 @@ namespace PelraRel.Physics
     public enum AutoSweepTimeRule
     {
         Normal = 0, Off,
+        Fast = 2, // 026 SweptBucketsPolicy; nothing above means it
     };
 
     /// <summary>
@@ -236,6 +240,7 @@ namespace PelraRel.Physics
         Normal = IFOut, LOG = LogVideoOut, Minimum = ArbIFOut, // 024 IFMuxSignalRoute (Minimum: the arbitrary IF, which needs the VCO bias)
         Detected = 6, // detected (log video) aux output; code chosen
         InvalidAuxIFOutType = -1, // none chosen yet (024 FESignalRouteConfig); value chosen
+        CFlexIfBw = 7, // aux IF out with the flexible IF bandwidth (026 SignalPathRole); nothing above means it
     };
 
     /// <summary>
@@ -551,6 +556,7 @@ namespace PelraRel.Physics
         /// Plain RMS (power average) detector, apart from the EMI RMS-average one.
         /// </summary>
         RMS = 12,
+        Detector_RMS = RmsAvg, // the CISPR RMS-average detector (026 CISPRRules)
         Qpd = QuasiPeak,
         MaxPeak = Peak, MinPeak = Pit, AutoPeak = RosenFell, DetectionMean = Average, SAMPLE = Sample, DETECTOR_POS_PEAK = Peak, DETECTOR_AVG_SAMPLE = Sample, DETECTOR_NEG_PEAK = Pit, DETECTOR_PEAK_SPL_PTP = RosenFell, DETECTOR_AVG_LINEAR = Average, DETECTOR_AVG_POWER = RMS, DETECTOR_RMS = RmsAvg, MAX_AVG_DETECT = QuasiPeak, MIN_AVG_DETECT = EmiAvg, // the digital IF and interpolator names (024 SigAcq)
         None = -1, ExtendedMaxPeak = 1000, ExtendedMinPeak = 1001, DETECTOR_AVG_SAMPLE_2 = 1002, DETECTOR_NEG_PEAK_2 = 1003, DETECTOR_AVG_NEGPEAK = 1004, // detectors nothing else means (024 SigAcq); values chosen
@@ -617,6 +623,7 @@ namespace PelraRel.Physics
         EMI_BAND_A = 0, EMI_BAND_B, EMI_BAND_C, EMI_BAND_D, EMI_BAND_E,
         CDPulsed, CDMicroPulsed, // the pulsed band C/D settings the digital IF (024) names
         Invalid = -1, // no EMI band set (024 SigAcqBaseConfigs); value chosen
+        EmiA = EMI_BAND_A, EmiB = EMI_BAND_B, EmiC = EMI_BAND_C, EmiD = EMI_BAND_D, EmiE = EMI_BAND_E, // names 026 SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -723,6 +730,7 @@ namespace PelraRel.Physics
         /// Narrow is 0, Wide 1 and XWide 2.
         /// </summary>
         Narrow = 0, Wide, XWide,
+        Low = Narrow, Medium = Wide, High = XWide, // names 026 SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -773,7 +781,7 @@ namespace PelraRel.Physics
         /// RF input 7 is selected as the analog input.
         /// </summary>
         RFInputOutput7,
-
+        ExtMixer = 8, // the external mixer on the external RX input switch (026 CompensatorConfiguration); nothing above means it
     };
 
     /// <summary>
@@ -853,6 +861,13 @@ namespace PelraRel.Physics
         /// Each locked and unlocked pair takes consecutive values: 0 and 1, 2 and 3, 4 and 5.
         /// </summary>
         FreqRefLocked = 0, FreqRefUnLocked, RefOsc100MHzLocked, RefOsc100MHzUnlocked, SecondLO4800MHzLocked, SecondLO4800MHzUnlocked,
+        Locked = FreqRefLocked, Unlocked = FreqRefUnLocked,
+        Ref100MHzLocked = RefOsc100MHzLocked, Ref100MHzUnlocked = RefOsc100MHzUnlocked,
+        // The 100 MHz reference is a VCXO; "inclusive lock range" is its in-lock report at start-up.
+        VcxoLocked = RefOsc100MHzLocked, VcxoUnlocked = RefOsc100MHzUnlocked, InculusiveLockRange = RefOsc100MHzLocked,
+        SecondLOLocked = SecondLO4800MHzLocked, SecondLOUnlocked = SecondLO4800MHzUnlocked, SecondLOUnLocked = SecondLO4800MHzUnlocked,
+        LockLatched = SecondLO4800MHzLocked,
+        Unknown = 6, // lock state not known yet (024 GenovaFrequencyReferenceCube at init); nothing above means it, value chosen
     };
 
     /// <summary>
@@ -864,6 +879,12 @@ namespace PelraRel.Physics
         /// The values 0 to 3 follow declaration order.
         /// </summary>
         InternalFrequencyReference = 0, ExternalFrequencyReference, AutoExternalFrequencyReference, ExternalPulseFrequencyReference,
+        Internal = InternalFrequencyReference, InternalRef = InternalFrequencyReference, InternalReference = InternalFrequencyReference,
+        // No external reference detected: the internal timebase is in use.
+        NoFrequencyReference = InternalFrequencyReference,
+        External = ExternalFrequencyReference, ExternalRF = ExternalFrequencyReference, ExternalRFReference = ExternalFrequencyReference, ExternalReference = ExternalFrequencyReference,
+        ExternalPPS = ExternalPulseFrequencyReference, ExternalPRef = ExternalPulseFrequencyReference, ExternalPulseReference = ExternalPulseFrequencyReference,
+        Comb = 4, WaveGuide = 5, // comb and waveguide references (026 SignalPathRole); nothing above means them
     };
 
     /// <summary>
@@ -875,6 +896,7 @@ namespace PelraRel.Physics
         /// Off is 0, Settling 1 and GDelay 2.
         /// </summary>
         Off = 0, Settling, GDelay,
+        InputGateSetting = Off, AverageLineWidth = 3, Peak2PeakMatching = 4, // 026 SweptBucketsPolicy: use the gate as given (no compensation); the two matching methods nothing above means
     };
 
     /// <summary>
@@ -904,6 +926,11 @@ namespace PelraRel.Physics
         INTERNAL_GATE = Internal,
         GateMethodPulse = Internal, // internally timed gate pulse (024 SacqToronadoFreqCountGenerator)
         Disabled = None, VideoDemod = Video, // 024 SigAcq names (ToronadoGate, SacqToronadoIQGenerator)
+        FreeRun = None, // names 026 SweptBucketsPolicy/SignalPathRole use
+        none = None, Softgate = Software, // 024 Synthesizer, VCOSynthesizer
+        Backup = 100, Analog, TG, ShortGateSegment2, Latching, BandPass, // LO gate methods of the 024 synthesizers that nothing above means; values chosen
+        Gated = LO, // the gated-LO sweep 026 SweptBucketsPolicy names
+        SSM = 1200, SingleSweep = SSM, // single sweep mode of the synthesizer gate (026 SignalPathRole, CrusherPretuneDAC); nothing above means it
     };
 
     /// <summary>
@@ -942,6 +969,7 @@ namespace PelraRel.Physics
         ASGen = 1000, DebugPortJ3j4 = 1001, DebugPortJ3 = 1002, DebugPortJ2 = 1003, DebugPortJ1 = 1004, DebugPortJ0 = 1005, BlockingTrigInDPort4 = 1006, BlockingTrigInDPort3 = 1007, WBBurstTrig = 1008, // gate sources nothing else means (024 ToronadoGate); values chosen, DebugPortJ3j4..WBBurstTrig consecutive as ToronadoGate needs
         FRAME_TRIGGER = Frame, // 024 SAAifSignalRouteLite
         ZspanGate = 1100, // zero-span gate (024 SAAifSignalRouteEconUW); value chosen
+        Internal = CPU, // the internally (CPU) timed gate (026 SweptBucketsPolicy)
     };
 
     /// <summary>
@@ -959,6 +987,8 @@ namespace PelraRel.Physics
         Level,
         Fractional, SAcq, Pulse, // gate types the HADS LO segments (024) name
         Internal = Level, // internal gate: level gating (024 ToronadoGate)
+        EdgeTriggered = Edge, LevelTriggered = Level, // 024 VCOSynthesizer
+        Positive = 100, Negative, Backup, Ungated, Trigger, Straddle, Standard, NoType, Gate, // gate types the 024 synthesizers and 026 SweptBucketsPolicy name that nothing above means; values chosen
     };
 
     /// <summary>
@@ -1032,6 +1062,11 @@ namespace PelraRel.Physics
         BASEBAND_NARROW,
         BASEBAND_WIDE,
         LuMax50, // the high-speed IF filter / direct conversion path (024 SAFecSignalRoute); nothing else means it
+        // RF preselector LO nulling IF paths (024 RFPreselLONullingValue): the 2.1 and 2.2 GHz IFs with their 1.2 MHz
+        // and 182 kHz filters, the 21.4 MHz and 321.4 MHz IFs and a variable IF; nothing else means them.
+        IF_2_1e9_1_2Mhz, IF_2_1e9_182Khz, IF_2pt2e9_1_2Mhz, IF_2pt2e9_182Khz, IF_21pt4e6, IF_321pt4e6, Variable,
+        Pulsed = DirectIF, // the direct digitizer IF 026 SignalPathRole picks the direct synthesizer for
+        StandardWide, ArbitrateStandardWide, ExtendedWide, ALLPurpose, NB, NB_EX, WB_DD, FlexIFBW, MB, BC21, FC21, CENTER_IF, SignalID, // IF types 026 SignalPathRole/AnticPhysicsPlatform/PreviewSweepParameters name; nothing above means them (AnticPhysicsPlatform keys a dictionary on them, so they stay distinct)
     };
 
     /// <summary>
@@ -1071,6 +1106,7 @@ namespace PelraRel.Physics
         EnhancedImageShift, 
         EnhancedLOShift,
         NotEnabled = Off, SinglePeakPreservAutoIF = LOShift, MultiPeakProgAutoIF = EnhancedLOShift, PreselectedPeakPreservAutoIF = ImageShift, EnhancedMultiPeakProgAutoIF = EnhancedImageShift, // 024 SoftwarePreselectionConfig: the image-shifting modes are the *ImageShift ones, the multi-peak (enhanced) modes the Enhanced* ones
+        OFF = Off, // names 026 SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -1118,6 +1154,13 @@ namespace PelraRel.Physics
         IFFrequency = Custom, // shift by a given frequency (024 ExternalCombCalibrationStateComparer)
         Set322MHz = ThreeTwentyTwoPtFive, // as UserSweepTypeEnum.Set322MHz
         Set25MHz = 7, SetSweep0 = 8, // the 25 MHz and 0 Hz image shift sweeps of FreqRespCompensator; nothing above means them
+        IF = FirstIF, LO = AlternateMixerInput, // 024 HWCapabilitiesContainer: the IF and LO image shift types
+        Scarlet = 1110, MoMux = 1111, // the Scarlet and MoMux image shift types of HWCapabilitiesContainer; nothing above means them, values chosen
+        CGCWidth = 1121, TwiceCGCWidth = 1122, ThreeTimesCGCWidth = 1123, // shifts of one, two and three CGC widths: the 1XGC/2XGC/3XGC wideband rows of 024 LowNoiseSAGainCompensator; nothing above means them, values chosen
+        NO_SHIFT = None, // names 026 SweptBucketsPolicy/SignalPathRole use
+        YTO_A = 1130, YTO_C = 1131, YTO_D = 1132, // the YTO band A/C/D factor tables of 024 DDSSynthesizer; nothing above means them, values chosen
+        _322_5_MHz = ThreeTwentyTwoPtFive, _992_25_MHz = NineNineTwoTwoPtFive, _485_MHz = AlternateMixerInput, // 024 VDubbyaMultiplier: its shift->mixer state switch pairs these as SoftwarePreselectionConfig pairs ThreeTwentyTwoPtFive/NineNineTwoTwoPtFive/AlternateMixerInput
+        Auto = 1102, BEST_SETTING = 1103, COMB_MOD = 1104, // 026 Roles image shift choices nothing above means; values chosen
     }
     ;
 
@@ -1131,6 +1174,7 @@ namespace PelraRel.Physics
         /// </summary>
         GRO = 0, FLO,
         EMI_FILTER = GRO, // RFPreselInputControl: earth through the EMI filter
+        NONE = 2, // not set (026 SignalPathConfiguration); value chosen
     };
 
     /// <summary>
@@ -1143,6 +1187,7 @@ namespace PelraRel.Physics
         /// </summary>
         Normal = 0, High_Z,
         CM_INJECTION = Normal, CM_MEASUREMENT = High_Z, // RFPreselInputControl names
+        None = 2, // not set (026 SignalPathConfiguration); value chosen
     };
 
     /// <summary>
@@ -1155,6 +1200,7 @@ namespace PelraRel.Physics
         /// </summary>
         OFF = 0, TWOP, FOURP, ESH3Z5, ESH2Z5, ENV4200, ENV216,
         NONE = OFF, IEEE_L1_L2 = TWOP, // RFPreselInputControl names: no LISN, the two-line LISN
+        None = OFF, // names 026 SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -1167,6 +1213,7 @@ namespace PelraRel.Physics
         /// </summary>
         Input = 0, Output,
         ELECTRICAL = Output, // RFPreselInputControl: the port drives the LISN lines
+        Uninitialized = -1, // not set (026 SignalPathConfiguration); value chosen
     };
 
     /// <summary>
@@ -1182,6 +1229,19 @@ namespace PelraRel.Physics
         Ultra, UltraA, Fast, Res, I, X, Value, DdsSrN, DdsSrC, DdsSrV, DdsSrW, DdsSrB, DdsSrX, // LO modes the HADS synthesizers (024) name
         Fundamental, YTFSingle, YTFMulti, Normal, PResel, NormalPhaseNoise, DerivedLoFast, NormalNoDither, External, FixedYIG, LNPLL, LockNone, Tek, WCB,
         DefaultLOMode = SLN,
+        CW = WCB + 1, // fixed (continuous wave) tune of one LO frequency, as the LO alignments tune (026 Alignment); nothing above means it
+        Standard = Normal, // names 026 SweptBucketsPolicy/SignalPathRole use
+        Norm = Normal, CW_MODE = CW, // 024 CrusherVCOSynthesizer, YTOSynthLOFreqInfo
+        // LO modes of the 024 synthesizer families (Wallaby VCO, Crusher, DDS, YTO, double VCO) that nothing above means; values chosen, from 100.
+        SingleLoopAF = 100, SingleLoopSE, DualLoopSE, DualLoopCF, SSB, Dual, Micro, // VCOSynthesizer, VCOSynthLODataAcqSegment
+        Wide, Mid, SlowLock, FastLock, // CrusherVCOSynthesizer loop bandwidth modes
+        Narrow, NarrowHighSensitivity, NarrowExtended, NarrowExtendedHighSensitivity, WidebandUHF, WidebandUHFHighSensitivity, // Synthesizer.DualLoop
+        SWEPT_MODE, FFT_MODE, GA_MODE, // YTOSynthLOFreqInfo
+        YIG, FullSweep, FullSweepNoACQS, FractionalN, FractionalNTimeout, Fixed, FixedTimeout, SubSweep, SubSweepNoACQS, MixedNormal, MixedExternal, // DDS synthesizers
+        UpConvert, DownConvert, LowSide, HighSide, // double-VCO synthesizers
+        WBPLLN, // DDS wideband PLL narrow (DDSSynthesizerRev0); chosen after HighSide
+        WBPLLW = WBW, EXTIF = External, // DDSSynthesizerRev0: wideband PLL wide, external IF
+        JumpToFastBand0, JumpToFastBand1, MMW_BloomingtonJumpToFastBand0, MMW_BloomingtonJumpToFastBand1, EMC_BAND_Switch_Harmonic, EMC_YTF_Harmonic, EMITGHarmonicAugust2015, TG_Harmonic_IF_19to26GHz, TG_Harmonic_IF_26to50GHz, r_LockMode, // LO modes 026 SweptBucketsPolicy/PreviewSweepParameters name; nothing above means them
     };
         
     /// <summary>
@@ -1249,6 +1309,7 @@ namespace PelraRel.Physics
     public enum ParkLOMode
     {
         Off = 0, DefaultFrequency, UserFrequency,
+        PRLONormalLO = Off, PRLOCenter = DefaultFrequency, // names 026 SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -1264,6 +1325,7 @@ namespace PelraRel.Physics
         External1 = ExtFront, External2 = ExtRear, ExternalTrigger1 = ExtFront, ExternalTrigger2 = ExtRear, BurstCarrier = RFBurst, AnalogIfTrigger = RFBurst, RFBURST = RFBurst, Magnitude = Video, VIDEO = Video, CardTrig2_Line0 = PxiTrig0, CardTrig2_Line7 = PxiTrig7, // 024 SigAcq names (ToronadoGate, DifTrigger*, ToronadoWideBandIQCreator)
         CurrentCardCage = 1000, LineSync = 1001, LINE = LineSync, LimScalerTrig0 = 1002, LimScalerTrig1 = 1003, LimScalerTrig2 = 1004, LimScalerTrig3 = 1005, LimScalerTrig4 = 1006, LimScalerTrig5 = 1007, LimScalerTrig6 = 1008, LimScalerTrig7 = 1009, PT1000US = 1010, MSEC = 1011, IFEXTERN = 1012, IF = 1013, ANALOGVIDEO = 1014, // sync sources nothing else means (024 SigAcq); values chosen, LimScalerTrig0..7 consecutive as ToronadoGate needs
         FRAME_TRIGGER = 1100, Zspan = 1101, // frame / zero-span sync (024 SAAifSignalRouteLite/EconUW); nothing above means them; values chosen
+        PERIOD_TRIG_SYNC_SOURCE_NONE = None, // 024 HADS_API SigAcqTriggerParms
     };
 
     /// <summary>
@@ -1350,16 +1412,13 @@ namespace PelraRel.Physics
         /// </summary>   
         MaxGain,
         Enabled = Full, NCP = Off, // 024 PAASwitchingGain: preamp route on / no preamp
-        None = Off, Preamp_Off = Off, Bypass = Off, // 024 names of the preamp off (SAGainCompensator*, PreampSetting)
-        Low_Band = Low, LowBand = Low, // low-band (standard) preamp only
-        Both = Full, LowBandAndADCDither = Full, // low- and high-band preamp (extended mode)
-        Low_Band_Bypass = LowNoise, // low-noise preamp with the low-band preamp bypassed
-        Low_Band_F_Option = LowNoiseAndFrontEnd, LowNoiseAndADCDither = LowNoiseAndFrontEnd, // low-noise and front-end preamps
-        LowBandAndLowBandAifGain = MaxGain, // low-band preamp plus extra AIF gain: the max-gain configuration
+        LOBand = Low, // 024 Synthesizer: the preamp that covers the low band only (standard mode)
         PreampBypass = Off, NoPreAmp = Off, LowNoisePreampBypass_FrontEndPreampBypass = Off, // 024 FESignalRouteConfig, BandPathHashKey, SAFecSignalRoute
         SingleFrontEndPreamp = Low, ILow_Band = Low, ILow_and_Med_Band = Full,
         LowNoisePreamp_FrontEndPreampBypass = LowNoise, LowNoisePreamp_FrontEndPreamp = LowNoiseAndFrontEnd, RFPreAmpOnlyToOutput = MaxGain,
         SingleLowNoisePreamp = 1100, // low-noise preamp straight to the output, main preamp bypassed (024 SAFecSignalRoute); value chosen
+        High = Full, HighLowNoise = LowNoiseAndFrontEnd, LowNoiseAndHighGain = LowNoiseAndFrontEnd, HighByPassSwitch = 1101, Auto = 1102, UltraBroadband = 1103, DoubleLow = 1104, // 026 CompensatorConfiguration/SignalPathRole: High = the full-range preamp, HighLowNoise/LowNoiseAndHighGain = low-noise plus preamp; the others new, values chosen
+        None = Off, // no preamp (026 SignalPathRole)
     };
 
     /// <summary>
@@ -1371,6 +1430,8 @@ namespace PelraRel.Physics
         RBW_Standard = Gaussian, // 024 NoiseCorrectionCompensatorParams default
         GAUSSIAN = Gaussian, // 024 SAAifSignalRoute
         EMC = 1100, EXCL_MARKER = 1101, // EMC and marker-excluded filter shapes (024 SAAifSignalRoute); nothing above means them; values chosen
+        RBW_Gaussian = Gaussian, // names 026 SweptBucketsPolicy/SignalPathRole use
+        RBW_Blackman = 1102, RBW_Hanning = 1103, // window RBW shapes (026 AnalogDemodRole); nothing above means them, values chosen
     }
 
     /// <summary>
@@ -1381,7 +1442,9 @@ namespace PelraRel.Physics
         RFPreselFilterInvalid = 0x0,
         RfPreselFilter0Series,
         RfPreselFilter100Series,
-        RfPreselFilter200Series
+        RfPreselFilter200Series,
+        None = RFPreselFilterInvalid, Y = RfPreselFilter200Series, X = RfPreselFilter100Series, UEP_Old = RfPreselFilter0Series, // 024 HWCapabilitiesContainer (COND2xx / COND1xx / COND0-99 filters)
+        Band = RfPreselFilter0Series, Band_Rev2 = RfPreselFilter100Series, Band_Rev3 = RfPreselFilter200Series, // 026 SweptBucketsPolicy: the first, second and third filter series
     }
 
     /// <summary>
@@ -1519,6 +1582,12 @@ namespace PelraRel.Physics
         Band16C = 254, Low_Band_LTE10_0_A = 255, Low_Cell850_1_A = 256, Low_PGSM900Pat_2_A = 257, Low_LTE30Wide_2B_25B_A = 258, Low_LTE351721_3_A = 259,
         Low_LTEB95_7_850_Dup_4_A = 260, Low_PCS19_5_A = 261, Band_PGSM900Pat = 262,
         Low = None, // no preselector filter path: FreqRespCompensator sets it with RfPreselected false
+        eLockBand0 = Band0, eLockBand1 = Band1, eLockBand2 = Band2, eLockBand3 = Band3, eLockBand4 = Band4, eLockBand5 = Band5, eLockBand6 = Band6, // RFPreselLONullingValue: band lock by number
+        eLockBand7 = Band7, eLockBand8 = Band8, eLockBand9 = Band9, eLockBand10 = Band10, eLockBand11 = Band11, eLockBand12 = Band12, eLockBand13 = Band13,
+        // RFPreselLONullingValue's duty-cycled locks of bands 0-5: they share their band's LO nulling filter but are
+        // distinct locks; nothing above means them. Values chosen, from 300.
+        eLockDutyBand0 = 300, eLockDutyBand1 = 301, eLockDutyBand2 = 302, eLockDutyBand3 = 303, eLockDutyBand4 = 304, eLockDutyBand5 = 305,
+        Rfp_NoLock = None, notBanded = None, RFPresel_NEGATIVEONE_Mask = None, Auto = None, Band1_direct_conversion = 321, Band2_direct_conversion = 322, Band3_direct_conversion = 323, Band4_direct_conversion = 324, Band5_direct_conversion = 325, Band6_direct_conversion = 326, Band7_direct_conversion = 327, Band8_direct_conversion = 328, Band9_direct_conversion = 329, Band10_direct_conversion = 330, Band11_direct_conversion = 331, Band12_direct_conversion = 332, Band13_direct_conversion = 333, Band14_direct_conversion = 334, Band15_direct_conversion = 335, Band16_direct_conversion = 336, Band17_direct_conversion = 337, Band18_direct_conversion = 338, Band19_direct_conversion = 339, Band20_direct_conversion = 340, Band3PlusB4 = 341, // 026 Roles: no band lock (-1); the direct conversion bands and Band3PlusB4 nothing above means, values chosen
     }
     ;
 
@@ -1539,6 +1608,7 @@ namespace PelraRel.Physics
         InternalWB = WideBandSynthesizer, // RFPreselectorRev3
         RFPMCalPathRoutetoNoSigGen = CalDDS, RFPMCalPathRoutetoWBSG = WideBandSynthesizer, RFPMCalPathRoutetoOtherBand = Off, // RFPreselectorRev4 (DDS on / WB synthesizer on / both off)
         ExternalSource = 4, ExternalMixer = 5, // RFPreselectorRev3 external cal sources; nothing above means them
+        Ant = Off, RFPresel_CalPathNum_Mask = -1, // 026 Roles: the antenna input goes through the filter; no cal path set yet (-1, chosen)
     };
 
     /// <summary>
@@ -1556,7 +1626,8 @@ namespace PelraRel.Physics
         HADS_1_706_40 = Normal, // RFPreselectorRev3 filter sets: plain bands,
         HADS_0_30_7_23 = NotchFilter, // plus the 1.7-2.4 GHz notch filter (Band_16),
         HADS_3_0_30_0_1000 = WBTDSFilter, // wideband 30 MHz-1 GHz filters (Band_18..20),
-        HADS_0_30_300_1000 = WBTDSAndNotchFilter // both
+        HADS_0_30_300_1000 = WBTDSAndNotchFilter, // both
+        StrongSignal = 4, getBandLock = 5, // 026 Roles: strong-signal filter and the filter taken from the band lock; nothing above means them
     }
 
     /// <summary>
@@ -1570,7 +1641,8 @@ namespace PelraRel.Physics
         RFPreselOption507 = 3,
         RFPreselOption506 = 4,
         RFPreselOption503_504 = 5,
-        RFPreselOption_Invalid = 6
+        RFPreselOption_Invalid = 6,
+        AP526_36 = RFPreselOption526, AP513 = RFPreselOption513_514, AP508 = RFPreselOption508, AP507 = RFPreselOption507, AP506 = RFPreselOption506, AP503_04 = RFPreselOption503_504, Not_Set = RFPreselOption_Invalid, // 024 VCOSynthesizer names
     }
 
     /// <summary>
@@ -1587,6 +1659,7 @@ namespace PelraRel.Physics
     public enum SWPreselectedBandwidth
     {
         Narrow = 0, Wide,
+        Measurement = Narrow, WideBw = Wide, // names 026 SweptBucketsPolicy/SignalPathRole use
     }
 
     /// <summary>
@@ -1743,6 +1816,13 @@ namespace PelraRel.Physics
         RF2 = FpMainRfPort2, SecondInput = FpMainRfPort2, // RF input 2 (024 FreqRespCompensator, SAGainCompensator, ExternalCombCalibrationStateComparer)
         AmptdRef = RFOutN + 1, LPFIn, SecondaryLPFIn, // down-converter inputs of FreqRespCompensator; nothing above means them
         AllMechAttenCalPath, TwoPortAutoOffsetRFIF = AllMechAttenCalPath, // the full-band mech atten cal path of the noise correction compensators; nothing above means it
+        NormalRFInput_50ohm = FpMainRf, SECONDINPUT_50OHM = FpMainRfPort2, // 024 HWCapabilitiesContainer: the 50 ohm RF inputs
+        VWFrontEndBypass = 300, VWFrontEndAndMechAttenPorchBypass = 301, FirstExtendedPath = 302, LastExtendedPath = 303, // special paths HWCapabilitiesContainer keeps out of its input list (ranges); nothing above means them, values chosen
+        LowBandDirectPath = 310, DIGITALIF = 311, REFERENCEPLANE = 312, Tracking_YIG_Filter_Bypassed = 313, MW_PreampHighBand_Attenuator_Nx_To_Ny = 314, MW_PreampHighBand_Attenuator_N26_To_N40 = 315, Ny_PreselectorBypassWithBypassSwitches = 316, Ny_PreselectorBypass = 317, AVOIDANCE_MODE = 318, // more such paths
+        PreamplifierBypass = 319, Mixing3rdHarmonicPreselectorBypass = 320, PreampMinus20dBAttenuator = 321, Tracking_YIG_Filter_Preselector_Bypassed = 322, PreampMinus10dBAttenuator = 323, // paths offered only with some hardware
+        RF_INPUT = FpMainRf, RF_INPUT_2 = FpMainRfPort2, Unknown = InvalidSignalInput, ExternalMixing = FpExternalIF, // names 026 SweptBucketsPolicy/SignalPathRole use
+        Frontend = FpMainRf, Mixer = ExternalMixing, RFInput1 = RfInput1, // 024 Synthesizer, CCFM
+        HW_Upconverter_Input = 2100, CAL_OUT = 2101, ECALInput_Channel_1 = 2102, ECALInput_Channel_2 = 2103, ECALInput_Channel_3 = 2104, ECALInput_Channel_4 = 2105, ECALInput_Channel_5 = 2106, ECALInput_Channel_6 = 2107, ECALCombined_Channel_2 = 2108, // inputs 026 SignalPathRole switches on; nothing above means them, values chosen
     };
 
     /// <summary>
@@ -1832,6 +1912,8 @@ namespace PelraRel.Physics
         TGSourceTriggerSource = Bus, // trigger from the tracking generator source over the bus
         InternalSourceTrigger = 3, // source triggered internally (software gate arm); nothing else means it
         Internal = Bus, Local = Bus, TRIG_SWP = Bus, External1 = Ext1, External2 = Ext2, // 024 SigAcq names (ToronadoGate, SacqGateConfig, SacqTriggerConfig)
+        Trigger1 = Ext1, Trigger2 = Ext2, // names 026 SweptBucketsPolicy/SignalPathRole use
+        None = -1, // no TG trigger source (026 SweptBucketsPolicy); value chosen
     };
 
     /// <summary>
@@ -1920,6 +2002,7 @@ namespace PelraRel.Physics
         Positive = 0, Negative,
         TRIGGER_OUT_POLO_NORMAL = Positive, // 024 trigger out routers' names
         TRIGGER_OUT_POLO_INVERTED = Negative,
+        Normal = Positive, Reinverted = Negative, // names 026 SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -1949,6 +2032,7 @@ namespace PelraRel.Physics
         eMinimumStartStop = CountSweep,
         None = Off, GATE = Gate, // 024 SigAcq names (PAASwitchingGain, ResBwSwitchingGain)
         AttenuatorSettling = 1000, AfterCalculationsSettling = 1001, TuneComplete = 1002, ZERO_SPAN_SEGMENT_GATE = 1003, // alignment trigger-out settings nothing else means (024 IFBWswitchingGain, PAASwitchingGain, ResBwSwitchingGain); values chosen, the trigger-out router leaves them disabled
+        GateLengthNegative = Gate, // the gate signal; 026 SweptBucketsPolicy sets its polarity (Reinverted) apart
     }
 
     public enum TriggerOutput

@@ -103,5 +103,6 @@ namespace PelraRel.Physics
         DemodAlign = 1000, MidscanAlign = 1001, // demod/midscan alignment triggers (024 DifTrigger): nothing else means them; values chosen
         PERIOD_TRIGGER = Period, // 024 SAAifSignalRouteLite
         Zspan = 1100, // zero-span trigger (024 SAAifSignalRouteEconUW); value chosen
+        TRIGGER_SOURCE_FREE = Free, // 024 HADS_API SigAcqTriggerParms
     }
 }

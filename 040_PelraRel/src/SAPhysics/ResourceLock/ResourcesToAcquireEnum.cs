@@ -105,7 +105,8 @@ namespace PelraRel.SAPhysics.ResourceLock
         /// <summary>
         /// Deep Capture External Wideband 
         /// </summary>
-        DeepCaptureExternalWideBand
+        DeepCaptureExternalWideBand,
+        OCXO, // the OCXO frequency reference as a lockable resource (026 SignalPathRole); nothing above means it
     }
 
 }

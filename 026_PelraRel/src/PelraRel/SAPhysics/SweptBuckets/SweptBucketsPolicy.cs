@@ -1195,10 +1195,10 @@ namespace PelraRel.SAPhysics.SweptBuckets
      
             for (int segmentCount = 0; segmentCount < segment.LOSegments.Count; segmentCount++)
             {
-                var loSegment = (LODataAcqSegment)segment.LOSegments[segmentCount];
-                if(loSegment.SegmentType == SegmentType.Primary)
+                var candidateLoSegment = (LODataAcqSegment)segment.LOSegments[segmentCount];
+                if(candidateLoSegment.SegmentType == SegmentType.Primary)
                 {
-                    primaryLoSegment = loSegment;
+                    primaryLoSegment = candidateLoSegment;
                     break;
                 }
             }
