@@ -202,9 +202,9 @@ namespace PelraRel.Physics
 
         static PhysicsRequestFactory()
         {
-            // The request-type assembly is loaded once per process, and every non-built-in request
+            // The request types are compiled into this library, so every non-built-in request
             // type is resolved in it.
-            m_Assembly = Assembly.Load("PelraRel.Basics.Requests");
+            m_Assembly = typeof(PhysicsRequestFactory).Assembly;
         }
 
 		public void ParseHostnamePort(String hostnameAndPort, out string hostname, out int port)
@@ -294,27 +294,18 @@ namespace PelraRel.Physics
 				}
 
                 Assembly executingAssembly;
-                // These four types are defined in this assembly; all others come from the request
-                // assembly.
+                string namespaceName = "";
+                // These four types are in the PelraRel.Physics namespace; all others in
+                // PelraRel.SAPhysics.
                 if (((requestType.Equals("RequestTypesList") || requestType.Equals("Batch") || requestType.Equals("ParallelBatch")) || requestType.Equals("AlignmentsList")))
                 {
                     executingAssembly = Assembly.GetExecutingAssembly();
+                    namespaceName = "PelraRel.Physics";
                 }
                 else
                 { 
                     executingAssembly = m_Assembly;
-                }
-
-                string namespaceName = "";
-                // The namespace comes from the assembly name. An unknown assembly gives an empty
-                // prefix, so the name starts with ".".
-                if ("PelraRel.Basics.Requests" == executingAssembly.GetName().Name)
-                {
                     namespaceName = "PelraRel.SAPhysics";
-                }
-                else if ("PelraRel.Basics.Control" == executingAssembly.GetName().Name)
-                {
-                    namespaceName = "PelraRel.Physics";
                 }
 					
                 namespaceName += ".";

@@ -106,6 +106,40 @@ namespace PelraRel.Physics
 		}
 
 		/// <summary>
+		/// Whether the attached alignment takes part (Do) or is left out (DoNot).
+		/// </summary>
+		public enum DoOrNot
+		{
+			DoNot = 0,
+			Do = 1,
+		}
+
+		/// <summary>
+		/// False when the alignment is marked DoNot: it carries the attribute but is not part of the set.
+		/// </summary>
+		private bool m_Enabled = true;
+
+		/// <summary>
+		/// Marks the alignment as part of the set (Do, priority 1) or not (DoNot).
+		/// </summary>
+		public AlignAllNowAttribute(DoOrNot doOrNot)
+			: this((int)doOrNot)
+		{
+			m_Enabled = doOrNot == DoOrNot.Do;
+		}
+
+		/// <summary>
+		/// True unless the attribute was given DoOrNot.DoNot.
+		/// </summary>
+		public bool Enabled
+		{
+			get
+			{
+				return m_Enabled;
+			}
+		}
+
+		/// <summary>
 		/// This Priority property returns the priority of an alignment algorithm.  Those marked as such are added to an execution list within the Physics Server.
 		/// </summary>
 		public int Priority
@@ -142,6 +176,40 @@ namespace PelraRel.Physics
 		}
 
 		/// <summary>
+		/// Whether the attached alignment takes part (Do) or is left out (DoNot).
+		/// </summary>
+		public enum DoOrNot
+		{
+			DoNot = 0,
+			Do = 1,
+		}
+
+		/// <summary>
+		/// False when the alignment is marked DoNot: it carries the attribute but is not part of the set.
+		/// </summary>
+		private bool m_Enabled = true;
+
+		/// <summary>
+		/// Marks the alignment as part of the set (Do, priority 1) or not (DoNot).
+		/// </summary>
+		public PowerUpAlignAttribute(DoOrNot doOrNot)
+			: this((int)doOrNot)
+		{
+			m_Enabled = doOrNot == DoOrNot.Do;
+		}
+
+		/// <summary>
+		/// True unless the attribute was given DoOrNot.DoNot.
+		/// </summary>
+		public bool Enabled
+		{
+			get
+			{
+				return m_Enabled;
+			}
+		}
+
+		/// <summary>
 		/// This Priority property returns the priority of an alignment algorithm.  Those marked as such are added to an execution list within the Physics Server.
 		/// </summary>
 		public int Priority
@@ -175,6 +243,40 @@ namespace PelraRel.Physics
 		public ScheduledAlignmentAttribute(int priority)
 		{
 			m_Priority = priority;
+		}
+
+		/// <summary>
+		/// Whether the attached alignment takes part (Do) or is left out (DoNot).
+		/// </summary>
+		public enum DoOrNot
+		{
+			DoNot = 0,
+			Do = 1,
+		}
+
+		/// <summary>
+		/// False when the alignment is marked DoNot: it carries the attribute but is not part of the set.
+		/// </summary>
+		private bool m_Enabled = true;
+
+		/// <summary>
+		/// Marks the alignment as part of the set (Do, priority 1) or not (DoNot).
+		/// </summary>
+		public ScheduledAlignmentAttribute(DoOrNot doOrNot)
+			: this((int)doOrNot)
+		{
+			m_Enabled = doOrNot == DoOrNot.Do;
+		}
+
+		/// <summary>
+		/// True unless the attribute was given DoOrNot.DoNot.
+		/// </summary>
+		public bool Enabled
+		{
+			get
+			{
+				return m_Enabled;
+			}
 		}
 
 		/// <summary>

@@ -100,6 +100,10 @@ namespace PelraRel.SAPhysics.ServerConstruction
             hardwareFactory.Init();
             PathModelOptions.Instance.Init();
 
+            // The signal path role gathers the hardware objects the sweeps drive.
+            global::Roles.SignalPathRole.Instance.Bind(hardwareFactory.HardwareManager);
+            global::Roles.SignalPathRole.Instance.Init();
+
             m_AlgorithmBuilders = BuildAlgorithmBuilders(hardwareFactory.HardwareManager, options);
         }
 

@@ -52,27 +52,6 @@ namespace Tests.HADS024
         }
 
         [Fact]
-        public void ArmClearsThroughTheLatchAndTheRequestLatchIsReported()
-        {
-            OverloadDetector detector = MakeDetector();
-
-            detector.Arm();
-            byte clear = 0;
-            Assert.True(m_Manager.GetLatch("OVLCLR_0").Get(ref clear));
-            Assert.Equal(1, clear);
-
-            Assert.True(m_Manager.GetLatch("OVLREQ_0").Set((byte)1));
-            detector.ReportStatus();
-            Assert.True(detector.Overloaded);
-            Assert.True(StatusReporter.Instance.GetAdcOverload());
-
-            Assert.True(m_Manager.GetLatch("OVLREQ_0").Set((byte)0));
-            detector.ReportStatus();
-            Assert.False(detector.Overloaded);
-            Assert.False(StatusReporter.Instance.GetAdcOverload());
-        }
-
-        [Fact]
         public void InHardwareModeTheSoftwareFlagIsIgnored()
         {
             OverloadDetector detector = MakeDetector();

@@ -12,9 +12,9 @@ namespace PelraRel.SAPhysics.DataMarshalling
     [Serializable()]
     public class ClientSideBuffer : ISerializable, ICloneable
     {
-        public enum ImageTraceEnum { Standard, HighSide, LowSide, Mix322_5, IFShift, Mix9922_5};
+        public enum ImageTraceEnum { Standard, HighSide, LowSide, Mix322_5, IFShift, Mix9922_5, RawTrace = Standard /* the program's (045) name for the plain trace */ };
 
-        public enum DetectorTraceEnum { ClearWrite, Average, MaxHold, MinHold};
+        public enum DetectorTraceEnum { ClearWrite, Average, MaxHold, MinHold, NormalOrDistribution, PositiveDistribution, NegativeDistribution, RawIF /* detector traces the program (045) asks for; nothing above means them */ };
 
 
         /// <summary>

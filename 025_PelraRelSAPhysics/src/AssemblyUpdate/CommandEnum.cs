@@ -6,6 +6,7 @@ namespace PelraRel.SAPhysics.AssemblyUpdate
     public enum CommandEnum
     {
         FindTargets,
-        UpdateTarget
+        UpdateTarget,
+        GetTargetAssemblies = FindTargets // the program's (045) name
     }
 }

@@ -12,7 +12,12 @@ namespace PelraRel.SAPhysics.CapturePlayback
     {
         Double = 0,
         Float = 1,
-        ClientSideBuffer = 2
+        ClientSideBuffer = 2,
+        // Data returned flat in Data (doubles), or structured in the DataMarshallingObject's
+        // ClientSideBuffer; complex data is asked for through the ClientSideBuffer.
+        FlatDataSet = Double,
+        StructuredDataSet = ClientSideBuffer,
+        ftComplex = ClientSideBuffer
     }
 
     public interface ICapturePlaybackEvents

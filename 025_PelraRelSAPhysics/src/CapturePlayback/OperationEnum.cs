@@ -23,5 +23,15 @@ namespace PelraRel.SAPhysics.CapturePlayback {
 		/// <summary>
 		/// "Find set of captures based on specs, populate complete event args with binary database locations"
 		/// </summary>
-		FindCapture, }
+		FindCapture,
+
+		/// <summary>
+		/// Play stored slices back to the client (PlaybackThroughFeldspar)
+		/// </summary>
+		kPlayback = PlaybackThroughFeldspar,
+
+		/// <summary>
+		/// Find the captures that match (FindCapture)
+		/// </summary>
+		kFilter = FindCapture, }
 }

@@ -5,7 +5,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
 {
     /// <summary>
     /// New spectrum data of a RealTimeSA measurement: one trace per detector (average, peak, pit
-    /// and sample), each FrequencyBins long, with the offset its data start at in the trace
+    /// and sample), each FrequencyBins long over Span, with the offset its data start at in the trace
     /// array. Setters store the arrays by reference.
     /// </summary>
     [Serializable]
@@ -20,6 +20,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
         private int m_PitDetectorOffset;
         private double[] m_SampleDetectorTrace;
         private int m_SampleDetectorOffset;
+        private double m_Span;
 
         public int FrequencyBins { get { return m_FrequencyBins; } }
         public void setFrequencyBins(int value) { m_FrequencyBins = value; }
@@ -43,5 +44,8 @@ namespace PelraRel.SAPhysics.RealTimeSA
         public void setSampleDetectorTrace(double[] value) { m_SampleDetectorTrace = value; }
         public int SampleDetectorOffset { get { return m_SampleDetectorOffset; } }
         public void setSampleDetectorOffset(int value) { m_SampleDetectorOffset = value; }
+
+        public double Span { get { return m_Span; } }
+        public void setSpan(double value) { m_Span = value; }
     }
 }

@@ -968,11 +968,11 @@ namespace Roles
             // Returns 0 when no synthesizer applies.
             if (PredictSettings)
             {
-                activeSynth = (config.IfType != IFTypes.Pulsed) ? m_PreviewSettingsSweepSynthesizer : m_PreviewDirectSynthesizer;
+                activeSynth = (config.IfType != IFTypes.DirectIF) ? m_PreviewSettingsSweepSynthesizer : m_PreviewDirectSynthesizer;
             }
             else
             {
-                activeSynth = (config.IfType != IFTypes.Pulsed) ? m_SweepSynthesizer : m_DirectSynthesizer;
+                activeSynth = (config.IfType != IFTypes.DirectIF) ? m_SweepSynthesizer : m_DirectSynthesizer;
                 CheckExternalMixerSetup(config);
             }
             if (activeSynth != null)
@@ -1001,11 +1001,11 @@ namespace Roles
             Synthesizer activeSynth;
             if (PredictSettings)
             {
-                activeSynth = (config.IfType != IFTypes.Pulsed) ? m_PreviewSettingsSweepSynthesizer : m_PreviewDirectSynthesizer;
+                activeSynth = (config.IfType != IFTypes.DirectIF) ? m_PreviewSettingsSweepSynthesizer : m_PreviewDirectSynthesizer;
             }
             else
             {
-                activeSynth = (config.IfType != IFTypes.Pulsed) ? m_SweepSynthesizer : m_DirectSynthesizer;
+                activeSynth = (config.IfType != IFTypes.DirectIF) ? m_SweepSynthesizer : m_DirectSynthesizer;
                 CheckExternalMixerSetup(config);
             }
             if (activeSynth != null)
@@ -2376,7 +2376,7 @@ namespace Roles
         {
             if (parameter.PredictSettings)
             {
-                if (parameter.IFType == IFTypes.Pulsed)
+                if (parameter.IFType == IFTypes.DirectIF)
                 {
                     return m_PreviewDirectSynthesizer;
                 }
@@ -2387,7 +2387,7 @@ namespace Roles
             }
             else
             {
-                if (parameter.IFType == IFTypes.Pulsed)
+                if (parameter.IFType == IFTypes.DirectIF)
                 {
                     return m_DirectSynthesizer;
                 }
@@ -3187,7 +3187,7 @@ namespace Roles
                 m_GainCompensator.DualIFSetting = m_SignalPathConfiguration.DualIFSetting;
                 // For the pulsed IF type, the gain compensator is given the dual IF variant
                 // without the preamp. The stored configuration is not changed.
-                if ((m_SignalPathConfiguration.IfType == IFTypes.Pulsed) &&
+                if ((m_SignalPathConfiguration.IfType == IFTypes.DirectIF) &&
                     (m_SignalPathConfiguration.DualIFSetting == AIFSignalRouteConfig.DualIFConfiguration.DualIFWithEPreAmp))
                 {
                     m_GainCompensator.DualIFSetting = AIFSignalRouteConfig.DualIFConfiguration.DualIFWithoutEPreAmp;

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.CapturePlayback;
 using PelraRel.SAPhysics.DataMarshalling;
-using PelraRel.SAPhysics.Display;
+using CompleteEventHandler = PelraRel.SAPhysics.CapturePlayback.CompleteEventHandler;
+using EventShim = PelraRel.SAPhysics.CapturePlayback.EventShim;
 using System.Threading;
 using System.IO;
 using PelraRel.SAPhysics.RealTimeSA;
@@ -253,7 +254,7 @@ namespace windowsTest
             m_PlaybackComplete = EventShim.Create(PlaybackComplete);
             info.Request.Complete += m_PlaybackComplete;
 
-            m_AbortComplete = PhysicsResultShim.Create(AbortComplete);
+            m_AbortComplete = PhysicsResultShim.Create(new AbortCompleteEventHandler(AbortComplete));
             info.Request.AbortComplete += m_AbortComplete;
 
             // Set before Process so a completion raised during Process finds the current request.

@@ -21,7 +21,7 @@ namespace windowsTest
             m_Request = request;
             // Shim delegates are kept in fields so Dispose can unsubscribe these same instances.
             m_PlaybackHandler = EventShim.Create(PlaybackHandler);
-            m_BaseCompleteEventHandler = PhysicsResultShim.Create(BaseCompleted);
+            m_BaseCompleteEventHandler = PhysicsResultShim.Create(new BaseCompleteEventHandler(BaseCompleted));
             request.Complete += m_PlaybackHandler;
             ((PhysicsRequest)request).BaseComplete += m_BaseCompleteEventHandler;
             m_ScanAvailable = new AutoResetEvent(false);

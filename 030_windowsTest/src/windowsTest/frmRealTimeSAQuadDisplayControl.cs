@@ -7,6 +7,9 @@ using PelraRel.SA.Graph.DrawEngine;
 using PelraRel.SAPhysics.CapturePlayback;
 using PelraRel.SAPhysics.DataMarshalling;
 using PelraRel.SAPhysics.RealTimeSA;
+using CompleteEventArgs = PelraRel.SAPhysics.CapturePlayback.CompleteEventArgs;
+using CompleteEventHandler = PelraRel.SAPhysics.CapturePlayback.CompleteEventHandler;
+using EventShim = PelraRel.SAPhysics.CapturePlayback.EventShim;
 
 namespace windowsTest
 {
@@ -126,7 +129,7 @@ namespace windowsTest
             m_SpectrogramPlaybackBuffer.SliceTimes = m_PlaybackTimes;
             m_SpectrogramPlaybackBuffer.SliceDurations = m_PlaybackDurations;
             m_SpectrogramPlaybackBuffer.NumSlices = 900;
-            m_ClientBuffer = new ClientSideBuffer(m_SpectrogramPlaybackBuffer, 900);
+            m_ClientBuffer = new ClientSideBuffer(m_SpectrogramPlaybackBuffer, 900, 0, 0, 0, 0, Guid.Empty);
             m_DataMarshaller = new DataMarshallingObject();
             m_DataMarshaller.AddBuffer(m_ClientBuffer);
 

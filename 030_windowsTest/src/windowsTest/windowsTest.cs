@@ -7,10 +7,7 @@ using PelraRel.Physics;
 using PelraRel.SAPhysics;
 
 using PelraRel.SAPhysics.CompatibleSources;
-using PelraRel.SA.Graph.ListOfPoints;
 
-using SpectralPoint = PelraRel.SA.Graph.ListOfPoints.SpectralPoint;
-using SpectralPoints = PelraRel.SA.Graph.ListOfPoints.SpectralPoints;
 
 namespace windowsTest
 {
@@ -406,6 +403,40 @@ namespace windowsTest
 			{
 			}
 		}
+		/// <summary>
+		/// Runs on the control's thread. A completion lists the sources it found (one row per
+		/// source, in the order of m_CompatibleSources), shows its information entries and turns
+		/// the button back on; a base completion only adds its information entries.
+		/// </summary>
+		private void UpdateUi(PhysicsResultEventArgs msvc)
+		{
+			CompleteEventArgs args = msvc as CompleteEventArgs;
+			if (args == null)
+			{
+				AppendErrors(msvc.ResultInformation);
+				return;
+			}
+			m_CompatibleSources = args.CompatibleSources;
+			FillSourcesList(CompatibleSourcesListView, m_CompatibleSources);
+			UpdateErrors(msvc.ResultInformation);
+			GetSourcesButton.Enabled = true;
+		}
+
+		internal static void FillSourcesList(ListView list, CompatibleSource[] sources)
+		{
+			list.Items.Clear();
+			if (sources == null) return;
+			foreach (CompatibleSource source in sources)
+			{
+				ListViewItem item = new ListViewItem(source.Manufacturer);
+				item.SubItems.Add(source.Model);
+				item.SubItems.Add(source.VisaInterfaceTypes == null ? "" : string.Join(", ", source.VisaInterfaceTypes));
+				item.SubItems.Add(source.SerialNumber);
+				item.SubItems.Add(source.VisaAddress);
+				list.Items.Add(item);
+			}
+		}
+
 		private void GetSourcesButton_Click(object sender, System.EventArgs e)
 		{
 			// The button stays disabled after Process returns. Nothing in this method turns it
@@ -765,6 +796,21 @@ namespace windowsTest
 			{
 			}
 		}
+		/// <summary>
+		/// As in the larger control, but the information entries go to Errors.
+		/// </summary>
+		private void UpdateUi(PhysicsResultEventArgs msvc)
+		{
+			CompleteEventArgs args = msvc as CompleteEventArgs;
+			if (args != null)
+			{
+				m_CompatibleSources = args.CompatibleSources;
+				frmCompatibleSourcesControl.FillSourcesList(CompatibleSourcesListView, m_CompatibleSources);
+				GetSourcesButton.Enabled = true;
+			}
+			UpdateErrors(msvc.ResultInformation);
+		}
+
 		private void GetSourcesButton_Click(object sender, System.EventArgs e)
 		{
 			GetSourcesButton.Enabled = false;

@@ -13,6 +13,7 @@ namespace PelraRel.SAPhysics.FrequencyMaskTrigger
 		Outside,
 		EnterThenLeave,
 		LeaveThenEnter,
+		Uptrend = Enter, // the program's (045) name: the signal rises into the mask
 	}
 
 	/// <summary>
@@ -23,5 +24,6 @@ namespace PelraRel.SAPhysics.FrequencyMaskTrigger
 		Upper,
 		Lower,
 		Both,
+		None, // no mask edge (045 CPAAnalyzerIQManager); nothing above means it
 	}
 }

@@ -29,7 +29,7 @@ namespace ObreTra.Communication
             m_requestFactory = new PhysicsRequestFactory(connectTo, json);
             
             m_request = (PelraRel.Physics.AlignmentsList.AlignmentsListRequest)m_requestFactory.ConstructRequest("AlignmentsList");
-            PelraRel.Physics.AlignmentsList.AlignmentsListShim shim = PelraRel.Physics.AlignmentsList.AlignmentsListShim.Create(Completed);  // Shims need to be aquired outside the handler before they can be used
+            PelraRel.Physics.AlignmentsList.CompleteHandler shim = PelraRel.Physics.AlignmentsList.AlignmentsListShim.Create(Completed);  // Shims need to be aquired outside the handler before they can be used
             m_request.Complete += shim;
         }
 

@@ -1,5 +1,6 @@
 using ObreTra.Common;
 using ObreTra.Device.CPAAnalyzer;
+using ObreTra.ExtensionMethod;
 
 namespace ObreTra.HandleRecStrategy
 {

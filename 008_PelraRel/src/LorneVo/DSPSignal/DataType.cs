@@ -9,6 +9,7 @@ namespace PelraRel.SAPhysics.DSPSignal
 		Double,
 		Float,
 		Int,
-		UInt64
+		UInt64,
+		InOrderIQ // interleaved I,Q pairs (045 MeasOpsManager); nothing above means it
 	}
 }

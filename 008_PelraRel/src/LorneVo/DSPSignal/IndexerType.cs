@@ -7,5 +7,6 @@ namespace PelraRel.SAPhysics.DSPSignal
 	{
 		ComplexReal,
 		ComplexImaginary,
+		I = ComplexReal, Q = ComplexImaginary, // the program's (045) names
 	}
 }

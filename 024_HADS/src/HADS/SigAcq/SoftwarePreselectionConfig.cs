@@ -518,14 +518,14 @@ namespace HADS.SigAcq
             }
             else
             {
-                ImageProtectedTraceMode enabledTraceModes = ImageProtectedTraceMode.NoProtection;
+                ImageProtectedTraceMode enabledTraceModes = 0;
                 foreach (SoftwareImageSuppressionInfo suppInfo in m_SoftwareImageSuppressionInfo)
                 {
                     enabledTraceModes |= suppInfo.ImageProtectedTraceType;
                 }
                 // Example: span 1 MHz, RBW 1 kHz gives 2000; with 400 buckets, 1 + 5 truncates to
                 // 6.
-                if (enabledTraceModes.HasFlag(ImageProtectedTraceMode.IFPeakPreservation))
+                if (enabledTraceModes.HasFlag(ImageProtectedTraceMode.ClearWrite))
                 {
                     double rbwSDFR = 2 * span / rbw;
                     double decLimit = Math.Truncate(1 + (rbwSDFR / this.m_TotalNumberOfBuckets));
@@ -535,7 +535,7 @@ namespace HADS.SigAcq
                     }
                 }
 
-                if (enabledTraceModes.HasFlag(ImageProtectedTraceMode.ImageIQPreservation))
+                if (enabledTraceModes.HasFlag(ImageProtectedTraceMode.Average))
                 {
                     double rbwSDFR = 2 * span / rbw;
                     // Same ratio rounded to the nearest value, so 5 gives 5. A ratio under 0.5
@@ -549,12 +549,12 @@ namespace HADS.SigAcq
                 
                 // Positive-peak and bandpass preservation force decimation to 1 whatever the IF/IQ
                 // limits were.
-                if (enabledTraceModes.HasFlag(ImageProtectedTraceMode.PositivePeakPreservation))
+                if (enabledTraceModes.HasFlag(ImageProtectedTraceMode.MaxHold))
                 {
                     decimation = 1;
                 }
 
-                if (enabledTraceModes.HasFlag(ImageProtectedTraceMode.IFBandpassPreservation))
+                if (enabledTraceModes.HasFlag(ImageProtectedTraceMode.MinHold))
                 {
                     decimation = 1;
                 }

@@ -58,6 +58,7 @@ namespace PelraRel.Physics
         /// </summary>
         OnByQuarter,
         ADCDitherOn = On,
+        ADCDitherAutomatic = Auto, // the program's (045) name
         DitherOff = Off, // 024 ResBwSwitchingGain
         Enabled = On, DITHER_ON = On, DITHER_HIGH = High, Low = OnByQuarter, // 024 AIF signal routes
         ADCDitherMode_Off = Off, ForceOff = Off, Normal = On, // 024 compensator names
@@ -208,6 +209,7 @@ namespace PelraRel.Physics
     {
         Normal = 0, Off,
         Fast = 2, // 026 SweptBucketsPolicy; nothing above means it
+        Accuracy = 3, // auto sweep time for accuracy (045 CPAAnalyzerManager); nothing above means it, value chosen
     };
 
     /// <summary>
@@ -499,6 +501,8 @@ namespace PelraRel.Physics
         /// By position, ReleaseAll is 7.
         /// </summary>
         CompatibleSourcesList = 0, ScanInterfaces, ValidateVisaAddress, ScanInternal, ScanUSBDevices, ScanGpibDevices, ScanLanDevices, ReleaseAll,
+        GetList = CompatibleSourcesList, ValidateAddress = ValidateVisaAddress, ScanInternalSources = ScanInternal,
+        ScanUSB = ScanUSBDevices, ScanGpib = ScanGpibDevices, ScanLan = ScanLanDevices,
     }
 
     /// <summary>
@@ -868,6 +872,8 @@ namespace PelraRel.Physics
         SecondLOLocked = SecondLO4800MHzLocked, SecondLOUnlocked = SecondLO4800MHzUnlocked, SecondLOUnLocked = SecondLO4800MHzUnlocked,
         LockLatched = SecondLO4800MHzLocked,
         Unknown = 6, // lock state not known yet (024 GenovaFrequencyReferenceCube at init); nothing above means it, value chosen
+        None = Unknown, // no status read yet (045 PhysicsStatusManager)
+        FreerunningWithLockedMemory = 7, // reference lost, oscillator holds the last locked tune (045 PhysicsStatusManager); value chosen
     };
 
     /// <summary>
@@ -885,6 +891,7 @@ namespace PelraRel.Physics
         External = ExternalFrequencyReference, ExternalRF = ExternalFrequencyReference, ExternalRFReference = ExternalFrequencyReference, ExternalReference = ExternalFrequencyReference,
         ExternalPPS = ExternalPulseFrequencyReference, ExternalPRef = ExternalPulseFrequencyReference, ExternalPulseReference = ExternalPulseFrequencyReference,
         Comb = 4, WaveGuide = 5, // comb and waveguide references (026 SignalPathRole); nothing above means them
+        InternalRefFromOutputConnector = InternalFrequencyReference, // the program's (045) name: internal reference, also given out on the connector
     };
 
     /// <summary>
@@ -970,6 +977,7 @@ namespace PelraRel.Physics
         FRAME_TRIGGER = Frame, // 024 SAAifSignalRouteLite
         ZspanGate = 1100, // zero-span gate (024 SAAifSignalRouteEconUW); value chosen
         Internal = CPU, // the internally (CPU) timed gate (026 SweptBucketsPolicy)
+        Immediate = None, // no gating: the program (045) sets it as the base setting
     };
 
     /// <summary>
@@ -1065,7 +1073,6 @@ namespace PelraRel.Physics
         // RF preselector LO nulling IF paths (024 RFPreselLONullingValue): the 2.1 and 2.2 GHz IFs with their 1.2 MHz
         // and 182 kHz filters, the 21.4 MHz and 321.4 MHz IFs and a variable IF; nothing else means them.
         IF_2_1e9_1_2Mhz, IF_2_1e9_182Khz, IF_2pt2e9_1_2Mhz, IF_2pt2e9_182Khz, IF_21pt4e6, IF_321pt4e6, Variable,
-        Pulsed = DirectIF, // the direct digitizer IF 026 SignalPathRole picks the direct synthesizer for
         StandardWide, ArbitrateStandardWide, ExtendedWide, ALLPurpose, NB, NB_EX, WB_DD, FlexIFBW, MB, BC21, FC21, CENTER_IF, SignalID, // IF types 026 SignalPathRole/AnticPhysicsPlatform/PreviewSweepParameters name; nothing above means them (AnticPhysicsPlatform keys a dictionary on them, so they stay distinct)
     };
 
@@ -1123,7 +1130,7 @@ namespace PelraRel.Physics
         MaxHold = 0x02,
         MinHold = 0x04,
         Average = 0x08,
-        NoProtection = 0, IFPeakPreservation = ClearWrite, PositivePeakPreservation = MaxHold, IFBandpassPreservation = MinHold, ImageIQPreservation = Average, // 024 SoftwarePreselectionConfig names; NoProtection: no flag set
+        Normal = 0x10, Positive = 0x20, Negative = 0x40, Sample = 0x80, // detector traces the program (045 CPAAnalyzerManager) keys client buffers by; nothing above means them, values chosen
     };
 
     /// <summary>
@@ -1240,6 +1247,7 @@ namespace PelraRel.Physics
         YIG, FullSweep, FullSweepNoACQS, FractionalN, FractionalNTimeout, Fixed, FixedTimeout, SubSweep, SubSweepNoACQS, MixedNormal, MixedExternal, // DDS synthesizers
         UpConvert, DownConvert, LowSide, HighSide, // double-VCO synthesizers
         WBPLLN, // DDS wideband PLL narrow (DDSSynthesizerRev0); chosen after HighSide
+        ForceLO = CW, // the program's (045) IQ capture name: one fixed LO tune
         WBPLLW = WBW, EXTIF = External, // DDSSynthesizerRev0: wideband PLL wide, external IF
         JumpToFastBand0, JumpToFastBand1, MMW_BloomingtonJumpToFastBand0, MMW_BloomingtonJumpToFastBand1, EMC_BAND_Switch_Harmonic, EMC_YTF_Harmonic, EMITGHarmonicAugust2015, TG_Harmonic_IF_19to26GHz, TG_Harmonic_IF_26to50GHz, r_LockMode, // LO modes 026 SweptBucketsPolicy/PreviewSweepParameters name; nothing above means them
     };
@@ -1419,6 +1427,7 @@ namespace PelraRel.Physics
         SingleLowNoisePreamp = 1100, // low-noise preamp straight to the output, main preamp bypassed (024 SAFecSignalRoute); value chosen
         High = Full, HighLowNoise = LowNoiseAndFrontEnd, LowNoiseAndHighGain = LowNoiseAndFrontEnd, HighByPassSwitch = 1101, Auto = 1102, UltraBroadband = 1103, DoubleLow = 1104, // 026 CompensatorConfiguration/SignalPathRole: High = the full-range preamp, HighLowNoise/LowNoiseAndHighGain = low-noise plus preamp; the others new, values chosen
         None = Off, // no preamp (026 SignalPathRole)
+        On = Full, // 026 RadiatedAmplitudeAlgorithmRev4: preamp on (the full-range preamp, as Enabled)
     };
 
     /// <summary>
@@ -1478,6 +1487,7 @@ namespace PelraRel.Physics
         RadiatedFreq2G_3G7 = 20,
         RadiatedThru30M_3G6 = 21,
         InputThru20_3G6 = 22,
+        BWInt1 = RadiatedThru30M_3G6, // 026 RadiatedAmplitudeAlgorithmRev4: the radiated through path the filter paths are measured against
         FROM_WIDEBAND_INPUT = InputThru20_3G6, // the preselector input-thru path (RF1/RF2 input thru flatness in RFPreselFreqRespCompensator)
         ConductedFreq20_40K = 23,
         ConductedFreq2M_3M = 24,
@@ -1609,6 +1619,7 @@ namespace PelraRel.Physics
         RFPMCalPathRoutetoNoSigGen = CalDDS, RFPMCalPathRoutetoWBSG = WideBandSynthesizer, RFPMCalPathRoutetoOtherBand = Off, // RFPreselectorRev4 (DDS on / WB synthesizer on / both off)
         ExternalSource = 4, ExternalMixer = 5, // RFPreselectorRev3 external cal sources; nothing above means them
         Ant = Off, RFPresel_CalPathNum_Mask = -1, // 026 Roles: the antenna input goes through the filter; no cal path set yet (-1, chosen)
+        Path1 = WideBandSynthesizer, // 026 RadiatedAmplitudeAlgorithmRev4: the cal path of its calibrator, the WB synthesizer
     };
 
     /// <summary>
@@ -1914,6 +1925,8 @@ namespace PelraRel.Physics
         Internal = Bus, Local = Bus, TRIG_SWP = Bus, External1 = Ext1, External2 = Ext2, // 024 SigAcq names (ToronadoGate, SacqGateConfig, SacqTriggerConfig)
         Trigger1 = Ext1, Trigger2 = Ext2, // names 026 SweptBucketsPolicy/SignalPathRole use
         None = -1, // no TG trigger source (026 SweptBucketsPolicy); value chosen
+        Immediate = Bus, // the program's (045) default TG trigger source
+        Video = 4, // TG triggered by the video signal (045 CPAAnalyzer); nothing above means it, value chosen
     };
 
     /// <summary>
@@ -2033,6 +2046,7 @@ namespace PelraRel.Physics
         None = Off, GATE = Gate, // 024 SigAcq names (PAASwitchingGain, ResBwSwitchingGain)
         AttenuatorSettling = 1000, AfterCalculationsSettling = 1001, TuneComplete = 1002, ZERO_SPAN_SEGMENT_GATE = 1003, // alignment trigger-out settings nothing else means (024 IFBWswitchingGain, PAASwitchingGain, ResBwSwitchingGain); values chosen, the trigger-out router leaves them disabled
         GateLengthNegative = Gate, // the gate signal; 026 SweptBucketsPolicy sets its polarity (Reinverted) apart
+        DigitalIf = 1100, // digital IF trigger out (045 CPAAnalyzerManager); nothing above means it, value chosen
     }
 
     public enum TriggerOutput

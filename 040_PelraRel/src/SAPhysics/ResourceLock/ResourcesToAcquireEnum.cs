@@ -107,6 +107,7 @@ namespace PelraRel.SAPhysics.ResourceLock
         /// </summary>
         DeepCaptureExternalWideBand,
         OCXO, // the OCXO frequency reference as a lockable resource (026 SignalPathRole); nothing above means it
+        ADC = DeepCapture, ExtIFOut = AuxIFOut, // the program's (045) names: the ADC capture memory (E_AQ), the external (aux) IF output
     }
 
 }

@@ -8,6 +8,7 @@ using System;
 using System.Text;
 using PelraRel.Physics.Batch;
 using PelraRel.Physics.AlignmentsList;
+using CompleteEventArgs = PelraRel.SAPhysics.Alignment.CompleteEventArgs;
 using System.Diagnostics;
 using System.Linq;
 using ObreTra.Log;
@@ -870,7 +871,7 @@ namespace ObreTra.Device.CPAAnalyzer
             InterfaceEntity interfaceEntity = new InterfaceEntity()
             {
                 Code = 402,
-                Data = new ObreTra.Entity.SendMessageEntity
+                Data = new SendMessageEntity
                 {
                     Message = message
                 }

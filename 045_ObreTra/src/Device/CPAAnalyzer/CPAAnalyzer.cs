@@ -289,7 +289,7 @@ namespace ObreTra.Device.CPAAnalyzer
                     sweptBucketsRequest.DataSourceLocationType = PelraRel.Physics.DataSource.LocationType.Local;
                     sweptBucketsRequest.DataSourceSimulationType = PelraRel.Physics.DataSource.SimulationType.Normal;
                     ResourceLockRequest = (ResourceLockRequest)requestFactory.ConstructRequest("ResourceLock");
-                    m_ResourceLockCompeteEventHandler = ResourceLockShim.Create(ResourceLockComplete);
+                    m_ResourceLockCompeteEventHandler = ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.CompleteEventHandler)ResourceLockComplete);
                     ResourceLockRequest.Complete += m_ResourceLockCompeteEventHandler;
                     sweptBucketsRequest.TGState = false;
                     sweptBucketsRequest.InternalTGState = false;
@@ -341,7 +341,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 sweptBucketsRequest.DataSourceLocationType = PelraRel.Physics.DataSource.LocationType.Local;
                 sweptBucketsRequest.DataSourceSimulationType = PelraRel.Physics.DataSource.SimulationType.Normal;
                 ResourceLockRequest = (ResourceLockRequest)requestFactory.ConstructRequest("ResourceLock");
-                m_ResourceLockCompeteEventHandler = ResourceLockShim.Create(ResourceLockComplete);
+                m_ResourceLockCompeteEventHandler = ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.CompleteEventHandler)ResourceLockComplete);
                 ResourceLockRequest.Complete += m_ResourceLockCompeteEventHandler;
                 sweptBucketsRequest.TGState = false;
                 sweptBucketsRequest.InternalTGState = false;
@@ -763,9 +763,9 @@ namespace ObreTra.Device.CPAAnalyzer
         public override void Init()
         {
             this.NumDetectors = 1;
-            this.DetectorMode1 = (int)TraceDetectorMode.TraceDectectorModeNormal;
-            this.DetectorMode2 = (int)TraceDetectorMode.TraceDectectorModeNormal;
-            this.DetectorMode3 = (int)TraceDetectorMode.TraceDectectorModeNormal;
+            this.DetectorMode1 = (int)DetectorMode.Normal;
+            this.DetectorMode2 = (int)DetectorMode.Normal;
+            this.DetectorMode3 = (int)DetectorMode.Normal;
         }
 
         public override void SetParam(CPAAnalyzerBaseEntity entity)
@@ -809,8 +809,8 @@ namespace ObreTra.Device.CPAAnalyzer
 
         public override void Init()
         {
-            this.Input = (int)CPASource.RF;
-            this.FrequencyReferenceType = (int)FreqRef.Internal;
+            this.Input = (int)PelraRel.Physics.SignalInput.FpMainRf;
+            this.FrequencyReferenceType = (int)PelraRel.Physics.FrequencyReferenceType.Internal;
         }
 
         public override void SetParam(CPAAnalyzerBaseEntity entity)

@@ -16,6 +16,9 @@ using System.Threading.Tasks;
 using ObreTra.Log;
 using ObreTra.Manager;
 using ObreTra.Utils;
+using CompleteEventArgs = PelraRel.SAPhysics.IQPairs.CompleteEventArgs;
+using DataFormat = PelraRel.SAPhysics.IQPairs.DataFormat;
+using DataSource = PelraRel.Physics.DataSource;
 
 namespace ObreTra.Device.CPAAnalyzer
 {
@@ -159,9 +162,9 @@ namespace ObreTra.Device.CPAAnalyzer
         {
             IQCMDList = new List<CPAAnalyzerCMDEntity>();
             //监听数据回调
-            m_CompleteEventHandler = EventShim.Create(Completed);
-            m_BaseCompleteEventHandler = PhysicsResultShim.Create(BaseCompleted);
-            abortCompleteEventhandler = PhysicsResultShim.Create(OnAbortComplete);
+            m_CompleteEventHandler = PelraRel.SAPhysics.IQPairs.EventShim.Create(Completed);
+            m_BaseCompleteEventHandler = PhysicsResultShim.Create((BaseCompleteEventHandler)BaseCompleted);
+            abortCompleteEventhandler = PhysicsResultShim.Create((AbortCompleteEventHandler)OnAbortComplete);
 
             // The handlers are attached in Init, which runs on each Register. Registering again
             // attaches another set to the new request object.
@@ -275,8 +278,8 @@ namespace ObreTra.Device.CPAAnalyzer
                     ResourceLockRequest req = (ResourceLockRequest)m_requestFactory.ConstructRequest("ResourceLock");
 
                     // Setup Event Handlers
-                    req.Complete += ResourceLockShim.Create(ResourceCompleted);
-                    req.Polling += ResourceLockShim.Create(Polled);
+                    req.Complete += ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.CompleteEventHandler)ResourceCompleted);
+                    req.Polling += ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.PollingEventHandler)Polled);
 
 
                     // Setup ResourceLock Request
@@ -453,8 +456,8 @@ namespace ObreTra.Device.CPAAnalyzer
                     ResourceLockRequest req = (ResourceLockRequest)m_requestFactory.ConstructRequest("ResourceLock");
 
                     // Setup Event Handlers
-                    req.Complete += ResourceLockShim.Create(ResourceCompleted);
-                    req.Polling += ResourceLockShim.Create(Polled);
+                    req.Complete += ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.CompleteEventHandler)ResourceCompleted);
+                    req.Polling += ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.PollingEventHandler)Polled);
 
                     // Setup ResourceLock Request
                     List<ResourcesToAcquireEnum> toAcquire = new List<ResourcesToAcquireEnum>() { ResourcesToAcquireEnum.ADC, ResourcesToAcquireEnum.ExtIFOut };
@@ -843,7 +846,7 @@ namespace ObreTra.Device.CPAAnalyzer
                     }
                     else
                     {
-                        iqData = ((PhysicsResultEventArgs)iqOutputs).Data;
+                        iqData = ((CompleteEventArgs)iqOutputs).Data;
                     }
 
                     if (iqData != null)

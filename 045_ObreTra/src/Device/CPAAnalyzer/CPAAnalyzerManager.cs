@@ -15,6 +15,7 @@ using ObreTra.Utils;
 using MSG = PelraRel.SAPhysics.SweptBuckets.NewDataEventArgs;
 using MSS = PelraRel.SAPhysics.SweptBuckets.CompleteEventArgs;
 using PelraRel.SAPhysics.EMCMonitorSpectrum;
+using DataSource = PelraRel.Physics.DataSource;
 
 namespace ObreTra.Device.CPAAnalyzer
 {
@@ -140,13 +141,13 @@ namespace ObreTra.Device.CPAAnalyzer
                 m_sweptbuckets_request = (SweptBucketsRequest)requestfactory.ConstructRequest("SweptBuckets");
             }
             //生成一个用于完成的事件
-            completeEventhandler = PelraRel.SAPhysics.SweptBuckets.EventShim.Create(Completed);
+            completeEventhandler = PelraRel.SAPhysics.SweptBuckets.EventShim.Create((PelraRel.SAPhysics.SweptBuckets.CompleteEventHandler)Completed);
             //生成一个用于完成的事件
-            basecompleteEventhandler = PhysicsResultShim.Create(BaseCompleted);
+            basecompleteEventhandler = PhysicsResultShim.Create((BaseCompleteEventHandler)BaseCompleted);
             //生成一个用于完成的事件
-            newdataEventhandler = PelraRel.SAPhysics.SweptBuckets.EventShim.Create(NewData);
+            newdataEventhandler = PelraRel.SAPhysics.SweptBuckets.EventShim.Create((PelraRel.SAPhysics.SweptBuckets.NewDataEventHandler)NewData);
 
-            abortCompleteEventhandler = PhysicsResultShim.Create(OnAbortComplete);
+            abortCompleteEventhandler = PhysicsResultShim.Create((AbortCompleteEventHandler)OnAbortComplete);
 
             // 挂载事件
             m_sweptbuckets_request.Complete += completeEventhandler;
@@ -200,7 +201,7 @@ namespace ObreTra.Device.CPAAnalyzer
             m_resourcelock_request = (ResourceLockRequest)requestfactory.ConstructRequest("ResourceLock");
             //构建资源锁用于传递成功构建资源锁的完成事件。// 为资源锁添加事件，锁定资源// 构建资源锁
 
-            resourcelockCompeteEventhandler = ResourceLockShim.Create(ResourceLockComplete);
+            resourcelockCompeteEventhandler = ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.CompleteEventHandler)ResourceLockComplete);
             // 为资源锁添加事件，锁定资源
             m_resourcelock_request.Complete += resourcelockCompeteEventhandler;
 
@@ -1747,17 +1748,17 @@ namespace ObreTra.Device.CPAAnalyzer
             for (int i = 0; i < 3; i++)
             {
 
-                foreach (PelraRel.Physics.ImageProtectedTraceMode eType in Enum.GetValues(typeof(PelraRel.Physics.ImageProtectedTraceMode)))
+                foreach (PelraRel.Physics.ImageProtectedTraceMode eType in Enum.GetValues(typeof(PelraRel.Physics.ImageProtectedTraceMode)).Cast<PelraRel.Physics.ImageProtectedTraceMode>().Distinct())
                 {
                     // The regex inserts a space before each capital that starts a new word. For
                     // example, "PositiveDistribution" becomes "Positive Distribution". Keys cover
-                    // three detectors times every trace mode times every image trace, so Add never
-                    // sees a duplicate.
+                    // three detectors times every distinct trace mode times every distinct image
+                    // trace (aliases share a value), so Add never sees a duplicate.
                     string tetxeType = Regex.Replace(eType.ToString(), @"([a-z](?=[A-Z])|[A-Z](?=[A-Z][a-z]))", "$1 ");
 
 
 
-                    foreach (ClientSideBuffer.ImageTraceEnum eTrace in Enum.GetValues(typeof(ClientSideBuffer.ImageTraceEnum)))
+                    foreach (ClientSideBuffer.ImageTraceEnum eTrace in Enum.GetValues(typeof(ClientSideBuffer.ImageTraceEnum)).Cast<ClientSideBuffer.ImageTraceEnum>().Distinct())
                     {
                         Tuple<int, PelraRel.Physics.ImageProtectedTraceMode, ClientSideBuffer.ImageTraceEnum> key = new Tuple<int, PelraRel.Physics.ImageProtectedTraceMode, ClientSideBuffer.ImageTraceEnum>(i, eType, eTrace);
                         string tetxeTrace = Regex.Replace(eTrace.ToString(), @"([a-z](?=[A-Z])|[A-Z](?=[A-Z][a-z]))", "$1 ");

@@ -8,6 +8,9 @@ using ObreTra.Log;
 using ObreTra.Common;
 using PelraRel.SAPhysics.SweptBuckets;
 using PelraRel.SAPhysics.IQPairs;
+using CompleteEventArgs = PelraRel.SAPhysics.FrequencyCount.CompleteEventArgs;
+using CompleteEventHandler = PelraRel.SAPhysics.FrequencyCount.CompleteEventHandler;
+using EventShim = PelraRel.SAPhysics.FrequencyCount.EventShim;
 
 namespace ObreTra.Device.CPAAnalyzer
 {
@@ -330,7 +333,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 this.request.DataSourceLocationType = sweptBucketrequest.DataSourceLocationType;
                 // Analog tech takes the input from the swept request; other tech uses the IQ
                 // request, which must then be non-null.
-                this.request.SignalInput = dataManager.Tech == Common.Tech.Analog ? sweptBucketrequest.SignalInput : iqPairsRequest.SignalInput;
+                this.request.SignalInput = dataManager.Tech == AcquisitionTech.Swept ? sweptBucketrequest.SignalInput : iqPairsRequest.SignalInput;
             }
         }
 

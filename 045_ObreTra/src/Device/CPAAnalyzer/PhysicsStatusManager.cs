@@ -61,7 +61,7 @@ namespace ObreTra.Device.CPAAnalyzer
                     {
                         if (CompleteEventArgs.TimeTemperature.Temperature != null)
                         {
-                            DataManager.GetInstance().CPATemperature = (double)CompleteEventArgs.TimeTemperature.Temperature;
+                            DataManager.GetInstance().CPATemperature = CompleteEventArgs.TimeTemperature.Temperature;
 
                             // Bit 4 (LO unlock) is updated only when a temperature reading is
                             // present.

@@ -112,7 +112,7 @@ namespace ObreTra.Device.CPAAnalyzer
             request.Complete += VersionInformationShim.Create(VersionInformationRequestCompleted);
             assemblyUpdateRequest.Complete += PelraRel.SAPhysics.AssemblyUpdate.AssemblyUpdateShim.Create(AssemblyUpdateRequestCompleted);
 
-            assemblyUpdateRequest.BaseComplete += PelraRel.Physics.PhysicsResultShim.Create(AssemblyUpdateRequestBaseCompleted);
+            assemblyUpdateRequest.BaseComplete += PelraRel.Physics.PhysicsResultShim.Create((BaseCompleteEventHandler)AssemblyUpdateRequestBaseCompleted);
 
             Process();
         }

@@ -8,6 +8,10 @@ namespace PelraRel.Physics.DataSource
         Local,
         LAN,
         File,
-        Simulation
+        Simulation,
+        // Names the program (045) uses for the live local hardware source.
+        ReadFromLocal = Local,
+        Environment = Local,
+        Cable = Local
     }
 }

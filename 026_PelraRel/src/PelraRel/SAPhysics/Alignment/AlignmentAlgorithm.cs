@@ -146,17 +146,20 @@ namespace PelraRel.SAPhysics.Alignment
 
         public bool IsAlignAllNow()
         {
-            return Attribute.IsDefined(GetType(), typeof(AlignAllNowAttribute));
+            AlignAllNowAttribute attribute = (AlignAllNowAttribute)Attribute.GetCustomAttribute(GetType(), typeof(AlignAllNowAttribute));
+            return attribute != null && attribute.Enabled;
         }
 
         public bool IsPowerUpAlign()
         {
-            return Attribute.IsDefined(GetType(), typeof(PowerUpAlignAttribute));
+            PowerUpAlignAttribute attribute = (PowerUpAlignAttribute)Attribute.GetCustomAttribute(GetType(), typeof(PowerUpAlignAttribute));
+            return attribute != null && attribute.Enabled;
         }
 
         public bool IsScheduledAlignment()
         {
-            return Attribute.IsDefined(GetType(), typeof(ScheduledAlignmentAttribute));
+            ScheduledAlignmentAttribute attribute = (ScheduledAlignmentAttribute)Attribute.GetCustomAttribute(GetType(), typeof(ScheduledAlignmentAttribute));
+            return attribute != null && attribute.Enabled;
         }
 
         public bool AlignmentRequired(ITimeTemperatureStamp stamp)

@@ -5,14 +5,7 @@ using PelraRel.Physics;
 using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.Roles;
-using PelraRel.SAPhysics.Roles.DsaSet;
-using PelraRel.SAPhysics.SystemModes;
 using PelraRel.SAPhysics.IQPairs;
-using PelraRel.SAPhysics.Roles.AlgoSet;
-using PelraRel.Hardware;
-using PelraRel.SAPhysics.Roles.FineTunerSet;
-using PelraRel.SAPhysics.Roles.RfPreselectorSet;
-using PelraRel.SAPhysics.Roles.WidebandSynthSet;
 
 namespace PelraRel.SAPhysics.Alignment
 {
@@ -21,14 +14,14 @@ namespace PelraRel.SAPhysics.Alignment
     /// RFPreselRadiatedDeltaP0 file after the temperature and time entries.
     /// </summary>
     [AlignAllNowAttribute(AlignAllNowAttribute.DoOrNot.Do)]
-    [ScheduledAlignment(ScheduledAlignment.DoOrNot.Do)]
+    [ScheduledAlignment(ScheduledAlignmentAttribute.DoOrNot.Do)]
     [AlignmentGroup("RFPreselRadiated")]
     [AlignmentName("RadiatedAmplitudeAlgorithmRev4", 1)]
-    [PowerUpAlign(PowerUpAlign.DoOrNot.Do)]
+    [PowerUpAlign(PowerUpAlignAttribute.DoOrNot.Do)]
     public class RadiatedAmplitudeAlgorithmRev4 : RFPreselAmplitudeAlgorithmRev4
     {
         public RadiatedAmplitudeAlgorithmRev4(PhysicsServer server)
-            : base(server, RFPreselAmplitudeAlgorithm.RFPreselCalibratorFreqEnum.WBSynthesizer)
+            : base(server, RFPreselAmplitudeAlgorithmRev4.RFPreselCalibratorFreqEnum.WBSynthesizer)
 
         {
             // Every per-frequency array and loop is sized by this count; with 18 the source files
@@ -126,14 +119,14 @@ namespace PelraRel.SAPhysics.Alignment
     /// but has its own limits and the RFPreselRadiatedDeltaP1 file.
     /// </summary>
     [AlignAllNowAttribute(AlignAllNowAttribute.DoOrNot.Do)]
-    [ScheduledAlignment(ScheduledAlignment.DoOrNot.Do)]
+    [ScheduledAlignment(ScheduledAlignmentAttribute.DoOrNot.Do)]
     [AlignmentGroup("RFPreselRadiated")]
     [AlignmentName("RadiatedPreampAmplitudeAlgorithmRev4", 2)]
-    [PowerUpAlign(PowerUpAlign.DoOrNot.Do)]
+    [PowerUpAlign(PowerUpAlignAttribute.DoOrNot.Do)]
     public class RadiatedPreampAmplitudeAlgorithmRev4 : RFPreselAmplitudeAlgorithmRev4
     {
         public RadiatedPreampAmplitudeAlgorithmRev4(PhysicsServer server)
-             : base(server, RFPreselAmplitudeAlgorithm.RFPreselCalibratorFreqEnum.WBSynthesizer)
+             : base(server, RFPreselAmplitudeAlgorithmRev4.RFPreselCalibratorFreqEnum.WBSynthesizer)
         {
             m_totalReferenceFreq = 18;
             m_filterReferenceFreq = new Double[m_totalReferenceFreq];
