@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
@@ -7,11 +8,12 @@ using PelraRel.Physics;
 using PelraRel.SA.Graph.DrawEngine;
 using PhysicsTestControls;
 using windowsTest;
+using RTSA = PelraRel.SAPhysics.RealTimeSA;
 
 // Opens one control of windowsTest / 006 in a window, filled with its own data:
 //   windowsTestExample.exe CONTROL [out.png]
 // CONTROL: sweep, saverecall, errorgrid, trigger, spectrogram, propertygrid, drawengine, axis,
-// flash, measure. With out.png the window is saved to that file and closed. The flash and
+// flash, measure, realtime. With out.png the window is saved to that file and closed. The flash and
 // measure controls talk to the device stand-in, whose index Basicsconfig/systemInfo.config gives.
 static class Program
 {
@@ -125,8 +127,153 @@ static class Program
                 // Its refresh buttons read the board over I2C; on the device stand-in each serial
                 // transfer waits out its 2 s interrupt time-out, so the example does not press them.
                 return new MeasureDisplay();
+            case "realtime":
+                return RealTime(form);
         }
         return null;
+    }
+
+    // The real-time quad display over an in-process physics server: its playback requests come
+    // from the library's request factory, its scale from a RealTimeSA request; its views are
+    // fed the library's RealTimeSA event arguments, filled from 200 spectra of 1024 bins (20 MHz
+    // around 1 GHz) and 100 power-vs-time scans of 1024 points (1 ms each).
+    static Control RealTime(Form form)
+    {
+        const int bins = 1024, amplitudeBins = 100, lines = 200, scans = 100;
+        const double center = 1.0e9, span = 20.0e6, scanDuration = 1.0e-3;
+        var server = new PhysicsServer(new Hashtable {
+            { "Alignment", new NoAlignmentsBuilder() },
+            { "CapturePlayback", new IdleAlgorithmBuilder() } });
+        var factory = new PhysicsRequestFactory(server);
+        var quad = new frmRealTimeSAQuadDisplayControl(factory);
+        quad.Size = new Size(1200, 800);
+
+        // The settings the display scales to; the request is not processed, so it needs no
+        // algorithm (binding one makes Mono list the many interfaces of its parameters for minutes).
+        var request = new RTSA.RealTimeSARequest(null);
+        request.CenterFrequency = center;
+        request.AmplitudeOffset = 0;
+        request.AmplitudeScale = 10;
+        request.ActiveResults = RTSA.ActiveResults.Persistence | RTSA.ActiveResults.Spectrum | RTSA.ActiveResults.Spectrogram
+            | RTSA.ActiveResults.PowerVsTime | RTSA.ActiveResults.Powergram;
+        quad.SetDisplay(request.ActiveResults);
+        quad.SetScale(request);
+        // The powergram's colour range follows the power-vs-time view's Y scale, so that view is
+        // set to the same ten 10 dB divisions below the reference level.
+        var powerVsTime = (PhysicsDrawEngineCtl)Find(quad, "PowerVsTimeDrawEngine");
+        powerVsTime.SclYStyle = PhysicsDrawEngineCtl.PhysicsYAxisType.Fixed;
+        powerVsTime.SclYMax = request.AmplitudeOffset;
+        powerVsTime.SclYMin = request.AmplitudeOffset - 10 * request.AmplitudeScale;
+        // The data goes in once the window shows, as the controls draw it.
+        form.Shown += (s, e) =>
+        {
+            // Spectra: the lines of the spectrogram, counted into the persistence histogram (row 0 is
+            // the reference level, each row 1/amplitudeBins of the 10 divisions below it).
+            var spectrogramData = new double[lines * bins];
+            var histogram = new int[bins * amplitudeBins];
+            var sliceTimes = new long[Math.Max(lines, scans)];
+            long start = DateTime.Now.Ticks;
+            for (int line = 0; line < lines; line++)
+            {
+                double[] spectrum = Spectrum(bins, line);
+                Array.Copy(spectrum, 0, spectrogramData, line * bins, bins);
+                for (int i = 0; i < bins; i++)
+                {
+                    int row = (int)((request.AmplitudeOffset - spectrum[i]) / (request.AmplitudeScale * 10.0) * amplitudeBins);
+                    histogram[Math.Max(0, Math.Min(amplitudeBins - 1, row)) * bins + i]++;
+                }
+            }
+            for (int i = 0; i < sliceTimes.Length; i++)
+            {
+                sliceTimes[i] = start + (long)(i * scanDuration * TimeSpan.TicksPerSecond);
+            }
+
+            var spectrogramArgs = new RTSA.NewSpectrogramDataEventArgs();
+            spectrogramArgs.setSpectrogramData(spectrogramData);
+            spectrogramArgs.setFrequencyBins(bins);
+            spectrogramArgs.setSpan(span);
+            spectrogramArgs.setNumberOfScanLines(lines);
+            spectrogramArgs.setScanNumber(0);
+            spectrogramArgs.setMaxScanNumber(lines);
+            spectrogramArgs.setSliceTimes(sliceTimes);
+            spectrogramArgs.setSliceTimeOffset(0);
+            quad.NewData(spectrogramArgs, 1);
+
+            var persistenceArgs = new RTSA.NewPersistenceDataEventArgs();
+            persistenceArgs.setHistogram(histogram);
+            persistenceArgs.setFrequencyBins(bins);
+            persistenceArgs.setAmplitudeBins(amplitudeBins);
+            persistenceArgs.setFFTCount(lines);
+            persistenceArgs.setSpan(span);
+            quad.NewData(persistenceArgs);
+
+            var spectrumArgs = new RTSA.NewSpectrumDataEventArgs();
+            spectrumArgs.setPeakDetectorTrace(Spectrum(bins, lines - 1));
+            spectrumArgs.setFrequencyBins(bins);
+            spectrumArgs.setSpan(span);
+            quad.NewData(spectrumArgs, DetectorMode.Peak);
+
+            // Power vs time: a 200 us burst near -20 dBm over a -90 dBm floor, starting a little
+            // later in each scan.
+            var pvt = new double[scans * bins];
+            for (int scan = 0; scan < scans; scan++)
+            {
+                var random = new Random(1000 + scan);
+                int begin = 100 + (scan * 5) % 600;
+                for (int i = 0; i < bins; i++)
+                {
+                    bool on = i >= begin && i < begin + bins / 5;
+                    pvt[scan * bins + i] = (on ? -20 : -90) + 3 * random.NextDouble();
+                }
+            }
+            var durations = new double[scans];
+            for (int i = 0; i < scans; i++)
+            {
+                durations[i] = scanDuration;
+            }
+            var powergramArgs = new RTSA.NewPowerVsTimeDataEventArgs();
+            powergramArgs.setPvTData(pvt);
+            powergramArgs.setScanLength(bins);
+            powergramArgs.setScanDuration(scanDuration);
+            powergramArgs.setScanDurations(durations);
+            powergramArgs.setNumberOfScanLines(scans);
+            powergramArgs.setScanNumber(0);
+            powergramArgs.setMaxScanNumber(scans);
+            powergramArgs.setSliceTimes(sliceTimes);
+            quad.NewData(powergramArgs, 1);
+
+            var powerArgs = new RTSA.NewRealTimePowerVsTimeDataEventArgs();
+            powerArgs.setPvTData(pvt);
+            powerArgs.setPvTDataOffset((scans - 1) * bins);
+            powerArgs.setScanLength(bins);
+            powerArgs.setScanDuration(scanDuration);
+            quad.NewData(powerArgs, DetectorMode.Peak);
+        };
+        return quad;
+    }
+
+    // Builds plain algorithms for the requests the quad display constructs; nothing is captured
+    // yet, so a playback finds nothing.
+    class IdleAlgorithmBuilder : PhysicsAlgorithmBuilder
+    {
+        public override IPhysicsAlgorithm ConstructAlgorithm(PhysicsServer server) { return new IdleAlgorithm(server); }
+        public override IPhysicsAlgorithm ConstructAlgorithmForInternalUse(PhysicsServer server, Hashtable args) { return new IdleAlgorithm(server); }
+    }
+
+    class IdleAlgorithm : PhysicsAlgorithm
+    {
+        public IdleAlgorithm(PhysicsServer server) : base(server) { }
+    }
+
+    // The physics server needs an alignment builder; this example runs no alignments.
+    class NoAlignmentsBuilder : PhysicsAlignmentAlgorithmBuilder
+    {
+        public override IPhysicsAlgorithm ConstructAlgorithm(PhysicsServer server) { return null; }
+        public override IPhysicsAlgorithm ConstructAlgorithmForInternalUse(PhysicsServer server, Hashtable args) { return null; }
+        public override IPhysicsAlgorithm ConstructAlgorithm(PhysicsServer server, string s) { return null; }
+        public override IPhysicsAlgorithm ConstructAlgorithmForInternalUse(PhysicsServer server, string s, Hashtable args) { return null; }
+        public override ArrayList GroupsList { get { return new ArrayList(); } }
+        public override Hashtable AlignmentsHT { get { return new Hashtable(); } }
     }
 
     // One line of a made-up spectrum: noise floor near -90 dBm with a peak drifting over the lines.

@@ -1021,7 +1021,7 @@ namespace HADS
 				{					
 					pretunePeriod = ((double)nTimeConstants) / 75000.0;
 				}
-				else if ((loSegii.LOMode == LOMode.FastLock) || (loSegii.LOMode == LOMode.Norm))
+				else if ((loSegii.LOMode == LOMode.FastLock) || (loSegii.LOMode == LOMode.Normal))
 				{					
 					pretunePeriod = ((double)nTimeConstants) / 400000.0;
 				}

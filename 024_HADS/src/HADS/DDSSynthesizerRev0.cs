@@ -778,7 +778,7 @@ namespace HADS
                 } else {
                 	
 					// make transition segment from last to first if freq changed too much		
-	                if( ((LOMode.EXTIF != firstSeg.LOMode) && 
+	                if( ((LOMode.External != firstSeg.LOMode) && 
 	                	 Math.Abs(firstSeg.Stop.LOFreq - firstSeg.Start.LOFreq) > 500.0 )) {
 	                	
 	                    LODataAcqSegment transitionSegment = FillTransitionSegment( firstSeg.Stop.LOFreq, firstSeg.Start.LOFreq, firstSeg );
@@ -1876,7 +1876,7 @@ namespace HADS
                 // A transition is skipped when neither side is EXTIF and the jump is at most 1e9,
                 // or when the frequencies match and the band is the same; a move into LNPLL always
                 // gets one.
-                if( !( loSegment.LOMode != LOMode.EXTIF && nextLoSegment.LOMode != LOMode.EXTIF
+                if( !( loSegment.LOMode != LOMode.External && nextLoSegment.LOMode != LOMode.External
                        && !( Math.Abs( loSegment.Stop.LOFreq - nextLoSegment.Start.LOFreq ) > 1e9 ) )
                    || ( loSegment.Stop.LOFreq == nextLoSegment.Start.LOFreq && loSegment.LOBand == nextLoSegment.LOBand )
                    )
@@ -1910,7 +1910,7 @@ namespace HADS
 
             // Every transition segment runs in WBPLLW at its maximum sweep rate, whatever mode the
             // segments it joins use.
-            segment.LOMode = LOMode.WBPLLW; // required for external IF transition segments
+            segment.LOMode = LOMode.WBW; // required for external IF transition segments
             segment.SweepRate = sm_MaxSweepRate_WBPLLW;
             segment.MaximumSweepRate = sm_MaxSweepRate_WBPLLW;
 
@@ -2185,7 +2185,7 @@ namespace HADS
                         allRefToLoSelect = false;
                         break;
                     }
-                    case LOMode.WBPLLW:
+                    case LOMode.WBW:
                     {
                         loopControl.LoopMode = 3;
                         needHalfReference = true;
@@ -2726,7 +2726,7 @@ namespace HADS
                 case LOMode.WBPLLN:
                     value = MiscLOControlConsts.LockTimerWBPLLN;
                     break;
-                case LOMode.WBPLLW:
+                case LOMode.WBW:
                     value = 0x01;
                     break;
                 default:

@@ -141,12 +141,6 @@ namespace HADS
         /// <summary>
         /// Invalid band
         /// </summary>
-        InvalidBand = -99,
-        UWBand0 = UWBand1, // the lowest microwave band (024 PAASwitchingGain)
-        RFExtBand1 = ExMxBandX1, RFExtBand2 = ExMxBandX2, RFExtBand3 = ExMxBandX2A, // the external mixing bands on the waveguide input (024 VWFeSignalRoute)
-        Band6 = UWBand6, // 024 SAGainCompensator: the highest internal high band
-        DirectConversion = DirectConversionBand, UNKNOWN = InvalidBand, // names 026 Roles/SweptBucketsPolicy use
-        RFBand26 = ExMxBandX2C, // band number 26, the top of the band-number range (024 Synthesizer.MapBandEnumToBandNumber)
-        RX0_1 = RFBand0, RX0_2 = UWBand1, RX0_5 = UWBand4, RX0_6 = UWBand5, RX0_7 = UWBand6, RX1_1 = UWBand7, RX1_2 = UWBand8, RESET = -98, Preselector = 98, // 026 SignalPathRole band names in band order: RX0_1 the low band, RX0_2..RX0_7 and RX1_1..RX1_2 the next bands up; RESET (a sentinel, no band) and Preselector (the preselected band route) nothing above means, values chosen
+        InvalidBand = -99
     };
 }

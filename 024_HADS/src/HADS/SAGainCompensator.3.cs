@@ -811,7 +811,7 @@ namespace HADS
                     systemGain += LowBandNominalSystemGainInDB(ifType, dualConfig);
                 }
             }
-            else if (freqBand <= MixFreqBandRouteSelectEnum.Band6)
+            else if (freqBand <= MixFreqBandRouteSelectEnum.UWBand6)
             {
                 m_CurrentDBFS = HighBandNominalSystemGainInDBFS(ifType, dualConfig);
 

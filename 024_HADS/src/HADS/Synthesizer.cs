@@ -1442,7 +1442,7 @@ namespace HADS
       }
 
       if ((band >= MixFreqBandRouteSelectEnum.RFBand0) &&
-          (band <= MixFreqBandRouteSelectEnum.RFBand26))
+          (band <= MixFreqBandRouteSelectEnum.ExMxBandX2C))
       {
         ret = (int)band;
       }

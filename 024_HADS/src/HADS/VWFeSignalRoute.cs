@@ -245,9 +245,9 @@ namespace HADS
 				{
 					switch(segment.MixFreqBandRoute)
 					{
-						case MixFreqBandRouteSelectEnum.RFExtBand1:
-						case MixFreqBandRouteSelectEnum.RFExtBand2:
-						case MixFreqBandRouteSelectEnum.RFExtBand3:
+						case MixFreqBandRouteSelectEnum.ExMxBandX1:
+						case MixFreqBandRouteSelectEnum.ExMxBandX2:
+						case MixFreqBandRouteSelectEnum.ExMxBandX2A:
 							position = BasicSwitch.PositionEnum.Closed; // ext IF out
 							break;
 						default:

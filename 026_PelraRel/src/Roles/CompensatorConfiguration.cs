@@ -12,6 +12,11 @@ namespace Roles
     /// </summary>
     public class CompensatorConfiguration
     {
+        // The preselected mixing route. No MixFreqBandRouteSelectEnum member means it, and a new member
+        // would change the names the enum's values print as (Synthesizer.MapBandEnumToBandNumber reads
+        // them), so it is a value outside the enum's, chosen here.
+        private const HADS.MixFreqBandRouteSelectEnum PreselectorBand = (HADS.MixFreqBandRouteSelectEnum)98;
+
         private PelraRel.SAPhysics.AlignData.FlatnessSignalRouteConfig m_FlatnessSignalRouteConfig;
         
         private List<CompensationComponents> m_CompensationComponents;
@@ -354,7 +359,7 @@ namespace Roles
                                 // dB preamp gain when the RF preselector preamp is on and the
                                 // route is the preselector. The branch for later bands (467)
                                 // always records 0.
-                                if (m_SweepSegments[i].RfPreselPreAmpState == true && lastMixingBand == HADS.MixFreqBandRouteSelectEnum.Preselector)
+                                if (m_SweepSegments[i].RfPreselPreAmpState == true && lastMixingBand == PreselectorBand)
                                 {
                                     // Gains are stored per mixing route. A later band on the same
                                     // route overwrites the gain set here.
@@ -372,12 +377,12 @@ namespace Roles
                             case PelraRel.Physics.PreAmpMode.High:
                             case PelraRel.Physics.PreAmpMode.HighByPassSwitch:
                                 m_PreampSettings.Add(true);
-                                if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversion)
+                                if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversionBand)
                                 {
                                     m_NoiseCorrectionParameters.SetPreampGain(lastMixingBand, 20);
                                     
                                 }
-                                else if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.Preselector)
+                                else if (lastMixingBand == PreselectorBand)
                                 {
                                     m_NoiseCorrectionParameters.SetPreampGain(lastMixingBand, 20);
                                 }
@@ -406,11 +411,11 @@ namespace Roles
                                 // reports a low-noise input switch. Otherwise both gains stay 0.
                                 if (m_LowNoiseInputSwitchSupported)
                                 {
-                                    if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversion)
+                                    if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversionBand)
                                     {
                                         m_NoiseCorrectionParameters.SetLowNoisePreampGain(lastMixingBand, 18);
                                     }
-                                    else if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.Preselector)
+                                    else if (lastMixingBand == PreselectorBand)
                                     {
                                         m_NoiseCorrectionParameters.SetLowNoisePreampGain(lastMixingBand, 18);
                                     }
@@ -436,12 +441,12 @@ namespace Roles
                                 // dB low-noise gain on every route.
                                 if (m_LowNoiseInputSwitchSupported)
                                 {
-                                    if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversion)
+                                    if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversionBand)
                                     {
                                         m_NoiseCorrectionParameters.SetPreampGain(lastMixingBand, 0);
                                         m_NoiseCorrectionParameters.SetLowNoisePreampGain(lastMixingBand, 18);
                                     }
-                                    else if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.Preselector)
+                                    else if (lastMixingBand == PreselectorBand)
                                     {
                                         m_NoiseCorrectionParameters.SetPreampGain(lastMixingBand, 0);
                                         m_NoiseCorrectionParameters.SetLowNoisePreampGain(lastMixingBand, 18);
@@ -508,11 +513,11 @@ namespace Roles
                                 case PelraRel.Physics.PreAmpMode.High:
                                 case PelraRel.Physics.PreAmpMode.HighByPassSwitch:
                                     m_PreampSettings.Add(true);
-                                    if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversion)
+                                    if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversionBand)
                                     {
                                         m_NoiseCorrectionParameters.SetPreampGain(lastMixingBand, 20);
                                     }
-                                    else if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.Preselector)
+                                    else if (lastMixingBand == PreselectorBand)
                                     {
                                         m_NoiseCorrectionParameters.SetPreampGain(lastMixingBand, 20);
                                     }
@@ -535,12 +540,12 @@ namespace Roles
                                     m_NoiseCorrectionParameters.SetPreampGain(lastMixingBand, 0);
                                     if (m_LowNoiseInputSwitchSupported)
                                     {
-                                        if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversion)
+                                        if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversionBand)
                                         {
                                             m_NoiseCorrectionParameters.SetLowNoisePreampGain(lastMixingBand, 18);
 
                                         }
-                                        else if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.Preselector)
+                                        else if (lastMixingBand == PreselectorBand)
                                         {
                                             m_NoiseCorrectionParameters.SetLowNoisePreampGain(lastMixingBand, 18);
                                         }
@@ -560,12 +565,12 @@ namespace Roles
                                     m_PreampSettings.Add(true);
                                     if (m_LowNoiseInputSwitchSupported)
                                     {
-                                        if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversion)
+                                        if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversionBand)
                                         {
                                             m_NoiseCorrectionParameters.SetPreampGain(lastMixingBand, 0);
                                             m_NoiseCorrectionParameters.SetLowNoisePreampGain(lastMixingBand, 18);
                                         }
-                                        else if (lastMixingBand == HADS.MixFreqBandRouteSelectEnum.Preselector)
+                                        else if (lastMixingBand == PreselectorBand)
                                         {
                                             m_NoiseCorrectionParameters.SetPreampGain(lastMixingBand, 0);
                                             m_NoiseCorrectionParameters.SetLowNoisePreampGain(lastMixingBand, 18);
@@ -1388,7 +1393,7 @@ namespace Roles
 					// Besides the filter bands, a notBanded entry is appended for each flatness
 					// band when the RF preselector is in use and the route is not direct
 					// conversion, or when the preselector is off but its second input is selected.
-					if ((m_FlatnessSignalRouteConfig.RfPreselected == true && (freqRespBand.MixingBand != HADS.MixFreqBandRouteSelectEnum.DirectConversion))
+					if ((m_FlatnessSignalRouteConfig.RfPreselected == true && (freqRespBand.MixingBand != HADS.MixFreqBandRouteSelectEnum.DirectConversionBand))
                         || (m_FlatnessSignalRouteConfig.RfPreselected == false && m_FlatnessSignalRouteConfig.RfPreselSecondInputSelected))
 					{
 						HADS.RFPreselFreqRespBand rfPreselBand = new HADS.RFPreselFreqRespBand(new HADS.RFPreselectorBand(RFPresel_BandLockEnum.notBanded), freqRespBand.MixingBand, freqRespBand.Start, freqRespBand.Stop);
@@ -1407,11 +1412,11 @@ namespace Roles
 
 							case PelraRel.Physics.PreAmpMode.High:
 							case PelraRel.Physics.PreAmpMode.HighByPassSwitch:
-								if (freqRespBand.MixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversion)
+								if (freqRespBand.MixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversionBand)
 								{
 									m_RfPreselectorNoiseCorrectionParameters.SetPreampGain(freqRespBand.MixingBand, 20);									
 								}
-								else if (freqRespBand.MixingBand == HADS.MixFreqBandRouteSelectEnum.Preselector)
+								else if (freqRespBand.MixingBand == PreselectorBand)
 								{
 									m_RfPreselectorNoiseCorrectionParameters.SetPreampGain(freqRespBand.MixingBand, 20);
 								}
@@ -1432,11 +1437,11 @@ namespace Roles
 								m_RfPreselectorNoiseCorrectionParameters.SetPreampGain(freqRespBand.MixingBand, 0);
 								if (m_LowNoiseInputSwitchSupported)
 								{
-									if (freqRespBand.MixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversion)
+									if (freqRespBand.MixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversionBand)
 									{
 										m_RfPreselectorNoiseCorrectionParameters.SetLowNoisePreampGain(freqRespBand.MixingBand, 18);									
 									}
-									else if (freqRespBand.MixingBand == HADS.MixFreqBandRouteSelectEnum.Preselector)
+									else if (freqRespBand.MixingBand == PreselectorBand)
 									{
 										m_RfPreselectorNoiseCorrectionParameters.SetLowNoisePreampGain(freqRespBand.MixingBand, 18);
 									}
@@ -1455,12 +1460,12 @@ namespace Roles
 							case PelraRel.Physics.PreAmpMode.Auto:
 								if (m_LowNoiseInputSwitchSupported)
 								{
-									if (freqRespBand.MixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversion)
+									if (freqRespBand.MixingBand == HADS.MixFreqBandRouteSelectEnum.DirectConversionBand)
 									{
 										m_RfPreselectorNoiseCorrectionParameters.SetPreampGain(freqRespBand.MixingBand, 0);
 										m_RfPreselectorNoiseCorrectionParameters.SetLowNoisePreampGain(freqRespBand.MixingBand, 18);
 									}
-									else if (freqRespBand.MixingBand == HADS.MixFreqBandRouteSelectEnum.Preselector)
+									else if (freqRespBand.MixingBand == PreselectorBand)
 									{
 										m_RfPreselectorNoiseCorrectionParameters.SetPreampGain(freqRespBand.MixingBand, 0);
 										m_RfPreselectorNoiseCorrectionParameters.SetLowNoisePreampGain(freqRespBand.MixingBand, 18);
@@ -2055,7 +2060,7 @@ namespace Roles
         /// </summary>
         public HADS.MixFreqBandRouteSelectEnum GetHarmonicMixingBand(double bucketFrequency)
         {
-		    HADS.MixFreqBandRouteSelectEnum harmonicMixingBand = HADS.MixFreqBandRouteSelectEnum.DirectConversion;
+		    HADS.MixFreqBandRouteSelectEnum harmonicMixingBand = HADS.MixFreqBandRouteSelectEnum.DirectConversionBand;
 		    IList<HADS.SweepSegmentInfo> segList = 
 			    m_SegmentLookupTable.GetSegments(bucketFrequency);
 		
@@ -2259,7 +2264,7 @@ namespace Roles
 		    for (int i=0; i< m_SweepSegments.Count; i++)
 		    {
 			    HADS.SweepSegmentInfo sweepSegment = m_SweepSegments[i];
-			    if (sweepSegment.MixFreqBandRoute == HADS.MixFreqBandRouteSelectEnum.DirectConversion &&
+			    if (sweepSegment.MixFreqBandRoute == HADS.MixFreqBandRouteSelectEnum.DirectConversionBand &&
 				    sweepSegment.RFPreselectorSegments.Count > 0)
 			    {
 				    HADS.RFPreselectorSegment preSelSegment = (HADS.RFPreselectorSegment)sweepSegment.RFPreselectorSegments[0];

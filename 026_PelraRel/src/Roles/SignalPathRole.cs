@@ -22,6 +22,12 @@ namespace Roles
         // The frequency unit by divides when the CAL signal is used
         public const double CalDivideByNFrequency = 20E6;
 
+        // The band passed when no band is known (UpdateSignalPath without a segment): the front end is
+        // left as it is. No MixFreqBandRouteSelectEnum member means it, and a new member would change
+        // the names the enum's values print as (Synthesizer.MapBandEnumToBandNumber reads them), so it
+        // is a value outside the enum's, chosen here.
+        private const MixFreqBandRouteSelectEnum ResetBand = (MixFreqBandRouteSelectEnum)(-98);
+
         private FESignalRoute m_FrontEndSignalRoute = null;
         private SAAifSignalRoute m_NarrowBandAnalogIfSignalRoute = null;
         private IFMuxSignalRoute m_IfMuxSignalRoute = null;
@@ -1095,8 +1101,8 @@ namespace Roles
             // Verify Preamp option installed if not checking Low band
             switch (mixBandArg)
             {
-                case MixFreqBandRouteSelectEnum.RX0_1:
-                case MixFreqBandRouteSelectEnum.UNKNOWN:
+                case MixFreqBandRouteSelectEnum.RFBand0:
+                case MixFreqBandRouteSelectEnum.InvalidBand:
                     break;
                 default:
                     if (!m_PreampEnabled.Contains(mixBandArg))
@@ -1601,8 +1607,8 @@ namespace Roles
                                 // Enable bandlock at start of highband when preselector track feature enables.
                                 if (listSweep &&
                                     activeSynth.BandLock != -1 &&
-                                    ((currentSegBand == MixFreqBandRouteSelectEnum.RX1_1) ||
-                                     (currentSegBand == MixFreqBandRouteSelectEnum.RX1_2)))
+                                    ((currentSegBand == MixFreqBandRouteSelectEnum.UWBand7) ||
+                                     (currentSegBand == MixFreqBandRouteSelectEnum.UWBand8)))
                                 {
                                     // In list-sweep mode, segment output begins only in the high
                                     // band that matches the locked band. It also waits until the
@@ -1642,7 +1648,7 @@ namespace Roles
                                         // next band up.
                                         if (parameters.LowBandSwitchBypassEnabled)
                                         {
-                                            if (bandCode > MixFreqBandRouteSelectEnum.RX0_1)
+                                            if (bandCode > MixFreqBandRouteSelectEnum.RFBand0)
                                             {
                                                 hyraxBand_HighNB_Enabled = true;
                                             }
@@ -2061,7 +2067,7 @@ namespace Roles
 
                                     // The ultra broadband preamp cannot be used in the low band.
                                     if ((segmentInfo.PreAmpModeSetting.Mode == PreAmpMode.UltraBroadband) &&
-                                        (segmentInfo.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RX0_1))
+                                        (segmentInfo.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RFBand0))
                                     {
                                         segmentInfo.PreAmpModeSetting = new PreampSetting(PreAmpMode.High);
                                     }
@@ -2076,9 +2082,9 @@ namespace Roles
                                         segmentInfo.PreAmpModeSetting = new PreampSetting(PreAmpMode.None);
                                     }
                                     else if ((parameters.PreampSetting.Mode == PreAmpMode.Low) &&
-                                        (segmentInfo.MixFreqBandRoute != MixFreqBandRouteSelectEnum.RX0_1) &&
-                                        (segmentInfo.MixFreqBandRoute != MixFreqBandRouteSelectEnum.RX0_2) &&
-                                        (segmentInfo.MixFreqBandRoute != MixFreqBandRouteSelectEnum.UNKNOWN))
+                                        (segmentInfo.MixFreqBandRoute != MixFreqBandRouteSelectEnum.RFBand0) &&
+                                        (segmentInfo.MixFreqBandRoute != MixFreqBandRouteSelectEnum.UWBand1) &&
+                                        (segmentInfo.MixFreqBandRoute != MixFreqBandRouteSelectEnum.InvalidBand))
                                     {
                                         segmentInfo.PreAmpModeSetting = new PreampSetting(PreAmpMode.None);
                                     }
@@ -2887,11 +2893,11 @@ namespace Roles
             if (rfPreselector != null)
             {
                 if ((sweepSegmentInfo.PreAmpModeSetting.Mode != PreAmpMode.None)
-                    && (((sweepSegmentInfo.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RX0_1)
+                    && (((sweepSegmentInfo.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RFBand0)
                          && (rfPreselector.RFPreselectorRoute ==
                              RFPreselector.RFPreselectorRouteSelectEnum.OutBuildEstimationPath)
                          && (rfPreselector.UiRFPreselEnabled == true))
-                        || ((sweepSegmentInfo.MixFreqBandRoute == MixFreqBandRouteSelectEnum.UNKNOWN)
+                        || ((sweepSegmentInfo.MixFreqBandRoute == MixFreqBandRouteSelectEnum.InvalidBand)
                          && (rfPreselector.RFPreselectorRoute ==
                              RFPreselector.RFPreselectorRouteSelectEnum.OutBuildEstimationPath))))
                 {
@@ -2900,8 +2906,8 @@ namespace Roles
                         case PreAmpMode.Low:
                         case PreAmpMode.LowNoiseAndHighGain:
                             {
-                                if ((sweepSegmentInfo.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RX0_1) ||
-                                    (sweepSegmentInfo.MixFreqBandRoute == MixFreqBandRouteSelectEnum.UNKNOWN))
+                                if ((sweepSegmentInfo.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RFBand0) ||
+                                    (sweepSegmentInfo.MixFreqBandRoute == MixFreqBandRouteSelectEnum.InvalidBand))
                                 {
                                     sweepSegmentInfo.PreAmpModeSetting = new PreampSetting(PreAmpMode.None);
                                 }
@@ -3080,7 +3086,7 @@ namespace Roles
                                 seg.PreAmpModeSetting = new PreampSetting(PreAmpMode.None);
                             }
                             else if ((parameters.PreampSetting.Mode == PreAmpMode.Low) &&
-                                (seg.MixFreqBandRoute != MixFreqBandRouteSelectEnum.RX0_1))
+                                (seg.MixFreqBandRoute != MixFreqBandRouteSelectEnum.RFBand0))
                             {
                                 seg.PreAmpModeSetting = new PreampSetting(PreAmpMode.None);
                             }
@@ -3543,9 +3549,9 @@ namespace Roles
                 if (fe == FrontEndType.EconomyUWaveSAFrontEndRev2)
                 {
                     // For the Economy Rev2 front end: 1 in RX0_1, RX0_2 and RX1_1, otherwise 0.
-                    if ((m_FrontEndSignalRoute.MixFreqBandRoute != MixFreqBandRouteSelectEnum.RX0_1) &&
-                        (m_FrontEndSignalRoute.MixFreqBandRoute != MixFreqBandRouteSelectEnum.RX0_2) &&
-                        (m_FrontEndSignalRoute.MixFreqBandRoute != MixFreqBandRouteSelectEnum.RX1_1))
+                    if ((m_FrontEndSignalRoute.MixFreqBandRoute != MixFreqBandRouteSelectEnum.RFBand0) &&
+                        (m_FrontEndSignalRoute.MixFreqBandRoute != MixFreqBandRouteSelectEnum.UWBand1) &&
+                        (m_FrontEndSignalRoute.MixFreqBandRoute != MixFreqBandRouteSelectEnum.UWBand7))
                     {
                         m_DIFInvQ = 0;
                     }
@@ -3557,9 +3563,9 @@ namespace Roles
                 else if (fe == FrontEndType.SAFrontEndLiteRev2)
                 {
                     // RF bands 5 to 7 are Q=0 frequency plan 
-                    if ((m_FrontEndSignalRoute.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RX0_5) ||
-                        (m_FrontEndSignalRoute.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RX0_6) ||
-                        (m_FrontEndSignalRoute.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RX0_7))
+                    if ((m_FrontEndSignalRoute.MixFreqBandRoute == MixFreqBandRouteSelectEnum.UWBand4) ||
+                        (m_FrontEndSignalRoute.MixFreqBandRoute == MixFreqBandRouteSelectEnum.UWBand5) ||
+                        (m_FrontEndSignalRoute.MixFreqBandRoute == MixFreqBandRouteSelectEnum.UWBand6))
                     {
                         m_DIFInvQ = 0;
                     }
@@ -3791,7 +3797,7 @@ namespace Roles
             {
                 // In RX0_1 the preselector stays in the path whatever is requested. Elsewhere,
                 // bypass requires both a disable request and an existing bypass route.
-                if (m_FrontEndSignalRoute.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RX0_1)
+                if (m_FrontEndSignalRoute.MixFreqBandRoute == MixFreqBandRouteSelectEnum.RFBand0)
                 {
                     m_Preselector.PreselectorRoute = Preselector.PreselectorRouteSelectEnum.InBuildEstimationPath;
                 }
@@ -3901,7 +3907,7 @@ namespace Roles
                         m_Multiplier.SetupCenterFrequency(22.5E6);
                         m_AifSignalRoute.IFInputRoute = HADS.AifSignalRouteEnums.IFInputRouteSelectEnum.Direct_UnSwitched_Input;
                         m_FrontEndSignalRoute.SetCenterFreq(22.5E6);
-                        m_FrontEndSignalRoute.MixFreqBandRoute = MixFreqBandRouteSelectEnum.RX0_1;
+                        m_FrontEndSignalRoute.MixFreqBandRoute = MixFreqBandRouteSelectEnum.RFBand0;
                         break;
                     case PelraRel.Physics.SignalInput.ECALInput_Channel_6:
                         m_CalibrationSignals.CalSignalState = true;
@@ -3918,7 +3924,7 @@ namespace Roles
                         m_Multiplier.SetupSecondLOFreq(4E9);
                         m_AifSignalRoute.IFInputRoute = HADS.AifSignalRouteEnums.IFInputRouteSelectEnum.Direct_CrusherLO;
                         m_FrontEndSignalRoute.SetCenterFreq(50E6);
-                        m_FrontEndSignalRoute.MixFreqBandRoute = MixFreqBandRouteSelectEnum.RX0_1;
+                        m_FrontEndSignalRoute.MixFreqBandRoute = MixFreqBandRouteSelectEnum.RFBand0;
                         break;
                     case PelraRel.Physics.SignalInput.ECALInput_Channel_4:
                         m_CalibrationSignals.CalSignalSelection = CalSignals.CalSignalTypes.Combined2;
@@ -4274,7 +4280,7 @@ namespace Roles
             SignalPathReturnCode retCode = SignalPathReturnCode.Success;
 
             // RESET skips the front end update, and the call always reports Success.
-            UpdateSignalPath(config, MixFreqBandRouteSelectEnum.RESET);
+            UpdateSignalPath(config, ResetBand);
 
             return retCode;
         }
@@ -5054,7 +5060,7 @@ namespace Roles
             if (m_FrontEndSignalRoute != null)
             {
                 // RESET means no band is known, so nothing is updated.
-                if (band != MixFreqBandRouteSelectEnum.RESET)
+                if (band != ResetBand)
                 {
                     m_FrontEndSignalRoute.UpdateFESignalRoute(config.FrontEndRouteConfiguration, band);
                 }
@@ -5068,7 +5074,7 @@ namespace Roles
         {
             SignalPathReturnCode retCode = SignalPathReturnCode.Success;
 
-            if ((segment.MixFreqBandRoute > MixFreqBandRouteSelectEnum.RX0_7) && segment.VWBandStepGain > 0.0)
+            if ((segment.MixFreqBandRoute > MixFreqBandRouteSelectEnum.UWBand6) && segment.VWBandStepGain > 0.0)
             {
                 SAAifSignalRoute saif = config.IfPathSelection.AnalogIFSignalRoute as SAAifSignalRoute;
                 saif.UpdateIFSignalPath(segment);

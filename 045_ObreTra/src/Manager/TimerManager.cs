@@ -4,15 +4,15 @@ using System.Collections.Generic;
 namespace ObreTra.Manager
 {
     /// <summary>
-    /// Keeps the periodic tasks of the program: each interval has one Schedule (one timer), and
-    /// tasks added with an interval that already has a Schedule join its action list.
+    /// Keeps the periodic tasks of the program: each task added gets its own Schedule (one timer,
+    /// first run at once), held here so its timer stays alive.
     /// </summary>
     internal class TimerManager
     {
         private static readonly object locker = new object();
         private static TimerManager instance;
 
-        private readonly Dictionary<int, Schedule> m_schedules = new Dictionary<int, Schedule>();
+        private readonly List<Schedule> m_schedules = new List<Schedule>();
 
         private TimerManager()
         {
@@ -38,21 +38,9 @@ namespace ObreTra.Manager
         /// </summary>
         public void AddSchedule(Action action, TimeSpan timeSpan)
         {
-            int interval = (int)timeSpan.TotalMilliseconds;
             lock (locker)
             {
-                Schedule schedule;
-                if (m_schedules.TryGetValue(interval, out schedule))
-                {
-                    lock (schedule.Actions)
-                    {
-                        schedule.Actions.Add(action);
-                    }
-                }
-                else
-                {
-                    m_schedules.Add(interval, new Schedule(interval + "ms", timeSpan, action));
-                }
+                m_schedules.Add(new Schedule("Schedule" + (m_schedules.Count + 1), timeSpan, action));
             }
         }
     }

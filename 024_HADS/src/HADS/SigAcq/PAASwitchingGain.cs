@@ -687,7 +687,7 @@ namespace HADS.SigAcq
                 // upper limit and below that option's band cutoff. Options are tested
                 // independently, so a point passing any one of them is kept.
                 if ((options.IsOption("503") && (calDatas[i].Frequency <= 3.08e9) &&
-                     (calDatas[i].FrequencyBand < MixFreqBandRouteSelectEnum.UWBand0)) ||
+                     (calDatas[i].FrequencyBand < MixFreqBandRouteSelectEnum.UWBand1)) ||
                     (options.IsOption("507") && (calDatas[i].Frequency <= 7.58e9) &&
                      (calDatas[i].FrequencyBand < MixFreqBandRouteSelectEnum.UWBand1)) ||
                     (options.IsOption("513") && (calDatas[i].Frequency <= 1.38e10) &&

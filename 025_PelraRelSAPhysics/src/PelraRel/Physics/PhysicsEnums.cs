@@ -1237,8 +1237,7 @@ namespace PelraRel.Physics
         Fundamental, YTFSingle, YTFMulti, Normal, PResel, NormalPhaseNoise, DerivedLoFast, NormalNoDither, External, FixedYIG, LNPLL, LockNone, Tek, WCB,
         DefaultLOMode = SLN,
         CW = WCB + 1, // fixed (continuous wave) tune of one LO frequency, as the LO alignments tune (026 Alignment); nothing above means it
-        Standard = Normal, // names 026 SweptBucketsPolicy/SignalPathRole use
-        Norm = Normal, CW_MODE = CW, // 024 CrusherVCOSynthesizer, YTOSynthLOFreqInfo
+        CW_MODE = CW, // 024 DoubleVCOSynthesizerCubeRev1
         // LO modes of the 024 synthesizer families (Wallaby VCO, Crusher, DDS, YTO, double VCO) that nothing above means; values chosen, from 100.
         SingleLoopAF = 100, SingleLoopSE, DualLoopSE, DualLoopCF, SSB, Dual, Micro, // VCOSynthesizer, VCOSynthLODataAcqSegment
         Wide, Mid, SlowLock, FastLock, // CrusherVCOSynthesizer loop bandwidth modes
@@ -1247,9 +1246,8 @@ namespace PelraRel.Physics
         YIG, FullSweep, FullSweepNoACQS, FractionalN, FractionalNTimeout, Fixed, FixedTimeout, SubSweep, SubSweepNoACQS, MixedNormal, MixedExternal, // DDS synthesizers
         UpConvert, DownConvert, LowSide, HighSide, // double-VCO synthesizers
         WBPLLN, // DDS wideband PLL narrow (DDSSynthesizerRev0); chosen after HighSide
-        ForceLO = CW, // the program's (045) IQ capture name: one fixed LO tune
-        WBPLLW = WBW, EXTIF = External, // DDSSynthesizerRev0: wideband PLL wide, external IF
         JumpToFastBand0, JumpToFastBand1, MMW_BloomingtonJumpToFastBand0, MMW_BloomingtonJumpToFastBand1, EMC_BAND_Switch_Harmonic, EMC_YTF_Harmonic, EMITGHarmonicAugust2015, TG_Harmonic_IF_19to26GHz, TG_Harmonic_IF_26to50GHz, r_LockMode, // LO modes 026 SweptBucketsPolicy/PreviewSweepParameters name; nothing above means them
+        ForceLO = CW, // the program's (045) IQ capture name: one fixed LO tune
     };
         
     /// <summary>

@@ -399,6 +399,10 @@ namespace ObreTra.Device.CPAAnalyzer
             props["includeVersions"] = false;
             props["machineName"] = machineName;
             props["secure"] = "False";
+            // The formatter sink takes only its own keys (Mono rejects the channel keys such as "port").
+            ListDictionary formatterProps = new ListDictionary();
+            formatterProps["typeFilterLevel"] = props["typeFilterLevel"];
+            formatterProps["includeVersions"] = props["includeVersions"];
             foreach (IPAddress hostAddress in hostAddresses ?? new IPAddress[0])
             {
                 if (hostAddress.AddressFamily == AddressFamily.InterNetworkV6)
@@ -419,7 +423,7 @@ namespace ObreTra.Device.CPAAnalyzer
                         props["name"] = name + ind + "_v4";
                         props["bindTo"] = hostAddress.ToString();
                         BinaryServerFormatterSinkProvider bsfsp =
-                        new BinaryServerFormatterSinkProvider(props, null);
+                        new BinaryServerFormatterSinkProvider(formatterProps, null);
                         TcpServerChannel tsc = new TcpServerChannel(props, bsfsp);
                         ChannelServices.RegisterChannel(tsc, false);
                     }
@@ -438,7 +442,7 @@ namespace ObreTra.Device.CPAAnalyzer
             props["bindTo"] = "127.0.0.1";
             try
             {
-                BinaryServerFormatterSinkProvider bsfsp = new BinaryServerFormatterSinkProvider(props, null);
+                BinaryServerFormatterSinkProvider bsfsp = new BinaryServerFormatterSinkProvider(formatterProps, null);
                 TcpServerChannel tsc = new TcpServerChannel(props, bsfsp);
                 ChannelServices.RegisterChannel(tsc, false);
             }

@@ -3041,7 +3041,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
                         case LOMode.MMW_BloomingtonJumpToFastBand0:
                             inputs.LOMode = LOMode.JumpToFastBand0;
                             break;
-                        case LOMode.Standard:
+                        case LOMode.Normal:
                         case LOMode.JumpToFastBand0:
                         case LOMode.JumpToFastBand1:
                             break;
