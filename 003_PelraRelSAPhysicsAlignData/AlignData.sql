@@ -119,3 +119,56 @@ CREATE TABLE IF NOT EXISTS `rfflatnessvalues` (
   `RFFlatness_Id` INT NOT NULL,
   PRIMARY KEY (`ParentID`, `Index`)
 );
+
+-- HwCapabilitiesCalFile (CalFiles/HwCapabilitiesCalFile.cs): table FileName (+ "_" + family), rows keyed
+-- by `Index`, one column per HwCapabilitiesRow property (bool TINYINT(1), int INT, double DOUBLE).
+CREATE TABLE IF NOT EXISTS `HWCapabilities` (
+  `Index` VARCHAR(255) NOT NULL PRIMARY KEY,
+  `MinFreq` DOUBLE NOT NULL, `MaxFreq` DOUBLE NOT NULL,
+  `RFPreamp` TINYINT(1) NOT NULL, `UWPreamp` TINYINT(1) NOT NULL,
+  `MinMechAtten` DOUBLE NOT NULL, `MaxMechAtten` DOUBLE NOT NULL, `MechAttenStep` DOUBLE NOT NULL,
+  `MaxRFInputLevel` DOUBLE NOT NULL, `MinExtRefFreq` DOUBLE NOT NULL, `MaxExtRefFreq` DOUBLE NOT NULL,
+  `EAtten` TINYINT(1) NOT NULL, `EAttenMaxFreq` DOUBLE NOT NULL, `MinEAtten` DOUBLE NOT NULL,
+  `MaxEAtten` DOUBLE NOT NULL, `EAttenStep` DOUBLE NOT NULL,
+  `MaxIFBW` DOUBLE NOT NULL, `MinIFBW` DOUBLE NOT NULL,
+  `RFPreampMaxFreq` DOUBLE NOT NULL, `UWPreampMaxFreq` DOUBLE NOT NULL,
+  `BBIQHwEnabled` TINYINT(1) NOT NULL, `MaxBBIQ1ChBW` DOUBLE NOT NULL, `MinBBIQ1ChBW` DOUBLE NOT NULL,
+  `LowBandSwitchBypass` TINYINT(1) NOT NULL, `InternalTGState` TINYINT(1) NOT NULL, `InternalTGRFOn` TINYINT(1) NOT NULL,
+  `MinInternalTGOutputLevel` DOUBLE NOT NULL, `MaxInternalTGOutputLevel` DOUBLE NOT NULL,
+  `MinInternalTGAtten` INT NOT NULL, `MaxInternalTGAtten` INT NOT NULL,
+  `MinInternalTGFreq` DOUBLE NOT NULL, `MaxInternalTGFreq` DOUBLE NOT NULL,
+  `MinInternalTGSweepTime` DOUBLE NOT NULL, `MaxInternalTGSweepTime` DOUBLE NOT NULL,
+  `MinInternalTGDACValue` INT NOT NULL, `MaxInternalTGDACValue` INT NOT NULL,
+  `MaxRFPreselFreq` DOUBLE NOT NULL, `TGCutOffPoint` DOUBLE NOT NULL, `LOOverSweptLimitFreq` DOUBLE NOT NULL,
+  `RFPreampMinFreq` DOUBLE NOT NULL, `RFPreampRFPreselMinFreq` DOUBLE NOT NULL,
+  `IsTuneAndListenSupported` TINYINT(1) NOT NULL, `PxiTriggerSuppported` TINYINT(1) NOT NULL,
+  `LowNoisePreampMinFreq` DOUBLE NOT NULL
+);
+
+-- Row 'Default' (the row HADS.PathModelOptions.Init reads and writes back at ObreTra's start), values
+-- chosen for the shipped hardware description (045_ObreTra/Basicsconfig/HardwareInfo, model CPA,
+-- options 526,EP2,B25,PFR,P26; its OptionMap sets no option limits, so these values stand as given):
+-- 10 Hz..26.5 GHz (526); mechanical attenuator 0..70 dB in 10 dB steps (no fine-step option FSA);
+-- no electronic attenuator (no EA3); IF bandwidth 10 MHz standard, 25 MHz with B25 (also the one-channel
+-- IQ limit); preamp 100 kHz..3.6 GHz RF and to 26.5 GHz microwave (P26); RF preselected low band and
+-- LO limit to 3.6 GHz; external reference 1..50 MHz; no baseband IQ, tracking generator, LNP or PXI trigger.
+INSERT IGNORE INTO `HWCapabilities` VALUES ('Default',
+  10, 26.5e9,
+  1, 1,
+  0, 70, 10,
+  30, 1e6, 50e6,
+  0, 0, 0,
+  0, 1,
+  25e6, 10e6,
+  3.6e9, 26.5e9,
+  0, 25e6, 10e6,
+  0, 0, 0,
+  0, 0,
+  0, 0,
+  0, 0,
+  0, 0,
+  0, 0,
+  3.6e9, 0, 3.6e9,
+  100e3, 100e3,
+  0, 0,
+  0);

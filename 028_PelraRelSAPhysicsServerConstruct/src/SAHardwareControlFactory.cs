@@ -82,7 +82,7 @@ namespace PelraRel.SAPhysics.ServerConstruction
 
         /// <summary>
         /// Builds, binds and initialises the hardware, then picks the algorithm builders. family
-        /// carries the model number (e.g. "N9020A") from which the product family is derived.
+        /// carries the model number from which the product family is derived.
         /// </summary>
         public void Construct(string path, string family, string model, string[] options, string serialNumber,
             List<ConstructionSpecifier> constructionSpecifiers, int debugLevel)
