@@ -2,10 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using HADS;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.AssemblyUpdate;
+using PelraRel.SAPhysics.FrequencyCount;
 using PelraRel.SAPhysics.PhysicsStatus;
 using PelraRel.SAPhysics.ResourceLock;
 using PelraRel.SAPhysics.VersionInformation;
@@ -14,7 +16,7 @@ using Xunit;
 namespace Tests.PelraRel026
 {
     /// <summary>
-    /// The ResourceLock, PhysicsStatus, VersionInformation and AssemblyUpdate requests, each built by
+    /// The ResourceLock, PhysicsStatus, VersionInformation, AssemblyUpdate and FrequencyCount requests, each built by
     /// PhysicsRequestFactory over a running PhysicsServer whose builders include theirs.
     /// </summary>
     [Collection("Shared hardware state")]
@@ -43,6 +45,7 @@ namespace Tests.PelraRel026
                 { "PhysicsStatus", new PhysicsStatusAlgorithmBuilder() },
                 { "VersionInformation", new VersionInformationAlgorithmBuilder() },
                 { "AssemblyUpdate", new AssemblyUpdateAlgorithmBuilder() },
+                { "FrequencyCount", new FrequencyCountAlgorithmBuilder() },
             });
             m_Server.Init();
             m_Factory = new PhysicsRequestFactory(m_Server);
@@ -169,6 +172,31 @@ namespace Tests.PelraRel026
             Assert.Equal(PelraRel.SAPhysics.AssemblyUpdate.CommandEnum.UpdateTarget, result.CommandExecuted);
             Assert.Contains(result.ResultInformation, i => i.OptionalText != null && i.OptionalText.Contains(request.TargetLocation.TargetSpecifier));
             Assert.DoesNotContain(result.TargetAssemblies.Cast<TargetAssembly>(), t => t.TargetSpecifier == request.TargetLocation.TargetSpecifier);
+        }
+
+        [Fact]
+        public void FrequencyCountWithSimulatedHardwareReportsThatNoCounterIsThere()
+        {
+            RegistryAccess simulated = new RegistryAccess();
+            typeof(RegistryAccess).GetField("m_saPhysicsRegKeys", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(simulated, new Hashtable { { "SimulatedHardware", "1" } });
+            FieldInfo instance = typeof(RegistryAccess).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static);
+            object saved = instance.GetValue(null);
+            instance.SetValue(null, simulated);
+            try
+            {
+                FrequencyCountRequest request = (FrequencyCountRequest)m_Factory.ConstructRequest("FrequencyCount");
+                request.CenterFrequency = 1e9;
+                var result = Run<PelraRel.SAPhysics.FrequencyCount.CompleteEventArgs>((IPhysicsRequest)request,
+                    done => request.Complete += (s, e) => done(e));
+
+                Assert.Equal(0.0, result.MeasuredFrequency);
+                Assert.Contains(result.ResultInformation, i => i.Severity == InformationType.Error
+                    && i.OptionalText != null && i.OptionalText.Contains("no frequency counter"));
+            }
+            finally
+            {
+                instance.SetValue(null, saved);
+            }
         }
     }
 }
