@@ -172,3 +172,43 @@ INSERT IGNORE INTO `HWCapabilities` VALUES ('Default',
   100e3, 100e3,
   0, 0,
   0);
+
+-- The LO pretune alignment's cal files (BasicCalFile; 026 CrusherPretuneDAC, listed in ObreTra's AlignData.xml).
+-- VCOPretuneCalCrusherLimit: three rows per alignment point (Index = 3*point + 0: harmonic n, the point tunes the
+-- LO to n*200 MHz; + 1 / + 2: lower / upper limit of the measured pretune DAC). Point = (band-1)*4 + i, four
+-- points per VCO band 1..3. Nothing in the tree gives these values; chosen self-consistently: band 1 3.8-5.0 GHz,
+-- band 2 5.2-6.4 GHz, band 3 6.8-8.6 GHz, limits the whole 16-bit pretune DAC range (0..65535).
+-- VCOPretuneCalCrusherAlignValues: Index 100 = iterations of the integrator nulling (chosen 10); the alignment
+-- writes its measured points from Index 0 on. The other three tables are written by the alignment.
+CREATE TABLE IF NOT EXISTS `VCOPretuneCalCrusherLimit` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `VCOPretuneCalCrusher3Point` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `VCOSensitivity` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `VCOPretuneCalCrusherAlignValues` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `cf728` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+INSERT IGNORE INTO `VCOPretuneCalCrusherLimit` VALUES
+  (0, 19), (1, 0), (2, 65535), (3, 21), (4, 0), (5, 65535),
+  (6, 23), (7, 0), (8, 65535), (9, 25), (10, 0), (11, 65535),
+  (12, 26), (13, 0), (14, 65535), (15, 28), (16, 0), (17, 65535),
+  (18, 30), (19, 0), (20, 65535), (21, 32), (22, 0), (23, 65535),
+  (24, 34), (25, 0), (26, 65535), (27, 37), (28, 0), (29, 65535),
+  (30, 40), (31, 0), (32, 65535), (33, 43), (34, 0), (35, 65535);
+INSERT IGNORE INTO `VCOPretuneCalCrusherAlignValues` VALUES (100, 10);
+
+-- The swept LO's band tables (VCOSynthesizer, narrow IF; listed in ObreTra's AlignData.xml, the band-break file named
+-- by the synthesizer's NarrowIFBandBreaksCalFile in 045's KeyXml/Genova.xml). Nothing in the tree gives these values;
+-- chosen self-consistently for the shipped hardware (low band only, RF 10 Hz .. 3.6 GHz as HWCapabilities'
+-- MaxRFPreselFreq, fundamental mixing, LO band 0):
+-- VCONarrowIFBandBreaks: three rows per band (Index = 3*band + 0 start, + 1 stop, + 2 priority, frequencies in Hz).
+-- Without LO nulling hardware band 0 is the deleted one: band 0 gives start and priority, band 1 the stop.
+-- VCOSynthInternalFactors (SynthCalFile): one row per band, row 0 dropped the same way; the sweep rate columns stay
+-- NULL (the synthesizer then takes its base band rates).
+CREATE TABLE IF NOT EXISTS `VCONarrowIFBandBreaks` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+INSERT IGNORE INTO `VCONarrowIFBandBreaks` VALUES (0, 10), (1, 3.6e9), (2, 0), (3, 10), (4, 3.6e9), (5, 0);
+CREATE TABLE IF NOT EXISTS `VCOSynthInternalFactors` (
+  `Index` INT NOT NULL PRIMARY KEY,
+  `LO_Harmonic` INT NULL, `VCO_Harmonic` INT NULL, `LOBand` INT NULL, `RFBand` INT NULL,
+  `MaximumSweepRateSLN` DOUBLE NULL, `MaximumSweepRateSLW` DOUBLE NULL, `VCOBand` INT NULL,
+  `LO_Multiplier` INT NULL, `LO_MultiplierHarmonic` INT NULL, `FirstLOMultiplier` INT NULL, `VDubbyaMultiplier` INT NULL
+);
+INSERT IGNORE INTO `VCOSynthInternalFactors` (`Index`, `LO_Harmonic`, `VCO_Harmonic`, `LOBand`, `RFBand`, `VCOBand`) VALUES
+  (0, 1, 1, 0, 0, 0), (1, 1, 1, 0, 0, 0);

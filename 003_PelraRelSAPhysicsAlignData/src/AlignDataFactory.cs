@@ -122,6 +122,33 @@ namespace PelraRel.SAPhysics.AlignData
         }
 
         /// <summary>
+        /// Hands the stored rows of every listed cal file to the objects that subscribed to its
+        /// ItemChanged event (the hardware objects do so when they bind), as a change of each row.
+        /// A cal file whose table cannot be read is logged and skipped.
+        /// </summary>
+        public void NotifyAll()
+        {
+            List<BaseCalFile> calFiles;
+            lock (MainDataConnectionLock)
+            {
+                if (m_CalFiles == null)
+                    m_CalFiles = LoadCalFiles(GetInstallAlignDataPath() + CalFileListName);
+                calFiles = m_CalFiles.Values.ToList();
+            }
+            foreach (BaseCalFile calFile in calFiles)
+            {
+                try
+                {
+                    calFile.DoNotify();
+                }
+                catch (Exception ex)
+                {
+                    LogAlignmentDataConstructionError("rows of " + calFile.FileName + " not handed on: " + (ex.InnerException ?? ex).Message);
+                }
+            }
+        }
+
+        /// <summary>
         /// A single valued calibration item: the value at index of the BasicCalFile listed under
         /// calFileName. A required item whose cal file is not listed is logged as a construction
         /// error; the item then reads NaN.

@@ -95,6 +95,9 @@ namespace PelraRel.SAPhysics.ServerConstruction
             HardwareFactory hardwareFactory = HardwareFactory.Instance;
             hardwareFactory.Build(path, family, model, options, constructionSpecifiers, debugLevel);
             hardwareFactory.Bind();
+            // The objects subscribed to their cal files while binding; the stored rows reach them
+            // now (band breaks and factors of the LO, ...).
+            PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.NotifyAll();
             PathModelOptions.Instance.Bind(hardwareFactory.HardwareManager);
             hardwareFactory.PreInit();
             hardwareFactory.Init();

@@ -105,6 +105,9 @@ namespace PelraRel.Physics
 					case "N9020B":
 					case "N9020N":
 					case "N9021B":
+					// The program's own model (ConstructHadsConfig's CPA): CPAAnalyzer.CreatePhysics
+					// builds the same hardware under this family's model number.
+					case "CPA":
 						family = "MXA";
 						break;
 

@@ -1,20 +1,27 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Cypress_USB;
 using PelraRel.Physics;
 using PelraRel.SA.Graph.DrawEngine;
+using PelraRel.SAPhysics.ServerConstruction;
 using PhysicsTestControls;
 using windowsTest;
 using RTSA = PelraRel.SAPhysics.RealTimeSA;
+using Swept = PelraRel.SAPhysics.SweptBuckets;
 
 // Opens one control of windowsTest / 006 in a window, filled with its own data:
 //   windowsTestExample.exe CONTROL [out.png]
 // CONTROL: sweep, saverecall, errorgrid, trigger, spectrogram, propertygrid, drawengine, axis,
 // flash, measure, realtime. With out.png the window is saved to that file and closed. The flash and
-// measure controls talk to the device stand-in, whose index Basicsconfig/systemInfo.config gives.
+// measure controls talk to the device stand-in, whose index Basicsconfig/systemInfo.config gives;
+// the sweep control sweeps through a physics server (needs the alignment data in MariaDB).
 static class Program
 {
     [STAThread]
@@ -61,11 +68,7 @@ static class Program
         switch (name)
         {
             case "sweep":
-                var sweep = new frmSweepControl();
-                sweep.StartFreq = 1.0e9;
-                sweep.StopFreq = 3.0e9;
-                sweep.SweepTime = 0.01;
-                return sweep;
+                return Sweep(form);
             case "saverecall":
                 var saveRecall = new frmSaveRecall();
                 saveRecall.InitializeDropDown("ExampleParams");
@@ -131,6 +134,85 @@ static class Program
                 return RealTime(form);
         }
         return null;
+    }
+
+    // The sweep control over a physics server built as the program builds it (CPAAnalyzer), over
+    // the program's hardware description (045_ObreTra's Basicsconfig/HardwareInfo, copied beside
+    // the example): its settings, once the window shows and on each SweepChanged, go out as a
+    // SweptBuckets request, and the trace of its NewData shows in a draw engine below it.
+    static Control Sweep(Form form)
+    {
+        const int points = 1001;
+        var sweep = new frmSweepControl { Dock = DockStyle.Top };
+        sweep.StartFreq = 1.0e9;
+        sweep.StopFreq = 3.0e9;
+        sweep.SweepTime = 0.01;
+        var engine = new PhysicsDrawEngineCtl { Dock = DockStyle.Fill };
+        engine.AnnXTitle = "Frequency";
+        engine.AnnYTitle = "dBm";
+        engine.DataXUnit = "Hz";
+        engine.SclYStyle = PhysicsDrawEngineCtl.PhysicsYAxisType.Fixed;
+        engine.SclYMin = -100;
+        engine.SclYMax = 0;
+        var panel = new Panel { Size = new Size(740, 560) };
+        panel.Controls.Add(engine);
+        panel.Controls.Add(sweep);
+
+        // On simulated hardware the swept buckets algorithm takes its trace from its virtual instrument.
+        string hardwarePath = AppDomain.CurrentDomain.BaseDirectory + "Basicsconfig/HardwareInfo/";
+        SetPhysicsSettings(new Hashtable { { "HardwarePath", hardwarePath }, { "SimulatedHardware", "1" } });
+        var server = (PhysicsServer)new ServerConstruction().Construct(hardwarePath, "CPA", "Genova", new string[0], "",
+            new List<ConstructionSpecifier>(), 0);
+        server.Init();
+        var factory = new PhysicsRequestFactory(server);
+
+        EventHandler run = (s, e) =>
+        {
+            var request = (Swept.SweptBucketsRequest)factory.ConstructRequest("SweptBuckets");
+            request.CenterFrequency = sweep.CF;
+            request.Span = sweep.Span;
+            request.SweepTime = sweep.SweepTime;
+            request.ResolutionBW = 1.0e6;
+            request.DataAmount = points;
+            request.NumDetectors = 1;
+            double[] trace = null;
+            PhysicsInformation[] information = null;
+            var completed = new ManualResetEvent(false);
+            request.NewData += Swept.EventShim.Create((Swept.NewDataEventHandler)((o, a) => trace = ((Swept.NewDataEventArgs)a).Data1));
+            request.Complete += Swept.EventShim.Create((Swept.CompleteEventHandler)((o, a) =>
+            {
+                information = ((PhysicsResultEventArgs)a).ResultInformation;
+                completed.Set();
+            }));
+            request.Process();
+            // The window waits for the sweep's end.
+            if (completed.WaitOne(30000) && trace != null)
+            {
+                engine.CData.XFirst = sweep.StartFreq;
+                engine.CData.XDelta = sweep.Span / (points - 1);
+                engine.CData.DataSet(trace, false, false, trace.Length, 0);
+                sweepResult = string.Format("sweep trace: {0} points from {1} to {2} Hz, {3:F1} to {4:F1} dBm",
+                    trace.Length, sweep.StartFreq, sweep.StopFreq, trace.Min(), trace.Max());
+            }
+            else
+            {
+                sweepResult = "sweep: no trace; " + (information == null ? "not complete" : string.Join<PhysicsInformation>("; ", information));
+            }
+        };
+        form.Shown += run;
+        sweep.SweepChanged += run;
+        form.FormClosed += (s, e) => server.Stop();
+        return panel;
+    }
+
+    // The library reads HardwarePath and SimulatedHardware once from its physics key of the (Mono)
+    // registry into RegistryAccess's cache; the example fills that cache with its own values
+    // instead of writing the machine's registry.
+    static void SetPhysicsSettings(Hashtable values)
+    {
+        var access = new RegistryAccess();
+        typeof(RegistryAccess).GetField("m_saPhysicsRegKeys", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(access, values);
+        typeof(RegistryAccess).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, access);
     }
 
     // The real-time quad display over an in-process physics server: its playback requests come
@@ -303,8 +385,14 @@ static class Program
 
     static void Click(Control parent, string name) { ((Button)Find(parent, name)).PerformClick(); }
 
+    static string sweepResult;
+
     static string Describe(string name, Control control)
     {
+        if (name == "sweep")
+        {
+            return sweepResult;
+        }
         if (name == "flash")
         {
             return "flash read back: " + Find(control, "textBox_data_r").Text;

@@ -32,6 +32,21 @@ namespace CyUSB
         private const uint FlashStartAddr = 12;
         private const uint FlashLengthAddr = 16;
 
+        // The acquisition of the digital IF and trigger functions (function 1, area 1), at the registers the program's
+        // shipped latch maps give them (045_ObreTra/Basicsconfig/HardwareInfo/Latches: ToronadoTrigger.xml,
+        // ToronadoDmaDriver.xml, Interrupts.xml). A CPU trigger while the sweep trigger is enabled runs the sweep at
+        // once: the sweep-begin and sweep-end requests rise. Enabling the capture fills the capture buffer at once:
+        // the capture-done request rises. Writing a request's clear register drops the request.
+        private const uint SweepTrigEnableAddr = 0x10D008;
+        private const uint SweepCpuTrigAddr = 0x10D00C;
+        private const uint SweepBeginRequestAddr = 0x200040;
+        private const uint SweepBeginClearAddr = 0x200044;
+        private const uint SweepEndRequestAddr = 0x200058;
+        private const uint SweepEndClearAddr = 0x20005C;
+        private const uint CaptureEnableAddr = 0x10F028;
+        private const uint CaptureDoneRequestAddr = 0x10F07C;
+        private const uint CaptureDoneClearAddr = 0x10F064;
+
         private const uint FlashWriteBit = 1;
         private const uint FlashReadBit = 2;
         private const uint ErasedWord = 0xFFFFFFFF;
@@ -122,6 +137,10 @@ namespace CyUSB
                         {
                             RunFlashController(value);
                         }
+                        if (func == FuncVersion && area == 1)
+                        {
+                            RunAcquisition(addr, value);
+                        }
                     }
                     else
                     {
@@ -194,6 +213,39 @@ namespace CyUSB
                 status &= ~FlashReadBit;
             }
             m_registers[Key(FuncLatch, 1, FlashStatusAddr)] = status;
+        }
+
+        /// <summary>
+        /// The trigger and capture of the acquisition (function 1, area 1) after a register write.
+        /// </summary>
+        private void RunAcquisition(uint addr, uint value)
+        {
+            switch (addr)
+            {
+                case SweepCpuTrigAddr:
+                    if (value != 0 && Get(FuncVersion, 1, SweepTrigEnableAddr) != 0)
+                    {
+                        m_registers[Key(FuncVersion, 1, SweepBeginRequestAddr)] = 1;
+                        m_registers[Key(FuncVersion, 1, SweepEndRequestAddr)] = 1;
+                    }
+                    break;
+                case CaptureEnableAddr:
+                    if (value != 0)
+                    {
+                        m_registers[Key(FuncVersion, 1, CaptureDoneRequestAddr)] = 1;
+                    }
+                    break;
+                case SweepBeginClearAddr:
+                case SweepEndClearAddr:
+                case CaptureDoneClearAddr:
+                    if (value != 0)
+                    {
+                        uint request = addr == SweepBeginClearAddr ? SweepBeginRequestAddr
+                            : addr == SweepEndClearAddr ? SweepEndRequestAddr : CaptureDoneRequestAddr;
+                        m_registers[Key(FuncVersion, 1, request)] = 0;
+                    }
+                    break;
+            }
         }
 
         private uint Get(int func, int area, uint addr)

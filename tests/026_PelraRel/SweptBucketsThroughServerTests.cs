@@ -25,7 +25,7 @@ namespace Tests.PelraRel026
         // The hardware objects the signal path role needs (FESignalRoute, AifSignalRoute,
         // FrequencyReference, CalSignals, TriggerOutManager, Synthesizer), the preselector, the
         // bucket generator of the sweep and the option map, under the names they are looked up by.
-        private const string KeyDefinitions =
+        internal const string KeyDefinitions =
             "<HardwareBuilder><GenovaBase>" +
             "<OptionMap><Name>OptionMap</Name></OptionMap>" +
             "<SacqToronadoBucketGenerator><Name>SacqBucketGenerator</Name></SacqToronadoBucketGenerator>" +
@@ -39,7 +39,7 @@ namespace Tests.PelraRel026
             "</GenovaBase></HardwareBuilder>";
 
         /// <summary>The registry values the library reads, through a fresh RegistryAccess cache.</summary>
-        private static void SetRegistryValues(Hashtable values)
+        internal static void SetRegistryValues(Hashtable values)
         {
             RegistryAccess access = new RegistryAccess();
             typeof(RegistryAccess).GetField("m_saPhysicsRegKeys", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(access, values);
@@ -47,7 +47,7 @@ namespace Tests.PelraRel026
         }
 
         /// <summary>The HWCapabilities table in the columns of its row (index "Default").</summary>
-        private static void PrepareHwCapabilitiesTable()
+        internal static void PrepareHwCapabilitiesTable()
         {
             List<string> columns = new List<string> { "`Index` VARCHAR(255) NOT NULL PRIMARY KEY" };
             foreach (PropertyInfo column in typeof(HwCapabilitiesCalFile.HwCapabilitiesRow).GetProperties())
@@ -104,6 +104,52 @@ namespace Tests.PelraRel026
                 Assert.True(completed.WaitOne(30000));
                 Assert.IsType<PelraRel.SAPhysics.SweptBuckets.CompleteEventArgs>(completeArgs);
                 Assert.Equal(101, trace.Length);
+            }
+            finally
+            {
+                SetRegistryValues(new Hashtable());
+            }
+        }
+
+        /// <summary>
+        /// The real (not simulated) path over the program's shipped hardware description
+        /// (Basicsconfig/HardwareInfo beside the tests) and the Cypress USB stand-in: the sweep path's
+        /// objects bind to their latch maps, the synthesizer's band tables reach it from the cal files,
+        /// the role programs the LO, and the bucket generator triggers, captures and reads the buckets
+        /// from the device, so the request gets its trace and its complete event.
+        /// </summary>
+        [Fact]
+        public void SweptBucketsRequestOnTheRealPathThroughTheStandInDeviceCompletes()
+        {
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Basicsconfig", "HardwareInfo") + Path.DirectorySeparatorChar;
+            PrepareHwCapabilitiesTable();
+            SetRegistryValues(new Hashtable { { "HardwarePath", dir } });
+            try
+            {
+                ServerConstruction construction = new ServerConstruction();
+                PhysicsServer server = (PhysicsServer)construction.Construct(dir, "CPA", "Genova", new string[0], "",
+                    new List<ConstructionSpecifier>(), 0);
+                server.Init();
+                Assert.True(Roles.SignalPathRole.Instance.ValidHardware);
+
+                SweptBucketsRequest request = (SweptBucketsRequest)new PhysicsRequestFactory(server).ConstructRequest("SweptBuckets");
+                request.CenterFrequency = 1e9;
+                request.Span = 10e6;
+                request.ResolutionBW = 100e3;
+                request.SweepTime = 0.01;
+                request.DataAmount = 101;
+                request.NumDetectors = 1;
+
+                ManualResetEvent completed = new ManualResetEvent(false);
+                double[] trace = null;
+                request.NewData += EventShim.Create((NewDataEventHandler)((sender, e) => trace = ((NewDataEventArgs)e).Data1));
+                request.Complete += EventShim.Create((PelraRel.SAPhysics.SweptBuckets.CompleteEventHandler)((sender, e) => completed.Set()));
+                request.Process();
+
+                Assert.True(completed.WaitOne(30000));
+                Assert.NotNull(trace);
+                Assert.Equal(101, trace.Length);
+                Assert.All(trace, point => Assert.False(double.IsNaN(point)));
             }
             finally
             {

@@ -252,15 +252,16 @@ namespace HADS
             {
                 try
                 {
+                    int before = initStatus.Length;
                     lhwo.InitObject( initStatus );
 
-                    // Anything InitObject wrote into the shared builder is turned into an
-                    // exception here, and the catch then appends this object's name after that
-                    // text. The builder is never cleared, so every later object throws as well and
-                    // is named in the message.
-                    if  ( initStatus.Length > 0 )
+                    // What InitObject wrote into the shared builder for this object's children is
+                    // taken out and thrown, and the catch appends it after this object's name.
+                    if  ( initStatus.Length > before )
                     {
-                        throw new Exception(initStatus.ToString());
+                        string childStatus = initStatus.ToString(before, initStatus.Length - before);
+                        initStatus.Length = before;
+                        throw new Exception(childStatus);
                     }
                 }
                 catch( Exception exc )

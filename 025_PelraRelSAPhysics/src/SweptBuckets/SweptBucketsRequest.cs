@@ -3007,6 +3007,60 @@ namespace PelraRel.SAPhysics.SweptBuckets
             }
         }
 
+        /// <summary>
+        /// The ClientSide data format's client half: the buffers of the request's data marshalling
+        /// object stay in the client's process (a remote server receives only their type and
+        /// length), so each NewData event's traces (Data1..Data3 for the buffers' detectors 1..3)
+        /// are copied into them at their data offset before the client's handler runs. A
+        /// MarshalByRefObject, so the server calls it back in the client's process.
+        /// </summary>
+        private class ClientSideBufferFiller : MarshalByRefObject
+        {
+            private readonly SweptBucketsRequest m_Request;
+            private readonly NewDataEventHandler m_Target;
+
+            private ClientSideBufferFiller(SweptBucketsRequest request, NewDataEventHandler target)
+            {
+                m_Request = request;
+                m_Target = target;
+            }
+
+            public static NewDataEventHandler Create(SweptBucketsRequest request, NewDataEventHandler target)
+            {
+                return new NewDataEventHandler(new ClientSideBufferFiller(request, target).NewDataShim);
+            }
+
+            public void NewDataShim(object sender, object outputs)
+            {
+                NewDataEventArgs args = outputs as NewDataEventArgs;
+                DataMarshallingObject marshaller = m_Request.DataMarshallingObject;
+                if (args != null && marshaller != null && m_Request.DataFormat == DataFormat.ClientSideBuffer)
+                {
+                    double[][] traces = { args.Data1, args.Data2, args.Data3 };
+                    foreach (ClientSideBuffer buffer in marshaller.ClientBuffers)
+                    {
+                        double[] trace = buffer.Detector >= 1 && buffer.Detector <= 3 ? traces[buffer.Detector - 1] : null;
+                        double[] doubles = buffer.ClientBuffer as double[];
+                        float[] floats = buffer.ClientBuffer as float[];
+                        int offset = (int)buffer.DataOffset;
+                        for (int i = 0; trace != null && i < trace.Length; i++)
+                        {
+                            if (doubles != null && offset + i < doubles.Length)
+                                doubles[offset + i] = trace[i];
+                            else if (floats != null && offset + i < floats.Length)
+                                floats[offset + i] = (float)trace[i];
+                        }
+                    }
+                }
+                m_Target(sender, outputs);
+            }
+
+            public override object InitializeLifetimeService()
+            {
+                return null;
+            }
+        }
+
         #region ISweptBucketsEvents Members
 
         /// <summary>
@@ -3064,7 +3118,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
                 // This is registered under the parameters' Guid. The subscription is dropped
                 // silently when the algorithm lacks ISweptBucketsEventsAlgorithm.
                 if (algo != null)
-                    algo.AddNewDataEventHandler(value, this.PhysicsParameters.Guid);
+                    algo.AddNewDataEventHandler(ClientSideBufferFiller.Create(this, value), this.PhysicsParameters.Guid);
 
                 System.Threading.Monitor.Exit(this.m_eventLock);
             }

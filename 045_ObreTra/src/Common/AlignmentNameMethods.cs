@@ -16,7 +16,9 @@ namespace ObreTra.Common
         }
 
         /// <summary>
-        /// The member whose StringValue is text; text that no member carries throws.
+        /// The member whose StringValue is text; text that no member carries (such as the empty
+        /// name AlignmentManager looks up when an alignment completes without result entries, or
+        /// an alignment outside the enum) gives the default member.
         /// </summary>
         public static T GetEnumValue<T>(string text) where T : struct, Enum
         {
@@ -24,7 +26,7 @@ namespace ObreTra.Common
             {
                 if (GetStringValue(value) == text) return value;
             }
-            throw new ArgumentException("No " + typeof(T).Name + " carries the text " + text);
+            return default(T);
         }
     }
 }

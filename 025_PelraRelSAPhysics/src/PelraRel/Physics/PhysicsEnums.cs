@@ -1239,7 +1239,10 @@ namespace PelraRel.Physics
         CW = WCB + 1, // fixed (continuous wave) tune of one LO frequency, as the LO alignments tune (026 Alignment); nothing above means it
         CW_MODE = CW, // 024 DoubleVCOSynthesizerCubeRev1
         // LO modes of the 024 synthesizer families (Wallaby VCO, Crusher, DDS, YTO, double VCO) that nothing above means; values chosen, from 100.
-        SingleLoopAF = 100, SingleLoopSE, DualLoopSE, DualLoopCF, SSB, Dual, Micro, // VCOSynthesizer, VCOSynthLODataAcqSegment
+        // The VCO synthesizer's loop modes are the request's single/dual loop modes under the loop controller's names (it
+        // takes the request's mode into its segments): narrow = SE, wide = AF (single loop) / CF (dual loop).
+        SingleLoopSE = SLN, SingleLoopAF = SLW, DualLoopSE = DLN, DualLoopCF = DLW,
+        SSB = 104, Dual, Micro, // VCOSynthesizer, VCOSynthLODataAcqSegment
         Wide, Mid, SlowLock, FastLock, // CrusherVCOSynthesizer loop bandwidth modes
         Narrow, NarrowHighSensitivity, NarrowExtended, NarrowExtendedHighSensitivity, WidebandUHF, WidebandUHFHighSensitivity, // Synthesizer.DualLoop
         SWEPT_MODE, FFT_MODE, GA_MODE, // YTOSynthLOFreqInfo

@@ -311,7 +311,7 @@ namespace ObreTra.Device.CPAAnalyzer
             this.m_MMRXInputDigitizerAlignmentsBatchRequest = (BatchRequest)m_requestFactory.ConstructRequest("Batch");
             this.m_MMRXInputDigitizerAlignmentsBatchRequest.Complete += PelraRel.Physics.Batch.EventShim.Create(this.BatchCompleted);
             this.m_MMRXInputDigitizerAlignmentsBatchRequest.Requests = this.m_MMRXInputDigitizerAlignments;
-            this.m_alignmentBatchRequests.Add(this.m_scheduledAlignmentsBatchRequest);
+            this.m_alignmentBatchRequests.Add(this.m_MMRXInputDigitizerAlignmentsBatchRequest);
             OnStartTimerTask();
         }
 

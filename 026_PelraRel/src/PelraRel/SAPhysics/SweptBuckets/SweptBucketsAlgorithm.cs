@@ -24,6 +24,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         private Guid m_RunGuid = Guid.Empty;
         private CompleteEventArgs m_CompleteArgs;
+        private SweptBucketsPolicy m_PreviewPolicy;
 
         public SweptBucketsAlgorithm(PhysicsServer server)
             : base(server)
@@ -80,6 +81,39 @@ namespace PelraRel.SAPhysics.SweptBuckets
         }
 
         /// <summary>
+        /// The preview of a sweep: the sweep time the automatic rule gives (the swept buckets
+        /// policy's sweep time equation for each detector, the longest), the noise bandwidth
+        /// factor of the RBW filter (the digital IF's table, as the bucket generator reports it)
+        /// and the number of buckets each trace returns.
+        /// </summary>
+        protected override EventArgs LockedPreviewSettings(IPhysicsParameters parameters)
+        {
+            SweptBucketsParameters sweep = parameters as SweptBucketsParameters;
+            if (sweep == null)
+                return null;
+            int points = Math.Max(1, sweep.DataAmount);
+
+            CompleteEventArgs preview = new CompleteEventArgs();
+            if (m_PreviewPolicy == null)
+                m_PreviewPolicy = new SweptBucketsPolicy(null);
+            // The policy reads the request through the swept acquisition wrappers. No LO segment
+            // is set up in a preview, so no sweep rate limit applies (the sweep applies its LO's
+            // rate when it runs); zero span keeps the requested sweep time.
+            double autoSweepTime = sweep.Span == 0.0 ? sweep.SweepTime
+                : m_PreviewPolicy.CalcSweptAcqSweepTime(new SweptAcquisition.SweptAcquisitionParameters(sweep),
+                    new SweptAcquisition.SweptAcquisitionEventArgs(preview), double.PositiveInfinity, false, points);
+
+            ToronadoIfBwInfo bwInfo = new ToronadoIfBwInfo();
+            new ToronadoIfBwTables().GetIfBwInfo(ref bwInfo, sweep.ResolutionBW, (IfBwTypeSELECT)(int)sweep.RBWType);
+
+            preview.SetSweepIdentifier(sweep.SweepIdentifier);
+            preview.SetAutoSweepTimeSec(autoSweepTime);
+            preview.SetRBWNoiseBandwidth(bwInfo.noiseBWFactor);
+            preview.SetNumberOfBuckets(points);
+            return preview;
+        }
+
+        /// <summary>
         /// One trace per detector from the virtual instrument, by the request's simulation type.
         /// </summary>
         private double[][] Simulate(SweptBucketsParameters sweep, int points, int numDetectors)
@@ -129,6 +163,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
             preview.SweepTime = sweep.SweepTime;
             preview.NBuckets = points;
             preview.ResBW = sweep.ResolutionBW;
+            preview.LOMode = sweep.LOMode;
             preview.AbortHandler = m_currentAbortHandler;
 
             IList<SweepSegmentInfo> segments = role.PreviewFullSweep(preview);
@@ -153,24 +188,33 @@ namespace PelraRel.SAPhysics.SweptBuckets
                     SacqBucketConfig config = new SacqBucketConfig();
                     config.AcquisitionPoints = segmentBuckets;
                     config.BucketLengthCount = BucketLengthCount(segment.SweepTime, segmentBuckets);
+                    // The sweep's samples at the digital IF clock: its buckets of BucketLengthCount each.
+                    config.SweepLength = (ulong)segmentBuckets * config.BucketLengthCount;
                     config.SegSweeptime = segment.SweepTime;
                     config.DetectionMode = detectors[0];
                     config.IfBw = sweep.ResolutionBW;
                     config.IfBwType = IfBwTypeSELECT.ifbwGAUSSIAN;
                     config.VideoBandwidths[0] = sweep.VideoBW1;
                     config.TriggerConfig.TriggerType = TriggerSource.Free;
+                    // No time gating: the gate runs free (a CPU-armed gate over the whole sweep).
+                    config.GateConfig.GateMethod = GateMethod.Disabled;
+                    config.GateConfig.GateSource = GateSource.Disabled;
                     config.UseCorrections = true;
 
                     SacqBucketResult result = new SacqBucketResult();
                     result.Signal = new PelraRel.SAPhysics.DSPSignal.BucketSignal(segmentBuckets);
 
-                    bool success = generator.EarlyConfigure(config, result);
-                    success &= generator.LateConfigure(m_currentAbortHandler);
-                    role.LaunchFromAlgorithm(segment, segments.Count > 1);
-                    success &= generator.SetupTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK;
-                    success &= generator.ArmTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK;
-                    success &= generator.VerifyTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK;
-                    success &= generator.AutoRetrieval(m_currentAbortHandler);
+                    // Each step runs only after the ones before it succeeded: a trigger that was
+                    // not set up is never armed nor waited for.
+                    bool success = generator.EarlyConfigure(config, result)
+                        && generator.LateConfigure(m_currentAbortHandler);
+                    if (success)
+                        role.LaunchFromAlgorithm(segment, segments.Count > 1);
+                    success = success
+                        && generator.SetupTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK
+                        && generator.ArmTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK
+                        && generator.VerifyTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK
+                        && generator.AutoRetrieval(m_currentAbortHandler);
                     success &= generator.DoneWithHw();
                     success &= generator.FinalPostProcess();
                     if (!success)

@@ -1,0 +1,71 @@
+using System;
+using Newtonsoft.Json.Linq;
+using ObreTra.Common;
+using ObreTra.Device.CPAAnalyzer;
+using ObreTra.Utils;
+using Xunit;
+
+namespace Tests.ObreTra045
+{
+    /// <summary>
+    /// The Align (106) and FreqCount (108) requests, through TcpServerManager.
+    /// </summary>
+    [Collection("Shared hardware state")]
+    public class AlignFreqCountRequestTests
+    {
+        /// <summary>Next status broadcast (401) whose status satisfies the test, or null.</summary>
+        static JObject ExpectStatus(FrameClient c, Func<int, bool> test, int ms)
+        {
+            DateTime end = DateTime.UtcNow.AddMilliseconds(ms);
+            JObject f;
+            while ((f = c.Expect(401, Math.Max(1, (int)(end - DateTime.UtcNow).TotalMilliseconds))) != null)
+            {
+                if (test((int)f["Data"]["Status"])) return f;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void Align_WithAllSevenBits_RunsThePowerUpAlignments_StatusShowsTheRunAndItsEnd()
+        {
+            Assert.NotNull(ProgramFixture.Analyzer);
+            AlignmentManager alignments = AlignmentManager.GetInstance();
+            // The start's own power-up run must have ended, or the request is ignored.
+            for (int i = 0; i < 100 && alignments.m_alignmentRunning; i++) System.Threading.Thread.Sleep(100);
+            Assert.False(alignments.m_alignmentRunning);
+            using (var c = new FrameClient())
+            {
+                Assert.NotNull(c.Expect(401, 5000));
+                // 127 (bits 0-6) asks for the power-up batch (the LO pretune alignment): bit 12 of the status is set
+                // while it runs and cleared when its batch completes, with bit 0 set.
+                c.SendFrame("{\"Code\":106,\"Data\":{\"Align\":127}}");
+                Assert.NotNull(ExpectStatus(c, s => BitUtil.GetBit(s, 12), 20000));
+                Assert.NotNull(ExpectStatus(c, s => !BitUtil.GetBit(s, 12) && BitUtil.GetBit(s, 0), 60000));
+            }
+            Assert.False(alignments.m_alignmentRunning);
+        }
+
+        [Fact]
+        public void AlignmentStatusBits_OfAnAlignmentOutsideTheEnumOrOfTheEmptyName_AreLookedUpWithoutThrowing()
+        {
+            // CompletedAlignment looks up the status bits of every completed alignment (the empty name when it
+            // reported nothing) before it sends "<name> CompletedAlignment" to the clients.
+            Assert.Equal(AlignmentNameEnum.LowBandPreampPathSystemGainCube,
+                AlignmentNameMethods.GetEnumValue<AlignmentNameEnum>("LowBandPreampPathSystemGainCubeAlgorithm"));
+            Assert.Equal(default(AlignmentNameEnum), AlignmentNameMethods.GetEnumValue<AlignmentNameEnum>("PretuneDAC"));
+            Assert.Equal(default(AlignmentNameEnum), AlignmentNameMethods.GetEnumValue<AlignmentNameEnum>(""));
+        }
+
+        [Fact]
+        public void FreqCount_BelowTheCountersLowestFrequency_IsAnsweredWithTheRequestedFrequency()
+        {
+            using (var c = new FrameClient())
+            {
+                c.SendFrame("{\"Code\":108,\"Data\":{\"Freq\":8500.5,\"RBW\":1000,\"Gate\":0.1,\"Span\":10000}}");
+                JObject reply = c.Expect(207, 5000);
+                Assert.NotNull(reply);
+                Assert.Equal(8500.5, (double)reply["Data"]["FreqCount"]);
+            }
+        }
+    }
+}
