@@ -152,15 +152,16 @@ static class Program
         engine.AnnYTitle = "dBm";
         engine.DataXUnit = "Hz";
         engine.SclYStyle = PhysicsDrawEngineCtl.PhysicsYAxisType.Fixed;
-        engine.SclYMin = -100;
+        engine.SclYMin = -160;
         engine.SclYMax = 0;
         var panel = new Panel { Size = new Size(740, 560) };
         panel.Controls.Add(engine);
         panel.Controls.Add(sweep);
 
-        // On simulated hardware the swept buckets algorithm takes its trace from its virtual instrument.
+        // The sweep runs over the device stand-in, whose capture memory holds zero samples (no input):
+        // the trace lies at the noise floor.
         string hardwarePath = AppDomain.CurrentDomain.BaseDirectory + "Basicsconfig/HardwareInfo/";
-        SetPhysicsSettings(new Hashtable { { "HardwarePath", hardwarePath }, { "SimulatedHardware", "1" } });
+        SetPhysicsSettings(new Hashtable { { "HardwarePath", hardwarePath } });
         var server = (PhysicsServer)new ServerConstruction().Construct(hardwarePath, "CPA", "Genova", new string[0], "",
             new List<ConstructionSpecifier>(), 0);
         server.Init();

@@ -1,7 +1,8 @@
 // Stand-in for the CyUSB driver library and the analyzer's USB device behind it:
 // the device. It answers the project's 24-byte register frames from an in-memory register
 // image and runs the flash controller over an in-memory flash image, so that written
-// registers and flash words read back and every transfer completes.
+// registers and flash words read back and every transfer completes. Its acquisition (trigger and capture
+// of the digital IF, see RunAcquisition) completes a sweep at once when triggered.
 //
 // Frame layout (as the project builds it): bytes 0-3 byte mask (set bits keep the old
 // register bits), byte 4 function (low nibble) and address area (high nibble), byte 7 0x80

@@ -24,12 +24,14 @@ namespace Tests.PelraRel026
     {
         // The hardware objects the signal path role needs (FESignalRoute, AifSignalRoute,
         // FrequencyReference, CalSignals, TriggerOutManager, Synthesizer), the preselector, the
-        // bucket generator of the sweep and the option map, under the names they are looked up by.
+        // bucket generator of the sweep and the option map, under the names they are looked up by. The
+        // synthesizer names its band-break cal file as the shipped description does: the first synthesizer
+        // bound in the process subscribes the band tables all synthesizers share.
         internal const string KeyDefinitions =
             "<HardwareBuilder><GenovaBase>" +
             "<OptionMap><Name>OptionMap</Name></OptionMap>" +
             "<SacqToronadoBucketGenerator><Name>SacqBucketGenerator</Name></SacqToronadoBucketGenerator>" +
-            "<VCOSynthesizer><Name>Synthesizer</Name></VCOSynthesizer>" +
+            "<VCOSynthesizer><Name>Synthesizer</Name><NarrowIFBandBreaksCalFile>VCONarrowIFBandBreaks</NarrowIFBandBreaksCalFile></VCOSynthesizer>" +
             "<SAFecSignalRoute><Name>FESignalRoute</Name></SAFecSignalRoute>" +
             "<SAAifSignalRoute><Name>AifSignalRoute</Name></SAAifSignalRoute>" +
             "<GenovaFrequencyReferenceP2><Name>FrequencyReference</Name></GenovaFrequencyReferenceP2>" +
