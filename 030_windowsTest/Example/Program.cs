@@ -21,7 +21,8 @@ using Swept = PelraRel.SAPhysics.SweptBuckets;
 // CONTROL: sweep, saverecall, errorgrid, trigger, spectrogram, propertygrid, drawengine, axis,
 // flash, measure, realtime. With out.png the window is saved to that file and closed. The flash and
 // measure controls talk to the device stand-in, whose index Basicsconfig/systemInfo.config gives;
-// the sweep control sweeps through a physics server (needs the alignment data in MariaDB).
+// the sweep and save/recall controls work on requests of a physics server (needs the alignment data
+// in MariaDB).
 static class Program
 {
     [STAThread]
@@ -70,9 +71,7 @@ static class Program
             case "sweep":
                 return Sweep(form);
             case "saverecall":
-                var saveRecall = new frmSaveRecall();
-                saveRecall.InitializeDropDown("ExampleParams");
-                return saveRecall;
+                return SaveRecall(form);
             case "errorgrid":
                 var errors = new frmErrorGridControl();
                 errors.AddRegion("Sweep");
@@ -160,12 +159,7 @@ static class Program
 
         // The sweep runs over the device stand-in, whose capture memory holds zero samples (no input):
         // the trace lies at the noise floor.
-        string hardwarePath = AppDomain.CurrentDomain.BaseDirectory + "Basicsconfig/HardwareInfo/";
-        SetPhysicsSettings(new Hashtable { { "HardwarePath", hardwarePath } });
-        var server = (PhysicsServer)new ServerConstruction().Construct(hardwarePath, "CPA", "Genova", new string[0], "",
-            new List<ConstructionSpecifier>(), 0);
-        server.Init();
-        var factory = new PhysicsRequestFactory(server);
+        var factory = Factory(form);
 
         EventHandler run = (s, e) =>
         {
@@ -202,8 +196,40 @@ static class Program
         };
         form.Shown += run;
         sweep.SweepChanged += run;
-        form.FormClosed += (s, e) => server.Stop();
         return panel;
+    }
+
+    // A physics server over 045_ObreTra's hardware description on the device stand-in, stopped
+    // with the window, and its request factory.
+    static PhysicsRequestFactory Factory(Form form)
+    {
+        string hardwarePath = AppDomain.CurrentDomain.BaseDirectory + "Basicsconfig/HardwareInfo/";
+        SetPhysicsSettings(new Hashtable { { "HardwarePath", hardwarePath } });
+        var server = (PhysicsServer)new ServerConstruction().Construct(hardwarePath, "CPA", "Genova", new string[0], "",
+            new List<ConstructionSpecifier>(), 0);
+        server.Init();
+        form.FormClosed += (s, e) => server.Stop();
+        return new PhysicsRequestFactory(server);
+    }
+
+    // A sweep request's settings saved through the control's Save button, changed, then recalled
+    // through Recall, which lists the file in the drop-down.
+    static Control SaveRecall(Form form)
+    {
+        var saveRecall = new frmSaveRecall();
+        saveRecall.InitializeDropDown("ExampleParams");
+        var request = (Swept.SweptBucketsRequest)Factory(form).ConstructRequest("SweptBuckets");
+        saveRecall.Request = request;
+        form.Shown += (s, e) =>
+        {
+            request.CenterFrequency = 2.5e9;
+            saveRecall.fileComboBox.Text = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ExampleParams", "sweep.params");
+            saveRecall.SaveButton.PerformClick();
+            request.CenterFrequency = 1.0e9;
+            saveRecall.RecallButton.PerformClick();
+            saveRecallResult = "recalled center frequency: " + request.CenterFrequency;
+        };
+        return saveRecall;
     }
 
     // The library reads HardwarePath and SimulatedHardware once from its physics key of the (Mono)
@@ -388,11 +414,17 @@ static class Program
 
     static string sweepResult;
 
+    static string saveRecallResult;
+
     static string Describe(string name, Control control)
     {
         if (name == "sweep")
         {
             return sweepResult;
+        }
+        if (name == "saverecall")
+        {
+            return saveRecallResult;
         }
         if (name == "flash")
         {

@@ -2,7 +2,8 @@
 // the device. It answers the project's 24-byte register frames from an in-memory register
 // image and runs the flash controller over an in-memory flash image, so that written
 // registers and flash words read back and every transfer completes. Its acquisition (trigger and capture
-// of the digital IF, see RunAcquisition) completes a sweep at once when triggered.
+// of the digital IF, see RunAcquisition) completes a sweep at once when triggered, and a frequency count when
+// its gate is armed.
 //
 // Frame layout (as the project builds it): bytes 0-3 byte mask (set bits keep the old
 // register bits), byte 4 function (low nibble) and address area (high nibble), byte 7 0x80
@@ -47,6 +48,20 @@ namespace CyUSB
         private const uint CaptureEnableAddr = 0x10F028;
         private const uint CaptureDoneRequestAddr = 0x10F07C;
         private const uint CaptureDoneClearAddr = 0x10F064;
+
+        // The digital IF's frequency counter (ToronadoDigitalIf.xml, ToronadoGate.xml, Interrupts.xml). Arming the gate
+        // (its trigger mode written non-zero) while the counter is enabled runs the timed gate at once: the counter has
+        // counted over the gate length (samples) as its count period, with no zero crossing in the stand-in's zero
+        // samples (no signal input); the gate-end and count-done requests rise.
+        private const uint FreqCountEnableAddr = 0x10B138;
+        private const uint FreqCountPeriodAddr = 0x10B140;
+        private const uint FreqCountDoneAddr = 0x10B148;
+        private const uint GateTrigModeAddr = 0x10E03C;
+        private const uint GateLengthAddr = 0x10E0AC;
+        private const uint GateEndRequestAddr = 0x200064;
+        private const uint GateEndClearAddr = 0x200068;
+        private const uint CountDoneRequestAddr = 0x200024;
+        private const uint CountDoneClearAddr = 0x10F05C;
 
         private const uint FlashWriteBit = 1;
         private const uint FlashReadBit = 2;
@@ -234,6 +249,22 @@ namespace CyUSB
                     if (value != 0)
                     {
                         m_registers[Key(FuncVersion, 1, CaptureDoneRequestAddr)] = 1;
+                    }
+                    break;
+                case GateTrigModeAddr:
+                    if (value != 0 && Get(FuncVersion, 1, FreqCountEnableAddr) != 0)
+                    {
+                        m_registers[Key(FuncVersion, 1, FreqCountPeriodAddr)] = Get(FuncVersion, 1, GateLengthAddr);
+                        m_registers[Key(FuncVersion, 1, FreqCountDoneAddr)] = 1;
+                        m_registers[Key(FuncVersion, 1, GateEndRequestAddr)] = 1;
+                        m_registers[Key(FuncVersion, 1, CountDoneRequestAddr)] = 1;
+                    }
+                    break;
+                case GateEndClearAddr:
+                case CountDoneClearAddr:
+                    if (value != 0)
+                    {
+                        m_registers[Key(FuncVersion, 1, addr == GateEndClearAddr ? GateEndRequestAddr : CountDoneRequestAddr)] = 0;
                     }
                     break;
                 case SweepBeginClearAddr:

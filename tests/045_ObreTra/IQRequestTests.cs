@@ -1,17 +1,15 @@
 using System;
-using System.Collections;
 using Newtonsoft.Json.Linq;
 using PelraRel.Physics;
-using Tests.PelraRel026;
 using Xunit;
 
 namespace Tests.ObreTra045
 {
     /// <summary>
     /// IQ set (103) and IQ data (104) requests through TcpServerManager to the analyzer that the
-    /// program brings up (ProgramFixture). The capture of IQ data does not run through the
-    /// stand-in device yet, so that test runs the IQ pairs algorithm on simulated hardware
-    /// (registry SimulatedHardware=1) meanwhile.
+    /// program brings up (ProgramFixture), on the real path over the device stand-in (no
+    /// SimulatedHardware). The stand-in's capture memory holds zero samples (no signal input), so
+    /// the pairs' levels are not asserted, only their count and the request's ID.
     /// </summary>
     [Collection("Shared hardware state")]
     public class IQRequestTests
@@ -19,14 +17,6 @@ namespace Tests.ObreTra045
         static string IQSet(double ifbw, int points) =>
             "{\"Code\":103,\"Data\":{\"Common\":{\"CenterFreq\":1000000000.0,\"IFBW\":" + ifbw + ",\"SamplingTime\":0.001,\"SamplingCount\":" + points +
             "},\"Trigger\":{},\"Signal\":{}}}";
-
-        static void Simulated(bool on)
-        {
-            Hashtable values = new Hashtable { { "HardwarePath", RegistryAccess.Instance.GetStringSAPhysicsRegistryValue("HardwarePath") } };
-            if (on)
-                values["SimulatedHardware"] = "1";
-            SweptBucketsThroughServerTests.SetRegistryValues(values);
-        }
 
         [Fact]
         public void IQSet_IsAnsweredWith203CarryingThePreviewOfTheRequestedBandwidth()
@@ -48,29 +38,21 @@ namespace Tests.ObreTra045
         public void IQData_IsAnsweredWith204CarryingTheRequestedNumberOfPairs()
         {
             Assert.NotNull(ProgramFixture.Analyzer);
-            Simulated(true);
-            try
+            using (var c = new FrameClient())
             {
-                using (var c = new FrameClient())
-                {
-                    c.SendFrame(IQSet(1e6, 500));
-                    JObject preview = c.Expect(203, 20000);
-                    Assert.NotNull(preview);
-                    c.SendFrame("{\"Code\":104,\"Data\":{\"ID\":77}}");
-                    JObject reply = c.Expect(204, 20000);
-                    Assert.NotNull(reply);
-                    JToken data = reply["Data"];
-                    Assert.Equal(77, (long)data["ID"]);
-                    Assert.Equal(500, (int)data["Length"]);
-                    Assert.Equal(500, ((JArray)data["IData"]).Count);
-                    Assert.Equal(500, ((JArray)data["QData"]).Count);
-                    Assert.Equal((double)preview["Data"]["SampleInterval"], (double)data["SampleInterval"]);
-                    Assert.Equal(500 * (double)data["SampleInterval"], (double)data["ActualAcqTime"], 12);
-                }
-            }
-            finally
-            {
-                Simulated(false);
+                c.SendFrame(IQSet(1e6, 500));
+                JObject preview = c.Expect(203, 20000);
+                Assert.NotNull(preview);
+                c.SendFrame("{\"Code\":104,\"Data\":{\"ID\":77}}");
+                JObject reply = c.Expect(204, 20000);
+                Assert.NotNull(reply);
+                JToken data = reply["Data"];
+                Assert.Equal(77, (long)data["ID"]);
+                Assert.Equal(500, (int)data["Length"]);
+                Assert.Equal(500, ((JArray)data["IData"]).Count);
+                Assert.Equal(500, ((JArray)data["QData"]).Count);
+                Assert.Equal((double)preview["Data"]["SampleInterval"], (double)data["SampleInterval"]);
+                Assert.Equal(500 * (double)data["SampleInterval"], (double)data["ActualAcqTime"], 12);
             }
         }
     }

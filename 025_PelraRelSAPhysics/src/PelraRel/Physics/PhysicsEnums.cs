@@ -1250,7 +1250,7 @@ namespace PelraRel.Physics
         UpConvert, DownConvert, LowSide, HighSide, // double-VCO synthesizers
         WBPLLN, // DDS wideband PLL narrow (DDSSynthesizerRev0); chosen after HighSide
         JumpToFastBand0, JumpToFastBand1, MMW_BloomingtonJumpToFastBand0, MMW_BloomingtonJumpToFastBand1, EMC_BAND_Switch_Harmonic, EMC_YTF_Harmonic, EMITGHarmonicAugust2015, TG_Harmonic_IF_19to26GHz, TG_Harmonic_IF_26to50GHz, r_LockMode, // LO modes 026 SweptBucketsPolicy/PreviewSweepParameters name; nothing above means them
-        ForceLO = CW, // the program's (045) IQ capture name: one fixed LO tune
+        ForceLO = SingleLoopAF, // the program's (045) IQ capture name: one fixed LO tune, the loop mode the VCO synthesizer's own fixed Tune(centerFrequency) uses
     };
         
     /// <summary>

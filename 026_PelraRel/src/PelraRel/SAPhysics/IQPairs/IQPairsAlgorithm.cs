@@ -231,6 +231,8 @@ namespace PelraRel.SAPhysics.IQPairs
             config.VideoDecimationMode = iq.VideoDecimationMode;
             config.TriggerDelaySec = iq.TriggerDelay;
             config.TriggerConfig.TriggerType = iq.TriggerSource;
+            config.GateConfig.GateMethod = iq.GateMethod;
+            config.GateConfig.GateSource = iq.GateSource;
             config.UseCorrections = true;
             return config;
         }
@@ -269,13 +271,15 @@ namespace PelraRel.SAPhysics.IQPairs
             bool success = false;
             try
             {
-                success = generator.EarlyConfigure(config, result);
-                success &= generator.LateConfigure(m_currentAbortHandler);
-                success &= generator.SetupTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK;
-                success &= generator.ArmTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK;
-                success &= generator.VerifyTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK;
-                success &= generator.AutoRetrieval(m_currentAbortHandler);
-                success &= generator.PostAcquire();
+                // Each step runs only after the ones before it succeeded: a trigger that was not
+                // set up is never armed nor waited for.
+                success = generator.EarlyConfigure(config, result)
+                    && generator.LateConfigure(m_currentAbortHandler)
+                    && generator.SetupTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK
+                    && generator.ArmTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK
+                    && generator.VerifyTrigger(m_currentAbortHandler) == SacqReturnCODE.sacqReturnOK
+                    && generator.AutoRetrieval(m_currentAbortHandler)
+                    && generator.PostAcquire();
             }
             finally
             {
