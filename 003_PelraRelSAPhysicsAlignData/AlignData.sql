@@ -212,3 +212,42 @@ CREATE TABLE IF NOT EXISTS `VCOSynthInternalFactors` (
 );
 INSERT IGNORE INTO `VCOSynthInternalFactors` (`Index`, `LO_Harmonic`, `VCO_Harmonic`, `LOBand`, `RFBand`, `VCOBand`) VALUES
   (0, 1, 1, 0, 0, 0), (1, 1, 1, 0, 0, 0);
+
+-- The preselector's start-up cal files (024 uWaveYtf.Init; the object Preselector_1002 of 045's
+-- KeyXml/GenovaSignalPath.xml, listed in ObreTra's AlignData.xml). Nothing in the tree gives these values;
+-- chosen so that the filter runs uncorrected: YtfFreqDrift and YtfFreqTempDrift row 0 = -1 switch the YTF drift
+-- and ambient temperature drift adjustments off; YtfFreqDriftMeasurement row 0 = drift history length 1 (the
+-- shortest queue), row 5 = ambient time constant 1 (a divisor), row 6 = ambient drift 0; YtfAlignedDelayComp
+-- row 1 = 0 (aligned delay coefficients not used), rows 4..51 = the 48 delay compensation coefficients, 0.
+CREATE TABLE IF NOT EXISTS `YtfFreqDriftMeasurement` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `YtfFreqDrift` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `YtfFreqTempDrift` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `YtfAlignedDelayComp` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+INSERT IGNORE INTO `YtfFreqDriftMeasurement` VALUES (0, 1), (5, 1), (6, 0);
+INSERT IGNORE INTO `YtfFreqDrift` VALUES (0, -1);
+INSERT IGNORE INTO `YtfFreqTempDrift` VALUES (0, -1);
+INSERT IGNORE INTO `YtfAlignedDelayComp` VALUES (1, 0),
+  (4, 0), (5, 0), (6, 0), (7, 0), (8, 0), (9, 0), (10, 0), (11, 0), (12, 0), (13, 0), (14, 0), (15, 0),
+  (16, 0), (17, 0), (18, 0), (19, 0), (20, 0), (21, 0), (22, 0), (23, 0), (24, 0), (25, 0), (26, 0), (27, 0),
+  (28, 0), (29, 0), (30, 0), (31, 0), (32, 0), (33, 0), (34, 0), (35, 0), (36, 0), (37, 0), (38, 0), (39, 0),
+  (40, 0), (41, 0), (42, 0), (43, 0), (44, 0), (45, 0), (46, 0), (47, 0), (48, 0), (49, 0), (50, 0), (51, 0);
+
+-- The LO-frequency band tables of the swept LO (VCOSynthesizer's LO tables, used while SpecifyLOFreqs is set: the LO
+-- pretune alignment tunes the LO itself, band by band; listed in ObreTra's AlignData.xml). Nothing in the tree gives
+-- these values; chosen self-consistently with VCOPretuneCalCrusherLimit's points (LO = n*200 MHz): VCO band 1
+-- 3.7-5.1 GHz, band 2 5.1-6.6 GHz, band 3 6.6-8.7 GHz; row 0 repeats band 3 (the pretune coefficients of band 0 are
+-- band 3's, CrusherVCOSynthesizer.FindPretuneCoeffs). LO-frequency tables keep every row (no deleted band).
+-- VCOSynthBandBreaksLOFreq: Index = 3*band + 0 start, + 1 stop, + 2 priority (Hz).
+-- VCOSynthInternalLOFreq (SynthCalFile): one row per band, LO band = row, the VCO at the LO's fundamental.
+CREATE TABLE IF NOT EXISTS `VCOSynthBandBreaksLOFreq` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+INSERT IGNORE INTO `VCOSynthBandBreaksLOFreq` VALUES
+  (0, 6.6e9), (1, 8.7e9), (2, 0), (3, 3.7e9), (4, 5.1e9), (5, 0),
+  (6, 5.1e9), (7, 6.6e9), (8, 0), (9, 6.6e9), (10, 8.7e9), (11, 0);
+CREATE TABLE IF NOT EXISTS `VCOSynthInternalLOFreq` (
+  `Index` INT NOT NULL PRIMARY KEY,
+  `LO_Harmonic` INT NULL, `VCO_Harmonic` INT NULL, `LOBand` INT NULL, `RFBand` INT NULL,
+  `MaximumSweepRateSLN` DOUBLE NULL, `MaximumSweepRateSLW` DOUBLE NULL, `VCOBand` INT NULL,
+  `LO_Multiplier` INT NULL, `LO_MultiplierHarmonic` INT NULL, `FirstLOMultiplier` INT NULL, `VDubbyaMultiplier` INT NULL
+);
+INSERT IGNORE INTO `VCOSynthInternalLOFreq` (`Index`, `LO_Harmonic`, `VCO_Harmonic`, `LOBand`, `RFBand`, `VCOBand`) VALUES
+  (0, 1, 1, 0, 0, 0), (1, 1, 1, 1, 0, 1), (2, 1, 1, 2, 0, 2), (3, 1, 1, 3, 0, 3);

@@ -21,8 +21,8 @@ using Swept = PelraRel.SAPhysics.SweptBuckets;
 // CONTROL: sweep, saverecall, errorgrid, trigger, spectrogram, propertygrid, drawengine, axis,
 // flash, measure, realtime. With out.png the window is saved to that file and closed. The flash and
 // measure controls talk to the device stand-in, whose index Basicsconfig/systemInfo.config gives;
-// the sweep and save/recall controls work on requests of a physics server (needs the alignment data
-// in MariaDB).
+// the sweep, save/recall and trigger controls work on requests of a physics server (needs the
+// alignment data in MariaDB).
 static class Program
 {
     [STAThread]
@@ -80,7 +80,7 @@ static class Program
                     new PhysicsInformation(12, "Alignment", "Alignment data older than 24 h", "", InformationType.Warning) });
                 return errors;
             case "trigger":
-                return new TriggerUIComponent();
+                return Trigger(form);
             case "spectrogram":
                 var spectrogram = new SpectrogramControl();
                 spectrogram.FrequencyBins = 256;
@@ -126,9 +126,20 @@ static class Program
                 };
                 return flash;
             case "measure":
-                // Its refresh buttons read the board over I2C; on the device stand-in each serial
-                // transfer waits out its 2 s interrupt time-out, so the example does not press them.
-                return new MeasureDisplay();
+                // Its refresh and read buttons read the boards' monitor parts (I2C power monitors,
+                // fan controller and temperature sensor, ADCs) over the device stand-in's local bus,
+                // once the window shows them.
+                var measure = new MeasureDisplay();
+                form.Shown += (s, e) =>
+                {
+                    foreach (string button in new[] { "button_Power_Refrush", "button_value_Refrush", "button_Temp_Refrush",
+                        "button_RF_Sensor", "button_AIF_Sensor", "button_MUL_Refrush", "button_LO_Refrush",
+                        "button_FS_SPEED_READ", "button_FS_SPEED_RD" })
+                    {
+                        Click(measure, button);
+                    }
+                };
+                return measure;
             case "realtime":
                 return RealTime(form);
         }
@@ -212,6 +223,54 @@ static class Program
         return new PhysicsRequestFactory(server);
     }
 
+    // The trigger states of an IQ pairs request through a physics server over 045_ObreTra's
+    // hardware description on the device stand-in, set up as the program's IQ data request (free
+    // run trigger, fixed-tune LO): the control connects to the request's trigger events, and once
+    // the window shows the capture runs; the digital IF's trigger passes waiting to arm, waiting
+    // for the trigger and triggered.
+    static Control Trigger(Form form)
+    {
+        var trigger = new TriggerUIComponent();
+        var request = (PelraRel.SAPhysics.IQPairs.IQPairsRequest)Factory(form).ConstructRequest("IQPairs");
+        request.CenterFrequency = 1.0e9;
+        request.IFBW = 1.0e6;
+        request.AcquisitionTime = 1.0e-3;
+        request.AcquisitionPoints = 500;
+        request.DataFormat = PelraRel.SAPhysics.IQPairs.DataFormat.Float;
+        request.LOMode = LOMode.ForceLO;
+        request.TriggerSource = TriggerSource.Free;
+        trigger.ConnectEvents(request);
+        form.Shown += (s, e) =>
+        {
+            float[] pairs = null;
+            PhysicsInformation[] information = null;
+            var completed = new ManualResetEvent(false);
+            request.Complete += PelraRel.SAPhysics.IQPairs.EventShim.Create((PelraRel.SAPhysics.IQPairs.CompleteEventHandler)((o, a) =>
+            {
+                pairs = ((PelraRel.SAPhysics.IQPairs.CompleteEventArgs)a).DataFloat;
+                information = ((PhysicsResultEventArgs)a).ResultInformation;
+                completed.Set();
+            }));
+            request.Process();
+            // The control's callbacks wait for the window's thread, so it goes on handling messages
+            // while the capture runs.
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!completed.WaitOne(10) && DateTime.Now < end)
+            {
+                Application.DoEvents();
+            }
+            Application.DoEvents();
+            triggerResult = pairs != null
+                ? "trigger: " + pairs.Length / 2 + " IQ pairs captured"
+                : "trigger: no capture; " + (information == null ? "not complete" : string.Join<PhysicsInformation>("; ", information));
+            foreach (string label in new[] { "WaitingToArmLabel", "WaitingForTriggerLabel", "TriggeredLabel" })
+            {
+                triggerResult += "; " + Find(trigger, label).Text + ": " + Find(trigger, label).BackColor.Name;
+            }
+        };
+        return trigger;
+    }
+
     // A sweep request's settings saved through the control's Save button, changed, then recalled
     // through Recall, which lists the file in the drop-down.
     static Control SaveRecall(Form form)
@@ -243,7 +302,7 @@ static class Program
     }
 
     // The real-time quad display over an in-process physics server: its playback requests come
-    // from the library's request factory, its scale from a RealTimeSA request; its views are
+    // from the library's request factory, its scale from a RealTimeSA request; five views are
     // fed the library's RealTimeSA event arguments, filled from 200 spectra of 1024 bins (20 MHz
     // around 1 GHz) and 100 power-vs-time scans of 1024 points (1 ms each).
     static Control RealTime(Form form)
@@ -252,7 +311,8 @@ static class Program
         const double center = 1.0e9, span = 20.0e6, scanDuration = 1.0e-3;
         var server = new PhysicsServer(new Hashtable {
             { "Alignment", new NoAlignmentsBuilder() },
-            { "CapturePlayback", new IdleAlgorithmBuilder() } });
+            { "CapturePlayback", new IdleAlgorithmBuilder() },
+            { "IQPairs", new PelraRel.SAPhysics.IQPairs.IQPairsAlgorithmBuilder() } });
         var factory = new PhysicsRequestFactory(server);
         var quad = new frmRealTimeSAQuadDisplayControl(factory);
         quad.Size = new Size(1200, 800);
@@ -358,6 +418,49 @@ static class Program
             powerArgs.setScanDuration(scanDuration);
             quad.NewData(powerArgs, DetectorMode.Peak);
         };
+
+        // The IQ view (lower left), which the control has no data call for: an IQPairs request
+        // through the server, whose algorithm on simulated hardware (set in RegistryAccess's
+        // cache) takes the pairs of a pulsed carrier at the center frequency from the virtual
+        // instrument; their I values go into the view over time.
+        SetPhysicsSettings(new Hashtable { { "SimulatedHardware", "1" } });
+        server.Init();
+        form.FormClosed += (s, e) => server.Stop();
+        var iq = (PhysicsDrawEngineCtl)Find(quad, "IQDrawEngine");
+        form.Shown += (s, e) =>
+        {
+            var pairs = (PelraRel.SAPhysics.IQPairs.IQPairsRequest)factory.ConstructRequest("IQPairs");
+            pairs.CenterFrequency = center;
+            pairs.IFBW = 250.0e3;
+            pairs.AcquisitionPoints = bins;
+            pairs.DataSourceSimulationType = PelraRel.Physics.DataSource.SimulationType.Pulse;
+            PelraRel.SAPhysics.IQPairs.CompleteEventArgs result = null;
+            var completed = new ManualResetEvent(false);
+            pairs.Complete += PelraRel.SAPhysics.IQPairs.EventShim.Create((o, a) =>
+            {
+                result = (PelraRel.SAPhysics.IQPairs.CompleteEventArgs)a;
+                completed.Set();
+            });
+            pairs.Process();
+            if (completed.WaitOne(30000) && result.Data != null)
+            {
+                var i = new double[result.AcquisitionPoints];
+                for (int n = 0; n < i.Length; n++)
+                {
+                    i[n] = result.Data[2 * n];
+                }
+                iq.AnnYTitle = "I (V)";
+                iq.CData.XFirst = 0;
+                iq.CData.XDelta = result.SampleInterval;
+                iq.CData.DataSet(i, false, false, i.Length, 0);
+                realTimeResult = string.Format("realtime IQ: {0} pairs, {1} s apart, I from {2:G3} to {3:G3} V",
+                    i.Length, result.SampleInterval, i.Min(), i.Max());
+            }
+            else
+            {
+                realTimeResult = "realtime IQ: no pairs; " + (result == null ? "not complete" : string.Join<PhysicsInformation>("; ", result.ResultInformation));
+            }
+        };
         return quad;
     }
 
@@ -416,6 +519,10 @@ static class Program
 
     static string saveRecallResult;
 
+    static string triggerResult;
+
+    static string realTimeResult;
+
     static string Describe(string name, Control control)
     {
         if (name == "sweep")
@@ -425,6 +532,23 @@ static class Program
         if (name == "saverecall")
         {
             return saveRecallResult;
+        }
+        if (name == "trigger")
+        {
+            return triggerResult;
+        }
+        if (name == "realtime")
+        {
+            return realTimeResult;
+        }
+        if (name == "measure")
+        {
+            // The text boxes of the control, the fan speed's up-down among them.
+            IEnumerable<Control> Fields(Control parent) => parent.Controls.Cast<Control>()
+                .SelectMany(c => c is TextBoxBase || c is UpDownBase ? new[] { c } : Fields(c));
+            var texts = Fields(control).Where(t => t.Text != "").Select(t => t.Text).ToList();
+            return string.Format("measure: {0} of {1} fields read; values: {2}", texts.Count, Fields(control).Count(),
+                string.Join(", ", texts.Distinct()));
         }
         if (name == "flash")
         {

@@ -3,7 +3,8 @@
 // image and runs the flash controller over an in-memory flash image, so that written
 // registers and flash words read back and every transfer completes. Its acquisition (trigger and capture
 // of the digital IF, see RunAcquisition) completes a sweep at once when triggered, and a frequency count when
-// its gate is armed.
+// its gate is armed. Its local serial bus to the boards' monitor parts runs a transfer at once when started
+// (CyUSBDevice.LocalBus.cs).
 //
 // Frame layout (as the project builds it): bytes 0-3 byte mask (set bits keep the old
 // register bits), byte 4 function (low nibble) and address area (high nibble), byte 7 0x80
@@ -14,7 +15,7 @@ using System.Collections.Generic;
 
 namespace CyUSB
 {
-    public class CyUSBDevice
+    public partial class CyUSBDevice
     {
         /// <summary>The one device attached to the stand-in bus.</summary>
         internal static readonly CyUSBDevice Attached = new CyUSBDevice("PelraRel", "CPA");
@@ -156,6 +157,10 @@ namespace CyUSB
                         if (func == FuncVersion && area == 1)
                         {
                             RunAcquisition(addr, value);
+                        }
+                        if (func == FuncLocalBus && area == 1)
+                        {
+                            RunLocalBus(addr, keepMask);
                         }
                     }
                     else

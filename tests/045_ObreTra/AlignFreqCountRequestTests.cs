@@ -25,6 +25,18 @@ namespace Tests.ObreTra045
             return null;
         }
 
+        /// <summary>Next message (402) with the text, or null; other messages (the physics trace's too) are skipped.</summary>
+        static JObject ExpectMessage(FrameClient c, string text, int ms)
+        {
+            DateTime end = DateTime.UtcNow.AddMilliseconds(ms);
+            JObject f;
+            while ((f = c.Expect(402, Math.Max(1, (int)(end - DateTime.UtcNow).TotalMilliseconds))) != null)
+            {
+                if ((string)f["Data"]["Message"] == text) return f;
+            }
+            return null;
+        }
+
         [Fact]
         public void Align_WithAllSevenBits_RunsThePowerUpAlignments_StatusShowsTheRunAndItsEnd()
         {
@@ -43,6 +55,23 @@ namespace Tests.ObreTra045
                 Assert.NotNull(ExpectStatus(c, s => !BitUtil.GetBit(s, 12) && BitUtil.GetBit(s, 0), 60000));
             }
             Assert.False(alignments.m_alignmentRunning);
+        }
+
+        [Fact]
+        public void Align_WithAllSevenBits_RunsTheLOPretuneAlignment_ItsBeginAndCompletionAreSentToTheClients()
+        {
+            Assert.NotNull(ProgramFixture.Analyzer);
+            AlignmentManager alignments = AlignmentManager.GetInstance();
+            for (int i = 0; i < 100 && alignments.m_alignmentRunning; i++) System.Threading.Thread.Sleep(100);
+            Assert.False(alignments.m_alignmentRunning);
+            using (var c = new FrameClient())
+            {
+                // The power-up batch's alignment, the LO pretune (CrusherPretuneDAC over the description's
+                // CrusherVCOSynthesizer), runs from its begin to its completion and tells both to the clients (402).
+                c.SendFrame("{\"Code\":106,\"Data\":{\"Align\":127}}");
+                Assert.NotNull(ExpectMessage(c, "PretuneDAC BeginAlignment", 20000));
+                Assert.NotNull(ExpectMessage(c, "PretuneDAC CompletedAlignment", 60000));
+            }
         }
 
         [Fact]
@@ -65,6 +94,24 @@ namespace Tests.ObreTra045
                 JObject reply = c.Expect(207, 5000);
                 Assert.NotNull(reply);
                 Assert.Equal(8500.5, (double)reply["Data"]["FreqCount"]);
+            }
+        }
+
+        [Fact]
+        public void FreqCount_At1GHz_ZoomsAndCountsOverTheStandIn_IsAnsweredWithTheCountedFrequency()
+        {
+            Assert.NotNull(ProgramFixture.Analyzer);
+            // One zoom sweep around 1 GHz over the sweep request's points, then the count at its peak. The stand-in has
+            // no signal input: the zoom trace is flat, so its peak is the zoom window's first point, and the counter's
+            // IF count is 0. The answer is sent only when the count's Complete carries no result information.
+            int points = CPAAnalyzerManager.GetInstance().m_sweptbuckets_request.DataAmount;
+            int zoomSpan = (int)(2 * 1e6 * (0.005 + 1.0 / points));
+            using (var c = new FrameClient())
+            {
+                c.SendFrame("{\"Code\":108,\"Data\":{\"Freq\":1000000000,\"RBW\":1000,\"Gate\":0.1,\"Span\":1000000}}");
+                JObject reply = c.Expect(207, 60000);
+                Assert.NotNull(reply);
+                Assert.Equal(1e9 - zoomSpan / 2.0, (double)reply["Data"]["FreqCount"]);
             }
         }
     }

@@ -25,6 +25,8 @@ namespace HwMgr.Addresses.I2C
             ReleaseOnSetup = releaseOnSetup;
             m_LineWrite = LineRegister(device, writeAddress, setSpeed != 0 ? setSpeed : devSpeed, abortEvent);
             m_LineRead = LineRegister(device, readAddress, setSpeed != 0 ? setSpeed : devSpeed, abortEvent);
+            // A register is write-only by default, and a write-only read answers its shadow, not the lines.
+            m_LineRead.Access = AccessType.ReadOnly;
         }
 
         public bool ReleaseOnSetup { get; private set; }

@@ -1234,16 +1234,16 @@ namespace PelraRel.Physics
         /// </summary>
         SLN, SLW, DLN, DLW, SLM, LNW, FLL, WBM, WBW, XO, CIA, SLO, DLM,
         Ultra, UltraA, Fast, Res, I, X, Value, DdsSrN, DdsSrC, DdsSrV, DdsSrW, DdsSrB, DdsSrX, // LO modes the HADS synthesizers (024) name
-        Fundamental, YTFSingle, YTFMulti, Normal, PResel, NormalPhaseNoise, DerivedLoFast, NormalNoDither, External, FixedYIG, LNPLL, LockNone, Tek, WCB,
+        Fundamental, YTFSingle, YTFMulti, Normal = SLN, PResel = YTFMulti + 2, NormalPhaseNoise, DerivedLoFast, NormalNoDither, External, FixedYIG, LNPLL, LockNone, Tek, WCB,
         DefaultLOMode = SLN,
-        CW = WCB + 1, // fixed (continuous wave) tune of one LO frequency, as the LO alignments tune (026 Alignment); nothing above means it
+        CW = Normal, // fixed (continuous wave) tune of one LO frequency, as the LO alignments tune (026 Alignment): the synthesizer's normal (narrow) single loop
         CW_MODE = CW, // 024 DoubleVCOSynthesizerCubeRev1
         // LO modes of the 024 synthesizer families (Wallaby VCO, Crusher, DDS, YTO, double VCO) that nothing above means; values chosen, from 100.
         // The VCO synthesizer's loop modes are the request's single/dual loop modes under the loop controller's names (it
         // takes the request's mode into its segments): narrow = SE, wide = AF (single loop) / CF (dual loop).
         SingleLoopSE = SLN, SingleLoopAF = SLW, DualLoopSE = DLN, DualLoopCF = DLW,
         SSB = 104, Dual, Micro, // VCOSynthesizer, VCOSynthLODataAcqSegment
-        Wide, Mid, SlowLock, FastLock, // CrusherVCOSynthesizer loop bandwidth modes
+        Wide = SLW, Mid = SLM, SlowLock = Micro + 3, FastLock, // CrusherVCOSynthesizer loop modes: the request's single loop modes it offers (SLW,SLN,SLM; Normal = SLN), and its transition modes
         Narrow, NarrowHighSensitivity, NarrowExtended, NarrowExtendedHighSensitivity, WidebandUHF, WidebandUHFHighSensitivity, // Synthesizer.DualLoop
         SWEPT_MODE, FFT_MODE, GA_MODE, // YTOSynthLOFreqInfo
         YIG, FullSweep, FullSweepNoACQS, FractionalN, FractionalNTimeout, Fixed, FixedTimeout, SubSweep, SubSweepNoACQS, MixedNormal, MixedExternal, // DDS synthesizers

@@ -11,10 +11,11 @@ namespace PelraRel.SAPhysics.IQPairs
     /// <summary>
     /// Runs IQ pairs requests. On hardware the signal path role tunes to the center frequency and
     /// the IQ generator captures the pairs through the digital IF; its preview gives the IF
-    /// bandwidth and sample interval. With simulated hardware the digital IF's bandwidth table
-    /// gives them and the virtual instrument's zero-span trace gives the level of each pair. The
-    /// pairs (I, Q interleaved) go out with Complete, as doubles in Data or, for the Float format,
-    /// in DataFloat.
+    /// bandwidth and sample interval; the trigger's states go out as the request's
+    /// WaitingToArmTrigger, WaitForTrigger and Triggered events. With simulated hardware the
+    /// digital IF's bandwidth table gives them and the virtual instrument's zero-span trace gives
+    /// the level of each pair. The pairs (I, Q interleaved) go out with Complete, as doubles in
+    /// Data or, for the Float format, in DataFloat.
     /// </summary>
     public class IQPairsAlgorithm : PhysicsAlgorithm, IIQPairsEventsAlgorithm2
     {
@@ -258,6 +259,11 @@ namespace PelraRel.SAPhysics.IQPairs
             SetSettings(settings, iq, preview.ActualIFBW, preview.ActualSamplePeriod, preview.ActualIFType);
             int points = settings.AcquisitionPoints;
             config.AcquisitionPoints = points;
+            // The trigger hardware signals its states through the trigger config; they go out as
+            // the request's trigger events.
+            config.TriggerConfig.FireWaitingToArmTriggerMethod = (sender, args) => Handler(m_WaitingToArmTriggerHandlers)?.Invoke(this, args);
+            config.TriggerConfig.FireWaitForTriggerMethod = (sender, args) => Handler(m_WaitForTriggerHandlers)?.Invoke(this, args);
+            config.TriggerConfig.FireTriggerMethod = (sender, args) => Handler(m_TriggeredHandlers)?.Invoke(this, args);
 
             SignalPathRole role = SignalPathRole.Instance;
             IList<SweepSegmentInfo> segments = role.Tune(iq.CenterFrequency, iq.LOMode, iq.SignalInput,
@@ -318,6 +324,19 @@ namespace PelraRel.SAPhysics.IQPairs
             }
             if (handler != null)
                 handler(this, args);
+        }
+
+        /// <summary>
+        /// The handler the running request added, or null.
+        /// </summary>
+        private T Handler<T>(Dictionary<Guid, T> handlers) where T : class
+        {
+            T handler;
+            lock (handlers)
+            {
+                handlers.TryGetValue(m_RunGuid, out handler);
+            }
+            return handler;
         }
 
         #region IIQPairsEventsAlgorithm2
