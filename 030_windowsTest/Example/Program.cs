@@ -4,10 +4,17 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Serialization.Formatters;
 using System.Threading;
 using System.Windows.Forms;
 using Cypress_USB;
+using Ivi.Visa.Interop;
 using PelraRel.Physics;
 using PelraRel.SA.Graph.DrawEngine;
 using PelraRel.SAPhysics.ServerConstruction;
@@ -19,10 +26,10 @@ using Swept = PelraRel.SAPhysics.SweptBuckets;
 // Opens one control of windowsTest / 006 in a window, filled with its own data:
 //   windowsTestExample.exe CONTROL [out.png]
 // CONTROL: sweep, saverecall, errorgrid, trigger, spectrogram, propertygrid, drawengine, axis,
-// flash, measure, realtime. With out.png the window is saved to that file and closed. The flash and
+// flash, measure, realtime, sources, sourcessmall. With out.png the window is saved to that file and closed. The flash and
 // measure controls talk to the device stand-in, whose index Basicsconfig/systemInfo.config gives;
-// the sweep, save/recall and trigger controls work on requests of a physics server (needs the
-// alignment data in MariaDB).
+// the sweep, save/recall, trigger and the two compatible-sources controls work on requests of a
+// physics server (needs the alignment data in MariaDB).
 static class Program
 {
     [STAThread]
@@ -142,6 +149,9 @@ static class Program
                 return measure;
             case "realtime":
                 return RealTime(form);
+            case "sources":
+            case "sourcessmall":
+                return Sources(form, name == "sourcessmall");
         }
         return null;
     }
@@ -214,13 +224,78 @@ static class Program
     // with the window, and its request factory.
     static PhysicsRequestFactory Factory(Form form)
     {
+        return new PhysicsRequestFactory(Server(form));
+    }
+
+    static PhysicsServer Server(Form form)
+    {
         string hardwarePath = AppDomain.CurrentDomain.BaseDirectory + "Basicsconfig/HardwareInfo/";
         SetPhysicsSettings(new Hashtable { { "HardwarePath", hardwarePath } });
         var server = (PhysicsServer)new ServerConstruction().Construct(hardwarePath, "CPA", "Genova", new string[0], "",
             new List<ConstructionSpecifier>(), 0);
         server.Init();
         form.FormClosed += (s, e) => server.Stop();
-        return new PhysicsRequestFactory(server);
+        return server;
+    }
+
+    // A compatible-sources control connected, as the program serves its physics server, over
+    // remoting on a free port of this machine (host name) to such a server, whose approved-sources
+    // list (ApprovedSources.xml beside the description) holds one made-up signal generator; one
+    // of those is on the VISA stand-in bus at this machine's LAN address. Once the window shows,
+    // the large control validates that address, the small one scans the interfaces, and each
+    // lists the source found.
+    static Control Sources(Form form, bool small)
+    {
+        string host = Dns.GetHostName();
+        string address = "TCPIP0::" + host + "::inst0::INSTR";
+        SimulatedInstrument.Attach(address, "Example Instruments,SigGen6,EX00012345,1.0.2", "1E1,UNT");
+        var listener = new TcpListener(IPAddress.Any, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        var server = Server(form);
+        server.Port = port;
+        ChannelServices.RegisterChannel(new TcpChannel(new Hashtable { { "port", port } }, new BinaryClientFormatterSinkProvider(),
+            new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full }), false);
+        RemotingServices.Marshal(server, typeof(IPhysicsServer).ToString());
+        string connectTo = host + ":" + port;
+
+        Control control;
+        Action find;
+        if (small)
+        {
+            var sources = new frmCompatibleSourcesControlSmall();
+            sources.Init(connectTo);
+            control = sources;
+            find = () => Click(sources, "GetSourcesButton");
+        }
+        else
+        {
+            var sources = new frmCompatibleSourcesControl();
+            sources.Init(connectTo);
+            control = sources;
+            find = () =>
+            {
+                ((ComboBox)Find(sources, "RequestTypeComboBox")).SelectedIndex = (int)CompatibleSourcesRequestType.ValidateVisaAddress;
+                Set(sources, "VisaAddressTextBox", address);
+                Click(sources, "GetSourcesButton");
+            };
+        }
+        form.Shown += (s, e) =>
+        {
+            find();
+            // The list fills on the window's thread once the request completes.
+            var list = (ListView)Find(control, "CompatibleSourcesListView");
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (list.Items.Count == 0 && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            sourcesResult = string.Format("{0} via {1}: {2} source(s){3}", small ? "sourcessmall" : "sources", connectTo, list.Items.Count,
+                string.Concat(list.Items.Cast<ListViewItem>().Select(i => "; " + string.Join(" | ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text)))));
+        };
+        return control;
     }
 
     // The trigger states of an IQ pairs request through a physics server over 045_ObreTra's
@@ -523,6 +598,8 @@ static class Program
 
     static string realTimeResult;
 
+    static string sourcesResult;
+
     static string Describe(string name, Control control)
     {
         if (name == "sweep")
@@ -540,6 +617,10 @@ static class Program
         if (name == "realtime")
         {
             return realTimeResult;
+        }
+        if (name == "sources" || name == "sourcessmall")
+        {
+            return sourcesResult;
         }
         if (name == "measure")
         {

@@ -19,7 +19,7 @@ namespace Tests.ExternalSource010
         /// The driver reads its approved-source list from PhysicsPath; one entry for the model
         /// is written there when the file is not present.
         /// </summary>
-        private static void EnsureApprovedSources()
+        internal static void EnsureApprovedSources()
         {
             if (PhysicsPath.Instance.Path == null)
             {
