@@ -251,3 +251,25 @@ CREATE TABLE IF NOT EXISTS `VCOSynthInternalLOFreq` (
 );
 INSERT IGNORE INTO `VCOSynthInternalLOFreq` (`Index`, `LO_Harmonic`, `VCO_Harmonic`, `LOBand`, `RFBand`, `VCOBand`) VALUES
   (0, 1, 1, 0, 0, 0), (1, 1, 1, 1, 0, 1), (2, 1, 1, 2, 0, 2), (3, 1, 1, 3, 0, 3);
+
+-- The preselector center alignment's cal file (BasicCalFile; 026 PreselectorCenterAlgorithm, built as
+-- uWavePreselectorCenterAlgorithm, listed in ObreTra's AlignData.xml). Nothing in the tree gives these values;
+-- chosen for the shipped YTF preselector (Preselector_1002, the microwave band above the RF preselected low band,
+-- 3.6 .. 26.5 GHz as HWCapabilities): rows 1-7 the sweep through the parked preselector: span factor 0.05 (span =
+-- 0.05 * frequency, 200 MHz at 4 GHz, wide enough for a YTF passband of some tens of MHz and its offset), 401 points,
+-- mechanical attenuation 10 dB, RBW 1 MHz, VBW 1 MHz, sweep time 50 ms, sample detector on (1); rows 8-18 the eleven
+-- alignment frequencies (Hz) across the band, 4 .. 25 GHz; row 19 failure threshold 3 dB (the least peak excess
+-- over the sweep edges that still has 3 dB points); row 25 low excess noise threshold 10 dB, below which the sweep
+-- is repeated with the VBW of row 26, 10 kHz. Rows 20-24 are read by nothing. The alignment writes the center
+-- offset (Hz) of alignment frequency k to row 27 + k.
+CREATE TABLE IF NOT EXISTS `YtfCenterTuningCurveAlign` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+INSERT IGNORE INTO `YtfCenterTuningCurveAlign` VALUES
+  (1, 0.05), (2, 401), (3, 10), (4, 1e6), (5, 1e6), (6, 50), (7, 1),
+  (8, 4e9), (9, 6e9), (10, 8e9), (11, 10e9), (12, 12e9), (13, 14e9), (14, 16e9), (15, 18e9), (16, 20e9), (17, 22e9),
+  (18, 25e9), (19, 3), (25, 10), (26, 10e3);
+
+-- The LO tuning-curve measurement's cal file (BasicCalFile; 026 VCOTuningCurve in Alignment/DiodeAlignment.cs, run by
+-- name; listed in ObreTra's AlignData.xml). Written by the alignment only, so no rows ship: Index 1 on, five per point
+-- (VCO band 1..3, LO frequency / 8 in MHz, tune voltage, loop integrator voltage, 1 locked / 0 unlocked), points every
+-- 50 MHz (band 1 3000-5950, band 2 4000-7950, band 3 5000-11950 MHz); Index 0 = the next free index.
+CREATE TABLE IF NOT EXISTS `VCOTuningCurves` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);

@@ -1,5 +1,11 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
 using Newtonsoft.Json.Linq;
+using PelraRel.Physics;
+using PelraRel.SAPhysics.Alignment;
 using ObreTra.Common;
 using ObreTra.Device.CPAAnalyzer;
 using ObreTra.Utils;
@@ -54,6 +60,8 @@ namespace Tests.ObreTra045
                 Assert.NotNull(ExpectStatus(c, s => BitUtil.GetBit(s, 12), 20000));
                 Assert.NotNull(ExpectStatus(c, s => !BitUtil.GetBit(s, 12) && BitUtil.GetBit(s, 0), 60000));
             }
+            // The batch task clears the flag after its clean-up, which follows the status.
+            for (int i = 0; i < 100 && alignments.m_alignmentRunning; i++) System.Threading.Thread.Sleep(100);
             Assert.False(alignments.m_alignmentRunning);
         }
 
@@ -71,6 +79,35 @@ namespace Tests.ObreTra045
                 c.SendFrame("{\"Code\":106,\"Data\":{\"Align\":127}}");
                 Assert.NotNull(ExpectMessage(c, "PretuneDAC BeginAlignment", 20000));
                 Assert.NotNull(ExpectMessage(c, "PretuneDAC CompletedAlignment", 60000));
+            }
+        }
+
+        [Fact]
+        public void Alignments_AskedForByName_OverTheProgramsRemotingFactory_RunToTheirOwnResult()
+        {
+            Assert.NotNull(ProgramFixture.Analyzer);
+            // The program's own request factory: by remoting to its physics server, so the Complete crosses it.
+            PhysicsRequestFactory factory = new PhysicsRequestFactory(ProgramFixture.Analyzer.m_ConnectTo, false);
+            // On the stand-in the LO tuning curve ends without a word; the preselector center finds no passband
+            // (no noise source) and says so.
+            foreach (var alignment in new[] { Tuple.Create("VCOTuningCurve", ""), Tuple.Create("PreselectorCenterAlgorithm", "no passband found") })
+            {
+                AlignmentRequest request = (AlignmentRequest)factory.ConstructAlignment(alignment.Item1);
+                PelraRel.SAPhysics.Alignment.CompleteEventArgs result = null;
+                ManualResetEvent completed = new ManualResetEvent(false);
+                request.Complete += EventShim.Create((s, e) => { result = e as PelraRel.SAPhysics.Alignment.CompleteEventArgs; completed.Set(); });
+                request.Process();
+                Assert.True(completed.WaitOne(TimeSpan.FromMinutes(2)), alignment.Item1 + ": no Complete");
+                // As a client in another process gets it: through the remoting channel's binary formatter.
+                BinaryFormatter formatter = new BinaryFormatter();
+                MemoryStream stream = new MemoryStream();
+                formatter.Serialize(stream, result);
+                stream.Position = 0;
+                result = (PelraRel.SAPhysics.Alignment.CompleteEventArgs)formatter.Deserialize(stream);
+                string information = string.Join(Environment.NewLine, (result.ResultInformation ?? new PhysicsInformation[0]).Select(i => i.ToString()));
+                Assert.DoesNotContain("Exception", information);
+                if (alignment.Item2 == "") Assert.Equal("", information);
+                else Assert.Contains(alignment.Item2, information);
             }
         }
 

@@ -9,7 +9,7 @@ namespace PelraRel.SAPhysics.Alignment
   /// </summary>
   [Serializable()]
   public class CompleteEventArgs : PhysicsResultEventArgs, 
-                                   ICompleteEventArgs
+                                   ICompleteEventArgs, System.Runtime.Serialization.ISerializable
   {
     private ICompleteEventArgs m_CompleteEventArgs1;
     public ICompleteEventArgs CompleteEventArgs1 { get { return m_CompleteEventArgs1; } }

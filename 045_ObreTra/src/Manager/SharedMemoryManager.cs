@@ -1,11 +1,14 @@
 using System;
+using System.IO;
 using System.IO.MemoryMappedFiles;
 
 namespace ObreTra.Manager
 {
     /// <summary>
     /// The shared memory block that clients use instead of TCP when the IsUsed setting is 1. The
-    /// region offsets are DataManager's (SARequest, Status, Data, ...).
+    /// region offsets are DataManager's (SARequest, Status, Data, ...). The block is backed by the file
+    /// MapName in the temp folder, which a client process maps (under Mono a named map without a
+    /// file belongs to its own process; on Windows the name opens it as well).
     /// </summary>
     public class SharedMemoryManager
     {
@@ -44,7 +47,7 @@ namespace ObreTra.Manager
             lock (locker)
             {
                 if (file != null) return;
-                file = MemoryMappedFile.CreateOrOpen(MapName, Capacity);
+                file = MemoryMappedFile.CreateFromFile(Path.Combine(Path.GetTempPath(), MapName), FileMode.OpenOrCreate, MapName, Capacity);
                 accessor = file.CreateViewAccessor();
             }
         }

@@ -28,10 +28,12 @@ namespace HADS.SigAcq
             Double[] destData = (Double[])destination.Data.Buffer;
             int destStart = destination.Data.Offset + destinationOffset;
 
-            if (detectorMode == PelraRel.Physics.DetectorMode.Sample ||
+            // Sum and count are read only where the bucket carries its count word: the digital IF
+            // gives an offset to its average-sum slots only, the others keep DetectorInfo's -9.
+            if (avgCntOffset != -9 && (detectorMode == PelraRel.Physics.DetectorMode.Sample ||
                 detectorMode == PelraRel.Physics.DetectorMode.Peak ||
                 detectorMode == PelraRel.Physics.DetectorMode.Pit ||
-                detectorMode == PelraRel.Physics.DetectorMode.MaxMin)
+                detectorMode == PelraRel.Physics.DetectorMode.MaxMin))
             {
                 // The averaging path uses the plain log-mag factors, without the interpolation and
                 // decimation correction.
