@@ -273,3 +273,47 @@ INSERT IGNORE INTO `YtfCenterTuningCurveAlign` VALUES
 -- (VCO band 1..3, LO frequency / 8 in MHz, tune voltage, loop integrator voltage, 1 locked / 0 unlocked), points every
 -- 50 MHz (band 1 3000-5950, band 2 4000-7950, band 3 5000-11950 MHz); Index 0 = the next free index.
 CREATE TABLE IF NOT EXISTS `VCOTuningCurves` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+
+-- The radiated RF preselector amplitude alignments' cal files (BasicCalFile; 026 RadiatedAmplitudeAlgorithmRev4 and
+-- RadiatedPreampAmplitudeAlgorithmRev4, power-up and align-all-now; listed in ObreTra's AlignData.xml). Nothing in the
+-- tree gives these values; chosen: one reference frequency per radiated filter path of the third preselector filter
+-- series (RFPresel_BandLockEnum 45..62, Band_3..Band_20), at the centre of its pass band (the notch filter path 58 at
+-- 2.65 GHz, above its 1.7-2.4 GHz notch), all below the 3.6 GHz low band.
+-- RFPreselRadiatedReferenceFrequency / RFPreselRadiatedAlignmentFilterPathRev3: Index 24 + i = frequency (Hz) / filter
+-- path (band lock value) of reference frequency i = 0..17.
+-- RFPreselRadiatedDeltaP0Limits (preamp off) / RFPreselRadiatedDeltaP1Limits (preamp on): Index 1 + 2i = lower,
+-- 2 + 2i = upper limit (dB) of the filter-minus-through delta of frequency i; chosen -10 and +2 dB for every one.
+-- RFPreselRadiatedDeltaP0 / RFPreselRadiatedDeltaP1, written by the alignment: Index 0 = temperature (deg C) and
+-- 1 = time (OLE automation date; 0 = never aligned) of the last alignment, 25 + i = delta (dB) of frequency i; shipped
+-- as never aligned (25 deg C, time 0, deltas 0).
+-- SystemTemperature: Index 1 = the instrument temperature (deg C) the alignment records; chosen 25, the value the
+-- frequency response compensators take while the file gives none.
+CREATE TABLE IF NOT EXISTS `RFPreselRadiatedReferenceFrequency` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `RFPreselRadiatedAlignmentFilterPathRev3` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `RFPreselRadiatedDeltaP0Limits` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `RFPreselRadiatedDeltaP1Limits` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `RFPreselRadiatedDeltaP0` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `RFPreselRadiatedDeltaP1` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+CREATE TABLE IF NOT EXISTS `SystemTemperature` (`Index` INT NOT NULL PRIMARY KEY, `Value` DOUBLE NOT NULL);
+INSERT IGNORE INTO `RFPreselRadiatedReferenceFrequency` VALUES
+  (24, 41e6), (25, 63.5e6), (26, 97.5e6), (27, 142.5e6), (28, 187.5e6), (29, 232.5e6),
+  (30, 277.5e6), (31, 387.5e6), (32, 562.5e6), (33, 737.5e6), (34, 912.5e6), (35, 1.35e9),
+  (36, 2.3e9), (37, 2.65e9), (38, 3.25e9), (39, 165e6), (40, 475e6), (41, 825e6);
+INSERT IGNORE INTO `RFPreselRadiatedAlignmentFilterPathRev3` VALUES
+  (24, 45), (25, 46), (26, 47), (27, 48), (28, 49), (29, 50), (30, 51), (31, 52), (32, 53),
+  (33, 54), (34, 55), (35, 56), (36, 57), (37, 58), (38, 59), (39, 60), (40, 61), (41, 62);
+INSERT IGNORE INTO `RFPreselRadiatedDeltaP0Limits` VALUES
+  (1, -10), (2, 2), (3, -10), (4, 2), (5, -10), (6, 2), (7, -10), (8, 2), (9, -10), (10, 2), (11, -10), (12, 2),
+  (13, -10), (14, 2), (15, -10), (16, 2), (17, -10), (18, 2), (19, -10), (20, 2), (21, -10), (22, 2), (23, -10), (24, 2),
+  (25, -10), (26, 2), (27, -10), (28, 2), (29, -10), (30, 2), (31, -10), (32, 2), (33, -10), (34, 2), (35, -10), (36, 2);
+INSERT IGNORE INTO `RFPreselRadiatedDeltaP1Limits` VALUES
+  (1, -10), (2, 2), (3, -10), (4, 2), (5, -10), (6, 2), (7, -10), (8, 2), (9, -10), (10, 2), (11, -10), (12, 2),
+  (13, -10), (14, 2), (15, -10), (16, 2), (17, -10), (18, 2), (19, -10), (20, 2), (21, -10), (22, 2), (23, -10), (24, 2),
+  (25, -10), (26, 2), (27, -10), (28, 2), (29, -10), (30, 2), (31, -10), (32, 2), (33, -10), (34, 2), (35, -10), (36, 2);
+INSERT IGNORE INTO `RFPreselRadiatedDeltaP0` VALUES (0, 25), (1, 0),
+  (25, 0), (26, 0), (27, 0), (28, 0), (29, 0), (30, 0), (31, 0), (32, 0), (33, 0),
+  (34, 0), (35, 0), (36, 0), (37, 0), (38, 0), (39, 0), (40, 0), (41, 0), (42, 0);
+INSERT IGNORE INTO `RFPreselRadiatedDeltaP1` VALUES (0, 25), (1, 0),
+  (25, 0), (26, 0), (27, 0), (28, 0), (29, 0), (30, 0), (31, 0), (32, 0), (33, 0),
+  (34, 0), (35, 0), (36, 0), (37, 0), (38, 0), (39, 0), (40, 0), (41, 0), (42, 0);
+INSERT IGNORE INTO `SystemTemperature` VALUES (1, 25);

@@ -49,7 +49,7 @@ namespace Tests.ObreTra045
             Assert.NotNull(ProgramFixture.Analyzer);
             AlignmentManager alignments = AlignmentManager.GetInstance();
             // The start's own power-up run must have ended, or the request is ignored.
-            for (int i = 0; i < 100 && alignments.m_alignmentRunning; i++) System.Threading.Thread.Sleep(100);
+            for (int i = 0; i < 600 && alignments.m_alignmentRunning; i++) System.Threading.Thread.Sleep(100);
             Assert.False(alignments.m_alignmentRunning);
             using (var c = new FrameClient())
             {
@@ -61,24 +61,28 @@ namespace Tests.ObreTra045
                 Assert.NotNull(ExpectStatus(c, s => !BitUtil.GetBit(s, 12) && BitUtil.GetBit(s, 0), 60000));
             }
             // The batch task clears the flag after its clean-up, which follows the status.
-            for (int i = 0; i < 100 && alignments.m_alignmentRunning; i++) System.Threading.Thread.Sleep(100);
+            for (int i = 0; i < 600 && alignments.m_alignmentRunning; i++) System.Threading.Thread.Sleep(100);
             Assert.False(alignments.m_alignmentRunning);
         }
 
         [Fact]
-        public void Align_WithAllSevenBits_RunsTheLOPretuneAlignment_ItsBeginAndCompletionAreSentToTheClients()
+        public void Align_WithAllSevenBits_RunsThePowerUpAlignments_TheirBeginAndCompletionAreSentToTheClients()
         {
             Assert.NotNull(ProgramFixture.Analyzer);
             AlignmentManager alignments = AlignmentManager.GetInstance();
-            for (int i = 0; i < 100 && alignments.m_alignmentRunning; i++) System.Threading.Thread.Sleep(100);
+            for (int i = 0; i < 600 && alignments.m_alignmentRunning; i++) System.Threading.Thread.Sleep(100);
             Assert.False(alignments.m_alignmentRunning);
             using (var c = new FrameClient())
             {
-                // The power-up batch's alignment, the LO pretune (CrusherPretuneDAC over the description's
-                // CrusherVCOSynthesizer), runs from its begin to its completion and tells both to the clients (402).
+                // The power-up batch's alignments, the LO pretune (CrusherPretuneDAC over the description's
+                // CrusherVCOSynthesizer) and the two radiated RF preselector amplitude alignments, run in turn from their
+                // begin to their completion and tell both to the clients (402).
                 c.SendFrame("{\"Code\":106,\"Data\":{\"Align\":127}}");
-                Assert.NotNull(ExpectMessage(c, "PretuneDAC BeginAlignment", 20000));
-                Assert.NotNull(ExpectMessage(c, "PretuneDAC CompletedAlignment", 60000));
+                foreach (string name in new[] { "PretuneDAC", "RadiatedAmplitudeAlgorithmRev4", "RadiatedPreampAmplitudeAlgorithmRev4" })
+                {
+                    Assert.NotNull(ExpectMessage(c, name + " BeginAlignment", 60000));
+                    Assert.NotNull(ExpectMessage(c, name + " CompletedAlignment", 60000));
+                }
             }
         }
 

@@ -127,6 +127,12 @@ namespace PelraRel.SAPhysics.Alignment
                     if (iqPairs == null)
                         throw new Exception("no IQPairs algorithm in the physics server");
 
+                    // One request for the whole run (building a request takes seconds): set to the alignment path
+                    // once, then each measurement sets its frequency and band lock.
+                    PelraRel.SAPhysics.IQPairs.IQPairsRequest request = new PelraRel.SAPhysics.IQPairs.IQPairsRequest(iqPairs);
+                    SetupRFPreselAlignmentPath(request);
+                    RFPresel_BandLockEnum throughPath = request.RFPresel_BandLock;
+
                     bool withinLimits = true;
                     StringBuilder report = new StringBuilder();
                     for (int i = 0; i < m_totalReferenceFreq; i++)
@@ -135,8 +141,8 @@ namespace PelraRel.SAPhysics.Alignment
                             return;
 
                         double freq = m_filterReferenceFreq[i];
-                        m_inputThroughMeasured[i] = MeasureLevel(iqPairs, freq, null);
-                        m_filterMeasured[i] = MeasureLevel(iqPairs, freq, (RFPresel_BandLockEnum)m_rfpAlignmentfilterPath[i]);
+                        m_inputThroughMeasured[i] = MeasureLevel(iqPairs, request, freq, throughPath);
+                        m_filterMeasured[i] = MeasureLevel(iqPairs, request, freq, (RFPresel_BandLockEnum)m_rfpAlignmentfilterPath[i]);
                         m_deltaCalculated[i] = m_filterMeasured[i] - m_inputThroughMeasured[i];
 
                         report.Append(Environment.NewLine);
@@ -179,17 +185,14 @@ namespace PelraRel.SAPhysics.Alignment
         }
 
         /// <summary>
-        /// One IQ acquisition at freq on the alignment path (through path when bandLock is null,
-        /// else the given filter path); returns the mean power of the IQ pairs in dB. The scale of
-        /// the pairs cancels in the filter-minus-through delta.
+        /// One IQ acquisition at freq through the request set to the alignment path, on the given
+        /// band lock (the through path or a filter path); returns the mean power of the IQ pairs in
+        /// dB. The scale of the pairs cancels in the filter-minus-through delta.
         /// </summary>
-        private double MeasureLevel(IPhysicsAlgorithm iqPairs, double freq, RFPresel_BandLockEnum? bandLock)
+        private double MeasureLevel(IPhysicsAlgorithm iqPairs, PelraRel.SAPhysics.IQPairs.IQPairsRequest request, double freq, RFPresel_BandLockEnum bandLock)
         {
-            PelraRel.SAPhysics.IQPairs.IQPairsRequest request = new PelraRel.SAPhysics.IQPairs.IQPairsRequest(iqPairs);
-            SetupRFPreselAlignmentPath(request);
             request.CenterFrequency = freq;
-            if (bandLock.HasValue)
-                request.RFPresel_BandLock = bandLock.Value;
+            request.RFPresel_BandLock = bandLock;
 
             PelraRel.SAPhysics.IQPairs.CompleteEventArgs result =
                 ((PhysicsAlgorithm)iqPairs).InternalExecute(request.PhysicsParameters, m_currentAbortHandler) as PelraRel.SAPhysics.IQPairs.CompleteEventArgs;

@@ -75,6 +75,8 @@ namespace PelraRel.SAPhysics.IQPairs
             {
                 m_CompleteArgs.setData(pairs);
             }
+            // What InternalExecute returns to an algorithm that runs this one (an alignment's IQ measurement).
+            m_returnData = m_CompleteArgs;
         }
 
         /// <summary>
