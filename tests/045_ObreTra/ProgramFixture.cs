@@ -111,6 +111,33 @@ namespace Tests.ObreTra045
         }
 
         public static string Frame(string json) => "@CPA-FRAME#" + json.Length.ToString("D9") + json;
+
+        /// <summary>
+        /// Puts raw readings into the device registers of the description's three thermometers and returns
+        /// their temperatures in the order the status lists them: ByfaThermometer first, the reading the
+        /// radiated alignments follow (ThermometerSet.ThermometerNames.RfPreselectorFilterThermometer).
+        /// </summary>
+        public static double[] SetThermometerRegisters(uint byfa, uint aif, uint digitalIf)
+        {
+            HADS.HardwareManager hw = HardwareFactory.Instance.HardwareManager;
+            var thermometers = new[] { "ByfaThermometer", "AifThermometer", "DigitalIfThermometer" }.Select(n => (Thermometer)hw.GetHardware(n)).ToArray();
+            ((AnalogThermometer)thermometers[0]).TempDataLatch.Set(byfa, true);
+            ((AifAnalogThermometer)thermometers[1]).TempDataLatch.Set(aif, true);
+            ((DigitalThermometer)thermometers[2]).TempDataLatch.Set(digitalIf, true);
+            return thermometers.Select(t => t.TemperatureReading).ToArray();
+        }
+
+        /// <summary>
+        /// True once the program's status poll (PhysicsStatusManager, every 500 ms while no alignment runs, so
+        /// after the start's power-up run) has gathered these temperatures.
+        /// </summary>
+        public static bool WaitForTemperatures(double[] temperatures)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(60);
+            while (!temperatures.SequenceEqual(DataManager.GetInstance().CPATemperature ?? new double[0]) && DateTime.UtcNow < end)
+                Thread.Sleep(100);
+            return temperatures.SequenceEqual(DataManager.GetInstance().CPATemperature);
+        }
     }
 
     /// <summary>A framed-JSON TCP client of the program's TcpServerManager (ProgramFixture.Port).</summary>

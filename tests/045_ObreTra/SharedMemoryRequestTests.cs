@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests.ObreTra045
 {
     /// <summary>
-    /// Set/Data and IQSet/IQData through TcpServerManager to the program's analyzer (ProgramFixture)
+    /// Set/Data, Status and IQSet/IQData through TcpServerManager to the program's analyzer (ProgramFixture)
     /// with DataManager in shared-memory mode (IsUsed = 1). The test is the client: a second mapping
     /// of the block's file, where it writes the parameters and reads the results at DataManager's offsets.
     /// </summary>
@@ -68,6 +68,33 @@ namespace Tests.ObreTra045
                 double[] trace = points.Where((v, i) => i % 4 == 0).ToArray();
                 Assert.DoesNotContain(0.0, trace);
                 Assert.Equal(reply["Data"]["ReturnData"][0]["FrameData"].ToObject<double[]>(), trace);
+            });
+        }
+
+        [Fact]
+        public void Status_PutsTheStatusAndTheTemperaturesOfTheThreeThermometersIntoTheBlock()
+        {
+            AsClient((block, c, data) =>
+            {
+                try
+                {
+                    double[] readings = ProgramFixture.SetThermometerRegisters(1024, 2048, 0x1940);
+                    Assert.True(ProgramFixture.WaitForTemperatures(readings));
+                    block.WriteArray(data.Status, new double[4], 0, 4);
+                    c.SendFrame("{\"Code\":301,\"Data\":null}");
+                    // No TCP reply on this path: the status block is written.
+                    DateTime end = DateTime.UtcNow.AddSeconds(5);
+                    while (block.ReadUInt32(data.Status) == 0 && DateTime.UtcNow < end)
+                        System.Threading.Thread.Sleep(50);
+                    Assert.Equal((uint)data.CpaStatus, block.ReadUInt32(data.Status));
+                    double[] temperatures = new double[3];
+                    block.ReadArray(data.Status + 8, temperatures, 0, 3);
+                    Assert.Equal(readings, temperatures);
+                }
+                finally
+                {
+                    ProgramFixture.SetThermometerRegisters(0, 0, 0);
+                }
             });
         }
 

@@ -36,29 +36,31 @@ namespace Tests.ObreTra045
         }
 
         [Fact]
-        public void Status_IsAnsweredWith401CarryingTheCurrentStatusAndTemperatures()
+        public void Status_IsAnsweredWith401CarryingTheCurrentStatusAndTheTemperaturesOfTheThreeThermometers()
         {
+            Assert.NotNull(ProgramFixture.Analyzer);
             DataManager data = DataManager.GetInstance();
             Assert.False(data.IsSharedMemory);
-            double[] saved = data.CPATemperature;
             try
             {
+                double[] readings = ProgramFixture.SetThermometerRegisters(1024, 2048, 0x1940);
+                Assert.Equal(new[] { 62.5, 125.0, 25.25 }, readings);
+                Assert.True(ProgramFixture.WaitForTemperatures(readings), "gathered: " + string.Join(", ", data.CPATemperature));
                 using (var c = new FrameClient())
                 {
                     // On connect the server broadcasts the status once.
                     Assert.NotNull(c.Expect(401, 5000));
-                    data.CPATemperature = new[] { 25.5, 31.25, 40.0 };
                     c.OtherCodes(200);
                     c.Send(Frame("{\"Code\":301,\"Data\":null}"));
                     JObject reply = c.Expect(401, 2000);
-                    Assert.NotNull(reply);
+                    Assert.True(reply != null, "no 401 after 301; status " + data.CpaStatus);
                     Assert.Equal(data.CpaStatus, (int)reply["Data"]["Status"]);
-                    Assert.Equal(data.CPATemperature, reply["Data"]["Temperature"].ToObject<double[]>());
+                    Assert.Equal(readings, reply["Data"]["Temperature"].ToObject<double[]>());
                 }
             }
             finally
             {
-                data.CPATemperature = saved;
+                ProgramFixture.SetThermometerRegisters(0, 0, 0);
             }
         }
 
