@@ -73,12 +73,13 @@ namespace PelraRel.Common.MemoryManager
                         // not 40. If the parent has already passed its reserve, the child starts
                         // at the parent's next index.
                         int parentNewMaxNextIndex = Math.Max(_parent._offset + _parent._reservedCapacity, _parent._nextIndex);
-                        // Uses >=, so the child's reserve must end strictly before the end of the
-                        // pool. A reserve that exactly fills the remaining space is rejected.
-                        if (parentNewMaxNextIndex + _reservedCapacity >= _largeArray.Length) throw new InsufficientSizeException(
+                        // Uses >=, so the child's reserve must end strictly before the parent's
+                        // current limit. A reserve that exactly fills the remaining space is rejected.
+                        if (parentNewMaxNextIndex + _reservedCapacity >= _parent._maxNextIndex) throw new InsufficientSizeException(
                             string.Format("ArrayManager<{0}>.Constructor: _parent._offset={1}, _parent._reservedCapacity={2}, _parent._nextIndex={3}, parentNewMaxNextIndex={4}, _reservedCapacity={5}, _largeArray.Length={6}", typeof(T).ToString(), _parent._offset, _parent._reservedCapacity, _parent._nextIndex, parentNewMaxNextIndex, _reservedCapacity, _largeArray.Length));
                         // Capping the parent here means every later allocation by the parent must
                         // fit below the child's offset.
+                        _maxNextIndex = _parent._maxNextIndex;
                         _parent._maxNextIndex = parentNewMaxNextIndex;
                         _offset = _parent._maxNextIndex;
                     }
@@ -100,9 +101,9 @@ namespace PelraRel.Common.MemoryManager
             {
                 _nextIndex = _offset;
                 if (_peakNextIndex < _nextIndex) _peakNextIndex = _nextIndex;
-                // A new manager may allocate up to the end of the pool until a child manager caps
-                // it.
-                _maxNextIndex = _largeArray.Length;
+                // A root manager may allocate up to the end of the pool until a child manager caps
+                // it. A child's limit was set above from its parent's previous limit.
+                if (_parent == null) _maxNextIndex = _largeArray.Length;
             }
 
             // Initialize properties
