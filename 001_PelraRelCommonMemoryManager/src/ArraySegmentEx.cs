@@ -523,6 +523,7 @@ namespace PelraRel.Common.MemoryManager
             lock (_lock)
             {
                 int previousLength = this._maxLength;
+                int previousOffset = this._offset;
                 if (this.Parent != null && this.Parent == parentArrayManager)
                 {
                     // Reallocating under the same parent is allowed only for a private array with
@@ -572,6 +573,22 @@ namespace PelraRel.Common.MemoryManager
                 }
 
 
+                // Subarrays keep their position relative to this segment. All of them must fit
+                // the new range before anything is replaced.
+                foreach (var subRef in this.Subarrays)
+                {
+                    var sub = subRef.Target as ArraySegmentEx<T>;
+                    if (sub == null) continue;
+
+                    int newLower = sub.InnerLowerBound - previousOffset + offset;
+                    int newUpper = sub.InnerUpperBound - previousOffset + offset;
+                    if (newLower < offset || newUpper > offset + maxLength)
+                        throw new ArgumentException(string.Format("The given maxLength is too small. One of its subarrays is out of the range. Previous MaxLength={0} --> new MaxLength={1}, Subarray's InnerLowerBound={2}, InnerUpperBound={3}. This array's InnerLowerBound={4}, InnerUpperBound={5}.",
+                            previousLength, maxLength,
+                            newLower, newUpper,
+                            offset, offset + maxLength));
+                }
+
                 _array = array;
                 if (ArrayManager<T>.InnerArrayCacheEnabled)
                     _innerArrayWeakRef = new WeakReference(_array);
@@ -590,15 +607,10 @@ namespace PelraRel.Common.MemoryManager
                     var seg = this.Subarrays[i].Target as ArraySegmentEx<T>;
                     if (seg == null) { this.Subarrays.RemoveAt(i); continue; }
 
-                    // Subarrays follow the new array, but their bounds are not rebased. A subarray
-                    // beyond the new range throws after _array has already been replaced.
+                    // Subarrays follow the new array and are rebased by the change of this
+                    // segment's offset. Their range was checked above.
                     seg._array = _array;
-
-                    if (seg.InnerLowerBound < this.InnerLowerBound || seg.InnerUpperBound > this.InnerUpperBound)
-                        throw new ArgumentException(string.Format("The given maxLength is too small. One of its subarrays is out of the range. Previous MaxLength={0} --> new MaxLength={1}, Subarray's InnerLowerBound={2}, InnerUpperBound={3}. This array's InnerLowerBound={4}, InnerUpperBound={5}.",
-                            previousLength, maxLength,
-                            seg.InnerLowerBound, seg.InnerUpperBound,
-                            this.InnerLowerBound, this.InnerUpperBound));
+                    seg._offset = seg._offset - previousOffset + offset;
                 }
 
                 if (DebugSwitch.TraceVerbose)
