@@ -225,9 +225,8 @@ namespace PelraRel.SAPhysics.AlignData
                     {
                         m_Log.Append("Starting the service..." + Environment.NewLine);
                         myService.Start();
-                        // Without a timeout this waits indefinitely for the service to reach
-                        // Running.
-                        myService.WaitForStatus(ServiceControllerStatus.Running);
+                        // Waits at most ten seconds for the service to reach Running.
+                        myService.WaitForStatus(ServiceControllerStatus.Running, new TimeSpan(0, 0, 10));
                         m_Log.Append("The service is now " + myService.Status.ToString() + Environment.NewLine);
                     }
                     catch (Exception ex)
