@@ -287,7 +287,12 @@ public bool SetCoefficientValue(ProbeParameters parameters, int index, double va
 
                 }
                 else
+                {
                     correctionFilterCoeffsValue = rows.First();
+                    if (!m_PendingChanges.ContainsKey(parameters))
+                        m_PendingChanges[parameters] = new ChangeTracker() { MasterRow = probeRow, ChangeAction = ChangeTracker.ChangeType.Unchanged, CoeffRows = new List<ChangeTracker>() };
+                    m_PendingChanges[parameters].CoeffRows.Add(new ChangeTracker() { Row = correctionFilterCoeffsValue, ChangeAction = ChangeTracker.ChangeType.Changed });
+                }
             }
 
             correctionFilterCoeffsValue.Value = value;
@@ -810,6 +815,8 @@ public void WriteBasicProbesDataToDisk(ProbeRow row)
             {
                 //Insert Row.
                 row.UniqueID = m_Factory.DataConnection.InsertWithInt32Identity(row);
+                foreach (ChangeTracker c in m_PendingChanges[probeParameters].CoeffRows)
+                    c.Row.ParentID = row.UniqueID;
             }
             else if (m_PendingChanges[probeParameters].ChangeAction == ChangeTracker.ChangeType.Changed)
             {
@@ -832,7 +839,7 @@ public void WriteBasicProbesDataToDisk(ProbeRow row)
 }
 /// <summary>
 /// Writes every tracked probe and coefficient, flushes the affected table caches, then discards all
-/// tracking, including entries the loop did not reach.
+/// tracking.
 /// </summary>
 public void WriteProbesDataToDisk()
 {
@@ -878,7 +885,7 @@ public void WriteProbesDataToDisk()
             }
 
             if (bDeleted)
-                break;
+                continue;
 
             // After insert, every coefficient is pointed at the new parent. Unchanged ones are
             // promoted to Changed so they are written with the new ParentID.
@@ -1071,11 +1078,13 @@ private void CopyFromDb(MySqlConnection fromDb)
         if (FileName == "SupportedProbes")
             m_Factory.DataConnection.GetTable<PelraRel.SAPhysics.AlignData.CalFiles.ProbeCalFile.SupportedProbe>().Delete();
 
-        else if ((FileName == "Probes") || FileName == "ProbeCorrectionFilterCoeffsValue")
+        else if (FileName == "Probes")
         {
             m_Factory.DataConnection.GetTable<PelraRel.SAPhysics.AlignData.CalFiles.ProbeCalFile.ProbeRow>().Delete();
             m_Factory.DataConnection.GetTable<PelraRel.SAPhysics.AlignData.CalFiles.ProbeCalFile.ProbeCorrectionFilterCoeffsValue>().Delete();
         }
+        else if (FileName == "ProbeCorrectionFilterCoeffsValues")
+            m_Factory.DataConnection.GetTable<PelraRel.SAPhysics.AlignData.CalFiles.ProbeCalFile.ProbeCorrectionFilterCoeffsValue>().Delete();
 
         // Backticks in the name are doubled so the name stays a single quoted identifier.
         MySqlCommand cmd = new MySqlCommand("SELECT * FROM `" + (FileName ?? "").Replace("`", "``") + "`", fromDb);
