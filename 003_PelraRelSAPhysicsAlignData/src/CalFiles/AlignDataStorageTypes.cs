@@ -419,13 +419,13 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 IQueryable<T> query = from calfile in m_Factory.DataConnection.GetTable<T>() select calfile;
                 allRows = query.ToList();
             }
-            // Both branches send the database value. A pending update is not reflected in the
-            // notification.
+            // A pending update is sent in place of the database value, which is stale until the
+            // next flush.
             foreach (T row in allRows)
             {
                 if (m_PendingUpdates.ContainsKey(row.Index))
                 {
-                    SendItemChanged(row.Index, row.Value);
+                    SendItemChanged(row.Index, m_PendingUpdates[row.Index]);
                 }
                 else
                 {
