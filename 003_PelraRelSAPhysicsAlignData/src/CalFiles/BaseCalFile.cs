@@ -718,8 +718,8 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                                         FieldTerminator, FieldQuotationCharacter, LineTerminator);
                 var dbCommand = dbConnection.CreateCommand();
                 dbCommand.CommandText = bulkUpload.ToString();
-                // A failed load is only traced, so WriteToServer returns normally even when no
-                // rows were loaded.
+                // A failed load is traced and then rethrown, so WriteToServer does not return
+                // normally when no rows were loaded.
                 try
                 {
                     dbCommand.ExecuteNonQuery();
@@ -727,6 +727,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 catch (Exception ex)
                 {
                     PhysicsTrace.TraceException(string.Format("Exception running bulk load query - Query: {0}", bulkUpload.ToString()), ex);
+                    throw;
                 }
             }
 
@@ -744,6 +745,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 using (TextWriter writer = new StreamWriter(loadData))
                 {
                     Rfc4180Writer.WriteDataTable(sourceDataReader, writer, true);
+                    writer.Flush();
                     fileName = AlignDataFactory.Instance.GetWorkingAlignDataPath() + Guid.NewGuid().ToString();
                     try
                     {
@@ -793,6 +795,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 using (TextWriter writer = new StreamWriter(loadData))
                 {
                     Rfc4180Writer.WriteDataTable(sourceData, writer, false, true);
+                    writer.Flush();
                     fileName = AlignDataFactory.Instance.GetWorkingAlignDataPath() + Guid.NewGuid().ToString();
                     try
                     {
