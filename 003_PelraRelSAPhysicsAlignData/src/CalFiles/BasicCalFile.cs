@@ -297,7 +297,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 throw new Exception("Selected index not in values array");
 
             // get the query Results from the database
-            bool[] setTheseValues = new bool[values.Length];
+            bool[] setTheseValues = new bool[endIndex - startIndex + 1];
 
             // see if any of these are already in the cache
             for (int i = startIndex, j = 0; i <= endIndex; ++i, ++j)
@@ -411,8 +411,19 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 Initialize();
                 // Discards unsaved adds and updates first, so they are not applied on top of the
                 // copied contents at the next submit.
+                Dictionary<int, double> savedAdds = new Dictionary<int, double>(m_PendingAdds);
+                Dictionary<int, double> savedUpdates = new Dictionary<int, double>(m_PendingUpdates);
                 ClearPendingAdds();
-                m_CopyDictionaryGenericMethod.Invoke(this, new object[] { values });
+                try
+                {
+                    m_CopyDictionaryGenericMethod.Invoke(this, new object[] { values });
+                }
+                catch (TargetInvocationException)
+                {
+                    m_PendingAdds = savedAdds;
+                    m_PendingUpdates = savedUpdates;
+                    throw;
+                }
             }
             // Listeners are notified after the lock is released, once the copy has been submitted.
             DoNotify();
@@ -487,7 +498,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                     PhysicsTrace.Trace(TraceEventType.Critical, "Error deleting table entries: {0}", ex.Message);
                     // If the delete fails nothing is inserted, so the table keeps its old
                     // contents.
-                    return;
+                    throw;
                 }
 
                 // add Values from the dictionary to this table
@@ -808,7 +819,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             PropertyInfo[] tableProperties = tableAttrType.GetProperties();
             CustomAttributeBuilder tableAttrBuilder = new CustomAttributeBuilder(
                 typeof(TableAttribute).GetConstructor(Type.EmptyTypes), new object[0],
-                new PropertyInfo[] { tableProperties[0] },
+                new PropertyInfo[] { tableAttrType.GetProperty("Name") },
                 new object[] { tableName });
 
             // Add Table attribute to Class
