@@ -11,9 +11,10 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             m_evHandler = new BasicCalFile.ItemChangedEventHandler(ValueChangeCallback);
             _calFile.ItemChanged += m_evHandler;
 
-            // The cache starts at zero and only changes through ItemChanged, so it shows only
-            // values that have been reported since construction.
+            // The cache is filled from the file here and then kept current through ItemChanged.
             m_cache = new double[size];
+            for (int i = 0; i < size; i++)
+                m_cache[i] = _calFile.GetValue(i);
         }
 
 
