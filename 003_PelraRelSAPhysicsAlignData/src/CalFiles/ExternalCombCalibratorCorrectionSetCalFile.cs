@@ -235,10 +235,11 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                         if (stateRow.SetID == setId)
                         {
                             // Counted before this state's delete is queued. Queued deletes are not
-                            // visible to the query, so a count of 1 means this is the only stored
-                            // state.
-                            int stateCount = m_StateTable.GetStatesBySet(setId).Count;
-                            if (stateCount == 1)
+                            // visible to the query, so a count of 1 that includes this state means
+                            // it is the only stored state.
+                            List<Guid> storedStates = m_StateTable.GetStatesBySet(setId);
+                            int stateCount = storedStates.Count;
+                            if (stateCount == 1 && storedStates.Contains(stateId))
                             {
                                 m_SetTable.DeleteRow(setRow);
                                 if (ItemDeleted != null)
@@ -341,6 +342,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                             }
                         }
                     }
+                    results = true;
                 }
             }
             return results;
@@ -667,7 +669,8 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                     List<Guid> states = m_StateTable.GetStatesBySet(row.ID);
                     foreach (Guid stateid in states)
                     {
-                        row.States.Add(m_StateTable.GetRow(stateid));
+                        if (!row.States.Any(s => s.ID == stateid))
+                            row.States.Add(m_StateTable.GetRow(stateid));
                     }
                 }
                 return row;
@@ -1869,6 +1872,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             {
                 lock (AlignDataFactory.MainDataConnectionLock)
                 {
+                    m_PendingAdds.Remove(id);
                     IQueryable<T> query = QueryRow<T>(id, m_Factory.DataConnection);
                     foreach (T calFile in query)
                     {
@@ -2176,6 +2180,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             {
                 lock (AlignDataFactory.MainDataConnectionLock)
                 {
+                    m_PendingAdds.Remove(id);
                     IQueryable<T> query = QueryRow<T>(id, m_Factory.DataConnection);
                     foreach (T calFile in query)
                     {
