@@ -74,6 +74,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 		   this.Name = set.Name;
 			this.ID = set.ID;
 			this.CalibratorType = CalibratorTypeSetting.ExternalMohawk;
+			this.FrequencyOffset = set.FrequencyOffset;
 			this.Port = set.InputPort;
 			this.States = new List<ExternalCombCalibratorCorrectionStateRow>();
 			for (int index = 0; index < set.CorrectionStates.Length; ++index)
