@@ -509,9 +509,8 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 {
                     if (!fpSecondaryRf)
                     {
-                        // These tests are not exclusive. With lowBandSwitchOff set, the low band
-                        // base is added together with the preselector and preamp base, so the sum
-                        // differs from the 16000 and 17000 ranges that ParseCalFileNumber reads.
+                        // With lowBandSwitchOff set, only the low band base is added, which gives
+                        // the 16000 and 17000 ranges that ParseCalFileNumber reads.
                         if ((!preselector) && lowBandSwitchOff)
                         {
                             calFileNumber += 17000;
@@ -520,19 +519,19 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                         {
                             calFileNumber += 16000;
                         }
-                        if ((!preselector) && pa)
+                        if ((!preselector) && pa && !lowBandSwitchOff)
                         {
                             calFileNumber += 15000;
                         }
-                        if ((!preselector) && !pa)
+                        if ((!preselector) && !pa && !lowBandSwitchOff)
                         {
                             calFileNumber += 14000;
                         }
-                        if (preselector && pa)
+                        if (preselector && pa && !lowBandSwitchOff)
                         {
                             calFileNumber += 11000;
                         }
-                        if (preselector && !pa)
+                        if (preselector && !pa && !lowBandSwitchOff)
                         {
                             calFileNumber += 10000;
                         }
@@ -1400,8 +1399,8 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
 
         /// <summary>
-        /// Matches on band, AC, atten type, atten value and preamp only, and takes the first match.
-        /// Files that differ only in the other switch flags resolve to the same row.
+        /// Matches on all file settings and takes the first match. An unset nullable flag matches
+        /// either its default value or NULL.
         /// </summary>
         private RFFlatness GetRFFlatness(LinqToDB.Data.DataConnection source, FlatnessParameters parameters)
         {
@@ -1413,6 +1412,20 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                                  && d.AttenType == (parameters.SAtten ? "scnd" : (parameters.EAtten ? "elec" : "mech"))
                                  && d.AttenValue == parameters.MAttenValue
                                  && d.PA == parameters.Preamp
+                                 && d.Preselector == parameters.Preselector
+                                 && (d.LowBandSwitchOff == parameters.LowBandSwitchOff || ((parameters.LowBandSwitchOff == false) ? d.LowBandSwitchOff == null : false))
+                                 && (d.SecondRfInput == parameters.SecondRFInput || ((parameters.SecondRFInput == false) ? d.SecondRfInput == null : false))
+                                 && (d.RfPreselected == parameters.RFPreselected || ((parameters.RFPreselected == false) ? d.RfPreselected == null : false))
+                                 && (d.FpSecondaryRf == parameters.FpSecondaryRf || ((parameters.FpSecondaryRf == false) ? d.FpSecondaryRf == null : false))
+                                 && (d.MechAttenBypass == parameters.MechAttenBypass || ((parameters.MechAttenBypass == false) ? d.MechAttenBypass == null : false))
+                                 && (d.PreselectorAbsent == parameters.PreselectorAbsent || ((parameters.PreselectorAbsent == false) ? d.PreselectorAbsent == null : false))
+                                 && (d.FilterPath == parameters.FilterPath || ((parameters.FilterPath == 0) ? d.FilterPath == null : false))
+                                 && (d.AutoFeGainMode == parameters.AutoFeGainMode || ((parameters.AutoFeGainMode == false) ? d.AutoFeGainMode == null : false))
+                                 && (d.AutoFeGain == parameters.AutoFeGain || ((parameters.AutoFeGain == 0) ? d.AutoFeGain == null : false))
+                                 && (d.IFType == parameters.IFTypeName || ((parameters.IFType == IFTypes.If250) ? d.IFType == null : false))
+                                 && (d.LowNoisePA == parameters.LowNoisePA || ((parameters.LowNoisePA == false) ? d.LowNoisePA == null : false))
+                                 && (d.SMixingMode == (int)parameters.SMixingMode || (((int)parameters.SMixingMode == -1) ? d.SMixingMode == null : false))
+                                 && (d.SIFFrequency == parameters.SIFFrequency || (parameters.SIFFrequency == -1 ? d.SIFFrequency == null : false))
                                  select d;
 
                 return flatnesses.FirstOrDefault<RFFlatness>();
