@@ -781,8 +781,8 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
 			//save table name so we can use it to build the select commands
 			m_InternalTableName = tableName;
-			// All types share one static dynamic module. Defining the same table name twice in one
-			// AppDomain fails, because a type of that name already exists in the module.
+			// All types share one static dynamic module, so each type gets a unique name there; the
+			// table name itself is carried by the TableAttribute.
 			Type tblType;
 			//name of the cal table
 			string ourTableName = "GenericCalTable";
@@ -796,7 +796,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 			}
 
 			//build our type.  it must be public for frameworks to find the attributes later.
-			TypeBuilder typeBuilder = m_ModuleBuilder.DefineType(tableName, TypeAttributes.Public);
+			TypeBuilder typeBuilder = m_ModuleBuilder.DefineType(tableName + "_" + Guid.NewGuid().ToString("N"), TypeAttributes.Public);
 			//inherit from our IIntegerCalTable interface so it follows the declared pattern / structure
 			typeBuilder.AddInterfaceImplementation(typeof(IIntegerCalTable));
 			//build the fields and properties used in our class
