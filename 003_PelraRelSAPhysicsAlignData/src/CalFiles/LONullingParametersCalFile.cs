@@ -372,11 +372,17 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         {
             lock (AlignDataFactory.MainDataConnectionLock)
             {
+                // Pending sets are inserted as new rows keyed by their index and bound to them.
+                foreach (var pending in m_PendingAdds)
+                {
+                    var newRow = new LONullingAlignmentExtendedParameter { IFPath = pending.Key };
+                    m_Factory.DataConnection.Insert(newRow);
+                    pending.Value.UpdateRow(newRow, m_Factory.DataConnection);
+                }
+
                 // Writes every live parameter set, not just the pending ones, before the pending
                 // list is dropped.
                 ParameterSet.UpdateAll(m_Factory.DataConnection);
-                // Pending sets are not inserted here, so a queued index without an existing row is
-                // discarded when the list is cleared.
                 m_PendingAdds.Clear();
             }
         }
@@ -578,18 +584,28 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 // Dead weak references are pruned before iterating, so only instances that are
                 // still alive receive the update or refresh; the registry is static and shared by
                 // every cal file instance.
-                m_Registry.RemoveWhere(x => !x.IsAlive);
-                foreach (var refVal in m_Registry)
+                List<WeakReference> live;
+                lock (m_Registry)
+                {
+                    m_Registry.RemoveWhere(x => !x.IsAlive);
+                    live = m_Registry.ToList();
+                }
+
+                foreach (var refVal in live)
                 {
                     ParameterSet val;
                     try
                     {
                         // A weak reference can lose its target between the prune and this read, so
-                        // the cast may yield null and the action then runs against a null
-                        // instance.
+                        // the cast may yield null and that instance is then skipped.
                         val = (ParameterSet)refVal.Target;
                     }
                     catch (InvalidOperationException)
+                    {
+                        continue;
+                    }
+
+                    if (val == null)
                     {
                         continue;
                     }
@@ -603,7 +619,10 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 // Every instance, including the empty one, registers itself here so UpdateAll and
                 // RefreshAll can reach it without the caller keeping a list; the weak reference
                 // lets unused instances be collected.
-                m_Registry.Add(new WeakReference(this));
+                lock (m_Registry)
+                {
+                    m_Registry.Add(new WeakReference(this));
+                }
             }
 
             /// <summary>
@@ -699,16 +718,16 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                     // overwrites it for every path.
                     if ((int)dacRow.Value != DacRange)
                     {
-                        // Only the in-memory row is changed here; it is written to the database
-                        // only if the rest of the update path persists it.
+                        // The shared row is changed and written back to the database.
                         dacRow.Value = DacRange;
+                        db.Update(dacRow);
                     }
 
-                    // NullOffset is read in RefreshRow but never written back, so edits to it are
-                    // lost on update.
                     m_Row.IFBW = AlignIFBW;
                     m_Row.AcquisitionTime = AcquisitionTime;
                     m_Row.IFAttenuation = IFAttenuation;
+                    m_Row.NullOffset = NullOffset;
+                    db.Update(m_Row);
 
                     var oldAttens = db
                         .GetTable<LONullingAlignmentEAtten>()
