@@ -966,38 +966,56 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         /// this row of the CalFile class is looking at.</typeparam>
         private void Copy<T>(DbConnection fromDb) where T : class, IMixerCalTable
         {
+            List<T> eachRow;
             lock (AlignDataFactory.MainDataConnectionLock)
             {
                 // Every existing row is queued for deletion and submitted before the bulk load
                 // starts, so the source rows go into an empty table and do not clash on the Index
                 // key.
                 var queriedDict = from calFile in this.m_Factory.DataConnection.GetTable<T>() select calFile;
-                List<T> eachRow = queriedDict.ToList();
+                eachRow = queriedDict.ToList();
                 this.m_NeededDeletes.AddRange(eachRow);
             }
 
             this.SafeSubmit();
 
-            DbCommand selCmd = fromDb.CreateCommand();
-            // The select is built from this file's table name and column list, so the source
-            // database must hold a table with the same name and matching columns.
-            selCmd.CommandText = GetSelectStatementWithAllColumnNames(this.m_InternalTableName, this.m_Factory.ConnectionString);
-            selCmd.CommandTimeout = 240;
-
-            using (DbDataReader copyDataReader = selCmd.ExecuteReader())
+            try
             {
-                var helper = new BulkCopyHelper(this.m_Factory.ConnectionString);
-                try
+                DbCommand selCmd = fromDb.CreateCommand();
+                // The select is built from this file's table name and column list, so the source
+                // database must hold a table with the same name and matching columns.
+                selCmd.CommandText = GetSelectStatementWithAllColumnNames(this.m_InternalTableName, this.m_Factory.ConnectionString);
+                selCmd.CommandTimeout = 240;
+
+                using (DbDataReader copyDataReader = selCmd.ExecuteReader())
                 {
-                    helper.DestinationTableName = this.m_InternalTableName;
-                    helper.WriteToServer(copyDataReader);
+                    var helper = new BulkCopyHelper(this.m_Factory.ConnectionString);
+                    try
+                    {
+                        helper.DestinationTableName = this.m_InternalTableName;
+                        helper.WriteToServer(copyDataReader);
+                    }
+                    catch (Exception e)
+                    {
+                        // The new exception keeps only the message of the original one, not its type
+                        // or stack trace. The rows deleted above are put back below.
+                        throw new Exception("Error in Copy" + Environment.NewLine + e.Message);
+                    }
                 }
-                catch (Exception e)
+            }
+            catch
+            {
+                lock (AlignDataFactory.MainDataConnectionLock)
                 {
-                    // The new exception keeps only the message of the original one, not its type
-                    // or stack trace. The rows deleted above are not restored.
-                    throw new Exception("Error in Copy" + Environment.NewLine + e.Message);
+                    IDbCommand restoreCommand = this.m_Factory.DataConnection.CreateCommand();
+                    restoreCommand.CommandText = "DELETE FROM " + this.m_InternalTableName;
+                    restoreCommand.CommandTimeout = 5000;
+                    restoreCommand.ExecuteNonQuery();
+                    this.m_NeededInserts.AddRange(eachRow);
                 }
+
+                this.SafeSubmit();
+                throw;
             }
         }
 
