@@ -167,7 +167,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             get 
             {
                 CalRow tRow = GetRow(index);
-                if (!tRow.RowFound)
+                if (!tRow.RowFound && !m_PendingUpdates.ContainsKey(index) && !m_PendingAdds.ContainsKey(index))
                 {
                     throw new IndexOutOfRangeException("Index was not found in the cal file");
                 }
