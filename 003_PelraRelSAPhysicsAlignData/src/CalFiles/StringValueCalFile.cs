@@ -391,7 +391,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                     PhysicsTrace.Trace(TraceEventType.Critical, "Error deleting table entries: {0}", e.Message);
                     // The method stops here so the new rows are not inserted on top of rows that
                     // could not be deleted.
-                    return;
+                    throw;
                 }
             }
 
@@ -580,6 +580,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         /// </summary>
         static AssemblyBuilder m_AssemblyBuilder;
         static ModuleBuilder m_ModuleBuilder;
+        static Dictionary<string, Type> m_BuiltTypes = new Dictionary<string, Type>();
 
         protected override void ClearPendingAdds()
         {
@@ -605,9 +606,20 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 m_ModuleBuilder = m_AssemblyBuilder.DefineDynamicModule(assemblyName);
             }
 
-            // Type names must be unique in the shared module, so two instances for the same table
-            // name cannot both build their type.
-            TypeBuilder typeBuilder = m_ModuleBuilder.DefineType(tableName, TypeAttributes.Public);
+            // Type names must be unique in the shared module, so a type already built for this
+            // table and value column is reused.
+            string typeKey = tableName + "|" + m_CurrentValueColumn;
+            Type builtType;
+            if (m_BuiltTypes.TryGetValue(typeKey, out builtType))
+            {
+                return builtType;
+            }
+            string typeName = tableName;
+            while (m_ModuleBuilder.GetType(typeName) != null)
+            {
+                typeName = tableName + "_" + m_BuiltTypes.Count + "_" + Guid.NewGuid().ToString("N");
+            }
+            TypeBuilder typeBuilder = m_ModuleBuilder.DefineType(typeName, TypeAttributes.Public);
 
             //Add the interface to the type builder
             typeBuilder.AddInterfaceImplementation(typeof(IStringValueCalTable));
@@ -644,6 +656,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             value.SetCustomAttribute(colValue);
 
             Type t = typeBuilder.CreateType();
+            m_BuiltTypes[typeKey] = t;
             return t;
         }
     }
