@@ -154,10 +154,9 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
                     if (doBreak)
                     {
-                        // This leaves the whole foreach loop, not just this tracker, so trackers
-                        // after a deleted master are not written in this call, yet
-                        // ClearPendingAdds still discards them.
-                        break; // removing all the rows, so no need to update it
+                        // The master's rows are all removed, so they need no update; the
+                        // trackers after it are still written.
+                        continue;
                     }
 
                     foreach (var child in masterChange.DataRows)
@@ -493,10 +492,16 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         {
             lock (AlignDataFactory.MainDataConnectionLock)
             {
-                // Both local tables are emptied before copying, so rows not in the source are
-                // lost. Only the table named by FileName is then copied.
-                m_Factory.DataConnection.GetTable<TailData>().Delete();
-                m_Factory.DataConnection.GetTable<TailDataValue>().Delete();
+                // The local table named by FileName is emptied before copying, so rows not in the
+                // source are lost. Only that table is then copied.
+                if (FileName == "TailData")
+                {
+                    m_Factory.DataConnection.GetTable<TailData>().Delete();
+                }
+                else if (FileName == "TailDataValues")
+                {
+                    m_Factory.DataConnection.GetTable<TailDataValue>().Delete();
+                }
 
                 // Backticks are doubled so the table name can't end the quoted identifier early.
                 MySqlCommand mySqlCommand = new MySqlCommand("SELECT * FROM `" + (FileName ?? string.Empty).Replace("`", "``") + "`", fromDb) { CommandTimeout = 240 };
