@@ -229,9 +229,9 @@ namespace PelraRel.SAPhysics.AlignData
         public override int GetHashCode()
         {
             int hash = 0;
-            hash ^= EAtten.GetHashCode();
+            hash ^= AutoFeGainMode ? 0 : EAtten.GetHashCode();
             hash ^= Preselector.GetHashCode();
-            hash ^= Preamp.GetHashCode();
+            hash ^= AutoFeGainMode ? 0 : Preamp.GetHashCode();
 
             hash ^= LowBandSwitchOff.GetHashCode(); 
             hash ^= PreselectorAbsent.GetHashCode();
@@ -242,14 +242,14 @@ namespace PelraRel.SAPhysics.AlignData
             hash ^= RFPreselected.GetHashCode();
             hash ^= FilterPath.GetHashCode();
 
-            hash ^= EAttenValue.GetHashCode();
-            hash ^= MAttenValue.GetHashCode();
+            hash ^= AutoFeGainMode ? 0 : EAttenValue.GetHashCode();
+            hash ^= AutoFeGainMode ? 0 : MAttenValue.GetHashCode();
             hash ^= Band.GetHashCode();
             hash ^= ACCoupling.GetHashCode();
             hash ^= Port.GetHashCode();
             
             hash ^= AutoFeGainMode.GetHashCode();
-            hash ^= AutoFeGain.GetHashCode();
+            hash ^= AutoFeGainMode ? AutoFeGain.GetHashCode() : 0;
             hash ^= m_IFType.GetHashCode();
             hash ^= LowNoisePA.GetHashCode();
 
