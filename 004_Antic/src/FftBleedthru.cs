@@ -52,7 +52,7 @@ namespace Antic
 
 			// This linearly interpolates within that bin to find where the gain reaches 1e-6 (-60
 			// dB). The result is then converted to FFT bins in m_maxLossBinIndex.
-			double fraction = 1 - (m_spec.freqDomainWindow[maxLoss] - 1e-6)/
+			double fraction = (m_spec.freqDomainWindow[maxLoss] - 1e-6)/
 				(m_spec.freqDomainWindow[maxLoss] - m_spec.freqDomainWindow[maxLoss + 1]);
 
 			m_maxLossBinIndex = (maxLoss + fraction)*m_spec.binsPerWinBin;
