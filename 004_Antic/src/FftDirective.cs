@@ -70,6 +70,7 @@ namespace Antic
         private double[] _fdomFlat;
 
         protected const double InvalidWindowAlpha = -200223;
+        private double _rbwWindowAlpha = InvalidWindowAlpha;
 
         public double _winShapeFactorGaussNominal;
 
@@ -260,6 +261,7 @@ namespace Antic
             Util.Release(ref _binsWorking);
             Util.Release(ref _binsForFftTimeInterp);
             Util.Release(ref _spec.freqDomainWindow);
+            _spec.freqDomainWindowLength = 0;
             _estimateBuffer = null;
         }
 
@@ -883,11 +885,13 @@ namespace Antic
 
         protected void GenerateRbwWindow(RbwShape newShape)
         {
-            // The buffer holds fftLength complex values. It is rebuilt only when the length or the
-            // RBW shape changes.
+            // The buffer holds fftLength complex values. It is rebuilt only when the length, the
+            // RBW shape or the Gaussian alpha changes.
             var size = _spec.fftLength * 2;
-            if (_spec.freqDomainWindowLength == size && newShape == _spec.rbwShape)
+            if (_spec.freqDomainWindowLength == size && newShape == _spec.rbwShape
+                && _rbwWindowAlpha == _spec.windowAlphaGauss)
                 return;
+            _rbwWindowAlpha = _spec.windowAlphaGauss;
             _spec.freqDomainWindow = Util.Allocate(_spec.freqDomainWindow, size);
             _spec.freqDomainWindowLength = size;
             _dsp.SetData(_spec.freqDomainWindow);
