@@ -339,7 +339,7 @@ namespace Antic
                 float frac2 = frac * frac;
                 float frac3 = frac2 * frac;
 
-                float result = d3 * frac3 + d2 * frac2 + d1 * frac + y0;
+                float result = d2 * frac3 + d3 * frac2 + d1 * frac + y0;
 
                 // result is power in watts
                 dest[destOffset + n] = result;
@@ -849,13 +849,13 @@ namespace Antic
             if (imax > _spec.iupper)
             {
                 // The comparison is made against the incoming partialPeak. If it is NoPartialPeak
-                // (-200000), any positive-peak value replaces it. For a pit, NoPartialPeak is
-                // already below any value, so it is never replaced.
+                // (-200000), any positive-peak value replaces it. For a pit, NoPartialPeak lies
+                // below any value, so it is replaced explicitly.
                 if (posPeak && partialPeak < val)
                 {
                     partialPeak = val;
                 }
-                else if (!posPeak && partialPeak > val)
+                else if (!posPeak && (partialPeak > val || partialPeak.Equals(NoPartialPeak)))
                 {
                     partialPeak = val;
                 }
