@@ -243,9 +243,11 @@ namespace Antic
             var parity = ((m + step + _fillOffset) & 1) == 1;
             var inc = m;
             if (parity) inc++;
-            // Clamping keeps inc inside the row when m is odd-shifted past the last bucket. It
-            // does not guard against a negative m.
+            // Clamping keeps inc inside the row when m is odd-shifted past the last bucket. A
+            // negative inc lies left of the row and is skipped, as in PeakOverwrite.
             inc = Math.Min(_peakWritten[_traceNum].Length - 1, inc);
+            if (inc < 0)
+                return;
             var destBucketInc = inc + _fillOffset;
             if (!_peakWritten[_traceNum][inc])
             {
@@ -291,9 +293,8 @@ namespace Antic
             }
 
             b = (yl * (xp2 - xr2) + yp * (xr2 - xl2) + yr * (xl2 - xp2)) / denom;
-            // Derived from the left and peak points once b is known. This relies on xl and xp
-            // being different, which a nonzero denom ensures.
-            a = (yl - yp + b * (xp - xl)) / (xl2 - xp2);
+            // Also from Cramer's rule, over the same nonzero denom.
+            a = (yl * (xr - xp) + yp * (xl - xr) + yr * (xp - xl)) / denom;
             c = yp - a * xp2 - b * xp;
             return true;
         }
