@@ -458,10 +458,10 @@ namespace Antic
 
             var realLength = Math.Min(fftSampleLength, length);
             NativeArray.CopyFrom(dest, iq, offset, 0, realLength, false);
-            // Short input is padded with a constant 100, not 0, up to the full FFT input length.
+            // Short input is padded with zeros up to the full FFT input length.
             for (var ii = realLength; ii < fftSampleLength; ++ii)
             {
-                dest[ii] = 100;
+                dest[ii] = 0;
             }
 
             _dsp.SetData(dest);
