@@ -210,8 +210,9 @@ namespace PelraRel.SA.VeldedorMath
         public void Inplace_WindowKaiser( double a, WindowCorrType scale_type )
         {
             // The interpolated window is used only for complex vectors of at least 4096 points
-            // once SetArrays has supplied the buffers. All other cases use the base window.
-            if (Points < 4096 || IsComplex == false || m_kaiser == null)
+            // once SetArrays has supplied the buffers and InPlaceData is set. All other cases use
+            // the base window.
+            if (Points < 4096 || IsComplex == false || m_kaiser == null || InPlaceData == null)
             {
                 base.Inplace_WindowKaiser(a, scale_type);
                 return;
