@@ -67,13 +67,13 @@ namespace Antic
 		/// Implementation of the <see cref="IPlatform2"/> interface.
 		/// </summary>
 		/// <param name="config">User requested configuration.</param>
-		/// <returns><c>NULL</c> if the platform doesnt implement <see cref="IPlatform3"/>, otherwise
+		/// <returns><c>NULL</c> if the platform doesnt implement <see cref="IPlatform2"/>, otherwise
 		/// the inner platform's bands.</returns>
 		public FilterSegment[] GetFrequencyBands(UserConfig config)
 		{
-			// The IPlatform2 query goes to the wrapped object only when it implements IPlatform3;
+			// The IPlatform2 query goes to the wrapped object only when it implements IPlatform2;
 			// otherwise null is returned.
-			return Platform3?.GetFrequencyBands(config);
+			return (Platform as IPlatform2)?.GetFrequencyBands(config);
 		}
 
 		/// <summary>
