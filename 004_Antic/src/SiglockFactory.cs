@@ -109,7 +109,7 @@ namespace Antic
 
 			var bins = myBins.AsPointer();
 			// Each candidate reads three bins on either side. The asserts cover only one bin of
-			// margin, so the caller must leave room for all three.
+			// margin; reads further out are skipped when they fall outside the array.
 			System.Diagnostics.Debug.Assert(tloopStart >= 1);
 			System.Diagnostics.Debug.Assert(tloopStop < task.Bins.Length - 1);
 			var log10_4 = inpOutRatio * inpOutRatio * -3.58f;
@@ -134,12 +134,12 @@ namespace Antic
 
 				// Both shoulders must keep falling over two and then three bins, which rejects
 				// noise spikes riding on a slope.
-				if (bins[i - 2] > prev || bins[i + 2] > next)
+				if ((i - 2 >= offset && bins[i - 2] > prev) || (i + 2 < endIndex && bins[i + 2] > next))
 				{
 					continue;       //	not a full peak
 				}
 
-				if (bins[i - 3] > prev || bins[i + 3] > next)
+				if ((i - 3 >= offset && bins[i - 3] > prev) || (i + 3 < endIndex && bins[i + 3] > next))
 				{
 					continue;       //	not a full peak
 				}
