@@ -55,6 +55,8 @@ namespace PelraRel.Physics
 
           //if the algorithm supports our new function get supported interfaces
           IPhysicsAlgorithm5 newAlgorithm = Algorithm as IPhysicsAlgorithm5;
+          m_ServerAvaliable.Clear();
+          m_NewStyleAlgorithmSerializer = false;
           if (newAlgorithm != null)
           {
             // Newer algorithms supply the full list up front. The cache is cleared first so
