@@ -10,6 +10,8 @@ namespace PelraRel.Physics
   {
     string m_message;
 
+    public override string Message { get { return m_message; } }
+
     public InvalidRequestTypeException(string type)
     {
       // The type name is quoted as given; a null name gives empty quotes.
