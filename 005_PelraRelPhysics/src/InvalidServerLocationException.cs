@@ -16,6 +16,7 @@ namespace PelraRel.Physics
     /// </summary>
     /// <param name="url">The url that is not valid</param>
     public InvalidServerLocationException(string url) 
+      : base("Exception: Server location \"" + url + "\" is not valid.")
     {
       // The url goes between quotes unchanged, so a null or empty url yields a pair of empty
       // quotes in the stored text.
