@@ -333,10 +333,10 @@ namespace PelraRel.Physics
 			}
 			catch (Exception e)
 			{
-				// Every failure, including an unknown type, returns null here; no exception
-				// reaches the caller.
+				// Every failure, including an unknown type, is passed on to the caller.
 				request = null;
 				string msg = e.Message;
+				throw;
 			}
 			return request;
         }
