@@ -434,7 +434,7 @@ namespace Cypress_USB
                 Array.Copy(buffTail, nHeadLen, readBufferZip, 0, nRealBufferLen);
 
                 //写文件操作
-                FileStream fileStreamRead = new FileStream(strPath, FileMode.OpenOrCreate);
+                FileStream fileStreamRead = new FileStream(strPath, FileMode.Create);
                 BinaryWriter binerWriteTest = new BinaryWriter(fileStreamRead);
 
                 binerWriteTest.Write(readBufferZip, 0, (int)nRealBufferLen);
