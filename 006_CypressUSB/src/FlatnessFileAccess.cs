@@ -85,8 +85,9 @@ namespace Cypress_USB
                         sr.Close();
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    throw new Exception("文件读取出错: " + pathName, ex);
                 }
             }
             return objList;
