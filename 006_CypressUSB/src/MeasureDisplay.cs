@@ -206,10 +206,11 @@ namespace Cypress_USB
 
             //tca6424_读取数字板MUL_POWER温度
             access.createSb2Address(2, 1, 9);
-            // Selector 7 is written directly, matching the MUL loop encoding. This switches the
-            // shared tlaaccess reader to the MUL input.
+            // Selector 7 is written directly, matching the MUL loop encoding, and the value is read
+            // through the multiplexer output channel, as in the MUL loop.
             access.writeSb2Address(7);
-            tlaaccess.readValue(out readvalue);
+            SerialAccess mulaccess = new SerialAccess(2, 0, 7, 7);
+            mulaccess.readValue(out readvalue);
             fTemp = (float)readvalue * 550f / 4096;
             textBox5.Text = fTemp.ToString();
 
