@@ -344,7 +344,7 @@ namespace Cypress_USB_LIB
         }
         /// <summary>
         /// Runs the LSRQ handler under m_MyLock, then waits with no timeout outside the lock for
-        /// the ISR to signal a service request. It returns true in every case.
+        /// the ISR to signal a service request. A failed handler returns false without the wait.
         /// </summary>
         public bool LSrq_startIO(
             uint IoControlCode,
@@ -356,6 +356,7 @@ namespace Cypress_USB_LIB
             IntPtr Overlapped)
         {
             bool blSucceeded=false;
+            m_eventSQRInterupt.Reset();
             lock (m_MyLock)
             {
                 m_nOutBufferSize = 0;
@@ -374,13 +375,13 @@ namespace Cypress_USB_LIB
                 {
                     string exMsg = ex.Message.ToString();
                     pBytesReturned =(uint) m_nOutBufferSize;
+                    return false;
                 }
             }
 
             List<WaitHandle> listWait = new List<WaitHandle>();
-            // A service request signalled before this point is discarded. Only a request raised
-            // after the reset ends the wait.
-            m_eventSQRInterupt.Reset();
+            // The event was reset before the LSRQ interrupt was enabled, so any request raised
+            // after that ends the wait.
             listWait.Add(m_eventSQRInterupt);
 
             int result = WaitHandle.WaitAny(listWait.ToArray());
@@ -707,7 +708,7 @@ namespace Cypress_USB_LIB
             loopQSelctFlag = (Int32)data[0];
             Int32 signalStrength = 0;
             RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr3Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-            newValue = (UInt32)signalStrength;
+            newValue = (UInt32)signalStrength >> (Int32)IlbValues.RambarDataWidth;
             if (0 == loopQSelctFlag)
             {
                 UInt32 mask = (UInt32)IlbValues.LoopQmask;
@@ -837,6 +838,8 @@ namespace Cypress_USB_LIB
             {
                 m_SkipFirstEntry = false;
                 this.m_WriteWordsReady = 0;
+                if (this.m_WritePacketCount >= this.m_PacketCount)
+                    return NTSTATUS.STATUS_SUCCESS;
                 do
                 {
                     UInt16 newCommand;
@@ -888,6 +891,8 @@ namespace Cypress_USB_LIB
             {
                 m_SkipFirstEntry = false;
                 this.m_WriteWordsReady = 0;
+                if (this.m_WritePacketCount >= this.m_PacketCount)
+                    return NTSTATUS.STATUS_SUCCESS;
                 do
                 {
                     UInt16 newCommand;
@@ -1004,6 +1009,8 @@ namespace Cypress_USB_LIB
 
                 m_SkipFirstEntry = false;
                 this.m_WriteWordsReady = 0;
+                if (this.m_WritePacketCount >= this.m_PacketCount)
+                    return NTSTATUS.STATUS_SUCCESS;
                 do
                 {
                     UInt16 newCommand;
@@ -1254,14 +1261,14 @@ namespace Cypress_USB_LIB
                     break;
                 case (Int32)IlbValues.BusBaudGen + 2:
                     RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr1Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-                    newValue =(UInt16)signalStrength;
+                    newValue =(UInt16)((UInt32)signalStrength >> (Int32)IlbValues.RambarDataWidth);
                     newValue &= (UInt16)IlbValues.HiByte;
                     newValue |= (UInt16)newDivisor;
                     SendOut((int)emDataType.WParam, (int)IlbValues.Spcr1Ofst, newValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
                     break;
                 case (Int32)IlbValues.BusBaudGen + 3:
                     RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr1Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-                    newValue =(UInt16)signalStrength;
+                    newValue =(UInt16)((UInt32)signalStrength >> (Int32)IlbValues.RambarDataWidth);
                     newValue &= (UInt16)IlbValues.LoByte;
                     newValue |= (UInt16)((Int32)newDivisor << (Int32)IlbValues.ByteWidth);
                     SendOut((int)emDataType.WParam, (int)IlbValues.Spcr1Ofst, newValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
@@ -1350,7 +1357,7 @@ namespace Cypress_USB_LIB
             uint longWord;
             Int32 signalStrength = 0;
             RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr3Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-            UInt16 shortWord =(UInt16)signalStrength;
+            UInt16 shortWord =(UInt16)((UInt32)signalStrength >> (Int32)IlbValues.RambarDataWidth);
             UInt16 mask = (UInt16)((Int32)IlbValues.EndQpMask | (Int32)IlbValues.NewQpMask);
             mask = (UInt16)~mask;
             shortWord &= mask;
