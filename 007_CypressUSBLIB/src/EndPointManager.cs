@@ -152,9 +152,8 @@ namespace Cypress_USB_LIB
         /// <returns></returns>
         public static EndPointManager GetInstance()
         {
-            // Double-checked creation under lockObject. If Init fails an exception is thrown, but
-            // m_endPointManager is already assigned, so later calls return the uninitialised
-            // instance without retrying.
+            // Double-checked creation under lockObject. If Init fails, the instance is disposed and
+            // m_endPointManager is cleared before the exception is thrown, so a later call retries.
             if (m_endPointManager == null)
             {
                 lock (lockObject)
@@ -169,6 +168,8 @@ namespace Cypress_USB_LIB
                         bool initResult = m_endPointManager.Init();
                         if (!initResult)
                         {
+                            m_endPointManager.Dispose();
+                            m_endPointManager = null;
                             throw new Exception("Please check USB device！");
                         }
                     }
@@ -945,14 +946,14 @@ namespace Cypress_USB_LIB
                 {
                     uint[] transBuffer = new uint[totalDataBuffer.Length - startPos];
                     Array.Copy(totalDataBuffer, startPos, transBuffer, 0, transBuffer.Length);
-                    WriteDataToFlash(addr * 4, transBuffer, (uint)transBuffer.Length, FlashStyle.ConfigFlash);
+                    if (!WriteDataToFlash(addr * 4, transBuffer, (uint)transBuffer.Length, FlashStyle.ConfigFlash)) return false;
                     startPos += (uint)transBuffer.Length;
                 }
                 else
                 {
                     uint[] transBuffer = new uint[1024];
                     Array.Copy(totalDataBuffer, startPos, transBuffer, 0, transBuffer.Length);
-                    WriteDataToFlash(addr * 4, transBuffer, (uint)transBuffer.Length, FlashStyle.ConfigFlash);
+                    if (!WriteDataToFlash(addr * 4, transBuffer, (uint)transBuffer.Length, FlashStyle.ConfigFlash)) return false;
                     startPos += (uint)transBuffer.Length;
                 }
                 addr += 1024;
@@ -980,9 +981,8 @@ namespace Cypress_USB_LIB
         {
             long timeUsed = 0;
             uint startPos = 0;
-            // The address advances by transLen (55 words) per step, but a full step reads only 4
-            // words. The rest are left unread, and totalDataBuffer is filled contiguously from
-            // these reads.
+            // The address advances by transLen (55 words) per step, and a full step reads
+            // transLen words, so totalDataBuffer is filled contiguously from these reads.
             int transLen = 55;
             Stopwatch sw = new Stopwatch();
             while (startPos < totalDataBuffer.Length)
@@ -997,7 +997,7 @@ namespace Cypress_USB_LIB
                 }
                 else
                 {
-                    int[] transBuffer = new int[4];
+                    int[] transBuffer = new int[transLen];
                     ReadDataFromFlash(addr * 4, ref transBuffer, (uint)transBuffer.Length);
                     Array.Copy(transBuffer, 0, totalDataBuffer, startPos, transBuffer.Length);
                     startPos += (uint)transBuffer.Length;
@@ -1071,6 +1071,9 @@ namespace Cypress_USB_LIB
                                                0);
                     if (bSuccess)
                     {
+                        // Reset must come before the wait task starts and before WaitOne. Otherwise
+                        // the event, which starts signalled, would let the wait fall through at once.
+                        m_eventUpdateOnline.Reset();
                         monitorThread.RunningOnlineUpdate = true;
                         // The page handshake works like this. The task waits for the DSP interrupt
                         // while this thread blocks on m_eventUpdateOnline, which the monitor
@@ -1081,9 +1084,6 @@ namespace Cypress_USB_LIB
                             monitorThread.waitforDspInterupt();
                         });
                         taskWaitForDspInterupt.Start();
-                        // Reset must come before WaitOne. Otherwise the event, which starts
-                        // signalled, would let the wait fall through at once.
-                        m_eventUpdateOnline.Reset();
                         m_eventUpdateOnline.WaitOne();
                         monitorThread.RunningOnlineUpdate = false;
                         taskWaitForDspInterupt.Wait();
@@ -1112,13 +1112,13 @@ namespace Cypress_USB_LIB
             bRet = setLatches(0, uiList, 5, 1, 0);
             if (bRet)
             {
+                m_eventUpdateOnline.Reset();
                 monitorThread.RunningOnlineUpdate = true;
                 Task taskWaitForDspInterupt = new Task(() =>
                 {
                     monitorThread.waitforDspInterupt();
                 });
                 taskWaitForDspInterupt.Start();
-                m_eventUpdateOnline.Reset();
                 m_eventUpdateOnline.WaitOne();
                 monitorThread.RunningOnlineUpdate = false;
                 taskWaitForDspInterupt.Wait();
