@@ -229,8 +229,8 @@ namespace PelraRel.SAPhysics.DSPSignal
 
 					throw new ArgumentOutOfRangeException();
 				}
-				m_Offset = adj_start + signal.NumberOfPoints;
-				m_Length = adj_stop-adj_start;
+				m_Offset = adj_start * signal.DataElementsPerPoint;
+				m_Length = (adj_stop-adj_start) * signal.DataElementsPerPoint;
 			}
 
 			#endregion
@@ -268,7 +268,7 @@ namespace PelraRel.SAPhysics.DSPSignal
 					// Boundaries are rounded from the exact fraction, so slice sizes differ by at
 					// most one. Length 10 over 3 partitions gives boundaries 3, 7, 10, so the
 					// sizes are 3, 4, 3.
-					next = (Int32)Math.Round((Double)((i + 1) * m_Length) / partitionCount);
+					next = (Int32)Math.Round((Double)((i + 1) * (m_Length / dataElementsPerPoint)) / partitionCount) * dataElementsPerPoint;
 
 					// Each slice starts where the previous one ended. m_Offset is passed as the
 					// reference so that keys count from the start of the whole range, not the
@@ -316,7 +316,7 @@ namespace PelraRel.SAPhysics.DSPSignal
 				{
 					m_Buffer = buffer;
 					m_Initial = initial;
-					m_Index = initial;
+					m_Index = initial - order;
 					// The end is clamped to the array length, so an over-long length cannot run
 					// past the buffer.
 					m_End = Math.Min(initial + length, buffer.Length);
@@ -359,12 +359,12 @@ namespace PelraRel.SAPhysics.DSPSignal
 				{
 					if (m_Index >= m_End) return false;
 					m_Index += m_Order;
-					return true;
+					return (m_Index < m_End);
 				}
 
 				public void Reset()
 				{
-					m_Index = m_Initial;
+					m_Index = m_Initial - m_Order;
 				}
 
 				#endregion
