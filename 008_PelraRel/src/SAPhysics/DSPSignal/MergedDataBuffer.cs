@@ -96,7 +96,7 @@ namespace PelraRel.SAPhysics.DSPSignal
             bool success = true;
 
             // A data type mismatch only sets the result to false. The copy below still runs.
-            if (m_Buffers[0].DataType != source.DataType)
+            if (m_DataType != source.DataType)
             {
                 success = false;
             }
