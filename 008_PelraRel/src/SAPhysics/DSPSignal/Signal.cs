@@ -258,8 +258,8 @@ namespace PelraRel.SAPhysics.DSPSignal
             {
                 int destinationElementsNeeded = m_NumberOfPoints * DataElementsPerPoint;
                 // Source length is in elements while numPoints is in points, so both are compared
-                // in elements; this does not subtract startPoint from what the source has left.
-                int sourceElementsNeeded = Math.Min(source.Length, numPoints * DataElementsPerPoint);
+                // in elements; startPoint is subtracted from what the source has left.
+                int sourceElementsNeeded = Math.Min(source.Length - startPoint * DataElementsPerPoint, numPoints * DataElementsPerPoint);
                 int len = Math.Min(destinationElementsNeeded, sourceElementsNeeded);
                 // startPoint is turned into an element offset in the source buffer.
                 m_Data.CopyFrom(source, startPoint * DataElementsPerPoint, len);
