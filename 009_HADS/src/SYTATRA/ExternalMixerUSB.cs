@@ -390,12 +390,12 @@ namespace HADS
                 int response = m_getDescriptorModel(hnd.AddrOfPinnedObject(), DEV_INST);
 
                 //Found the string to be in Unicode, so I figured out what byte was the last character of the second half.
-                byte counter = (byte)(ret[0] - 0x02);
+                int counter = ret[0] - 0x02;
                 // ret[0] holds the descriptor length in bytes, and the string is UTF-16 starting
                 // at byte 2. Counting down in steps of 2 skips trailing 0x00 or 0xFF padding. For
-                // example, ret[0] = 10 starts the check at byte 8. The counter is a byte, so the
-                // arithmetic wraps instead of going negative.
-                while (ret[counter] == 0x00 || ret[counter] == 0xFF)
+                // example, ret[0] = 10 starts the check at byte 8. The counter is an int, so the
+                // loop stops once it reaches zero or below.
+                while (counter > 0 && (ret[counter] == 0x00 || ret[counter] == 0xFF))
                 {
                     counter -= 0x02;
                 }
@@ -1735,7 +1735,7 @@ namespace HADS
 
                         // Starts at 1, so i-1 is always a valid index. The ends are already
                         // handled by the clamping branches above.
-                        for (int i = 1; i < m_NumIFPoints - 1; i++)
+                        for (int i = 1; i < m_NumIFPoints; i++)
                         {
                             if (m_IFFrequencies[i] == pIFFreqGHz)
                             {
