@@ -2,6 +2,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 {
     using Ivi.Visa.Interop;
     using System;
+    using System.Globalization;
     
     /// <summary>
     /// A derived driver supplies the model-specific setup, triggering, Preset and error checks.
@@ -400,9 +401,9 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
                     m_RetraceTSW = bool.Parse(sourceInfo[3]);
                     m_RetraceTSWError = bool.Parse(sourceInfo[4]);
                     m_UseStatusReg = bool.Parse(sourceInfo[5]);
-                    m_EXTSettleTimePerPointSecs = double.Parse(sourceInfo[6]);
-                    m_SWSettleTimePerPointSecs = double.Parse(sourceInfo[7]);
-                    m_MechAttenHoldThreshold = double.Parse(sourceInfo[8]);
+                    m_EXTSettleTimePerPointSecs = double.Parse(sourceInfo[6], CultureInfo.InvariantCulture);
+                    m_SWSettleTimePerPointSecs = double.Parse(sourceInfo[7], CultureInfo.InvariantCulture);
+                    m_MechAttenHoldThreshold = double.Parse(sourceInfo[8], CultureInfo.InvariantCulture);
                     m_SupportsSuppressStatus = bool.Parse(sourceInfo[9]);
                     m_SupportsNoPreset = bool.Parse(sourceInfo[10]);
 
@@ -434,11 +435,11 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
                 {
                     if (triggerSource == PelraRel.Physics.SourceTriggerSource.Bus)
                     {
-                        settleTimePerPointSecs = double.Parse(sourceInfoParameters[7]);
+                        settleTimePerPointSecs = double.Parse(sourceInfoParameters[7], CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        settleTimePerPointSecs = double.Parse(sourceInfoParameters[6]);
+                        settleTimePerPointSecs = double.Parse(sourceInfoParameters[6], CultureInfo.InvariantCulture);
                     }
 
                     // This follows the same rule as GetSettleTimePerPointSecs, so a preview
@@ -467,7 +468,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
                 string[] sourceInfoParameters = SourceInfoParameterTable[index].Split(',');
                 if (sourceInfoParameters[0] == sourceInfo.Model)
                 {
-                    mechAttenHoldThreshold = double.Parse(sourceInfoParameters[8]);
+                    mechAttenHoldThreshold = double.Parse(sourceInfoParameters[8], CultureInfo.InvariantCulture);
                     break;
                 }
             }
