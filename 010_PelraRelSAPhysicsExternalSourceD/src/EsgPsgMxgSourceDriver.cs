@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Globalization;
 using PelraRel.SAPhysics.SourceControl;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
@@ -99,10 +100,10 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				{
 					SourceInit(m_SetupCwData.Preset, m_SetupCwData.RfOutputOn);
 
-					m_SourceDIO.WriteString("FREQ  " + m_SetupCwData.Frequency.ToString());
+					m_SourceDIO.WriteString("FREQ  " + m_SetupCwData.Frequency.ToString(CultureInfo.InvariantCulture));
 					CheckSourceErrorsThrowException("CW Setup setting frequency");
 
-					m_SourceDIO.WriteString("POW  " + m_SetupCwData.Amplitude.ToString());
+					m_SourceDIO.WriteString("POW  " + m_SetupCwData.Amplitude.ToString(CultureInfo.InvariantCulture));
 					CheckSourceErrorsThrowException("CW Setup setting amplitude");
 
 					RFOutputOn(m_SetupCwData.RfOutputOn);
@@ -161,13 +162,13 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				CheckSourceErrorsThrowException("Step Sweep Setup setting list type step");
 
 				m_SourceDIO.WriteString("FREQ:MODE LIST");
-				m_SourceDIO.WriteString("FREQ:START " + m_SetupStepSweepData.FrequencyStart.ToString());
-				m_SourceDIO.WriteString("FREQ:STOP " + m_SetupStepSweepData.FrequencyStop.ToString());
+				m_SourceDIO.WriteString("FREQ:START " + m_SetupStepSweepData.FrequencyStart.ToString(CultureInfo.InvariantCulture));
+				m_SourceDIO.WriteString("FREQ:STOP " + m_SetupStepSweepData.FrequencyStop.ToString(CultureInfo.InvariantCulture));
 				CheckSourceErrorsThrowException("Step Sweep Setup setting start and stop frequencies");
 
 				m_SourceDIO.WriteString("POW:MODE LIST");
-				m_SourceDIO.WriteString("POW:START " + m_SetupStepSweepData.AmplitudeStart.ToString());
-				m_SourceDIO.WriteString("POW:STOP " + m_SetupStepSweepData.AmplitudeStop.ToString());
+				m_SourceDIO.WriteString("POW:START " + m_SetupStepSweepData.AmplitudeStart.ToString(CultureInfo.InvariantCulture));
+				m_SourceDIO.WriteString("POW:STOP " + m_SetupStepSweepData.AmplitudeStop.ToString(CultureInfo.InvariantCulture));
 				CheckSourceErrorsThrowException("Step Sweep Setup setting start and stop amplitudes");
 
 				m_SourceDIO.WriteString("SWE:POIN " + m_SetupStepSweepData.NumberPoints.ToString());
@@ -274,7 +275,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				// command with no values.
 				for (int i = 0; i < m_SetupListSweepData.Frequency.Length; i++)
 				{
-					fstr += m_SetupListSweepData.Frequency[i].ToString();
+					fstr += m_SetupListSweepData.Frequency[i].ToString(CultureInfo.InvariantCulture);
 					if (i < m_SetupListSweepData.Frequency.Length - 1)
 					{
 						fstr += ",";
@@ -287,7 +288,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				string astr = string.Empty;
 				for (int i = 0; i < m_SetupListSweepData.Amplitude.Length; i++)
 				{
-					astr += m_SetupListSweepData.Amplitude[i].ToString();
+					astr += m_SetupListSweepData.Amplitude[i].ToString(CultureInfo.InvariantCulture);
 					if (i < m_SetupListSweepData.Amplitude.Length - 1)
 					{
 						astr += ",";
@@ -351,8 +352,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 					// The midpoint of the amplitude span; for example start -20 and stop 0 gives
 					// -10.
 					double avgPowerAmp = powerChange / 2.0 + m_SetupStepSweepData.AmplitudeStart;
-					m_SourceDIO.WriteString("FREQ " + m_SetupStepSweepData.FrequencyStart.ToString());
-					m_SourceDIO.WriteString("POW " + avgPowerAmp.ToString());
+					m_SourceDIO.WriteString("FREQ " + m_SetupStepSweepData.FrequencyStart.ToString(CultureInfo.InvariantCulture));
+					m_SourceDIO.WriteString("POW " + avgPowerAmp.ToString(CultureInfo.InvariantCulture));
 					m_SourceDIO.WriteString("FREQ:MODE LIST");
 					m_SourceDIO.WriteString("POW:MODE LIST");
 					m_SourceDIO.WriteString("POW:ATT:AUTO 0");
@@ -528,9 +529,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 
 				WaitForSettled(true);
 
-				// Reads the trigger source from the step sweep settings even after a list sweep
-				// setup.
-				if (m_SetupStepSweepData.TriggerSource != SourceTriggerSource.Bus)
+				// Reads the trigger source from the settings of the current sweep type.
+				if ((m_SourceSetupType == SourceSetupType.ListSweep ? m_SetupListSweepData.TriggerSource : m_SetupStepSweepData.TriggerSource) != SourceTriggerSource.Bus)
 				{
 					if (m_SupportsSuppressStatus)
 					{
@@ -566,6 +566,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			// from occurring.
 			if (presetSource)
 			{
+				m_SourceDIO.WriteString("*RST");
 				ClearErrors();
 				m_SourceDIO.WriteString("OUTP:MOD OFF");
 				m_SourceDIO.WriteString("OUTP OFF");
@@ -579,8 +580,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				// do setup here
 				if (m_SetupStepSweepData != null)
 				{
-					m_SourceDIO.WriteString("FREQ " + m_SetupStepSweepData.FrequencyStart.ToString());
-					m_SourceDIO.WriteString("POW " + m_SetupStepSweepData.AmplitudeStart.ToString());
+					m_SourceDIO.WriteString("FREQ " + m_SetupStepSweepData.FrequencyStart.ToString(CultureInfo.InvariantCulture));
+					m_SourceDIO.WriteString("POW " + m_SetupStepSweepData.AmplitudeStart.ToString(CultureInfo.InvariantCulture));
 				}
 				else
 				{
