@@ -367,15 +367,14 @@ public enum SourceInfoParameterIndex
 
         public static void WriteXmlFile(SourceInfo[] sources, string filename)
         {
-            // Any serialization error is swallowed, so a failed write can leave a partial or empty
-            // file with no error reported.
+            // Any serialization error reaches the caller; the writer is closed either way.
             TextWriter tw = new StreamWriter(filename);
             try
             {
                 XmlSerializer ser = new XmlSerializer(typeof(SourceInfo[]));
                 ser.Serialize(tw, sources);
             }
-            catch (Exception e) { string error = e.Message; }
+            catch (Exception e) { string error = e.Message; throw; }
             finally { tw.Close(); }
         }
 
