@@ -362,7 +362,7 @@ namespace HwMgr.Addresses
                 if (m_AddressTypeString == "PCI")
                 {
                     // only write the value if it doesn't match the most recent shadow value
-                    if ((m_Shadow.RealFloat != value) || bForceWrite)
+                    if ((m_Shadow.RealDouble != value) || bForceWrite)
                     {
                         vwrite(value);
                         m_Shadow.RealDouble = value;
@@ -748,8 +748,8 @@ namespace HwMgr.Addresses
         protected int GetLatchInfo(ControlLatch[] ctlLatches, ulong[] ctlValues, int pause, out uint maxWidth)
         {
             // Sums each latch's ioInfo result and keeps the widest width reported. Example:
-            // latches reporting widths 8, 32 and 16 give maxWidth 32. The latch index j is passed
-            // so each latch reports for its own position. An empty array yields 0 and maxWidth 0.
+            // latches reporting widths 8, 32 and 16 give maxWidth 32. Each latch is passed its
+            // matching control value ctlValues[j]. An empty array yields 0 and maxWidth 0.
             uint width = 0;
             int consumption = 0;
             maxWidth = 0;
@@ -757,7 +757,7 @@ namespace HwMgr.Addresses
 
             foreach (var elem in ctlLatches)
             {
-                consumption += elem.ioInfo(j, pause, out width);
+                consumption += elem.ioInfo(ctlValues[j], pause, out width);
                 if (width > maxWidth)
                 {
                     maxWidth = width;
