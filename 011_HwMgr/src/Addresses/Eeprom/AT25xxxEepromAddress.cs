@@ -84,7 +84,7 @@ namespace HwMgr.Addresses.Eeprom {
                 // set up header for operation
                 SetupHeader(sbBuffer, 3);
                 SetupAddressAndDirection(sbBuffer, (ushort) m_Part.CmdWidth);
-                sbBuffer.data[2].dataVal = (ushort)m_Part.WriteStatusCmd;
+                sbBuffer.data[2].dataVal = (ushort)m_Part.WriteDisableCmd;
                 try {
                     BufferMgr.WriteNoWait(sbBuffer, sbBuffer.Size);
                 } catch(Exception e) {
