@@ -324,8 +324,8 @@ namespace HwMgr.Addresses.Eeprom
             try
             {
                BufferMgr.WriteWait(request, request.Size, BufferIoCtrl);
-               // Polls until the status ready bit (0x80) is set; with no timeout this loops while
-               // the bit stays clear.
+               // Polls until the status ready bit (0x80) is set, giving up after 1000 polls or on
+               // abort.
                WaitForWriteDone();
             }catch(Exception e)
             {
@@ -337,12 +337,17 @@ namespace HwMgr.Addresses.Eeprom
       protected virtual void WaitForWriteDone()
       {
          byte status = 0;
+         int polls = 0;
          do
          {
             SystemTimer.Tarry(5e-3);
             status = ReadStatus();
             status &= 0x80;
-         } while(status == 0);
+         } while(status == 0 && ++polls < 1000 && (m_AbortEvent == null || !m_AbortEvent.WaitOne(0)));
+         if(status == 0)
+         {
+            throw new TimeoutException("AT45DB642DEepromAddress::WaitForWriteDone, device not ready");
+         }
       }
 
       /// <summary>
