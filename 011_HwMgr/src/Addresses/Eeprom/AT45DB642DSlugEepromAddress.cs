@@ -291,9 +291,12 @@ namespace HwMgr.Addresses.Eeprom
                request.data[reqIdx].dataVal = 0;
             }
 
-            reqIdx++;
-            request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord);
-            request.data[reqIdx].dataVal = 0;
+            if (numCycles > 1)
+            {
+               reqIdx++;
+               request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord);
+               request.data[reqIdx].dataVal = 0;
+            }
 
             SetupBlockingIo();
             try
