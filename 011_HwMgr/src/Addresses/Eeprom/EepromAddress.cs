@@ -321,7 +321,9 @@ namespace HwMgr.Addresses.Eeprom {
                     PartNumber = partList[2];
                     SerialNumber = partList[3];
                     NpiRevision = byte.Parse(partList[4]);
-                    Description = partList[5];
+                    // The seven-field form from HeaderToString repeats the board revision before
+                    // the description.
+                    Description = partList[partList.Length > 6 ? 6 : 5];
                 } catch (IndexOutOfRangeException) {                // wrong byte count
                     HardwareManager.ReportError("EeHeader from string: Format Error");
                 }
