@@ -302,7 +302,8 @@ namespace HwMgr.Addresses.Eeprom
                     status = m_UsbDevice.FT_Ee_UARead(pmPtr.Ptr, (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(CompactHeader)), out dataRead);
                     compactHeader = (CompactHeader)System.Runtime.InteropServices.Marshal.PtrToStructure(pmPtr.Ptr, typeof(CompactHeader));
                 }
-                if ((status == 0) && (System.Runtime.InteropServices.Marshal.SizeOf(typeof(CompactHeader)) == dataRead))
+                if ((status == 0) && (System.Runtime.InteropServices.Marshal.SizeOf(typeof(CompactHeader)) == dataRead)
+                    && m_InfoTable.Contains((UInt16)IPAddress.NetworkToHostOrder((Int16)compactHeader.hardware_Id)))
                 {
                     EepromHeader.EeHeader fullHeader = new EepromHeader.EeHeader();
 
@@ -331,6 +332,7 @@ namespace HwMgr.Addresses.Eeprom
             using (AutoPin pmPtr = new AutoPin(compactHeader))
             {
                 status = m_UsbDevice.FT_Ee_UARead(pmPtr.Ptr, (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(CompactHeader)), out dataRead);
+                compactHeader = (CompactHeader)System.Runtime.InteropServices.Marshal.PtrToStructure(pmPtr.Ptr, typeof(CompactHeader));
             }
             // Counts as programmed only when the read succeeds and the ID is in the extension
             // table.
@@ -382,9 +384,13 @@ namespace HwMgr.Addresses.Eeprom
             FtData.USBVersionEnable = 1;
             FtData.USBVersion = 512;
 
-            // Erases before programming; status codes from both calls are not checked.
+            // Erases before programming; the erase status is not checked, a failed program throws.
             status = m_UsbDevice.FT_EraseEe();
             status = m_UsbDevice.FT_EeProgram(FtData);
+            if (0 != status)
+            {
+                throw new Exception("FT4232hHeaderEepromAddress::ConfigureDevice. Programming failed, status " + status);
+            }
             return;
         }
 
