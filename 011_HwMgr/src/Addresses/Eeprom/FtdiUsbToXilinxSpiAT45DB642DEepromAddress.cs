@@ -112,12 +112,12 @@ namespace HwMgr.Addresses.Eeprom
             {
                 // Pre-reads a word so the bytes ahead of an unaligned start can be merged into the
                 // first word sent.
-                read(4, cachedStart, (startOffset & ~0xff));
+                read(4, cachedStart, (startOffset & ~0x3));
             }
             if (((startOffset + byteCount) % 4) != 0)
             {
                 // Pre-reads a word so the bytes after an unaligned end can fill out the last word.
-                read(4, cachedEnd, ((startOffset + byteCount + 4) - 1) & (~0xff));
+                read(4, cachedEnd, ((startOffset + byteCount) - 1) & (~0x3));
             }
 
 
@@ -203,12 +203,22 @@ namespace HwMgr.Addresses.Eeprom
                     }
                     coalesceCount = 0;
                 }
-                else if ((n == (byteCount - 1)) && (linearAddress % 4 != 0))
+                else if ((n == (byteCount - 1)) && ((linearAddress + 1) % 4 != 0))
                 {
                     for (uint m = 0; m < (4 - coalesceCount); m++)
                     {
                         m_WriteDataBuffer.Buffer[coalesceCount + m] = cachedEnd[coalesceCount + m];
                     }
+
+                    m_ControlBuffer.Buffer[0] = mc_WriteOpcode;
+                    m_ControlBuffer.Buffer[1] = (byte)((byte)GetDeviceAddress() + mc_EepromDataOffset);
+
+                    if ((status = CommonWrite(m_ControlBuffer, 2, (8 * 2), m_WriteDataBuffer, 4, 32)) != 0)
+                    {
+                        PhysicsTrace.Trace(TraceEventType.Critical, "FtdiUsbToXilinxSpiAT45DB642DEepromAddress::write error CommonWrite");
+                        throw new Exception("FtdiUsbToXilinxSpiAT45DB642DEepromAddress::write: " + ErrorString(status));
+                    }
+                    coalesceCount = 0;
                 }
 
 
