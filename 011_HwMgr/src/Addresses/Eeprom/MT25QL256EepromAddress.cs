@@ -28,9 +28,10 @@ namespace HwMgr.Addresses.Eeprom
 
         protected override void Erase(int byteCount, byte[] srcPtr, int startOffset)
         {
-            // Steps one sector at a time from startOffset, so a range that starts mid-sector
-            // erases whole sectors and a zero or negative byteCount erases nothing.
-            for (UInt32 address = (UInt32)startOffset; address < startOffset + byteCount; address += ((EepromMT25QL256)m_Part).SectorSizeInBytes)
+            // Steps one sector at a time from the start of the sector holding startOffset, so a
+            // range that starts mid-sector erases whole sectors and a zero or negative byteCount
+            // erases nothing.
+            for (UInt32 address = (UInt32)(startOffset - startOffset % ((EepromMT25QL256)m_Part).SectorSizeInBytes); byteCount > 0 && address < startOffset + byteCount; address += ((EepromMT25QL256)m_Part).SectorSizeInBytes)
             {
                 SectorErase(address);
             }
