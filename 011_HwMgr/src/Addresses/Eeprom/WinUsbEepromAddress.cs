@@ -146,8 +146,8 @@ namespace HwMgr.Addresses.Eeprom
                                     "does not match: {0} -- Expected: {1}",
                                     modeStr,
                                     this.ModeMessage));
-                        // On mismatch the buffer is left unfilled and no error reaches the caller.
-                        return;
+                        // On mismatch the buffer is left unfilled and the caller gets an exception.
+                        throw new InvalidOperationException("Mode message does not match.");
                     }
                 }
                 else
@@ -158,7 +158,7 @@ namespace HwMgr.Addresses.Eeprom
                                 "does not match: {0} -- Expected: {1}",
                                 bytesCount,
                                 expectedMsgLength));
-                    return;
+                    throw new InvalidOperationException("Mode message length does not match.");
                 }
             }
             // Data arrives in one receive of byteCount bytes.
