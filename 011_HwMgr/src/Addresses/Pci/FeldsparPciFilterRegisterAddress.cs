@@ -105,9 +105,8 @@ namespace HwMgr.Addresses.Pci
                 }
                 else
                 {
-                    // Here startPos is added to the offset without scaling by the element size,
-                    // unlike the startPos == 0 path.
-                    this.m_PciDevice.MemWriteIntArray(value_array, (int)(this.m_Offset.Value + startPos), count);
+                    // startPos is an element position, so it is scaled by the element size.
+                    this.m_PciDevice.MemWriteIntArray(value_array, (int)(this.m_Offset.Value + startPos * sizeof(UInt32)), count);
                 }
                 
             }
