@@ -18,6 +18,7 @@ namespace HwMgr.Addresses.Pci
         /// These wrappers pack an 8-byte offset followed by the value, in host byte order, as the
         /// buffer for the PCI_WRITE ioctl.
         /// </summary>
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
         protected class WriteCharValue
         {
             UInt64 m_Offset;
@@ -33,8 +34,8 @@ namespace HwMgr.Addresses.Pci
             {
                 get
                 {
-                    // Marshal.SizeOf on these classes measures their managed layout, which may not
-                    // match the length of the Array buffer (9, 10, 12 or 16 bytes).
+                    // Marshal.SizeOf on these packed sequential classes matches the length of the
+                    // Array buffer (9, 10, 12 or 16 bytes).
                     return (UInt32)System.Runtime.InteropServices.Marshal.SizeOf(typeof(WriteCharValue));
                 }
             }
@@ -53,6 +54,7 @@ namespace HwMgr.Addresses.Pci
             }
         }
 
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
         protected class WriteShortValue
         {
             UInt64 m_Offset;
@@ -84,6 +86,7 @@ namespace HwMgr.Addresses.Pci
             }
         }
 
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
         protected class WriteLongValue
         {
             UInt64 m_Offset;
@@ -115,6 +118,7 @@ namespace HwMgr.Addresses.Pci
             }
         }
 
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
         protected class WriteLongLongValue
         {
             UInt64 m_Offset;
@@ -169,9 +173,10 @@ namespace HwMgr.Addresses.Pci
             rtrn = 0;
             if (m_PciDevice != null)
             {
-                // rtrn is boxed here, so a value filled in by the driver lands in the boxed copy;
-                // this method always returns 0.
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, (object)rtrn, 1, -1);
+                // rtrn is boxed here, so the value filled in by the driver is read back from the box.
+                object box = rtrn;
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 1, -1);
+                rtrn = (byte)box;
             }
         }
         protected override void vread(out UInt16 rtrn)
@@ -179,7 +184,9 @@ namespace HwMgr.Addresses.Pci
             rtrn = 0;
             if (m_PciDevice != null)
             {
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, (object)rtrn, 2, -1);
+                object box = rtrn;
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 2, -1);
+                rtrn = (UInt16)box;
             }
         }
         protected override void vread(out UInt32 rtrn)
@@ -187,7 +194,9 @@ namespace HwMgr.Addresses.Pci
             rtrn = 0;
             if (m_PciDevice != null)
             {
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, (object)rtrn, 4, -1);
+                object box = rtrn;
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 4, -1);
+                rtrn = (UInt32)box;
             }
         }
         protected override void vread(out UInt64 rtrn)
@@ -195,7 +204,9 @@ namespace HwMgr.Addresses.Pci
             rtrn = 0;
             if (m_PciDevice != null)
             {
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, (object)rtrn, 8, -1);
+                object box = rtrn;
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 8, -1);
+                rtrn = (UInt64)box;
             }
         }
 
