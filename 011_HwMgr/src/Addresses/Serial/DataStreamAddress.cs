@@ -16,6 +16,7 @@ namespace HwMgr.Addresses.Serial
         protected DataStreamAddress(HardwareDevice devIn, System.Threading.EventWaitHandle abortHandle, int elementSize, int numElements)
             : base(devIn, abortHandle)
         {
+            m_ElementSize = elementSize;
             m_Bytes = elementSize * numElements;
             m_Elements = numElements;
         }
@@ -276,8 +277,8 @@ namespace HwMgr.Addresses.Serial
             }
             else
             {
-                // Array.Clear takes an element count, but this value is in bytes.
-                Array.Clear(buffer, 0, count);
+                // Array.Clear takes an element count, so the byte count is converted back.
+                Array.Clear(buffer, 0, count / Marshal.SizeOf(typeof(DataType)));
             }
         }
         private void execUpdate<DataType>(DataType[] data, int count)
