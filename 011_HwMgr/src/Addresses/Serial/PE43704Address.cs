@@ -162,7 +162,7 @@ namespace HwMgr.Addresses.Serial
         /// <returns>Number of DataPackets added to the list</returns>
         protected override int vecho(UInt16 value, int pause, List<DataPacket> stream)
         {
-            return vechoValue(value, pause, stream);
+            return vechoValue(ReverseBits(value), pause, stream);
         }
 
         /// <summary>
