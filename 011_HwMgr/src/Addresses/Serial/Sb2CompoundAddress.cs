@@ -131,12 +131,16 @@ namespace HwMgr.Addresses.Serial
                 m_CleanupValues.Add( nameValuePair.Value );
             }
 
-            // Each call overwrites m_XmitWidth, so after these four calls it holds only the
-            // cleanup group's width.
-            m_XmitCount += GetLatchInfo( m_SetupLatches.ToArray(), m_SetupValues.ToArray(), m_PauseCount, out m_XmitWidth );
-            m_XmitCount += GetLatchInfo( m_AccessLatches.ToArray(), m_AccessValues.ToArray(), m_PauseCount, out m_XmitWidth );
-            m_XmitCount += GetLatchInfo( m_StrobeLatches.ToArray(), m_StrobeValues.ToArray(), m_PauseCount, out m_XmitWidth );
-            m_XmitCount += GetLatchInfo( m_CleanupLatches.ToArray(), m_CleanupValues.ToArray(), m_PauseCount, out m_XmitWidth );
+            // Each call reports its group's width, and m_XmitWidth keeps the widest of the four.
+            UInt32 groupWidth;
+            m_XmitCount += GetLatchInfo( m_SetupLatches.ToArray(), m_SetupValues.ToArray(), m_PauseCount, out groupWidth );
+            m_XmitWidth = Math.Max( m_XmitWidth, groupWidth );
+            m_XmitCount += GetLatchInfo( m_AccessLatches.ToArray(), m_AccessValues.ToArray(), m_PauseCount, out groupWidth );
+            m_XmitWidth = Math.Max( m_XmitWidth, groupWidth );
+            m_XmitCount += GetLatchInfo( m_StrobeLatches.ToArray(), m_StrobeValues.ToArray(), m_PauseCount, out groupWidth );
+            m_XmitWidth = Math.Max( m_XmitWidth, groupWidth );
+            m_XmitCount += GetLatchInfo( m_CleanupLatches.ToArray(), m_CleanupValues.ToArray(), m_PauseCount, out groupWidth );
+            m_XmitWidth = Math.Max( m_XmitWidth, groupWidth );
 
             //If we will be pausing, add pause count and make sure xmiit width is at least 16 bits
             if( m_PauseCount != 0 )
