@@ -148,7 +148,7 @@ namespace HwMgr.Addresses.Serial
         }
         protected override void vwrite(int count, ulong[] valueArray)
         {
-            vwriteValues<ulong, LongPack>(count, valueArray);
+            vwriteValues<ulong, LongLongPack>(count, valueArray);
         }
         /// <summary>
         /// Any DataType that is not byte, ushort or uint falls into the ulong branch, and
@@ -279,10 +279,11 @@ namespace HwMgr.Addresses.Serial
                 }
                 catch (Exception e)
                 {
-                    // After a failed read the buffer is null, so the copy loop below throws
-                    // NullReferenceException whenever count is greater than 0.
+                    // After a failed read the error is logged and passed on to the caller, so the
+                    // copy loop below is not reached.
                     rtnBuffer = null;
                     SerialAddressBufferMgr.TimeStampRuntimeError("Sb2VariableDataStreamAddress::vreadValues, " + e.Message);
+                    throw;
                 }
             }
             // Returned data begins at index 2, after the header and address packets.
