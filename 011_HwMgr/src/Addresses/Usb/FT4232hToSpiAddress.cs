@@ -118,7 +118,11 @@ namespace HwMgr.Addresses.Usb
 
             FtdiUsbDevice.WriteControlByteBuffer wcbb = new FtdiUsbDevice.WriteControlByteBuffer();
             // A read has no control phase: zero control bytes and bits, then m_Width data bits.
-            CommonRead(wcbb, 0, 0, m_ReadDataBuffer, 1, m_Width);
+            UInt32 status = CommonRead(wcbb, 0, 0, m_ReadDataBuffer, 1, m_Width);
+            if (status != 0)
+            {
+                throw new InvalidOperationException(ErrorString(status));
+            }
             rtrn = m_ReadDataBuffer.Buffer[0];
         }
 
@@ -128,7 +132,11 @@ namespace HwMgr.Addresses.Usb
             m_ReadDataBuffer.Buffer[1] = 0;
 
             FtdiUsbDevice.WriteControlByteBuffer wcbb = new FtdiUsbDevice.WriteControlByteBuffer();
-            CommonRead(wcbb, 0, 0, m_ReadDataBuffer, 2, m_Width);
+            UInt32 status = CommonRead(wcbb, 0, 0, m_ReadDataBuffer, 2, m_Width);
+            if (status != 0)
+            {
+                throw new InvalidOperationException(ErrorString(status));
+            }
             rtrn = BitConverter.ToUInt16(m_ReadDataBuffer.Buffer, 0);
         }
 
@@ -140,7 +148,11 @@ namespace HwMgr.Addresses.Usb
             m_ReadDataBuffer.Buffer[3] = 0;
 
             FtdiUsbDevice.WriteControlByteBuffer wcbb = new FtdiUsbDevice.WriteControlByteBuffer();
-            CommonRead(wcbb, 0, 0, m_ReadDataBuffer, 4, m_Width);
+            UInt32 status = CommonRead(wcbb, 0, 0, m_ReadDataBuffer, 4, m_Width);
+            if (status != 0)
+            {
+                throw new InvalidOperationException(ErrorString(status));
+            }
             rtrn = BitConverter.ToUInt32(m_ReadDataBuffer.Buffer, 0);
         }
 
@@ -156,7 +168,11 @@ namespace HwMgr.Addresses.Usb
             m_ReadDataBuffer.Buffer[7] = 0;
 
             FtdiUsbDevice.WriteControlByteBuffer wcbb = new FtdiUsbDevice.WriteControlByteBuffer();
-            CommonRead(wcbb, 0, 0, m_ReadDataBuffer, 8, m_Width);
+            UInt32 status = CommonRead(wcbb, 0, 0, m_ReadDataBuffer, 8, m_Width);
+            if (status != 0)
+            {
+                throw new InvalidOperationException(ErrorString(status));
+            }
             rtrn = BitConverter.ToUInt64(m_ReadDataBuffer.Buffer, 0);
         }
 
@@ -166,7 +182,11 @@ namespace HwMgr.Addresses.Usb
             uint controlBytes = ComputeBytes(m_Width);
 
             m_ControlBuffer.Buffer[0] = value;
-            CommonControl(m_ControlBuffer, controlBytes, m_Width);
+            UInt32 status = CommonControl(m_ControlBuffer, controlBytes, m_Width);
+            if (status != 0)
+            {
+                throw new InvalidOperationException(ErrorString(status));
+            }
         }
 
         protected override void vwrite(UInt16 value, uint bitEnable = 0)
@@ -174,7 +194,11 @@ namespace HwMgr.Addresses.Usb
             uint controlBytes = ComputeBytes(m_Width);
 
             Buffer.BlockCopy(BitConverter.GetBytes(value), 0, m_ControlBuffer.Buffer, 0, 2);
-            CommonControl(m_ControlBuffer, controlBytes, m_Width);
+            UInt32 status = CommonControl(m_ControlBuffer, controlBytes, m_Width);
+            if (status != 0)
+            {
+                throw new InvalidOperationException(ErrorString(status));
+            }
         }
 
         protected override void vwrite(UInt32 value, uint bitEnable = 0)
@@ -182,7 +206,11 @@ namespace HwMgr.Addresses.Usb
             uint controlBytes = ComputeBytes(m_Width);
 
             Buffer.BlockCopy(BitConverter.GetBytes(value), 0, m_ControlBuffer.Buffer, 0, 4);
-            CommonControl(m_ControlBuffer, controlBytes, m_Width);
+            UInt32 status = CommonControl(m_ControlBuffer, controlBytes, m_Width);
+            if (status != 0)
+            {
+                throw new InvalidOperationException(ErrorString(status));
+            }
         }
 
 
@@ -191,11 +219,15 @@ namespace HwMgr.Addresses.Usb
             uint controlBytes = ComputeBytes(m_Width);
 
             Buffer.BlockCopy(BitConverter.GetBytes(value), 0, m_ControlBuffer.Buffer, 0, 8);
-            CommonControl(m_ControlBuffer, controlBytes, m_Width);
+            UInt32 status = CommonControl(m_ControlBuffer, controlBytes, m_Width);
+            if (status != 0)
+            {
+                throw new InvalidOperationException(ErrorString(status));
+            }
         }
 
         /// <summary>
-        /// Status codes are returned and not checked here; the callers shown ignore them.
+        /// Status codes are returned and not checked here; the callers check them.
         /// </summary>
         protected UInt32 CommonWrite(FtdiUsbDevice.WriteControlByteBuffer control, UInt32 controlLengthInBytes, UInt32 controlLengthInBits, FtdiUsbDevice.WriteDataByteBuffer data, UInt32 dataLengthInBytes, UInt32 dataLengthInBits)
         {
