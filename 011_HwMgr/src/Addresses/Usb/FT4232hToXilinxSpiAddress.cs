@@ -132,14 +132,13 @@ namespace HwMgr.Addresses.Usb {
             rtrn = ((ulong)resultMsg.Buffer[0] << 56) | ((ulong)resultMsg.Buffer[1] << 48) | ((ulong)resultMsg.Buffer[2] << 40) | ((ulong)resultMsg.Buffer[3] << 32) | ((ulong)resultMsg.Buffer[4] << 24) | ((ulong)resultMsg.Buffer[5] << 16) | ((ulong)resultMsg.Buffer[6] << 8) | resultMsg.Buffer[7];
         }
         /// <summary>
-        /// A value narrower than the register width is widened and sent through the wider overload,
-        /// so the byte count matches the width.
+        /// A value narrower than the register width is widened and sent with a byte count that
+        /// matches the width.
         /// </summary>
         protected override void vwrite(byte value, uint bitEnable = 0) {
-            if (GetWidth() > 8) {
-                // Widening calls the virtual overload, so in derived classes it reaches their
-                // override, not this class's.
-                vwrite((ushort)value, 0);
+            if (GetWidth() > 16) {
+                // Widening uses the non-virtual path, so derived overrides are not entered again.
+                vwriteInternal((uint)value);
             } else {
                 uint status = 0;
                 FtdiUsbDevice.WriteControlByteBuffer writeOpcodeMsg = m_UsbDevice.ControlBuffer;
@@ -147,16 +146,22 @@ namespace HwMgr.Addresses.Usb {
 
                 writeOpcodeMsg.Buffer[0] = mc_WriteOpcode;
                 writeOpcodeMsg.Buffer[1] = (byte)GetDeviceAddress();
-                dataMsg.Buffer[0] = value;
                 // Writes send a two-byte header of 16 bits: opcode and device address, with no pad
                 // byte as reads have.
-                status = CommonWrite(writeOpcodeMsg, 2, 16, dataMsg, 1, GetWidth());
+                if (GetWidth() > 8) {
+                    dataMsg.Buffer[0] = 0;
+                    dataMsg.Buffer[1] = value;
+                    status = CommonWrite(writeOpcodeMsg, 2, 16, dataMsg, 2, GetWidth());
+                } else {
+                    dataMsg.Buffer[0] = value;
+                    status = CommonWrite(writeOpcodeMsg, 2, 16, dataMsg, 1, GetWidth());
+                }
                 if (status != 0) throw new Exception("FT4232hToXilinxSpiAddress::vwrite: " + ErrorString(status));
             }
         }
         protected override void vwrite(ushort value, uint bitEnable = 0) {
             if (GetWidth() > 16) {
-                vwrite((uint)value, 0);
+                vwriteInternal((uint)value);
             } else {
                 uint status = 0;
                 FtdiUsbDevice.WriteControlByteBuffer writeOpcodeMsg = m_UsbDevice.ControlBuffer;
