@@ -126,14 +126,19 @@ namespace HwMgr.Addresses.Usb {
                     ftdiData.SerNumEnable8 = 1;
                     ftdiData.USBVersionEnable = 1;
                     ftdiData.USBVersion = 0x0200;
-                } else {
+                } else if (status == 0) {
                     // Fill out required fields with read data.
                     ftdiData.VendorId = vendorId;
                     ftdiData.ProductId = productId;
+                } else {
+                    throw new Exception("FT4232hVendorIdProductIdAddress::vwrite: EEPROM read failed, status " + status);
                 }
 
-                // The program status is not checked, so a failed write raises no error.
+                // A failed program status raises an error.
                 status = m_UsbDevice.FT_EeProgram(ftdiData);
+                if (status != 0) {
+                    throw new Exception("FT4232hVendorIdProductIdAddress::vwrite: EEPROM program failed, status " + status);
+                }
 
                 manufacturer = null;
                 manufacturerId = null;
