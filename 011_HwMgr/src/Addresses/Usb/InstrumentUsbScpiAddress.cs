@@ -95,9 +95,9 @@ namespace HwMgr.Addresses.Usb
         protected override void vwrite(double value)
         {
             StringBuilder cmdStr = PrepareCommandString(false);
-            // The {0} format uses the current thread culture, so the decimal separator in the sent
-            // text follows that culture.
-            cmdStr.AppendFormat(" {0}", value);
+            // The {0} format uses the invariant culture, so the decimal separator in the sent
+            // text is always a period.
+            cmdStr.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, " {0}", value);
             m_UsbDevice.DoCommand(cmdStr.ToString());
         }
     }
