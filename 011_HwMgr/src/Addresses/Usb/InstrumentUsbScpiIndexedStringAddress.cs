@@ -76,10 +76,9 @@ namespace HwMgr.Addresses.Usb {
             // Characters outside ASCII are encoded as '?', one byte per character.
             Encoding.ASCII.GetBytes(resultString.ToString().ToCharArray(), 0, LimitCount, value, startPos );
 
-            // Clearing starts at LimitCount rather than startPos + LimitCount, so a nonzero
-            // startPos can wipe part of the bytes just written.
-            if(LimitCount < value.Length) {
-                Array.Clear(value, LimitCount, value.Length - LimitCount);
+            // Clearing starts at startPos + LimitCount, just past the bytes written above.
+            if(startPos + LimitCount < value.Length) {
+                Array.Clear(value, startPos + LimitCount, value.Length - startPos - LimitCount);
             }
         }
 
