@@ -75,10 +75,10 @@ namespace HwMgr.Addresses.Usb {
             // + LimitCount bytes or this throws.
             Encoding.ASCII.GetBytes(resultString.ToString().ToCharArray(), 0, LimitCount, value, startPos );
 
-            // Clearing starts at LimitCount rather than startPos + LimitCount, so with a nonzero
-            // startPos part of the copied text can be zeroed.
-            if(LimitCount < value.Length) {
-                Array.Clear(value, LimitCount, value.Length - LimitCount);
+            // Clearing starts at startPos + LimitCount, so only the bytes after the copied text
+            // are zeroed.
+            if(startPos + LimitCount < value.Length) {
+                Array.Clear(value, startPos + LimitCount, value.Length - (startPos + LimitCount));
             }
         }
 
