@@ -29,7 +29,7 @@ namespace HwMgr.Addresses.Usb
             m_UsbDevice.Receive(out recvBuf, m_EntrySize, out bytesTransferred, m_ReadPipe);
             UInt64 inVal = Convert.ToUInt64(recvBuf.ToString(), 16);
             //This value returned is one past the maximum record
-            rtrnArg = inVal * m_EntrySize - 1;//64-byte entries on USB fw
+            rtrnArg = (inVal == 0) ? 0 : inVal * m_EntrySize - 1;//64-byte entries on USB fw
         }
 
         protected override void doWrite(UInt64 value)
