@@ -1,5 +1,6 @@
 using System;
 
+using System.Globalization;
 using System.Threading;
 
 namespace HwMgr.Addresses.Usb
@@ -43,7 +44,7 @@ namespace HwMgr.Addresses.Usb
             int bytesTransferred;
             m_UsbDevice.Receive(out recvBuf, 64, out bytesTransferred, m_ReadPipe);
             // A reply that cannot be parsed yields 0.0, whose bit pattern is 0.
-            double.TryParse(recvBuf.ToString(), out voltage.DoubleField);
+            double.TryParse(recvBuf.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out voltage.DoubleField);
             rtrn = voltage.UInt64Field;
         }
 
@@ -66,8 +67,8 @@ namespace HwMgr.Addresses.Usb
             int bytesTransferred;
             m_UsbDevice.Receive(out recvBuf, 64, out bytesTransferred, m_ReadPipe);
 
-            // ToString uses the current culture, so the decimal separator may be a comma.
-            sendString = "SYST:OLVOLT " + vDbl.ToString();
+            // ToString uses the invariant culture, so the decimal separator is always a period.
+            sendString = "SYST:OLVOLT " + vDbl.ToString(CultureInfo.InvariantCulture);
             m_UsbDevice.Send(sendString, sendString.Length, m_WritePipe);
 
             m_UsbDevice.Receive(out recvBuf, 64, out bytesTransferred, m_ReadPipe);
