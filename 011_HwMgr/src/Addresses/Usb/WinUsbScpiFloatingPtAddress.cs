@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using HwMgr.Devices;
 using System.Threading;
 
@@ -19,14 +20,14 @@ namespace HwMgr.Addresses.Usb
 
         protected override void vread(out float rtrn)
         {
-            // Parsing follows the current culture, so a decimal comma locale reads "1.5"
-            // differently.
-            rtrn = float.Parse(GetReturnString());
+            // Parsing uses the invariant culture, so "1.5" reads the same in every
+            // locale.
+            rtrn = float.Parse(GetReturnString(), CultureInfo.InvariantCulture);
         }
 
         protected override void vread(out double rtrn)
         {
-            rtrn = Double.Parse(GetReturnString());
+            rtrn = Double.Parse(GetReturnString(), CultureInfo.InvariantCulture);
         }
 
         private string GetReturnString()
