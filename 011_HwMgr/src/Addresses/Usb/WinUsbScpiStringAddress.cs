@@ -156,7 +156,7 @@ namespace HwMgr.Addresses.Usb
         /// </summary>
         protected override void doRead(out UInt64 rtrn)
         {
-            byte[] rxBytes = new byte[1];
+            byte[] rxBytes = new byte[Math.Max(1, NumElements)];
             read(1, rxBytes, 0);
             rtrn = rxBytes[0];
         }
