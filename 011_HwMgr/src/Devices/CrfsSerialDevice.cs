@@ -170,9 +170,8 @@ namespace HwMgr.Devices
                 serialCmd = 0;
 
                 Marshal.WriteInt32(bridgeAddress, bridgeCmd);
-                // This offset is addrIdx bytes, but the collection loop below reads at addrIdx * 4
-                // bytes.
-                Marshal.WriteInt32(IntPtr.Add(dataAddress, addrIdx), (int)serialCmd);
+                // This offset is addrIdx * 4 bytes, matching the collection loop below.
+                Marshal.WriteInt32(IntPtr.Add(dataAddress, addrIdx * 4), (int)serialCmd);
             }
             for (addrIdx = 0; addrIdx < 4; addrIdx++)
             {
@@ -268,8 +267,9 @@ namespace HwMgr.Devices
             {
                 // The error flag is cleared before throwing so that the next access starts clean.
                 Marshal.WriteInt32(errorAddress, 1);
-                // When this throws, the caller's UnlockIlb is skipped, so a shared lock taken by
-                // LockIlb stays held.
+                // When this throws, the caller's UnlockIlb is skipped, so the shared lock taken by
+                // LockIlb is released here first.
+                UnlockIlb();
                 throw new Exception("CRFS ILB error detected");
             }
         }
