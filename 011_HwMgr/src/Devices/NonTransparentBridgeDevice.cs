@@ -251,8 +251,9 @@ namespace HwMgr.Devices
                     // m_FirstTime; copies start with false and skip it.
                     if (m_FirstTime)
                     {
-                        int state = 0;
-                        DeviceControl(m_FileChannel, PCIBRD_GETFPGAWORD, null, 0, state, 4, out bytesReturned, 100, null);
+                        byte[] stateBuf = new byte[4];
+                        DeviceControl(m_FileChannel, PCIBRD_GETFPGAWORD, null, 0, stateBuf, 4, out bytesReturned, 100, null);
+                        int state = BitConverter.ToInt32(stateBuf, 0);
                         if (state == 0x55)
                         {
                             // On 0x55 the board is released, then given 20 s before the channel is
@@ -289,7 +290,7 @@ namespace HwMgr.Devices
             bool ret = true;
 
             // need to get buffer name
-            using (var tmpChannel = new NonTransparentBridgeChannel(deviceHandle))
+            using (var tmpChannel = new NonTransparentBridgeChannel(new SafeFileHandle(deviceHandle.DangerousGetHandle(), false)))
             {
                 byte[] pathBytes = new byte[PATHNAME_LENGTH];
                 if (m_PathName != null)
@@ -353,6 +354,10 @@ namespace HwMgr.Devices
             else
             {
                 ret = false;
+                if (tmpChannel2 != null)
+                {
+                    tmpChannel2.Dispose();
+                }
             }
             return ret;
         }
@@ -428,6 +433,10 @@ namespace HwMgr.Devices
             else
             {
                 ret =  false;
+                if (tmpChannel2 != null)
+                {
+                    tmpChannel2.Dispose();
+                }
             }
             
             if (ret)
@@ -1231,7 +1240,6 @@ namespace HwMgr.Devices
                                     break;
                                 case WaitHandle.WaitTimeout:  // we've timed out.
                                     CancelIo(channel.Fd);
-                                    done = true;
                                     break;
                                 case 0:   // buffer transfer complete     
                                     bool status = GetOverlappedResult(channel.Fd, channel.OverlapBuffer, out numRead, false);           // get covered overlapped bytes and pass them in so we have some
@@ -1532,10 +1540,12 @@ namespace HwMgr.Devices
         {
             uint avail = 0;
             byte[] buf = new byte[PATHNAME_LENGTH];
+            byte[] availBuf = new byte[4];
             do
             {
-                if (!DeviceControl(channel, PCIBRD_ISIOB, null, 0, avail, sizeof(UInt32), out uint ioctlResult, 100))
+                if (!DeviceControl(channel, PCIBRD_ISIOB, null, 0, availBuf, sizeof(UInt32), out uint ioctlResult, 100))
                     return false;
+                avail = BitConverter.ToUInt32(availBuf, 0);
 
                 // 0x200 equals PATHNAME_LENGTH, the size of buf, so one chunk never overruns it.
                 if (avail > 0x200)
