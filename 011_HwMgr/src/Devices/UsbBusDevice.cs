@@ -168,9 +168,9 @@ namespace HwMgr.Devices
                         if (ushort.TryParse(endSplit[((endSplit.Length == 2) ? 1 : 0)], System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out end))
                         {
                             // Inclusive range, so "0100-0102" registers PIDs 0100, 0101 and 0102.
-                            // If end is FFFF the ushort counter wraps to 0 after the last step and
-                            // the loop never ends; if end is below begin, nothing is registered.
-                            for(ushort num = begin; num <= end; num++)
+                            // The counter is an int so an end of FFFF still terminates; if end is
+                            // below begin, nothing is registered.
+                            for(int num = begin; num <= end; num++)
                             {                    
                                 string val = vid + "&PID_" + num.ToString("X4");
                                 UsbDevice dev = DeviceConstructor(val, xml, m_XmlPath);
@@ -196,10 +196,10 @@ namespace HwMgr.Devices
                         ushort val;
                         if(ushort.TryParse(split[((split.Length == 2) ? 1 : 0)], System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out val))
                         {
-                            // The name uses the list entry's raw text, not the parsed value, so
-                            // "PID_1234" becomes "VID_xxxx&PID_PID_1234"; the parse only decides
+                            // The name uses the list entry's text without any PID prefix, so
+                            // "PID_1234" becomes "VID_xxxx&PID_1234"; the parse only decides
                             // whether the entry is kept.
-                            string name = vid + "&PID_" + pid.Value;
+                            string name = vid + "&PID_" + split[((split.Length == 2) ? 1 : 0)];
                             UsbDevice dev = DeviceConstructor(name, xml, m_XmlPath);
                             if(m_SimulatedHardware)
                             {
