@@ -78,6 +78,9 @@ namespace HwMgr.Devices
         /// inside the brackets.
         /// </summary>
         protected static Regex m_IDExpression = new Regex("VID_(?<VID>[\\d|A-F]{4})&PID_(?<PID>[\\d|A-F]{4})");
+        [DllImport("setupapi.dll", SetLastError = true)]
+        private static extern bool SetupDiDestroyDeviceInfoList(IntPtr deviceInfoSet);
+
         protected static void GetInterfacePaths(List<string> paths, string guid)
         {
             const uint DIGCF_PRESENT = 0x02;
@@ -135,6 +138,8 @@ namespace HwMgr.Devices
                     paths.Add(deviceDetailData.DevicePath);
                 }
             }
+
+            SetupDiDestroyDeviceInfoList(hwDeviceInfo);
         }
     }
 }
