@@ -1454,6 +1454,12 @@ namespace HwMgr
                         DiscoverPciDevice(hdwDevice, deviceXml, pciMemIdLatch, pciHwIdLatch, ref pciDeviceLatches);
                     }
                 }
+
+                // Did not find a device that is appropriate
+                if (pciDeviceLatches == null)
+                {
+                    return;
+                }
             }
 			else
 			{
