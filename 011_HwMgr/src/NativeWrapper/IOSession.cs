@@ -348,8 +348,16 @@ namespace HwMgr.NativeWrapper
                 {
                     // numBytesRead is a local of this call, so concurrent BeginRead calls do not
                     // share the count.
-                    bool success = EndPointManager.GetInstance().DSPDeviceCtrl.ReadFile(null, buffer.DangerousGetHandle(), numBytesToRead, out numBytesRead, IntPtr.Zero);
-                    runningTask.TaskCompletionCallback(success == true ? (uint)Win32Error.ERROR_SUCCESS : (uint)Win32Error.ERROR_OPERATION_ABORTED, numBytesRead);
+                    try
+                    {
+                        bool success = EndPointManager.GetInstance().DSPDeviceCtrl.ReadFile(null, buffer.DangerousGetHandle(), numBytesToRead, out numBytesRead, IntPtr.Zero);
+                        runningTask.TaskCompletionCallback(success == true ? (uint)Win32Error.ERROR_SUCCESS : (uint)Win32Error.ERROR_OPERATION_ABORTED, numBytesRead);
+                    }
+                    finally
+                    {
+                        // The reference is held until the background read has finished
+                        buffer.DangerousRelease();
+                    }
                 });
 
 
@@ -381,10 +389,10 @@ namespace HwMgr.NativeWrapper
                 if (task != null)
                 {
                     task.Dispose();
-                }
 
-                // Release strong refs if not already done so by kernel ioctl
-                buffer.DangerousRelease();
+                    // Release strong refs if not already done so by kernel ioctl
+                    buffer.DangerousRelease();
+                }
             }
             return taskResult;
         }
