@@ -31,24 +31,24 @@ namespace HwMgr
 
             // Signed sources are sign-extended to 64 bits first, so short -1 becomes all ones and
             // truncates to 0xFF as a byte.
-            ulong value64 = (typeCode == TypeCode.Int16 || typeCode == TypeCode.Int32 || typeCode == TypeCode.Int64) ?
+            ulong value64 = (typeCode == TypeCode.SByte || typeCode == TypeCode.Int16 || typeCode == TypeCode.Int32 || typeCode == TypeCode.Int64) ?
                 (ulong)Convert.ToInt64(value) : Convert.ToUInt64(value);
             
-            // The destination is chosen by size only, so any 4 byte type gets the UInt32 path
-            // before ChangeType.
+            // The destination is chosen by size, with signed destinations truncated to their own
+            // signed type before ChangeType.
             switch (Marshal.SizeOf(typeof(DataType)))
             {
-                case 1: temp = (byte)value64; break;
-                case 2: temp = (UInt16)value64; break;
-                case 4: temp = (UInt32)value64; break;
-                case 8: temp = (UInt64)value64; break;
+                case 1: temp = typeof(DataType) == typeof(sbyte) ? (object)unchecked((sbyte)value64) : unchecked((byte)value64); break;
+                case 2: temp = typeof(DataType) == typeof(short) ? (object)unchecked((short)value64) : unchecked((UInt16)value64); break;
+                case 4: temp = typeof(DataType) == typeof(int) ? (object)unchecked((int)value64) : unchecked((UInt32)value64); break;
+                case 8: temp = typeof(DataType) == typeof(long) ? (object)unchecked((long)value64) : value64; break;
                 default:
                     // Types of 3, 5 or other odd sizes are rejected.
                     throw new ArgumentException("Invalid DataType");
             }
 
-            // ChangeType is checked, so a truncated UInt32 above Int32.MaxValue throws
-            // OverflowException when DataType is int.
+            // ChangeType is checked, so signed destinations are truncated to their signed type
+            // above rather than passed as an unsigned value.
             return (DataType)Convert.ChangeType(temp, typeof(DataType));
         }
     }
