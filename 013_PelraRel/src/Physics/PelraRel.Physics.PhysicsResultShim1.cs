@@ -35,6 +35,7 @@ namespace PelraRel.Physics
         protected static Dictionary<int, float[]> m_OutputBuffersFloat = new Dictionary<int, float[]>();
 
         private static Dictionary<int, MemoryMappedFile> m_SharedMemory = new Dictionary<int, MemoryMappedFile>();
+        private static readonly object m_lockSharedMemory = new object();
 
         /// <summary>PhysicsResultShim1 - This is the complete feature list of the use of the Shim Object</summary>
         /// <remarks>Description:
@@ -172,8 +173,8 @@ namespace PelraRel.Physics
         ///////////////////////////////////////////////////////////////////////////////////////////
         protected void SharedMemoryPool_Read(double[] buffer, int bufferOffset, int dataOffset, int count, int port)
         {
-            // The pool for a port is created lazily on the first read. Ports are not locked, so
-            // concurrent first reads race on the dictionary.
+            // The pool for a port is created lazily on the first read. Creation is serialized
+            // by a lock in SharedMemoryPool_Init.
             if (!m_SharedMemory.ContainsKey(port))
             {
                 SharedMemoryPool_Init(port);
@@ -225,6 +226,8 @@ namespace PelraRel.Physics
         // Initializes a Shared Memory Pool
         public static void SharedMemoryPool_Init(int port)
         {
+            lock (m_lockSharedMemory)
+            {
             if (!m_SharedMemory.ContainsKey(port))
             {
                 if (port == -1)
@@ -237,6 +240,7 @@ namespace PelraRel.Physics
                 {
                     m_SharedMemory.Add(port, new MemoryMappedFile(64000000, "PhysicsData" + ":" + port));
                 }
+            }
             }
         }
 
