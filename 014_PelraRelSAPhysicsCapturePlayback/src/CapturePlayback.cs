@@ -283,9 +283,10 @@ namespace PelraRel.SAPhysics.CapturePlayback
 	public class EventShim1 : PhysicsResultShim1
 	{
 		/// <summary>
-		/// This flag is static, so it is shared by every shim instance and thread. It is reset
+		/// This flag is thread-static, so each thread sees its own copy. It is reset
 		/// before invoking so the next event starts cleared.
 		/// </summary>
+		[ThreadStatic]
 		private static bool m_ReadyToSend;
 		protected CompleteEventHandler m_CompleteEvent;
 		/// <summary>
