@@ -218,19 +218,29 @@ namespace PelraRel.SAPhysics.DataMarshalling
                         if (m_ClientBuffer is List<ArraySegmentEx<Single>>)
                         {
                             List<ArraySegmentEx<Single>> arraySegWiseList = (List<ArraySegmentEx<Single>>)m_ClientBuffer;
+                            int totalLength = 0;
                             for (int i = 0; i < arraySegWiseList.Count; i++)
                             {
                                 ArraySegmentEx<Single> arraySegmentExObject = arraySegWiseList[i];
-                                info.AddValue("ClientSideBuffer+m_ClientBuffer", new Tuple<Type, int>(typeof(System.Single[]), arraySegmentExObject.Length));
+                                totalLength += arraySegmentExObject.Length;
+                            }
+                            if (arraySegWiseList.Count > 0)
+                            {
+                                info.AddValue("ClientSideBuffer+m_ClientBuffer", new Tuple<Type, int>(typeof(System.Single[]), totalLength));
                             }
                         }
                         else if (m_ClientBuffer is List<ArraySegmentEx<Double>>)
                         {
                             List<ArraySegmentEx<Double>> arraySegWiseList = (List<ArraySegmentEx<Double>>)m_ClientBuffer;
+                            int totalLength = 0;
                             for (int i = 0; i < arraySegWiseList.Count; i++)
                             {
                                 ArraySegmentEx<Double> arraySegmentExObject = arraySegWiseList[i];
-                                info.AddValue("ClientSideBuffer+m_ClientBuffer", new Tuple<Type, int>(typeof(System.Double[]), arraySegmentExObject.Length));
+                                totalLength += arraySegmentExObject.Length;
+                            }
+                            if (arraySegWiseList.Count > 0)
+                            {
+                                info.AddValue("ClientSideBuffer+m_ClientBuffer", new Tuple<Type, int>(typeof(System.Double[]), totalLength));
                             }
                         }
                         else
@@ -331,10 +341,10 @@ namespace PelraRel.SAPhysics.DataMarshalling
                     Array tempArray = Array.CreateInstance(arrayDescriptor.Item1.GetElementType(), arrayDescriptor.Item2);
                     m_ClientBuffer = tempArray;
                     Type elementType = arrayDescriptor.Item1.GetElementType();
-                    System.Reflection.ConstructorInfo[] constructors = elementType.GetConstructors();
-                    for (int i = 0; i < arrayDescriptor.Item2; i++)
+                    System.Reflection.ConstructorInfo constructor = elementType.GetConstructor(Type.EmptyTypes);
+                    for (int i = 0; constructor != null && i < arrayDescriptor.Item2; i++)
                     {
-                        object arrayElement = constructors[0].Invoke(null);
+                        object arrayElement = constructor.Invoke(null);
                         tempArray.SetValue(arrayElement, i);
                     }
                 }
