@@ -245,12 +245,19 @@ namespace PelraRel.SAPhysics.IQPairs
             // A null taps array throws NullReferenceException at the Clone call below.
             m_feldsparHardbopContext.ClassName = "Filter";
             m_feldsparHardbopContext.PropertyName = "SetCustomFilterTaps";
-            // This marks the request as direct access and never resets it, so later property
-            // accessors on the same shared context still carry false.
+            // This marks the request as direct access and resets it afterwards, so later property
+            // accessors on the same shared context carry true.
             m_feldsparHardbopContext.IsProperty = false;
-            // The clone is passed so later changes to the caller's array do not reach the stored
-            // request.
-            m_feldsparHardbopContext.Control.SetValue(m_feldsparHardbopContext, taps.Clone());
+            try
+            {
+                // The clone is passed so later changes to the caller's array do not reach the stored
+                // request.
+                m_feldsparHardbopContext.Control.SetValue(m_feldsparHardbopContext, taps.Clone());
+            }
+            finally
+            {
+                m_feldsparHardbopContext.IsProperty = true;
+            }
         }
     }
 }
