@@ -106,7 +106,7 @@ namespace PelraRel.SAPhysics.IQPairs
         /// <summary>
         /// Converts the context to a string.
         /// </summary>
-        public String ToString()
+        public override String ToString()
         {
             // Join the tokens.
             return string.Format("{0}:{1}:{2}:{3}:{4}", 
