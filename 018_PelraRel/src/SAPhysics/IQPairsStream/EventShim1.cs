@@ -89,8 +89,8 @@ namespace PelraRel.SAPhysics.IQPairsStream
 	    }
 
 		/// <summary>
-		/// Chunked data is rebuilt here the same way, but the finished buffer goes to the complete
-		/// handler field, which the new-data constructor leaves unset.
+		/// Chunked data is rebuilt here the same way, and the finished buffer goes to the
+		/// handler this shim was created with.
 		/// </summary>
 		public void NewDataEventShim(object sender, object outputs)
 	    {
@@ -155,7 +155,10 @@ namespace PelraRel.SAPhysics.IQPairsStream
 	            // index overwrites.
 	            args.setData(finalData);
 
-	            m_CompleteEvent.Invoke(sender, args);
+	            if (m_CompleteEvent != null)
+	                m_CompleteEvent.Invoke(sender, args);
+	            else
+	                m_NewDataEvent.Invoke(sender, args);
 	        }
 	        else
 	        {
@@ -189,7 +192,10 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
 	            args.setDataFloat(finalData);
 
-	            m_CompleteEvent.Invoke(sender, args);
+	            if (m_CompleteEvent != null)
+	                m_CompleteEvent.Invoke(sender, args);
+	            else
+	                m_NewDataEvent.Invoke(sender, args);
 	        }
 	        else
 	        {
