@@ -14,7 +14,9 @@ namespace PelraRel.SAPhysics.BBIQ
     {
         private CompleteEventHandler m_CompleteEvent;
         private int m_DestIndex;
+        private int m_DestIndexChB;
         private int m_DestIndexFloat;
+        private int m_DestIndexFloatChB;
         private int m_FinalDataArrayIndex;
 
         // The following arrays are to support multi-consumer usage of BBIQ from Cube server
@@ -33,7 +35,7 @@ namespace PelraRel.SAPhysics.BBIQ
 
         // Data is not allowed to leave this object until we have all of the arrays (which can come in
         // any order)
-        private static bool[] sm_ChannelReady = new bool[2];
+        private bool[] sm_ChannelReady = new bool[2];
 
         /// <summary>
         /// Uses key 0, so all shims made through this constructor share one set of buffers.
@@ -181,7 +183,7 @@ namespace PelraRel.SAPhysics.BBIQ
 
         /// <summary>
         /// Chunks for one channel must arrive in order from index 0; the write position is per shim
-        /// and shared by both channels.
+        /// and per channel.
         /// </summary>
         public void ChunkDoubles(Object sender, ICompleteEventArgs args, int channel)
         {
@@ -189,14 +191,17 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 // The first chunk resets the write position so a new acquisition overwrites from
                 // the start.
-                m_DestIndex = 0;
+                if (channel == 0)
+                    m_DestIndex = 0;
+                else
+                    m_DestIndexChB = 0;
             }
 
             if (args.ChunkIndex[channel] == args.ChunkCount[channel] - 1)
             {
                 // The last chunk supplies only what is left, e.g. 2000 total minus 1500 already
                 // written leaves 500.
-                int remainingLength = (args.AcquisitionPoints[channel] * 2) - m_DestIndex;
+                int remainingLength = (args.AcquisitionPoints[channel] * 2) - (channel == 0 ? m_DestIndex : m_DestIndexChB);
 
                 if (channel == 0)
                 {
@@ -206,7 +211,7 @@ namespace PelraRel.SAPhysics.BBIQ
                 else
                 {
                     double[] finalDataArray = (double[])m_FinalDataChBArrays[m_FinalDataArrayIndex];
-                    System.Array.Copy(args.ReceiverDataChB, 0, finalDataArray, m_DestIndex, remainingLength);
+                    System.Array.Copy(args.ReceiverDataChB, 0, finalDataArray, m_DestIndexChB, remainingLength);
                 }
                 sm_ChannelReady[channel] = true;
             }
@@ -223,8 +228,8 @@ namespace PelraRel.SAPhysics.BBIQ
                 else
                 {
                     double[] finalDataArray = (double[])m_FinalDataChBArrays[m_FinalDataArrayIndex];
-                    System.Array.Copy(args.ReceiverDataChB, 0, finalDataArray, m_DestIndex, args.ReceiverDataChB.Length);
-                    m_DestIndex += args.ReceiverDataChB.Length;
+                    System.Array.Copy(args.ReceiverDataChB, 0, finalDataArray, m_DestIndexChB, args.ReceiverDataChB.Length);
+                    m_DestIndexChB += args.ReceiverDataChB.Length;
                 }
             }
         }
@@ -236,12 +241,15 @@ namespace PelraRel.SAPhysics.BBIQ
         {
             if (args.ChunkIndex[channel] == 0)
             {
-                m_DestIndexFloat = 0;
+                if (channel == 0)
+                    m_DestIndexFloat = 0;
+                else
+                    m_DestIndexFloatChB = 0;
             }
 
             if (args.ChunkIndex[channel] == args.ChunkCount[channel] - 1)
             {
-                int remainingLength = (args.AcquisitionPoints[channel] * 2) - m_DestIndexFloat;
+                int remainingLength = (args.AcquisitionPoints[channel] * 2) - (channel == 0 ? m_DestIndexFloat : m_DestIndexFloatChB);
 
                 if (channel == 0)
                 {
@@ -251,7 +259,7 @@ namespace PelraRel.SAPhysics.BBIQ
                 else
                 {
                     float[] finalDataArray = (float[])m_FinalDataChBFloatArrays[m_FinalDataArrayIndex];
-                    System.Array.Copy(args.ReceiverDataChBFloat, 0, finalDataArray, m_DestIndexFloat, remainingLength);
+                    System.Array.Copy(args.ReceiverDataChBFloat, 0, finalDataArray, m_DestIndexFloatChB, remainingLength);
                 }
                 sm_ChannelReady[channel] = true;
             }
@@ -266,8 +274,8 @@ namespace PelraRel.SAPhysics.BBIQ
                 else
                 {
                     float[] finalDataArray = (float[])m_FinalDataChBFloatArrays[m_FinalDataArrayIndex];
-                    System.Array.Copy(args.ReceiverDataChBFloat, 0, finalDataArray, m_DestIndexFloat, args.ReceiverDataChBFloat.Length);
-                    m_DestIndexFloat += args.ReceiverDataChBFloat.Length;
+                    System.Array.Copy(args.ReceiverDataChBFloat, 0, finalDataArray, m_DestIndexFloatChB, args.ReceiverDataChBFloat.Length);
+                    m_DestIndexFloatChB += args.ReceiverDataChBFloat.Length;
                 }
             }
         }
