@@ -14,9 +14,8 @@ namespace HADS
         public AifVarGain()
         {
             // build the variable gain
-            double gain = 0;
-            // This 0 dB entry is replaced when i = 0 gives a different key; a later i whose gain
-            // rounds to exactly 0.0 would override latch 0.
+            double gain = 20.0 * Math.Log10(192 / 1370.88);
+            // This entry holds latch 0's own gain, so i = 0 below writes the same key.
             InitValueMap(gain, 0, true);
             for (int i = 0; i <= 255; i++)
             {
