@@ -117,23 +117,31 @@ namespace HADS
             {
                 List<McsFpgaUpdate.DataChunk> dataChunks = ConvertHexChunks(hexChunks);
 
+                bool verified = true;
+
                 foreach(McsFpgaUpdate.DataChunk datum in dataChunks)
                 {
                     byte[] buf = new byte[datum.Data.Length];
-                    // The read result is not checked. Mismatched bytes are only traced, and the
-                    // method returns true whenever the file parses.
-                    m_Flash.Read(datum.Address, buf);
+                    // A failed read or any mismatched byte is traced and makes the method return
+                    // false.
+                    if (!m_Flash.Read(datum.Address, buf))
+                    {
+                        Trace.WriteLine(String.Format("Failed to read from address 0x{0:x}", datum.Address));
+                        verified = false;
+                        continue;
+                    }
 
                     for (int i = 0; i < buf.Length; ++i)
                     {
                         if (buf[i] != datum.Data[i])
                         {
                             Trace.WriteLine(String.Format("Verification failed at byte {0:d} {1:x} {2:x}", i, buf[i], datum.Data[i]));
+                            verified = false;
                         }
                     }
                 }
 
-                return true;
+                return verified;
             }
 
             return false;
