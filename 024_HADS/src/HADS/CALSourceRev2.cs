@@ -486,12 +486,12 @@ namespace HADS
 					int recheckLength = VTGCalDataLength;
 					byte[] recheckCal = VTGCalData;
 
-					// The read-back values are compared here; the exception is raised only when
-					// every one of these conditions holds at once.
+					// The read-back values are compared here; the exception is raised when any
+					// one of these conditions holds.
 					if (!flashWriteDataFlag
-						&& !recheckCheckSum.Equals(checkSum)
-						&& recheckLength != calDataByteArray.Length
-						&& recheckCal != calDataByteArray)
+						|| !recheckCheckSum.Equals(checkSum)
+						|| recheckLength != calDataByteArray.Length
+						|| !BytesEqual(recheckCal, calDataByteArray))
 					{
 						throw new Exception("UpdateFlash() recheck failed" + calFileNumber);
 					}
@@ -740,6 +740,24 @@ namespace HADS
 			}
 
 			return calDataList;
+		}
+
+		private static bool BytesEqual(byte[] x, byte[] y)
+		{
+			if (x == null || y == null || x.Length != y.Length)
+			{
+				return x == y;
+			}
+
+			for (int i = 0; i < x.Length; i++)
+			{
+				if (x[i] != y[i])
+				{
+					return false;
+				}
+			}
+
+			return true;
 		}
 
 		private void CALSourceAmplitudeBreaksRowChanged(object sender, CalFileChangedEventArgs e)
