@@ -547,10 +547,12 @@ namespace HADS
 					break;
 
 				case CalSignalTypes.Cal50MHzCwECal:
-					// m_Ecal50MhzCwSignal comes from Bind, and this case calls it without a null
-					// check.
-					m_Ecal50MhzCwSignal.EnableRoute(true);
-					CalSwitchSettlingTimeInMilliSecs = (uint)m_Ecal50MhzCwSignal.SettlingInMillisecs;
+					// m_Ecal50MhzCwSignal comes from Bind, and this case does nothing when it is
+					// null.
+					if( m_Ecal50MhzCwSignal != null )
+					{	m_Ecal50MhzCwSignal.EnableRoute(true);
+						CalSwitchSettlingTimeInMilliSecs = (uint)m_Ecal50MhzCwSignal.SettlingInMillisecs;
+					}
 					break;
 
 				case CalSignalTypes.Cal322MHzCombForAlign:
@@ -602,8 +604,10 @@ namespace HADS
 					break;
 
 				case CalSignalTypes.Cal50MHzCwECal:
-					m_Ecal50MhzCwSignal.EnableRoute(false);
-					CalSwitchSettlingTimeInMilliSecs = (uint)m_Ecal50MhzCwSignal.SettlingInMillisecs;
+					if( m_Ecal50MhzCwSignal != null )
+					{	m_Ecal50MhzCwSignal.EnableRoute(false);
+						CalSwitchSettlingTimeInMilliSecs = (uint)m_Ecal50MhzCwSignal.SettlingInMillisecs;
+					}
 					break;
 		
 				case CalSignalTypes.Cal322MHzCombForAlign:
