@@ -431,10 +431,9 @@ namespace HADS
                         break;
                     //Amplitude
                     case 2:
-                        // Amplitude is stored in milli-units: the value is scaled ×1000 and 0.5 is
-                        // subtracted before truncation. For example, 45.0 becomes 44999 after
-                        // truncation.
-                        cal50MHzData.Amplitude = (IPAddress.HostToNetworkOrder((short)(calDataVal * 1000.0 - 0.5)));
+                        // Amplitude is stored in milli-units: the value is scaled ×1000 and
+                        // rounded to the nearest milli-unit. For example, 4.5 becomes 4500.
+                        cal50MHzData.Amplitude = (IPAddress.HostToNetworkOrder((short)Math.Round(calDataVal * 1000.0, MidpointRounding.AwayFromZero)));
                         break;
                     //temperature
                     case 3:
