@@ -30,8 +30,8 @@ namespace HADS
         #region Private Member Variables
 
         /// <summary>
-        /// Cached latch states for the properties below; they start at the values Init writes, so a
-        /// setter with an equal value does nothing.
+        /// Cached latch states for the properties below; a setter with an equal value does nothing,
+        /// so Init sets each cache to another value first to force the write.
         /// </summary>
         bool m_Cal300MHzCombLo = false;
         bool m_CalNoiseSourcePower = false;
@@ -207,19 +207,25 @@ namespace HADS
         public override void Init()
         {
             base.Init();
+            m_Cal300MHzCombLo = true;
             Cal300MHzCombLo = false;
             Cal50Or322SwitchLatch.Set(0, false);
 
             Cal4800ALCDriveLevel = 0;
+            m_Cal4800MHzCombPower = true;
             Cal4800MHzCombPower = false;
             // ALC forced off at start-up, matching the disabled state that
             // cal4800MHzCwControl(false) and cal4800MHzCombControl(false) leave behind.
+            m_Cal4800ForceALCOff = false;
             Cal4800ForceALCOff = true;
             Cal4800Switch0Latch.Set(0, false);
 
+            m_CalNoiseSourcePower = true;
             CalNoiseSourcePower = false;
 
+            m_CalEcalSrcSwitch = EcalPathTypes.Cal50MHz;
             CalEcalSrcSwitch = EcalPathTypes.EcalPathOff;
+            m_CalEcalRFSwitch = EcalSrcSelTypes.ExtECalInput;
             CalEcalRFSwitch = EcalSrcSelTypes.PathDisconnected;
         }
         #endregion
@@ -512,10 +518,13 @@ namespace HADS
                     cal322MHzCombECalControl(true);
                     break;
                 case CalSignalTypes.Cal50MHzCwECal:
-                    m_Ecal50MhzCwSignal.EnableRoute(true);
-                    // The ECal 50 MHz route reports its own settling time, cast from its own type
-                    // to uint.
-                    CalSwitchSettlingTimeInMilliSecs = (uint)m_Ecal50MhzCwSignal.SettlingInMillisecs;
+                    if (m_Ecal50MhzCwSignal != null)
+                    {
+                        m_Ecal50MhzCwSignal.EnableRoute(true);
+                        // The ECal 50 MHz route reports its own settling time, cast from its own type
+                        // to uint.
+                        CalSwitchSettlingTimeInMilliSecs = (uint)m_Ecal50MhzCwSignal.SettlingInMillisecs;
+                    }
                     break;
                 case CalSignalTypes.Cal322MHzCombForAlign:
                     cal322MHzCombForAlignControl(true);
@@ -576,8 +585,11 @@ namespace HADS
                     cal322MHzCombECalControl(false);
                     break;
                 case CalSignalTypes.Cal50MHzCwECal:
-                    m_Ecal50MhzCwSignal.EnableRoute(false);
-                    CalSwitchSettlingTimeInMilliSecs = (uint)m_Ecal50MhzCwSignal.SettlingInMillisecs;
+                    if (m_Ecal50MhzCwSignal != null)
+                    {
+                        m_Ecal50MhzCwSignal.EnableRoute(false);
+                        CalSwitchSettlingTimeInMilliSecs = (uint)m_Ecal50MhzCwSignal.SettlingInMillisecs;
+                    }
                     break;
                 case CalSignalTypes.Cal322MHzCombForAlign:
                     cal322MHzCombForAlignControl(false);
