@@ -37,10 +37,8 @@ namespace HADS
                 int sMixingMode = -1;
                 int sIFFrequency = -1;
 
-                // These positional arguments are not in the same order as the parameters of
-                // GetFlatnessData, so each value lands on the parameter of its position in this
-                // call.
-                var paras = FlatnessCalFile.GetEntityParameters(attenType, pa, acOn, preselector, lowbandToBypass, preselectorAbsent,
+                // These positional arguments follow the parameter order of GetEntityParameters.
+                var paras = FlatnessCalFile.GetEntityParameters(attenType, preselector, pa, acOn, lowbandToBypass, preselectorAbsent,
                     rfInputPort, attenSetting, mechAttenBypass, fpSecondaryRf, ifType, lowNoisePA, sMixingMode, sIFFrequency);
                 // The "as" cast yields null if the factory returns a file of another type, and the
                 // query below would then throw NullReferenceException.
