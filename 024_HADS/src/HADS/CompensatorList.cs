@@ -117,13 +117,12 @@ namespace HADS
         /// <param name="state">A <see cref="Hashtable"/> item to hold or get the saved state.</param>
         public void RecallState(Hashtable state)
         {
-            // The array from the table is adopted directly, not copied, so recalling the same
-            // table twice shares one array between calls; a value that is not a bool[] makes this
-            // field null.
+            // The array from the table is copied, so later SetState calls do not change the saved
+            // table; a value that is not a bool[] makes this field null.
             if (state.Contains("CompensatorListState"))
             {
                 bool[] mystate = state["CompensatorListState"] as bool[];
-                this.m_CurrentState = mystate;
+                this.m_CurrentState = mystate == null ? null : (bool[])mystate.Clone();
             }
 
             // Compensators whose names are absent from the table keep their current state.
