@@ -223,7 +223,11 @@ namespace HADS
 				}
 
 				// Set the variable step attenuation
-				ConductedVarStepAtt = m_RfPreselVarStepAtten[value];
+				double stepAtt;
+				if (m_RfPreselVarStepAtten.TryGetValue(value, out stepAtt))
+				{
+					ConductedVarStepAtt = stepAtt;
+				}
 			}
 		}
 
