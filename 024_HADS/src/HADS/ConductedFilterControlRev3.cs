@@ -128,7 +128,10 @@ namespace HADS
             // setter then throws.
             m_conductedPreampSwitch = hwMgr.GetHardware("INBPreampAllSwitch") as BasicSwitch;
             RFPreselConductedFilterSelectLatch.Bind(hwMgr);
-            RFPreselCondHopRamModeSelectLatch.Bind(hwMgr);
+            if (RFPreselCondHopRamModeSelectLatch != null)
+            {
+                RFPreselCondHopRamModeSelectLatch.Bind(hwMgr);
+            }
         }
 
         public override void Init()
