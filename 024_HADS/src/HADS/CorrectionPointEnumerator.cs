@@ -122,10 +122,9 @@ namespace HADS
                 throw new ArgumentOutOfRangeException();
             }
 
-            // This is reference equality, true only when the same coefficient object is in both
-            // slots; two distinct objects at equal frequencies divide by zero below and give NaN
-            // or Infinity.
-            if (m_Points[m_CurrentIndex] == m_Points[m_CurrentIndex - 1])
+            // Equal frequencies at both points would divide by zero below, so the current
+            // correction is returned directly.
+            if (m_Points[m_CurrentIndex].Frequency == m_Points[m_CurrentIndex - 1].Frequency)
             {
                 return m_Points[m_CurrentIndex].Correction;
             }
