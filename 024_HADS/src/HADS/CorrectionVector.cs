@@ -1429,9 +1429,9 @@ namespace HADS
         }
 
         /// <summary>
-        /// The coupling data counts as the reference state when it is empty or contains a zero.
-        /// After sorting, only the lowest and highest values are checked, so it is not in that
-        /// state only when both ends are nonzero.
+        /// The coupling data counts as the reference state when it is empty or all its values
+        /// are zero. After sorting, only the lowest and highest values are checked, so it is in
+        /// that state only when both ends are zero.
         /// </summary>
         private bool IsReferenceStateCouplingFactors()
         {
@@ -1442,7 +1442,7 @@ namespace HADS
                 return true;
             }
 
-            if ((listCopy[listCopy.Count - 1] != 0) && (listCopy[0] != 0))
+            if ((listCopy[listCopy.Count - 1] != 0) || (listCopy[0] != 0))
             {
                 return false;
             }
