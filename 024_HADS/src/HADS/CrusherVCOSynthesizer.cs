@@ -108,9 +108,9 @@ namespace HADS
 				int value2 = value;
 				if (value < 0)
 				{
-					// A negative offset is stored as its 16-bit two's complement; for example -1
-					// becomes 65535.
-					value2 = 65536 + value;
+					// A negative offset is stored as its 18-bit two's complement; for example -1
+					// becomes 262143.
+					value2 = 262144 + value;
 				}
 				m_iPretuneOffset = value2;
 				// The DAC is written as soon as the offset is set, with up to 100 retries to reach
@@ -350,6 +350,10 @@ namespace HADS
                             // Add the first transition segments
                             LODataAcqSegment seg0 = realSegments[0];
                             LODataAcqSegment[] rv = CalcFirstTransitionSegments(seg0, true);
+                            while (segments[0].LOSegments.Count > 0 && ((LODataAcqSegment)segments[0].LOSegments[0]).SegmentType != SegmentType.DataAcq)
+                            {
+                                segments[0].LOSegments.RemoveAt(0);
+                            }
                             for (int ii = (rv.Length - 1); ii >= 0; ii--)
                             {
                                 LODataAcqSegment TransSegii = (LODataAcqSegment)rv[ii];
@@ -373,6 +377,7 @@ namespace HADS
                             }
                         }
                     }
+                    foreach (LODataAcqSegment realSeg in realSegments) flatSegments.Add(realSeg);
                     if (m_NumberOfAttempts > 0)
                     {
                         FinalLOsettings(flatSegments);
@@ -1310,6 +1315,12 @@ namespace HADS
 				else if (loSegii.LOMode == LOMode.Wide)
 				{
 					loopCntlReg.NBW = 1;
+					loopCntlReg.MBW = 0;
+					loopCntlReg.WBW = 0;
+				}
+				else
+				{
+					loopCntlReg.NBW = 0;
 					loopCntlReg.MBW = 0;
 					loopCntlReg.WBW = 0;
 				}
