@@ -336,10 +336,9 @@ namespace HADS
 						ArrLoSpur.ToArray(typeof(double));
 
 					double DiffFreq;
-					// The threshold here is 250 kHz, not the 666 kHz used for the LO-spur-only
-					// case, so the same span can get a different guard width depending on the
-					// selected mode.
-					if ( ( segmentStopFreq - segmentStartFreq ) >= 250000d)
+					// The threshold here is 666 kHz, the same as in the LO-spur-only case, so a
+					// span gets the same guard width in either mode.
+					if ( ( segmentStopFreq - segmentStartFreq ) >= 666000d)
 					{
 						DiffFreq = 0.8e6;
 					}
