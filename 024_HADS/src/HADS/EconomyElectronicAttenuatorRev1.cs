@@ -209,7 +209,7 @@ namespace HADS
 		    {
 			    // Rounds down to the step: 5.9 dB gives floor(2.95) = 2, which is key 4 dB and
 			    // latch 2.
-			    int temp = (int)Math.Floor(arg / m_StepValueInDB);
+			    int temp = Math.Max(1, (int)Math.Floor(arg / m_StepValueInDB));
 			    retVal = m_ValueMap[m_StepValueInDB * temp];
 		    }
 
