@@ -219,7 +219,11 @@ namespace HADS
 		    {
 			    // Rounds down to a multiple of the 2 dB step: 6.5 dB becomes key 6 and latch 4.
 			    int temp = (int)Math.Floor(arg / m_StepValueInDB);
-			    retVal = m_ValueMap[m_StepValueInDB * temp];
+			    while (temp > 0 && !m_ValueMap.ContainsKey(m_StepValueInDB * temp))
+			    {
+				    temp--;
+			    }
+			    retVal = (temp > 0) ? m_ValueMap[m_StepValueInDB * temp] : (int)EconomyElectronicAttenuatorRev2.m_minLatchSetting;
 		    }
 
 		    return retVal;
