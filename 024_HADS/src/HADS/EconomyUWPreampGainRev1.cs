@@ -25,18 +25,18 @@ namespace HADS
         private enum LatchBits { EnableLowLatchBits = 0x01, EnableHighLatchBits = 0x02, LowLatchShift = 0, HighLatchShift = 1 };
         
         /// <summary>
-        /// These are static, so setting EnablePALatchValue or DisablePALatchValue changes them for
-        /// every instance, and the value map built in the constructor does not follow the change.
+        /// These belong to each instance, so setting EnablePALatchValue or DisablePALatchValue
+        /// does not change them for other instances.
         /// </summary>
-        private static uint m_EnablePALatchValue = 0x02;
+        private uint m_EnablePALatchValue = 0x02;
         
-        private static uint m_DisablePALatchValue = 0x01;
+        private uint m_DisablePALatchValue = 0x01;
 
         #endregion Variable Declaration
 
         #region Method
         /// <summary>
-        /// The map is built with the codes the static fields hold when the instance is constructed.
+        /// The map is built with the codes the fields hold when the instance is constructed.
         /// </summary>
         public EconomyUWPreampGainRev1()
         {
