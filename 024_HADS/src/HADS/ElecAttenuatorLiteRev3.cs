@@ -73,9 +73,8 @@ namespace HADS
 				int elecAttenDBValue;
 				int latchValue = GetLatchValue();
 
-				// The request is stored before any capping, so the getter can return more than 40
-				// dB, or a total above 50 dB, even though the mechanical attenuator gets the
-				// capped value.
+				// The request is stored first and stored again once capped, so the getter returns
+				// the value the mechanical attenuator gets.
 				m_CurrentValueInDB = value;				
 				
 				if( value > 40 )
@@ -90,6 +89,8 @@ namespace HADS
 					elecAttenVal = 50;
 					value = 50 - m_MechAttenLite.CurrentValueInDB;
 				}
+
+				m_CurrentValueInDB = value;
 
 				elecAttenDBValue = (int)elecAttenVal % 2;
 
