@@ -47,13 +47,18 @@ namespace HADS
         }
 
         /// <summary>
-        /// Adds or replaces the set, then indexes each of its states. States dropped from the new
-        /// set stay in the state index.
+        /// Adds or replaces the set, then indexes each of its states. States of the replaced set
+        /// are removed from the state index first.
         /// </summary>
         private void CalFileItemChanged(object sender, ExternalCombCalibratorCorrectionSetChangedEventArgs args)
         {
             if (m_ExternalCombCorrectionRows.ContainsKey(args.Id))
             {
+                foreach (ExternalCombCalibratorCorrectionStateRow old in m_ExternalCombCorrectionRows[args.Id].States)
+                {
+                    m_ExternalCombCorrectionStates.Remove(old.ID);
+                }
+
                 m_ExternalCombCorrectionRows[args.Id] = args.Value;
             }
             else
@@ -120,7 +125,7 @@ namespace HADS
         /// <summary>
         /// Returns only the active states whose status is Good. Rejected ones stay visible through
         /// their recorded status. The status map is cleared first, so it reflects only this call. A
-        /// duplicate state ID in the active list makes Add throw.
+        /// duplicate state ID in the active list is checked only once.
         /// </summary>
         public IList<ExternalCombCalibratorCorrectionStateRow> GetCorrections(ExternalCombCalibrationCompensatorConfig config)
         {
@@ -130,6 +135,11 @@ namespace HADS
 
             foreach (ExternalCombCalibratorCorrectionStateRow state in GetCorrections(config.ActiveCorrections))
             {
+                if (m_CorrectionStatus.ContainsKey(state.ID))
+                {
+                    continue;
+                }
+
                 ExternalCombCalibratorCorrectionSetRow corr_set;
                 // corr_set is null if the state's set is unknown, and the comparer reads set.Port
                 // without a null check.
