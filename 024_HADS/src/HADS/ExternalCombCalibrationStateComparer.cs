@@ -145,12 +145,12 @@ namespace HADS
         }
 
         /// <summary>
-        /// Accepts when the range's bypass flag equals the path's bypass flag; otherwise the value
+        /// Accepts when both the range and the path are bypassed; otherwise the value
         /// must lie on the step grid. Example: start 0, step 2, end 10 accepts 6 and rejects 5.
         /// </summary>
         private bool VerifyAttenuatorRange(AttenuatorRange range, double attenValue, bool bypass)
         {
-            if ((range.AttenRangeType == AttenRangeType.Bypass) == bypass)
+            if (range.AttenRangeType == AttenRangeType.Bypass && bypass)
             {
                 return true;
             }
