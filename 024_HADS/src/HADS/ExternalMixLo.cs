@@ -1127,7 +1127,7 @@ namespace HADS
 					{
 						startFreq = loDataSeg.Start.LOFreq;
 						stopFreq = loDataSeg.Stop.LOFreq;
-						nextStartFreq = nextDataSeg.Stop.LOFreq ;
+						nextStartFreq = nextDataSeg.Start.LOFreq ;
 
 						// The sweep rate is divided by the harmonic magnitude so the LO moves at
 						// the rate that gives the requested rate at the mixed frequency.
@@ -1378,6 +1378,7 @@ namespace HADS
 					m_ExtMixLoX1CalValues[index] = (int)Value;
 				}
 			}
+			ExtLoHopRamDirty = true;
 		}
 
 		private void ExtMix2XPathRowChanged(object sender, CalFileChangedEventArgs e)
