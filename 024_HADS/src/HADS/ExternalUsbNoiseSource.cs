@@ -763,7 +763,7 @@ namespace HADS
 
             var freqCalSize = IPAddress.NetworkToHostOrder(BitConverter.ToInt16(indexBlock, 16));
 
-            var calSaveLocation = IPAddress.NetworkToHostOrder(BitConverter.ToInt16(indexBlock, RAW_OPTION_INDEX));
+            var calSaveLocation = IPAddress.NetworkToHostOrder(BitConverter.ToInt16(indexBlock, RAW_OPTION_INDEX)) - RAW_INDEX_LENGTH;
 
             // Integer division drops any partial record. For example, a size of 444 gives 10
             // points.
@@ -778,17 +778,17 @@ namespace HADS
                 throw new Exception("ExternalUsbNoiseSource.ParseRawTable: Index block offsets incorrect");
             }
 
-            // Text fields are trimmed of spaces only. Zero padding from LoadToRawTable remains
-            // inside the strings.
-            m_Model = Encoding.ASCII.GetString(dataBlock, 0, RAW_MODEL_LENGTH).Trim(); ;
-            m_SN = Encoding.ASCII.GetString(dataBlock, RAW_SN_INDEX, RAW_SN_LENGTH).Trim();
-            m_OptionNumber = Encoding.ASCII.GetString(dataBlock, RAW_OPTION_INDEX, RAW_OPTION_LENGTH).Trim();
-            m_CalDate = Encoding.ASCII.GetString(dataBlock, RAW_CAL_DATE_INDEX, RAW_CAL_DATE_LENGTH).Trim();
-            m_CalDueDate = Encoding.ASCII.GetString(dataBlock, RAW_CAL_DUE_INDEX, RAW_CAL_DUE_LENGTH).Trim();
-            m_CalPlace = Encoding.ASCII.GetString(dataBlock, RAW_CAL_PLACE_INDEX, RAW_CAL_PLACE_LENGTH).Trim();
-            m_TrackingNum = Encoding.ASCII.GetString(dataBlock, RAW_TRACKING_NUMBER_INDEX, RAW_TRACKING_NUMBER_LENGTH).Trim();
-            m_CalTemp = Encoding.ASCII.GetString(dataBlock, RAW_CAL_TEMP_INDEX, RAW_CAL_TEMP_LENGTH).Trim();
-            m_CalHumidity = Encoding.ASCII.GetString(dataBlock, RAW_CAL_HUMIDITY_INDEX, RAW_CAL_HUMIDITY_LENGTH).Trim();
+            // Text fields are trimmed of trailing zero padding from LoadToRawTable and of
+            // surrounding white space.
+            m_Model = Encoding.ASCII.GetString(dataBlock, 0, RAW_MODEL_LENGTH).TrimEnd('\0').Trim(); ;
+            m_SN = Encoding.ASCII.GetString(dataBlock, RAW_SN_INDEX, RAW_SN_LENGTH).TrimEnd('\0').Trim();
+            m_OptionNumber = Encoding.ASCII.GetString(dataBlock, RAW_OPTION_INDEX, RAW_OPTION_LENGTH).TrimEnd('\0').Trim();
+            m_CalDate = Encoding.ASCII.GetString(dataBlock, RAW_CAL_DATE_INDEX, RAW_CAL_DATE_LENGTH).TrimEnd('\0').Trim();
+            m_CalDueDate = Encoding.ASCII.GetString(dataBlock, RAW_CAL_DUE_INDEX, RAW_CAL_DUE_LENGTH).TrimEnd('\0').Trim();
+            m_CalPlace = Encoding.ASCII.GetString(dataBlock, RAW_CAL_PLACE_INDEX, RAW_CAL_PLACE_LENGTH).TrimEnd('\0').Trim();
+            m_TrackingNum = Encoding.ASCII.GetString(dataBlock, RAW_TRACKING_NUMBER_INDEX, RAW_TRACKING_NUMBER_LENGTH).TrimEnd('\0').Trim();
+            m_CalTemp = Encoding.ASCII.GetString(dataBlock, RAW_CAL_TEMP_INDEX, RAW_CAL_TEMP_LENGTH).TrimEnd('\0').Trim();
+            m_CalHumidity = Encoding.ASCII.GetString(dataBlock, RAW_CAL_HUMIDITY_INDEX, RAW_CAL_HUMIDITY_LENGTH).TrimEnd('\0').Trim();
 
             m_CalPoints = new CalRow[calPtCount];
             var buffer = new byte[RAW_BYTES_PER_FREQ_POINT];
