@@ -554,6 +554,7 @@ namespace HADS
                     // In this layout the field is an entry count in hex. The byte total is count *
                     // 64; for example, 0x3 entries give 192 bytes.
                     m_TotalBytes = (Convert.ToUInt32(entryCt, 16)) * (UInt32)m_EntrySize;
+                    m_CalFileLength = m_TotalBytes;
                 }
 
                 else if (String.Compare(m_EERev, "A.P2") == 0)  // Second gen misnamed as p2
@@ -599,8 +600,8 @@ namespace HADS
 
         private bool GetPreampXmlCalFile()
         {
-            // One byte beyond m_TotalBytes is allocated because the scan below may index up to
-            // m_CalFileLength inclusive.
+            // One byte beyond m_TotalBytes is allocated, so the buffer always ends with a zero
+            // byte.
             Byte[] eeData = new Byte[m_TotalBytes+1];
             ASCIIEncoding asciiDecoder = new ASCIIEncoding();
             UTF8Encoding utf8Decoder = new UTF8Encoding();
@@ -609,10 +610,10 @@ namespace HADS
                 m_CalDataEepromLatch.Get((int)m_TotalBytes, eeData, 0);
 
                 int lengthToCopy;
-                // The XML ends at the first zero byte or after m_CalFileLength + 1 bytes,
-                // whichever comes first. Padding bytes up to the entry boundary are excluded only
-                // if they are zero.
-                for( lengthToCopy=0; lengthToCopy <= (long)m_CalFileLength; lengthToCopy++ )
+                // The XML ends at the first zero byte or after m_CalFileLength bytes,
+                // whichever comes first. Padding bytes up to the entry boundary are always
+                // excluded.
+                for( lengthToCopy=0; lengthToCopy < (long)m_CalFileLength; lengthToCopy++ )
                 {
                     // On decoding, stop when reach a null - kludge
                     if (eeData[lengthToCopy] == 0)
@@ -812,6 +813,10 @@ namespace HADS
         private double CorrectionAtFreq(double argTargetRF, double[] corArray)
         {
            double correction = 0.0;
+           if (m_Freqs == null || m_TotalCorPoints == 0)
+           {
+               return correction;
+           }
            // m_Freqs must be ascending and non-empty; the end checks and the forward scan both
            // rely on that order.
            double leastFrequencyOfMeas = m_Freqs[0];
