@@ -322,9 +322,8 @@ namespace HADS
             //get low band threshold
             Int32 preampSensitivityLimit = Int32.MaxValue;
 
-            // Each rule that applies lowers the limit by taking the minimum. If no rule applies,
-            // the limit stays at Int32.MaxValue and adding the mechanical attenuation wraps around
-            // to a negative number.
+            // Each rule that applies lowers the limit by taking the minimum. The high band falls
+            // back to its nominal limit when none of its other rules applies.
             if (lowBandUsed)
             {
                 if (preamp.Contains(true))
@@ -358,6 +357,10 @@ namespace HADS
                 if (preselectorBypass)
                 {
                     preampSensitivityLimit = Math.Min(preampSensitivityLimit, m_OLHiBandMpb);
+                }
+                if (!preamp.Contains(true) && !lowNoisePath && !preselectorBypass)
+                {
+                    preampSensitivityLimit = Math.Min(preampSensitivityLimit, m_OLHiBandNominal);
                 }
             }
 
