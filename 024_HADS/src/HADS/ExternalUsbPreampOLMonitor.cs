@@ -102,7 +102,7 @@ namespace HADS
         {
             m_loopInterval = NORMSLEEP;
             m_OLMonitorThread.Start();
-            while (!m_OLMonitorThread.IsAlive);
+            while ((m_OLMonitorThread.ThreadState & ThreadState.Unstarted) != 0) Thread.Sleep(1);
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace HADS
                 {
                     if (!m_OLMonitorThread.Join(1000))
                     {
-                        // Run never waits on the cancel event, so signalling it does not end the
+                        // Run waits on the cancel event between polls, so signalling it ends the
                         // loop; the second Join has no timeout.
                         cancel.Set();
                         m_OLMonitorThread.Join();
@@ -182,7 +182,10 @@ namespace HADS
                     return;
                 }
                 // Poll period is NORMSLEEP, 50 ms, as set in Start.
-                Thread.Sleep(m_loopInterval);
+                if (cancel.WaitOne(m_loopInterval))
+                {
+                    return;
+                }
             }
         }
 
