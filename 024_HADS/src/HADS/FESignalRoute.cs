@@ -736,8 +736,7 @@ namespace HADS
             {
                 return;
             }
-            // A null source array leaves this object's own array as it was, so an old value can
-            // survive a copy.
+            // A null source array also sets this object's own array to null.
             if (sourceConfig.m_RfioSignalInputs != null)
             {
                 // The existing array is reused when the lengths match, so another holder of that
@@ -752,6 +751,10 @@ namespace HADS
                               m_RfioSignalInputs,
                               sourceConfig.m_RfioSignalInputs.Length);
             }
+            else
+            {
+                m_RfioSignalInputs = null;
+            }
             if (sourceConfig.m_RfioSignalOutputs != null)
             {
                 if (m_RfioSignalOutputs == null || m_RfioSignalOutputs.Length != sourceConfig.m_RfioSignalOutputs.Length)
@@ -762,6 +765,10 @@ namespace HADS
                 Array.Copy(sourceConfig.m_RfioSignalOutputs,
                               m_RfioSignalOutputs,
                               sourceConfig.m_RfioSignalOutputs.Length);
+            }
+            else
+            {
+                m_RfioSignalOutputs = null;
             }
             if (sourceConfig.m_ExternalRxInSwitch != null)
             {
@@ -774,6 +781,10 @@ namespace HADS
                               m_ExternalRxInSwitch,
                               sourceConfig.m_ExternalRxInSwitch.Length);
             }
+            else
+            {
+                m_ExternalRxInSwitch = null;
+            }
             if (sourceConfig.m_ExternalRxPreampOn != null)
             {
                 if (m_ExternalRxPreampOn == null || m_ExternalRxPreampOn.Length != sourceConfig.m_ExternalRxPreampOn.Length)
@@ -784,6 +795,10 @@ namespace HADS
                 Array.Copy(sourceConfig.m_ExternalRxPreampOn,
                               m_ExternalRxPreampOn,
                               sourceConfig.m_ExternalRxPreampOn.Length);
+            }
+            else
+            {
+                m_ExternalRxPreampOn = null;
             }
 
             m_SignalInput = sourceConfig.m_SignalInput;
