@@ -1126,10 +1126,6 @@ public class FreqRespCompensator : CompensatorHw
 						if (m_PAACompensator != null)
 						{
 							result.DeltaPAACompensation.Clear();
-							ConfigurePAADelta(result, flatnessSignalPathConfig.EAttenSetting, flatnessSignalPathConfig.MAttenSetting, flatnessSignalPathConfig.EAtten,
-								!flatnessSignalPathConfig.DCCoupling,
-								flatnessSignalPathConfig.LowBandSwitchOff,
-								curMixingBand, Preamp);
 						}
 						// On a cache hit, temperature entries are only added for band and mixing
 						// mode keys that are not yet present. Entries already in the cached vector
@@ -1205,6 +1201,7 @@ public class FreqRespCompensator : CompensatorHw
 			}
 			catch
 			{
+				flatnessParams = null;
 			}
 		}
 
