@@ -187,7 +187,7 @@ namespace HADS
 
                 // Hit the upper window edge: unless the point just below equals the target, search
                 // the rest of the range above.
-                if(ind == fastIndex + fastSize && ind < offset + size - 1)
+                if(ind == fastIndex + fastSize && ind < offset + size)
                 {
                     if (ind > fastIndex && corrections[ind - 1].CompareTo(point) == 0)
                     {
@@ -329,7 +329,7 @@ namespace HADS
             // A missing or malformed Phase is not an error; PhaseValue is then 0.0.
             bool invalidPhaseOffsetSize = !(Phase != null && Phase.Count > 0 && PhaseOffset >= 0 && PhaseOffset <= Phase.Count && PhaseSize > 0 && PhaseSize <= Phase.Count);
 
-	        if (ind1 == FreqSize) /*last point*/
+	        if (ind1 == FreqOffset + FreqSize) /*last point*/
 	        {
 		        retVal = Amp[ampind - 1];
 		        PhaseValue = invalidPhaseOffsetSize ? 0.0 : Phase[phaseind - 1];
@@ -382,7 +382,7 @@ namespace HADS
                 }
                 else
                 {
-                    ratio = FindRatio(Freq, ind2, point);
+                    ratio = FindRatio(Freq, ind1, point);
                     retVal = LinearInterpolate(Amp[ampind - 1], Amp[ampind], ratio);
 
                     if (!invalidPhaseOffsetSize)
