@@ -272,7 +272,7 @@ namespace HADS
                     }
                     if ((m_SRQnMaskLite & (uint)StatusBits.ExtFreqRefNotValid) != (uint)StatusSrqBits.None)
                     {
-                        ExtRefValidEnableLatch.Set(0u);
+                        ExtRefValidEnableLatch.Set((m_SRQnMaskLite & (uint)StatusBits.ExtFreqRefValid) != (uint)StatusSrqBits.None ? 1u : 0u);
                         ExtRefInValidEnableLatch.Set(1u);
 
                         SRQ_EnableLatch.Set(1u);
