@@ -632,7 +632,7 @@ namespace HADS
                 {
 					InterruptEnableMask &= DisableInterruptEnums.ClearExtRFDetectedInterrupt;
 					InterruptClear = (uint)StatusBits.ExtRFRefDetected | (uint)StatusBits.ExtRFRefNotDetected;
-					InterruptEnableMask |= (uint)StatusBits.ExtRFRefNotDetected | (uint)StatusBits.ExtPPSRefDetected; 
+					InterruptEnableMask = (InterruptEnableMask | (uint)StatusBits.ExtRFRefNotDetected) & ~(uint)StatusBits.ExtPPSRefDetected; 
 					m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.ExternalRF );
 					CurrentReference = DetectedRefSource.ExternalRF;
                 }
