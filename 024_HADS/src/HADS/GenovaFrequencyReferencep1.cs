@@ -63,10 +63,10 @@ namespace HADS
 
 
             /// <summary>
-            /// 0x41800 is VCXOUnlocked | SecondLOUnlocked, and 0x61800 adds SecondLOLocked.
-            /// VCXOLocked (0x800) is not included in LockStatus.
+            /// 0x41000 is VCXOUnlocked | SecondLOUnlocked, and 0x61800 adds SecondLOLocked and VCXOLocked.
+            /// VCXOLocked (0x800) is not included in RefUnlockedStatus.
             /// </summary>
-            RefUnlockedStatus = 0x00041800,
+            RefUnlockedStatus = 0x00041000,
             RefLockedStatus = 0x00020800, ///VCXO is locked and second LO is locked to the refernce 
             LockStatus = 0x00061800, ///Any VCXO or second LO lock change
 
