@@ -1381,10 +1381,14 @@ namespace HADS
 			IEnumerator e = m_TrigCapabilities.GetEnumerator();
 			while (e.MoveNext())
 			{
-				trigInfo = (TriggerCapabilitiesContainer)e.Current;
+				TriggerCapabilitiesContainer candidate = (TriggerCapabilitiesContainer)e.Current;
 				// The loop stops at the first trigger whose name equals the argument. If none
-				// matches, the last container scanned is returned, or null when the list is empty.
-				if (string.Equals(trigInfo.GetTriggerName(), name)) break;
+				// matches, null is returned.
+				if (string.Equals(candidate.GetTriggerName(), name))
+				{
+					trigInfo = candidate;
+					break;
+				}
 			}
 			return trigInfo;
 		}
