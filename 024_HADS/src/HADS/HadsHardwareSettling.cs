@@ -152,7 +152,10 @@ namespace HADS
 
             // This must run before m_SettlePending is checked, because an active RBW sets the flag
             // even when nothing was queued.
+            Monitor.Enter(this);
             RecalculateSettlingExpirationTimeCounts(isRbwActive);
+            UInt64 queuedExpirationTimeCounts = m_NonRbwExpirationTimeCounts;
+            Monitor.Exit(this);
             if (m_SettlePending)
             {
                 UInt64 currentTime = CalculateAbsoluteCountsFromuS(0);
@@ -177,10 +180,15 @@ namespace HADS
 
             settlingTimeSec = (settlingTime) / (Double)(TimeBase.TimeBaseFreq);
             SystemTimer.Tarry(settlingTimeSec);
-            // The state is cleared after waiting, so the next sweep waits only for newly queued
-            // changes.
-            m_SettlingExpirationTimeCounts = 0;
-            m_SettlePending = false;
+            // The state is cleared after waiting unless a change was queued meanwhile, so the next
+            // sweep waits only for newly queued changes.
+            Monitor.Enter(this);
+            if (m_NonRbwExpirationTimeCounts == queuedExpirationTimeCounts)
+            {
+                m_SettlingExpirationTimeCounts = 0;
+                m_SettlePending = false;
+            }
+            Monitor.Exit(this);
         }
 
         /// <summary>
