@@ -584,6 +584,7 @@ namespace HADS
             // set the IFMux ArbLO to 785 per .79 spec test
             m_IFMuxArbIFVcoFreq.Set(785, false);
             m_IFMuxOutputSel.CurrentMuxValue = (int)IFMuxOutput.NormalNominalIF;
+            m_IFOutputType = IFMuxOutput.NormalNominalIF;
 
             // set the IFMux Input to 1st & 2nd LOs
             m_IFMuxInputSel.CurrentMuxValue = (int)IFMuxInput.Normal;
@@ -606,6 +607,7 @@ namespace HADS
 
             // set the Auxiliary IF output to the normal state
             m_IFMuxAuxIFOutSel.CurrentMuxValue = (int)AuxIFOutType.Normal;
+            m_AuxIFOutType = AuxIFOutType.Normal;
 
             // Init reports the aux IF output as present whenever this route is initialised.
             m_HwCapabilities.AuxIFOutPresent = true;
