@@ -57,8 +57,8 @@ namespace HADS
 
         public ILBControl()
         {
-            // The thread is created once, here. A Thread cannot be restarted, so a later Init
-            // after Shutdown calls Start on a finished thread and throws.
+            // The thread is created here. A Thread cannot be restarted, so a later Init after
+            // Shutdown creates a fresh one.
             m_Thread = new Thread(new ThreadStart(QueueOnInterrupt));
             m_Thread.CurrentCulture = PelraRel.Physics.PhysicsCulture.DefaultCulture;
             m_Thread.IsBackground = true;
@@ -86,6 +86,11 @@ namespace HADS
             // running.
             if (m_Thread != null && m_State != ThreadState.Running)
             {
+                if ((m_Thread.ThreadState & System.Threading.ThreadState.Unstarted) == 0)
+                {
+                    m_Thread = new Thread(new ThreadStart(QueueOnInterrupt));
+                    m_Thread.IsBackground = true;
+                }
                 m_Thread.Name = "SRQnInterrupt" + Suffix;
                 m_Thread.Priority = ThreadPriority.Normal;
                 m_Thread.CurrentCulture = PelraRel.Physics.PhysicsCulture.DefaultCulture;
