@@ -467,7 +467,7 @@ namespace HADS
                             m_InternalTGALCStart = (int)(DACStart + (DACStop - DACStart) * (m_InternalTGAmplitudeStart - uppers[i].Amplitude) / (lowers[i].Amplitude - uppers[i].Amplitude));
                             isStart = true;
                         }
-                        else if (m_InternalTGFrequencyStart > uppers[i].Frequency && m_InternalTGFrequencyStart < uppers[i + 1].Frequency)
+                        else if (i + 1 < I && m_InternalTGFrequencyStart > uppers[i].Frequency && m_InternalTGFrequencyStart < uppers[i + 1].Frequency)
                         {
                             frequencySpan = uppers[i + 1].Frequency - uppers[i].Frequency;
                             frequencyShift = m_InternalTGFrequencyStart - uppers[i].Frequency;
@@ -490,7 +490,7 @@ namespace HADS
                             m_InternalTGALCStop = (int)(DACStart + (DACStop - DACStart) * (m_InternalTGAmplitudeStop - uppers[i].Amplitude) / (lowers[i].Amplitude - uppers[i].Amplitude));
                             isStop = true;
                         }
-                        else if (m_InternalTGFrequencyStop > uppers[i].Frequency && m_InternalTGFrequencyStop < uppers[i + 1].Frequency)
+                        else if (i + 1 < I && m_InternalTGFrequencyStop > uppers[i].Frequency && m_InternalTGFrequencyStop < uppers[i + 1].Frequency)
                         {
                             frequencySpan = uppers[i + 1].Frequency - uppers[i].Frequency;
                             frequencyShift = m_InternalTGFrequencyStop - uppers[i].Frequency;
