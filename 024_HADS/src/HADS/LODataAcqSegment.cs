@@ -746,11 +746,11 @@ namespace HADS
             double fracDiff = Stop.FracNFreq - Start.FracNFreq;
             if (m_SweepMode == LOSweepMode.Swept)
             {
-                // A zero or negative quantized increment leaves the actual swept time at 0, which
+                // A zero quantized increment leaves the actual swept time at 0, which
                 // avoids dividing by zero.
-                if (m_ActualNFIncrement > 0)
+                if (m_ActualNFIncrement != 0)
                 {
-                    m_ActualSweepTime = (double)((decimal)Math.Abs(fracDiff) / (m_ActualNFIncrement *
+                    m_ActualSweepTime = (double)((decimal)Math.Abs(fracDiff) / (Math.Abs(m_ActualNFIncrement) *
                                                                                (decimal)this.RefFreq *
                                                                                (decimal)this.RefFreq));
                 }
