@@ -284,8 +284,8 @@ namespace HADS
 				return null;
 			}
 
-			// Missing corners are handled by the single-corner and one-row or one-column cases
-			// below, so full bilinear use needs all four.
+			// Missing corners are handled by the single-corner, one-row or one-column and partial
+			// grid cases below, so full bilinear use needs all four.
 			bool fullInterp = hasValue(cornerValues[0]) && hasValue(cornerValues[1]) && hasValue(cornerValues[2]) && hasValue(cornerValues[3]);
 
 			// Determine which rows and columns of corners are missing.
@@ -340,6 +340,27 @@ namespace HADS
 			if (fullInterp)
 			{
 				return BilinearInterpolate(frequency, attenValue, cornerValues);
+			}
+
+			// Three corners leave one full row; otherwise two diagonal corners remain.
+			if (hasValue(cornerValues[0]) && hasValue(cornerValues[2]))
+			{
+				return InterpolateFrequency(frequency, attenValue, cornerValues[0], cornerValues[2]);
+			}
+
+			if (hasValue(cornerValues[1]) && hasValue(cornerValues[3]))
+			{
+				return InterpolateFrequency(frequency, attenValue, cornerValues[1], cornerValues[3]);
+			}
+
+			if (hasValue(cornerValues[0]) && hasValue(cornerValues[3]))
+			{
+				return InterpolateFrequency(frequency, attenValue, cornerValues[0], cornerValues[3]);
+			}
+
+			if (hasValue(cornerValues[1]) && hasValue(cornerValues[2]))
+			{
+				return InterpolateFrequency(frequency, attenValue, cornerValues[1], cornerValues[2]);
 			}
 
 			return null;
