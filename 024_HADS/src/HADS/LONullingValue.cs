@@ -355,9 +355,10 @@ namespace HADS
 				double phase = Phase;
 				double smallest = Math.Min(abs(inverseCos(phase)), abs(inverseSin(phase)));
 
-				double normalizedMag = smallest*2048;
+				double normalizedMag = smallest*2047;
 
 				Mag = normalizedMag;
+				Phase = phase;
 			}
 		}
 	}
