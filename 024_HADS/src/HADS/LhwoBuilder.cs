@@ -68,6 +68,12 @@ namespace HADS
                 // Create the object
                 LogicalMeasHW hardwareObject = (LogicalMeasHW)CreateObject(hwName);
 
+                // CreateObject has already reported why the device could not be built
+                if (hardwareObject == null)
+                {
+                    continue;
+                }
+
                 Type test = hardwareObject.GetType();
                 // Populate the object with attribute data
                 PopulateObjectFromXml(hardwareObject, hw, hwName);
@@ -354,7 +360,7 @@ namespace HADS
                 {
                     // Report error
                     m_ErrorReporter.insertConstructionReport(ReportEnumType.DEBUG, string.Format("Problem building {0} - Can't access member: {1}", hwName, member.Name.ToString()));
-                    return;
+                    continue;
                 }
                 
                 MemberInfo mi = members[0];
