@@ -348,6 +348,7 @@ namespace HADS
                             SwitchLatch.Set((int)GetLowNoisePreampRoute(LowNoisePreampRoute.HiBandThru), false);
 							break;
                         case LowNoisePreampRoute.HiBandPreamp:
+						case LowNoisePreampRoute.MaxSensitivity:
 						case LowNoisePreampRoute.MaxGain:
                             SwitchLatch.Set((int)GetLowNoisePreampRoute(LowNoisePreampRoute.HiBandPreamp), false);
                             break;
