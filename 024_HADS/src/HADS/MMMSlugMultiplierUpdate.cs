@@ -77,8 +77,8 @@ namespace HADS
 		}
 
         /// <summary>
-        /// The whole file is written at offset 0 in one Set call. Write errors are swallowed in the
-        /// same way as for the FPGA image.
+        /// The whole file is written at offset 0 in one Set call. Write errors are passed on to the
+        /// caller.
         /// </summary>
         public void UpdateMultibootHeader(string srcFile)
         {
@@ -95,6 +95,7 @@ namespace HADS
                 {
                     // Catch any error ...
                     string s = ex.Message;
+                    throw;
                 }
             }
         }
@@ -114,6 +115,7 @@ namespace HADS
                 {
                     // Catch any error ...
                     string s = ex.Message;
+                    throw;
                 }
             }
         }
