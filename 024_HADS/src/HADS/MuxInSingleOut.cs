@@ -97,7 +97,10 @@ namespace HADS
         public override void Bind(HardwareManager hardwareManager)
         {
             base.Bind(hardwareManager);
-            InputOutputLatch.Bind(hardwareManager);
+            if (InputOutputLatch != null)
+            {
+                InputOutputLatch.Bind(hardwareManager);
+            }
         }
 
         /// <summary>
