@@ -71,7 +71,7 @@ namespace HADS
 				m_PreselBypassExist = true;
 			else
 				m_PreselBypassExist = false;
-			if (AlignmentInfo[1] == 1.0)
+			if (AlignmentInfo != null && AlignmentInfo[1] == 1.0)
 			{
 				m_Aligned = true;
 				LoadNoiseModelParameters();
@@ -230,7 +230,7 @@ namespace HADS
 							{
 								noiseParams = (m_NoiseModelParameters[key] as NoiseModelParamsG2);
 							}
-							if (noiseParams == null)
+							if (noiseParams == null || noiseParams.FrontEndNoiseNPRU == null)
 							{
 								// A path with no model entry is skipped. prevSegment is not
 								// updated, so the next bucket in the same segment retries the
