@@ -135,6 +135,11 @@ namespace HADS
                }
             }
 
+            if (row == null)
+            {
+               return;
+            }
+
             // Most limits are only ever raised, so the largest value among installed options wins
             // whatever the order. For example, with B25 and B40 both present, MaxIFBW ends at the
             // larger of the two. MechAttenStep and MaxExtRefFreq are plain assignments, so the
