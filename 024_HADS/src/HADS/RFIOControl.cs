@@ -273,7 +273,7 @@ namespace HADS
         /// </summary>
         public void Reset()
         {
-        if (m_RFIORF.RfioHopRamEnableMask != 0)
+        if (m_RFIORF != null && m_RFIORF.RfioHopRamEnableMask != 0)
                 m_RFIORF.RfioHopRamResetStrobe = 1;  
         }
 
@@ -432,7 +432,8 @@ namespace HADS
         {
             // Sequencing is disabled before the direct write so the live switch is not overridden
             // by hop RAM.
-            m_RFIORF.RfioHopRamEnableMask = 0;  //turn off sequencing (keeps the operation of the for loop, which matches all the ram pages, sane
+            if (m_RFIORF != null)
+                m_RFIORF.RfioHopRamEnableMask = 0;  //turn off sequencing (keeps the operation of the for loop, which matches all the ram pages, sane
             RfioSwitchCtrl = ComputeRfioSetting(RfioSetting);
         }
 
