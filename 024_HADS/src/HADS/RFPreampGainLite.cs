@@ -8,6 +8,7 @@ namespace HADS
     {
         protected double m_CurrentValueInDB;
         protected double tempValue;
+        private bool m_HasWritten;
 
         public override double CurrentValueInDB
         {
@@ -21,7 +22,7 @@ namespace HADS
             {
                 // tempValue holds the last requested value. A new request settles with the normal
                 // settling time.
-                if (value != tempValue)
+                if (value != tempValue || !m_HasWritten)
                 {
                     SetCurrentValueInDB(value, false);
                 }
@@ -39,6 +40,7 @@ namespace HADS
                 
                 m_CurrentValueInDB = value;
                 tempValue = value;
+                m_HasWritten = true;
             }
         }
 
@@ -49,6 +51,7 @@ namespace HADS
 
         public override void Init()
         {
+            m_HasWritten = false;
             base.Init();
         }
     }
