@@ -82,11 +82,12 @@ namespace HADS
             get { return m_RBandCorrectionState; }
             set
             {
-                // This only stores the flag. It takes effect at the next GetRFFlatnessCorrection
-                // call without a cache flush.
+                // This stores the flag and drops the cached TD corrections, so it takes effect at
+                // the next GetRFFlatnessCorrection call.
                 if (m_RBandCorrectionState != value)
                 {
                     m_RBandCorrectionState = value;
+                    m_RFPreselFlatnessCorrections.Clear();
                 }
             }
         }
@@ -209,6 +210,12 @@ namespace HADS
                 m_rfpRBandBorders = new double[1];
                 m_rfpRBandRBW = new double[1];
                 m_rfpRBandCenterFreq = new double[1];
+                m_alpha0 = new double[1];
+                m_alpha1 = new double[1];
+                m_alpha2 = new double[1];
+                m_alpha3 = new double[1];
+                m_alpha4 = new double[1];
+                m_rfpAdjustedRBandCenterFreq = new double[1];
             }
 
         }
@@ -832,25 +839,6 @@ namespace HADS
             // returned vector holds the composite.
             correction.CreateRFPreselFlatnessCorrection();
 
-            // 09/07/15 Save time while TD acquisition
-            if ((bands.Count == 1) &&
-                ((SweptMode == AcquisitionType.TDSWEPT_SPECTRUM) || (SweptMode == AcquisitionType.TDSWEPT_SPECTROGRAM)))
-            {
-                // The cache is dropped whole once it holds RFPreselMaxNumFlatnessVecton (2800)
-                // entries; it never evicts single entries. The key set on line 412 is only
-                // non-null here because this block has the same bands.Count == 1 and TD-swept
-                // condition as the lookup.
-                if ( m_RFPreselFlatnessCorrections.Count >= RFPreselMaxNumFlatnessVecton)
-                {
-                    m_RFPreselFlatnessCorrections.Clear();
-                }
-            
-                if ( !m_RFPreselFlatnessCorrections.ContainsKey(rfPreselFlatnessCorrectionKey))
-                {
-                    m_RFPreselFlatnessCorrections.Add(rfPreselFlatnessCorrectionKey, correction);
-                }
-            }
-
             // Band0 should be moved to the front if there's a RFPreselMonoAlign range.
             // This is done here instead of in the above since it's possible to
             // have a RFPreselMonoAlign range in the middle of an over-the-band sweep.
@@ -918,6 +906,24 @@ namespace HADS
             {
                 base.GetRFFlatnessCorrection(flatnessSignalRouteConfig, bands, preamps);
                 correction = Flatness;
+            }
+
+            // 09/07/15 Save time while TD acquisition
+            if ((bands.Count == 1) && (rfPreselFlatnessCorrectionKey != null) &&
+                ((SweptMode == AcquisitionType.TDSWEPT_SPECTRUM) || (SweptMode == AcquisitionType.TDSWEPT_SPECTROGRAM)))
+            {
+                // The cache is dropped whole once it holds RFPreselMaxNumFlatnessVecton (2800)
+                // entries; it never evicts single entries. The key is null when the loop above
+                // did not run, and nothing is stored then.
+                if ( m_RFPreselFlatnessCorrections.Count >= RFPreselMaxNumFlatnessVecton)
+                {
+                    m_RFPreselFlatnessCorrections.Clear();
+                }
+            
+                if ( !m_RFPreselFlatnessCorrections.ContainsKey(rfPreselFlatnessCorrectionKey))
+                {
+                    m_RFPreselFlatnessCorrections.Add(rfPreselFlatnessCorrectionKey, correction);
+                }
             }
 
             // This records the vector for GetFlatnessPoint and GetCalFlatnessPoints. Both
