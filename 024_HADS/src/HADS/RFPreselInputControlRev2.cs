@@ -152,7 +152,10 @@ namespace HADS
             // Base binding runs first; the DAC and switch lookups below may yield null, and the
             // setters check for that.
             base.Bind(hwMgr);
-            RFPreselINBHopRamModeSelectLatch.Bind(hwMgr);
+            if (RFPreselINBHopRamModeSelectLatch != null)
+            {
+                RFPreselINBHopRamModeSelectLatch.Bind(hwMgr);
+            }
            
             m_conductedOverloadDacLatch = hwMgr.GetHardware("ConductedOverloadDacLatch") as Dac12Bit;
             m_radiatedOverloadDacLatch = hwMgr.GetHardware("RadiatedOverloadDacLatch") as Dac12Bit;
@@ -170,8 +173,9 @@ namespace HADS
             m_PreviousInterruptErrorRegister = new bool[3];
             m_sync = true;
             
-            // Hop RAM mode is cleared only in the cache and is not written to the latch here.
+            // Hop RAM mode is cleared in the cache and written to the latch when it is present.
             m_rfPreselFilterHopRamMode = false;
+            RFPreselFilterHopRamMode = false;
             RFPreselPreampState = false;
 
             // DDS power is switched on and then off, so it always ends up off, as a full on-to-off
