@@ -320,14 +320,15 @@ namespace HADS
                     FPGA_CFM_ReadData.Get(ref inp_data);
                     if (inp_data != dataChunk.Data)
                     {
-                        // A mismatch only triggers a debug assertion, and exceptions are caught
-                        // per word, so programming carries on to the next address.
+                        // A mismatch triggers a debug assertion and stops programming with an exception.
                         Debug.Fail("RPD data mismatch");
+                        throw new Exception("RPD data mismatch");
                     }
                 }
                 catch(Exception e)
                 {
                     string errmess=e.Message;
+                    throw;
                 }
             }
         }
