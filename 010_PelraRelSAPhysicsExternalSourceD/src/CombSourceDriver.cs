@@ -2,6 +2,7 @@ using PelraRel.SAPhysics.SourceControl;
 using PelraRel.SAPhysics.DirectSourceControl;
 using Ivi.Visa.Interop;
 using System;
+using System.Globalization;
 
 namespace PelraRel.SAPhysics.ExternalSourceDriver
 {
@@ -80,8 +81,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				// only errors raised by this sequence.
 				SourceInit( m_SetupCwData.Preset, m_SetupCwData.RfOutputOn );
 
-				// The frequency is sent with ToString() in the current culture.
-				m_SourceDIO.WriteString( "FREQ  " + m_SetupCwData.Frequency.ToString());
+				// The frequency is sent in the invariant culture, with a dot as decimal separator.
+				m_SourceDIO.WriteString( "FREQ  " + m_SetupCwData.Frequency.ToString(CultureInfo.InvariantCulture));
 
 				CheckSourceErrorsThrowException( "CW Setup setting frequency" );
 
@@ -174,7 +175,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 
 				// The comb is centered with the same FREQ command that CW uses, followed by
 				// OUTPUT:COMB 1.
-				m_SourceDIO.WriteString( "FREQ  " + m_SetupCombData.CenterFrequency.ToString() );
+				m_SourceDIO.WriteString( "FREQ  " + m_SetupCombData.CenterFrequency.ToString(CultureInfo.InvariantCulture) );
 
 				CheckSourceErrorsThrowException( "CW Setup setting frequency" );
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using PelraRel.SAPhysics.SourceControl;
 using PelraRel.SAPhysics.DirectSourceControl;
 using PelraRel.Physics.Timing;
@@ -108,9 +109,9 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				SourceInit(m_SetupCwData.Preset);
 
 				// RSSMR2001, RSSMR2002 (CW)
-				m_SourceDIO.WriteString("FREQ  " + m_SetupCwData.Frequency.ToString(), true);
+				m_SourceDIO.WriteString("FREQ  " + m_SetupCwData.Frequency.ToString(CultureInfo.InvariantCulture), true);
 				CheckSourceErrorsThrowException("CW Setup setting frequency");
-				m_SourceDIO.WriteString("POW  " + m_SetupCwData.Amplitude.ToString(), true);
+				m_SourceDIO.WriteString("POW  " + m_SetupCwData.Amplitude.ToString(CultureInfo.InvariantCulture), true);
 				CheckSourceErrorsThrowException("CW Setup setting amplitude");
 			    RFOutputOn(m_SetupCwData.RfOutputOn);
 				WaitForSettled();
@@ -162,14 +163,14 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			    m_SourceDIO.WriteString(":SOUR:FREQ:MODE SWEEP", true);
 				m_SourceDIO.WriteString(":SOURce:SWEep:MODE STEP", true);
 				CheckSourceErrorsThrowException("Step Sweep Setup setting list type step");
-				m_SourceDIO.WriteString("FREQ:START " + m_SetupStepSweepData.FrequencyStart.ToString(), true);
-				m_SourceDIO.WriteString("FREQ:STOP " + m_SetupStepSweepData.FrequencyStop.ToString(), true);
+				m_SourceDIO.WriteString("FREQ:START " + m_SetupStepSweepData.FrequencyStart.ToString(CultureInfo.InvariantCulture), true);
+				m_SourceDIO.WriteString("FREQ:STOP " + m_SetupStepSweepData.FrequencyStop.ToString(CultureInfo.InvariantCulture), true);
 				CheckSourceErrorsThrowException("Step Sweep Setup setting start and stop frequencies");
 				// The span is split into NumberPoints - 1 intervals so the stop frequency is
 				// itself a point. For example, start 1e9, stop 2e9 and 11 points give a step of
 				// 1e8.
 				double freqStepSize = (m_SetupStepSweepData.FrequencyStop - m_SetupStepSweepData.FrequencyStart) / (m_SetupStepSweepData.NumberPoints - 1);
-				m_SourceDIO.WriteString(":SOUR:SWEEP:FREQ:STEP " + freqStepSize.ToString(), true);
+				m_SourceDIO.WriteString(":SOUR:SWEEP:FREQ:STEP " + freqStepSize.ToString(CultureInfo.InvariantCulture), true);
 				CheckSourceErrorsThrowException("Step Sweep Setup setting number of points");
 
 				SetupTriggering(m_SetupStepSweepData.TriggerSource, m_SetupStepSweepData.TriggerSlope, m_SetupStepSweepData.TriggerOutPolarity);
@@ -261,7 +262,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				string freqArray = String.Empty;
 				for (int counter = 0; counter < m_SetupListSweepData.Frequency.Length; counter++)
 				{
-					freqArray += m_SetupListSweepData.Frequency[counter].ToString();
+					freqArray += m_SetupListSweepData.Frequency[counter].ToString(CultureInfo.InvariantCulture);
 					if (counter < (m_SetupListSweepData.Frequency.Length - 1)) { freqArray += ","; }
 				}
 				m_SourceDIO.WriteString("LIST:FREQ " + freqArray, true);
@@ -271,7 +272,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				string ampArray = String.Empty;
 				for (int counter = 0; counter < m_SetupListSweepData.Amplitude.Length; counter++)
 				{
-					ampArray += m_SetupListSweepData.Amplitude[counter].ToString();
+					ampArray += m_SetupListSweepData.Amplitude[counter].ToString(CultureInfo.InvariantCulture);
 					if (counter < (m_SetupListSweepData.Amplitude.Length - 1)) { ampArray += ","; }
 				}
 				m_SourceDIO.WriteString("LIST:POW " + ampArray, true);
@@ -333,8 +334,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 					// -10.
 					double amplitude = (amplitudeSpan / 2) + m_SetupStepSweepData.AmplitudeStart;	// first set csg to midpoint of sweep 
 
-					m_SourceDIO.WriteString("FREQ " + m_SetupStepSweepData.FrequencyStart.ToString(), true);
-					m_SourceDIO.WriteString("POW " + amplitude.ToString(), true);
+					m_SourceDIO.WriteString("FREQ " + m_SetupStepSweepData.FrequencyStart.ToString(CultureInfo.InvariantCulture), true);
+					m_SourceDIO.WriteString("POW " + amplitude.ToString(CultureInfo.InvariantCulture), true);
 					m_SourceDIO.WriteString("FREQ:MODE LIST", true);
 					m_SourceDIO.WriteString("POW:MODE LIST", true);
 
