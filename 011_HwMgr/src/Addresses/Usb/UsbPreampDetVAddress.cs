@@ -40,8 +40,8 @@ namespace HwMgr.Addresses.Usb
             m_UsbDevice.Receive(out recvBuf, 64, out bytesTransferred,
                 m_ReadPipe);
 
-            // Parsing uses the current culture and throws if the reply is not a number.
-            double vReal = double.Parse(recvBuf.ToString());
+            // Parsing uses the invariant culture and throws if the reply is not a number.
+            double vReal = double.Parse(recvBuf.ToString(), System.Globalization.CultureInfo.InvariantCulture);
             // With Scale left at its default of 0, the result is infinity or NaN.
             volt.DoubleField = vReal / Scale;
 

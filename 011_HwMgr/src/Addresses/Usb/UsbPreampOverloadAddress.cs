@@ -34,7 +34,7 @@ namespace HwMgr.Addresses.Usb
             m_UsbDevice.Receive(out recvBuf, 64, out bytesTransferred, m_ReadPipe);
             double outval;
             // A reply that cannot be parsed leaves the reading at 0.
-            double.TryParse(recvBuf.ToString(), out outval);
+            double.TryParse(recvBuf.ToString(), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out outval);
             // With Scale left at 0, the division gives infinity or NaN before the cast.
             rtrn = (UInt64)(outval / Scale);
         }

@@ -87,7 +87,7 @@ namespace HwMgr.Addresses.Usb
             {
                 // Example: a reply of "1250" with Scale 100 gives data = 12, because the ulong
                 // cast truncates 12.5. An unparsable reply leaves freq at 0.
-                double.TryParse(lockReadValue.ToString(), out double freq);
+                double.TryParse(lockReadValue.ToString(), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out double freq);
                 data = (ulong)(freq/Scale);
             }
 

@@ -39,7 +39,7 @@ namespace HwMgr.Addresses.Usb
             int bytesTransferred;
             m_UsbDevice.Receive(out recvBuf, 64, out bytesTransferred, m_ReadPipe);
             double inval;
-            double.TryParse(recvBuf.ToString(), out inval);
+            double.TryParse(recvBuf.ToString(), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out inval);
             // A negative result cast to ulong is undefined in unchecked context, so keep Offset
             // large enough for the result to stay non-negative.
             rtrn = (ulong)((inval + Offset) / Scale);
