@@ -247,7 +247,10 @@ namespace HADS
         {
             RFPreselVarStepAttLatch.Bind(hwMgr);
             RFPreselFilterSelectLatch.Bind(hwMgr);
-            RFPreselHopRamModeSelectLatch.Bind(hwMgr);
+            if (RFPreselHopRamModeSelectLatch != null)
+            {
+                RFPreselHopRamModeSelectLatch.Bind(hwMgr);
+            }
             RFPreselDiagModeSelectLatch.Bind(hwMgr);
 
             // A failed lookup or type mismatch leaves the switch null, which the preamp setter

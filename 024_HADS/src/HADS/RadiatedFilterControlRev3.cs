@@ -338,7 +338,10 @@ namespace HADS
 			m_radiatedPreampSwitch =
 				hwMgr.GetHardware("RadiatedPreampSwitch") as BasicSwitch;
 			// get the Rev3 Latch Pathway hardware objects
-			RFPreselRadHopRamModeSelectLatch.Bind(hwMgr);
+			if (RFPreselRadHopRamModeSelectLatch != null)
+			{
+				RFPreselRadHopRamModeSelectLatch.Bind(hwMgr);
+			}
 			RFPreselRadDiagModeSelectLatch.Bind(hwMgr);
 			RFPreselRadVarStepAttLatch.Bind(hwMgr);
 			RFPreselRadFilterSelectLatch.Bind(hwMgr);
