@@ -203,9 +203,13 @@ namespace HADS
                 }
 
                 // This runs even when the band is unchanged or unmatched. The attenuator setter
-                // skips the hardware write itself when the value is the same. The lookup throws if
-                // no attenuation for this band has arrived from the cal file yet.
-                RadVarStepAtt = m_RfPreselVarStepAtten[value];
+                // skips the hardware write itself when the value is the same. A band with no
+                // attenuation from the cal file yet keeps the current setting.
+                double stepAtt;
+                if (m_RfPreselVarStepAtten.TryGetValue(value, out stepAtt))
+                {
+                    RadVarStepAtt = stepAtt;
+                }
 
             }
         } 
