@@ -1206,9 +1206,9 @@ namespace HADS
                     PAACheckSum = CheckSum;
                     FlashWriteDataFlag = true;
 
-                    // All four conditions must hold at once to throw.
-                    if (!FlashWriteDataFlag && !PAACheckSum.Equals(CheckSum)
-                        && PAACalDataLength != calDataByte.Length && PAACalData != calDataByte)
+                    // Any one of these conditions throws.
+                    if (!FlashWriteDataFlag || !PAACheckSum.Equals(CheckSum)
+                        || PAACalDataLength != calDataByte.Length || !PAACalData.SequenceEqual(calDataByte))
                     {
                         throw new Exception("UpdateFlash() recheck failed" + calFileNumber.ToString());
                     }
