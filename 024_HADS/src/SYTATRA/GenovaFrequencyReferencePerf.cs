@@ -1454,8 +1454,9 @@ namespace HADS
                     InterruptEnableMask = InterruptEnableMask & (uint)(DisableInterruptEnums.ClearExtRFDetectedInterrupt);
                     InterruptClear = (uint)(StatusBits.ExtRFRefDetected | StatusBits.ExtRFRefNotDetected);
                     // The reference is now gone, so only the "detected" edge is armed. The "not
-                    // detected" bit stays masked until the reference comes back.
-                    InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.ExtRFRefDetected);
+                    // detected" bit stays masked until the reference comes back. PPS detection is
+                    // armed again as well.
+                    InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.ExtRFRefDetected | StatusBits.ExtPPSRefDetected);
                     m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.InternalReference);
                     CurrentReference = DetectedRefSource.None;
                 }
@@ -1464,8 +1465,8 @@ namespace HADS
                     InterruptEnableMask = InterruptEnableMask & (uint)(DisableInterruptEnums.ClearExtRFDetectedInterrupt);
                     InterruptClear = (uint)(StatusBits.ExtRFRefDetected | StatusBits.ExtRFRefNotDetected);
                     // The reference is present, so only the "not detected" edge is armed for the
-                    // next change.
-                    InterruptEnableMask = InterruptEnableMask | (uint)(StatusBits.ExtRFRefNotDetected);
+                    // next change. PPS detection is disarmed, since RF takes precedence over PPS.
+                    InterruptEnableMask = (InterruptEnableMask | (uint)(StatusBits.ExtRFRefNotDetected)) & ~(uint)(StatusBits.ExtPPSRefDetected);
                     m_StatusReporter.SetFreqRefSource(FrequencyReferenceType.ExternalRFReference);
                     CurrentReference = DetectedRefSource.ExternalRF;
                 }
