@@ -429,9 +429,25 @@ namespace HADS
                     }
                     else if (hasAllValues)
                     {
-                        // Reached only when all four corners exist. Any other mix falls through to
-                        // null.
+                        // Reached only when all four corners exist. Three corners or two
+                        // diagonal corners are interpolated in frequency below.
                         return BilinearInterpolate(frequency, attenValue, sourcePoints, RFPreselFilterBand); // interpolate between attenuation and then between freq
+                    }
+                    else if (hasValue(sourcePoints[0]) && hasValue(sourcePoints[2]))
+                    {
+                        return InterpolateFrequency(frequency, attenValue, sourcePoints[0], sourcePoints[2], RFPreselFilterBand);
+                    }
+                    else if (hasValue(sourcePoints[1]) && hasValue(sourcePoints[3]))
+                    {
+                        return InterpolateFrequency(frequency, attenValue, sourcePoints[1], sourcePoints[3], RFPreselFilterBand);
+                    }
+                    else if (hasValue(sourcePoints[0]) && hasValue(sourcePoints[3]))
+                    {
+                        return InterpolateFrequency(frequency, attenValue, sourcePoints[0], sourcePoints[3], RFPreselFilterBand);
+                    }
+                    else if (hasValue(sourcePoints[1]) && hasValue(sourcePoints[2]))
+                    {
+                        return InterpolateFrequency(frequency, attenValue, sourcePoints[1], sourcePoints[2], RFPreselFilterBand);
                     }
                     return null;
                 }

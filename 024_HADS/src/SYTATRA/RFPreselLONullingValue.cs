@@ -392,15 +392,16 @@ namespace HADS
 
                 double phase = Phase;
 
-                // Scales the magnitude so the larger of |cos| and |sin| times mag equals 2048,
+                // Scales the magnitude so the larger of |cos| and |sin| times mag equals 2047,
                 // keeping the phase.
                 double invertMag = Math.Min(abs(cosInverse(phase)), abs(sinInverse(phase)));
 
-                double mag = invertMag * 2048;
+                double mag = invertMag * 2047;
 
-                // This switches the entry to mag/phase mode, and Phase keeps the value computed
-                // from the old I/Q.
+                // This switches the entry to mag/phase mode and keeps the phase computed from the
+                // old I/Q.
                 Mag = mag;
+                Phase = phase;
             }
         }
     }
