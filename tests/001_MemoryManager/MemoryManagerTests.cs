@@ -32,6 +32,15 @@ namespace Tests.MemoryManager
         }
 
         [Fact]
+        public void SecondChildOfTheSameParentDoesNotShareTheFirstChildsRange()
+        {
+            var manager = new ArrayManager<int>(new int[100], 40);
+            var child = manager.GetArrayManager(10);
+            Assert.Equal(40, child.GetSegment(5).InnerLowerBound);
+            Assert.Throws<InsufficientSizeException>(() => manager.GetArrayManager(10));
+        }
+
+        [Fact]
         public void SpannedArraySplitsIntoBlocksAndKeepsValuesAcrossThem()
         {
             var array = new SpannedArray<double>(2500);

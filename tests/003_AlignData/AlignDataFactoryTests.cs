@@ -57,6 +57,17 @@ namespace Tests.AlignData003
         }
 
         [Fact]
+        public void SetRangeWithMoreValuesThanIndicesAddsOnlyTheRange()
+        {
+            BasicCalFile calFile = PrepareCalFile(GainTable);
+
+            Assert.True(calFile.SetRange(1, 2, new[] { 1.5, 2.5, 3.5 }, true));
+            calFile.Update();
+
+            Assert.Equal(new Dictionary<int, double> { { 1, 1.5 }, { 2, 2.5 } }, calFile.GetTable());
+        }
+
+        [Fact]
         public void ChangeOfAStoredValueRaisesItemChanged()
         {
             BasicCalFile calFile = PrepareCalFile(OffsetTable);

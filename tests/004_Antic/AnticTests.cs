@@ -55,6 +55,31 @@ namespace Tests.Antic
         }
 
         [Fact]
+        public void SampleDetectorInterpolatesBetweenBinsAlongTheCubic()
+        {
+            // Bucket centres fall at bins 4.25, 6.75, 9.25 and 11.75; the cubic through four bins
+            // reproduces a quadratic exactly, so bins i*i give the centre squared.
+            var spec = new FftSweepSpec
+            {
+                fftLength = 16, nbuckets = 4, binsPerBucket = 2.5, bucketsPerFft = 4, imid = 8,
+                ilower = 0, iupper = 15, fftPerSpan = 1, binsWorking = new SingleArray(0)
+            };
+            var policy = new FftDetectorPolicy();
+            policy.Setup(new UserConfig { Span = 1e6, DataAmount = 4 }, Detector.Sample, spec);
+            using (var bins = new SingleArray(16))
+            using (var dest = new DoubleArray(4))
+            {
+                for (int i = 0; i < 16; i++) bins[i] = i * i;
+
+                var sample = new FftInterpolator(policy);
+                sample.NewSweepSetup(spec);
+                Assert.Equal(4, sample.Interpolate(bins, dest, 4, Detector.Sample, 1, AverageType.Power));
+                Assert.Equal(4.25 * 4.25, dest[0], 4);
+                Assert.Equal(6.75 * 6.75, dest[1], 4);
+            }
+        }
+
+        [Fact]
         public void VideoAveragingOfTwoPassesAveragesTheirPower()
         {
             // A tone of amplitude 1, then of amplitude 2: the averaged power is (1 + 4) / 2 of the first.

@@ -34,5 +34,26 @@ namespace Tests.DataBuffers
             merged.ActiveBuffer = 2;
             Assert.Equal(2, merged.Length);
         }
+
+        [Fact]
+        public void MergedBufferWithoutMainPartAdoptsTheCopySource()
+        {
+            var merged = new MergedDataBuffer<double>(null, new DataBuffer<double>(new double[4], 4, 0, false), null);
+            var source = new DataBuffer<double>(new double[] { 1, 2, 3, 4 }, 4, 0, false);
+
+            Assert.True(merged.CopyFrom(source, 4));
+            Assert.Same(source.Buffer, merged.GetBuffer(0).Buffer);
+        }
+
+        [Fact]
+        public void SignalCopyFromStartPointCountsOnlyThePointsLeftInTheSource()
+        {
+            var signal = new DSPSignal(10, new DataBuffer<double>(new double[10], 10, 0, false));
+            var source = new DataBuffer<double>(new double[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 }, 10, 0, false);
+
+            Assert.True(signal.CopyFrom(source, 4, 10));
+            Assert.Equal(6, signal.NumberOfPoints);
+            Assert.Equal(4.0, ((DataBuffer<double>)signal.Data)[0]);
+        }
     }
 }

@@ -35,5 +35,31 @@ namespace Tests.HwMgrPart
             Assert.Equal(0x11223344u, same);
             Assert.Equal(0u, other);
         }
+
+        [Fact]
+        public void ByteWrittenToAWiderShiftedRegisterIsShiftedOnce()
+        {
+            FtdiUsbDevice device = new FtdiUsbDevice("Bridge", "Bridge",
+                new XElement("device", new XElement("deviceid", "VID_0403&PID_6011")), ".");
+            device.ForceSimulationMode();
+            device.ConnectToUsbDevice(DeviceString.Construct("USB\\VID_0403&PID_6011\\ftdi0"));
+
+            FT4232hToXilinxSpiRegAddress reg = new FT4232hToXilinxSpiRegAddress(device);
+            reg.Size = 2;
+            reg.DeviceAddress = 7;
+            reg.DataStart = 4;
+            reg.DataWidth = 8;
+            reg.Init();
+            reg.write((byte)0x0A);
+
+            FT4232hToXilinxSpiAddress plain = new FT4232hToXilinxSpiAddress(device);
+            plain.Size = 2;
+            plain.Access = AccessType.ReadWrite;
+            plain.DeviceAddress = 7;
+            plain.Init();
+            ushort written;
+            plain.read(out written);
+            Assert.Equal((ushort)0x00A0, written);
+        }
     }
 }

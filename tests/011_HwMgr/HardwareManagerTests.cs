@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using HwMgr;
+using HwMgr.Addresses.Pci;
+using HwMgr.Devices;
 using HwMgr.Latches;
 using Xunit;
 
@@ -88,6 +90,35 @@ namespace Tests.HwMgrPart
         }
 
         [Fact]
+        public void EepromHeaderTextReadBackAndWrittenAgainKeepsTheDescription()
+        {
+            HardwareManager manager = HardwareManager.Instance;
+            manager.Build(DescribeAddresses(
+                "  <address type=\"M24C32Eeprom\">" +
+                "    <latch type=\"Eeprom\"><name>EEHEAD</name><start>0</start><width>64</width><header>true</header></latch>" +
+                "  </address>"), new string[0], true, null, 0);
+
+            Assert.True(manager.EeHeaderWrite("EEHEAD_0", "12,3,PN123,SN456,1,Test board"));
+            string header;
+            Assert.True(manager.EeHeaderRead("EEHEAD_0", out header));
+            Assert.True(manager.EeHeaderWrite("EEHEAD_0", header));
+            string again;
+            Assert.True(manager.EeHeaderRead("EEHEAD_0", out again));
+            Assert.Equal("12,3,PN123,SN456,1,3,Test board", again);
+        }
+
+        [Fact]
+        public void PciDirectRegisterWriteReachesTheDriver()
+        {
+            PciDevice device = new PciDevice("Test Board", "\\\\.\\TestBoard", 0, "TestBoard", -1, null);
+            device.ForceSimulationMode();
+            PciDirectAddress address = new PciDirectAddress(device);
+            address.Offset = new PciOffset(0x10);
+
+            Assert.Null(Record.Exception(() => address.write((uint)0x1234)));
+        }
+
+        [Fact]
         public void AnAddressTypeNobodyDeclaresIsReportedAndBuildsNoLatch()
         {
             HardwareManager manager = HardwareManager.Instance;
@@ -95,6 +126,13 @@ namespace Tests.HwMgrPart
 
             Assert.Contains("Can't find address class NoSuchChip", manager.ErrorList);
             Assert.Null(manager.GetLatch("CTRL_0"));
+        }
+
+        [Fact]
+        public void NegativeValueConvertsToASignedTypeOfTheSameSize()
+        {
+            Assert.Equal(-1, SafeIntegerTypeConverter.ConvertTo<int>(-1));
+            Assert.Equal((short)-2, SafeIntegerTypeConverter.ConvertTo<short>((short)-2));
         }
     }
 }

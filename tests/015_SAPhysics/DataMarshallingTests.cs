@@ -41,6 +41,22 @@ namespace Tests.SAPhysics015
             Assert.Equal(ClientSideBuffer.DetectorTraceEnum.MaxHold, got.DetectorTrace);
         }
 
+        // An int buffer arrives as a fresh int array of the same length.
+        [Fact]
+        public void SerializedIntBufferArrivesAsEmptyIntArray()
+        {
+            DataMarshallingObject marshal = new DataMarshallingObject();
+            marshal.AddBuffer(Buffer(new int[] { 1, 2, 3 }));
+
+            BinaryFormatter formatter = new BinaryFormatter();
+            MemoryStream stream = new MemoryStream();
+            formatter.Serialize(stream, marshal);
+            stream.Position = 0;
+            DataMarshallingObject received = (DataMarshallingObject)formatter.Deserialize(stream);
+
+            Assert.Equal(new int[3], Assert.IsType<int[]>(received.GetBuffer(0).ClientBuffer));
+        }
+
         // Clone copies each buffer (with its trace settings) but starts without DataConsumed subscribers.
         [Fact]
         public void CloneCopiesBuffersButNotSubscribers()

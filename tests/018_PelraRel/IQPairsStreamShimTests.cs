@@ -39,6 +39,21 @@ namespace Tests.PelraRel018
         }
 
         [Fact]
+        public void NewDataShimHandsJoinedFloatChunksToItsHandler()
+        {
+            float[] received = null;
+            int calls = 0;
+            var shim = EventShim1.Create((NewDataEventHandler)((s, o) => { calls++; received = ((ICompleteEventArgs)o).DataFloat; }));
+
+            // 2 IQ pairs = 4 values in two chunks of 2.
+            shim(this, new Chunk { DataFloat = new float[] { 1, 2 }, AcquisitionPoints = 2, ChunkIndex = 0, ChunkCount = 2 });
+            shim(this, new Chunk { DataFloat = new float[] { 3, 4 }, AcquisitionPoints = 2, ChunkIndex = 1, ChunkCount = 2 });
+
+            Assert.Equal(1, calls);
+            Assert.Equal(new float[] { 1, 2, 3, 4 }, received);
+        }
+
+        [Fact]
         public void SingleChunkDoublesPassThroughUntouched()
         {
             var data = new double[] { 1, 2 };

@@ -60,5 +60,29 @@ namespace Tests.HADS024
             Assert.True(points.CheckCorrectionPointOutsideLimits(new CorrectionCoefficient(9e9, 0.0, 1), out limit));
             Assert.Equal(8.4e9, limit.Frequency);
         }
+
+        [Fact]
+        public void AmplitudeAtABandBreakGivesTheCurrentPointNotNaN()
+        {
+            // Points 1 and 2 are distinct objects at the same 3.6 GHz.
+            var enumerator = new CorrectionPointEnumerator(TwoBands(), 2);
+
+            Assert.Equal(1.1, enumerator.AmplitudeAt(3.6e9));
+        }
+
+        [Theory]
+        [InlineData(15.0, 1.5)]
+        [InlineData(35.0, 3.0)]
+        public void AWindowedLookupUsesThePointsOfItsWindow(double point, double expected)
+        {
+            // The window is indices 3..5 of each buffer.
+            var freq = new[] { 0.0, 1.0, 2.0, 10.0, 20.0, 30.0 };
+            var amp = new[] { 0.0, 0.0, 0.0, 1.0, 2.0, 3.0 };
+
+            double phase;
+            double value = FreqRespUtility.Instance.DetermineValue(freq, 3, 3, amp, 3, 3, null, 0, 0, point, out phase);
+
+            Assert.Equal(expected, value, 9);
+        }
     }
 }

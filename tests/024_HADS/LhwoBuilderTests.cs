@@ -38,6 +38,27 @@ namespace Tests.HADS024
         }
 
         [Fact]
+        public void AnUnknownDeviceIsSkippedAndTheOthersAreBuilt()
+        {
+            LogicalMeasHW[] hw = Build(
+                "<Hardware>" +
+                "<NoSuchDevice><Name>NoSuchDevice</Name></NoSuchDevice>" +
+                "<FirstLOMultiplier><Name>FirstLOMultiplier</Name></FirstLOMultiplier>" +
+                "</Hardware>");
+
+            Assert.IsType<FirstLOMultiplier>(Assert.Single(hw));
+        }
+
+        [Fact]
+        public void MembersAfterAnUnknownMemberAreStillFilled()
+        {
+            var options = (OptionMap)Build(
+                "<Hardware><OptionMap><NoSuchMember>1</NoSuchMember><MaxB25>25000000</MaxB25></OptionMap></Hardware>")[0];
+
+            Assert.Equal(25e6, options.MaxB25);
+        }
+
+        [Fact]
         public void ChirpFilteringStaysOffUntilEverySuspensionIsDisposed()
         {
             var chirp = (ChirpSweepConfig)Build(
