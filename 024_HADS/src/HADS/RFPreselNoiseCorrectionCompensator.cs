@@ -492,6 +492,7 @@ namespace HADS
 
             double[] attenCorr = CalculateAttenuationCorrection(parms);
             double[] MarkerNoise = base.CalculateMarkerNoiseCorrection(parms);
+            double[] baseMarkerNoise = (double[])MarkerNoise.Clone();
             // Excess ADC noise counts only when IF step gain is off. With it on, the ADC term tadc
             // becomes zero.
             if (!parms.IFStepGainState)
@@ -546,11 +547,12 @@ namespace HADS
                     ComparedNoiseCorrection = parameters.GetRFPreselFlatnessVariation(rfPreselBand);
 
                     // This will fill in MarkerNoise if the cal file has anything in it.
+                    MarkerNoise = (double[])baseMarkerNoise.Clone();
                     if (parameters.RfPreselSecondInputSelected)
                     {
-                        // This adds the cal offsets into MarkerNoise in place, and it runs on
-                        // every band change. Offsets therefore build up across bands instead of
-                        // being applied once per band.
+                        // This adds the cal offsets into MarkerNoise in place. MarkerNoise is
+                        // reset from the base values on every band change, so the offsets are
+                        // applied once per band.
                         CalculateMarkerNoiseCorrectionFromCalFle(parms, rfPreselBand, MarkerNoise, false);
                     }
                     else
