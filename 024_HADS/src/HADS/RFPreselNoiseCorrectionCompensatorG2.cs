@@ -223,6 +223,8 @@ namespace HADS
                 }
                 foreach (UserSweepTypeEnum transitem in rfparms.ActiveSweepTypes)
                 {
+                    oldSweepSeg = null;
+                    skippoint = 0;
                     // startIdx stays the same for every sweep type, so each pass revisits the same
                     // buckets and overwrites the previous sweep type's results.
                     for (int i = startIdx; i < bucketList.Count; i++)
