@@ -442,17 +442,17 @@ namespace HADS
             // Choose the  adjustment based on the RF port
             if (rfPort == InputPortSelectEnum.RFInput2 && m_Rf2OverloadDataValid==true)
             {
-                // This lookup throws KeyNotFoundException if no slope row has arrived for this
-                // band. Rows equal to -99999 are skipped when loaded, so a band whose slope was NA
+                // If no slope row has arrived for this band, the slope is taken as zero. Rows
+                // equal to -99999 are skipped when loaded, so a band whose slope was NA
                 // has no entry here.
-                tempDeviation = m_Rf2RFPreselOverloadTempSlope[band];
+                m_Rf2RFPreselOverloadTempSlope.TryGetValue(band, out tempDeviation);
             }
             else
             {
                 // Port 1 slopes are also used for port 2 whenever the port 2 data is marked
                 // invalid. This matches the fallback used for the DAC table and the reference
                 // temperatures.
-                tempDeviation = m_Rf1RFPreselOverloadTempSlope[band];
+                m_Rf1RFPreselOverloadTempSlope.TryGetValue(band, out tempDeviation);
             }
             adjustedOffset = (m_currentTemperature - tempOffset) * tempDeviation;
 
@@ -692,7 +692,7 @@ namespace HADS
 				return;
 
 			// -99999 marks an NA entry. Leaving the previous slope in place means a band that only
-			// ever had NA gets no entry, which makes the slope lookup throw.
+			// ever had NA gets no entry, which makes the slope lookup use a zero slope.
 			if( e.Value == -99999.0 )
 			{
 				// We don't like NA entries
