@@ -669,11 +669,10 @@ namespace HADS
 
                         if (rfpreselectorSegment.RFPreselectorActive)
                         {
-                            for (int k = 0; k < sweepSegment.LOSegments.Count; k++)
+                            for (int k = 0; j + k < sweepSegment.LOSegments.Count; k++)
                             {
-                                // Finds the first DataAcq LO segment at or after index j. j + k
-                                // can run past the end of LOSegments when no DataAcq segment
-                                // follows, and that throws.
+                                // Finds the first DataAcq LO segment at or after index j. When no
+                                // DataAcq segment follows, the last LO segment is used.
                                 loSegment = (LODataAcqSegment)sweepSegment.LOSegments[j + k];
                                 if (loSegment.SegmentType == SegmentType.DataAcq)
                                 {
