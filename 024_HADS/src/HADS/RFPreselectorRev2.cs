@@ -552,7 +552,7 @@ namespace HADS
                     // This scans forward from LO segment i to the first data acquisition segment
                     // so the overload DAC uses that segment's resolution bandwidth. If none is
                     // found, the last one read is used.
-                    for (int k = 0; k < segment.LOSegments.Count; k++)
+                    for (int k = 0; i + k < segment.LOSegments.Count; k++)
                     {
                         segLO = (LODataAcqSegment)segment.LOSegments[i + k];
                         if (segLO.SegmentType == SegmentType.DataAcq)
