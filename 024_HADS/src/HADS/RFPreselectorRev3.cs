@@ -552,12 +552,12 @@ namespace HADS
                     if (rfpSegment.RFPreselectorActive == true)
                     {
                         //Get the dacvalue per band
-                        for (int k = 0; k < sweepSegment.LOSegments.Count; k++)
+                        for (int k = 0; j + k < sweepSegment.LOSegments.Count; k++)
                         {
                             // j + k indexes LOSegments from the current segment forward, stopping
                             // at the first DataAcq segment so its ResBw feeds the overload DAC. If
-                            // none of the following segments is DataAcq, the index passes the end
-                            // of LOSegments.
+                            // none of the following segments is DataAcq, the last LO segment is
+                            // used.
                             commonDataSegment = (LODataAcqSegment)sweepSegment.LOSegments[j + k];
                             if (commonDataSegment.SegmentType == SegmentType.DataAcq)
                             {
