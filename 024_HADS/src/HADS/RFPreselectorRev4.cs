@@ -228,10 +228,10 @@ namespace HADS
                     if (rpsegment.RFPreselectorActive)
                     {
                         // This scans forward from the paired LO segment to the first DataAcq
-                        // segment for its resolution bandwidth. The index iRpSegCnt + offset can
-                        // run past the list when the tail has no DataAcq segment. If none is
+                        // segment for its resolution bandwidth. The index iRpSegCnt + offset
+                        // stops at the end of the list. If none is
                         // found, the last one examined is used.
-                        for (int offset = 0; offset < seg.LOSegments.Count; offset++)
+                        for (int offset = 0; iRpSegCnt + offset < seg.LOSegments.Count; offset++)
                         {
                             loSegment = (LODataAcqSegment)seg.LOSegments[iRpSegCnt + offset];
                             if (loSegment.SegmentType == SegmentType.DataAcq)
