@@ -30,8 +30,8 @@ namespace HADS
 
 		/// <summary>
 		/// Each active preselector segment is paired with the first DataAcq LO segment at or after
-		/// its index, to get the RBW for the overload DAC. The forward scan can index past
-		/// LOSegments if no DataAcq segment follows.
+		/// its index, to get the RBW for the overload DAC. The forward scan stops at the end of
+		/// LOSegments if no DataAcq segment follows; it stops at the last LO segment.
 		/// </summary>
 		public override void InitializeFullSweep(IList<SweepSegmentInfo> segments)
 		{
@@ -48,7 +48,7 @@ namespace HADS
 
 					if (rpsegment.RFPreselectorActive)
 					{
-						for (int offset = 0; offset < seg.LOSegments.Count; offset++)
+						for (int offset = 0; iRpSegCnt + offset < seg.LOSegments.Count; offset++)
 						{
 							loSegment = (LODataAcqSegment)seg.LOSegments[iRpSegCnt + offset];
 							if (loSegment.SegmentType == SegmentType.DataAcq)
