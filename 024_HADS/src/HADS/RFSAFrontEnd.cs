@@ -21,9 +21,7 @@ namespace HADS {
 
     public override MixFreqBandRouteSelectEnum MixFreqBandRoute {
       get {
-        // The getter always reports RFBand0 and overwrites the stored band, so a band set through
-        // the setter is not read back here.
-        m_MixFreqBandRoute = MixFreqBandRouteSelectEnum.RFBand0;
+        // The getter reports the band stored through the setter.
         return m_MixFreqBandRoute;
       }
       set { SetMixFreqBandRoute(value); }
