@@ -49,18 +49,17 @@ namespace HADS {
 
     public override MixFreqBandRouteSelectEnum MixFreqBandRoute {
       get {
-        // Like the base, the getter always reports RFBand0 and overwrites the stored band.
-        m_MixFreqBandRoute = MixFreqBandRouteSelectEnum.RFBand0;
+        // The getter reports the stored band.
         return m_MixFreqBandRoute;
       }
       set {
         MixFreqBandRouteSelectEnum oldMixFreqBandRoute = m_MixFreqBandRoute;
         m_MixFreqBandRoute = value;
-        // Going from internal to external mixing, the LO power is set first and then the FE route.
-        m_SettleLOPowerPriorToChangingFERoute = !InternalMixing(m_MixFreqBandRoute) && InternalMixing(oldMixFreqBandRoute);
-        // Going from external to internal mixing, the FE route is switched first and settled
+        // Going from external to internal mixing, the LO power is set first and then the FE route.
+        m_SettleLOPowerPriorToChangingFERoute = InternalMixing(m_MixFreqBandRoute) && !InternalMixing(oldMixFreqBandRoute);
+        // Going from internal to external mixing, the FE route is switched first and settled
         // inline, and then the LO power and bias are set.
-        m_SetFERoutePriorToChangingLOPower = InternalMixing(m_MixFreqBandRoute) && !InternalMixing(oldMixFreqBandRoute);
+        m_SetFERoutePriorToChangingLOPower = !InternalMixing(m_MixFreqBandRoute) && InternalMixing(oldMixFreqBandRoute);
         if (m_SettleLOPowerPriorToChangingFERoute) {
           SetLOPowerAndMixerBias(m_MixFreqBandRoute);
           SetFEControlLatches();
