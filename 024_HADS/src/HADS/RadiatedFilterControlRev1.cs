@@ -1019,9 +1019,9 @@ namespace HADS
             SweepEnable = false;
             UseRampDac = false;
             FastSweepEnable = false;
-            // Only the cached state is cleared here. The preamp switches are not driven by this
-            // line.
-            m_PreampState = false;
+            // The preamp switches are driven off here, so the cached state matches the
+            // hardware.
+            RadiatedPreampState = false;
 
             ResetSweepStrobe();
 
