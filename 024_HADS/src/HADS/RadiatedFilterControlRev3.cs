@@ -370,11 +370,16 @@ namespace HADS
 		/// </summary>
 		public override void Init()
 		{
-			// Only the cached values are reset, and no hardware is written. The next set of a
-			// value equal to the default, such as 0 dB or preamp off, is therefore skipped even if
-			// the hardware differs.
+			// Only the cached values are reset, and no hardware is written except the preamp
+			// switch, which is opened to match its cached value. The next set of a value equal to
+			// the default, such as 0 dB, is therefore skipped even if the hardware differs.
 			m_rfPreselRadVarStepAtt = 0;
 			m_rfPreselRadPreampOn = false;
+			if (m_radiatedPreampSwitch != null)
+			{
+				m_radiatedPreampSwitch.SwitchPosition = BasicSwitch.PositionEnum.Opened;
+				HadsHardwareSettling.Instance.QueueSettlingTimeuSec(20);
+			}
 			m_rfPreselFilterHopRamMode = false;
 			m_rfPreselDiagMode = false;
 		}
@@ -488,13 +493,15 @@ namespace HADS
 					if (FIFOValue != data.Data)
 					{
 						Debug.Fail("RPD data mismatch");
+						throw new Exception("RPD data mismatch");
 					}
 				}
 				catch (Exception e)
 				{
-					// An exception on one word is caught and dropped, and the loop moves on to the
-					// next address.
+					// An exception on one word is caught and rethrown, which stops the update and
+					// reports the failure to the caller.
 					string rpdUpdateFailureMessage = e.Message;
+					throw;
 				}
 			}
 		}
