@@ -456,10 +456,11 @@ namespace HADS
                                 }
                                 break;
                             case AifSignalRouteEnums.PrefilterSelectEnum.PrefilterBypass:
-                            // Bypass and any unknown value only retune the DACs to their wide
-                            // values. The prefilter switch is not opened here, so the path
-                            // switches keep their earlier positions.
+                            // Bypass and any unknown value open the prefilter switch and retune
+                            // the DACs to their wide values. The other path switches keep their
+                            // earlier positions.
                             default:
+                                m_PrefilterSwitch.SwitchPosition = BasicSwitch.PositionEnum.Opened;
                                 // Always attempt to recenter the Tracking Generator
                                 m_LCTuneDac.CurrentDacValue = m_wideLCTune;
                                 m_LCShiftSwitch.SwitchPosition = m_wideLCShiftedState;
@@ -634,7 +635,7 @@ namespace HADS
                             break;
                         case AifSignalRouteEnums.AifSignalRouteSelectEnum.NarrowBandSwept3:
                             IFFilter = AifSignalRouteEnums.IFFilterSelectEnum.IFFilterModerateBW;
-                            Prefilter = AifSignalRouteEnums.PrefilterSelectEnum.PrefilterBypass;
+                            Prefilter = AifSignalRouteEnums.PrefilterSelectEnum.PrefilterLCNarrow;
                             AntiAliasFilter = AifSignalRouteEnums.AntiAliasFilterSelectEnum.AAFilterNarrow;
                             break;
                         case AifSignalRouteEnums.AifSignalRouteSelectEnum.NarrowBandSwept4:
@@ -1431,15 +1432,16 @@ namespace HADS
             // Those must be set before this runs so the matching gain entry is found.
             int index = AssembleVarGainMapKey(IFFilter, Prefilter, AntiAliasFilter);
 
-            // The dither mode picks the map. Any mode other than High or Low uses the auto map.
-            if (AifDitherMode == ADCDitherMode.High)
+            // The dither mode picks the map. Any mode other than High or Low uses the auto map,
+            // as does a unit without the dither part.
+            if (m_AdcDither != null && AifDitherMode == ADCDitherMode.High)
             {
                 if (m_DitherHighVariableGainDacMap.TryGetValue(index, out value))
                 {
                     success = true;
                 }
             }
-            else if (AifDitherMode == ADCDitherMode.Low)
+            else if (m_AdcDither != null && AifDitherMode == ADCDitherMode.Low)
             {
                 if (m_DitherLowVariableGainDacMap.TryGetValue(index, out value))
                 {
