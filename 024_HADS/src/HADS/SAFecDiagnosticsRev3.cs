@@ -73,9 +73,9 @@ namespace HADS
                 double pos = ReadDiagADC(53, 3.0);
                 double neg = ReadDiagADC(67, -2.0);
                 // Each LO level is sensed on two channels, one positive and one negative. The
-                // larger magnitude wins, and the negative channel's reading is sign-flipped. Each
+                // larger magnitude wins, and the negative channel's reading keeps its sign. Each
                 // call performs two mux selections and reads.
-                return (neg > pos) ? -1.0 * neg : pos;
+                return (Math.Abs(neg) > Math.Abs(pos)) ? neg : pos;
             }
         }
 
@@ -86,7 +86,7 @@ namespace HADS
             {
                 double pos = ReadDiagADC(54, 3.0);
                 double neg = ReadDiagADC(68, -2.0);
-                return (neg > pos) ? -1.0 * neg : pos;
+                return (Math.Abs(neg) > Math.Abs(pos)) ? neg : pos;
             }
         }
 
