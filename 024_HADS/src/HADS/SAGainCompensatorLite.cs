@@ -278,8 +278,8 @@ namespace HADS
                                 systemGainOffset = eAttenValue - m_measuredElecAttenValueInDB[eAttenValue];
                             }
 
-                            // Flatness loss is added here, while the economy version subtracts it.
-                            aifAttenValue = clippingHeadroom + systemGain + systemGainOffset + flatnessLoss;
+                            // Flatness loss is subtracted here, as in the economy version.
+                            aifAttenValue = clippingHeadroom + systemGain + systemGainOffset - flatnessLoss;
 
 
                             // The key is the band name plus "PA1" when the preamp is on, for
