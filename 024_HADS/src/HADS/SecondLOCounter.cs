@@ -112,16 +112,15 @@ namespace HADS
         }
 
         /// <summary>
-        /// In this base class both the getter and the setter use RefGeneralCounterClockSource, not
-        /// RefGeneralCounterGateClockSource. Writing a gate source therefore overwrites the counter
-        /// clock source, and vice versa.
+        /// In this base class both the getter and the setter use RefGeneralCounterGateClockSource, so
+        /// the gate source and the counter clock source are kept in separate latches.
         /// </summary>
         public virtual GenovaFrequencyReference.CounterGateClockSource RefGeneralPurposeCounterGateClockSource
         {
             get
             {
                 GenovaFrequencyReference.CounterGateClockSource  setting = GenovaFrequencyReference.CounterGateClockSource.Default;
-                GateClockSourceControl GCSourceValue = (GateClockSourceControl)RefGeneralCounterClockSource.Value;
+                GateClockSourceControl GCSourceValue = (GateClockSourceControl)RefGeneralCounterGateClockSource.Value;
                 switch (GCSourceValue)
                 {
                     case GateClockSourceControl.Default:
@@ -152,22 +151,22 @@ namespace HADS
                     switch (value)
                     {
                         case GenovaFrequencyReference.CounterGateClockSource.Default:
-                            RefGeneralCounterClockSource.Set((uint)GateClockSourceControl.Default);
+                            RefGeneralCounterGateClockSource.Set((uint)GateClockSourceControl.Default);
                             break;
                         case GenovaFrequencyReference.CounterGateClockSource.ExternalPPSReference:
-                            RefGeneralCounterClockSource.Set((uint)GateClockSourceControl.ExternalPPSReference);
+                            RefGeneralCounterGateClockSource.Set((uint)GateClockSourceControl.ExternalPPSReference);
                             break;
                         case GenovaFrequencyReference.CounterGateClockSource.ExternalRFReference:
-                            RefGeneralCounterClockSource.Set((uint)GateClockSourceControl.ExternalRFReference);
+                            RefGeneralCounterGateClockSource.Set((uint)GateClockSourceControl.ExternalRFReference);
                             break;
                         case GenovaFrequencyReference.CounterGateClockSource.Internal10MHzTimebase:
-                            RefGeneralCounterClockSource.Set((uint)GateClockSourceControl.Internal10MHzTimebase);
+                            RefGeneralCounterGateClockSource.Set((uint)GateClockSourceControl.Internal10MHzTimebase);
                             break;
                         case GenovaFrequencyReference.CounterGateClockSource.PhaseDet4800MHzOutput:
-                            RefGeneralCounterClockSource.Set((uint)GateClockSourceControl.PhaseDet4800MHzOutput);
+                            RefGeneralCounterGateClockSource.Set((uint)GateClockSourceControl.PhaseDet4800MHzOutput);
                             break;
                         case GenovaFrequencyReference.CounterGateClockSource.System100MHzRefClock:
-                            RefGeneralCounterClockSource.Set((uint)GateClockSourceControl.System100MHzRefClock);
+                            RefGeneralCounterGateClockSource.Set((uint)GateClockSourceControl.System100MHzRefClock);
                             break;
                     }   
                 }
