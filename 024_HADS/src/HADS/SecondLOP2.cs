@@ -117,15 +117,15 @@ namespace HADS
             RatioIndex lBestRatio;
             int[] lPLLPgainSettings = new int[16];
             //---Populate settings array
-            for (int i = 0; i < 15; i++) // 0 - 14
+            for (int i = 0; i < lPLLPgainSettings.Length; i++) // 0 - 15
             {
-                lPLLPgainSettings[i] = i + 1; // 1 - 15
+                lPLLPgainSettings[i] = i + 1; // 1 - 16
             }
 
             //Set PLLGain, 
             lBestRatio = FindBestRatio(lPLLGainValue);  //look up best PLL gain setting based on computed gain value  
             
-            // A best index i from 1 to 14 selects drive level i+1. Index 0 is never returned
+            // A best index i from 1 to 15 selects drive level i+1. Index 0 is never returned
             // because the search starts at 1.
             PLLGainDriveLevel = lPLLPgainSettings[lBestRatio.Index];
         }
