@@ -407,9 +407,11 @@ namespace HADS
 					if (count - 1 == (numTrials / 2))
 					{
 						// Midway through polling, the stored frequency's command list is requested
-						// again. Because it matches the stored value, the call returns early
-						// unless the stored value differs.
-						this.SetupSecondLOFreq(this.SecondLOFreqInHz);
+						// again. The stored value is cleared first so the call does not return
+						// early and the list is written again.
+						double reloadFreq = this.SecondLOFreqInHz;
+						this.SecondLOFreqInHz = 0.0;
+						this.SetupSecondLOFreq(reloadFreq);
 					}
 
 					// Wait a bit to allow lock to happen
