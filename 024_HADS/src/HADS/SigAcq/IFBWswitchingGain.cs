@@ -1299,6 +1299,8 @@ namespace HADS.SigAcq
                     RecallCurrentState();
 
                     HadsHardwareSettling.Instance.RBWSettlingTimeSec = prevRBWSettlingTimeSec;
+                    m_AifSignalRoute.AifDitherMode = prevDitherMode;
+                    m_AifSignalRoute.AifSignalRoute = prevGainPath;
                     m_AifSignalRoute.StepGain = prevStepGain;
                     m_AifSignalRoute.IFInputRoute = prevIFInputRoute;
                     m_AifSignalRoute.IFCalSignalLevel = prevIFCalSignalLevel;
