@@ -84,15 +84,16 @@ namespace HADS.SigAcq
       // send chunks
       foreach ( DataChunk dataChunk in dataChunks )
       {
-        // A failure on one chunk is caught and the remaining chunks are still sent, so the caller
-        // is not told that a write failed.
+        // A failure on one chunk stops the update and is passed on to the caller.
         try
         {
-          ml_FpgaUpdateAddress.Set ( dataChunk.Data.Length, dataChunk.Data, (int) dataChunk.Address );
+          if ( !ml_FpgaUpdateAddress.Set ( dataChunk.Data.Length, dataChunk.Data, (int) dataChunk.Address ) )
+            throw new Exception ( "Could not write data chunk" );
         }
         catch ( Exception ex )
         {
           string strED = ex.Message ;
+          throw;
         }
       }
     }
