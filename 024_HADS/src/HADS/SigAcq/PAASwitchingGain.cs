@@ -222,6 +222,7 @@ namespace HADS.SigAcq
                 TriggerOutConfig trigger2Config = new TriggerOutConfig();
                 TriggerOutType trigger1originalTriggerOutSetting = TriggerOutType.None;
                 TriggerOutType trigger2originalTriggerOutSetting = TriggerOutType.None;
+                bool paaEnabled = false;
                 try
                 {
                     // PAA sweeps are tuned sweeps triggered on Tune Complete.  Internal sweep must be disabled during this time.
@@ -294,6 +295,7 @@ namespace HADS.SigAcq
                     sacqResult.Signal = new BucketSignal(sacqConfig.AcquisitionPoints, m_SegmentedMemoryPool);
                     //Configure Early
                     status &= generator.EarlyConfigure(sacqConfig, sacqResult);
+                    paaEnabled = true;
                     EnablePAAAlingment();
                     for (int s = 0; s < PAAAlignmentPonit.Length; s++)
                     {
@@ -354,6 +356,7 @@ namespace HADS.SigAcq
                         }
                     }
                     DisablePAAAlignment();
+                    paaEnabled = false;
                     // The cache entry is stored and stamped before the status check. A failed run
                     // is therefore still treated as fresh until it ages out.
                     bandWidthInfo.Delta = flatnessLoss;
@@ -379,6 +382,8 @@ namespace HADS.SigAcq
                 {
                     //Recall Early config
                     HadsHardwareSettling.Instance.RBWSettlingTimeSec = RBWSettlingTime;
+                    if (paaEnabled)
+                        DisablePAAAlignment();
                     // Restoration order matters. Hardware state comes back first, then the
                     // original sweep is reconfigured as a first acquisition with its user trigger
                     // delay, and only then is internal sweep re-enabled.
