@@ -159,12 +159,12 @@ namespace HADS.SigAcq
             }
 
             // When set, only the start segment may measure; other segments return the cached
-            // delta, which is 0 for an entry not yet measured.
+            // delta, which is 0 for an entry not yet measured, plus the reference path gain delta.
             if (nedFirSegCheck)
             {
                 if (!settings.StartSegment)
                 {
-                    return info.Delta;
+                    return info.Delta + m_GainCompensator.GetCurrentAifRefPathGainDelta();
                 }
             }
                 
@@ -439,6 +439,8 @@ namespace HADS.SigAcq
                     HadsHardwareSettling.Instance.RBWSettlingTimeSec = savedSettlingTime;
 
                     // Restore previous state
+                    m_AifSignalRoute.AifDitherMode = savedDither;
+                    m_AifSignalRoute.AifSignalRoute = savedRoute;
                     m_AifSignalRoute.StepGain = savedStepGain;
                     m_AifSignalRoute.IFInputRoute = savedInputRoute;
                     m_AifSignalRoute.IFCalSignalLevel = savedCalLevel;
