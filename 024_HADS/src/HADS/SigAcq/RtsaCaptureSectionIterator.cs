@@ -106,7 +106,8 @@ namespace HADS.SigAcq
                     return true;
                 }
                 // Point is not in parent array, create empty section for it and return
-                m_Current = new RtsaCaptureSection(m_NextStart, ++m_NextStart, m_Start + m_NextStart, null);
+                m_Current = new RtsaCaptureSection(m_NextStart, m_NextStart + 1, m_Start + m_NextStart, null);
+                ++m_NextStart;
                 return true;
             }
 
