@@ -751,6 +751,7 @@ namespace HADS.SigAcq
             this.m_UsePrefilterCompensation = source.m_UsePrefilterCompensation;
             this.m_RecycleMode = source.m_RecycleMode;
             this.m_IFType = source.m_IFType;
+            this.m_emiBand = source.m_emiBand;
             this.m_ContinuousCapture = source.m_ContinuousCapture;
             this.m_IsFirstAcquisition = source.m_IsFirstAcquisition;
             this.m_ArbitrarySampleRate = source.m_ArbitrarySampleRate;
