@@ -781,6 +781,7 @@ namespace HADS.SigAcq
             this.m_ContinuousCapture = source.ContinuousCapture;
             this.m_RFPreselStepMode = source.RFPreselStepMode;
             this.m_ExactNumberOfGates = source.ExactNumberOfGates;
+            this.m_ClearDetectorsBetweenGates = source.ClearDetectorsBetweenGates;
             
             // The array is cloned so this instance and the source never share one. A later change
             // to either array will not affect the other. A null array stays null.
