@@ -24,15 +24,15 @@ namespace HADS.SigAcq
         public int CalFileIndex;
 
         /// <summary>
-        /// Static, so the last written datum is shared by every IQ generator instance, whatever its
+        /// The last datum written by this generator instance to its own
         /// cal file.
         /// </summary>
-        protected static double m_ScalingFactor;
+        protected double m_ScalingFactor;
 
         protected BasicCalFile m_DatumcalFile;
 
         /// <summary>
-        /// Each construction resets the shared value, so the next SetCalFileDatum writes again.
+        /// Each construction starts the value unset, so the first SetCalFileDatum writes.
         /// </summary>
         public SacqIQGenerator()
             :base()
