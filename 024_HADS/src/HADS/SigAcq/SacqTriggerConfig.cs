@@ -536,15 +536,16 @@ namespace HADS.SigAcq
                 // The wait-for-trigger event carries the latest recorded state. If the state
                 // changed several times while delayed, only the final value is reported, once.
                 fireWaitForTriggerMethod(this, new WaitForTriggerEventArgs(m_WaitForTriggerState));
+                m_DelayFireWaitForTriggerState = false;
             }
-            // The pending flags are not cleared here, so calling this method again fires the same
-            // postponed events again. They are cleared only when a later signal fires at once with
-            // delay mode off.
+            // Each pending flag is cleared once its event is delivered, so calling this method
+            // again does not repeat the same postponed events.
             if (m_DelayTriggerEvents && fireTriggerMethod != null && m_DelayFireTriggeredState == true)
             {
                 // Only the rising edge of the triggered state is postponed, so the delayed event
                 // here always stands for "triggered".
                 fireTriggerMethod(this, new EventArgs());
+                m_DelayFireTriggeredState = false;
             }
         }
 
