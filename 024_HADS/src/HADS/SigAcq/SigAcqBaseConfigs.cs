@@ -177,6 +177,7 @@ namespace HADS.SigAcq
                     m_SoftwarePreselection = null;
                 }
                 m_CompensateZeroSpanTriggerDelay = sourceConfig.CompensateZeroSpanTriggerDelay;
+                m_UserTriggerDelay = sourceConfig.m_UserTriggerDelay;
                 m_ClearDetectorsFromPriorAbort = sourceConfig.ClearDetectorsFromPriorAbort;
 
                 m_sweepRule = sourceConfig.SweepRule;
@@ -905,6 +906,8 @@ namespace HADS.SigAcq
             this.m_SpectralInversion = source.m_SpectralInversion;
             this.m_SacqStatus = source.m_SacqStatus;
             this.m_ADCOverRange = source.m_ADCOverRange;
+            this.m_FIROverRange = source.m_FIROverRange;
+            this.m_DataLost = source.m_DataLost;
             this.m_TriggerInterpTimeInSecs = source.m_TriggerInterpTimeInSecs;
             this.m_TriggerDelayRemainderInSecs = source.m_TriggerDelayRemainderInSecs;
             this.m_SyncTriggerDelayInSecs = source.m_SyncTriggerDelayInSecs;
