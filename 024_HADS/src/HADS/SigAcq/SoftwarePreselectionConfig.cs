@@ -456,8 +456,9 @@ namespace HADS.SigAcq
             }
             
             // Only the last added segment skips the bucket retrace. If every method was filtered
-            // out or was Normal, the list is empty and this index throws.
-            segments[segments.Count - 1].BucketRetraceSegment = false;
+            // out or was Normal, the list is empty and is returned as is.
+            if (segments.Count > 0)
+                segments[segments.Count - 1].BucketRetraceSegment = false;
             return segments;
         }
 
@@ -539,8 +540,8 @@ namespace HADS.SigAcq
                 {
                     double rbwSDFR = 2 * span / rbw;
                     // Same ratio rounded to the nearest value, so 5 gives 5. A ratio under 0.5
-                    // gives 0, and a zero decimation makes the bucket span below infinite.
-                    double decLimit = Math.Truncate(0.5 + (rbwSDFR / this.m_TotalNumberOfBuckets));
+                    // is raised to a decimation of 1.
+                    double decLimit = Math.Max(1, Math.Truncate(0.5 + (rbwSDFR / this.m_TotalNumberOfBuckets)));
                     if (decLimit < decimation)
                     {
                         decimation = (int)decLimit;
@@ -559,9 +560,9 @@ namespace HADS.SigAcq
                     decimation = 1;
                 }
 
-                // If no mode flag lowered it, decimation is still Int32.MaxValue, and this product
-                // overflows int before the comparison.
-                if (decimation * this.m_TotalNumberOfBuckets > MaxBuckets)
+                // If no mode flag lowered it, decimation is still Int32.MaxValue, so this product
+                // is formed in long before the comparison.
+                if ((long)decimation * this.m_TotalNumberOfBuckets > MaxBuckets)
                 {
                     decimation =   (int)Math.Floor(((double)MaxBuckets) / this.m_TotalNumberOfBuckets);
                 }
