@@ -1570,7 +1570,10 @@ namespace HADS.SigAcq
                 InterpScale = (uint)System.Math.Ceiling(2 * System.Math.Log(fine + 1, 2.0));
 
                 // "turn off" analog demodulation by changing the decimation selection registers.
-                m_ToronadoAnalogDemod.UpdateDemodDecimation();
+                if (m_ToronadoAnalogDemod != null)
+                {
+                    m_ToronadoAnalogDemod.UpdateDemodDecimation();
+                }
 
                 // With decCoarse and decFine we turn on/off new/old interpolation.
                 ClearInterpolator();
