@@ -1222,7 +1222,7 @@ namespace HADS.SigAcq
 							//PR-5.07fa-105181
 							//Applied Timing Change to support 316 BSS
 							m_ToronadoTrigger.SetFrameTriggerOffset(gate.FrameTrigOffset, gate.FramePeriod,
-								(count + ((fraction < 0.5) ? 0 : 1)));
+								(count + ((fraction < 32768) ? 0 : 1)));
 							break;
 						}
 					}
