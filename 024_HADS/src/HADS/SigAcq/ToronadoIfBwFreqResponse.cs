@@ -534,6 +534,12 @@ namespace HADS.SigAcq
 
                 if (scaled < 0)
                 { // Oops, used more than are available
+                    if (lsdMask == 0)
+                    {
+                        codeMSD = 0;
+                        codeLSD = 0;
+                        return;
+                    }
                     lsdValue += lsdFactor * shiftedSpilloverFactor;
                     lsdCount -= shiftedSpilloverFactor;
                     lsdMask = lsdMask >> 4;
@@ -569,6 +575,12 @@ namespace HADS.SigAcq
 
                 if (scaled < 0)
                 { // Oops, used more than are available
+                    if (lsdMask == 0)
+                    {
+                        codeMSD = 0;
+                        codeLSD = 0;
+                        return;
+                    }
                     msdValue += lsdFactor * shiftedSpilloverFactor;
                     msdCount -= shiftedSpilloverFactor;
                     lsdMask = lsdMask >> 4;
