@@ -41,17 +41,19 @@ namespace HADS
                     throw new Exception("Could not parse file into data chunks");
                 }
 
-                // An exception from any chunk write is caught and the loop goes on, so a failed
-                // chunk does not stop the update or get reported to the caller.
+                // A failed chunk write is passed on to the caller as an exception, so a failed
+                // chunk stops the update.
                 foreach (DataChunk dataChunk in dataChunks)
                 {
                     try
                     {
-                        m_SpiConfEeprom.Set(dataChunk.Data.Length, dataChunk.Data, (int)dataChunk.Address);
+                        if (!m_SpiConfEeprom.Set(dataChunk.Data.Length, dataChunk.Data, (int)dataChunk.Address))
+                            throw new Exception("Could not write data chunk");
                     }
                     catch (Exception ex)
                     {
                         string msg = ex.Message;
+                        throw;
                     }
                 }
 
