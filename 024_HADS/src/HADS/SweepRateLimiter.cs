@@ -50,9 +50,13 @@ namespace HADS
                 }
                 else if (bandLock >= 0 && bandLock < 22)
                 {
-                    // With a locked band only the first segment's stop frequency is used, so
+                    // With a locked band the highest stop frequency of all segments is used, so
                     // segments must not be empty.
                     double bandMaxFreq = (double)segments[0].StopFreq;
+                    for (int i = 1; i < segments.Count; ++i)
+                    {
+                        bandMaxFreq = Math.Max(bandMaxFreq, (double)segments[i].StopFreq);
+                    }
                     maxSweepRate = m_preselector.GetMaximumSweepRate(bandLock, accuracyMode, gatedMode, bandMaxFreq, usePreselector);
                 }
             }
