@@ -53,12 +53,29 @@ namespace HADS
             else
             {
                 // A zero-width range compares equal to any stored range containing that frequency,
-                // which is what makes TryGetValue act as a containment search.
+                // which is what makes IndexOfKey act as a containment search.
                 SegmentFrequencyRange segmentFrequency = new SegmentFrequencyRange(freq, freq);
-                IList<SweepSegmentInfo> target;
-                if (m_LookupTable.TryGetValue(segmentFrequency,out target))
+                int index = m_LookupTable.IndexOfKey(segmentFrequency);
+                if (index != -1)
                 {
-                    segments = target;
+                    segments = m_LookupTable.Values[index];
+                    // A frequency on a shared end point also lies in the neighbouring ranges.
+                    int first = index;
+                    int last = index;
+                    while (first > 0 && m_LookupTable.Keys[first - 1].StopFrequency >= freq) first--;
+                    while (last < m_LookupTable.Count - 1 && m_LookupTable.Keys[last + 1].StartFrequency <= freq) last++;
+                    if (first != last)
+                    {
+                        List<SweepSegmentInfo> merged = new List<SweepSegmentInfo>();
+                        for (int j = first; j <= last; j++)
+                        {
+                            foreach (SweepSegmentInfo s in m_LookupTable.Values[j])
+                            {
+                                if (!merged.Contains(s)) merged.Add(s);
+                            }
+                        }
+                        segments = merged;
+                    }
                 }
             }
 
@@ -116,9 +133,8 @@ namespace HADS
                     // segment's start or stop boundary, or -1.
                     int stopIndex = m_LookupTable.IndexOfKey(stopFrequencyToTest);
                     
-                    // Only stored ranges touching either boundary are merged; a stored range lying
-                    // wholly inside the segment with neither boundary in it is not collected, and
-                    // adding a key that then compares equal to it throws.
+                    // Stored ranges touching either boundary are collected here; stored ranges lying
+                    // wholly inside the segment are collected below.
                     if ((startIndex != -1) && (stopIndex != -1))
                     {
                         // If both indexes are found, there is overlap, add these values to the frequency list
@@ -144,6 +160,18 @@ namespace HADS
                         frequencyBoundaryList.Add(m_LookupTable.Keys[stopIndex].StopFrequency);
                     }
 
+
+                    // Stored ranges lying wholly inside the segment are merged as well.
+                    foreach (SegmentFrequencyRange storedRange in m_LookupTable.Keys)
+                    {
+                        if (storedRange.StartFrequency >= aSegment.StartFreq && storedRange.StopFrequency <= aSegment.StopFreq
+                            && !segmentFrequenciesInVicinity.Any(r => ReferenceEquals(r, storedRange)))
+                        {
+                            segmentFrequenciesInVicinity.Add(storedRange);
+                            frequencyBoundaryList.Add(storedRange.StartFrequency);
+                            frequencyBoundaryList.Add(storedRange.StopFrequency);
+                        }
+                    }
 
                     // Eliminate any duplicates and sort the frequency list find all the new ranges
                     frequencyBoundaryList.Sort();
