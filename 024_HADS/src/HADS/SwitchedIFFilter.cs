@@ -635,7 +635,7 @@ namespace HADS
             // Only update values if we do not have the correct values loaded into memory.
             // Also update the values if a full dB is going to cause an update in the latches
             if (!(!segmentInfo.PreAmpModeSetting.IsOff || whatsLoaded == m_WhatsInRamEnum.PAOFF) 
-                || (imNeedsUpdate && whatsLoaded == m_WhatsInRamEnum.PAOFF))
+                || (imNeedsUpdate && segmentInfo.PreAmpModeSetting.IsOff))
             {
                 loadIandQDacRams(m_IDacPreAmpOffValues, m_QDacPreAmpOffValues);
                 // The T table entry at index 1 feeds CompADac. Other entries of the 13-entry table
