@@ -62,6 +62,7 @@ namespace HADS
             m_PreampTemperatureCompensation = preamp;
             m_LowNoiseTemperatureCompensation = lowNoise;
             m_UltraLowNoiseTemperatureCompensation = ultraLowNoiseTempComp;
+            m_UseHighBandCalibrator = true;
             AlignedHighBand = false;
 
             //If the productFamily option does not exist, it will return an empty string.
