@@ -442,7 +442,7 @@ namespace HADS
                                                  / DB_PER_PREVBWOFFSET_COUNT;
 
             //set difference to PreVbwMuxOffset in counts
-            m_toronadoDigitalIF.PreVbwMuxOffset1 = (uint)ConvertedVMuxOffsetToCounts;
+            m_toronadoDigitalIF.PreVbwMuxOffset1 = (uint)(int)ConvertedVMuxOffsetToCounts;
         }
 
         /// <summary>
@@ -1805,8 +1805,9 @@ namespace HADS
             // Run the correction spectrum generation and correlation.
             completeResetAcquired &= m_BucketGenerator.FinalPostProcess();
 
-            // Only the second detector's trace is kept, and the wrap and bias checks read it.
-            m_result = sBResult.Signals[1];
+            // Only the second detector's trace is kept, and only when every step succeeded. The
+            // wrap and bias checks read it.
+            m_result = completeResetAcquired ? sBResult.Signals[1] : null;
         }
         
         /// <summary>
@@ -1821,6 +1822,12 @@ namespace HADS
 
 
             bool adjustBias = false;
+
+            // Without an acquired trace there is nothing to correct, so the loop ends.
+            if (m_result == null)
+            {
+                return true;
+            }
 
             double[] sigData = new double[((Signal)m_result).Data.Length];
             uint val = 0;
