@@ -108,6 +108,7 @@ namespace HADS
             {
                 // recover back
                 trigInSlot = m_PxiTrigInCurSlot;
+                trigIn = (TriggerSource)(trigInSlot + (int)TriggerSource.TRIG_SRC_PXI_TRIG);
                 // On failure the caller's trigger-out slot and status are reset through the ref
                 // parameters to the last accepted values.
                 trigOut = m_PxiTrigOutCurSlot;
