@@ -208,7 +208,7 @@ namespace HADS
 				{
 					throw new Exception("SNS temperature sensor failed initialization");
 				}
-				if (value > (1<<9)-1) 
+				if (value > (1<<8)-1) 
 				{
 					// temp negative
 					value = (~value & ((1<<9)-1)) + 1;
@@ -363,7 +363,7 @@ namespace HADS
 				}
 				else 
 				{
-					if (m_SNSpowerDown || false == m_SNSConnected)
+					if (false == m_SNSpowerDown || false == m_SNSConnected)
 					{
 						return;
 					}
