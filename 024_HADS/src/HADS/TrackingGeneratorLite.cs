@@ -450,8 +450,8 @@ namespace HADS
         }
         /// <summary>
         /// Writes the planned segments to the hardware. Every LO segment is applied, and only
-        /// data-acquisition segments also apply a generator sub-segment. Exceptions are only
-        /// written to the debug output.
+        /// data-acquisition segments also apply a generator sub-segment. Exceptions are written to
+        /// the debug output and passed on to the caller.
         /// </summary>
         public virtual void InitializeFullSweep(IList<SweepSegmentInfo> segments)
         {
@@ -478,6 +478,7 @@ namespace HADS
             {
                 Debug.Write("TrackingGeneratorLite InitializeFullSweep");
                 Debug.WriteLine(ex.Message);
+                throw;
             }
         }
 
