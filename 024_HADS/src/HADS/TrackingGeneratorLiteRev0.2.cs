@@ -670,10 +670,10 @@ namespace HADS {
                 if (m_SRQnMask != 0) {
                     if ((m_SRQnMask & ((UInt16)4)) != 0) {
                         PLLLock_EnableLatch.Set((UInt32) 1);
-                        PLLUnlock_EnableLatch.Set((UInt32) 0);
+                        PLLUnlock_EnableLatch.Set((UInt32) (((m_SRQnMask & ((UInt16)2)) != 0) ? 1 : 0));
                     }
                     if ((m_SRQnMask & ((UInt16)2)) != 0) {
-                        PLLLock_EnableLatch.Set((UInt32) 0);
+                        PLLLock_EnableLatch.Set((UInt32) (((m_SRQnMask & ((UInt16)4)) != 0) ? 1 : 0));
                         PLLUnlock_EnableLatch.Set((UInt32) 1);
                     }
                 }
