@@ -296,7 +296,7 @@ namespace HADS
                     // that point to exist already.
                     if (mod == 0)
                     {
-                        if (collectionIndex != tempTGData.InflectionPoints.Count - 1)
+                        if (collectionIndex >= tempTGData.InflectionPoints.Count)
                         {
                             tempInflectionPoint = new InflectionPoint();
                             tempTGData.InflectionPoints.Add(tempInflectionPoint);
