@@ -201,8 +201,8 @@ namespace HADS
         /// <returns>returns true if write was succesful</returns>
         public bool Apply(bool force)
         {
-            // DetermineSign treats every type except UInt16, UInt32 and UInt64 as signed, so byte,
-            // bool and enums go through SignedApply.
+            // DetermineSign treats every type except UInt16, UInt32 and UInt64, and enums based on
+            // them, as signed, so byte, bool and other enums go through SignedApply.
             if (m_SignedType)
                 return SignedApply(force);
             else
@@ -253,9 +253,9 @@ namespace HADS
                 switch (m_NumberOfBytes)
                 {
                     case 1:
-                        // Even on the signed path, one byte is written through ToByte, so a
-                        // negative sbyte or enum value throws an OverflowException.
-                        retVal = m_InternalLatch.Set(m_CurrentValue.ToByte(null), false);
+                        // A negative value is written as its two's complement byte, so -1 becomes
+                        // 0xFF; other values still go through the checked ToByte.
+                        retVal = m_InternalLatch.Set(m_CurrentValue.ToInt64(null) < 0 ? unchecked((byte)m_CurrentValue.ToSByte(null)) : m_CurrentValue.ToByte(null), false);
                         break;
                     case 2:
                         retVal = m_InternalLatch.Set(m_CurrentValue.ToInt16(null), false);
@@ -340,7 +340,7 @@ namespace HADS
                 case 1:
                     byte temp8 = 0;
                     retVal = m_InternalLatch.Get(ref temp8);
-                    m_CurrentValue = (T)Convert.ChangeType(temp8, typeof(T));
+                    m_CurrentValue = typeof(T) == typeof(SByte) ? (T)(object)unchecked((SByte)temp8) : (T)Convert.ChangeType(temp8, typeof(T));
                     break;
                 case 2:
                     UInt16 temp16 = 0;
@@ -423,9 +423,11 @@ namespace HADS
         private bool DetermineSign()
         {
             Type valueType = typeof(T);
+            if (valueType.IsEnum)
+                valueType = Enum.GetUnderlyingType(valueType);
 
-            // Only the three wider unsigned types count as unsigned; every other T, including
-            // byte, is signed.
+            // Only the three wider unsigned types, or enums based on them, count as unsigned;
+            // every other T, including byte, is signed.
             if (valueType.Equals(typeof(UInt16)) || valueType.Equals(typeof(UInt32)) || valueType.Equals(typeof(UInt64)))
             {
                 return false;
