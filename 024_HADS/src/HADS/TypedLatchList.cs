@@ -322,7 +322,16 @@ namespace HADS
             }
 
             if (retVal)
-                m_CurrentValue = (T)Convert.ChangeType(val, typeof(T));
+            {
+                Type target = typeof(T).IsEnum ? Enum.GetUnderlyingType(typeof(T)) : typeof(T);
+                TypeCode code = Type.GetTypeCode(target);
+                bool signedTarget = code == TypeCode.SByte || code == TypeCode.Int16 || code == TypeCode.Int32 || code == TypeCode.Int64;
+                int bits = NumberOfBytes * 8;
+                if (signedTarget && bits > 0 && bits < 64 && ((val >> (bits - 1)) & 1UL) != 0)
+                    val |= ulong.MaxValue << bits;
+                object raw = signedTarget ? (object)unchecked((long)val) : val;
+                m_CurrentValue = typeof(T).IsEnum ? (T)Enum.ToObject(typeof(T), raw) : (T)Convert.ChangeType(raw, typeof(T));
+            }
 
             return retVal;
         }
