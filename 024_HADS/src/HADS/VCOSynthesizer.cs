@@ -1830,7 +1830,10 @@ namespace HADS
 				iFinalPretune = m_iPretuneOffset;
 			}
 			else
+			{
+				m_iPretuneOffset = iStartPretune;
 				iFinalPretune = iStartPretune;
+			}
 			DirectSetPretuneDAC(100);
 
             // With pretuneOnly the DAC is left at the starting point and no integrator search is
@@ -1929,7 +1932,10 @@ namespace HADS
 				iFinalPretune = m_iPretuneOffset;
 			}
 			else
+			{
+				m_iPretuneOffset = iStartPretune;
 				iFinalPretune = iStartPretune;
+			}
 			DirectSetPretuneDAC(100);
             double testInt = LoopIntegratorVoltage;
 			PhysicsTrace.Trace(System.Diagnostics.TraceEventType.Information, $"DAC={m_iPretuneOffset} ,Vint={testInt:F2}, Vtune={TuneVoltage:F2}");
@@ -2442,6 +2448,7 @@ namespace HADS
 				segmentControlBase.PretuneEnable = 1;
 				segmentControlBase.ExtendLOReady = (ushort)(loSegment.ExtendLOReady ? 1 : 0);
 				segmentControlBase.FastLockEnable = (ushort)(loSegment.FastLockEnable ? 1 : 0);
+				segmentControlBase.DitherResetEnable = (ushort)(loSegment.DitherResetEnable ? 1 : 0);
 
 				this.SegmentControlLatch.Set(segmentControlBase.LatchValue);
 
@@ -4031,7 +4038,7 @@ namespace HADS
 				internalTable.RfFilter = -1; 
 
 			string str3 = e.Value.IfAntiAliasFilter;
-			if (val != null)
+			if (str3 != null)
 				internalTable.IfAntiAliasFilter = str3;
 
 			double? val2 = e.Value.IfFrequency;
