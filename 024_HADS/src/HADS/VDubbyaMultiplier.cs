@@ -235,6 +235,9 @@ namespace HADS
             // -1 matches no real filter, so the first SetMultiplierRoute always programs the
             // filter.
             this.m_CurrentFilterSetting = -1;
+            // -1 matches no real route, so the first SetMultiplierRoute always programs the
+            // output path.
+            this.m_CurrentRoute = (VDubbyaOutputRoute)(-1);
         }
 
         public override void Init()
@@ -835,6 +838,10 @@ namespace HADS
                     {
                         mixerState = VWMultiplierInputAttenData.MixerState.Mix9922_5;
 
+                    }
+                    else if (preSelectState == SoftwarePreselectionType.AlternateImageShiftSegment)
+                    {
+                        mixerState = VWMultiplierInputAttenData.MixerState.Alternate;
                     }
                 }
 
