@@ -72,6 +72,12 @@ namespace HADS
 				m_internalOrExternalMixingSwitchSelection.SetSwitchPosition(BasicSwitch.PositionEnum.Closed, false);
 				m_internalOrExternalMixingSwitchSelection.SetSwitchPosition(BasicSwitch.PositionEnum.Opened, false);
 			}
+			if(m_internalIFSwitchSelection != null)
+			{
+				m_internalIFSwitchSelection.SetSwitchPosition(BasicSwitch.PositionEnum.Closed, false);
+				m_internalIFSwitchSelection.SetSwitchPosition(BasicSwitch.PositionEnum.Opened, false);
+			}
+			m_internalIFSwitchSelectionShadow = BasicSwitch.PositionEnum.Opened;
 		}
 
 		public IList<Tuple<double, double, int>> BandBreaks()
@@ -232,7 +238,7 @@ namespace HADS
 
 		private void SetIFSwitchRoute(SweepSegmentInfo segment)
 		{
-			if(m_ifSwitchAmplifierRoute != null)
+			if(m_ifSwitchAmplifierRoute != null && m_internalIFSwitchSelection != null)
 			{  // set external mixing route of Internal IF Switch
 				BasicSwitch.PositionEnum position = BasicSwitch.PositionEnum.Closed;
 				// The coaxial input always opens the switch; the waveguide input closes it only
