@@ -59,9 +59,9 @@ using PelraRel.SAPhysics.AlignData.CalFiles;
                 }
                 else
                 {
-                    // Assumes a band has already been added. If the very first two bands overlap,
-                    // PopLast reads an empty list and throws.
-                    HADS.VWMultiplierInputAttenData prevData = this.PopLast();
+                    // The last stored band is only taken back when the new band overlaps it;
+                    // otherwise the pending band stands in for it.
+                    HADS.VWMultiplierInputAttenData prevData = ((this.Count > 0) && (this[this.Count - 1].StopFrequency > d.StartFrequency)) ? this.PopLast() : lastFreq;
                     List<double> freqList = new List<double>() { prevData.StartFrequency, prevData.StopFrequency, lastFreq.StartFrequency, lastFreq.StopFrequency, d.StartFrequency, d.StopFrequency };
                     freqList.Sort();
                     freqList = freqList.Distinct().ToList();
