@@ -226,9 +226,9 @@ namespace HADS
                 newRange.StartFrequency = e.Value.StartFrequency;
                 newRange.StopFrequency = e.Value.StopFrequency;
                 newRange.AttenStates.Add(key, new VWMultiplierInputAttenData.AttenDetectorValue(e.Value.Value, e.Value.DetectorValue));
-                // A new range is keyed by the row index. Add throws if that index is already used
-                // by a range with different frequencies.
-                m_MultiplierAttenValuesContainer.Add(e.Index, newRange);
+                // A new range is keyed by the row index. It replaces any range already stored
+                // under that index with different frequencies.
+                m_MultiplierAttenValuesContainer[e.Index] = newRange;
             }
 
             // This is always true here, because of the earlier return. Each accepted row
