@@ -322,8 +322,8 @@ namespace HADS
                         }
 
                         // Once the edges are levelled, the first and last points must share one
-                        // attenuator. Otherwise the segment is rejected, and the catch below only
-                        // logs the error.
+                        // attenuator. Otherwise the segment is rejected, and the catch below logs
+                        // and rethrows the error.
                         if (configPoints[0].AttenuatorValue == configPoints[configPoints.Length - 1].AttenuatorValue)
                         {
                             ConfigurationPoint currentPoint = configPoints[0];
@@ -363,6 +363,7 @@ namespace HADS
             {
                 Debug.Write("VirtualTrackingGeneratorRev0 SetupSweep");
                 Debug.WriteLine(e.Message);
+                throw;
             }
 
         }
@@ -372,7 +373,7 @@ namespace HADS
             try
             {
                 // Only the first segment's TG state decides whether config points are built for
-                // the whole list. An empty list throws and is only logged.
+                // the whole list. An empty list throws; the error is logged and rethrown.
                 if (segments[0].InternalTGState && segments[0].InternalTGRFOn)
                 {
                     base.InitializeFullSweep(segments);
@@ -441,6 +442,7 @@ namespace HADS
             {
                 Debug.Write("VirtualTrackingGeneratorRev0 InitializeFullSweep");
                 Debug.WriteLine(e.Message);
+                throw;
             }
         }
 
