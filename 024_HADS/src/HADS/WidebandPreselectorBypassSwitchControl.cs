@@ -78,8 +78,8 @@ namespace HADS
             SwitchPosition = PositionEnum.Closed;
 			//FPGA status
 			BypassStatus.Get(ref value);
-			// Either of the two low status bits counts as the bypass being connected.
-			if ((value & 0x03) != 0)
+			// Both of the two low status bits must be set for the bypass to count as connected.
+			if ((value & 0x03) == (UInt32)SwitchState.ByassConnected)
 			{
 				m_PreselectorBypassConnected = true;
 			}
