@@ -359,9 +359,9 @@ namespace HADS
             this.m_FFTWindowType = sourceConfig.m_FFTWindowType;
             this.m_FFTWindowLength = sourceConfig.m_FFTWindowLength;
             this.m_SacqType = sourceConfig.m_SacqType;
+            this.m_AuxIFOutType = sourceConfig.m_AuxIFOutType;
             // The preamp setting is constructed afresh rather than shared, so the two configs can
-            // change their preamp independently. AuxIFOutType is not copied and keeps its current
-            // value.
+            // change their preamp independently.
             this.m_Preamp = new PreampSetting(sourceConfig.Preamp);
             this.m_DodgeSpurs = sourceConfig.m_DodgeSpurs;
             this.m_ImageShiftType = sourceConfig.m_ImageShiftType;
