@@ -14,10 +14,9 @@ namespace HADS
         #region Data Members
 
         /// <summary>
-        /// attenA2dB and atten20dB share the value 320, so both counters fire on the same bit
-        /// transitions.
+        /// Latch bit masks of each attenuation card, used to count card transitions.
         /// </summary>
-        private enum AttenLatchValue : int { atten6dB = 384, attenA2dB = 320, attenB2dB = 288, atten10dB = 257, atten30dB = 258, atten20dB = 320};
+        private enum AttenLatchValue : int { atten6dB = 384, attenA2dB = 320, attenB2dB = 288, atten10dB = 257, atten30dB = 258, atten20dB = 260};
 
         private HardwareStatistics m_HardwareStatistics;
 
@@ -70,10 +69,6 @@ namespace HADS
             InitValueMap(  2,    32, true );
             // Several mask values can share bits, so a single step can toggle more than one card.
             InitValueMap(  0,     0, true );
-            // LOOT
-            InitValueMap( 43,    32, true );
-            InitValueMap( 299,   33, true );
-            InitValueMap( 779,   40, true );
 
             MinValueInDB = 0;
             MaxValueInDB = 70;
