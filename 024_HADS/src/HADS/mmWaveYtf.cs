@@ -1189,13 +1189,14 @@ namespace HADS
 				useCoefficients = m_OriginalDelayCoefficients;
 			}
 
-			// Compares against the cache, but unlike SetDelayCompLatch does not update it. Later
-			// same-value writes still go out.
+			// Compares against the cache and, like SetDelayCompLatch, updates it when the latch
+			// is written.
 			foreach (int dictIndex in useCoefficients.Keys)
 			{
 				Latch useLatch = m_DelayCoeffIndexLatchMapping[dictIndex];
 				if (m_CurrentDelayCoefficients[dictIndex] != useCoefficients[dictIndex] && useLatch != null && useLatch.Bound)
 				{
+					m_CurrentDelayCoefficients[dictIndex] = useCoefficients[dictIndex];
 					useLatch.Set(useCoefficients[dictIndex], false);
 					if (dictIndex >= 6 && dictIndex < 10)
 					{ // modifying a delay comp coefficient in [6:9] requires us to also set in [50:53], which are backups for BackToStart when in Scans
