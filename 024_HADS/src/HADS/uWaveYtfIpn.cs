@@ -208,10 +208,14 @@ namespace HADS
         public override void Init()
         {
             base.Init();
-            // Both features start disabled; with m_sync off, the DeltaSigmaEnable setter skips the
-            // write if its cached value is already false.
+            // Both features start disabled; the delta-sigma latch is written directly because, with
+            // m_sync off, the DeltaSigmaEnable setter skips the write if its cached value is already false.
             setBfcEnable(false);
-            this.DeltaSigmaEnable = false;
+            if (YtfDeltaSigmaEnableLatch != null && YtfDeltaSigmaEnableLatch.Bound)
+            {
+                YtfDeltaSigmaEnableLatch.Set(0);
+                m_DeltaSigmaEnable = false;
+            }
         }
 
         protected override uint ComputeScanUpSettlingTimeAccuracy(SweepSegmentInfo segment)
