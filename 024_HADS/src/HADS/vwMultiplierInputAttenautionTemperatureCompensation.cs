@@ -173,11 +173,11 @@ namespace HADS
                 deltaValue = new TempCompAttenDeltas();
             }
 
-            // Picks the first stored temperature at or above the given one. An existing table at a
-            // higher temperature is therefore updated in place, and no new temperature row is
+            // Picks the stored temperature equal to the given one. An existing table at that
+            // temperature is therefore updated in place, and no new temperature row is
             // added for it.
-            var item = deltaValue.TemperatureList.FirstOrDefault(x => x.Key >= currentTemperature);
-            // An empty SortedList, or no key at or above the temperature, yields the default pair,
+            var item = deltaValue.TemperatureList.FirstOrDefault(x => x.Key == currentTemperature);
+            // An empty SortedList, or no key equal to the temperature, yields the default pair,
             // which means a new temperature row is needed.
             if (item.Equals(default(KeyValuePair<double, Dictionary<VWMultiplierInputAttenData.AttenuationStateData, double>>)))
             {
