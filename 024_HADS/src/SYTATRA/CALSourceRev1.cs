@@ -941,7 +941,7 @@ namespace HADS
 
                 if (calFileNumber == 630)
                 {
-                    if (!DoCheckDataBaseFor50MHz())
+                    if (FlashWriteDataFlag && !DoCheckDataBaseFor50MHz())
                     {
                         UpdateDataFileFromFlash("CALSourceCalibratorLevel50MHz");
                     }
