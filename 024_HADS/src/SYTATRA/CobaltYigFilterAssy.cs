@@ -489,7 +489,9 @@ namespace HADS
             if (IPAddress.NetworkToHostOrder(dataBlock.CheckSum) !=
                 dataBlock.ComputeCheckSum())
             {
-                return;
+                string msg = String.Format("CobaltYigFilterAssy::ReadYtfDelayCompAlignData: " +
+                    "{0} Checksum failure", YtfDelayCompCoefficientsLatch.Name);
+                throw new Exception(msg);
             }
 
             // read the cal file
