@@ -2901,7 +2901,7 @@ namespace HADS
                         }
 
                         if (0 != spurData.SpurDdsHarm
-                            || 0 != spurData.SpurDdsHarm)
+                            || 0 != spurData.SpurClkHarm)
                         {
                             // Contains prevents the same row object from being added twice when
                             // both sources hold it.
@@ -2946,7 +2946,7 @@ namespace HADS
                         }
 
                         if (0 != spurData.SpurDdsHarm
-                            || 0 != spurData.SpurDdsHarm)
+                            || 0 != spurData.SpurClkHarm)
                         {
                             if (!sm_PLLSpursToAvoid.Contains(spurData))
                                 sm_PLLSpursToAvoid.Add(spurData);
