@@ -198,10 +198,10 @@ namespace HADS
 
             }
 
-            // Runs after the retry loop whether or not an attempt succeeded; if the first attempt
-            // throws before the segment table is built, m_LOSegments still holds the previous
-            // sweep's table or is null.
-            m_LOSegments.SetLoadedPage();
+            // Runs after the retry loop only when an attempt succeeded, so the table marked
+            // loaded is the one built for this sweep.
+            if (attemptToInitSweepSucceed)
+                m_LOSegments.SetLoadedPage();
 
             // With unlock reporting suppressed only one attempt is made and its failure is
             // swallowed, so the caller goes on with a sweep that may not have locked.
