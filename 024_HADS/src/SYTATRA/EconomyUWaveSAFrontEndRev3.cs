@@ -385,7 +385,8 @@ namespace HADS
                      && firstLOSwitch2Value == FirstLOSelectValue.FirstLO_Bit2_Band0And2_9 && firstLOSwitch10tO9Value == FirstLOSelectValue.FirstLO_Bit10To9_Band2_9 && firstLOSwitch12Value == FirstLOSelectValue.FirstLO_Bit12_Band2_9
                      && secondIfLatchValue == SecondIFSelectValue.SecondIF_Select_Band2_6And8)
                 {
-                    m_MixFreqBandRoute = MixFreqBandRouteSelectEnum.UWBand4;
+                    // UWBand4 and UWBand5 write identical latch values, so the cached selection tells them apart.
+                    m_MixFreqBandRoute = (m_MixFreqBandRoute == MixFreqBandRouteSelectEnum.UWBand5) ? MixFreqBandRouteSelectEnum.UWBand5 : MixFreqBandRouteSelectEnum.UWBand4;
                 }
                 // Band 5.
                 else if (r1Bit1To0Value == BandLatchValue.R1Bit1To0_Band4 && r1Bit5To4Value == BandLatchValue.R1Bit5To4_Band2_5 && r1Bit8Value == BandLatchValue.R1Bit8_Band1_9
