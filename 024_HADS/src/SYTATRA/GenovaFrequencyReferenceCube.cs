@@ -327,7 +327,7 @@ namespace HADS
 
 			get
 			{
-				return ReadDiagADC(6, DiagMux300MHZALCDriveScaling);
+				return ReadDiagADC((Int32)ReadDiagADCRaw(6), DiagMux300MHZALCDriveScaling);
 			}
 			
 		}
@@ -338,7 +338,7 @@ namespace HADS
 
 			get
 			{
-				return ReadDiagADC(5, DiagMux300MHZALCDetScaling);
+				return ReadDiagADC((Int32)ReadDiagADCRaw(5), DiagMux300MHZALCDetScaling);
 			}
 			
 		}
@@ -352,7 +352,7 @@ namespace HADS
 
 			get
 			{
-				return ReadDiagADC(3, 6.0);
+				return ReadDiagADC((Int32)ReadDiagADCRaw(3), 6.0);
 			}
 			
 		}
