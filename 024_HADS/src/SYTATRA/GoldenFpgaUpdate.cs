@@ -158,7 +158,7 @@ namespace HADS
                                 fastSha.TransformBlock(dataChunks[chunkIdx].Data, 0, dataChunks[chunkIdx].Data.Length, dataChunks[chunkIdx].Data, 0);
                                 fastHashLength -= dataChunks[chunkIdx].Data.Length;
                             }
-                            else
+                            else if (fastHashLength > 0)
                             {
                                 // Completes the fast hash inside this chunk once the remaining
                                 // byte budget fits in it, e.g. 10240 left of a 20000-byte chunk.
@@ -170,7 +170,7 @@ namespace HADS
                         sha256.TransformFinalBlock(dataChunks[chunkNum].Data, 0, dataChunks[chunkNum].Data.Length);
                         if (fastHashLength > 0)                                 // message means that we need to keep going...
                         {
-                            fastSha.TransformFinalBlock(dataChunks[chunkNum].Data, 0, fastHashLength);
+                            fastSha.TransformFinalBlock(dataChunks[chunkNum].Data, 0, Math.Min(fastHashLength, dataChunks[chunkNum].Data.Length));
                         }
                         hash = sha256.Hash;
                         fastHash = fastSha.Hash;
