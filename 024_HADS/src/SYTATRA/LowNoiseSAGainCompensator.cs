@@ -925,14 +925,14 @@ namespace HADS
         }
 
         /// <summary>
-        /// The lookup always uses the IFCoarse key and ignores ifType. For any IF type, it returns
-        /// the coarse-IF bypass gain or 0.0 dB if that is absent.
+        /// The lookup uses the key for ifType. It returns the bypass gain for that IF type or
+        /// 0.0 dB if that is absent.
         /// </summary>
         protected double HiBandLowNoisePreampPreselBypass(IFTypes ifType, AIFSignalRouteConfig.DualIFConfiguration dualConfig)
         {
             double targetSystemGaindB = 0.0;
 
-            SystemGainDictionaryKey key = GetRoutedPathSystemGainKey(SystemGainDictionaryKey.RFPath.HighBandLowNoisePreampPreselBypass, IFTypes.IFCoarse, dualConfig == AIFSignalRouteConfig.DualIFConfiguration.Dual, SystemGainDictionaryKey.GainType.GainInDB);
+            SystemGainDictionaryKey key = GetRoutedPathSystemGainKey(SystemGainDictionaryKey.RFPath.HighBandLowNoisePreampPreselBypass, ifType, dualConfig == AIFSignalRouteConfig.DualIFConfiguration.Dual, SystemGainDictionaryKey.GainType.GainInDB);
             if (m_SystemGains.ContainsKey(key))
             {
                 targetSystemGaindB = m_SystemGains[key];
@@ -1177,11 +1177,11 @@ namespace HADS
                     m_CurrentDBFS = LowBandNominalDBFS(ifType, dualConfig);
                     if (preamp)
                     {
-                        targetSystemGaindB = LowBandLowNoiseAndFrontEndPreamp(m_IFType, dualConfig);
+                        targetSystemGaindB = LowBandLowNoiseAndFrontEndPreamp(ifType, dualConfig);
                     }
                     else
                     {
-                        targetSystemGaindB = LowBandLowNoisePreamp(m_IFType, dualConfig);
+                        targetSystemGaindB = LowBandLowNoisePreamp(ifType, dualConfig);
                     }
                 }
                 else if (freqBand <= MixFreqBandRouteSelectEnum.RFBand6)
@@ -1191,22 +1191,22 @@ namespace HADS
                     {
                         if (preselector)
                         {
-                            targetSystemGaindB = HiBandLowNoiseAndFrontEndPreamp(m_IFType, m_DualIFSetting);
+                            targetSystemGaindB = HiBandLowNoiseAndFrontEndPreamp(ifType, dualConfig);
                         }
                         else
                         {
-                            targetSystemGaindB = HihBandLowNoiseAndFrontEndPreampPreselBypass(m_IFType, m_DualIFSetting);
+                            targetSystemGaindB = HihBandLowNoiseAndFrontEndPreampPreselBypass(ifType, dualConfig);
                         }
                     }
                     else
                     {
                         if (preselector)
                         {
-                            targetSystemGaindB = HiBandLowNoisePreamp(m_IFType, m_DualIFSetting);
+                            targetSystemGaindB = HiBandLowNoisePreamp(ifType, dualConfig);
                         }
                         else
                         {
-                            targetSystemGaindB = HiBandLowNoisePreampPreselBypass(m_IFType, m_DualIFSetting);
+                            targetSystemGaindB = HiBandLowNoisePreampPreselBypass(ifType, dualConfig);
                         }
                     }
                 }
