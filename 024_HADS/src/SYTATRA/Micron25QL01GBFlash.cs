@@ -62,7 +62,7 @@ namespace HADS
                 // address bytes, e.g. 0x01234567 sends 23 45 67, while 0x01 goes through
                 // SetUpperAddress.
                 Array.Copy(BitConverter.GetBytes(IPAddress.HostToNetworkOrder((int)curAddr)), 1, tempBuffer, 1, 3);
-                m_Bridge.SpiSelectSlave(0);
+                m_Bridge.SpiSelectSlave(m_SlaveAddr);
                 m_Bridge.TransferData(new AxiSpiBridge.SpiDataBuffer(tempBuffer, 0), new AxiSpiBridge.SpiDataBuffer(), false);
                 m_Bridge.SpiDeselectSlave();
 
@@ -167,9 +167,11 @@ namespace HADS
                 byte[] tempBuffer = new byte[4];                              // page prog requires a command, a 3 byte addr, and a data buffer
                 Array.Copy(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(eepromAddr)), 1, tempBuffer, 1, 3);
                 tempBuffer[0] = 0x02;
-                m_Bridge.SpiSelectSlave(0);
+                m_Bridge.SpiSelectSlave(m_SlaveAddr);
                 WriteEepromCmd(tempBuffer);
-                var txBuffer = new AxiSpiBridge.SpiDataBuffer(buffer, (uint)pos);
+                byte[] chunk = new byte[Math.Min(byteCount, m_Bridge.FifoDepth)];
+                Array.Copy(buffer, pos, chunk, 0, chunk.Length);
+                var txBuffer = new AxiSpiBridge.SpiDataBuffer(chunk, 0);
                 // The continuation flag keeps the FIFO from being reset between the command bytes
                 // and the data in the same select cycle.
                 int count = m_Bridge.TransferData(txBuffer, new AxiSpiBridge.SpiDataBuffer(), true);
@@ -199,7 +201,7 @@ namespace HADS
             byte[] tempBuffer = new byte[4];                              // read requires a command and a 3 byte addr
             Array.Copy(BitConverter.GetBytes(IPAddress.HostToNetworkOrder((int)offset)), 1, tempBuffer, 1, 3);
             tempBuffer[0] = 0x03;
-            m_Bridge.SpiSelectSlave(0);
+            m_Bridge.SpiSelectSlave(m_SlaveAddr);
             WriteEepromCmd(tempBuffer);
 
             int pos = 0;
