@@ -265,7 +265,7 @@ namespace HADS
                 lowerEntry = dummyZero;
                 upperEntry = dummyZero + 1;
             }
-            else if (ifAttenIdx > maxIndex)
+            else if (ifAttenIdx >= maxIndex)
             {
                 lowerEntry = maxIndex - 1;
                 upperEntry = maxIndex;
