@@ -867,8 +867,8 @@ namespace HADS
 					break;
 			} //switch
 
-			// The IF type overrides any IFMuxInput chosen in the switch above, including T_RFIO
-			// for the IF-routed input; only LuMax50 enables the direct conversion path.
+			// The LuMax50 IF type overrides any IFMuxInput chosen in the switch above; other IF
+			// types keep T_RFIO for the IF-routed input. Only LuMax50 enables the direct conversion path.
 			if (feConfig.IFType == IFTypes.LuMax50)
 			{
 				feConfig.IFMuxInput = IFMuxInput.HighSpeedIFFilter;
@@ -876,7 +876,10 @@ namespace HADS
 			}
 			else
 			{
-				feConfig.IFMuxInput = IFMuxInput.SwitchPath;
+				if (feConfig.SignalInput != SignalInput.IFGRoutedInput)
+				{
+					feConfig.IFMuxInput = IFMuxInput.SwitchPath;
+				}
 				DirectConversionPathEnabled = false;
 			}
 			
