@@ -644,7 +644,7 @@ namespace HADS
             {
                 fileBand2ToBand5.ItemChanged += (sm_BandTailingCoefficient2To5 = new BasicCalFile.ItemChangedEventHandler(UWBand2ToUWBand5RowChanged));
             }
-            BasicCalFile fileBand2ToBand6 = AlignDataFactory.Instance.GetCalFile("UWBand2ToRFBand6") as BasicCalFile;
+            BasicCalFile fileBand2ToBand6 = AlignDataFactory.Instance.GetCalFile("UWBand2ToUWBand6") as BasicCalFile;
             if (fileBand2ToBand6 != null)
             {
                 fileBand2ToBand6.ItemChanged += (sm_BandTailingCoefficient2To6 = new BasicCalFile.ItemChangedEventHandler(UWBand2ToUWBand6RowChanged));
