@@ -539,7 +539,10 @@ namespace HADS.SigAcq
         // VTT Enable
         protected virtual void Set_VTTEnable(byte[] spdData)
         {
-            ml_MemCtrl_VTTEnable.Set(VTTEnableSpec);
+            if (ml_MemCtrl_VTTEnable != null)
+            {
+                ml_MemCtrl_VTTEnable.Set(VTTEnableSpec);
+            }
         }
 
         // refresh period
