@@ -136,6 +136,7 @@ namespace HADS.SigAcq
                 this.m_Offset = src.m_Offset;
                 this.m_MeasTime = src.m_MeasTime;
                 this.m_CenterAmptd = src.m_CenterAmptd;
+                this.m_AmptdBinRes = src.m_AmptdBinRes;
                 this.m_SingleCapture = src.m_SingleCapture;
             }
         }
