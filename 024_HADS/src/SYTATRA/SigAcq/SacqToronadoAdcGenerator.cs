@@ -451,12 +451,12 @@ namespace HADS.SigAcq
                     {
                         // The short/word choice must match the one used for the first copy, or the
                         // two halves are scaled from different layouts.
-                        retVal = m_ToronadoAdcCompensator.ScaleAndCopyShort(m_RawData, 0, endStart,
+                        retVal &= m_ToronadoAdcCompensator.ScaleAndCopyShort(m_RawData, 0, endStart,
                                                                                            m_Result.Signal, startLength, Scale);
                     }
                     else
                     {
-                        retVal = m_ToronadoAdcCompensator.ScaleAndCopy(m_RawData, 0, endStart,
+                        retVal &= m_ToronadoAdcCompensator.ScaleAndCopy(m_RawData, 0, endStart,
                                                                                            m_Result.Signal, startLength, Scale);
                     }
 
@@ -541,6 +541,7 @@ namespace HADS.SigAcq
             ml_MemReadPhaseDirection.Set(positive ? 1 : 0);
             ml_MemReadPhaseChange.Set(1);
             SystemTimer.Tarry(0.001);
+            ml_MemReadPhaseChange.Set(0);
         }
         /// <summary>
         /// Reset the phase back to the calibrated value for scope phase zero.
