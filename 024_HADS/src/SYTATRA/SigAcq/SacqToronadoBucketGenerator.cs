@@ -203,7 +203,7 @@ namespace HADS.SigAcq
 
             // This runs even when the cast failed, so m_Config may be left from an earlier call or
             // be null.
-            if( m_ToronadoTrigger != null)
+            if( m_ToronadoTrigger != null && m_Config != null)
                 m_ToronadoTrigger.ShutdownTrigger(m_Config.TriggerConfig);
             if (m_BusCtrl != null)
                 m_BusCtrl.SyncIo();
@@ -275,7 +275,7 @@ namespace HADS.SigAcq
             }
 
             // convert gain to dac height for log display
-            if (!m_ToronadoBucketCompensator.LogMag_dBm_Factors(ref vscale, ref voffset, m_Config.FeGain - m_Config.StartFreqRfFlatGain + m_AmpErrorsRbwGain))
+            if (!m_ToronadoBucketCompensator.LogMag_dBm_Factors(ref vscale, ref voffset, m_Config.FeGain + m_Config.StartFreqRfFlatGain + m_AmpErrorsRbwGain))
             {
                 return SacqReturnCODE.sacqReturnRESOURCE_MISSING;
             }
@@ -1179,14 +1179,22 @@ namespace HADS.SigAcq
             else if (m_Config.GateConfig.ExactNumberOfGates)
             {
                 // don't allow triggers to come out of External ports.
-                bool trigOut1 = m_ToronadoTriggerOutRouter.EnableTrigger1Out;
-                bool trigOut2 = m_ToronadoTriggerOutRouter.EnableTrigger2Out;
-                m_ToronadoTriggerOutRouter.EnableTrigger1Out = false;
-                m_ToronadoTriggerOutRouter.EnableTrigger2Out = false;
+                bool trigOut1 = false;
+                bool trigOut2 = false;
+                if (m_ToronadoTriggerOutRouter != null)
+                {
+                    trigOut1 = m_ToronadoTriggerOutRouter.EnableTrigger1Out;
+                    trigOut2 = m_ToronadoTriggerOutRouter.EnableTrigger2Out;
+                    m_ToronadoTriggerOutRouter.EnableTrigger1Out = false;
+                    m_ToronadoTriggerOutRouter.EnableTrigger2Out = false;
+                }
                 m_ToronadoGate.FillUpDiscardedBucketsWithCPUGateTrigger(m_Config, abortHandler);
 
-                m_ToronadoTriggerOutRouter.EnableTrigger1Out = trigOut1;
-                m_ToronadoTriggerOutRouter.EnableTrigger2Out = trigOut2;
+                if (m_ToronadoTriggerOutRouter != null)
+                {
+                    m_ToronadoTriggerOutRouter.EnableTrigger1Out = trigOut1;
+                    m_ToronadoTriggerOutRouter.EnableTrigger2Out = trigOut2;
+                }
             }
 
             // cleanup
