@@ -268,19 +268,24 @@ namespace HADS.SigAcq
             // measurement bandwidth.
             double minimumGateTime = 0.15 / (double)m_Config.IfBw;
             double capturedLength = m_Config.GateConfig.GateDuration;
+            double chirpDelay = 0.0;
             // With the chirp filter enabled, the gate is stretched by the trigger delay the chirp
             // filter adds, so the counted interval still covers the requested duration.
             if (m_chirpConfig != null && m_chirpConfig.UseChirpFilter)
-                capturedLength += m_ToronadoDigitalIf.PreviewTriggerDelayDueToChirpInSec(m_Config.IfBw, m_Config.IfBwType, SacqCaptureSELECT.sacqFreqCountcapture, 0.0);
+                chirpDelay = m_ToronadoDigitalIf.PreviewTriggerDelayDueToChirpInSec(m_Config.IfBw, m_Config.IfBwType, SacqCaptureSELECT.sacqFreqCountcapture, 0.0);
+            capturedLength += chirpDelay;
             if (capturedLength < minimumGateTime)
                 capturedLength = minimumGateTime;
             if (capturedLength > MAX_GATE_LENGTH)
                 capturedLength = MAX_GATE_LENGTH;
-            // The clamped value overwrites the caller's configuration, so each later call starts
-            // from the adjusted duration rather than the originally requested one.
+            // The clamped value, less the chirp delay, overwrites the caller's configuration, so
+            // each later call starts from the adjusted duration rather than the originally
+            // requested one.
             m_Config.GateConfig.GateDuration = capturedLength;
 
-            if (!m_ToronadoGate.SetupGate(m_Config.GateConfig))
+            bool gateOk = m_ToronadoGate.SetupGate(m_Config.GateConfig);
+            m_Config.GateConfig.GateDuration = capturedLength - chirpDelay;
+            if (!gateOk)
             {
                 return false;
             }
