@@ -458,9 +458,9 @@ namespace HADS.SigAcq
                 // the cached data.
                 byte byteVal = (byte)(value & 0x01);
                 ml_Dma0WriteAdd.Set(byteVal, false);
-                byteVal = (byte)(value & 0x10);
+                byteVal = (byte)((value >> 1) & 0x01);
                 ml_Dma0WriteSize.Set(byteVal, false);
-                byteVal = (byte)(value & 0x11);
+                byteVal = (byte)((value >> 2) & 0x01);
 
                 ml_Dma0WriteCmd.Set(byteVal, true);
             }
@@ -1081,10 +1081,10 @@ namespace HADS.SigAcq
                                 SafePinnedObject mBuffer = new SafePinnedObject(buffer.InnerArray(), buffer.Length, (int)(samplesRead) + buffer.InnerLowerBound);
 
 
-                                // Each read asks for at most 100000 samples, or count if that is
-                                // smaller, in bytes. It writes at the samplesRead offset of the
-                                // buffer.
-                                IOResult result = m_ToronadoIOSession.Read(mBuffer, Math.Min(ReadByteLength, count) * 4);
+                                // Each read asks for at most 100000 samples, or the samples still
+                                // to read if fewer, in bytes. It writes at the samplesRead offset
+                                // of the buffer.
+                                IOResult result = m_ToronadoIOSession.Read(mBuffer, Math.Min(ReadByteLength, endSams - samplesRead) * 4);
                                 if (!result.IsCompleted)
                                 {
                                     abortHandler.doAbort(abortHandler.CurrentRunningGuid);
@@ -1147,9 +1147,15 @@ namespace HADS.SigAcq
                     // Each read asks for at most 4096 bytes, which is 1024 samples, written at the
                     // current samplesRead offset so successive chunks are stored one after another
                     // in the buffer.
-                    IOResult result = m_ToronadoIOSession.Read(mBuffer, 4096);
+                    IOResult result = m_ToronadoIOSession.Read(mBuffer, Math.Min(4096u, (count - samplesRead) * 4));
                     if (!result.IsCompleted)
                     {
+                        if (abortHandler == null)
+                        {
+                            m_ToronadoGate.ml_Ddc_En.Set((byte)0, false);
+                            ResetDma();
+                            return false;
+                        }
                         abortHandler.doAbort(abortHandler.CurrentRunningGuid);
                     }
 
@@ -1157,9 +1163,8 @@ namespace HADS.SigAcq
                     samplesRead += result.NumBytesTransferred / 4;
 
                 } while ((maxCount < bucketReady) && (samplesRead < count));
-                // maxCount can exceed remainingSamples when the last read returns more than the
-                // remaining samples. Because the values are unsigned, remainingSamples would then
-                // wrap around.
+                // Reads never ask for more than the remaining samples, so maxCount does not exceed
+                // remainingSamples and the unsigned subtraction cannot wrap around.
                 remainingSamples -= maxCount;
 
                 uint bucketsSent = 0;
