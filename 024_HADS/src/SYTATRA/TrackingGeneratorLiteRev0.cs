@@ -594,8 +594,11 @@ namespace HADS
 
                                                 if (temp_upper[m].Frequency > temp_tg_segment.InternalTGFrequencyStart)
                                                 {
-                                                    temp_tg_segment.UpperLimitCalData.Add(temp_upper[m - 1]);
-                                                    temp_tg_segment.LowerLimitCalData.Add(temp_lower[m - 1]);
+                                                    if (m > 0)
+                                                    {
+                                                        temp_tg_segment.UpperLimitCalData.Add(temp_upper[m - 1]);
+                                                        temp_tg_segment.LowerLimitCalData.Add(temp_lower[m - 1]);
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -715,8 +718,8 @@ namespace HADS
                     // Segments shorter than 50 clock ticks are folded into a neighbour by
                     // RebuildTGSegment. A segment with zero sweep time is left alone even when its
                     // tick count is below 50. A segment that is not the last of its group is
-                    // merged forward into the segment after it. The last segment of the group is
-                    // merged backward into the segment before it.
+                    // merged forward into the segment after it. The last segment of a group with
+                    // more than one member is merged backward into the segment before it.
                     if (new_segment[i].InternalTGClockTotal < 50 && new_segment[i].InternalTGSweepTime != 0)
                     {
                         if (!new_segment[i].InternalTGLastSegment)
@@ -736,7 +739,7 @@ namespace HADS
                                 }
                             }
                         }
-                        else
+                        else if (new_segment[i].InternalTGSegmentCounter > 1)
                         {
                             // The last segment has no successor to merge into, so the previous
                             // segment is used instead. That segment's clock total is then set to
@@ -757,6 +760,7 @@ namespace HADS
             {
                 System.Diagnostics.Debug.Write("TG InitializeFullSweep");
                 System.Diagnostics.Debug.WriteLine(ex.Message);
+                throw;
             }
         }
 
