@@ -805,9 +805,9 @@ namespace HADS
                     System.Diagnostics.Debug.WriteLine(x.Message);
                 }
             }
-            // Runs even when every try failed, so the segment table must have been assigned at
-            // least once before this line.
-            m_LOSegments.SetLoadedPage();
+            // Only a try that succeeded built the table for this sweep, so only then is it loaded.
+            if (success)
+                m_LOSegments.SetLoadedPage();
 
             // With reporting suppressed, a failure is swallowed silently.
             if (!success && (!SuppressUnlockReporting))
@@ -1035,8 +1035,8 @@ namespace HADS
                     this.SetupInitialTransitionSegment(ref transitionLOSegment);
                     transitionLOSegment.Apply();
                     transitionLOSegment.LoadTimer *= 8;
-                    // The warm-up is inserted at index 0 of the last sweep segment's list.
-                    lastSegment.LOSegments.Insert(0, transitionLOSegment);
+                    // The warm-up is inserted at index 0 of the first sweep segment's list.
+                    segments[0].LOSegments.Insert(0, transitionLOSegment);
                 }
 
                 ArrayList loList = new ArrayList();
@@ -1341,6 +1341,7 @@ namespace HADS
         {
             ArrayList returnHolderArray = new ArrayList();
             LODataAcqSegment retSegment;
+            double loStopFreq = loSegment.Stop.LOFreq;
 
             if (loSegment.Stop.LOFreq >= 5.2e9 && loSegment.Stop.LOFreq < 7.5e9)
             {
@@ -1353,8 +1354,8 @@ namespace HADS
                 else if (nextLoSegment.Start.LOFreq >= InitialStartFreq && nextLoSegment.Start.LOFreq < 5.2e9)
                 {
                     // The neighbouring segment frequencies are changed for each leg and put back
-                    // afterwards. The next segment's start is restored, but this segment's stop is
-                    // left at the last boundary used.
+                    // afterwards. The next segment's start and this segment's stop are both
+                    // restored.
                     double tmpFreq = nextLoSegment.Start.LOFreq;
                     nextLoSegment.Start.LOFreq = 5.2e9;
                     retSegment = this.CalcTransitionSegment(loSegment, nextLoSegment, false);
@@ -1462,6 +1463,7 @@ namespace HADS
                 retSegment = this.CalcTransitionSegment(loSegment, nextLoSegment, false);
                 returnHolderArray.Add(retSegment);
             }
+            loSegment.Stop.LOFreq = loStopFreq;
             return (LODataAcqSegment[])returnHolderArray.ToArray(typeof(LODataAcqSegment));
         }
 
