@@ -2254,7 +2254,7 @@ namespace HADS
                     uint centerFreqRegister = ComputeFreqCount4Register(centerFreq);
                     SweepRateReg = preselectorSegment.SweepRateRegister;
                     FreqReg = centerFreqRegister;
-                    RFPreselStartFreq = centerFreqRegister;
+                    RFPreselStartFreq = centerFreq;
                 }
                 else
                 {
@@ -2371,9 +2371,8 @@ namespace HADS
                         // presweep. Later segments also include the post-sweep delay and use the
                         // previous wait as their scan-up time.
                         waitTime = 2 * preselectorSegment.DataAcqSweepTime;
-                        // PreSweepTime in seconds is converted to whole milliseconds, truncated.
-                        // For example, 0.0047 s gives 4.
-                        scanUpTime = (int)(preselectorSegment.PreSweepTime * 1000);
+                        // PreSweepTime is used in seconds, like every other wait here.
+                        scanUpTime = preselectorSegment.PreSweepTime;
                         firstSegment = false;
                     }
                     else
@@ -2381,8 +2380,8 @@ namespace HADS
                         waitTime = 2 * (preselectorSegment.DataAcqSweepTime + preselectorSegment.DelayAfterSweepBeforeDataAcq);
                         scanUpTime = lastWaitTime;
                     }
-                    // Tarry receives milliseconds for the first segment but the previous wait time
-                    // in seconds for later ones.
+                    // Tarry receives the presweep time for the first segment and the previous wait
+                    // time for later ones, both in seconds.
                     SystemTimer.Tarry(scanUpTime);
 
                     TriggerIntSweep(waitTime, null);
