@@ -41,7 +41,7 @@ namespace PelraRel.SAPhysics.Alignment
       m_Data = info.GetValue("CompleteEventArgs+m_Data", typeof(object));
     }
     /// <summary>
-    /// Hides the base method with new, so it runs only when called through this type; keys must
+    /// Hides the base method with new; the class re-implements ISerializable so formatters call it; keys must
     /// match the deserialization constructor.
     /// </summary>
     public new void GetObjectData(System.Runtime.Serialization.SerializationInfo info, 
