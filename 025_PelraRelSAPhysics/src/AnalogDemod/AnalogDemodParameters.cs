@@ -192,6 +192,8 @@ namespace PelraRel.SAPhysics.AnalogDemod
 				retval &= this.SignalInput == p.SignalInput;
 				if (this.MixerSetup != null)
 					retval &= this.MixerSetup.Equals(p.MixerSetup);
+				else
+					retval &= p.MixerSetup == null;
 				retval &= this.UseRFPreselector == p.UseRFPreselector;
 				retval &= this.ScaleFactor == p.ScaleFactor;
 				return retval;
@@ -328,6 +330,10 @@ namespace PelraRel.SAPhysics.AnalogDemod
 		{
 			// MixerSetup is cloned so that edits to the copy's setup don't reach this one.
 			AnalogDemodParameters rhs = base.MemberwiseClone() as AnalogDemodParameters;
+			rhs.m_AnalogDemodParams = m_AnalogDemodParams == null ? null : rhs;
+			rhs.m_AnalogDemodParams2 = m_AnalogDemodParams2 == null ? null : rhs;
+			rhs.m_AnalogDemodParams3 = m_AnalogDemodParams3 == null ? null : rhs;
+			rhs.m_AnalogDemodParams4 = m_AnalogDemodParams4 == null ? null : rhs;
 			if (this.MixerSetup != null)
 				rhs.MixerSetup = this.MixerSetup.Clone() as MixerSetup;
 			return rhs;
