@@ -186,8 +186,7 @@ namespace PelraRel.SAPhysics.Apd
             sb.AppendLine("ChannelFilterDelay=" + ChannelFilterDelay);
             sb.AppendLine("ChannelFilterTapCount=" + ChannelFilterTapCount);
             sb.AppendLine("ChannelFilterShape=" + ChannelFilterShape);
-            // Taps are written with each double's own ToString, one after another, separated by
-            // commas.
+            // Taps are written in the invariant culture, one after another, separated by commas.
             if (ChannelFilterTaps == null)
             {
                 sb.AppendLine("ChannelFilterTaps=");
@@ -197,7 +196,7 @@ namespace PelraRel.SAPhysics.Apd
                 sb.Append("ChannelFilterTaps=");
                 for (int i = 0; i < ChannelFilterTaps.Length; i++)
                 {
-                    sb.Append((i > 0 ? "," : "") + ChannelFilterTaps[i].ToString());
+                    sb.Append((i > 0 ? "," : "") + ChannelFilterTaps[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
                 sb.AppendLine("");
             }
@@ -424,6 +423,7 @@ namespace PelraRel.SAPhysics.Apd
                 }
             }
             if (FrequencyMaskTriggerSetup != null) res.FrequencyMaskTriggerSetup = FrequencyMaskTriggerSetup.Clone() as FrequencyMaskTriggerSetup;
+            if (FrontEndSetup is ICloneable) res.FrontEndSetup = (PowerRanging.IFrontEndSetup)((ICloneable)FrontEndSetup).Clone();
             if (SyncRouteConnectedModules != null)
             {
                 // Ints are value types, so copying the array is enough.
