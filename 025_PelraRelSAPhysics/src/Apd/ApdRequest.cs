@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.IQPairs;
 using PelraRel.SAPhysics.DataMarshalling;
@@ -3116,23 +3117,35 @@ namespace PelraRel.SAPhysics.Apd
 				// All four events use one lock, so subscribe and unsubscribe calls on this request
 				// run one at a time.
 				System.Threading.Monitor.Enter(m_eventLock);
-				// Handlers are stored by the algorithm, not by this request, and are keyed by the
-				// parameters Guid. If the algorithm does not implement IApdEventsAlgorithm, the
-				// handler is silently dropped.
-				IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
-				if (algo != null)
-					algo.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+					{
+					// Handlers are stored by the algorithm, not by this request, and are keyed by the
+					// parameters Guid. If the algorithm does not implement IApdEventsAlgorithm, the
+					// handler is silently dropped.
+					IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
+					if (algo != null)
+						algo.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+					}
+				finally
+					{
+					System.Threading.Monitor.Exit(m_eventLock);
+					}
 				}
 			remove
 				{
 				System.Threading.Monitor.Enter(m_eventLock);
-				// Removal uses the same Guid as the add. The handler must have been added through
-				// this request to be found.
-				IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
-				if (algo != null)
-					algo.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+					{
+					// Removal uses the same Guid as the add. The handler must have been added through
+					// this request to be found.
+					IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
+					if (algo != null)
+						algo.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+					}
+				finally
+					{
+					System.Threading.Monitor.Exit(m_eventLock);
+					}
 				}
 			}
 
@@ -3144,20 +3157,32 @@ namespace PelraRel.SAPhysics.Apd
 			add
 				{
 				System.Threading.Monitor.Enter(m_eventLock);
-				// Same pattern as WaitForTrigger: the algorithm holds the handler, keyed by the
-				// parameters Guid.
-				IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
-				if (algo != null)
-					algo.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+					{
+					// Same pattern as WaitForTrigger: the algorithm holds the handler, keyed by the
+					// parameters Guid.
+					IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
+					if (algo != null)
+						algo.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+					}
+				finally
+					{
+					System.Threading.Monitor.Exit(m_eventLock);
+					}
 				}
 			remove
 				{
 				System.Threading.Monitor.Enter(m_eventLock);
-				IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
-				if (algo != null)
-					algo.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+					{
+					IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
+					if (algo != null)
+						algo.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+					}
+				finally
+					{
+					System.Threading.Monitor.Exit(m_eventLock);
+					}
 				}
 			}
 
@@ -3169,20 +3194,32 @@ namespace PelraRel.SAPhysics.Apd
 			add
 				{
 				System.Threading.Monitor.Enter(m_eventLock);
-				// Same pattern as WaitForTrigger: the algorithm holds the handler, keyed by the
-				// parameters Guid.
-				IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
-				if (algo != null)
-					algo.AddCompleteEventHandler(value, PhysicsParameters.Guid);
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+					{
+					// Same pattern as WaitForTrigger: the algorithm holds the handler, keyed by the
+					// parameters Guid.
+					IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
+					if (algo != null)
+						algo.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
+				finally
+					{
+					System.Threading.Monitor.Exit(m_eventLock);
+					}
 				}
 			remove
 				{
 				System.Threading.Monitor.Enter(m_eventLock);
-				IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
-				if (algo != null)
-					algo.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+					{
+					IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
+					if (algo != null)
+						algo.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
+				finally
+					{
+					System.Threading.Monitor.Exit(m_eventLock);
+					}
 				}
 			}
 
@@ -3194,20 +3231,32 @@ namespace PelraRel.SAPhysics.Apd
 			add
 				{
 				System.Threading.Monitor.Enter(m_eventLock);
-				// This replaces the notifyFlag field. The algorithm holds the handler, keyed by
-				// the parameters Guid.
-				IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
-				if (algo != null)
-					algo.AddNewPersistenceDataEventHandler(value, PhysicsParameters.Guid);
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+					{
+					// This replaces the notifyFlag field. The algorithm holds the handler, keyed by
+					// the parameters Guid.
+					IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
+					if (algo != null)
+						algo.AddNewPersistenceDataEventHandler(value, PhysicsParameters.Guid);
+					}
+				finally
+					{
+					System.Threading.Monitor.Exit(m_eventLock);
+					}
 				}
 			remove
 				{
 				System.Threading.Monitor.Enter(m_eventLock);
-				IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
-				if (algo != null)
-					algo.RemoveNewPersistenceDataEventHandler(value, PhysicsParameters.Guid);
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+					{
+					IApdEventsAlgorithm algo = m_algorithm as IApdEventsAlgorithm;
+					if (algo != null)
+						algo.RemoveNewPersistenceDataEventHandler(value, PhysicsParameters.Guid);
+					}
+				finally
+					{
+					System.Threading.Monitor.Exit(m_eventLock);
+					}
 				}
 			}
 
@@ -3215,7 +3264,8 @@ namespace PelraRel.SAPhysics.Apd
 		/// Writes every setting as one "Name=value" line in the format ParsePropertyFromString
 		/// reads back. Arrays are comma-joined on one line, a null array or string is written as an
 		/// empty value, and nested setup objects are flattened onto one line. Numbers use the
-		/// current culture's default formatting.
+		/// current culture's default formatting, except channel filter taps, which use the
+		/// invariant culture.
 		/// </summary>
 		public override string ToString()
 		{
@@ -3342,7 +3392,7 @@ namespace PelraRel.SAPhysics.Apd
 				sb.Append("ChannelFilterTaps=");
 				for (int i = 0; i < this.ChannelFilterTaps.Length; i++)
 					{
-					sb.Append((i > 0 ? "," : "") + this.ChannelFilterTaps[i].ToString());
+					sb.Append((i > 0 ? "," : "") + this.ChannelFilterTaps[i].ToString(CultureInfo.InvariantCulture));
 					}
 				sb.AppendLine("");
 				}
@@ -3928,7 +3978,7 @@ namespace PelraRel.SAPhysics.Apd
 						{
 						// Every item must be a number. An empty item from ",," makes double.Parse
 						// throw, and the earlier elements stay already overwritten.
-						this.ChannelFilterTaps[i] = double.Parse(props[i]);
+						this.ChannelFilterTaps[i] = double.Parse(props[i], CultureInfo.InvariantCulture);
 						}
 					}
 				}
