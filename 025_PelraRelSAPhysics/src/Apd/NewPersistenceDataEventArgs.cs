@@ -473,7 +473,6 @@ namespace PelraRel.SAPhysics.Apd
                 // The fields after it stay at their initializers (ChunkIndex and ChunkCount stay
                 // at 0).
                 m_Data = (Double[])info.GetValue("NewPersistenceDataEventArgs+m_Data", typeof(Double[]));
-                m_DataFloat = (float[])info.GetValue("NewPersistenceDataEventArgs+m_DataFloat", typeof(float[]));
                 m_AcquisitionPoints = (int)info.GetValue("NewPersistenceDataEventArgs+m_AcquisitionPoints", typeof(int));
                 m_ChunkIndex = (int)info.GetValue("NewPersistenceDataEventArgs+m_ChunkIndex", typeof(int));
                 m_ChunkCount = (int)info.GetValue("NewPersistenceDataEventArgs+m_ChunkCount", typeof(int));
@@ -517,8 +516,8 @@ namespace PelraRel.SAPhysics.Apd
             try
             {
                 m_Agilent_SAPhysics_IQPairs_CompleteEventArgs2 = this;
-                // DataFloat is read a second time here on its own. If the key is absent, the field
-                // becomes null and view 2 is cleared, whatever the first block did.
+                // DataFloat is read here on its own. If the key is absent, the field becomes null
+                // and view 2 is cleared.
                 m_DataFloat = (float[])info.GetValue("NewPersistenceDataEventArgs+m_DataFloat", typeof(float[]));
             }
             catch
