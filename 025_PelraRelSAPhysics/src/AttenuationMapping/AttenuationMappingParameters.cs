@@ -172,6 +172,7 @@ namespace PelraRel.SAPhysics.AttenuationMapping
 		{
 			// FrontEndSetup is cloned so that changing the copy's setup leaves this one untouched.
 			AttenuationMappingParameters rhs = base.MemberwiseClone() as AttenuationMappingParameters;
+			rhs.m_AttenuationMappingParams = rhs;
 			if (this.FrontEndSetup != null)
 				rhs.FrontEndSetup = this.FrontEndSetup.Clone() as AttenuationFrontEndSetup;
 			return rhs;
