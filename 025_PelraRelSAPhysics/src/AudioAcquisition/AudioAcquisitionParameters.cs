@@ -214,8 +214,9 @@ namespace PelraRel.SAPhysics.AudioAcquisition
 
 		public override object Clone()
 		{
-			// MemberwiseClone copies every field. All of them are value types or strings.
+			// MemberwiseClone copies every field. All but the self-reference are value types or strings.
 			AudioAcquisitionParameters params1 = base.MemberwiseClone() as AudioAcquisitionParameters;
+			params1.m_AudioAcquisitionParams = params1;
 			if(DataSourceLocation != null)	params1.DataSourceLocation = DataSourceLocation.Clone() as String;
 			return params1;
 		}
