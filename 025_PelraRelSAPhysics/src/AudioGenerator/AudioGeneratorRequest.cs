@@ -235,11 +235,11 @@ namespace PelraRel.SAPhysics.AudioGenerator
 			}
 			else if ( String.Compare( name, "Generators" ) == 0 )
 			{
-				// An empty or blank value sets the list to null rather than emptying it, so
-				// ToString would then fail on the null list.
+				// An empty or blank value sets an empty list, matching what ToString writes for
+				// a request with no generators.
 				if ( val.Trim() == String.Empty )
 				{
-					Generators = null;
+					Generators = new List<AFGenParams>();
 				}
 				else
 				{
