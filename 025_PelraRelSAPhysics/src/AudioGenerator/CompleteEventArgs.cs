@@ -7,7 +7,7 @@ namespace PelraRel.SAPhysics.AudioGenerator
     /// The arguments of the Complete event.
     /// </summary>
     [Serializable]
-    public class CompleteEventArgs : PelraRel.Physics.PhysicsResultEventArgs, ICompleteEventArgs
+    public class CompleteEventArgs : PelraRel.Physics.PhysicsResultEventArgs, ICompleteEventArgs, System.Runtime.Serialization.ISerializable
     {
         // Private fields.
         private ICompleteEventArgs m_CompleteEventArgs01;
@@ -149,7 +149,7 @@ namespace PelraRel.SAPhysics.AudioGenerator
         /// </summary>
         /// <param name="info">The SerializationInfo used by the serializer.</param>
         /// <param name="context">The StreamingContext used by the serializer.</param>
-        public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        public new void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
         {
             // Base data is written first, and each key must match the one the serialization
             // constructor reads.
