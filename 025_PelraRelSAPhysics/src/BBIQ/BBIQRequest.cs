@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using PelraRel.Physics;
 
 namespace PelraRel.SAPhysics.BBIQ
@@ -842,28 +843,36 @@ namespace PelraRel.SAPhysics.BBIQ
                 // not stop other requests from registering with the same algorithm at the same
                 // moment.
                 System.Threading.Monitor.Enter(m_eventLock);
+                try
+                {
+                    // If the algorithm does not implement IBBIQEventsAlgorithm, the handler is dropped
+                    // and nothing reports it.
+                    IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
 
-                // If the algorithm does not implement IBBIQEventsAlgorithm, the handler is dropped
-                // and nothing reports it.
-                IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
-
-                if (bbiqAlg != null)
-                    bbiqAlg.AddWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
-
-                System.Threading.Monitor.Exit(m_eventLock);
+                    if (bbiqAlg != null)
+                        bbiqAlg.AddWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 // A handler is removed under the same Guid it was added with, so the parameter
                 // Guid must not change while handlers are attached.
                 System.Threading.Monitor.Enter(m_eventLock);
+                try
+                {
+                    IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
 
-                IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
-
-                if (bbiqAlg != null)
-                    bbiqAlg.RemoveWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
-
-                System.Threading.Monitor.Exit(m_eventLock);
+                    if (bbiqAlg != null)
+                        bbiqAlg.RemoveWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
         /// <summary>
@@ -875,24 +884,32 @@ namespace PelraRel.SAPhysics.BBIQ
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
+                try
+                {
+                    IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
 
-                IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
-
-                if (bbiqAlg != null)
-                    bbiqAlg.AddTriggeredEventHandler(value, this.PhysicsParameters.Guid);
-
-                System.Threading.Monitor.Exit(m_eventLock);
+                    if (bbiqAlg != null)
+                        bbiqAlg.AddTriggeredEventHandler(value, this.PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
+                try
+                {
+                    IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
 
-                IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
-
-                if (bbiqAlg != null)
-                    bbiqAlg.RemoveTriggeredEventHandler(value, this.PhysicsParameters.Guid);
-
-                System.Threading.Monitor.Exit(m_eventLock);
+                    if (bbiqAlg != null)
+                        bbiqAlg.RemoveTriggeredEventHandler(value, this.PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
         /// <summary>
@@ -904,24 +921,32 @@ namespace PelraRel.SAPhysics.BBIQ
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
+                try
+                {
+                    IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
 
-                IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
-
-                if (bbiqAlg != null)
-                    bbiqAlg.AddCompleteEventHandler(value, this.PhysicsParameters.Guid);
-
-                System.Threading.Monitor.Exit(m_eventLock);
+                    if (bbiqAlg != null)
+                        bbiqAlg.AddCompleteEventHandler(value, this.PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
+                try
+                {
+                    IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
 
-                IBBIQEventsAlgorithm bbiqAlg = m_algorithm as IBBIQEventsAlgorithm;
-
-                if (bbiqAlg != null)
-                    bbiqAlg.RemoveCompleteEventHandler(value, this.PhysicsParameters.Guid);
-
-                System.Threading.Monitor.Exit(m_eventLock);
+                    if (bbiqAlg != null)
+                        bbiqAlg.RemoveCompleteEventHandler(value, this.PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
         public bool notifyFlag;
@@ -1048,7 +1073,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 sb.Append("CenterFrequency=");
                 for (int j = 0; j < CenterFrequency.Length; j++)
-                    sb.Append((j>0 ? "," : "") + CenterFrequency[j].ToString());
+                    sb.Append((j>0 ? "," : "") + CenterFrequency[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             if (CenterFrequencyRatioDenominator == null) { sb.AppendLine("CenterFrequencyRatioDenominator="); } else
@@ -1069,21 +1094,21 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 sb.Append("ChannelFilterAlpha=");
                 for (int j = 0; j < ChannelFilterAlpha.Length; j++)
-                    sb.Append((j>0 ? "," : "") + ChannelFilterAlpha[j].ToString());
+                    sb.Append((j>0 ? "," : "") + ChannelFilterAlpha[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             if (ChannelFilterBandwidth == null) { sb.AppendLine("ChannelFilterBandwidth="); } else
             {
                 sb.Append("ChannelFilterBandwidth=");
                 for (int j = 0; j < ChannelFilterBandwidth.Length; j++)
-                    sb.Append((j>0 ? "," : "") + ChannelFilterBandwidth[j].ToString());
+                    sb.Append((j>0 ? "," : "") + ChannelFilterBandwidth[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             if (ChannelFilterDelay == null) { sb.AppendLine("ChannelFilterDelay="); } else
             {
                 sb.Append("ChannelFilterDelay=");
                 for (int j = 0; j < ChannelFilterDelay.Length; j++)
-                    sb.Append((j>0 ? "," : "") + ChannelFilterDelay[j].ToString());
+                    sb.Append((j>0 ? "," : "") + ChannelFilterDelay[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             if (ChannelFilterTapCount == null) { sb.AppendLine("ChannelFilterTapCount="); } else
@@ -1104,14 +1129,14 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 sb.Append("ChannelFilterTapsReceiverChA=");
                 for (int j = 0; j < ChannelFilterTapsReceiverChA.Length; j++)
-                    sb.Append((j>0 ? "," : "") + ChannelFilterTapsReceiverChA[j].ToString());
+                    sb.Append((j>0 ? "," : "") + ChannelFilterTapsReceiverChA[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             if (ChannelFilterTapsReceiverChB == null) { sb.AppendLine("ChannelFilterTapsReceiverChB="); } else
             {
                 sb.Append("ChannelFilterTapsReceiverChB=");
                 for (int j = 0; j < ChannelFilterTapsReceiverChB.Length; j++)
-                    sb.Append((j>0 ? "," : "") + ChannelFilterTapsReceiverChB[j].ToString());
+                    sb.Append((j>0 ? "," : "") + ChannelFilterTapsReceiverChB[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             sb.AppendLine("ContinuousAcqMode=" + ContinuousAcqMode.ToString());
@@ -1127,7 +1152,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 sb.Append("ExternalAtten=");
                 for (int j = 0; j < ExternalAtten.Length; j++)
-                    sb.Append((j>0 ? "," : "") + ExternalAtten[j].ToString());
+                    sb.Append((j>0 ? "," : "") + ExternalAtten[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             sb.AppendLine("ExternalReferenceFrequency=" + ExternalReferenceFrequency.ToString());
@@ -1138,7 +1163,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 sb.Append("GainRange=");
                 for (int j = 0; j < GainRange.Length; j++)
-                    sb.Append((j>0 ? "," : "") + GainRange[j].ToString());
+                    sb.Append((j>0 ? "," : "") + GainRange[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             if (HistogramXCount == null) { sb.AppendLine("HistogramXCount="); } else
@@ -1159,14 +1184,14 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 sb.Append("HistogramXGain=");
                 for (int j = 0; j < HistogramXGain.Length; j++)
-                    sb.Append((j>0 ? "," : "") + HistogramXGain[j].ToString());
+                    sb.Append((j>0 ? "," : "") + HistogramXGain[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             if (HistogramYGain == null) { sb.AppendLine("HistogramYGain="); } else
             {
                 sb.Append("HistogramYGain=");
                 for (int j = 0; j < HistogramYGain.Length; j++)
-                    sb.Append((j>0 ? "," : "") + HistogramYGain[j].ToString());
+                    sb.Append((j>0 ? "," : "") + HistogramYGain[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             if (InputConfig == null) { sb.AppendLine("InputConfig="); } else
@@ -1203,7 +1228,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 sb.Append("PhaseShift=");
                 for (int j = 0; j < PhaseShift.Length; j++)
-                    sb.Append((j>0 ? "," : "") + PhaseShift[j].ToString());
+                    sb.Append((j>0 ? "," : "") + PhaseShift[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             sb.AppendLine("RecycleData=" + RecycleData.ToString());
@@ -1212,14 +1237,14 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 sb.Append("SampleRate=");
                 for (int j = 0; j < SampleRate.Length; j++)
-                    sb.Append((j>0 ? "," : "") + SampleRate[j].ToString());
+                    sb.Append((j>0 ? "," : "") + SampleRate[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             if (Skew == null) { sb.AppendLine("Skew="); } else
             {
                 sb.Append("Skew=");
                 for (int j = 0; j < Skew.Length; j++)
-                    sb.Append((j>0 ? "," : "") + Skew[j].ToString());
+                    sb.Append((j>0 ? "," : "") + Skew[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             sb.AppendLine("Trigger1Output=" + Trigger1Output.ToString());
@@ -1374,9 +1399,9 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < CenterFrequency.Length; i++)
                     {
-                        // The current culture's double.Parse must match the culture the text was
-                        // written in.
-                        CenterFrequency[i] = double.Parse(valChildren[i]);
+                        // Array elements are read in the invariant culture, as ToString writes
+                        // them.
+                        CenterFrequency[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1427,7 +1452,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < ChannelFilterAlpha.Length; i++)
                     {
-                        ChannelFilterAlpha[i] = double.Parse(valChildren[i]);
+                        ChannelFilterAlpha[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1444,7 +1469,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < ChannelFilterBandwidth.Length; i++)
                     {
-                        ChannelFilterBandwidth[i] = double.Parse(valChildren[i]);
+                        ChannelFilterBandwidth[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1461,7 +1486,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < ChannelFilterDelay.Length; i++)
                     {
-                        ChannelFilterDelay[i] = double.Parse(valChildren[i]);
+                        ChannelFilterDelay[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1514,7 +1539,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < ChannelFilterTapsReceiverChA.Length; i++)
                     {
-                        ChannelFilterTapsReceiverChA[i] = double.Parse(valChildren[i]);
+                        ChannelFilterTapsReceiverChA[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1531,7 +1556,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < ChannelFilterTapsReceiverChB.Length; i++)
                     {
-                        ChannelFilterTapsReceiverChB[i] = double.Parse(valChildren[i]);
+                        ChannelFilterTapsReceiverChB[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1569,7 +1594,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < ExternalAtten.Length; i++)
                     {
-                        ExternalAtten[i] = double.Parse(valChildren[i]);
+                        ExternalAtten[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1596,7 +1621,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < GainRange.Length; i++)
                     {
-                        GainRange[i] = double.Parse(valChildren[i]);
+                        GainRange[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1647,7 +1672,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < HistogramXGain.Length; i++)
                     {
-                        HistogramXGain[i] = double.Parse(valChildren[i]);
+                        HistogramXGain[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1664,7 +1689,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < HistogramYGain.Length; i++)
                     {
-                        HistogramYGain[i] = double.Parse(valChildren[i]);
+                        HistogramYGain[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1753,7 +1778,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < PhaseShift.Length; i++)
                     {
-                        PhaseShift[i] = double.Parse(valChildren[i]);
+                        PhaseShift[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1774,7 +1799,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < SampleRate.Length; i++)
                     {
-                        SampleRate[i] = double.Parse(valChildren[i]);
+                        SampleRate[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1791,7 +1816,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     }
                     for (int i = 0; i < Skew.Length; i++)
                     {
-                        Skew[i] = double.Parse(valChildren[i]);
+                        Skew[i] = double.Parse(valChildren[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
