@@ -410,6 +410,8 @@ namespace PelraRel.SAPhysics.CRFSArbMemoryConfigure
 			// MemberwiseClone copies references. The arrays and list are then replaced with new
 			// copies so the clone shares no buffers with this object.
 			CRFSArbMemoryConfigureParameters rc = MemberwiseClone() as CRFSArbMemoryConfigureParameters;
+			rc.m_CRFSArbMemoryConfigureParams = rc;
+			if (m_CRFSArbMemoryConfigureParams2 != null) rc.m_CRFSArbMemoryConfigureParams2 = rc;
 			if (ID != null) rc.ID = ID.Clone() as string;
 			if (MarkerData != null)
 			{
