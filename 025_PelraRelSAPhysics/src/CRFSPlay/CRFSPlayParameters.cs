@@ -413,7 +413,9 @@ namespace PelraRel.SAPhysics.CRFSPlay
             equality &= this.SequencedRFPath == e.SequencedRFPath;
             // Lists must have the same count and equal elements in the same order. A count
             // mismatch marks the result false but the remaining fields are still evaluated.
-            if (this.TimeStepData.Count == e.TimeStepData.Count)
+            if (this.TimeStepData == null || e.TimeStepData == null)
+                equality &= this.TimeStepData == e.TimeStepData;
+            else if (this.TimeStepData.Count == e.TimeStepData.Count)
             {
                 IEnumerator iterator1 = (IEnumerator)this.TimeStepData.GetEnumerator();
                 IEnumerator iterator2 = (IEnumerator)e.TimeStepData.GetEnumerator();
@@ -452,7 +454,9 @@ namespace PelraRel.SAPhysics.CRFSPlay
             }
             equality &= this.RepeatCount == e.RepeatCount;
             equality &= this.TriggerDelay == e.TriggerDelay;
-            if (this.AfGenerators.Count == e.AfGenerators.Count)
+            if (this.AfGenerators == null || e.AfGenerators == null)
+                equality &= this.AfGenerators == e.AfGenerators;
+            else if (this.AfGenerators.Count == e.AfGenerators.Count)
             {
                 IEnumerator iterator1 = (IEnumerator)this.AfGenerators.GetEnumerator();
                 IEnumerator iterator2 = (IEnumerator)e.AfGenerators.GetEnumerator();
@@ -491,6 +495,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
             hc ^= SequencedRFPath.GetHashCode();
             // XOR ignores order, and equal elements cancel out. Two identical steps with hash h
             // give h ^ h = 0, the same as having no steps at all.
+            if (this.TimeStepData != null)
             foreach (TimeStepData enumeratorItem in this.TimeStepData)
             {
                 hc ^= enumeratorItem.GetHashCode();
@@ -511,6 +516,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
             }
             hc ^= RepeatCount.GetHashCode();
             hc ^= TriggerDelay.GetHashCode();
+            if (AfGenerators != null)
             foreach (AFGenParams enumeratorItem in AfGenerators)
             {
                 hc ^= enumeratorItem.GetHashCode();
@@ -780,6 +786,18 @@ namespace PelraRel.SAPhysics.CRFSPlay
             // MemberwiseClone copies the value fields (bools, enums, Guid, numbers). The lists and
             // the array are then replaced with copies so that the clone does not share them.
             CRFSPlayParameters clone = this.MemberwiseClone() as CRFSPlayParameters;
+            clone.m_CRFSPlayParams = (m_CRFSPlayParams == null) ? null : clone;
+            clone.m_CRFSPlayParams1 = (m_CRFSPlayParams1 == null) ? null : clone;
+            clone.m_CRFSPlayParams2 = (m_CRFSPlayParams2 == null) ? null : clone;
+            clone.m_CRFSPlayParams3 = (m_CRFSPlayParams3 == null) ? null : clone;
+            clone.m_CRFSPlayParams4 = (m_CRFSPlayParams4 == null) ? null : clone;
+            clone.m_CRFSPlayParams5 = (m_CRFSPlayParams5 == null) ? null : clone;
+            clone.m_CRFSPlayParams6 = (m_CRFSPlayParams6 == null) ? null : clone;
+            clone.m_CRFSPlayParams7 = (m_CRFSPlayParams7 == null) ? null : clone;
+            clone.m_CRFSPlayParams8 = (m_CRFSPlayParams8 == null) ? null : clone;
+            clone.m_CRFSPlayParams9 = (m_CRFSPlayParams9 == null) ? null : clone;
+            clone.m_CRFSPlayParams10 = (m_CRFSPlayParams10 == null) ? null : clone;
+            clone.m_CRFSPlayParams11 = (m_CRFSPlayParams11 == null) ? null : clone;
             if (this.TimeStepData != null)
             {
                 clone.TimeStepData = new System.Collections.Generic.List<TimeStepData>();
@@ -787,7 +805,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
                 {
                     // Each step is cloned, so editing a step in the clone leaves the original
                     // untouched.
-                    clone.TimeStepData.Add((TimeStepData)obj.Clone());
+                    clone.TimeStepData.Add(obj == null ? null : (TimeStepData)obj.Clone());
                 }
             }
             if (SyncRouteConnectedModules != null)
@@ -802,7 +820,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
                 clone.AfGenerators = new System.Collections.Generic.List<AFGenParams>();
                 foreach (AFGenParams obj in this.AfGenerators)
                 {
-                    clone.AfGenerators.Add((AFGenParams)obj.Clone());
+                    clone.AfGenerators.Add(obj == null ? null : (AFGenParams)obj.Clone());
                 }
             }
             return clone;
@@ -1025,6 +1043,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
             {
                 foreach (TimeStepData obj in TimeStepData)
                 {
+                    if (obj != null)
                     obj.Algorithm = Algorithm;
                 }
             }
