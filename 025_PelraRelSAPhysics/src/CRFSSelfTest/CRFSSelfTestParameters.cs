@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using PelraRel.Physics;
 using System.Runtime.Serialization;
+using System.Globalization;
 
 namespace PelraRel.SAPhysics.CRFSSelfTest
 {
@@ -183,7 +184,7 @@ namespace PelraRel.SAPhysics.CRFSSelfTest
                     }
                     for (int i = 0; i < Parameters.Length; i++)
                     {
-                        this.Parameters[i] = double.Parse(vals[i]);
+                        this.Parameters[i] = double.Parse(vals[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -207,7 +208,7 @@ namespace PelraRel.SAPhysics.CRFSSelfTest
                 sb.Append("Parameters=");
                 for (int i = 0; i < Parameters.Length; i++)
                 {
-                    sb.Append((i > 0 ? "," : "") + this.Parameters[i].ToString());
+                    sb.Append((i > 0 ? "," : "") + this.Parameters[i].ToString(CultureInfo.InvariantCulture));
                 }
                 sb.AppendLine("");
             }
