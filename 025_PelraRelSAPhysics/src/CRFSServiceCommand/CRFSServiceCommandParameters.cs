@@ -170,7 +170,7 @@ namespace PelraRel.SAPhysics.CRFSServiceCommand
 
                     for (int i = 0; i < this.Parameters.Length; i++)
                     {
-                        this.Parameters[i] = double.Parse(parameters[i]);
+                        this.Parameters[i] = double.Parse(parameters[i], System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -196,7 +196,7 @@ namespace PelraRel.SAPhysics.CRFSServiceCommand
                 // ParsePropertyFromString reads back.
                 sb.Append("Parameters=");
                 for (int i = 0; i < this.Parameters.Length; i++)
-                    sb.Append((i > 0? ",": "")+this.Parameters[i].ToString());
+                    sb.Append((i > 0? ",": "")+this.Parameters[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 sb.Append(Environment.NewLine);
             }
 
