@@ -94,7 +94,7 @@ namespace PelraRel.SAPhysics.CRFSServiceCommand
 			else 
 			{
 				sb.Append(("Parameters="));
-				for(int i=0;i<Parameters.Length;i++) sb.Append((i>0?",":"") + Parameters[i].ToString());
+				for(int i=0;i<Parameters.Length;i++) sb.Append((i>0?",":"") + Parameters[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
 				sb.Append(System.Environment.NewLine);
 			}
 			return sb.ToString();
@@ -128,7 +128,7 @@ namespace PelraRel.SAPhysics.CRFSServiceCommand
 						}
 						for(int i=0; i < Parameters.Length; i++) 
 						{ 
-							Parameters[i] = double.Parse(List[i]); 
+							Parameters[i] = double.Parse(List[i], System.Globalization.CultureInfo.InvariantCulture); 
 						}
 					}
 				}
