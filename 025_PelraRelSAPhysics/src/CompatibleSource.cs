@@ -310,8 +310,6 @@ namespace PelraRel.SAPhysics
 						hashcode ^= this.Model.GetHashCode();
 					if (this.SourceType != null)
 						hashcode ^= this.SourceType.GetHashCode();
-					if (VisaInterfaceTypes != null)
-						hashcode ^= this.VisaInterfaceTypes.GetHashCode();
 					if (this.VisaAddress != null)
 						hashcode ^= this.VisaAddress.GetHashCode();
 					if (this.SerialNumber != null)
@@ -367,6 +365,18 @@ namespace PelraRel.SAPhysics
 				m_CompatibleSource2 = null;
 				m_Options = null;
 			}
+
+			// Streams without a SaveState entry leave SaveState false and CompatibleSource3 null.
+			try 
+			{
+				m_SaveState = info.GetBoolean("CompatibleSource+m_SaveState");
+				m_CompatibleSource3 = this;
+			}
+			catch
+			{
+				m_CompatibleSource3 = null;
+				m_SaveState = false;
+			}
 		}
 
 		public void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -389,6 +399,8 @@ namespace PelraRel.SAPhysics
 			info.AddValue("CompatibleSource+m_SerialNumber", m_SerialNumber);
 
 			info.AddValue("CompatibleSource+m_Options", m_Options);
+
+			info.AddValue("CompatibleSource+m_SaveState", m_SaveState);
 		}
 		#endregion
 
