@@ -224,6 +224,9 @@ namespace PelraRel.SAPhysics.CompatibleSources
 		public override object Clone()
 			{
 				CompatibleSourcesParameters clone = MemberwiseClone() as CompatibleSourcesParameters;
+				clone.m_CompatibleSourcesParams = clone;
+				if (m_CompatibleSourcesParams2 != null)
+					clone.m_CompatibleSourcesParams2 = clone;
 				
 				if (VisaAddress != null)
 					clone.VisaAddress = VisaAddress.Clone () as string;
