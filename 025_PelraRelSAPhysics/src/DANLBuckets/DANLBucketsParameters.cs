@@ -581,6 +581,14 @@ namespace PelraRel.SAPhysics.DANLBuckets
 		{
 			DANLBucketsParameters ret = this.MemberwiseClone() as DANLBucketsParameters;
 
+			if (m_DANLBucketsParams != null) ret.m_DANLBucketsParams = ret;
+			if (m_DANLBucketsParams1 != null) ret.m_DANLBucketsParams1 = ret;
+			if (m_DANLBucketsParams2 != null) ret.m_DANLBucketsParams2 = ret;
+			if (m_DANLBucketsParams3 != null) ret.m_DANLBucketsParams3 = ret;
+			if (m_DANLBucketsParams4 != null) ret.m_DANLBucketsParams4 = ret;
+			if (m_DANLBucketsParams5 != null) ret.m_DANLBucketsParams5 = ret;
+			if (m_DANLBucketsParams6 != null) ret.m_DANLBucketsParams6 = ret;
+
 			return ret;
 		}
 
