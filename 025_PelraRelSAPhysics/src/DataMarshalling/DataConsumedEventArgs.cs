@@ -29,15 +29,24 @@ namespace PelraRel.SAPhysics.DataMarshalling
             // After deserialization the self-reference is restored here, because it is not part of
             // the serialized data.
             m_DataConsumedEventArgs1 = this;
+            try
+            {
+                m_LatestAcqAvailable = info.GetInt32("DataConsumedEventArgs+m_LatestAcqAvailable");
+                m_AdcOverrange = info.GetBoolean("DataConsumedEventArgs+m_AdcOverrange");
+            }
+            catch
+            {
+            }
         }
 
         /// <summary>
-        /// Only base state is written, so LatestAcqAvailable and AdcOverrange do not survive
-        /// serialization and come back as 0 and false.
+        /// Writes the base state together with LatestAcqAvailable and AdcOverrange.
         /// </summary>
         public new void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
+            info.AddValue("DataConsumedEventArgs+m_LatestAcqAvailable", m_LatestAcqAvailable);
+            info.AddValue("DataConsumedEventArgs+m_AdcOverrange", m_AdcOverrange);
         }
         #endregion
 
