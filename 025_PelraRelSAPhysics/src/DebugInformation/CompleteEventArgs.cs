@@ -7,7 +7,7 @@ namespace PelraRel.SAPhysics.DebugInformation
     /// The arguments of the Complete event.
     /// </summary>
     [Serializable]
-    public class CompleteEventArgs : PelraRel.Physics.PhysicsResultEventArgs, ICompleteEventArgs
+    public class CompleteEventArgs : PelraRel.Physics.PhysicsResultEventArgs, ICompleteEventArgs, System.Runtime.Serialization.ISerializable
     {
         // Private fields.
         private ICompleteEventArgs m_CompleteEventArgs01;
