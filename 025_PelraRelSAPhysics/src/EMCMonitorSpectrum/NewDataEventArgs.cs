@@ -317,7 +317,14 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 			{
 				this.m_Agilent_SAPhysics_IQPairs_CompleteEventArgs = this;
 				this.m_Data = (double[])info.GetValue("NewDataEventArgs+m_Data", typeof(double[]));
-				this.m_DataFloat = (float[])info.GetValue("NewDataEventArgs+m_DataFloat", typeof(float[]));
+				try
+				{
+					this.m_DataFloat = (float[])info.GetValue("NewDataEventArgs+m_DataFloat", typeof(float[]));
+				}
+				catch (Exception)
+				{
+					this.m_DataFloat = null;
+				}
 				this.m_AcquisitionPoints = (Int32)info.GetValue("NewDataEventArgs+m_AcquisitionPoints", typeof(Int32));
 				this.m_ChunkIndex = (Int32)info.GetValue("NewDataEventArgs+m_ChunkIndex", typeof(Int32));
 				this.m_ChunkCount = (Int32)info.GetValue("NewDataEventArgs+m_ChunkCount", typeof(Int32));
