@@ -106,7 +106,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 				this.m_Data = (double[]) info.GetValue ("CompleteEventArgs+m_Data", typeof(double[]));
 				// DataFloat is read again in its own block below. That later read decides the
 				// final value, including null when the key is missing.
-				this.m_DataFloat = (float[]) info.GetValue ("CompleteEventArgs+m_DataFloat", typeof(float[]));
+				try { this.m_DataFloat = (float[]) info.GetValue ("CompleteEventArgs+m_DataFloat", typeof(float[])); } catch { }
 				this.m_AcquisitionPoints = (int) info.GetValue ("CompleteEventArgs+m_AcquisitionPoints", typeof(int));
 				this.m_ChunkIndex = (int) info.GetValue ("CompleteEventArgs+m_ChunkIndex", typeof(int));
 				this.m_ChunkCount = (int) info.GetValue ("CompleteEventArgs+m_ChunkCount", typeof(int));
