@@ -144,10 +144,10 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 			{
                 sb.Append("ChannelFilterTaps=");
                 // Taps are listed with "," between them; for {0.5, 1} the line reads
-                // "ChannelFilterTaps=0.5,1", using the current culture's number format.
+                // "ChannelFilterTaps=0.5,1", using the invariant culture's number format.
                 for (int i = 0; i < this.ChannelFilterTaps.Length; i++)
                 {
-                    sb.Append(((i > 0) ? "," : "") + this.ChannelFilterTaps[i]);
+                    sb.Append(((i > 0) ? "," : "") + this.ChannelFilterTaps[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
                 sb.AppendLine("");
 			}
@@ -336,6 +336,39 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             // object's arrays and setups; the steps below replace those that need their own copy.
             EMCTimeDomainParameters clone = this.MemberwiseClone() as EMCTimeDomainParameters;
 
+            // Each interface view field of the copy refers to the copy itself; an absent version stays null.
+			clone.m_IQPairsParams = clone;
+			clone.m_EMCTimeDomainParams1 = m_EMCTimeDomainParams1 == null ? null : clone;
+			clone.m_IQPairsParams1 = m_IQPairsParams1 == null ? null : clone;
+			clone.m_IQPairsParams2 = m_IQPairsParams2 == null ? null : clone;
+			clone.m_IQPairsParams3 = m_IQPairsParams3 == null ? null : clone;
+			clone.m_IQPairsParams4 = m_IQPairsParams4 == null ? null : clone;
+			clone.m_IQPairsParams5 = m_IQPairsParams5 == null ? null : clone;
+			clone.m_IQPairsParams6 = m_IQPairsParams6 == null ? null : clone;
+			clone.m_IQPairsParams7 = m_IQPairsParams7 == null ? null : clone;
+			clone.m_IQPairsParams8 = m_IQPairsParams8 == null ? null : clone;
+			clone.m_IQPairsParams9 = m_IQPairsParams9 == null ? null : clone;
+			clone.m_IQPairsParams10 = m_IQPairsParams10 == null ? null : clone;
+			clone.m_IQPairsParams11 = m_IQPairsParams11 == null ? null : clone;
+			clone.m_IQPairsParams12 = m_IQPairsParams12 == null ? null : clone;
+			clone.m_IQPairsParams13 = m_IQPairsParams13 == null ? null : clone;
+			clone.m_IQPairsParams14 = m_IQPairsParams14 == null ? null : clone;
+			clone.m_IQPairsParams15 = m_IQPairsParams15 == null ? null : clone;
+			clone.m_IQPairsParams16 = m_IQPairsParams16 == null ? null : clone;
+			clone.m_IQPairsParams17 = m_IQPairsParams17 == null ? null : clone;
+			clone.m_IQPairsParams18 = m_IQPairsParams18 == null ? null : clone;
+			clone.m_IQPairsParams19 = m_IQPairsParams19 == null ? null : clone;
+			clone.m_IQPairsParams20 = m_IQPairsParams20 == null ? null : clone;
+			clone.m_IQPairsParams21 = m_IQPairsParams21 == null ? null : clone;
+			clone.m_IQPairsParams22 = m_IQPairsParams22 == null ? null : clone;
+			clone.m_IQPairsParams23 = m_IQPairsParams23 == null ? null : clone;
+			clone.m_IQPairsParams24 = m_IQPairsParams24 == null ? null : clone;
+			clone.m_IQPairsParams25 = m_IQPairsParams25 == null ? null : clone;
+			clone.m_IQPairsParams26 = m_IQPairsParams26 == null ? null : clone;
+			clone.m_IQPairsParams27 = m_IQPairsParams27 == null ? null : clone;
+			clone.m_EMCTimeDomainParams4 = m_EMCTimeDomainParams4 == null ? null : clone;
+			clone.m_EMCTimeDomainParams9 = m_EMCTimeDomainParams9 == null ? null : clone;
+
             // A null location stays null in the copy, because MemberwiseClone already copied the
             // null.
             if (this.DataSourceLocation != null)
@@ -347,9 +380,9 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
                 clone.HWAccListIQConfig = new HWAccListIQInfo[this.HWAccListIQConfig.Length];
                 for (int i = 0; i < this.HWAccListIQConfig.Length; i++)
                 {
-                    // Each element is cloned, so the copy owns its own entries; a null element in
-                    // the array throws here.
-                    clone.HWAccListIQConfig[i] = this.HWAccListIQConfig[i].Clone() as HWAccListIQInfo;
+                    // Each element is cloned, so the copy owns its own entries; a null element
+                    // stays null.
+                    clone.HWAccListIQConfig[i] = this.HWAccListIQConfig[i] == null ? null : this.HWAccListIQConfig[i].Clone() as HWAccListIQInfo;
                 }
             }
             if (this.ChannelFilterTaps != null)
@@ -373,9 +406,8 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
                 clone.ExtAmpCorIDs = new string[this.ExtAmpCorIDs.Length];
                 for (int i = 0; i < this.ExtAmpCorIDs.Length; i++)
                 {
-                    // A null entry in ExtAmpCorIDs throws here, because Clone is called on each
-                    // element.
-                    clone.ExtAmpCorIDs[i] = this.ExtAmpCorIDs[i].Clone() as string;
+                    // A null entry in ExtAmpCorIDs stays null.
+                    clone.ExtAmpCorIDs[i] = this.ExtAmpCorIDs[i] == null ? null : this.ExtAmpCorIDs[i].Clone() as string;
                 }
             }
             if (this.FrequencyMaskTriggerSetup != null)
