@@ -1972,32 +1972,40 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             add
             {
                 Monitor.Enter(m_eventLock);
-
-                IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
-
-                if (algPlus != null)
+                try
                 {
-                    // The handler is registered against this request's parameters Guid, so the
-                    // algorithm can tell which client a raised event belongs to.
-                    algPlus.AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
-                }
+                    IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
 
-                Monitor.Exit(m_eventLock);
+                    if (algPlus != null)
+                    {
+                        // The handler is registered against this request's parameters Guid, so the
+                        // algorithm can tell which client a raised event belongs to.
+                        algPlus.AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
-
-                IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
-
-                if (algPlus != null)
+                try
                 {
-                    // Removal uses the same Guid as the add. A handler added while the algorithm
-                    // lacked the events interface was never stored, so removing it has no effect.
-                    algPlus.RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
-                }
+                    IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
 
-                Monitor.Exit(m_eventLock);
+                    if (algPlus != null)
+                    {
+                        // Removal uses the same Guid as the add. A handler added while the algorithm
+                        // lacked the events interface was never stored, so removing it has no effect.
+                        algPlus.RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -2009,28 +2017,36 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             add
             {
                 Monitor.Enter(m_eventLock);
-
-                IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
-
-                if (algPlus != null)
+                try
                 {
-                    algPlus.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
-                }
+                    IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
 
-                Monitor.Exit(m_eventLock);
+                    if (algPlus != null)
+                    {
+                        algPlus.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
-
-                IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
-
-                if (algPlus != null)
+                try
                 {
-                    algPlus.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
-                }
+                    IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
 
-                Monitor.Exit(m_eventLock);
+                    if (algPlus != null)
+                    {
+                        algPlus.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -2042,28 +2058,36 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             add
             {
                 Monitor.Enter(m_eventLock);
-
-                IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
-
-                if (algPlus != null)
+                try
                 {
-                    algPlus.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
-                }
+                    IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
 
-                Monitor.Exit(m_eventLock);
+                    if (algPlus != null)
+                    {
+                        algPlus.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+                    }
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
-
-                IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
-
-                if (algPlus != null)
+                try
                 {
-                    algPlus.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
-                }
+                    IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
 
-                Monitor.Exit(m_eventLock);
+                    if (algPlus != null)
+                    {
+                        algPlus.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+                    }
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -2077,28 +2101,36 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             add
             {
                 Monitor.Enter(m_eventLock);
-
-                IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
-
-                if (algPlus != null)
+                try
                 {
-                    algPlus.AddCompleteEventHandler(value, PhysicsParameters.Guid);
-                }
+                    IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
 
-                Monitor.Exit(m_eventLock);
+                    if (algPlus != null)
+                    {
+                        algPlus.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
-
-                IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
-
-                if (algPlus != null)
+                try
                 {
-                    algPlus.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-                }
+                    IEMCTimeDomainEventsAlgorithm algPlus = m_algorithm as IEMCTimeDomainEventsAlgorithm;
 
-                Monitor.Exit(m_eventLock);
+                    if (algPlus != null)
+                    {
+                        algPlus.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -2230,7 +2262,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             } else {
                sb.Append("ChannelFilterTaps=");
                for(int i_ChannelFilterTaps = 0; i_ChannelFilterTaps < ChannelFilterTaps.Length; ++i_ChannelFilterTaps) {
-                  sb.Append((i_ChannelFilterTaps > 0 ? "," : "") + ChannelFilterTaps[i_ChannelFilterTaps]);
+                  sb.Append((i_ChannelFilterTaps > 0 ? "," : "") + ChannelFilterTaps[i_ChannelFilterTaps].ToString(System.Globalization.CultureInfo.InvariantCulture));
                }
                sb.AppendLine("");
             }
@@ -2602,7 +2634,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
                   for(int i_ChannelFilterTaps = 0; i_ChannelFilterTaps < ChannelFilterTaps.Length; ++i_ChannelFilterTaps) {
                      // Every item must be a number, because an empty item between commas makes
                      // double.Parse throw.
-                     ChannelFilterTaps[i_ChannelFilterTaps] = double.Parse(values_ChannelFilterTaps[i_ChannelFilterTaps]);
+                     ChannelFilterTaps[i_ChannelFilterTaps] = double.Parse(values_ChannelFilterTaps[i_ChannelFilterTaps], System.Globalization.CultureInfo.InvariantCulture);
                   }
                }
             } else if(string.Compare(name, "ForceFrameTrigSync") == 0) {
