@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Runtime.Serialization;
+using System.Globalization;
 
 using PelraRel.Physics;
 
@@ -474,7 +475,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 
 					for (int i=0; i<this.Frequency.Length; i+=1)
 					{
-						Frequency[i] = double.Parse(arr[i]);
+						Frequency[i] = double.Parse(arr[i], CultureInfo.InvariantCulture);
 					}
 				}
 				
@@ -497,7 +498,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 
 					for (int i=0; i<this.Amplitude.Length; i+=1)
 					{
-						Amplitude[i] = double.Parse(arr[i]);
+						Amplitude[i] = double.Parse(arr[i], CultureInfo.InvariantCulture);
 					}
 				}
 				
@@ -534,7 +535,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 
 					for (int i=0; i<this.Phase.Length; i+=1)
 					{
-						Phase[i] = double.Parse(arr[i]);
+						Phase[i] = double.Parse(arr[i], CultureInfo.InvariantCulture);
 					}
 				}
 				
@@ -577,7 +578,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 				builder.Append("Frequency=");
 				for (int i=0; i<this.Frequency.Length; i+=1)
 				{
-					builder.Append( (i>0?",":"") + Frequency[i].ToString());
+					builder.Append( (i>0?",":"") + Frequency[i].ToString(CultureInfo.InvariantCulture));
 				}
 				builder.AppendLine("");
 			}
@@ -590,7 +591,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 				builder.Append("Amplitude=");
 				for (int i=0; i<this.Amplitude.Length; i+=1)
 				{
-					builder.Append( (i>0?",":"") + Amplitude[i].ToString());
+					builder.Append( (i>0?",":"") + Amplitude[i].ToString(CultureInfo.InvariantCulture));
 				}
 				builder.AppendLine("");
 			}
@@ -605,7 +606,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 				builder.Append("Phase=");
 				for (int i=0; i<this.Phase.Length; i+=1)
 				{
-					builder.Append( (i>0?",":"") + Phase[i].ToString());
+					builder.Append( (i>0?",":"") + Phase[i].ToString(CultureInfo.InvariantCulture));
 				}
 				builder.AppendLine("");
 			}
@@ -621,6 +622,8 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 			// MemberwiseClone already copies GUID and RequestMode by value. The tables below get
 			// new arrays so the clone can be changed without touching this object.
 			ExternalAmpCorSetupParameters result = base.MemberwiseClone() as ExternalAmpCorSetupParameters;
+			result.m_ExternalAmpCorSetupParams = result;
+			result.m_ExternalAmpCorSetupParams2 = (this.m_ExternalAmpCorSetupParams2 == null) ? null : result;
 			if (this.ID != null)
 				result.ID = this.ID.Clone() as string;
 			if (this.Description != null)
