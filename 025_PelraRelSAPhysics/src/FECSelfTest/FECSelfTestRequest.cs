@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using PelraRel.Physics;
 
 namespace PelraRel.SAPhysics.FECSelfTest
@@ -54,24 +55,36 @@ namespace PelraRel.SAPhysics.FECSelfTest
                 // Serializes add and remove so concurrent subscriptions reach the algorithm one at
                 // a time.
                 System.Threading.Monitor.Enter(m_eventLock);
-                // Handlers are registered under this request's parameter Guid; if the algorithm
-                // lacks the event interface, the handler is not registered.
-                IFECSelfTestEventsAlgorithm eventAlgorithm = m_algorithm as IFECSelfTestEventsAlgorithm; //TX-1094
-                if (eventAlgorithm != null)
+                try
                 {
-                    eventAlgorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    // Handlers are registered under this request's parameter Guid; if the algorithm
+                    // lacks the event interface, the handler is not registered.
+                    IFECSelfTestEventsAlgorithm eventAlgorithm = m_algorithm as IFECSelfTestEventsAlgorithm; //TX-1094
+                    if (eventAlgorithm != null)
+                    {
+                        eventAlgorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IFECSelfTestEventsAlgorithm eventAlgorithm = m_algorithm as IFECSelfTestEventsAlgorithm; //TX-1094
-                if (eventAlgorithm != null)
+                try
                 {
-                    eventAlgorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    IFECSelfTestEventsAlgorithm eventAlgorithm = m_algorithm as IFECSelfTestEventsAlgorithm; //TX-1094
+                    if (eventAlgorithm != null)
+                    {
+                        eventAlgorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
         #endregion
@@ -94,7 +107,7 @@ namespace PelraRel.SAPhysics.FECSelfTest
                 sb.Append("Parameters=");
                 for (int i = 0; i < Parameters.Length; i++)
                 {
-                    sb.Append((i > 0 ? "," : "") + Parameters[i]);
+                    sb.Append((i > 0 ? "," : "") + Parameters[i].ToString(CultureInfo.InvariantCulture));
                 }
                 sb.AppendLine("");
             }
@@ -122,7 +135,7 @@ namespace PelraRel.SAPhysics.FECSelfTest
                     if (Parameters == null || Parameters.Length != bvals.Length)
                         Parameters = new double[bvals.Length];
                     for (var i = 0; i < Parameters.Length; i++)
-                        Parameters[i] = double.Parse(bvals[i]);
+                        Parameters[i] = double.Parse(bvals[i], CultureInfo.InvariantCulture);
                 }
             }
         }
