@@ -1789,6 +1789,19 @@ namespace PelraRel.SAPhysics.FrequencyCount
 			//clone all objects
 			if (MixerSetup != null) newObj.MixerSetup = MixerSetup.Clone() as MixerSetup;
 
+			//point interface accessors at the copy, keeping absent versions null
+			newObj.m_FrequencyCountParams = newObj;
+			if (m_FrequencyCountParams1 != null) newObj.m_FrequencyCountParams1 = newObj;
+			if (m_FrequencyCountParams2 != null) newObj.m_FrequencyCountParams2 = newObj;
+			if (m_FrequencyCountParams3 != null) newObj.m_FrequencyCountParams3 = newObj;
+			if (m_FrequencyCountParams4 != null) newObj.m_FrequencyCountParams4 = newObj;
+			if (m_FrequencyCountParams5 != null) newObj.m_FrequencyCountParams5 = newObj;
+			if (m_FrequencyCountParams6 != null) newObj.m_FrequencyCountParams6 = newObj;
+			if (m_FrequencyCountParams7 != null) newObj.m_FrequencyCountParams7 = newObj;
+			if (m_FrequencyCountParams8 != null) newObj.m_FrequencyCountParams8 = newObj;
+			if (m_FrequencyCountParams9 != null) newObj.m_FrequencyCountParams9 = newObj;
+			if (m_FrequencyCountParams10 != null) newObj.m_FrequencyCountParams10 = newObj;
+
 			// `MemberwiseClone` copies every field. Only `MixerSetup` is cloned separately, so the
 			// clone does not share it with the original. The remaining settings are doubles,
 			// bools, ints, enums and a Guid, which are copied by value.
