@@ -1100,7 +1100,7 @@ namespace PelraRel.SAPhysics.IQPairs
                     {
                         // Elements are compared in order, so the same entries in a different order
                         // are unequal.
-                        b &= HWAccListIQConfig[n].Equals(a.HWAccListIQConfig[n]);
+                        b &= object.Equals(HWAccListIQConfig[n], a.HWAccListIQConfig[n]);
                     }
                 }
                 b &= GateHoldOffMode == a.GateHoldOffMode; 
@@ -1408,7 +1408,8 @@ namespace PelraRel.SAPhysics.IQPairs
             {
                 for(int n=0; n<HWAccListIQConfig.Length; n++)
                 {
-                    retval ^= HWAccListIQConfig[n].GetHashCode();
+                    if (HWAccListIQConfig[n] != null)
+                        retval ^= HWAccListIQConfig[n].GetHashCode();
                 }
             }
             retval ^= GateHoldOffMode.GetHashCode(); 
@@ -1480,7 +1481,8 @@ namespace PelraRel.SAPhysics.IQPairs
             {
                 for(int n=0; n<ExtAmpCorIDs.Length; n++)
                 {
-                    retval ^= ExtAmpCorIDs[n].GetHashCode();
+                    if (ExtAmpCorIDs[n] != null)
+                        retval ^= ExtAmpCorIDs[n].GetHashCode();
                 }
             }
             retval ^= ExtendIfFlatness.GetHashCode();
@@ -1575,8 +1577,8 @@ namespace PelraRel.SAPhysics.IQPairs
         /// <summary>
         /// Sets one property from its name and text, the inverse of one line of ToString. Names are
         /// matched case-sensitively. Names not listed here go to the base class. Numbers go through
-        /// Parse with the current culture, and ToString also uses the current culture, so text
-        /// should be read under the same culture it was written in. Bad text throws from the Parse
+        /// Parse with the current culture (the filter taps with the invariant one), as ToString
+        /// writes them, so text should be read under the same culture it was written in. Bad text throws from the Parse
         /// call and leaves the property unchanged.
         /// </summary>
         public override void ParsePropertyFromString(string name, string val)
@@ -1933,7 +1935,7 @@ namespace PelraRel.SAPhysics.IQPairs
                     }
                     for(int n=0; n<ChannelFilterTaps.Length; n++)
                     {
-                        ChannelFilterTaps[n] = Double.Parse(b[n]); 
+                        ChannelFilterTaps[n] = Double.Parse(b[n], System.Globalization.CultureInfo.InvariantCulture); 
                     }
                 }
             }
@@ -2418,7 +2420,7 @@ namespace PelraRel.SAPhysics.IQPairs
         /// <summary>
         /// Writes one "Name=value" line per property, using the same names ParsePropertyFromString
         /// accepts, so each line can be parsed back. Base-class properties, AnalogMuxControl and
-        /// RfLNA are not written. Numbers use the current culture.
+        /// RfLNA are not written. Numbers use the current culture, the filter taps the invariant one.
         /// </summary>
         public override String ToString()
         {
@@ -2500,7 +2502,7 @@ namespace PelraRel.SAPhysics.IQPairs
                 {
                     // Commas go between elements only, so three elements give "x,y,z" with no
                     // trailing comma.
-                    b.Append((n>0?",":"") + HWAccListIQConfig[n].ToString()); 
+                    b.Append((n>0?",":"") + (HWAccListIQConfig[n] == null ? "" : HWAccListIQConfig[n].ToString())); 
                 }
                 // Ends the line opened by the Append above.
                 b.AppendLine("");
@@ -2530,7 +2532,7 @@ namespace PelraRel.SAPhysics.IQPairs
                 b.Append("ChannelFilterTaps=");
                 for(int n=0; n<ChannelFilterTaps.Length; n++)
                 {
-                    b.Append((n>0?",":"") + ChannelFilterTaps[n].ToString()); 
+                    b.Append((n>0?",":"") + ChannelFilterTaps[n].ToString(System.Globalization.CultureInfo.InvariantCulture)); 
                 }
                 b.AppendLine("");
             }
@@ -2590,7 +2592,7 @@ namespace PelraRel.SAPhysics.IQPairs
                 b.Append("ExtAmpCorIDs=");
                 for(int n=0; n<ExtAmpCorIDs.Length; n++)
                 {
-                    b.Append((n>0?",":"") + ExtAmpCorIDs[n].ToString()); 
+                    b.Append((n>0?",":"") + ExtAmpCorIDs[n]); 
                 }
                 b.AppendLine("");
             }
@@ -2709,7 +2711,7 @@ namespace PelraRel.SAPhysics.IQPairs
         /// </summary>
         public override object Clone()
         {
-            // MemberwiseClone also copies base-class fields and the marker fields by reference.
+            // MemberwiseClone also copies base-class fields; the marker fields are repointed below.
             IQPairsParameters b = (IQPairsParameters)base.MemberwiseClone();
 
             if(DataSourceLocation != null)
@@ -2721,7 +2723,7 @@ namespace PelraRel.SAPhysics.IQPairs
                 b.HWAccListIQConfig = new HWAccListIQInfo[HWAccListIQConfig.Length];
                 for(int n=0; n<HWAccListIQConfig.Length; n++)
                 {
-                    b.HWAccListIQConfig[n] = (HWAccListIQInfo)HWAccListIQConfig[n].Clone();
+                    b.HWAccListIQConfig[n] = HWAccListIQConfig[n] == null ? null : (HWAccListIQInfo)HWAccListIQConfig[n].Clone();
                 }
             }
             if(ChannelFilterTaps != null)
@@ -2744,7 +2746,7 @@ namespace PelraRel.SAPhysics.IQPairs
                 b.ExtAmpCorIDs = new String[ExtAmpCorIDs.Length];
                 for(int n=0; n<ExtAmpCorIDs.Length; n++)
                 {
-                    b.ExtAmpCorIDs[n] = (string)ExtAmpCorIDs[n].Clone();
+                    b.ExtAmpCorIDs[n] = ExtAmpCorIDs[n] == null ? null : (string)ExtAmpCorIDs[n].Clone();
                 }
             }
             if (FrequencyMaskTriggerSetup != null)
@@ -2760,6 +2762,35 @@ namespace PelraRel.SAPhysics.IQPairs
                 b.ExternalCombCalibrationCorrections = new Guid[ExternalCombCalibrationCorrections.Length];
                 Array.Copy(ExternalCombCalibrationCorrections, b.ExternalCombCalibrationCorrections, ExternalCombCalibrationCorrections.Length);
             }
+            // The copy's marker fields refer to the copy; an absent group stays null.
+            b.m_IQPairsParams = b;
+            b.m_IQPairsParams1 = m_IQPairsParams1 == null ? null : b;
+            b.m_IQPairsParams2 = m_IQPairsParams2 == null ? null : b;
+            b.m_IQPairsParams3 = m_IQPairsParams3 == null ? null : b;
+            b.m_IQPairsParams4 = m_IQPairsParams4 == null ? null : b;
+            b.m_IQPairsParams5 = m_IQPairsParams5 == null ? null : b;
+            b.m_IQPairsParams6 = m_IQPairsParams6 == null ? null : b;
+            b.m_IQPairsParams7 = m_IQPairsParams7 == null ? null : b;
+            b.m_IQPairsParams8 = m_IQPairsParams8 == null ? null : b;
+            b.m_IQPairsParams9 = m_IQPairsParams9 == null ? null : b;
+            b.m_IQPairsParams10 = m_IQPairsParams10 == null ? null : b;
+            b.m_IQPairsParams11 = m_IQPairsParams11 == null ? null : b;
+            b.m_IQPairsParams12 = m_IQPairsParams12 == null ? null : b;
+            b.m_IQPairsParams13 = m_IQPairsParams13 == null ? null : b;
+            b.m_IQPairsParams14 = m_IQPairsParams14 == null ? null : b;
+            b.m_IQPairsParams15 = m_IQPairsParams15 == null ? null : b;
+            b.m_IQPairsParams16 = m_IQPairsParams16 == null ? null : b;
+            b.m_IQPairsParams17 = m_IQPairsParams17 == null ? null : b;
+            b.m_IQPairsParams18 = m_IQPairsParams18 == null ? null : b;
+            b.m_IQPairsParams19 = m_IQPairsParams19 == null ? null : b;
+            b.m_IQPairsParams20 = m_IQPairsParams20 == null ? null : b;
+            b.m_IQPairsParams21 = m_IQPairsParams21 == null ? null : b;
+            b.m_IQPairsParams22 = m_IQPairsParams22 == null ? null : b;
+            b.m_IQPairsParams23 = m_IQPairsParams23 == null ? null : b;
+            b.m_IQPairsParams24 = m_IQPairsParams24 == null ? null : b;
+            b.m_IQPairsParams25 = m_IQPairsParams25 == null ? null : b;
+            b.m_IQPairsParams26 = m_IQPairsParams26 == null ? null : b;
+            b.m_IQPairsParams27 = m_IQPairsParams27 == null ? null : b;
             return b;
         }
 
