@@ -657,7 +657,14 @@ namespace PelraRel.SAPhysics.IQPairsStream
                 // GetValue throws, the group's self-reference below becomes null, and the fields
                 // read before the failure keep whatever was loaded.
                 m_Data = (double[])info.GetValue("CompleteEventArgs+m_Data", typeof(double[]));
-                m_DataFloat = (float[])info.GetValue("CompleteEventArgs+m_DataFloat", typeof(float[]));
+                try
+                {
+                    m_DataFloat = (float[])info.GetValue("CompleteEventArgs+m_DataFloat", typeof(float[]));
+                }
+                catch (System.Exception)
+                {
+                    m_DataFloat = null;
+                }
                 m_AcquisitionPoints = (int)info.GetValue("CompleteEventArgs+m_AcquisitionPoints", typeof(int));
                 m_ChunkIndex = (int)info.GetValue("CompleteEventArgs+m_ChunkIndex", typeof(int));
                 m_ChunkCount = (int)info.GetValue("CompleteEventArgs+m_ChunkCount", typeof(int));
