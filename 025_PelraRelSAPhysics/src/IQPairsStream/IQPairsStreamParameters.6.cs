@@ -24,8 +24,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
         public IQPairsStreamParameters()
         {
             // Every interface view field must point at this object; after MemberwiseClone in Clone
-            // these fields are not reassigned, so a clone's views still refer to the original
-            // instance.
+            // these fields are reassigned so a clone's views refer to the clone itself.
             this.m_IQPairsParams = this;
             this.m_IQPairsStreamParams1 = this;
             this.m_IQPairsParams1 = this;
@@ -157,8 +156,8 @@ namespace PelraRel.SAPhysics.IQPairsStream
                 for (int i = 0; i < this.HWAccListIQConfig.Length; i++)
                 {
                     // Elements are joined with "," and no trailing separator; for three entries
-                    // the value reads "a,b,c". A null element would throw here.
-                    params_string.Append(((i > 0) ? "," : "") + this.HWAccListIQConfig[i].ToString());
+                    // the value reads "a,b,c". A null element is written empty.
+                    params_string.Append(((i > 0) ? "," : "") + this.HWAccListIQConfig[i]);
                 }
                 // Ends the line started by Append above, so the next entry begins on its own line.
                 params_string.AppendLine("");
@@ -187,10 +186,9 @@ namespace PelraRel.SAPhysics.IQPairsStream
                 params_string.Append("ChannelFilterTaps=");
                 for (int i = 0; i < this.ChannelFilterTaps.Length; i++)
                 {
-                    // Each tap is written with double.ToString() under the current culture; where
-                    // the decimal separator is ",", a tap of 0.5 becomes "0,5" and cannot be told
-                    // apart from the list separator.
-                    params_string.Append(((i > 0) ? "," : "") + this.ChannelFilterTaps[i].ToString());
+                    // Each tap is written under the invariant culture, so a tap of 0.5 never
+                    // becomes "0,5", which could not be told apart from the list separator.
+                    params_string.Append(((i > 0) ? "," : "") + this.ChannelFilterTaps[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
                 // Ends the line started by Append above.
                 params_string.AppendLine("");
@@ -249,8 +247,8 @@ namespace PelraRel.SAPhysics.IQPairsStream
                 for (int i = 0; i < this.ExtAmpCorIDs.Length; i++)
                 {
                     // IDs are written as they are, so an ID that itself contains "," would read
-                    // back as two entries. A null element would throw here.
-                    params_string.Append(((i > 0) ? "," : "") + this.ExtAmpCorIDs[i].ToString());
+                    // back as two entries. A null element is written empty.
+                    params_string.Append(((i > 0) ? "," : "") + this.ExtAmpCorIDs[i]);
                 }
                 params_string.AppendLine("");
             }
@@ -378,8 +376,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
             if (this.DataSourceLocation != null)
                 mClone.DataSourceLocation = (string)this.DataSourceLocation.Clone();
             // MemberwiseClone copied only the array reference; a new array with cloned elements
-            // keeps the clone's edits from reaching the original. A null element would throw at
-            // Clone().
+            // keeps the clone's edits from reaching the original. A null element stays null.
             if (this.HWAccListIQConfig != null)
             {
                 // The new array has the same length as the source, so a zero-length source gives a
@@ -387,7 +384,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
                 mClone.HWAccListIQConfig = new Physics.HWAccListIQInfo[this.HWAccListIQConfig.Length];
                 for (int i = 0; i < this.HWAccListIQConfig.Length; i++)
                 {
-                    mClone.HWAccListIQConfig[i] = (Physics.HWAccListIQInfo)this.HWAccListIQConfig[i].Clone();
+                    mClone.HWAccListIQConfig[i] = this.HWAccListIQConfig[i] == null ? null : (Physics.HWAccListIQInfo)this.HWAccListIQConfig[i].Clone();
                 }
             }
             // Doubles are value types, so copying the elements with Array.Copy is enough to make
@@ -408,14 +405,13 @@ namespace PelraRel.SAPhysics.IQPairsStream
             // on MixerSetup.Clone().
             if (this.MixerSetup != null)
                 mClone.MixerSetup = (SAPhysics.ExternalMixing.MixerSetup)this.MixerSetup.Clone();
-            // The array is rebuilt so the clone owns its own list; a null ID inside it would throw
-            // at Clone().
+            // The array is rebuilt so the clone owns its own list; a null ID inside it stays null.
             if (this.ExtAmpCorIDs != null)
             {
                 mClone.ExtAmpCorIDs = new string[this.ExtAmpCorIDs.Length];
                 for (int i = 0; i < this.ExtAmpCorIDs.Length; i++)
                 {
-                    mClone.ExtAmpCorIDs[i] = (string)this.ExtAmpCorIDs[i].Clone();
+                    mClone.ExtAmpCorIDs[i] = this.ExtAmpCorIDs[i] == null ? null : (string)this.ExtAmpCorIDs[i].Clone();
                 }
             }
             // Like MixerSetup, the depth of this copy follows FrequencyMaskTriggerSetup.Clone().
@@ -434,8 +430,51 @@ namespace PelraRel.SAPhysics.IQPairsStream
                 Array.Copy(this.ExternalCombCalibrationCorrections, mClone.ExternalCombCalibrationCorrections, this.ExternalCombCalibrationCorrections.Length);
             }
 
-            // Members not handled above keep the values or shared references from MemberwiseClone,
-            // including the interface view fields that still point at the original.
+            // The interface view fields must point at the clone, not the original.
+            mClone.m_IQPairsParams = mClone;
+            mClone.m_IQPairsStreamParams1 = m_IQPairsStreamParams1 == null ? null : mClone;
+            mClone.m_IQPairsParams1 = m_IQPairsParams1 == null ? null : mClone;
+            mClone.m_IQPairsParams2 = m_IQPairsParams2 == null ? null : mClone;
+            mClone.m_IQPairsParams3 = m_IQPairsParams3 == null ? null : mClone;
+            mClone.m_IQPairsParams4 = m_IQPairsParams4 == null ? null : mClone;
+            mClone.m_IQPairsParams5 = m_IQPairsParams5 == null ? null : mClone;
+            mClone.m_IQPairsParams6 = m_IQPairsParams6 == null ? null : mClone;
+            mClone.m_IQPairsParams7 = m_IQPairsParams7 == null ? null : mClone;
+            mClone.m_IQPairsParams8 = m_IQPairsParams8 == null ? null : mClone;
+            mClone.m_IQPairsParams9 = m_IQPairsParams9 == null ? null : mClone;
+            mClone.m_IQPairsParams10 = m_IQPairsParams10 == null ? null : mClone;
+            mClone.m_IQPairsParams11 = m_IQPairsParams11 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams = m_IQPairsStreamParams == null ? null : mClone;
+            mClone.m_IQPairsParams12 = m_IQPairsParams12 == null ? null : mClone;
+            mClone.m_IQPairsParams13 = m_IQPairsParams13 == null ? null : mClone;
+            mClone.m_IQPairsParams14 = m_IQPairsParams14 == null ? null : mClone;
+            mClone.m_IQPairsParams15 = m_IQPairsParams15 == null ? null : mClone;
+            mClone.m_IQPairsParams16 = m_IQPairsParams16 == null ? null : mClone;
+            mClone.m_IQPairsParams17 = m_IQPairsParams17 == null ? null : mClone;
+            mClone.m_IQPairsParams18 = m_IQPairsParams18 == null ? null : mClone;
+            mClone.m_IQPairsParams19 = m_IQPairsParams19 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams2 = m_IQPairsStreamParams2 == null ? null : mClone;
+            mClone.m_IQPairsParams20 = m_IQPairsParams20 == null ? null : mClone;
+            mClone.m_IQPairsParams21 = m_IQPairsParams21 == null ? null : mClone;
+            mClone.m_IQPairsParams22 = m_IQPairsParams22 == null ? null : mClone;
+            mClone.m_IQPairsParams23 = m_IQPairsParams23 == null ? null : mClone;
+            mClone.m_IQPairsParams24 = m_IQPairsParams24 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams10 = m_IQPairsStreamParams10 == null ? null : mClone;
+            mClone.m_IQPairsParams25 = m_IQPairsParams25 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams11 = m_IQPairsStreamParams11 == null ? null : mClone;
+            mClone.m_IQPairsParams26 = m_IQPairsParams26 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams12 = m_IQPairsStreamParams12 == null ? null : mClone;
+            mClone.m_IQPairsParams27 = m_IQPairsParams27 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams3 = m_IQPairsStreamParams3 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams4 = m_IQPairsStreamParams4 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams5 = m_IQPairsStreamParams5 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams6 = m_IQPairsStreamParams6 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams7 = m_IQPairsStreamParams7 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams8 = m_IQPairsStreamParams8 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams9 = m_IQPairsStreamParams9 == null ? null : mClone;
+            mClone.m_IQPairsStreamParams13 = m_IQPairsStreamParams13 == null ? null : mClone;
+
+            // Members not handled above keep the values or shared references from MemberwiseClone.
             return mClone;
 
         }
