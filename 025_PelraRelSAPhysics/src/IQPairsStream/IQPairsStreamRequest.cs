@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using System.ComponentModel;
 using System.Runtime.Remoting;
 using PelraRel.Physics;
@@ -1359,21 +1360,33 @@ namespace PelraRel.SAPhysics.IQPairsStream
             add
             {
                 // One lock guards all four events' add and remove. It serialises registration with
-                // the algorithm for this request. An exception thrown by the algorithm call skips
-                // Exit and leaves the lock held.
+                // the algorithm for this request. Exit is in a finally block, so the lock is
+                // released even if the algorithm call throws.
                 System.Threading.Monitor.Enter(m_eventLock);
-                IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
-                if (em_algorithm != null)
-                    em_algorithm.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
+                    if (em_algorithm != null)
+                        em_algorithm.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
-                if (em_algorithm != null)
-                    em_algorithm.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
+                    if (em_algorithm != null)
+                        em_algorithm.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -1385,18 +1398,30 @@ namespace PelraRel.SAPhysics.IQPairsStream
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
-                if (em_algorithm != null)
-                    em_algorithm.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
+                    if (em_algorithm != null)
+                        em_algorithm.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
-                if (em_algorithm != null)
-                    em_algorithm.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
+                    if (em_algorithm != null)
+                        em_algorithm.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -1409,18 +1434,30 @@ namespace PelraRel.SAPhysics.IQPairsStream
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
-                if (em_algorithm != null)
-                    em_algorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
+                    if (em_algorithm != null)
+                        em_algorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
-                if (em_algorithm != null)
-                    em_algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
+                    if (em_algorithm != null)
+                        em_algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -1432,18 +1469,30 @@ namespace PelraRel.SAPhysics.IQPairsStream
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
-                if (em_algorithm != null)
-                    em_algorithm.AddNewDataEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
+                    if (em_algorithm != null)
+                        em_algorithm.AddNewDataEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
-                if (em_algorithm != null)
-                    em_algorithm.RemoveNewDataEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    IIQPairsStreamEventsAlgorithm em_algorithm = m_algorithm as IIQPairsStreamEventsAlgorithm;
+                    if (em_algorithm != null)
+                        em_algorithm.RemoveNewDataEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
         #endregion
@@ -1451,7 +1500,8 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
         /// <summary>
         /// This writes one "Name=value" line per property, in a fixed order, using the current
-        /// culture. Lists are comma-joined, nested objects are escaped onto one line, and null
+        /// culture, except filter taps, which use the invariant culture. Lists are comma-joined,
+        /// nested objects are escaped onto one line, and null
         /// strings or lists give an empty value. ParsePropertyFromString reads each line back by
         /// name, so the order matters only to a reader of the text.
         /// </summary>
@@ -1549,7 +1599,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
             if(this.ChannelFilterTaps != null) {
                 tMainStrBuilder.Append( "ChannelFilterTaps=" );
                 for(int a1=0;a1<this.ChannelFilterTaps.Length;a1++) 
-                  { tMainStrBuilder.Append((a1 > 0 ? "," : "") + this.ChannelFilterTaps[a1].ToString()); }
+                  { tMainStrBuilder.Append((a1 > 0 ? "," : "") + this.ChannelFilterTaps[a1].ToString(CultureInfo.InvariantCulture)); }
                 tMainStrBuilder.AppendLine( "" );
             } else {
                 tMainStrBuilder.AppendLine( "ChannelFilterTaps=" );
@@ -1898,11 +1948,9 @@ namespace PelraRel.SAPhysics.IQPairsStream
                     // array in place.
                     if(ChannelFilterTaps == null || ChannelFilterTaps.Length != tempNum148.Length) { this.ChannelFilterTaps = new double [tempNum148.Length]; }
                     for(int a1=0;a1<this.ChannelFilterTaps.Length;a1++) {
-                        // Numbers are read with the current culture, as ToString writes them. Text
-                        // must therefore be read under the culture that wrote it, and a culture
-                        // whose decimal separator is a comma would split single values into extra
-                        // fields.
-                        this.ChannelFilterTaps[a1] = Double.Parse(tempNum148[a1]);
+                        // Numbers are read with the invariant culture, as ToString writes them, so
+                        // the decimal separator never collides with the comma between fields.
+                        this.ChannelFilterTaps[a1] = Double.Parse(tempNum148[a1], CultureInfo.InvariantCulture);
                     }
                 }
             } else if(string.Compare( name, "ForceFrameTrigSync") == 0 ) {
