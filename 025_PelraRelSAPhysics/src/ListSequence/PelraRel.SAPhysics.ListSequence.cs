@@ -241,7 +241,7 @@ namespace PelraRel.SAPhysics.ListSequence
 								{
 										// Elements are compared by position, so the same entries
 										// in a different order are not equal.
-										mBoolVal &= this.ListSequenceAcquisitionInfo[ii].Equals(obj2.ListSequenceAcquisitionInfo[ii]);
+										mBoolVal &= Object.Equals(this.ListSequenceAcquisitionInfo[ii], obj2.ListSequenceAcquisitionInfo[ii]);
 								}
 						}
 						mBoolVal &= this.UseExternalSwitchBox == obj2.UseExternalSwitchBox;
@@ -282,7 +282,8 @@ namespace PelraRel.SAPhysics.ListSequence
 						{
 								for (int ii = 0; ii < this.ListSequenceAcquisitionInfo.Length; ++ii)
 								{
-										hashCode ^= (this.ListSequenceAcquisitionInfo[ii]).GetHashCode();
+										if (this.ListSequenceAcquisitionInfo[ii] != null)
+												hashCode ^= (this.ListSequenceAcquisitionInfo[ii]).GetHashCode();
 								}
 						}
 						hashCode ^= (this.UseExternalSwitchBox).GetHashCode();
@@ -527,7 +528,7 @@ namespace PelraRel.SAPhysics.ListSequence
 								sb.Append("ListSequenceAcquisitionInfo=");
 								for (int ii = 0; ii < this.ListSequenceAcquisitionInfo.Length; ++ii)
 								{
-										sb.Append((ii > 0 ? "," : "") + this.ListSequenceAcquisitionInfo[ii].ToString());
+										sb.Append((ii > 0 ? "," : "") + (this.ListSequenceAcquisitionInfo[ii] == null ? "" : this.ListSequenceAcquisitionInfo[ii].ToString()));
 								}
 								sb.AppendLine("");
 						}
@@ -545,6 +546,11 @@ namespace PelraRel.SAPhysics.ListSequence
 				public override object Clone()
 				{
 						ListSequenceParameters obj = this.MemberwiseClone() as ListSequenceParameters;
+						obj.m_ListSequenceParams = obj as IListSequenceParams;
+						obj.m_ListSequenceParams2 = this.m_ListSequenceParams2 == null ? null : obj as IListSequenceParams2;
+						obj.m_ListSequenceParams3 = this.m_ListSequenceParams3 == null ? null : obj as IListSequenceParams3;
+						obj.m_ListSequenceParams4 = this.m_ListSequenceParams4 == null ? null : obj as IListSequenceParams4;
+						obj.m_ListSequenceParams5 = this.m_ListSequenceParams5 == null ? null : obj as IListSequenceParams5;
 						if ((this.DataMarshallingObject != null))
 								obj.DataMarshallingObject = this.DataMarshallingObject.Clone() as DataMarshallingObject;
 						if (this.ListSequenceAcquisitionInfo != null)
@@ -554,7 +560,7 @@ namespace PelraRel.SAPhysics.ListSequence
 								obj.ListSequenceAcquisitionInfo = new PelraRel.Physics.ListSequenceAcquisitionInfo[this.ListSequenceAcquisitionInfo.Length];
 								for (int ii = 0; ii < this.ListSequenceAcquisitionInfo.Length; ++ii)
 								{
-										obj.ListSequenceAcquisitionInfo[ii] = this.ListSequenceAcquisitionInfo[ii].Clone() as PelraRel.Physics.ListSequenceAcquisitionInfo;
+										obj.ListSequenceAcquisitionInfo[ii] = this.ListSequenceAcquisitionInfo[ii] == null ? null : this.ListSequenceAcquisitionInfo[ii].Clone() as PelraRel.Physics.ListSequenceAcquisitionInfo;
 								}
 						}
 						return obj;
