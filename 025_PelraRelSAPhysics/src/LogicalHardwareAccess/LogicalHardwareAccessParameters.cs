@@ -109,7 +109,7 @@ namespace PelraRel.SAPhysics.LogicalHardwareAccess
               
 			bEqual &= (Command == t.Command) ;
             
-			if(LogicalHardwareName != null)
+			if(LogicalHardwareName != null || t.LogicalHardwareName != null)
 				bEqual &= (LogicalHardwareName == t.LogicalHardwareName) ;
 
     
@@ -163,6 +163,7 @@ namespace PelraRel.SAPhysics.LogicalHardwareAccess
 		public override object Clone()
 		{
 			LogicalHardwareAccessParameters x = (this.MemberwiseClone() as LogicalHardwareAccessParameters);
+			x.m_LogicalHardwareAccessParams = x;
 			if (x.LogicalHardwareName != null)
 				x.LogicalHardwareName = (LogicalHardwareName.Clone() as string);
 			return x;
