@@ -494,6 +494,12 @@ namespace PelraRel.SAPhysics.NoiseSource
                 NoiseSourceParameters obj =
                     MemberwiseClone() as NoiseSourceParameters;
 
+                obj.m_NoiseSourceParams = obj;
+                if (null != m_NoiseSourceParams2)
+                {
+                    obj.m_NoiseSourceParams2 = obj;
+                }
+
                 if (null != EepromIndexBlock)
                 {
                     obj.EepromIndexBlock =
