@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Runtime.Serialization;
+using System.Globalization;
 
 namespace PelraRel.Physics
 {
@@ -427,7 +428,7 @@ namespace PelraRel.Physics
 			{
 				for(int i=0;i<ChannelFilterTaps.Length;i++)
 				{
-					sb.Append(ChannelFilterTaps[i].ToString());
+					sb.Append(ChannelFilterTaps[i].ToString(CultureInfo.InvariantCulture));
 					if (i<ChannelFilterTaps.Length-1 ) sb.Append(",");
 				}
 			}
@@ -460,7 +461,7 @@ namespace PelraRel.Physics
 				ChannelFilterTaps = new double[t2c.Length];
 				for(int i=0;i<t2c.Length;i++)
 				{
-					ChannelFilterTaps[i] = double.Parse(t2c[i]);
+					ChannelFilterTaps[i] = double.Parse(t2c[i], CultureInfo.InvariantCulture);
 				}
 			}
 			else
