@@ -717,9 +717,9 @@ namespace PelraRel.Physics
             {
                 for (int i = 0; i < ChannelFilterTaps.Length; i++)
                 {
-                    buffer.Append(ChannelFilterTaps[i].ToString());
-                    // Taps are joined with ','. The current culture must not use ',' as its
-                    // decimal separator, or Parse splits one tap into two.
+                    buffer.Append(ChannelFilterTaps[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    // Taps are joined with ',' and written with the invariant culture, so no tap
+                    // holds a ',' that Parse would split at.
                     if (i < (ChannelFilterTaps.Length - 1)) buffer.Append(",");
                 }
             }
@@ -888,7 +888,7 @@ namespace PelraRel.Physics
 
                 for (int i = 0; i < parseStrings.Length; i++)
                 {
-                    ChannelFilterTaps[i] = Double.Parse(parseStrings[i]);
+                    ChannelFilterTaps[i] = Double.Parse(parseStrings[i], System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             else
@@ -1179,7 +1179,7 @@ namespace PelraRel.Physics
             hash ^= SampleTime.GetHashCode();
             
             hash ^= NumPowerAccumulations.GetHashCode();
-            if(PowerAccumulationInfo != null) hash ^= this.PowerAccumulationInfo.GetHashCode();
+            if(PowerAccumulationInfo != null) hash ^= this.PowerAccumulationInfo.Length.GetHashCode();
 
             hash ^= CenterFrequency.GetHashCode();
             hash ^= ElecAttenuation.GetHashCode();
@@ -1195,7 +1195,7 @@ namespace PelraRel.Physics
             hash ^= ChannelFilterDelay.GetHashCode();
             hash ^= ChannelFilterShape.GetHashCode();
             hash ^= ChannelFilterTapCount.GetHashCode();
-            if(ChannelFilterTaps != null) hash ^= this.ChannelFilterTaps.GetHashCode();
+            if(ChannelFilterTaps != null) hash ^= this.ChannelFilterTaps.Length.GetHashCode();
             hash ^= TriggerSource.GetHashCode();
             hash ^= TriggerLevel.GetHashCode();
             hash ^= TriggerDelay.GetHashCode();
