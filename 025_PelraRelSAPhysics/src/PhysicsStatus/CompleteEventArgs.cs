@@ -328,7 +328,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
     ICompleteEventArgs12 m_CompleteEventArgs12;
     ICompleteEventArgs13 m_CompleteEventArgs13;
     ICompleteEventArgs14 m_CompleteEventArgs14;
-    ICompleteEventArgs14 m_CompleteEventArgs15;
+    ICompleteEventArgs15 m_CompleteEventArgs15;
 
     /// <summary>
     /// This is null when the stored data lacked the first group's keys.
@@ -347,7 +347,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
     public  ICompleteEventArgs12 CompleteEventArgs12   { get { return m_CompleteEventArgs12; } }
     public  ICompleteEventArgs13 CompleteEventArgs13   { get { return m_CompleteEventArgs13; } }
     public  ICompleteEventArgs14 CompleteEventArgs14   { get { return m_CompleteEventArgs14; } }
-    public  ICompleteEventArgs14 CompleteEventArgs15   { get { return m_CompleteEventArgs15; } }
+    public  ICompleteEventArgs15 CompleteEventArgs15   { get { return m_CompleteEventArgs15; } }
 
 
     // parameters
