@@ -185,9 +185,16 @@ namespace PelraRel.SAPhysics.Power
             m_ActualAcqTime = (double)info.GetValue("AcquisitionResults+ActualAcqTime", typeof(double));
             m_Function = (PowerRequestFunction)info.GetValue("AcquisitionResults+Function", typeof(PowerRequestFunction));
             m_FunctionValue = (double)info.GetValue("AcquisitionResults+FunctionValue", typeof(double));
-            // Unlike the power event args, there is no fallback here: any missing key makes
-            // deserialization throw.
-            m_PowerArray = (float[])info.GetValue("AcquisitionResults+PowerArray", typeof(float[]));
+            // Unlike the power event args, there is no fallback for the keys above: any missing one
+            // makes deserialization throw. A missing power array reads as null.
+            try
+            {
+                m_PowerArray = (float[])info.GetValue("AcquisitionResults+PowerArray", typeof(float[]));
+            }
+            catch (SerializationException)
+            {
+                m_PowerArray = null;
+            }
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
