@@ -569,7 +569,7 @@ namespace PelraRel.SAPhysics.Power
                 {
                     for (int i = 0; i < Channels.Length; i++)
                     {
-                        Equals &= Channels[i].Equals(PowerParameters.Channels[i]);
+                        Equals &= object.Equals(Channels[i], PowerParameters.Channels[i]);
                     }
                 }
                 Equals &= IncludePowerSpectrum == PowerParameters.IncludePowerSpectrum;
@@ -653,7 +653,7 @@ namespace PelraRel.SAPhysics.Power
             {
                 for (int i = 0; i < Channels.Length; i++)
                 {
-                    HashCode ^= Channels[i].GetHashCode();
+                    if (Channels[i] != null) HashCode ^= Channels[i].GetHashCode();
                 }
             }
             HashCode ^= IncludePowerSpectrum.GetHashCode();
@@ -1081,12 +1081,19 @@ namespace PelraRel.SAPhysics.Power
         public override Object Clone()
         {
             PowerParameters newClone = this.MemberwiseClone() as PowerParameters;
+            if (m_PowerParams != null) newClone.m_PowerParams = newClone;
+            if (m_PowerParams2 != null) newClone.m_PowerParams2 = newClone;
+            if (m_PowerParams3 != null) newClone.m_PowerParams3 = newClone;
+            if (m_PowerParams4 != null) newClone.m_PowerParams4 = newClone;
+            if (m_PowerParams5 != null) newClone.m_PowerParams5 = newClone;
+            if (m_PowerParams6 != null) newClone.m_PowerParams6 = newClone;
+            if (m_PowerParams7 != null) newClone.m_PowerParams7 = newClone;
             if (Channels != null)
             {
                 newClone.Channels = new ChannelInfo[Channels.Length];
                 for (int i = 0; i < Channels.Length; i++)
                 {
-                    newClone.Channels[i] = Channels[i].Clone() as ChannelInfo;
+                    newClone.Channels[i] = Channels[i] == null ? null : Channels[i].Clone() as ChannelInfo;
                 }
             }
             return newClone;
