@@ -1439,6 +1439,11 @@ namespace PelraRel.SAPhysics.PowerAcquisition
 			// clone and the original share one instance, and a change made through either shows in
 			// both.
 			PowerAcquisitionParameters cllr = base.MemberwiseClone() as PowerAcquisitionParameters;
+			if(this.m_PowerAcquisitionParams1 != null) cllr.m_PowerAcquisitionParams1 = cllr;
+			if(this.m_PowerAcquisitionParams2 != null) cllr.m_PowerAcquisitionParams2 = cllr;
+			if(this.m_PowerAcquisitionParams3 != null) cllr.m_PowerAcquisitionParams3 = cllr;
+			if(this.m_PowerAcquisitionParams4 != null) cllr.m_PowerAcquisitionParams4 = cllr;
+			if(this.m_PowerAcquisitionParams5 != null) cllr.m_PowerAcquisitionParams5 = cllr;
 			// String.Clone returns the same instance. Strings cannot change in place, so sharing
 			// it has no effect on either copy.
 			if(this.DataSourceLocation != null)
