@@ -6,7 +6,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 {
 	// Parameters for the SA Physics Power Ranging Algorithm.
 	[Serializable]
-	public class PowerRangingParameters : PhysicsParameters, IPowerRangingParams4
+	public class PowerRangingParameters : PhysicsParameters, IPowerRangingParams4, ISerializable
 	{
 		/// <summary>
 		/// Property to access the IPowerRangingParams interface.
@@ -298,7 +298,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 			{
 				for (int i = 0; i < ExternalLossData.Length; i++)
 				{
-					ret &= ExternalLossData[i].Equals(src.ExternalLossData[i]);
+					ret &= object.Equals(ExternalLossData[i], src.ExternalLossData[i]);
 				}
 			}
 
@@ -395,7 +395,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 			{
 				for (int indx = 0; indx < ExternalLossData.Length; indx++)
 				{
-					hashCode ^= ExternalLossData[indx].GetHashCode();
+					hashCode ^= ExternalLossData[indx] == null ? 0 : ExternalLossData[indx].GetHashCode();
 				}
 			}
 
@@ -454,7 +454,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 						PeakPower = new double[s.Length];
 					for (int i = 0; i < PeakPower.Length; i++)
 					{
-						PeakPower[i] = Double.Parse(s[i]);
+						PeakPower[i] = Double.Parse(s[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
@@ -469,7 +469,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 						PeakToAveragePowerRatio = new double[s.Length];
 					for (int i = 0; i < PeakToAveragePowerRatio.Length; i++)
 					{
-						PeakToAveragePowerRatio[i] = Double.Parse(s[i]);
+						PeakToAveragePowerRatio[i] = Double.Parse(s[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
@@ -484,7 +484,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 						MixerLevelOffset = new double[s.Length];
 					for (int i = 0; i < MixerLevelOffset.Length; i++)
 					{
-						MixerLevelOffset[i] = Double.Parse(s[i]);
+						MixerLevelOffset[i] = Double.Parse(s[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
@@ -499,7 +499,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 						CenterFrequency = new double[s.Length];
 					for (int i = 0; i < CenterFrequency.Length; i++)
 					{
-						CenterFrequency[i] = Double.Parse(s[i]);
+						CenterFrequency[i] = Double.Parse(s[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
@@ -517,7 +517,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 						FrontEndGain = new double[s.Length];
 					for (int i = 0; i < FrontEndGain.Length; i++)
 					{
-						FrontEndGain[i] = Double.Parse(s[i]);
+						FrontEndGain[i] = Double.Parse(s[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
@@ -613,7 +613,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 				ret.Append("PeakPower=");
 				for (int i = 0; i < this.PeakPower.Length; i++)
 				{
-					ret.Append((i > 0 ? "," : "") + this.PeakPower[i].ToString());
+					ret.Append((i > 0 ? "," : "") + this.PeakPower[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
 				}
 				ret.AppendLine("");
 			}
@@ -628,7 +628,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 				ret.Append("PeakToAveragePowerRatio=");
 				for (int i = 0; i < this.PeakToAveragePowerRatio.Length; i++)
 				{
-					ret.Append((i > 0 ? "," : "") + this.PeakToAveragePowerRatio[i].ToString());
+					ret.Append((i > 0 ? "," : "") + this.PeakToAveragePowerRatio[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
 				}
 				ret.AppendLine("");
 			}
@@ -643,7 +643,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 				ret.Append("MixerLevelOffset=");
 				for (int i = 0; i < this.MixerLevelOffset.Length; i++)
 				{
-					ret.Append((i > 0 ? "," : "") + this.MixerLevelOffset[i].ToString());
+					ret.Append((i > 0 ? "," : "") + this.MixerLevelOffset[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
 				}
 				ret.AppendLine("");
 			}
@@ -658,7 +658,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 				ret.Append("CenterFrequency=");
 				for (int i = 0; i < this.CenterFrequency.Length; i++)
 				{
-					ret.Append((i > 0 ? "," : "") + this.CenterFrequency[i].ToString());
+					ret.Append((i > 0 ? "," : "") + this.CenterFrequency[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
 				}
 				ret.AppendLine("");
 			}
@@ -676,7 +676,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 				ret.Append("FrontEndGain=");
 				for (int i = 0; i < this.FrontEndGain.Length; i++)
 				{
-					ret.Append((i > 0 ? "," : "") + this.FrontEndGain[i].ToString());
+					ret.Append((i > 0 ? "," : "") + this.FrontEndGain[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
 				}
 				ret.AppendLine("");
 			}
@@ -734,6 +734,10 @@ namespace PelraRel.SAPhysics.PowerRanging
 			// MemberwiseClone copies NumAcquisitions and every reference. Each array below is then
 			// replaced by a new copy, so the clone does not share arrays with this instance.
 			PowerRangingParameters ret = (this.MemberwiseClone() as PowerRangingParameters);
+			if (m_PowerRangingParams != null) ret.m_PowerRangingParams = ret;
+			if (m_PowerRangingParams2 != null) ret.m_PowerRangingParams2 = ret;
+			if (m_PowerRangingParams3 != null) ret.m_PowerRangingParams3 = ret;
+			if (m_PowerRangingParams4 != null) ret.m_PowerRangingParams4 = ret;
 
 			// RangingMode
 			if (RangingMode != null)
@@ -785,7 +789,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 				{
 					// LossData elements are cloned one by one, so the copy's entries are separate
 					// objects.
-					ret.ExternalLossData[idx] = ExternalLossData[idx].Clone() as LossData;
+					ret.ExternalLossData[idx] = ExternalLossData[idx] == null ? null : ExternalLossData[idx].Clone() as LossData;
 				}
 			}
 
