@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.PowerAcquisition;
 
@@ -140,25 +141,37 @@ namespace PelraRel.SAPhysics.PowerRanging
         {
             add
             {
-                // Enter and Exit are not paired by try/finally, so an exception from the algorithm
-                // call leaves the lock held and blocks later add or remove calls.
+                // Exit is in a finally block, so an exception from the algorithm call still
+                // releases the lock and does not block later add or remove calls.
                 System.Threading.Monitor.Enter(m_eventLock);
-                IPowerRangingEventsAlgorithm algorithmEvents = m_algorithm as IPowerRangingEventsAlgorithm;
-                if (algorithmEvents != null)
+                try
                 {
-                    algorithmEvents.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    IPowerRangingEventsAlgorithm algorithmEvents = m_algorithm as IPowerRangingEventsAlgorithm;
+                    if (algorithmEvents != null)
+                    {
+                        algorithmEvents.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IPowerRangingEventsAlgorithm algorithmEvents = m_algorithm as IPowerRangingEventsAlgorithm;
-                if (algorithmEvents != null)
+                try
                 {
-                    algorithmEvents.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    IPowerRangingEventsAlgorithm algorithmEvents = m_algorithm as IPowerRangingEventsAlgorithm;
+                    if (algorithmEvents != null)
+                    {
+                        algorithmEvents.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -184,9 +197,8 @@ namespace PelraRel.SAPhysics.PowerRanging
                 buf.Append("RangingMode=");
                 for (int i = 0; i < RangingMode.Length; i++)
                 {
-                    // Each element uses the current culture's ToString, so double values
-                    // round-trip through Double.Parse only when the same culture is in effect and
-                    // its decimal separator is not a comma.
+                    // Double values below are written and parsed with the invariant culture, so
+                    // they round-trip through Double.Parse whatever culture is in effect.
                     buf.Append((i > 0 ? "," : "") + RangingMode[i].ToString());
                 }
                 buf.AppendLine("");
@@ -200,7 +212,7 @@ namespace PelraRel.SAPhysics.PowerRanging
                 buf.Append("PeakPower=");
                 for (int i = 0; i < PeakPower.Length; i++)
                 {
-                    buf.Append((i > 0 ? "," : "") + PeakPower[i].ToString());
+                    buf.Append((i > 0 ? "," : "") + PeakPower[i].ToString(CultureInfo.InvariantCulture));
                 }
                 buf.AppendLine("");
             }
@@ -213,7 +225,7 @@ namespace PelraRel.SAPhysics.PowerRanging
                 buf.Append("PeakToAveragePowerRatio=");
                 for (int i = 0; i < PeakToAveragePowerRatio.Length; i++)
                 {
-                    buf.Append((i > 0 ? "," : "") + PeakToAveragePowerRatio[i].ToString());
+                    buf.Append((i > 0 ? "," : "") + PeakToAveragePowerRatio[i].ToString(CultureInfo.InvariantCulture));
                 }
                 buf.AppendLine("");
             }
@@ -226,7 +238,7 @@ namespace PelraRel.SAPhysics.PowerRanging
                 buf.Append("MixerLevelOffset=");
                 for (int i = 0; i < MixerLevelOffset.Length; i++)
                 {
-                    buf.Append((i > 0 ? "," : "") + MixerLevelOffset[i].ToString());
+                    buf.Append((i > 0 ? "," : "") + MixerLevelOffset[i].ToString(CultureInfo.InvariantCulture));
                 }
                 buf.AppendLine("");
             }
@@ -239,7 +251,7 @@ namespace PelraRel.SAPhysics.PowerRanging
                 buf.Append("CenterFrequency=");
                 for (int i = 0; i < CenterFrequency.Length; i++)
                 {
-                    buf.Append((i > 0 ? "," : "") + CenterFrequency[i].ToString());
+                    buf.Append((i > 0 ? "," : "") + CenterFrequency[i].ToString(CultureInfo.InvariantCulture));
                 }
                 buf.AppendLine("");
             }
@@ -256,7 +268,7 @@ namespace PelraRel.SAPhysics.PowerRanging
                 buf.Append("FrontEndGain=");
                 for (int i = 0; i < FrontEndGain.Length; i++)
                 {
-                    buf.Append((i > 0 ? "," : "") + FrontEndGain[i].ToString());
+                    buf.Append((i > 0 ? "," : "") + FrontEndGain[i].ToString(CultureInfo.InvariantCulture));
                 }
                 buf.AppendLine("");
             }
@@ -351,7 +363,7 @@ namespace PelraRel.SAPhysics.PowerRanging
                         }
                         for (int i = 0; i < PeakPower.Length; i++)
                         {
-                            PeakPower[i] = Double.Parse(strValues[i]);
+                            PeakPower[i] = Double.Parse(strValues[i], CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -371,7 +383,7 @@ namespace PelraRel.SAPhysics.PowerRanging
                             }
                             for (int i = 0; i < PeakToAveragePowerRatio.Length; i++)
                             {
-                                PeakToAveragePowerRatio[i] = Double.Parse(strValues[i]);
+                                PeakToAveragePowerRatio[i] = Double.Parse(strValues[i], CultureInfo.InvariantCulture);
                             }
                         }
                     }
@@ -391,7 +403,7 @@ namespace PelraRel.SAPhysics.PowerRanging
                                 }
                                 for (int i = 0; i < MixerLevelOffset.Length; i++)
                                 {
-                                    MixerLevelOffset[i] = Double.Parse(strValues[i]);
+                                    MixerLevelOffset[i] = Double.Parse(strValues[i], CultureInfo.InvariantCulture);
                                 }
                             }
                         }
@@ -411,7 +423,7 @@ namespace PelraRel.SAPhysics.PowerRanging
                                     }
                                     for (int i = 0; i < CenterFrequency.Length; i++)
                                     {
-                                        CenterFrequency[i] = Double.Parse(strValues[i]);
+                                        CenterFrequency[i] = Double.Parse(strValues[i], CultureInfo.InvariantCulture);
                                     }
                                 }
                             }
@@ -438,7 +450,7 @@ namespace PelraRel.SAPhysics.PowerRanging
                                             }
                                             for (int i = 0; i < FrontEndGain.Length; i++)
                                             {
-                                                FrontEndGain[i] = Double.Parse(strValues[i]);
+                                                FrontEndGain[i] = Double.Parse(strValues[i], CultureInfo.InvariantCulture);
                                             }
                                         }
                                     }
