@@ -346,9 +346,9 @@ namespace PelraRel.SAPhysics.PowerServo
             int iRet = 0;
 
             iRet = iRet ^ this.AcquisitionMode.GetHashCode();
-            iRet = iRet ^ this.NumChannels.GetHashCode();
+            iRet = iRet ^ (this.Channels != null ? Math.Min(this.NumChannels, this.Channels.Length) : 0).GetHashCode();
             if (this.Channels != null)
-                iRet = iRet ^ this.Channels.GetHashCode();
+                iRet = iRet ^ this.Channels.Length.GetHashCode();
             iRet = iRet ^ this.FftLength.GetHashCode();
             iRet = iRet ^ this.IqUnits.GetHashCode();
             iRet = iRet ^ this.FFTWindowShape.GetHashCode();
@@ -392,7 +392,7 @@ namespace PelraRel.SAPhysics.PowerServo
         /// </summary>
         public AcquisitionInfo(SerializationInfo info, StreamingContext context)
         {
-            this.AcquisitionMode = (AcquisitionMode)info.GetValue("AcquisitionInfo+Measurement", typeof(AcquisitionMode));
+            this.AcquisitionMode = (AcquisitionMode)info.GetValue("AcquisitionInfo+AcquisitionMode", typeof(AcquisitionMode));
             this.NumChannels = (int)info.GetValue("AcquisitionInfo+NumChannels", typeof(int));
             this.Channels = (ChannelInfo[])info.GetValue("AcquisitionInfo+Channels", typeof(ChannelInfo[]));
             this.FftLength = (FFTAcquisitionLength)info.GetValue("AcquisitionInfo+FftLength", typeof(FFTAcquisitionLength));
@@ -500,12 +500,12 @@ namespace PelraRel.SAPhysics.PowerServo
 
         public ChannelInfo(SerializationInfo info, StreamingContext context)
         {
-            this.AcquistionTime = (double)info.GetValue("ChannelInfo+AcquistionTime", typeof(double));
-            this.IFBW = (double)info.GetValue("ChannelInfo+IFBW", typeof(double));
-            this.OffsetFrequency = (double)info.GetValue("ChannelInfo+OffsetFrequency", typeof(double));
-            this.FilterBw = (double)info.GetValue("ChannelInfo+FilterBw", typeof(double));
-            this.FilterType = (ChannelFilterShapeEnum)info.GetValue("ChannelInfo+FilterType", typeof(ChannelFilterShapeEnum));
-            this.FilterAlpha = (double)info.GetValue("ChannelInfo+FilterAlpha", typeof(double));
+            this.AcquistionTime = (double)info.GetValue("PowerAccumulationInfo+AcquistionTime", typeof(double));
+            this.IFBW = (double)info.GetValue("PowerAccumulationInfo+IFBW", typeof(double));
+            this.OffsetFrequency = (double)info.GetValue("PowerAccumulationInfo+OffsetFrequency", typeof(double));
+            this.FilterBw = (double)info.GetValue("PowerAccumulationInfo+FilterBw", typeof(double));
+            this.FilterType = (ChannelFilterShapeEnum)info.GetValue("PowerAccumulationInfo+FilterType", typeof(ChannelFilterShapeEnum));
+            this.FilterAlpha = (double)info.GetValue("PowerAccumulationInfo+FilterAlpha", typeof(double));
         }
         #endregion // CONSTRUCTORS
 
@@ -725,8 +725,9 @@ namespace PelraRel.SAPhysics.PowerServo
 
         /// <summary>
         /// Seven ':'-separated fields with no trailing separator, read back by position in Parse.
-        /// Booleans appear as "True" or "False". Defaults give
-        /// "PerArb:DataMarker0:FrontPanel:True:Positive:0.01:Level" under a '.'-decimal culture.
+        /// Booleans appear as "True" or "False"; the pulse width uses the invariant culture, so the
+        /// text holds no ',' for a list to split at. Defaults give
+        /// "PerArb:DataMarker0:FrontPanel:True:Positive:0.01:Level".
         /// </summary>
         public override string ToString()
         {
@@ -742,7 +743,7 @@ namespace PelraRel.SAPhysics.PowerServo
             sb.Append(":");
             sb.Append(this.TriggerOutPolarity.ToString());
             sb.Append(":");
-            sb.Append(this.TriggerOutPulseWidth.ToString());
+            sb.Append(this.TriggerOutPulseWidth.ToString(System.Globalization.CultureInfo.InvariantCulture));
             sb.Append(":");
             sb.Append(this.TriggerOutMode.ToString());
 
@@ -765,7 +766,7 @@ namespace PelraRel.SAPhysics.PowerServo
             this.TriggerOutRoute = (TriggerOutRoute)System.Enum.Parse(typeof(TriggerOutRoute), sTokens[i++]);
             this.TriggerOutEnable = Boolean.Parse(sTokens[i++]);
             this.TriggerOutPolarity = (TriggerOutPolarity)System.Enum.Parse(typeof(TriggerOutPolarity), sTokens[i++]);
-            this.TriggerOutPulseWidth = Double.Parse(sTokens[i++]);
+            this.TriggerOutPulseWidth = Double.Parse(sTokens[i++], System.Globalization.CultureInfo.InvariantCulture);
             this.TriggerOutMode = (TriggerMode)System.Enum.Parse(typeof(TriggerMode), sTokens[i++]);
         }
         #endregion // ToString and Parse
