@@ -7,6 +7,7 @@ namespace PelraRel.SAPhysics.PowerServo
     using PelraRel.Physics;
     using PelraRel.SAPhysics.PowerRanging;
     using System.Runtime.Serialization;
+    using System.Globalization;
 
   /// <summary>
   /// This class holds the params for specific control
@@ -2875,9 +2876,9 @@ namespace PelraRel.SAPhysics.PowerServo
       if (TriggerOutputs != null && TriggerOutputs.Length != o2.TriggerOutputs.Length) return false;
       if (TriggerOutputs!=null)  { 
         for (int i = 0; i < TriggerOutputs.Length; i++) {
-         // Uses the element's Equals, not ==, so entries are compared by value rather than by
-         // reference.
-         same = same && TriggerOutputs[i].Equals(o2.TriggerOutputs[i]);
+         // Uses Equals, not ==, so entries are compared by value rather than by reference. Two
+         // null entries are equal.
+         same = same && Equals(TriggerOutputs[i], o2.TriggerOutputs[i]);
         }
       }
       same = same && VsgTriggerSource == o2.VsgTriggerSource;
@@ -3055,7 +3056,7 @@ namespace PelraRel.SAPhysics.PowerServo
       hrslt ^= VsgWorkOptimization.GetHashCode();
       if (TriggerOutputs != null ) {
         for (int i = 0; i < TriggerOutputs.Length; i++) {
-          hrslt ^= TriggerOutputs[i].GetHashCode();
+          if (TriggerOutputs[i] != null) { hrslt ^= TriggerOutputs[i].GetHashCode(); }
         }
       }
       hrslt ^= VsgTriggerSource.GetHashCode();
@@ -3292,7 +3293,7 @@ namespace PelraRel.SAPhysics.PowerServo
           {
              // By default, Double.Parse allows spaces around each piece, so "0.5, 1" still parses.
              // An empty piece, as in "1,,2", throws FormatException.
-             ArbDoubles[i] = Double.Parse(lvals[i]);
+             ArbDoubles[i] = Double.Parse(lvals[i], CultureInfo.InvariantCulture);
           }
         }
       }
@@ -3312,9 +3313,9 @@ namespace PelraRel.SAPhysics.PowerServo
           }
           for (int i = 0; i < ArbFloats.Length; i++)
           {
-             // Single.Parse reads the values that ArbFloats[i].ToString wrote in ToString, under
-             // the same current culture.
-             ArbFloats[i] = Single.Parse(lvals[i]);
+             // Single.Parse reads the values that ArbFloats[i].ToString wrote in ToString, both
+             // with the invariant culture.
+             ArbFloats[i] = Single.Parse(lvals[i], CultureInfo.InvariantCulture);
           }
         }
       }
@@ -4000,11 +4001,11 @@ namespace PelraRel.SAPhysics.PowerServo
       // Null and zero-length arrays both produce "ArbDoubles=" with no elements after it.
       if (ArbDoubles == null) sb.AppendLine("ArbDoubles" + "=");
       else { 
-        // Elements are joined by commas with no spaces. For example, {1.5, 2} is written as
-        // "ArbDoubles=1.5,2" under a culture whose decimal separator is ".".
+        // Elements use the invariant culture and are joined by commas with no spaces. For example,
+        // {1.5, 2} is written as "ArbDoubles=1.5,2".
         sb.Append("ArbDoubles" + "=");
         for (int i = 0; i < ArbDoubles.Length; i++) {
-          sb.Append( ( i > 0 ? "," : "") + ArbDoubles[i].ToString());
+          sb.Append( ( i > 0 ? "," : "") + ArbDoubles[i].ToString(CultureInfo.InvariantCulture));
         }
         // Ends the line that the Append calls above built up.
         sb.AppendLine("");
@@ -4013,7 +4014,7 @@ namespace PelraRel.SAPhysics.PowerServo
       else { 
         sb.Append("ArbFloats" + "=");
         for (int i = 0; i < ArbFloats.Length; i++) {
-          sb.Append( ( i > 0 ? "," : "") + ArbFloats[i].ToString());
+          sb.Append( ( i > 0 ? "," : "") + ArbFloats[i].ToString(CultureInfo.InvariantCulture));
         }
         sb.AppendLine("");
       }
@@ -4058,7 +4059,7 @@ namespace PelraRel.SAPhysics.PowerServo
         for (int i = 0; i < TriggerOutputs.Length; i++) {
           // Each element's text is written without escaping, so the parser can split it back apart
           // only while the element's text has no comma.
-          sb.Append( ( i > 0 ? "," : "") + TriggerOutputs[i].ToString());
+          sb.Append( ( i > 0 ? "," : "") + (TriggerOutputs[i] == null ? "" : TriggerOutputs[i].ToString()));
         }
         sb.AppendLine("");
       }
@@ -4193,6 +4194,7 @@ namespace PelraRel.SAPhysics.PowerServo
       // MemberwiseClone copies every field. The steps below then give the copy its own arrays in
       // place of shared ones.
       var ret = this.MemberwiseClone() as PowerServoParameters;
+      ret.m_PowerServoParams = ret;
       if (WaveformFilePath != null) ret.WaveformFilePath = WaveformFilePath.Clone() as string;
       if (WaveformId != null) ret.WaveformId = WaveformId.Clone() as string;
       if (WaveformReferenceName != null) ret.WaveformReferenceName = WaveformReferenceName.Clone() as string;
@@ -4218,9 +4220,9 @@ namespace PelraRel.SAPhysics.PowerServo
       if (TriggerOutputs != null) { 
         ret.TriggerOutputs = new PelraRel.SAPhysics.PowerServo.TriggerOutputInfo[TriggerOutputs.Length];
         for (int i = 0; i < TriggerOutputs.Length; i++) {
-          // Each entry is replaced by its own Clone, so the two instances do not share
+          // Each non-null entry is replaced by its own Clone, so the two instances do not share
           // TriggerOutputInfo objects.
-          ret.TriggerOutputs[i] = TriggerOutputs[i].Clone() as PelraRel.SAPhysics.PowerServo.TriggerOutputInfo;
+          if (TriggerOutputs[i] != null) ret.TriggerOutputs[i] = TriggerOutputs[i].Clone() as PelraRel.SAPhysics.PowerServo.TriggerOutputInfo;
         }
       }
       if (DrectoryName != null) ret.DrectoryName = DrectoryName.Clone() as string;
