@@ -2,6 +2,7 @@ namespace PelraRel.SAPhysics.ProbeSetup
 {
 	using System;
 	using System.Runtime.Serialization;
+	using System.Globalization;
 	using PelraRel.Physics;
 
 
@@ -173,15 +174,15 @@ namespace PelraRel.SAPhysics.ProbeSetup
 			#region IProbeSetupParams properties
 
 			if (Attenuation != null)
-				retVal ^= Attenuation.GetHashCode();
+				for (int i0=0; i0<Attenuation.Length; i0++)		retVal = retVal * 31 ^ Attenuation[i0].GetHashCode();
 			if (Coupling != null)
-				retVal ^= Coupling.GetHashCode();
+				for (int i0=0; i0<Coupling.Length; i0++)		retVal = retVal * 31 ^ Coupling[i0].GetHashCode();
 			if (Offset != null)
-				retVal ^= Offset.GetHashCode();
+				for (int i0=0; i0<Offset.Length; i0++)		retVal = retVal * 31 ^ Offset[i0].GetHashCode();
 			if (SetupProbe != null)
-				retVal ^= SetupProbe.GetHashCode();
+				for (int i0=0; i0<SetupProbe.Length; i0++)		retVal = retVal * 31 ^ SetupProbe[i0].GetHashCode();
 			if (ClearCalibratioData != null)
-				retVal ^= ClearCalibratioData.GetHashCode();
+				for (int i0=0; i0<ClearCalibratioData.Length; i0++)		retVal = retVal * 31 ^ ClearCalibratioData[i0].GetHashCode();
 			retVal ^= ResourceHandle.GetHashCode();
 			#endregion
 			return retVal;
@@ -210,7 +211,7 @@ namespace PelraRel.SAPhysics.ProbeSetup
 					if (Attenuation == null || !(Attenuation.Length == tmp.Length))
 					{    Attenuation = new double[tmp.Length];    }
 					for (int i0=0; i0<Attenuation.Length; i0++)
-					{    Attenuation[i0] = double.Parse(tmp[i0]);    }
+					{    Attenuation[i0] = double.Parse(tmp[i0], CultureInfo.InvariantCulture);    }
 				}
 			}
 			else if (string.Compare(name, "Coupling") == 0)
@@ -236,7 +237,7 @@ namespace PelraRel.SAPhysics.ProbeSetup
 					if (Offset == null || !(Offset.Length == tmp.Length))
 					{    Offset = new double[tmp.Length];    }
 					for (int i0=0; i0<Offset.Length; i0++)
-					{    Offset[i0] = double.Parse(tmp[i0]);    }
+					{    Offset[i0] = double.Parse(tmp[i0], CultureInfo.InvariantCulture);    }
 				}
 			}
 			else if (string.Compare(name, "SetupProbe") == 0)
@@ -283,7 +284,7 @@ namespace PelraRel.SAPhysics.ProbeSetup
 			else
 			{
 				retVal.Append("Attenuation=");
-				for (int i0=0; i0<Attenuation.Length; i0++)		retVal.Append(((i0 > 0) ? "," : "") + Attenuation[i0]);
+				for (int i0=0; i0<Attenuation.Length; i0++)		retVal.Append(((i0 > 0) ? "," : "") + Attenuation[i0].ToString(CultureInfo.InvariantCulture));
 				retVal.Append(Environment.NewLine);
 			}
 			if (Coupling == null)
@@ -299,7 +300,7 @@ namespace PelraRel.SAPhysics.ProbeSetup
 			else
 			{
 				retVal.Append("Offset=");
-				for (int i0=0; i0<Offset.Length; i0++)		retVal.Append(((i0 > 0) ? "," : "") + Offset[i0]);
+				for (int i0=0; i0<Offset.Length; i0++)		retVal.Append(((i0 > 0) ? "," : "") + Offset[i0].ToString(CultureInfo.InvariantCulture));
 				retVal.Append(Environment.NewLine);
 			}
 			if (SetupProbe == null)
@@ -334,6 +335,7 @@ namespace PelraRel.SAPhysics.ProbeSetup
 		public override object Clone()
 		{
 			ProbeSetupParameters		val = MemberwiseClone() as ProbeSetupParameters;
+			val.m_ProbeSetupParams = val;
 			if (val.Attenuation != null)
 			{
 				//Attenuation
