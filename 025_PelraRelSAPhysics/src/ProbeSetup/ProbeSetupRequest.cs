@@ -209,14 +209,26 @@ namespace PelraRel.SAPhysics.ProbeSetup
 			add
 			{
                 System.Threading.Monitor.Enter(m_eventLock);
-                ((IProbeSetupEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    ((IProbeSetupEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
 			}
 			remove
 			{
 				System.Threading.Monitor.Enter(m_eventLock);
-                ((IProbeSetupEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+				{
+					((IProbeSetupEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 
@@ -232,7 +244,7 @@ namespace PelraRel.SAPhysics.ProbeSetup
 			{
 				requestString.Append("Attenuation=");
 				for(int i = 0; i < Attenuation.Length; i++)
-					requestString.Append((i > 0 ? "," : "") + Attenuation[i].ToString());
+					requestString.Append((i > 0 ? "," : "") + Attenuation[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
 				requestString.Append(Environment.NewLine);
 			}
 			if(Coupling == null)
@@ -254,7 +266,7 @@ namespace PelraRel.SAPhysics.ProbeSetup
 			{
 				requestString.Append("Offset=");
 				for(int i = 0; i < Offset.Length; i++)
-					requestString.Append((i > 0 ? "," : "") + Offset[i].ToString());
+					requestString.Append((i > 0 ? "," : "") + Offset[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
 				requestString.Append(Environment.NewLine);
 			}
 			if(SetupProbe == null)
@@ -300,7 +312,7 @@ namespace PelraRel.SAPhysics.ProbeSetup
 					}
 					for (int i = 0; i < Attenuation.Length; i++)
 					{
-						Attenuation[i] = Double.Parse(strs[i]);
+						Attenuation[i] = Double.Parse(strs[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
@@ -340,7 +352,7 @@ namespace PelraRel.SAPhysics.ProbeSetup
 					}
 					for (int i = 0; i < Offset.Length; i++)
 					{
-						Offset[i] = Double.Parse(strs[i]);
+						Offset[i] = Double.Parse(strs[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
