@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using PelraRel.Physics;
 
 namespace PelraRel.SAPhysics.RFAutoRanging
@@ -207,7 +208,7 @@ namespace PelraRel.SAPhysics.RFAutoRanging
 	                for (int i = 0; i < PeakPower.Length; i++)
 	                {
 	                    // Throws on an empty item, for example the middle one in "1,,2".
-	                    PeakPower[i] = double.Parse(convVals[i]);
+	                    PeakPower[i] = double.Parse(convVals[i], CultureInfo.InvariantCulture);
 	                }
                 }
             }
@@ -227,7 +228,7 @@ namespace PelraRel.SAPhysics.RFAutoRanging
 
 	                for (int i = 0; i < CenterFrequency.Length; i++)
 	                {
-	                    CenterFrequency[i] = double.Parse(convVals[i]);
+	                    CenterFrequency[i] = double.Parse(convVals[i], CultureInfo.InvariantCulture);
 	                }
                 }
             }
@@ -254,7 +255,7 @@ namespace PelraRel.SAPhysics.RFAutoRanging
                 string allPeakPower = "";
                 for (int i = 0; i < PeakPower.Length; i++)
                 {
-                    allPeakPower += ((i > 0) ? "," : "") + PeakPower[i].ToString();
+                    allPeakPower += ((i > 0) ? "," : "") + PeakPower[i].ToString(CultureInfo.InvariantCulture);
                 }
                 builder.AppendLine("PeakPower=" + allPeakPower);
             }
@@ -267,7 +268,7 @@ namespace PelraRel.SAPhysics.RFAutoRanging
                 string allCenterFrequency = "";
                 for (int i = 0; i < CenterFrequency.Length; i++)
                 {
-                    allCenterFrequency += ((i > 0) ? "," : "") + CenterFrequency[i].ToString();
+                    allCenterFrequency += ((i > 0) ? "," : "") + CenterFrequency[i].ToString(CultureInfo.InvariantCulture);
                 }
                 builder.AppendLine("CenterFrequency=" + allCenterFrequency);
             }
@@ -282,6 +283,7 @@ namespace PelraRel.SAPhysics.RFAutoRanging
             // MemberwiseClone copies the mode and count. The arrays are then copied so the clone
             // does not share them with this instance.
             RFAutoRangingParameters obj = base.MemberwiseClone() as RFAutoRangingParameters;
+            obj.m_RFAutoRangingParams = obj;
 
             if (PeakPower != null)
             {
