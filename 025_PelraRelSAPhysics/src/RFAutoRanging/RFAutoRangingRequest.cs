@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using PelraRel.Physics;
 using System.Runtime.Serialization;
+using System.Globalization;
 
 namespace PelraRel.SAPhysics.RFAutoRanging
 {
@@ -243,13 +244,13 @@ namespace PelraRel.SAPhysics.RFAutoRanging
             {
                 sb.Append("PeakPower=");
                 // Example: PeakPower {-10, -20.5} is written as "PeakPower=-10,-20.5".
-                for (int j = 0; j < PeakPower.Length; j++) sb.Append((j > 0 ? "," : "") + PeakPower[j].ToString());
+                for (int j = 0; j < PeakPower.Length; j++) sb.Append((j > 0 ? "," : "") + PeakPower[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             if (CenterFrequency == null) sb.AppendLine("CenterFrequency="); else
             {
                 sb.Append("CenterFrequency=");
-                for (int j = 0; j < CenterFrequency.Length; j++) sb.Append((j > 0 ? "," : "") + CenterFrequency[j].ToString());
+                for (int j = 0; j < CenterFrequency.Length; j++) sb.Append((j > 0 ? "," : "") + CenterFrequency[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             return sb.ToString();
@@ -273,7 +274,7 @@ namespace PelraRel.SAPhysics.RFAutoRanging
                     // The array is resized to the number of comma-separated items. For example,
                     // "1,2,3" yields three elements no matter what the previous length was.
                     if (PeakPower == null || (PeakPower.Length != ss.Length)) PeakPower = new double[ss.Length];
-                    for (int i = 0; i < PeakPower.Length; i++) PeakPower[i] = double.Parse(ss[i]);
+                    for (int i = 0; i < PeakPower.Length; i++) PeakPower[i] = double.Parse(ss[i], CultureInfo.InvariantCulture);
                 }
             }
             else if (string.Compare(name, "CenterFrequency") == 0) {
@@ -284,7 +285,7 @@ namespace PelraRel.SAPhysics.RFAutoRanging
                     // The same reuse-or-resize rule applies here, so CenterFrequency and PeakPower
                     // may end up with different lengths.
                     if (CenterFrequency == null || (CenterFrequency.Length != ss.Length)) CenterFrequency = new double[ss.Length];
-                    for (int i = 0; i < CenterFrequency.Length; i++) CenterFrequency[i] = double.Parse(ss[i]);
+                    for (int i = 0; i < CenterFrequency.Length; i++) CenterFrequency[i] = double.Parse(ss[i], CultureInfo.InvariantCulture);
                 }
             }
         }
