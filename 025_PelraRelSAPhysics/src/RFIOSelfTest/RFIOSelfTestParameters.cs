@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using PelraRel.Physics;
 using System.Runtime.Serialization;
+using System.Globalization;
 
 namespace PelraRel.SAPhysics.RFIOSelfTest
 {
@@ -184,7 +185,7 @@ namespace PelraRel.SAPhysics.RFIOSelfTest
                     }
                     for (int i = 0; i < Parameters.Length; i++)
                     {
-                        this.Parameters[i] = double.Parse(vals[i]);
+                        this.Parameters[i] = double.Parse(vals[i], CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -208,7 +209,7 @@ namespace PelraRel.SAPhysics.RFIOSelfTest
                 sb.Append("Parameters=");
                 for (int i = 0; i < Parameters.Length; i++)
                 {
-                    sb.Append((i > 0 ? "," : "") + this.Parameters[i].ToString());
+                    sb.Append((i > 0 ? "," : "") + this.Parameters[i].ToString(CultureInfo.InvariantCulture));
                 }
                 sb.AppendLine("");
             }
@@ -224,6 +225,7 @@ namespace PelraRel.SAPhysics.RFIOSelfTest
             // MemberwiseClone shares the array with this instance. A fresh copy keeps edits to the
             // clone's values away from the original.
             RFIOSelfTestParameters copy = base.MemberwiseClone() as RFIOSelfTestParameters;
+            copy.m_RFIOSelfTestParams = copy;
 
             if (this.Parameters != null)
             {
