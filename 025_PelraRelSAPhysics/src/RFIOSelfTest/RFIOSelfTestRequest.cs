@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using PelraRel.Physics;
 
 namespace PelraRel.SAPhysics.RFIOSelfTest
@@ -142,7 +143,7 @@ namespace PelraRel.SAPhysics.RFIOSelfTest
                 sb.Append("Parameters=");
                 // Values are joined with commas and no spaces, the same separator the parser
                 // splits on. For example, {1.5, 2} becomes "1.5,2".
-                for (int j = 0; j < Parameters.Length; j++) sb.Append((j > 0 ? "," : "") + Parameters[j].ToString());
+                for (int j = 0; j < Parameters.Length; j++) sb.Append((j > 0 ? "," : "") + Parameters[j].ToString(CultureInfo.InvariantCulture));
                 sb.AppendLine("");
             }
             return sb.ToString();
@@ -165,9 +166,9 @@ namespace PelraRel.SAPhysics.RFIOSelfTest
                     // Otherwise it is replaced, so the element count always follows the parsed
                     // text.
                     if (Parameters == null || (Parameters.Length != ss.Length)) Parameters = new double[ss.Length];
-                    // double.Parse uses the current culture and throws on a malformed item, which
+                    // double.Parse uses the invariant culture and throws on a malformed item, which
                     // can leave the array partly overwritten.
-                    for (int i = 0; i < Parameters.Length; i++) Parameters[i] = double.Parse(ss[i]);
+                    for (int i = 0; i < Parameters.Length; i++) Parameters[i] = double.Parse(ss[i], CultureInfo.InvariantCulture);
                 }
             }
         }
