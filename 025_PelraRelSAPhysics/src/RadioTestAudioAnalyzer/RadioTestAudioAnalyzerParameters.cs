@@ -391,6 +391,7 @@ namespace PelraRel.SAPhysics.RadioTestAudioAnalyzer
 	public override object Clone()
 	{
 		RadioTestAudioAnalyzerParameters ret = base.MemberwiseClone() as RadioTestAudioAnalyzerParameters;
+		ret.m_RadioTestAudioAnalyzerParams = ret;
 		if (DataSourceLocation != null)
 			ret.DataSourceLocation = DataSourceLocation.Clone() as string;
 
