@@ -66,7 +66,9 @@ namespace PelraRel.SAPhysics.RealTimeSA
          // Builds one "Name=value" line per setting, in a fixed order, using AppendLine and so
          // Environment.NewLine. Numbers, enums and booleans go through string concatenation, which
          // formats them with the thread's current culture, so the same settings can give different
-         // text on machines with different regional settings.
+         // text on machines with different regional settings. The exceptions are the elements of
+         // ResultsUpdateRate and ChannelFilterTaps, which are written with the invariant culture
+         // because ParsePropertyFromString reads them back with the invariant culture.
          StringBuilder sb = new StringBuilder();
 
          sb.AppendLine("ADCDirect=" + ADCDirect);
@@ -150,7 +152,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
             {
                // The separator is added before every element except the first, so there is no
                // leading or trailing comma.
-               sb.Append((i > 0 ? "," : "") + ResultsUpdateRate[i]);
+               sb.Append((i > 0 ? "," : "") + ResultsUpdateRate[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             // Ends the line only after all elements are written, so the whole list stays on one
             // line.
@@ -204,7 +206,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
             sb.Append("ChannelFilterTaps=");
             for (int i = 0; i < ChannelFilterTaps.Length; i++)
             {
-               sb.Append((i > 0 ? "," : "") + ChannelFilterTaps[i]);
+               sb.Append((i > 0 ? "," : "") + ChannelFilterTaps[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             sb.AppendLine("");
          }
@@ -475,6 +477,49 @@ namespace PelraRel.SAPhysics.RealTimeSA
             Array.Copy(this.ExternalCombCalibrationCorrections, newR.ExternalCombCalibrationCorrections, this.ExternalCombCalibrationCorrections.Length);
          }
          if (this.AuxiliaryRealTimeSA != null) newR.AuxiliaryRealTimeSA = (this.AuxiliaryRealTimeSA.Clone() as AuxiliaryRealTimeSASetup);
+
+         // The interface-view fields must point at the clone itself, not at this instance. A view
+         // left null by the deserialization constructor stays null.
+         if (m_IQPairsParams != null) newR.m_IQPairsParams = newR;
+         if (m_RealTimeSAParams1 != null) newR.m_RealTimeSAParams1 = newR;
+         if (m_IQPairsParams1 != null) newR.m_IQPairsParams1 = newR;
+         if (m_IQPairsParams2 != null) newR.m_IQPairsParams2 = newR;
+         if (m_IQPairsParams3 != null) newR.m_IQPairsParams3 = newR;
+         if (m_IQPairsParams4 != null) newR.m_IQPairsParams4 = newR;
+         if (m_IQPairsParams5 != null) newR.m_IQPairsParams5 = newR;
+         if (m_IQPairsParams6 != null) newR.m_IQPairsParams6 = newR;
+         if (m_IQPairsParams7 != null) newR.m_IQPairsParams7 = newR;
+         if (m_IQPairsParams8 != null) newR.m_IQPairsParams8 = newR;
+         if (m_IQPairsParams9 != null) newR.m_IQPairsParams9 = newR;
+         if (m_IQPairsParams10 != null) newR.m_IQPairsParams10 = newR;
+         if (m_IQPairsParams11 != null) newR.m_IQPairsParams11 = newR;
+         if (m_IQPairsParams12 != null) newR.m_IQPairsParams12 = newR;
+         if (m_IQPairsParams13 != null) newR.m_IQPairsParams13 = newR;
+         if (m_IQPairsParams14 != null) newR.m_IQPairsParams14 = newR;
+         if (m_IQPairsParams15 != null) newR.m_IQPairsParams15 = newR;
+         if (m_IQPairsParams16 != null) newR.m_IQPairsParams16 = newR;
+         if (m_IQPairsParams17 != null) newR.m_IQPairsParams17 = newR;
+         if (m_IQPairsParams18 != null) newR.m_IQPairsParams18 = newR;
+         if (m_IQPairsParams19 != null) newR.m_IQPairsParams19 = newR;
+         if (m_RealTimeSAParams2 != null) newR.m_RealTimeSAParams2 = newR;
+         if (m_IQPairsParams20 != null) newR.m_IQPairsParams20 = newR;
+         if (m_IQPairsParams21 != null) newR.m_IQPairsParams21 = newR;
+         if (m_IQPairsParams22 != null) newR.m_IQPairsParams22 = newR;
+         if (m_IQPairsParams23 != null) newR.m_IQPairsParams23 = newR;
+         if (m_IQPairsParams24 != null) newR.m_IQPairsParams24 = newR;
+         if (m_RealTimeSAParams10 != null) newR.m_RealTimeSAParams10 = newR;
+         if (m_IQPairsParams25 != null) newR.m_IQPairsParams25 = newR;
+         if (m_RealTimeSAParams11 != null) newR.m_RealTimeSAParams11 = newR;
+         if (m_IQPairsParams26 != null) newR.m_IQPairsParams26 = newR;
+         if (m_IQPairsParams27 != null) newR.m_IQPairsParams27 = newR;
+         if (m_RealTimeSAParams3 != null) newR.m_RealTimeSAParams3 = newR;
+         if (m_RealTimeSAParams4 != null) newR.m_RealTimeSAParams4 = newR;
+         if (m_RealTimeSAParams5 != null) newR.m_RealTimeSAParams5 = newR;
+         if (m_RealTimeSAParams6 != null) newR.m_RealTimeSAParams6 = newR;
+         if (m_RealTimeSAParams7 != null) newR.m_RealTimeSAParams7 = newR;
+         if (m_RealTimeSAParams8 != null) newR.m_RealTimeSAParams8 = newR;
+         if (m_RealTimeSAParams9 != null) newR.m_RealTimeSAParams9 = newR;
+         if (m_RealTimeSAParams13 != null) newR.m_RealTimeSAParams13 = newR;
 
          // Returns the clone typed as object to match the override. Callers cast it back to
          // RealTimeSAParameters.
