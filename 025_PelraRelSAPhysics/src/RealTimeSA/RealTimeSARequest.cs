@@ -2484,26 +2484,38 @@ namespace PelraRel.SAPhysics.RealTimeSA
                 // different threads are serialised. The handler is stored by the algorithm under
                 // PhysicsParameters.Guid, not in a delegate field on this class.
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                // If the algorithm does not implement IRealTimeSAEventsAlgorithm, the subscription
-                // is silently dropped and no error is raised.
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    // If the algorithm does not implement IRealTimeSAEventsAlgorithm, the subscription
+                    // is silently dropped and no error is raised.
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                // Removal uses the same Guid key as the add, so it only matches a handler
-                // registered through a request with the same parameter Guid.
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    // Removal uses the same Guid key as the add, so it only matches a handler
+                    // registered through a request with the same parameter Guid.
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
         /// <summary>
@@ -2514,22 +2526,34 @@ namespace PelraRel.SAPhysics.RealTimeSA
             add
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
         /// <summary>
@@ -2540,22 +2564,34 @@ namespace PelraRel.SAPhysics.RealTimeSA
             add
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.AddCompleteEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
         /// <summary>
@@ -2566,22 +2602,34 @@ namespace PelraRel.SAPhysics.RealTimeSA
             add
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.AddNewPersistenceDataEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.AddNewPersistenceDataEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.RemoveNewPersistenceDataEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.RemoveNewPersistenceDataEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -2593,22 +2641,34 @@ namespace PelraRel.SAPhysics.RealTimeSA
             add
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.AddNewSpectrumDataEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.AddNewSpectrumDataEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.RemoveNewSpectrumDataEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.RemoveNewSpectrumDataEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
         /// <summary>
@@ -2619,22 +2679,34 @@ namespace PelraRel.SAPhysics.RealTimeSA
             add
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.AddNewSpectrogramDataEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.AddNewSpectrogramDataEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
-                if (algo != null)
-                    algo.RemoveNewSpectrogramDataEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm algo = m_algorithm as IRealTimeSAEventsAlgorithm;
+                    if (algo != null)
+                        algo.RemoveNewSpectrogramDataEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
         /// <summary>
@@ -2645,24 +2717,36 @@ namespace PelraRel.SAPhysics.RealTimeSA
             add
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                // WaitingToArmTrigger needs the newer IRealTimeSAEventsAlgorithm2. An algorithm
-                // that only implements the base interface ignores this subscription.
-                IRealTimeSAEventsAlgorithm2 algo = m_algorithm as IRealTimeSAEventsAlgorithm2;
-                if (algo != null)
-                    algo.AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+                    // WaitingToArmTrigger needs the newer IRealTimeSAEventsAlgorithm2. An algorithm
+                    // that only implements the base interface ignores this subscription.
+                    IRealTimeSAEventsAlgorithm2 algo = m_algorithm as IRealTimeSAEventsAlgorithm2;
+                    if (algo != null)
+                        algo.AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm2 algo = m_algorithm as IRealTimeSAEventsAlgorithm2;
-                if (algo != null)
-                    algo.RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm2 algo = m_algorithm as IRealTimeSAEventsAlgorithm2;
+                    if (algo != null)
+                        algo.RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
         /// <summary>
@@ -2673,24 +2757,36 @@ namespace PelraRel.SAPhysics.RealTimeSA
             add
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                // Power vs Time data needs IRealTimeSAEventsAlgorithm3. Any other algorithm drops
-                // the handler with no error.
-                IRealTimeSAEventsAlgorithm3 algo = m_algorithm as IRealTimeSAEventsAlgorithm3;
-                if (algo != null)
-                    algo.AddNewPowerVsTimeDataEventHandler(value, PhysicsParameters.Guid);
+                    // Power vs Time data needs IRealTimeSAEventsAlgorithm3. Any other algorithm drops
+                    // the handler with no error.
+                    IRealTimeSAEventsAlgorithm3 algo = m_algorithm as IRealTimeSAEventsAlgorithm3;
+                    if (algo != null)
+                        algo.AddNewPowerVsTimeDataEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm3 algo = m_algorithm as IRealTimeSAEventsAlgorithm3;
-                if (algo != null)
-                    algo.RemoveNewPowerVsTimeDataEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm3 algo = m_algorithm as IRealTimeSAEventsAlgorithm3;
+                    if (algo != null)
+                        algo.RemoveNewPowerVsTimeDataEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
         /// <summary>
@@ -2701,24 +2797,36 @@ namespace PelraRel.SAPhysics.RealTimeSA
             add
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                // Real-time Power vs Time needs IRealTimeSAEventsAlgorithm5, a different interface
-                // from plain Power vs Time above.
-                IRealTimeSAEventsAlgorithm5 algo = m_algorithm as IRealTimeSAEventsAlgorithm5;
-                if (algo != null)
-                    algo.AddNewRealTimePowerVsTimeDataEventHandler(value, PhysicsParameters.Guid);
+                    // Real-time Power vs Time needs IRealTimeSAEventsAlgorithm5, a different interface
+                    // from plain Power vs Time above.
+                    IRealTimeSAEventsAlgorithm5 algo = m_algorithm as IRealTimeSAEventsAlgorithm5;
+                    if (algo != null)
+                        algo.AddNewRealTimePowerVsTimeDataEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm5 algo = m_algorithm as IRealTimeSAEventsAlgorithm5;
-                if (algo != null)
-                    algo.RemoveNewRealTimePowerVsTimeDataEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm5 algo = m_algorithm as IRealTimeSAEventsAlgorithm5;
+                    if (algo != null)
+                        algo.RemoveNewRealTimePowerVsTimeDataEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
         /// <summary>
@@ -2730,24 +2838,36 @@ namespace PelraRel.SAPhysics.RealTimeSA
             add
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                // As with the other events, the handler is keyed by PhysicsParameters.Guid inside
-                // the algorithm.
-                IRealTimeSAEventsAlgorithm6 algo = m_algorithm as IRealTimeSAEventsAlgorithm6;
-                if (algo != null)
-                    algo.AddStreamingEventHandler(value, PhysicsParameters.Guid);
+                    // As with the other events, the handler is keyed by PhysicsParameters.Guid inside
+                    // the algorithm.
+                    IRealTimeSAEventsAlgorithm6 algo = m_algorithm as IRealTimeSAEventsAlgorithm6;
+                    if (algo != null)
+                        algo.AddStreamingEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
+                try
+                {
 
-                IRealTimeSAEventsAlgorithm6 algo = m_algorithm as IRealTimeSAEventsAlgorithm6;
-                if (algo != null)
-                    algo.RemoveStreamingEventHandler(value, PhysicsParameters.Guid);
+                    IRealTimeSAEventsAlgorithm6 algo = m_algorithm as IRealTimeSAEventsAlgorithm6;
+                    if (algo != null)
+                        algo.RemoveStreamingEventHandler(value, PhysicsParameters.Guid);
 
-                Monitor.Exit(m_eventLock);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
         #endregion //Public Events
@@ -3037,8 +3157,8 @@ namespace PelraRel.SAPhysics.RealTimeSA
                 else
                 {
                     // The values are comma-separated, so "0.03,0.03,0.03" yields three entries.
-                    // The culture's decimal separator must not be a comma, or each number splits
-                    // apart.
+                    // The numbers are written and read with the invariant culture, so their
+                    // decimal separator is never a comma.
                     string[] strArr = val.Split(new char[] { ',' });
 
                     // When the stored array already has the same length it is reused and
@@ -3053,7 +3173,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
                     {
                         // An empty entry, for example from "1,,2", makes double.Parse throw.
                         // Elements parsed before the failure stay overwritten.
-                        ResultsUpdateRate[i] = double.Parse(strArr[i]);
+                        ResultsUpdateRate[i] = double.Parse(strArr[i], System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -3205,7 +3325,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
 
                     for (int i = 0; i < ChannelFilterTaps.Length; i++)
                     {
-                        ChannelFilterTaps[i] = double.Parse(strArr[i]);
+                        ChannelFilterTaps[i] = double.Parse(strArr[i], System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -3793,7 +3913,8 @@ namespace PelraRel.SAPhysics.RealTimeSA
             // back.
             StringBuilder sb = new StringBuilder();
 
-            // Numbers and enums use their default ToString under the current culture.
+            // Numbers and enums use their default ToString under the current culture, except the
+            // ResultsUpdateRate and ChannelFilterTaps lists, which use the invariant culture.
             // ParsePropertyFromString must therefore run under that same culture to read them
             // back.
             sb.AppendLine("ADCDirect=" + ADCDirect.ToString());
@@ -3877,7 +3998,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
                 {
                     // The comma goes before every element except the first, so there is no
                     // trailing comma.
-                    sb.Append((i > 0 ? "," : "") + ResultsUpdateRate[i].ToString());
+                    sb.Append((i > 0 ? "," : "") + ResultsUpdateRate[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
 
                 // This ends the line only after every element has been appended.
@@ -3935,7 +4056,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
                 for (int i = 0; i < ChannelFilterTaps.Length; i++)
                 {
                     // Taps are comma-joined on a single line, so 256 taps produce one long line.
-                    sb.Append((i > 0 ? "," : "") + ChannelFilterTaps[i].ToString());
+                    sb.Append((i > 0 ? "," : "") + ChannelFilterTaps[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
 
                 sb.AppendLine("");
