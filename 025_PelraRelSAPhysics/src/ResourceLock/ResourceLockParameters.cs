@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
+using System.Linq;
 
 
 namespace PelraRel.SAPhysics.ResourceLock
@@ -87,9 +88,9 @@ namespace PelraRel.SAPhysics.ResourceLock
 
                 // items compared
                 if (ResourcesToAcquire != null)
-                    isEqual &= (ResourcesToAcquire == objOther.ResourcesToAcquire);
+                    isEqual &= (objOther.ResourcesToAcquire != null && ResourcesToAcquire.SequenceEqual(objOther.ResourcesToAcquire));
                 if (ResourcesToRelease != null)
-                    isEqual &= (ResourcesToRelease == objOther.ResourcesToRelease);
+                    isEqual &= (objOther.ResourcesToRelease != null && ResourcesToRelease.SequenceEqual(objOther.ResourcesToRelease));
                 isEqual &= (AcquireResource == objOther.AcquireResource);
                 isEqual &= (ReleaseResource == objOther.ReleaseResource);
 
@@ -107,9 +108,9 @@ namespace PelraRel.SAPhysics.ResourceLock
             
             // compare items that are RF
             if (ResourcesToAcquire != null)
-                hashCode ^= ResourcesToAcquire.GetHashCode();
+                hashCode ^= ResourcesToAcquire.Count.GetHashCode();
             if (ResourcesToRelease != null)
-                hashCode ^= ResourcesToRelease.GetHashCode();
+                hashCode ^= ResourcesToRelease.Count.GetHashCode();
             hashCode ^= AcquireResource.GetHashCode();
             hashCode ^= ReleaseResource.GetHashCode();
 
