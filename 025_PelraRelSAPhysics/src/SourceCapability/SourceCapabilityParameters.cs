@@ -96,6 +96,8 @@ namespace PelraRel.SAPhysics.SourceCapability
             bool a = true;
             if (this.SelectedSource != null)
                 a &= (this.SelectedSource == parameters.SelectedSource);
+            else
+                a &= ((object)parameters.SelectedSource == null);
             return a;
         }
 
