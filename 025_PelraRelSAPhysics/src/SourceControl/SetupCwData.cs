@@ -219,7 +219,9 @@ namespace PelraRel.SAPhysics.SourceControl
         /// </summary>
         public object Clone()
         {
-            return MemberwiseClone(); 
+            SetupCwData copy = (SetupCwData)MemberwiseClone();
+            copy.m_SetupCwData1 = copy;
+            return copy;
         }
 
         #endregion
