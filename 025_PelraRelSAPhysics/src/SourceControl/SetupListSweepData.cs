@@ -238,13 +238,10 @@ namespace PelraRel.SAPhysics.SourceControl
             bool bEquals = true;
             bEquals &= (this.RfOutputOn == rhs.RfOutputOn);
             bEquals &= (this.Preset == rhs.Preset);
-            // Arrays are compared by reference, so two objects match here only when they hold the
-            // same array instance. When this side's array is null it is left out of the
-            // comparison.
-            if (this.Frequency != null)
-                bEquals &= (this.Frequency == rhs.Frequency);
-            if (this.Amplitude != null)
-                bEquals &= (this.Amplitude == rhs.Amplitude);
+            // Arrays are compared element by element. A null array matches only another null
+            // array.
+            bEquals &= ArraysEqual(this.Frequency, rhs.Frequency);
+            bEquals &= ArraysEqual(this.Amplitude, rhs.Amplitude);
             bEquals &= (this.TriggerSource == rhs.TriggerSource);
             bEquals &= (this.TriggerSlope == rhs.TriggerSlope);
             bEquals &= (this.TriggerOutPolarity == rhs.TriggerOutPolarity);
@@ -264,17 +261,36 @@ namespace PelraRel.SAPhysics.SourceControl
             // Compare value based properties.
             hashCode ^= (this.RfOutputOn.GetHashCode());
             hashCode ^= (this.Preset.GetHashCode());
-            // Arrays hash by reference and a null array adds nothing, which matches how Equals
-            // treats shared and null arrays.
-            if (this.Frequency != null)
-                hashCode ^= (this.Frequency.GetHashCode());
-            if (this.Amplitude != null)
-                hashCode ^= (this.Amplitude.GetHashCode());
+            // Arrays hash by their element values and a null array adds nothing, which matches
+            // how Equals compares arrays.
+            hashCode ^= ArrayHashCode(this.Frequency);
+            hashCode ^= ArrayHashCode(this.Amplitude);
             hashCode ^= (this.TriggerSource.GetHashCode());
             hashCode ^= (this.TriggerSlope.GetHashCode());
             hashCode ^= (this.TriggerOutPolarity.GetHashCode());
 
             return hashCode;
+        }
+
+        private static bool ArraysEqual(double[] a, double[] b)
+        {
+            if (a == null || b == null)
+                return a == b;
+            if (a.Length != b.Length)
+                return false;
+            for (int i = 0; i < a.Length; i++)
+                if (!a[i].Equals(b[i]))
+                    return false;
+            return true;
+        }
+
+        private static int ArrayHashCode(double[] a)
+        {
+            int hash = 0;
+            if (a != null)
+                foreach (double d in a)
+                    hash = unchecked(hash * 31 + d.GetHashCode());
+            return hash;
         }
         #endregion  hashcode
 
@@ -306,7 +322,9 @@ namespace PelraRel.SAPhysics.SourceControl
         {
             // Shallow copy: the clone shares the Frequency and Amplitude arrays with this object,
             // so an element changed through either shows in both.
-            return MemberwiseClone();
+            SetupListSweepData clone = (SetupListSweepData)MemberwiseClone();
+            clone.m_SetupListSweepData1 = clone;
+            return clone;
         }
 
         #endregion
