@@ -207,7 +207,9 @@ namespace PelraRel.SAPhysics.SourceControl
 		public object Clone()
 		{
 			// A shallow copy. Every field here is a value type except m_SetupStepSweepData1.
-			return this.MemberwiseClone();
+			SetupStepSweepData clone = (SetupStepSweepData)this.MemberwiseClone();
+			clone.m_SetupStepSweepData1 = clone;
+			return clone;
 		}
 		#endregion
 
