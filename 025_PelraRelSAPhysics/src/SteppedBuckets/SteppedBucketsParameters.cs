@@ -1508,6 +1508,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 				retstr.Append("SoftwareImageSuppressionInfo="); 
 				foreach(SweptBuckets.SoftwareImageSuppressionInfo item in this.SoftwareImageSuppressionInfo) {
 					if (!first) retstr.Append(","); else first = false; 
+					retstr.Append(item); 
 				} 
 			} 
 			retstr.AppendLine(""); 
