@@ -502,24 +502,36 @@ namespace PelraRel.SAPhysics.SteppedBuckets
                 // Serializes add and remove across all four events of this request through one
                 // shared lock.
                 Monitor.Enter(m_eventLock);
-                ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
-                if (sbealg != null)
+                try
                 {
-                    sbealg.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
+                    if (sbealg != null)
+                    {
+                        sbealg.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             // Removal is keyed by the same Guid used when adding. A handler added under a
             // different parameter set is not found.
             remove
             {
                 Monitor.Enter(m_eventLock);
-                ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
-                if (sbealg != null)
+                try
                 {
-                    sbealg.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
+                    if (sbealg != null)
+                    {
+                        sbealg.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -536,22 +548,34 @@ namespace PelraRel.SAPhysics.SteppedBuckets
             add
             {
                 Monitor.Enter(m_eventLock);
-                ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
-                if (sbealg != null)
+                try
                 {
-                    sbealg.AddNewDataEventHandler(value, PhysicsParameters.Guid);
+                    ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
+                    if (sbealg != null)
+                    {
+                        sbealg.AddNewDataEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
-                ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
-                if (sbealg != null)
+                try
                 {
-                    sbealg.RemoveNewDataEventHandler(value, PhysicsParameters.Guid);
+                    ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
+                    if (sbealg != null)
+                    {
+                        sbealg.RemoveNewDataEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -565,22 +589,34 @@ namespace PelraRel.SAPhysics.SteppedBuckets
             add
             {
                 Monitor.Enter(m_eventLock);
-                ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
-                if (sbealg != null)
+                try
                 {
-                    sbealg.AddTriggerEventHandler(value, PhysicsParameters.Guid);
+                    ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
+                    if (sbealg != null)
+                    {
+                        sbealg.AddTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
-                ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
-                if (sbealg != null)
+                try
                 {
-                    sbealg.RemoveTriggerEventHandler(value, PhysicsParameters.Guid);
+                    ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
+                    if (sbealg != null)
+                    {
+                        sbealg.RemoveTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -594,22 +630,34 @@ namespace PelraRel.SAPhysics.SteppedBuckets
             add
             {
                 Monitor.Enter(m_eventLock);
-                ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
-                if (sbealg != null)
+                try
                 {
-                    sbealg.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
+                    if (sbealg != null)
+                    {
+                        sbealg.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
-                ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
-                if (sbealg != null)
+                try
                 {
-                    sbealg.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    ISteppedBucketsEventsAlgorithm sbealg = m_algorithm as ISteppedBucketsEventsAlgorithm;
+                    if (sbealg != null)
+                    {
+                        sbealg.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -752,6 +800,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets
                     {
                         firstTime = false;
                     }
+                    sb.Append(info);
                 }
             }
             // Ends the SoftwareImageSuppressionInfo line started above, or writes a blank line
