@@ -3199,6 +3199,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
                     }
                     else
                         first = false;
+                    res.Append(info);
                 }
             }
             // Ends the SoftwareImageSuppressionInfo line. With a null list nothing comes before
@@ -3247,6 +3248,28 @@ namespace PelraRel.SAPhysics.SweptBuckets
                     res.SoftwareImageSuppressionInfo[i] = (SoftwareImageSuppressionInfo)this.SoftwareImageSuppressionInfo[i].Clone();
                 }
             }
+            res.m_SweptBucketsParams = res;
+            if (m_SweptBucketsParams1 != null) res.m_SweptBucketsParams1 = res;
+            if (m_SweptBucketsParams2 != null) res.m_SweptBucketsParams2 = res;
+            if (m_SweptBucketsParams3 != null) res.m_SweptBucketsParams3 = res;
+            if (m_SweptBucketsParams4 != null) res.m_SweptBucketsParams4 = res;
+            if (m_SweptBucketsParams5 != null) res.m_SweptBucketsParams5 = res;
+            if (m_SweptBucketsParams6 != null) res.m_SweptBucketsParams6 = res;
+            if (m_SweptBucketsParams7 != null) res.m_SweptBucketsParams7 = res;
+            if (m_SweptBucketsParams8 != null) res.m_SweptBucketsParams8 = res;
+            if (m_SweptBucketsParams9 != null) res.m_SweptBucketsParams9 = res;
+            if (m_SweptBucketsParams10 != null) res.m_SweptBucketsParams10 = res;
+            if (m_SweptBucketsParams11 != null) res.m_SweptBucketsParams11 = res;
+            if (m_SweptBucketsParams12 != null) res.m_SweptBucketsParams12 = res;
+            if (m_SweptBucketsParams13 != null) res.m_SweptBucketsParams13 = res;
+            if (m_SweptBucketsParams14 != null) res.m_SweptBucketsParams14 = res;
+            if (m_SweptBucketsParams15 != null) res.m_SweptBucketsParams15 = res;
+            if (m_SweptBucketsParams16 != null) res.m_SweptBucketsParams16 = res;
+            if (m_SweptBucketsParams17 != null) res.m_SweptBucketsParams17 = res;
+            if (m_SweptBucketsParams18 != null) res.m_SweptBucketsParams18 = res;
+            if (m_SweptBucketsParams19 != null) res.m_SweptBucketsParams19 = res;
+            if (m_SweptBucketsParams20 != null) res.m_SweptBucketsParams20 = res;
+            if (m_SweptBucketsParams21 != null) res.m_SweptBucketsParams21 = res;
             return res;
         }
         #endregion
