@@ -3430,6 +3430,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
                         stBld.Append(",");
                     else
                         first = false;
+                    stBld.Append(suppressionInfo);
                 }
             }
             stBld.AppendLine("");
