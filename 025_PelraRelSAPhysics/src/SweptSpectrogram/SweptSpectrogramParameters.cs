@@ -738,7 +738,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 			ret &= LowBandSwitchBypass == s.LowBandSwitchBypass;
 			ret &= MechanicalAttenuatorBypass == s.MechanicalAttenuatorBypass;
 			ret &= BandLock == s.BandLock;
-			if (MixerSetup != null) ret &= MixerSetup.Equals(s.MixerSetup);
+			ret &= MixerSetup != null ? MixerSetup.Equals(s.MixerSetup) : s.MixerSetup == null;
 			ret &= IFGain == s.IFGain;
 			ret &= ExternalReferenceLockBWType == s.ExternalReferenceLockBWType;
 			ret &= ParkPreselector == s.ParkPreselector;
@@ -793,7 +793,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 			ret &= EnableAuxTriggerDelay == s.EnableAuxTriggerDelay;
 			ret &= RelativeWBBurstTrigger == s.RelativeWBBurstTrigger;
 			ret &= RelativeWBBurstTriggerPeakHoldTime == s.RelativeWBBurstTriggerPeakHoldTime;
-			if (FrequencyMaskTriggerSetup != null) ret &= FrequencyMaskTriggerSetup.Equals(s.FrequencyMaskTriggerSetup);
+			ret &= FrequencyMaskTriggerSetup != null ? FrequencyMaskTriggerSetup.Equals(s.FrequencyMaskTriggerSetup) : s.FrequencyMaskTriggerSetup == null;
 			ret &= TriggerDelayPoints == s.TriggerDelayPoints;
 			ret &= TriggerTimeQualificationCriterion == s.TriggerTimeQualificationCriterion;
 			ret &= TriggerTimeQualifyDuration1 == s.TriggerTimeQualifyDuration1;
@@ -1194,7 +1194,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 				else
 				{
 					// Taps are comma separated, matching ToString, and each part is parsed in the
-					// current culture. If a part is malformed, double.Parse throws after the
+					// invariant culture. If a part is malformed, double.Parse throws after the
 					// earlier entries have already been written into the array.
 					string[] parts = val.Split(',');
 					// An existing array of the same length is overwritten in place, so any other
@@ -1206,7 +1206,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 					}
 					for (int i = 0; i < ChannelFilterTaps.Length; i++)
 					{
-						ChannelFilterTaps[i] = double.Parse(parts[i]);
+						ChannelFilterTaps[i] = double.Parse(parts[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
@@ -1432,7 +1432,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 				r.Append("ChannelFilterTaps=");
 				for (int i = 0; i < ChannelFilterTaps.Length; i++)
 				{
-					r.Append((i > 0 ? "," : "") + ChannelFilterTaps[i].ToString());
+					r.Append((i > 0 ? "," : "") + ChannelFilterTaps[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
 				}
 				// Ends the taps line that was started with Append.
 				r.AppendLine(""); 
@@ -1485,6 +1485,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		{
 			// MemberwiseClone returns the same runtime type, so this cast does not yield null.
 			SweptSpectrogramParameters r = base.MemberwiseClone() as SweptSpectrogramParameters;
+			r.m_SweptSpectrogramParams = r;
 			// string.Clone returns the same instance. Strings are immutable, so the shared
 			// instance cannot change under either copy.
 			if (DataSourceLocation != null) r.DataSourceLocation = DataSourceLocation.Clone() as string;
