@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Text;
 using System.Threading;
 using System.ComponentModel;
+using System.Globalization;
 
 using PelraRel.Physics;
 using PelraRel.SAPhysics.ExternalMixing;
@@ -1025,29 +1026,41 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
         {
             add
             {
-                // Enter and Exit are not wrapped in try/finally. If the algorithm call throws,
-                // m_eventLock stays held by this thread.
+                // Exit is in a finally block, so m_eventLock is released even if the algorithm
+                // call throws.
                 Monitor.Enter(m_eventLock);
-                // Handlers are registered with the algorithm, keyed by this request's parameter
-                // Guid, not stored on this object. If the algorithm does not implement
-                // ISweptSpectrogramEventsAlgorithm, the subscription is silently dropped.
-                ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
-                if (a != null)
+                try
                 {
-                    a.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    // Handlers are registered with the algorithm, keyed by this request's parameter
+                    // Guid, not stored on this object. If the algorithm does not implement
+                    // ISweptSpectrogramEventsAlgorithm, the subscription is silently dropped.
+                    ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
+                    if (a != null)
+                    {
+                        a.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 // Removal is keyed by the same handler and Guid that were used when it was added.
                 Monitor.Enter(m_eventLock);
-                ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
-                if (a != null)
+                try
                 {
-                    a.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
+                    if (a != null)
+                    {
+                        a.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -1060,22 +1073,34 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
             {
                 // The Trigger add and remove follow the same locking and Guid keying as Complete.
                 Monitor.Enter(m_eventLock);
-                ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
-                if (a != null)
+                try
                 {
-                    a.AddTriggerEventHandler(value, PhysicsParameters.Guid);
+                    ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
+                    if (a != null)
+                    {
+                        a.AddTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
-                ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
-                if (a != null)
+                try
                 {
-                    a.RemoveTriggerEventHandler(value, PhysicsParameters.Guid);
+                    ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
+                    if (a != null)
+                    {
+                        a.RemoveTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -1089,22 +1114,34 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
                 // The WaitForTrigger add and remove follow the same locking and Guid keying as
                 // Complete.
                 Monitor.Enter(m_eventLock);
-                ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
-                if (a != null)
+                try
                 {
-                    a.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
+                    if (a != null)
+                    {
+                        a.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
-                ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
-                if (a != null)
+                try
                 {
-                    a.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    ISweptSpectrogramEventsAlgorithm a = m_algorithm as ISweptSpectrogramEventsAlgorithm;
+                    if (a != null)
+                    {
+                        a.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
         #endregion
@@ -1119,9 +1156,9 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
         {
             StringBuilder sb = new StringBuilder();
 
-            // Every value is written with the current culture's ToString. The matching Parse calls
-            // in ParsePropertyFromString also use the current culture, so text written under one
-            // culture may fail to parse under another. Doubles are written without the round-trip
+            // Every value except the channel filter taps is written with the current culture's
+            // ToString. The matching Parse calls in ParsePropertyFromString also use the current
+            // culture, so text written under one culture may fail to parse under another. Doubles are written without the round-trip
             // format, so some values may lose their last digits.
             sb.AppendLine("CenterFrequency=" + CenterFrequency.ToString());
             sb.AppendLine("DCCoupled=" + DCCoupled.ToString());
@@ -1217,7 +1254,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
                 {
                     // The separator is written only between items, so N taps give N-1 commas.
                     // Example: {0.5, 1} is written as "0.5,1".
-                    sb.Append((x > 0 ? "," : "") + ChannelFilterTaps[x].ToString());
+                    sb.Append((x > 0 ? "," : "") + ChannelFilterTaps[x].ToString(CultureInfo.InvariantCulture));
                 }
                 sb.AppendLine("");
 
@@ -1544,13 +1581,13 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
                     {
                         ChannelFilterTaps = (double[])Array.CreateInstance(typeof(double), tapsInString.Length);
                     }
-                    // Each tap is parsed with the current culture. ToString also writes with the
-                    // current culture, so the text round-trips only under the same culture. Under
-                    // a culture whose decimal separator is a comma, the split on ',' above breaks
-                    // values apart.
+                    // Each tap is parsed with the invariant culture. ToString also writes with the
+                    // invariant culture, so the text round-trips under any culture. The decimal
+                    // separator is then always a dot, so the split on ',' above keeps values
+                    // whole.
                     for (int x = 0; x < (int)ChannelFilterTaps.Length; x++)
                     {
-                        ChannelFilterTaps[x] = double.Parse(tapsInString[x]);
+                        ChannelFilterTaps[x] = double.Parse(tapsInString[x], CultureInfo.InvariantCulture);
                     }
                 }
             }
