@@ -164,10 +164,10 @@ namespace PelraRel.SAPhysics.TDSBuckets
                         {
                             System.Array.Resize(ref detectorDataFloat, newDataEventArgs.AcquisitionPoints);
                         }
-                        // The float path writes starting at the source's own offset inside the
-                        // local array and reports that same offset back. Any change here has to
-                        // keep the write position and the reported offset equal.
-                        detectorDataOffset = newDataEventArgs.DetectorDataOffset;
+                        // The float path writes starting at index 0 of the local array and
+                        // reports that same offset back. Any change here has to keep the write
+                        // position and the reported offset equal.
+                        detectorDataOffset = 0;
                         detectorDataLength = newDataEventArgs.AcquisitionPoints;
 
                         System.IO.Stream detectorDataChunkStreamFloat = new PhysicsChunkStream(() => trans.GetNewDataFloatChunk(newDataEventArgs, 0), null);
