@@ -17,7 +17,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
     /// must also be copied in Clone.
     /// </summary>
     [Serializable()]
-    public class TDSBucketsParameters : PelraRel.Physics.PhysicsParameters, ITDSBucketsParams2
+    public class TDSBucketsParameters : PelraRel.Physics.PhysicsParameters, ITDSBucketsParams2, System.Runtime.Serialization.ISerializable
     {
         #region Data
 
@@ -378,7 +378,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
                 {
                     // Elements are compared pairwise with their own Equals. The same detectors in
                     // a different order compare unequal.
-                    ret &= (this.TDSDetectorInfoConfig[i].Equals(x.TDSDetectorInfoConfig[i]));
+                    ret &= (this.TDSDetectorInfoConfig[i] == null ? x.TDSDetectorInfoConfig[i] == null : this.TDSDetectorInfoConfig[i].Equals(x.TDSDetectorInfoConfig[i]));
                 }
             }
             ret &= (this.MeterEnabled == x.MeterEnabled);
@@ -436,7 +436,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
             {
                 for (int i = 0; i < this.TDSChunkInfoConfig.Length; i++)
                 {
-                    ret &= (this.TDSChunkInfoConfig[i].Equals(x.TDSChunkInfoConfig[i]));
+                    ret &= (this.TDSChunkInfoConfig[i] == null ? x.TDSChunkInfoConfig[i] == null : this.TDSChunkInfoConfig[i].Equals(x.TDSChunkInfoConfig[i]));
                 }
             }
 
@@ -499,7 +499,8 @@ namespace PelraRel.SAPhysics.TDSBuckets
             {
                 for (int i = 0; i < this.TDSDetectorInfoConfig.Length; i++)
                 {
-                    ret ^= this.TDSDetectorInfoConfig[i].GetHashCode();
+                    if (this.TDSDetectorInfoConfig[i] != null)
+                        ret ^= this.TDSDetectorInfoConfig[i].GetHashCode();
                 }
             }
             ret ^= this.MeterEnabled.GetHashCode();
@@ -548,7 +549,8 @@ namespace PelraRel.SAPhysics.TDSBuckets
             {
                 for (int i = 0; i < this.TDSChunkInfoConfig.Length; i++)
                 {
-                    ret ^= this.TDSChunkInfoConfig[i].GetHashCode();
+                    if (this.TDSChunkInfoConfig[i] != null)
+                        ret ^= this.TDSChunkInfoConfig[i].GetHashCode();
                 }
             }
             ret ^= this.ContinuousCaptureEnable.GetHashCode();
@@ -1240,7 +1242,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
                 {
                     // Each element is cloned through its own Clone. The new array keeps the same
                     // length and order, so the clone compares equal to the source.
-                    clone.TDSDetectorInfoConfig[i] = this.TDSDetectorInfoConfig[i].Clone() as TDSDetectorInfo;
+                    clone.TDSDetectorInfoConfig[i] = this.TDSDetectorInfoConfig[i] == null ? null : this.TDSDetectorInfoConfig[i].Clone() as TDSDetectorInfo;
                 }
             }
 
@@ -1256,7 +1258,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
                 clone.TDSChunkInfoConfig = new TDSChunkInfo[this.TDSChunkInfoConfig.Length];
                 for (int i = 0; i < this.TDSChunkInfoConfig.Length; i++)
                 {
-                    clone.TDSChunkInfoConfig[i] = this.TDSChunkInfoConfig[i].Clone() as TDSChunkInfo;
+                    clone.TDSChunkInfoConfig[i] = this.TDSChunkInfoConfig[i] == null ? null : this.TDSChunkInfoConfig[i].Clone() as TDSChunkInfo;
                 }
             }
 
@@ -1420,7 +1422,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
         /// key string breaks reading of streams already written with the old key. The three
         /// interface-view fields are not written; the constructor rebuilds them.
         /// </summary>
-        public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        public new void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
         {
             // Base data goes in first, under the base class's own keys. The entries below must not
             // reuse those keys.
