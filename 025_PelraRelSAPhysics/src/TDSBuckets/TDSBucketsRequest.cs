@@ -1013,23 +1013,35 @@
         {
           add
           {
-            // Monitor.Exit is not in a finally block, so an exception thrown by the algorithm call
-            // leaves the lock held.
+            // Monitor.Exit is in a finally block, so the lock is released even when the algorithm
+            // call throws.
             System.Threading.Monitor.Enter(m_eventLock);
-            // When the algorithm does not support these events, the subscription is silently
-            // dropped and no error is raised.
-            ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
-            if (client != null)
-                 client.AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
-            System.Threading.Monitor.Exit(m_eventLock);
+            try
+            {
+              // When the algorithm does not support these events, the subscription is silently
+              // dropped and no error is raised.
+              ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
+              if (client != null)
+                   client.AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+            }
+            finally
+            {
+              System.Threading.Monitor.Exit(m_eventLock);
+            }
           }
           remove
           {
             System.Threading.Monitor.Enter(m_eventLock);
-            ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
-            if (client != null)
-               client.RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
-            System.Threading.Monitor.Exit(m_eventLock);
+            try
+            {
+              ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
+              if (client != null)
+                 client.RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+            }
+            finally
+            {
+              System.Threading.Monitor.Exit(m_eventLock);
+            }
           }
         }
         #endregion
@@ -1046,18 +1058,30 @@
           {
             // The same locking and Guid-keyed forwarding as WaitingToArmTrigger.
             System.Threading.Monitor.Enter(m_eventLock);
-            ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
-            if (client != null)
-                 client.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
-            System.Threading.Monitor.Exit(m_eventLock);
+            try
+            {
+              ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
+              if (client != null)
+                   client.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+            }
+            finally
+            {
+              System.Threading.Monitor.Exit(m_eventLock);
+            }
           }
           remove
           {
             System.Threading.Monitor.Enter(m_eventLock);
-            ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
-            if (client != null)
-               client.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
-            System.Threading.Monitor.Exit(m_eventLock);
+            try
+            {
+              ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
+              if (client != null)
+                 client.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+            }
+            finally
+            {
+              System.Threading.Monitor.Exit(m_eventLock);
+            }
           }
         }
         #endregion
@@ -1075,18 +1099,30 @@
           {
             // The same locking and Guid-keyed forwarding as WaitingToArmTrigger.
             System.Threading.Monitor.Enter(m_eventLock);
-            ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
-            if (client != null)
-                 client.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
-            System.Threading.Monitor.Exit(m_eventLock);
+            try
+            {
+              ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
+              if (client != null)
+                   client.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+            }
+            finally
+            {
+              System.Threading.Monitor.Exit(m_eventLock);
+            }
           }
           remove
           {
             System.Threading.Monitor.Enter(m_eventLock);
-            ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
-            if (client != null)
-               client.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
-            System.Threading.Monitor.Exit(m_eventLock);
+            try
+            {
+              ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
+              if (client != null)
+                 client.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+            }
+            finally
+            {
+              System.Threading.Monitor.Exit(m_eventLock);
+            }
           }
         }
         #endregion
@@ -1101,18 +1137,30 @@
           {
             // The same locking and Guid-keyed forwarding as WaitingToArmTrigger.
             System.Threading.Monitor.Enter(m_eventLock);
-            ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
-            if (client != null)
-                 client.AddCompleteEventHandler(value, PhysicsParameters.Guid);
-            System.Threading.Monitor.Exit(m_eventLock);
+            try
+            {
+              ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
+              if (client != null)
+                   client.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+            }
+            finally
+            {
+              System.Threading.Monitor.Exit(m_eventLock);
+            }
           }
           remove
           {
             System.Threading.Monitor.Enter(m_eventLock);
-            ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
-            if (client != null)
-               client.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-            System.Threading.Monitor.Exit(m_eventLock);
+            try
+            {
+              ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
+              if (client != null)
+                 client.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+            }
+            finally
+            {
+              System.Threading.Monitor.Exit(m_eventLock);
+            }
           }
         }  // end event CompleteEventHandler Complete
          #endregion
@@ -1128,18 +1176,30 @@
           {
             // The same locking and Guid-keyed forwarding as WaitingToArmTrigger.
             System.Threading.Monitor.Enter(m_eventLock);
-            ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
-            if (client != null)
-                 client.AddNewDataEventHandler(value, PhysicsParameters.Guid);
-            System.Threading.Monitor.Exit(m_eventLock);
+            try
+            {
+              ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
+              if (client != null)
+                   client.AddNewDataEventHandler(value, PhysicsParameters.Guid);
+            }
+            finally
+            {
+              System.Threading.Monitor.Exit(m_eventLock);
+            }
           }
           remove
           {
             System.Threading.Monitor.Enter(m_eventLock);
-            ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
-            if (client != null)
-               client.RemoveNewDataEventHandler(value, PhysicsParameters.Guid);
-            System.Threading.Monitor.Exit(m_eventLock);
+            try
+            {
+              ITDSBucketsEventsAlgorithm client = m_algorithm as ITDSBucketsEventsAlgorithm;
+              if (client != null)
+                 client.RemoveNewDataEventHandler(value, PhysicsParameters.Guid);
+            }
+            finally
+            {
+              System.Threading.Monitor.Exit(m_eventLock);
+            }
           }
         } // end event NewDataEventHandler NewData
         #endregion
