@@ -139,6 +139,11 @@ namespace HADS
             filterBandSelect = new RFPreselectorBand(RFPresel_BandLockEnum.Undefined);
             m_rfPreselFilterHopRamMode = false;
             m_rfpreselCondPreampOn = false;
+            if (m_conductedPreampSwitch != null)
+            {
+                m_conductedPreampSwitch.SwitchPosition = BasicSwitch.PositionEnum.Opened;
+                HadsHardwareSettling.Instance.QueueSettlingTimeuSec(20u);
+            }
             // -1 matches no latch code, so the first radiated or bypass selection always writes
             // the latch.
             filterBandNum = -1; // shouldn't be out of range...

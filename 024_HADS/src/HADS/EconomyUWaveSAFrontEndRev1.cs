@@ -243,9 +243,8 @@ namespace HADS
                 this.PreampRoute = m_PreampRoute;
             }
             // The band is decoded from hardware on every read, and the result also refreshes the
-            // cached field. The first matching band wins, so bands with identical latch patterns
-            // always read back as the lower one. For example, selecting UWBand5 reads back as
-            // UWBand4, so that selection is rewritten on every set.
+            // cached field. UWBand4 and UWBand5 have identical latch patterns, so the cached
+            // selection tells them apart: selecting UWBand5 reads back as UWBand5.
             get
             {
                 uint value1 = 0;
@@ -293,7 +292,7 @@ namespace HADS
                     value3 == BandLatchValue.Bit8To7_Band4 &&
                     value4 == BandLatchValue.Bit11To9_Band4)
                 {
-                    m_MixFreqBandRoute = MixFreqBandRouteSelectEnum.UWBand4;
+                    m_MixFreqBandRoute = (m_MixFreqBandRoute == MixFreqBandRouteSelectEnum.UWBand5) ? MixFreqBandRouteSelectEnum.UWBand5 : MixFreqBandRouteSelectEnum.UWBand4;
                 }
                 else if (value1 == BandLatchValue.Bit2To0_Band5 &&
                     value2 == BandLatchValue.Bit6To3_Band5 &&

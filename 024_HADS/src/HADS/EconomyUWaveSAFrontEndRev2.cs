@@ -185,8 +185,8 @@ namespace HADS
                 this.PreampRoute = m_PreampRoute;
             }
             // The four latches here replace the base's bits 6 to 3, 8 to 7 and 11 to 9 latches.
-            // The first matching band wins, so UWBand5 reads back as UWBand4, because their latch
-            // values are identical.
+            // UWBand4 and UWBand5 have identical latch values, so the cached selection tells them
+            // apart.
             get
             {
                 uint value1 = 0;
@@ -234,7 +234,7 @@ namespace HADS
                     value3 == P2BandLatchValue.Bit12To5_Band4 &&
                     value4 == P2BandLatchValue.Bit15To13_Band4)
                 {
-                    m_MixFreqBandRoute = MixFreqBandRouteSelectEnum.UWBand4;
+                    m_MixFreqBandRoute = (m_MixFreqBandRoute == MixFreqBandRouteSelectEnum.UWBand5) ? MixFreqBandRouteSelectEnum.UWBand5 : MixFreqBandRouteSelectEnum.UWBand4;
                 }
                 else if (value1 == P2BandLatchValue.Bit2To0_Band5 &&
                     value2 == P2BandLatchValue.Bit4To3_Band5 &&

@@ -52,8 +52,8 @@ namespace HADS
 		}
 
 		/// <summary>
-		/// Does nothing when JTAG is unbound. Failures of the JTAG write are swallowed, so the
-		/// caller is not told of them. A missing source file still throws from ReadAllBytes,
+		/// Does nothing when JTAG is unbound. Failures of the JTAG write are passed on to the
+		/// caller. A missing source file still throws from ReadAllBytes,
 		/// because the read is outside the try.
 		/// </summary>
 		public override void UpdateAssembly(string srcFile)
@@ -65,12 +65,14 @@ namespace HADS
 				// Write to HAL to perform SlugFPGA upgrade
 				try
 				{
-                    m_JTAGPort.Set(jicLen, jicFile, 0);
+                    if (!m_JTAGPort.Set(jicLen, jicFile, 0))
+                        throw new Exception("Could not write to JTAG");
                 }
 				catch (Exception ex)
 				{
 					// Catch any error from SlugFPGA upgrade...
 					string s = ex.Message;
+					throw;
                 }
 				
 			}

@@ -146,11 +146,11 @@ namespace HADS
             // to the RF1 slope, matching the temperature fallback above.
             if ((rfPort == RFPreselOverload.InputPortSelectEnum.RFInput2) && m_Rf2OverloadDataValid)
             {
-                TemperatureSlope = (double)m_Rf2RFPreselOverloadTempSlope[band];
+                m_Rf2RFPreselOverloadTempSlope.TryGetValue(band, out TemperatureSlope);
             }
             else
             {
-                TemperatureSlope = (double)m_Rf1RFPreselOverloadTempSlope[band];
+                m_Rf1RFPreselOverloadTempSlope.TryGetValue(band, out TemperatureSlope);
             }
 
             // This is the temperature dependence from the overload dac

@@ -223,11 +223,11 @@ namespace HADS
             //Now check if the RF ports require a different preselOverloadTempSlope
             if(rfPort == InputPortSelectEnum.RFInput2 && m_Rf2OverloadDataValid)
             {
-                preselOverloadTempSlope = (double)m_Rf2RFPreselOverloadTempSlope[band];
+                m_Rf2RFPreselOverloadTempSlope.TryGetValue(band, out preselOverloadTempSlope);
             }
             else
             {
-                preselOverloadTempSlope = (double)m_Rf1RFPreselOverloadTempSlope[band];
+                m_Rf1RFPreselOverloadTempSlope.TryGetValue(band, out preselOverloadTempSlope);
             }
             // The exponent is the temperature difference times the slope. For example, 10 degC
             // above reference with a slope of 0.01 gives 10^0.1 ≈ 1.259, so a base of 500 becomes

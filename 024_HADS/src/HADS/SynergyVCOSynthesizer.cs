@@ -899,9 +899,10 @@ namespace HADS
 		{
 			ArrayList retraceSegments = new ArrayList();
 			LODataAcqSegment segment;
+			double loStopFreq = loSegment.Stop.LOFreq;
 			// Retrace is split at InitialStartFreq and at 5.2 GHz, so no transition crosses either
 			// boundary. The endpoints of the passed-in segments are temporarily rewritten: next
-			// start is put back, but this segment's stop is left at the last boundary. Frequencies
+			// start and this segment's stop are both put back. Frequencies
 			// at or above 7.5 GHz on either side go straight to one transition. A null from
 			// CalcTransitionSegment is also added.
 			if (loSegment.Stop.LOFreq >= 5.2e9 && loSegment.Stop.LOFreq < 7.5e9)
@@ -1007,6 +1008,7 @@ namespace HADS
 				segment = CalcTransitionSegment(loSegment, nextLoSegment, true);
 				retraceSegments.Add(segment);
 			}
+			loSegment.Stop.LOFreq = loStopFreq;
 
 			return (LODataAcqSegment[])retraceSegments.ToArray(typeof(LODataAcqSegment));
 		}
