@@ -165,8 +165,9 @@ namespace PelraRel.SAPhysics.IQPairs
     public object Clone()
     {
       // MemberwiseClone also copies the self-reference, so the copy's SegmentedCaptureTagBuffer1
-      // still points at the source object.
+      // is pointed back at the copy.
       SegmentedCaptureTagBuffer clone = MemberwiseClone() as SegmentedCaptureTagBuffer;
+      clone.m_SegmentedCaptureTagBuffer1 = clone;
       return clone;
     }
 

@@ -41,14 +41,26 @@ namespace PelraRel.Physics.AlignmentsList
 				// Subscribing requires the algorithm to implement IAlignmentsListEvents, otherwise
 				// the cast throws.
 				System.Threading.Monitor.Enter(this);
-                ((IAlignmentsListEvents)m_algorithm).Complete += value;
-				System.Threading.Monitor.Exit(this);
+				try
+				{
+                    ((IAlignmentsListEvents)m_algorithm).Complete += value;
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(this);
+				}
 			}
 			remove 
 			{
 				System.Threading.Monitor.Enter(this);
-                ((IAlignmentsListEvents)m_algorithm).Complete -= value;
-				System.Threading.Monitor.Exit(this);
+				try
+				{
+                    ((IAlignmentsListEvents)m_algorithm).Complete -= value;
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(this);
+				}
 			}
 		}
 		#endregion

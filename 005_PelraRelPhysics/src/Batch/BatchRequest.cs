@@ -67,14 +67,26 @@ namespace PelraRel.Physics.Batch
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                ((IBatchEvents)m_algorithm).Complete += value;
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    ((IBatchEvents)m_algorithm).Complete += value;
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                ((IBatchEvents)m_algorithm).Complete -= value;
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    ((IBatchEvents)m_algorithm).Complete -= value;
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
 		}
 

@@ -79,14 +79,26 @@ namespace PelraRel.Physics.ParallelBatch
                 // A private lock object keeps outside code from blocking subscription by locking
                 // the request.
                 System.Threading.Monitor.Enter(m_eventLock);
-                ((IParallelBatchEvents)m_algorithm).Complete += value;
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    ((IParallelBatchEvents)m_algorithm).Complete += value;
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                ((IParallelBatchEvents)m_algorithm).Complete -= value;
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    ((IParallelBatchEvents)m_algorithm).Complete -= value;
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
 		}
 

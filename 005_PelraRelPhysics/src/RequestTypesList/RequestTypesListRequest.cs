@@ -41,14 +41,26 @@ namespace PelraRel.Physics.RequestTypesList
 				// Subscribing goes straight to the algorithm's event, which requires the algorithm
 				// to implement IRequestTypesEvents.
 				System.Threading.Monitor.Enter(this);
-                ((IRequestTypesEvents)m_algorithm).Complete += value;
-				System.Threading.Monitor.Exit(this);
+				try
+				{
+                    ((IRequestTypesEvents)m_algorithm).Complete += value;
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(this);
+				}
 			}
 			remove 
 			{
 				System.Threading.Monitor.Enter(this);
-                ((IRequestTypesEvents)m_algorithm).Complete -= value;
-				System.Threading.Monitor.Exit(this);
+				try
+				{
+                    ((IRequestTypesEvents)m_algorithm).Complete -= value;
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(this);
+				}
 			}
 		}
 		#endregion

@@ -59,24 +59,34 @@ namespace PelraRel.SAPhysics.Aif255PacketNetwork
 				// Handlers are passed on to the algorithm under this request's parameter Guid; the
 				// lock keeps add and remove calls on one request from interleaving.
 				Monitor.Enter(m_eventLock);
-				// If the algorithm lacks the events interface, the handler is dropped without an
-				// error and never raised.
-				if (m_algorithm is IAif255PacketNetworkEventsAlgorithm)
+				try
 				{
-					((IAif255PacketNetworkEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
+					// If the algorithm lacks the events interface, the handler is dropped without an
+					// error and never raised.
+					if (m_algorithm is IAif255PacketNetworkEventsAlgorithm)
+					{
+						((IAif255PacketNetworkEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
 				}
-				// Exit is not in a finally block, so an exception from the algorithm call leaves
-				// m_eventLock held and later add and remove calls block.
-				Monitor.Exit(m_eventLock);
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 			remove	
 			{
 				Monitor.Enter(m_eventLock);
-				if (m_algorithm is IAif255PacketNetworkEventsAlgorithm)
+				try
 				{
-					((IAif255PacketNetworkEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+					if (m_algorithm is IAif255PacketNetworkEventsAlgorithm)
+					{
+						((IAif255PacketNetworkEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 		}
         public bool notifyFlag;

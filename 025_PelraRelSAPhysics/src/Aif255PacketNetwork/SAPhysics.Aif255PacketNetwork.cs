@@ -209,6 +209,7 @@ namespace PelraRel.SAPhysics.Aif255PacketNetwork
         public override object Clone() 
         {
             Aif255PacketNetworkParameters obj = MemberwiseClone() as Aif255PacketNetworkParameters;
+            obj.m_Aif255PacketNetworkParams = obj;
             if (Data != null) 
             {
 				obj.Data = new byte[Data.Length];

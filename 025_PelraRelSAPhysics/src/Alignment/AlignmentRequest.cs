@@ -133,13 +133,25 @@ namespace PelraRel.SAPhysics.Alignment
 		{
 			add{ 
 				System.Threading.Monitor.Enter(m_eventLock);
-				((IAlignmentEventsAlgorithm)m_algorithm).AddBeginEventHandler( value, PhysicsParameters.Guid );
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+				{
+					((IAlignmentEventsAlgorithm)m_algorithm).AddBeginEventHandler( value, PhysicsParameters.Guid );
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(m_eventLock);
+				}
 			}
 			remove{ 
 				System.Threading.Monitor.Enter(m_eventLock);
-				((IAlignmentEventsAlgorithm)m_algorithm).RemoveBeginEventHandler( value, PhysicsParameters.Guid );
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+				{
+					((IAlignmentEventsAlgorithm)m_algorithm).RemoveBeginEventHandler( value, PhysicsParameters.Guid );
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 
@@ -147,13 +159,25 @@ namespace PelraRel.SAPhysics.Alignment
 		{
 			add{ 
 				System.Threading.Monitor.Enter(m_eventLock);
-				((IAlignmentEventsAlgorithm)m_algorithm).AddEndEventHandler( value, PhysicsParameters.Guid );
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+				{
+					((IAlignmentEventsAlgorithm)m_algorithm).AddEndEventHandler( value, PhysicsParameters.Guid );
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(m_eventLock);
+				}
 			}
 			remove{ 
 				System.Threading.Monitor.Enter(m_eventLock);
-				((IAlignmentEventsAlgorithm)m_algorithm).RemoveEndEventHandler( value, PhysicsParameters.Guid );
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+				{
+					((IAlignmentEventsAlgorithm)m_algorithm).RemoveEndEventHandler( value, PhysicsParameters.Guid );
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 
@@ -161,13 +185,25 @@ namespace PelraRel.SAPhysics.Alignment
 		{
 			add{ 
 				System.Threading.Monitor.Enter(m_eventLock);
-				((IAlignmentEventsAlgorithm)m_algorithm).AddCompleteEventHandler( value, PhysicsParameters.Guid );
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+				{
+					((IAlignmentEventsAlgorithm)m_algorithm).AddCompleteEventHandler( value, PhysicsParameters.Guid );
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(m_eventLock);
+				}
 			}
 			remove{ 
 				System.Threading.Monitor.Enter(m_eventLock);
-				((IAlignmentEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler( value, PhysicsParameters.Guid );
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+				{
+					((IAlignmentEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler( value, PhysicsParameters.Guid );
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 

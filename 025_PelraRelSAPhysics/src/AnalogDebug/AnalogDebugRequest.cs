@@ -12,7 +12,7 @@ namespace PelraRel.SAPhysics.AnalogDebug
   /// </summary>
   [Serializable()]
   public class CompleteEventArgs : PhysicsResultEventArgs,
-    ICompleteEventArgs
+    ICompleteEventArgs, System.Runtime.Serialization.ISerializable
   {
     private ICompleteEventArgs m_CompleteEventArgs1;
     public CompleteEventArgs()
@@ -52,7 +52,7 @@ namespace PelraRel.SAPhysics.AnalogDebug
       m_TestpointList = (string[])info.GetValue("CompleteEventArgs+m_TestpointList", typeof(string[]));
     }
     /// <summary>
-    /// Hides, not overrides, the base method, so it runs only when called through this type.
+    /// Hides the base method with new; the class re-implements ISerializable so formatters call it.
     /// </summary>
     public new void GetObjectData(System.Runtime.Serialization.SerializationInfo info,
                                   System.Runtime.Serialization.StreamingContext context)
@@ -122,16 +122,28 @@ namespace PelraRel.SAPhysics.AnalogDebug
       add
       {
         // The cast throws InvalidCastException if the algorithm does not implement
-        // IAnalogDebugEventsAlgorithm, and the lock is then not released.
+        // IAnalogDebugEventsAlgorithm; the finally block still releases the lock.
         Monitor.Enter(m_eventLock);
-        ((IAnalogDebugEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
-        Monitor.Exit(m_eventLock);
+        try
+        {
+          ((IAnalogDebugEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
+        }
+        finally
+        {
+          Monitor.Exit(m_eventLock);
+        }
       }
       remove
       {
         Monitor.Enter(m_eventLock);
-        ((IAnalogDebugEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-        Monitor.Exit(m_eventLock);
+        try
+        {
+          ((IAnalogDebugEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+        }
+        finally
+        {
+          Monitor.Exit(m_eventLock);
+        }
       }
     }
     /// <summary>

@@ -172,23 +172,35 @@ namespace PelraRel.SAPhysics.AnalogDemod
     {
       add
       {
-        // Monitor.Exit is not in a finally block, so an exception from the algorithm call leaves
-        // the lock held.
+        // Monitor.Exit is in a finally block, so an exception from the algorithm call does not
+        // leave the lock held.
         Monitor.Enter(m_eventLock);
-        // Algorithms without IAnalogDemodEventsAlgorithm get no handler; adding or removing is
-        // then a silent no-op.
-        IAnalogDemodEventsAlgorithm eventsAlgorithm = m_algorithm as IAnalogDemodEventsAlgorithm;
-        if (eventsAlgorithm != null)
-          eventsAlgorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
-        Monitor.Exit(m_eventLock);
+        try
+        {
+          // Algorithms without IAnalogDemodEventsAlgorithm get no handler; adding or removing is
+          // then a silent no-op.
+          IAnalogDemodEventsAlgorithm eventsAlgorithm = m_algorithm as IAnalogDemodEventsAlgorithm;
+          if (eventsAlgorithm != null)
+            eventsAlgorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+        }
+        finally
+        {
+          Monitor.Exit(m_eventLock);
+        }
       }
       remove
       {
         Monitor.Enter(m_eventLock);
-        IAnalogDemodEventsAlgorithm eventsAlgorithm = m_algorithm as IAnalogDemodEventsAlgorithm;
-        if (eventsAlgorithm != null)
-          eventsAlgorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-        Monitor.Exit(m_eventLock);
+        try
+        {
+          IAnalogDemodEventsAlgorithm eventsAlgorithm = m_algorithm as IAnalogDemodEventsAlgorithm;
+          if (eventsAlgorithm != null)
+            eventsAlgorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+        }
+        finally
+        {
+          Monitor.Exit(m_eventLock);
+        }
       }
     }
 

@@ -116,7 +116,7 @@ namespace PelraRel.SAPhysics.Apd
                     // Elements are compared through their own Equals, so each element's type
                     // decides what counts as a match. The arrays further down use == on their
                     // elements instead.
-                    equal &= HWAccListIQConfig[i].Equals(other.HWAccListIQConfig[i]);
+                    equal &= object.Equals(HWAccListIQConfig[i], other.HWAccListIQConfig[i]);
                 }
             }
             equal &= GateHoldOffMode == other.GateHoldOffMode;
@@ -402,7 +402,7 @@ namespace PelraRel.SAPhysics.Apd
                 {
                     // Each element's own GetHashCode is used. It has to agree with the element's
                     // Equals above, or equal arrays could hash differently.
-                    retval ^= HWAccListIQConfig[i].GetHashCode();
+                    retval ^= (HWAccListIQConfig[i] == null ? 0 : HWAccListIQConfig[i].GetHashCode());
                 }
             }
             retval ^= GateHoldOffMode.GetHashCode();
@@ -475,7 +475,7 @@ namespace PelraRel.SAPhysics.Apd
             {
                 for (int i = 0; i < ExtAmpCorIDs.Length; i++)
                 {
-                    retval ^= ExtAmpCorIDs[i].GetHashCode();
+                    retval ^= (ExtAmpCorIDs[i] == null ? 0 : ExtAmpCorIDs[i].GetHashCode());
                 }
             }
             retval ^= ExtendIfFlatness.GetHashCode();

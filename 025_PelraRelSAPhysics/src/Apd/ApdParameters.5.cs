@@ -439,10 +439,7 @@ namespace PelraRel.SAPhysics.Apd
                     // default. double.Parse throws on it, so "1,,2" fails.
                     for (int i = 0; i < ChannelFilterTaps.Length; i++)
                     {
-                        // Because the separator is the comma, this list cannot hold numbers
-                        // written with a comma as the decimal separator, even when the current
-                        // culture would parse them that way.
-                        ChannelFilterTaps[i] = double.Parse(vals[i]);
+                        ChannelFilterTaps[i] = double.Parse(vals[i], System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
             }

@@ -83,17 +83,29 @@ namespace PelraRel.SAPhysics.AssemblyUpdate
 	    {
 		    add
 		    {
-			    // Monitor.Exit is not in a finally block, so if the algorithm call throws, the
-			    // lock stays held and later add or remove calls block.
+			    // Monitor.Exit is in a finally block, so the lock is released even when the
+			    // algorithm call throws.
 			    System.Threading.Monitor.Enter(m_eventLock);
-			    ((IAssemblyUpdateEventsAlgorithm)this.m_algorithm).AddCompleteEventHandler( value, this.PhysicsParameters.Guid );
-                System.Threading.Monitor.Exit(m_eventLock);
+			    try
+			    {
+				    ((IAssemblyUpdateEventsAlgorithm)this.m_algorithm).AddCompleteEventHandler( value, this.PhysicsParameters.Guid );
+			    }
+			    finally
+			    {
+				    System.Threading.Monitor.Exit(m_eventLock);
+			    }
 		    }
 		    remove
 		    {
 			    System.Threading.Monitor.Enter(m_eventLock);
-			    ((IAssemblyUpdateEventsAlgorithm)this.m_algorithm).RemoveCompleteEventHandler( value, this.PhysicsParameters.Guid );
-			    System.Threading.Monitor.Exit(m_eventLock);
+			    try
+			    {
+				    ((IAssemblyUpdateEventsAlgorithm)this.m_algorithm).RemoveCompleteEventHandler( value, this.PhysicsParameters.Guid );
+			    }
+			    finally
+			    {
+				    System.Threading.Monitor.Exit(m_eventLock);
+			    }
 		    }
 	    }
         #endregion

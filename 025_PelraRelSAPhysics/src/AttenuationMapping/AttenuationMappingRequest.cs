@@ -72,21 +72,33 @@ namespace PelraRel.SAPhysics.AttenuationMapping
         {
             add
             {
-                // Exit is not in a finally block, so an exception from the engine keeps the lock
+                // Exit is in a finally block, so an exception from the engine does not keep the lock
                 // held.
                 Monitor.Enter(m_eventLock);
-                // If the engine does not support completion events, subscribing and unsubscribing
-                // do nothing.
-                if (m_algorithm as IAttenuationMappingEventsAlgorithm != null)
-                    ((IAttenuationMappingEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
-                Monitor.Exit(m_eventLock);
+                try
+                {
+                    // If the engine does not support completion events, subscribing and unsubscribing
+                    // do nothing.
+                    if (m_algorithm as IAttenuationMappingEventsAlgorithm != null)
+                        ((IAttenuationMappingEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
-                if (m_algorithm as IAttenuationMappingEventsAlgorithm != null)
-                    ((IAttenuationMappingEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-                Monitor.Exit(m_eventLock);
+                try
+                {
+                    if (m_algorithm as IAttenuationMappingEventsAlgorithm != null)
+                        ((IAttenuationMappingEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 

@@ -159,31 +159,43 @@ namespace PelraRel.SAPhysics.AudioAcquisition
 		{
 			add 
 			{
-				// The lock is not released if the algorithm call throws, because Exit is not in a
+				// The lock is released even if the algorithm call throws, because Exit is in a
 				// finally block.
 				Monitor.Enter(m_eventLock);
-
-				IAudioAcquisitionEventsAlgorithm algorithm = (m_algorithm as IAudioAcquisitionEventsAlgorithm);
-
-				if (algorithm != null)
+				try
 				{
-					algorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
-				}
 
-				Monitor.Exit(m_eventLock);
+					IAudioAcquisitionEventsAlgorithm algorithm = (m_algorithm as IAudioAcquisitionEventsAlgorithm);
+
+					if (algorithm != null)
+					{
+						algorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
+
+				}
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 			remove 
 			{
 				Monitor.Enter(m_eventLock);
-
-				IAudioAcquisitionEventsAlgorithm algorithm = (m_algorithm as IAudioAcquisitionEventsAlgorithm);
-
-				if (algorithm != null)
+				try
 				{
-					algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-				}
 
-				Monitor.Exit(m_eventLock);
+					IAudioAcquisitionEventsAlgorithm algorithm = (m_algorithm as IAudioAcquisitionEventsAlgorithm);
+
+					if (algorithm != null)
+					{
+						algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
+
+				}
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Runtime.Serialization;
+using System.Globalization;
 
 using PelraRel.Physics;
 
@@ -1930,12 +1931,9 @@ namespace PelraRel.SAPhysics.BBIQ
 				    string[] acVals = val.Split(new char[]{','});
                     if (CenterFrequency == null || CenterFrequency.Length != acVals.Length) 
                         CenterFrequency = new double[acVals.Length];
-				    // Double.Parse uses the current culture, the same culture ToString uses to
-				    // print these values. Text must be read in the culture it was written in, and
-				    // a number's own text must not contain a comma, since items are split on
-				    // commas first.
+				    // Array elements are read in the invariant culture, as ToString writes them.
 				    for(int nIndex = 0; nIndex < CenterFrequency.Length; nIndex++)
-					    CenterFrequency[nIndex] = Double.Parse(acVals[nIndex]);
+					    CenterFrequency[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "CenterFrequencyRatioDenominator") == 0) 
@@ -1980,7 +1978,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (ChannelFilterAlpha == null || ChannelFilterAlpha.Length != acVals.Length) 
                         ChannelFilterAlpha = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < ChannelFilterAlpha.Length; nIndex++)
-					    ChannelFilterAlpha[nIndex] = Double.Parse(acVals[nIndex]);
+					    ChannelFilterAlpha[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "ChannelFilterBandwidth") == 0) 
@@ -1995,7 +1993,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (ChannelFilterBandwidth == null || ChannelFilterBandwidth.Length != acVals.Length) 
                         ChannelFilterBandwidth = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < ChannelFilterBandwidth.Length; nIndex++)
-					    ChannelFilterBandwidth[nIndex] = Double.Parse(acVals[nIndex]);
+					    ChannelFilterBandwidth[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "ChannelFilterDelay") == 0) 
@@ -2010,7 +2008,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (ChannelFilterDelay == null || ChannelFilterDelay.Length != acVals.Length) 
                         ChannelFilterDelay = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < ChannelFilterDelay.Length; nIndex++)
-					    ChannelFilterDelay[nIndex] = Double.Parse(acVals[nIndex]);
+					    ChannelFilterDelay[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "ChannelFilterTapCount") == 0) 
@@ -2055,7 +2053,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (ChannelFilterTapsReceiverChA == null || ChannelFilterTapsReceiverChA.Length != acVals.Length) 
                         ChannelFilterTapsReceiverChA = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < ChannelFilterTapsReceiverChA.Length; nIndex++)
-					    ChannelFilterTapsReceiverChA[nIndex] = Double.Parse(acVals[nIndex]);
+					    ChannelFilterTapsReceiverChA[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "ChannelFilterTapsReceiverChB") == 0) 
@@ -2070,7 +2068,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (ChannelFilterTapsReceiverChB == null || ChannelFilterTapsReceiverChB.Length != acVals.Length) 
                         ChannelFilterTapsReceiverChB = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < ChannelFilterTapsReceiverChB.Length; nIndex++)
-					    ChannelFilterTapsReceiverChB[nIndex] = Double.Parse(acVals[nIndex]);
+					    ChannelFilterTapsReceiverChB[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "ContinuousAcqMode") == 0) 
@@ -2112,7 +2110,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (ExternalAtten == null || ExternalAtten.Length != acVals.Length) 
                         ExternalAtten = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < ExternalAtten.Length; nIndex++)
-					    ExternalAtten[nIndex] = Double.Parse(acVals[nIndex]);
+					    ExternalAtten[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "ExternalReferenceFrequency") == 0) 
@@ -2135,7 +2133,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (GainRange == null || GainRange.Length != acVals.Length) 
                         GainRange = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < GainRange.Length; nIndex++)
-					    GainRange[nIndex] = Double.Parse(acVals[nIndex]);
+					    GainRange[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "HistogramXCount") == 0) 
@@ -2180,7 +2178,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (HistogramXGain == null || HistogramXGain.Length != acVals.Length) 
                         HistogramXGain = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < HistogramXGain.Length; nIndex++)
-					    HistogramXGain[nIndex] = Double.Parse(acVals[nIndex]);
+					    HistogramXGain[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "HistogramYGain") == 0) 
@@ -2195,7 +2193,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (HistogramYGain == null || HistogramYGain.Length != acVals.Length) 
                         HistogramYGain = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < HistogramYGain.Length; nIndex++)
-					    HistogramYGain[nIndex] = Double.Parse(acVals[nIndex]);
+					    HistogramYGain[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "InputConfig") == 0) 
@@ -2274,7 +2272,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (PhaseShift == null || PhaseShift.Length != acVals.Length) 
                         PhaseShift = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < PhaseShift.Length; nIndex++)
-					    PhaseShift[nIndex] = Double.Parse(acVals[nIndex]);
+					    PhaseShift[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "RecycleData") == 0) 
@@ -2293,7 +2291,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (SampleRate == null || SampleRate.Length != acVals.Length) 
                         SampleRate = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < SampleRate.Length; nIndex++)
-					    SampleRate[nIndex] = Double.Parse(acVals[nIndex]);
+					    SampleRate[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "Skew") == 0) 
@@ -2308,7 +2306,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     if (Skew == null || Skew.Length != acVals.Length) 
                         Skew = new double[acVals.Length];
 				    for(int nIndex = 0; nIndex < Skew.Length; nIndex++)
-					    Skew[nIndex] = Double.Parse(acVals[nIndex]);
+					    Skew[nIndex] = Double.Parse(acVals[nIndex], CultureInfo.InvariantCulture);
                 }
 			} 
 			else if (String.Compare(name, "Trigger1Output") == 0) 
@@ -2498,7 +2496,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("CenterFrequency=");
                 for(int nIndex = 0; nIndex < CenterFrequency.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + CenterFrequency[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + CenterFrequency[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
             if (CenterFrequencyRatioDenominator == null)
@@ -2531,7 +2529,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("ChannelFilterAlpha=");
                 for(int nIndex = 0; nIndex < ChannelFilterAlpha.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + ChannelFilterAlpha[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + ChannelFilterAlpha[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
             if (ChannelFilterBandwidth == null)
@@ -2542,7 +2540,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("ChannelFilterBandwidth=");
                 for(int nIndex = 0; nIndex < ChannelFilterBandwidth.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + ChannelFilterBandwidth[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + ChannelFilterBandwidth[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
             if (ChannelFilterDelay == null)
@@ -2553,7 +2551,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("ChannelFilterDelay=");
                 for(int nIndex = 0; nIndex < ChannelFilterDelay.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + ChannelFilterDelay[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + ChannelFilterDelay[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
             if (ChannelFilterTapCount == null)
@@ -2586,7 +2584,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("ChannelFilterTapsReceiverChA=");
                 for(int nIndex = 0; nIndex < ChannelFilterTapsReceiverChA.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + ChannelFilterTapsReceiverChA[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + ChannelFilterTapsReceiverChA[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
             if (ChannelFilterTapsReceiverChB == null)
@@ -2597,7 +2595,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("ChannelFilterTapsReceiverChB=");
                 for(int nIndex = 0; nIndex < ChannelFilterTapsReceiverChB.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + ChannelFilterTapsReceiverChB[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + ChannelFilterTapsReceiverChB[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
 				result.AppendLine("ContinuousAcqMode=" + ContinuousAcqMode);
@@ -2620,7 +2618,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("ExternalAtten=");
                 for(int nIndex = 0; nIndex < ExternalAtten.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + ExternalAtten[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + ExternalAtten[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
 				result.AppendLine("ExternalReferenceFrequency=" + ExternalReferenceFrequency);
@@ -2633,7 +2631,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("GainRange=");
                 for(int nIndex = 0; nIndex < GainRange.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + GainRange[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + GainRange[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
             if (HistogramXCount == null)
@@ -2666,7 +2664,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("HistogramXGain=");
                 for(int nIndex = 0; nIndex < HistogramXGain.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + HistogramXGain[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + HistogramXGain[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
             if (HistogramYGain == null)
@@ -2677,7 +2675,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("HistogramYGain=");
                 for(int nIndex = 0; nIndex < HistogramYGain.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + HistogramYGain[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + HistogramYGain[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
             if (InputConfig == null)
@@ -2733,7 +2731,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("PhaseShift=");
                 for(int nIndex = 0; nIndex < PhaseShift.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + PhaseShift[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + PhaseShift[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
 				result.AppendLine("RecycleData=" + RecycleData);
@@ -2745,7 +2743,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("SampleRate=");
                 for(int nIndex = 0; nIndex < SampleRate.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + SampleRate[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + SampleRate[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
             if (Skew == null)
@@ -2756,7 +2754,7 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 result.Append("Skew=");
                 for(int nIndex = 0; nIndex < Skew.Length; nIndex++)
-                    result.Append((nIndex > 0 ? "," : "") + Skew[nIndex].ToString());
+                    result.Append((nIndex > 0 ? "," : "") + Skew[nIndex].ToString(CultureInfo.InvariantCulture));
                 result.AppendLine("");
             }
 				result.AppendLine("Trigger1Output=" + Trigger1Output);
@@ -2826,6 +2824,10 @@ namespace PelraRel.SAPhysics.BBIQ
             // MemberwiseClone creates an object of the runtime type, so a subclass instance clones
             // to the subclass and the cast succeeds.
             BBIQParameters obj = base.MemberwiseClone() as BBIQParameters;
+            obj.m_BBIQParams = obj;
+            if (m_BBIQParams1 != null) obj.m_BBIQParams1 = obj;
+            if (m_BBIQParams2 != null) obj.m_BBIQParams2 = obj;
+            if (m_BBIQParams3 != null) obj.m_BBIQParams3 = obj;
             if (AccumulationMode != null)
             {
                 // The copy is assigned through the virtual setter, so a subclass override of it

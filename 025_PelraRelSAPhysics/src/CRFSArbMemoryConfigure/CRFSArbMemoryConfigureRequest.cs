@@ -100,26 +100,38 @@ namespace PelraRel.SAPhysics.CRFSArbMemoryConfigure
             // dropped.
             add
             {
-                // Enter and Exit are not in a try/finally, so an exception from the algorithm
-                // leaves the lock held.
+                // Exit is in a finally block, so an exception from the algorithm does not leave
+                // the lock held.
                 System.Threading.Monitor.Enter(m_eventLock);
-                ICRFSArbMemoryConfigureEventsAlgorithm algEvents = m_algorithm as ICRFSArbMemoryConfigureEventsAlgorithm;
-                if (algEvents != null)
+                try
                 {
-                    algEvents.AddCompleteEventHandler(value, this.PhysicsParameters.Guid);
+                    ICRFSArbMemoryConfigureEventsAlgorithm algEvents = m_algorithm as ICRFSArbMemoryConfigureEventsAlgorithm;
+                    if (algEvents != null)
+                    {
+                        algEvents.AddCompleteEventHandler(value, this.PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
 
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                ICRFSArbMemoryConfigureEventsAlgorithm algEvents = m_algorithm as ICRFSArbMemoryConfigureEventsAlgorithm;
-                if (algEvents != null)
+                try
                 {
-                    algEvents.RemoveCompleteEventHandler(value, this.PhysicsParameters.Guid);
+                    ICRFSArbMemoryConfigureEventsAlgorithm algEvents = m_algorithm as ICRFSArbMemoryConfigureEventsAlgorithm;
+                    if (algEvents != null)
+                    {
+                        algEvents.RemoveCompleteEventHandler(value, this.PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
         public override string ToString()

@@ -71,28 +71,38 @@ namespace PelraRel.SAPhysics.CRFSSelfTest
 			add
 			{
 				Monitor.Enter(m_eventLock);
-				// An algorithm that does not implement the events interface is skipped, so
-				// subscribing to it does nothing.
-				ICRFSSelfTestEventsAlgorithm ie = this.m_algorithm as ICRFSSelfTestEventsAlgorithm;
-				if (ie != null)
+				try
 				{
-					// Handlers are registered under the parameters' Guid, so removal must use the
-					// same Guid to find them.
-					ie.AddCompleteEventHandler(value,PhysicsParameters.Guid);
+					// An algorithm that does not implement the events interface is skipped, so
+					// subscribing to it does nothing.
+					ICRFSSelfTestEventsAlgorithm ie = this.m_algorithm as ICRFSSelfTestEventsAlgorithm;
+					if (ie != null)
+					{
+						// Handlers are registered under the parameters' Guid, so removal must use the
+						// same Guid to find them.
+						ie.AddCompleteEventHandler(value,PhysicsParameters.Guid);
+					}
 				}
-				// Exit is not in a finally block, so an exception from the algorithm leaves
-				// m_eventLock held.
-				Monitor.Exit(m_eventLock);
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 			remove
 			{
 				Monitor.Enter(m_eventLock);
-				ICRFSSelfTestEventsAlgorithm ie = this.m_algorithm as ICRFSSelfTestEventsAlgorithm;
-				if (ie != null)
+				try
 				{
-					ie.RemoveCompleteEventHandler(value,PhysicsParameters.Guid);
+					ICRFSSelfTestEventsAlgorithm ie = this.m_algorithm as ICRFSSelfTestEventsAlgorithm;
+					if (ie != null)
+					{
+						ie.RemoveCompleteEventHandler(value,PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 		#region File Format
@@ -114,7 +124,7 @@ namespace PelraRel.SAPhysics.CRFSSelfTest
 				{
 					// Values are comma-joined, for example {1.5, 2} gives "Parameters=1.5,2",
 					// which matches the comma split used when parsing.
-					sb.Append((i > 0 ? "," : "") + Parameters[i].ToString());
+					sb.Append((i > 0 ? "," : "") + Parameters[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
 				}
 				sb.AppendLine("");
 			}
@@ -151,7 +161,7 @@ namespace PelraRel.SAPhysics.CRFSSelfTest
 					{
 						// Any element that does not parse as a double makes double.Parse throw,
 						// and elements already assigned keep their new values.
-						Parameters[i] =  double.Parse(parameters[i]);
+						Parameters[i] =  double.Parse(parameters[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}

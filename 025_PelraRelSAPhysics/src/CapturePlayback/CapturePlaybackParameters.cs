@@ -335,6 +335,9 @@ namespace PelraRel.SAPhysics.CapturePlayback
 				// MemberwiseClone copies every field. The marshalling object is then cloned so
 				// that the copy does not share it with the original.
 				CapturePlaybackParameters clone = MemberwiseClone() as CapturePlaybackParameters;
+				clone.m_CapturePlaybackParams = clone;
+				if (m_CapturePlaybackParams2 != null) clone.m_CapturePlaybackParams2 = clone;
+				if (m_CapturePlaybackParams3 != null) clone.m_CapturePlaybackParams3 = clone;
 				
 				if (CaptureName != null)
 					clone.CaptureName = CaptureName.Clone () as string;

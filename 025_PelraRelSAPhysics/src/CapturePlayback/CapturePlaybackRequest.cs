@@ -183,44 +183,56 @@ namespace PelraRel.SAPhysics.CapturePlayback
 		{
 			add
 			{
-				// Monitor.Exit is not in a finally block, so if handler registration throws, the
-				// lock stays held and later add or remove calls on this thread's peers block.
+				// Monitor.Exit is in a finally block, so the lock is released even if handler
+				// registration throws.
 				Monitor.Enter(m_eventLock);
-
-                // An algorithm without ICapturePlaybackEventsAlgorithm takes no handler, and the
-                // subscription is silently dropped.
-                ICapturePlaybackEventsAlgorithm capturePlaybackEventsAlgorithm = m_algorithm as ICapturePlaybackEventsAlgorithm;
-				if (capturePlaybackEventsAlgorithm != null)
+				try
 				{
-                    ICapturePlaybackEventsAlgorithm2 capturePlaybackEventsAlgorithm2 = capturePlaybackEventsAlgorithm as ICapturePlaybackEventsAlgorithm2;
-                    if (capturePlaybackEventsAlgorithm2 != null)
-                    {
-                        // The newer interface registers through the client event shim; the older
-                        // one is keyed by the parameters Guid.
-                        capturePlaybackEventsAlgorithm2.AddCompleteEventHandler(value, m_CompleteEventClient);
-                    }
-                    else
-                    {
-                        capturePlaybackEventsAlgorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
-                    }
-				}
 
-				Monitor.Exit(m_eventLock);
+                    // An algorithm without ICapturePlaybackEventsAlgorithm takes no handler, and the
+                    // subscription is silently dropped.
+                    ICapturePlaybackEventsAlgorithm capturePlaybackEventsAlgorithm = m_algorithm as ICapturePlaybackEventsAlgorithm;
+					if (capturePlaybackEventsAlgorithm != null)
+					{
+                        ICapturePlaybackEventsAlgorithm2 capturePlaybackEventsAlgorithm2 = capturePlaybackEventsAlgorithm as ICapturePlaybackEventsAlgorithm2;
+                        if (capturePlaybackEventsAlgorithm2 != null)
+                        {
+                            // The newer interface registers through the client event shim; the older
+                            // one is keyed by the parameters Guid.
+                            capturePlaybackEventsAlgorithm2.AddCompleteEventHandler(value, m_CompleteEventClient);
+                        }
+                        else
+                        {
+                            capturePlaybackEventsAlgorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                        }
+					}
+
+				}
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 
 			remove
 			{
 				Monitor.Enter(m_eventLock);
-
-                ICapturePlaybackEventsAlgorithm capturePlaybackEventsAlgorithm = m_algorithm as ICapturePlaybackEventsAlgorithm;
-				if (capturePlaybackEventsAlgorithm != null)
+				try
 				{
-                    // Removal always goes by the parameters Guid, even when the handler was added
-                    // through the shim.
-                    capturePlaybackEventsAlgorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-				}
 
-				Monitor.Exit(m_eventLock);
+                    ICapturePlaybackEventsAlgorithm capturePlaybackEventsAlgorithm = m_algorithm as ICapturePlaybackEventsAlgorithm;
+					if (capturePlaybackEventsAlgorithm != null)
+					{
+                        // Removal always goes by the parameters Guid, even when the handler was added
+                        // through the shim.
+                        capturePlaybackEventsAlgorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
+
+				}
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 

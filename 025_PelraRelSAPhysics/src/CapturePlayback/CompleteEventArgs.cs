@@ -12,7 +12,7 @@ namespace PelraRel.SAPhysics.CapturePlayback
 	/// see what the sender supplied.
 	/// </summary>
 	[Serializable()]
-	public class CompleteEventArgs : PhysicsResultEventArgs, ICompleteEventArgs5
+	public class CompleteEventArgs : PhysicsResultEventArgs, ICompleteEventArgs5, ISerializable
 	{
 		////////////////////////////////////////////////////////////
 		// constructors/destructors

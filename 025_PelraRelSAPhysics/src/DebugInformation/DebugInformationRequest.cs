@@ -55,30 +55,42 @@ namespace PelraRel.SAPhysics.DebugInformation
         {
             add
             {
-                // An exception thrown between Enter and Exit would leave the lock held.
+                // Exit is in a finally block, so an exception does not leave the lock held.
                 System.Threading.Monitor.Enter(m_eventLock);
-                IDebugInformationEventsAlgorithm ie = m_algorithm as IDebugInformationEventsAlgorithm;
-                // If the algorithm lacks the events interface, subscribing and unsubscribing do
-                // nothing.
-                if (ie != null)
+                try
                 {
-                    ie.AddCompleteEventHandler(value, 
-                    PhysicsParameters.Guid
-                    );
+                    IDebugInformationEventsAlgorithm ie = m_algorithm as IDebugInformationEventsAlgorithm;
+                    // If the algorithm lacks the events interface, subscribing and unsubscribing do
+                    // nothing.
+                    if (ie != null)
+                    {
+                        ie.AddCompleteEventHandler(value, 
+                        PhysicsParameters.Guid
+                        );
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IDebugInformationEventsAlgorithm ie = m_algorithm as IDebugInformationEventsAlgorithm;
-                if (ie != null)
+                try
                 {
-                    ie.RemoveCompleteEventHandler(value, 
-                    PhysicsParameters.Guid
-                    );
+                    IDebugInformationEventsAlgorithm ie = m_algorithm as IDebugInformationEventsAlgorithm;
+                    if (ie != null)
+                    {
+                        ie.RemoveCompleteEventHandler(value, 
+                        PhysicsParameters.Guid
+                        );
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 

@@ -113,31 +113,43 @@ namespace PelraRel.SAPhysics.DirectSourceControl
 		{
 			add 
 			{
-				// Enter and Exit are not in a try/finally, so an exception from the algorithm
-				// leaves m_eventLock held.
+				// Exit is in a finally block, so an exception from the algorithm does not leave
+				// m_eventLock held.
 				Monitor.Enter(m_eventLock);
-
-				IDirectSourceControlEventsAlgorithm algorithm = (m_algorithm as IDirectSourceControlEventsAlgorithm);
-
-				if (algorithm != null)
+				try
 				{
-					algorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
-				}
 
-				Monitor.Exit(m_eventLock);
+					IDirectSourceControlEventsAlgorithm algorithm = (m_algorithm as IDirectSourceControlEventsAlgorithm);
+
+					if (algorithm != null)
+					{
+						algorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
+
+				}
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 			remove 
 			{
 				Monitor.Enter(m_eventLock);
-
-				IDirectSourceControlEventsAlgorithm algorithm = (m_algorithm as IDirectSourceControlEventsAlgorithm);
-
-				if (algorithm != null)
+				try
 				{
-					algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-				}
 
-				Monitor.Exit(m_eventLock);
+					IDirectSourceControlEventsAlgorithm algorithm = (m_algorithm as IDirectSourceControlEventsAlgorithm);
+
+					if (algorithm != null)
+					{
+						algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
+
+				}
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 

@@ -139,7 +139,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
                 {
                     // Elements are compared by position, so the same elements in a different order
                     // make the objects unequal.
-                    flag &= HWAccListIQConfig[i].Equals(objcs3.HWAccListIQConfig[i]);
+                    flag &= object.Equals(HWAccListIQConfig[i], objcs3.HWAccListIQConfig[i]);
                 }
             }
 
@@ -452,7 +452,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
                     // different order hash alike. Equals compares by position, so those objects
                     // are unequal but collide, which the hash contract allows. A null array and an
                     // empty array both contribute nothing.
-                    result ^= HWAccListIQConfig[i].GetHashCode();
+                    result ^= (HWAccListIQConfig[i] == null ? 0 : HWAccListIQConfig[i].GetHashCode());
                 }
             }
 
@@ -521,7 +521,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
             {
                 for (int i = 0; i < ExtAmpCorIDs.Length; i++)
                 {
-                    result ^= ExtAmpCorIDs[i].GetHashCode();
+                    result ^= (ExtAmpCorIDs[i] == null ? 0 : ExtAmpCorIDs[i].GetHashCode());
                 }
             }
 

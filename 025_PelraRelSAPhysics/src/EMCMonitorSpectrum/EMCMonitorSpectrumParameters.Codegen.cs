@@ -7,8 +7,8 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 		// Restores one named setting from its saved text. The name is matched with string.Compare,
 		// which is case-sensitive, and the first match assigns the value and returns at once. A
 		// name that matches none of the branches is passed to the base class, so settings defined
-		// there still load. The numeric parses use no explicit culture, so decimal separators in
-		// the text must suit the current culture. Any parse failure throws and leaves this setting
+		// there still load. The numeric parses, except the filter taps, use no explicit culture, so
+		// decimal separators in the text must suit the current culture. Any parse failure throws and leaves this setting
 		// unchanged, except for arrays that are being reused.
 		public override void ParsePropertyFromString(string name, string val)
 		{
@@ -125,7 +125,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 				// FormatException instead of becoming a gap. When the length matches, the current
 				// array is overwritten in place, so anything else holding that same array sees the
 				// new taps. "0.5,1,0.5" gives three taps.
-				if (val.Trim() == string.Empty) { this.ChannelFilterTaps = null; } else { string[] stringVals = val.Split(new char[] { ',' }); if (this.ChannelFilterTaps == null || this.ChannelFilterTaps.Length != stringVals.Length) { this.ChannelFilterTaps = new double[stringVals.Length]; } for (int i = 0; (i < this.ChannelFilterTaps.Length); i = (i + 1)) { this.ChannelFilterTaps[i] = double.Parse(stringVals[i]); } } return; }
+				if (val.Trim() == string.Empty) { this.ChannelFilterTaps = null; } else { string[] stringVals = val.Split(new char[] { ',' }); if (this.ChannelFilterTaps == null || this.ChannelFilterTaps.Length != stringVals.Length) { this.ChannelFilterTaps = new double[stringVals.Length]; } for (int i = 0; (i < this.ChannelFilterTaps.Length); i = (i + 1)) { this.ChannelFilterTaps[i] = double.Parse(stringVals[i], System.Globalization.CultureInfo.InvariantCulture); } } return; }
 			if (string.Compare(name, "ForceFrameTrigSync") == 0) { this.ForceFrameTrigSync = bool.Parse(val); return; }
 			// The Guid constructor requires one of the standard GUID layouts. Empty or null text
 			// throws rather than giving Guid.Empty.

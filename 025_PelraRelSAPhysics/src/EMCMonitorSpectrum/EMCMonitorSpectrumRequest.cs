@@ -1812,27 +1812,39 @@ public class EMCMonitorSpectrumRequest : PhysicsRequest, IEMCMonitorSpectrumRequ
       // The lock serialises add and remove calls on this request, so two threads do not register
       // with the algorithm at the same time.
       Monitor.Enter(m_eventLock);
-      // Add an event handler.
-      IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
-      // If the algorithm does not implement IEMCMonitorSpectrumEventsAlgorithm, the handler is
-      // dropped without error and the event never fires.
-      if (algorithm != null) {
-        algorithm.AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+      try
+      {
+        // Add an event handler.
+        IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
+        // If the algorithm does not implement IEMCMonitorSpectrumEventsAlgorithm, the handler is
+        // dropped without error and the event never fires.
+        if (algorithm != null) {
+          algorithm.AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+        }
       }
-      Monitor.Exit(m_eventLock);
+      finally
+      {
+        Monitor.Exit(m_eventLock);
+      }
     }
     remove
     {
       Monitor.Enter(m_eventLock);
-      // Remove an event handler.
-      IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
-      if (algorithm != null)
+      try
       {
-        // Removal uses the same Guid as the add, so a handler is removed only from this request's
-        // subscriptions.
-        algorithm.RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+        // Remove an event handler.
+        IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
+        if (algorithm != null)
+        {
+          // Removal uses the same Guid as the add, so a handler is removed only from this request's
+          // subscriptions.
+          algorithm.RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+        }
       }
-      Monitor.Exit(m_eventLock);
+      finally
+      {
+        Monitor.Exit(m_eventLock);
+      }
     }
   }
 
@@ -1845,23 +1857,35 @@ public class EMCMonitorSpectrumRequest : PhysicsRequest, IEMCMonitorSpectrumRequ
     add
     {
       Monitor.Enter(m_eventLock);
-      // Add an event handler.
-      IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
-      if (algorithm != null) {
-        algorithm.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+      try
+      {
+        // Add an event handler.
+        IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
+        if (algorithm != null) {
+          algorithm.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+        }
       }
-      Monitor.Exit(m_eventLock);
+      finally
+      {
+        Monitor.Exit(m_eventLock);
+      }
     }
     remove
     {
       Monitor.Enter(m_eventLock);
-      // Remove an event handler.
-      IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
-      if (algorithm != null)
+      try
       {
-        algorithm.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+        // Remove an event handler.
+        IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
+        if (algorithm != null)
+        {
+          algorithm.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+        }
       }
-      Monitor.Exit(m_eventLock);
+      finally
+      {
+        Monitor.Exit(m_eventLock);
+      }
     }
   }
 
@@ -1873,23 +1897,35 @@ public class EMCMonitorSpectrumRequest : PhysicsRequest, IEMCMonitorSpectrumRequ
     add
     {
       Monitor.Enter(m_eventLock);
-      // Add an event handler.
-      IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
-      if (algorithm != null) {
-        algorithm.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+      try
+      {
+        // Add an event handler.
+        IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
+        if (algorithm != null) {
+          algorithm.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+        }
       }
-      Monitor.Exit(m_eventLock);
+      finally
+      {
+        Monitor.Exit(m_eventLock);
+      }
     }
     remove
     {
       Monitor.Enter(m_eventLock);
-      // Remove an event handler.
-      IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
-      if (algorithm != null)
+      try
       {
-        algorithm.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+        // Remove an event handler.
+        IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
+        if (algorithm != null)
+        {
+          algorithm.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+        }
       }
-      Monitor.Exit(m_eventLock);
+      finally
+      {
+        Monitor.Exit(m_eventLock);
+      }
     }
   }
 
@@ -1902,23 +1938,35 @@ public class EMCMonitorSpectrumRequest : PhysicsRequest, IEMCMonitorSpectrumRequ
     add
     {
       Monitor.Enter(m_eventLock);
-      // Add an event handler.
-      IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
-      if (algorithm != null) {
-        algorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+      try
+      {
+        // Add an event handler.
+        IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
+        if (algorithm != null) {
+          algorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+        }
       }
-      Monitor.Exit(m_eventLock);
+      finally
+      {
+        Monitor.Exit(m_eventLock);
+      }
     }
     remove
     {
       Monitor.Enter(m_eventLock);
-      // Remove an event handler.
-      IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
-      if (algorithm != null)
+      try
       {
-        algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+        // Remove an event handler.
+        IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
+        if (algorithm != null)
+        {
+          algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+        }
       }
-      Monitor.Exit(m_eventLock);
+      finally
+      {
+        Monitor.Exit(m_eventLock);
+      }
     }
   }
 
@@ -1931,23 +1979,35 @@ public class EMCMonitorSpectrumRequest : PhysicsRequest, IEMCMonitorSpectrumRequ
     add
     {
       Monitor.Enter(m_eventLock);
-      // Add an event handler.
-      IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
-      if (algorithm != null) {
-        algorithm.AddNewDataEventHandler(value, PhysicsParameters.Guid);
+      try
+      {
+        // Add an event handler.
+        IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
+        if (algorithm != null) {
+          algorithm.AddNewDataEventHandler(value, PhysicsParameters.Guid);
+        }
       }
-      Monitor.Exit(m_eventLock);
+      finally
+      {
+        Monitor.Exit(m_eventLock);
+      }
     }
     remove
     {
       Monitor.Enter(m_eventLock);
-      // Remove an event handler.
-      IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
-      if (algorithm != null)
+      try
       {
-        algorithm.RemoveNewDataEventHandler(value, PhysicsParameters.Guid);
+        // Remove an event handler.
+        IEMCMonitorSpectrumEventsAlgorithm algorithm = m_algorithm as IEMCMonitorSpectrumEventsAlgorithm;
+        if (algorithm != null)
+        {
+          algorithm.RemoveNewDataEventHandler(value, PhysicsParameters.Guid);
+        }
       }
-      Monitor.Exit(m_eventLock);
+      finally
+      {
+        Monitor.Exit(m_eventLock);
+      }
     }
   }
   #endregion
@@ -2058,7 +2118,7 @@ public class EMCMonitorSpectrumRequest : PhysicsRequest, IEMCMonitorSpectrumRequ
             // "a,b,c". The parser splits on ',' to rebuild the same count.
             for (int i = 0; i < HWAccListIQConfig.Length; i++)
             {
-              sb.Append((i>0?",":"")+HWAccListIQConfig[i].ToString());
+              sb.Append((i>0?",":"")+HWAccListIQConfig[i]);
             }
             sb.AppendLine("");
           }
@@ -2085,11 +2145,10 @@ public class EMCMonitorSpectrumRequest : PhysicsRequest, IEMCMonitorSpectrumRequ
             sb.AppendLine("ChannelFilterTaps=");
           } else {
             sb.Append("ChannelFilterTaps=");
-            // Doubles use the current culture's ToString. The text is read back correctly only
-            // under a culture whose number format matches and contains no ','.
+            // Taps use the invariant culture, so no ',' appears inside a value.
             for (int i = 0; i < ChannelFilterTaps.Length; i++)
             {
-              sb.Append((i>0?",":"")+ChannelFilterTaps[i].ToString());
+              sb.Append((i>0?",":"")+ChannelFilterTaps[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             sb.AppendLine("");
           }
@@ -2153,7 +2212,7 @@ public class EMCMonitorSpectrumRequest : PhysicsRequest, IEMCMonitorSpectrumRequ
             {
               // Each ID is written as it stands, so an ID containing ',' would be split into two
               // entries when read back.
-              sb.Append((i>0?",":"")+ExtAmpCorIDs[i].ToString());
+              sb.Append((i>0?",":"")+ExtAmpCorIDs[i]);
             }
             sb.AppendLine("");
           }
@@ -2484,9 +2543,9 @@ public class EMCMonitorSpectrumRequest : PhysicsRequest, IEMCMonitorSpectrumRequ
                ChannelFilterTaps = new double[values.Length];
             }
             for (int i=0; i<ChannelFilterTaps.Length; i++) {
-               // Each tap is read with the current culture, matching the culture-dependent
-               // ToString used when writing.
-               ChannelFilterTaps[i] = double.Parse(values[i]) ;
+               // Each tap is read with the invariant culture, matching the ToString used when
+               // writing.
+               ChannelFilterTaps[i] = double.Parse(values[i], System.Globalization.CultureInfo.InvariantCulture) ;
             }
             }
           }

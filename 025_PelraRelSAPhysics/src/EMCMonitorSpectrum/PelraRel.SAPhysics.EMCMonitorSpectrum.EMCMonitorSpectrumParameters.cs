@@ -103,7 +103,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
                     {
                         // The comma goes before every item except the first, so three items print
                         // as a,b,c with no trailing comma.
-                        outStr.Append((countHWAccListIQConfig > 0 ? "," : "") + HWAccListIQConfig[countHWAccListIQConfig].ToString());
+                        outStr.Append((countHWAccListIQConfig > 0 ? "," : "") + HWAccListIQConfig[countHWAccListIQConfig]);
                     }
                     // Append writes the items without a line break, so this ends the line before
                     // the next setting is written.
@@ -125,9 +125,8 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
                 outStr.AppendLine("ChannelFilterDelay=" + ChannelFilterDelay.ToString());
                 outStr.AppendLine("ChannelFilterTapCount=" + ChannelFilterTapCount.ToString());
                 outStr.AppendLine("ChannelFilterShape=" + ChannelFilterShape.ToString());
-                // Doubles are written with the current culture's ToString. Under a culture whose
-                // decimal separator is ',', a value like 1.5 prints as 1,5 and can't be told apart
-                // from the item separator.
+                // Taps are written with the invariant culture, so a value like 1.5 never prints
+                // as 1,5, which could not be told apart from the item separator.
                 if (ChannelFilterTaps == null)
                 {
                     outStr.AppendLine("ChannelFilterTaps=");
@@ -137,7 +136,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
                     outStr.Append("ChannelFilterTaps=");
                     for (int countChannelFilterTaps = 0; countChannelFilterTaps < ChannelFilterTaps.Length; countChannelFilterTaps++)
                     {
-                        outStr.Append((countChannelFilterTaps > 0 ? "," : "") + ChannelFilterTaps[countChannelFilterTaps].ToString());
+                        outStr.Append((countChannelFilterTaps > 0 ? "," : "") + ChannelFilterTaps[countChannelFilterTaps].ToString(System.Globalization.CultureInfo.InvariantCulture));
                     }
                     outStr.AppendLine("");
                 }
@@ -202,9 +201,8 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
                     outStr.Append("ExtAmpCorIDs=");
                     for (int countExtAmpCorIDs = 0; countExtAmpCorIDs < ExtAmpCorIDs.Length; countExtAmpCorIDs++)
                     {
-                        // A null element inside the array throws here, because ToString is called
-                        // on it.
-                        outStr.Append((countExtAmpCorIDs > 0 ? "," : "") + ExtAmpCorIDs[countExtAmpCorIDs].ToString());
+                        // A null element inside the array is written empty.
+                        outStr.Append((countExtAmpCorIDs > 0 ? "," : "") + ExtAmpCorIDs[countExtAmpCorIDs]);
                     }
                     outStr.AppendLine("");
                 }
@@ -344,11 +342,11 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
             if (HWAccListIQConfig != null)
             {
                 // Each element is cloned in turn, so changing an entry in the copy doesn't reach
-                // the original. A null element would throw on its Clone call.
+                // the original. A null element stays null.
                 newEMCMonitorSpectrumParameters.HWAccListIQConfig = new PelraRel.Physics.HWAccListIQInfo[(HWAccListIQConfig as PelraRel.Physics.HWAccListIQInfo[]).Length];
                 for (int iCounter = 0; iCounter < (HWAccListIQConfig as PelraRel.Physics.HWAccListIQInfo[]).Length; iCounter++)
                 {
-                    newEMCMonitorSpectrumParameters.HWAccListIQConfig[iCounter] = (HWAccListIQConfig as PelraRel.Physics.HWAccListIQInfo[])[iCounter].Clone() as PelraRel.Physics.HWAccListIQInfo;
+                    newEMCMonitorSpectrumParameters.HWAccListIQConfig[iCounter] = HWAccListIQConfig[iCounter] == null ? null : (HWAccListIQConfig as PelraRel.Physics.HWAccListIQInfo[])[iCounter].Clone() as PelraRel.Physics.HWAccListIQInfo;
                 }
             }
             if (ChannelFilterTaps != null)
@@ -366,10 +364,10 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
             if (ExtAmpCorIDs != null)
             {
                 // A new array is built, so replacing an entry in the copy doesn't change the
-                // original's array. A null entry throws on its Clone call.
+                // original's array. A null entry stays null.
                 newEMCMonitorSpectrumParameters.ExtAmpCorIDs = new String[ExtAmpCorIDs.Length];
                 for (int countExtAmpCorIDs = 0; countExtAmpCorIDs < ExtAmpCorIDs.Length; countExtAmpCorIDs++)
-                    newEMCMonitorSpectrumParameters.ExtAmpCorIDs[countExtAmpCorIDs] = ExtAmpCorIDs[countExtAmpCorIDs].Clone() as String;
+                    newEMCMonitorSpectrumParameters.ExtAmpCorIDs[countExtAmpCorIDs] = ExtAmpCorIDs[countExtAmpCorIDs] == null ? null : ExtAmpCorIDs[countExtAmpCorIDs].Clone() as String;
             }
             if (FrequencyMaskTriggerSetup != null) newEMCMonitorSpectrumParameters.FrequencyMaskTriggerSetup = FrequencyMaskTriggerSetup.Clone() as FrequencyMaskTrigger.FrequencyMaskTriggerSetup;
             if (SyncRouteConnectedModules != null)
@@ -385,6 +383,45 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
                 Array.Copy(ExternalCombCalibrationCorrections, newEMCMonitorSpectrumParameters.ExternalCombCalibrationCorrections, ExternalCombCalibrationCorrections.Length);
             }
 
+            // The copy's interface view fields refer to the copy; an absent version stays null.
+            newEMCMonitorSpectrumParameters.m_IQPairsParams = newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_EMCMonitorSpectrumParams1 = m_EMCMonitorSpectrumParams1 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_EMCTimeDomainParams1 = m_EMCTimeDomainParams1 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams1 = m_IQPairsParams1 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams2 = m_IQPairsParams2 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams3 = m_IQPairsParams3 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams4 = m_IQPairsParams4 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams5 = m_IQPairsParams5 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams6 = m_IQPairsParams6 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams7 = m_IQPairsParams7 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams8 = m_IQPairsParams8 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams9 = m_IQPairsParams9 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams10 = m_IQPairsParams10 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams11 = m_IQPairsParams11 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams12 = m_IQPairsParams12 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams13 = m_IQPairsParams13 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams14 = m_IQPairsParams14 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams15 = m_IQPairsParams15 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams16 = m_IQPairsParams16 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams17 = m_IQPairsParams17 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams18 = m_IQPairsParams18 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams19 = m_IQPairsParams19 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_EMCTimeDomainParams2 = m_EMCTimeDomainParams2 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_EMCMonitorSpectrumParams2 = m_EMCMonitorSpectrumParams2 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams20 = m_IQPairsParams20 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams21 = m_IQPairsParams21 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams22 = m_IQPairsParams22 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams23 = m_IQPairsParams23 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams24 = m_IQPairsParams24 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams25 = m_IQPairsParams25 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams26 = m_IQPairsParams26 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_IQPairsParams27 = m_IQPairsParams27 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_EMCTimeDomainParams3 = m_EMCTimeDomainParams3 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_EMCMonitorSpectrumParams3 = m_EMCMonitorSpectrumParams3 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_EMCTimeDomainParams4 = m_EMCTimeDomainParams4 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_EMCMonitorSpectrumParams4 = m_EMCMonitorSpectrumParams4 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_EMCTimeDomainParams9 = m_EMCTimeDomainParams9 == null ? null : newEMCMonitorSpectrumParameters;
+            newEMCMonitorSpectrumParameters.m_EMCMonitorSpectrumParams10 = m_EMCMonitorSpectrumParams10 == null ? null : newEMCMonitorSpectrumParameters;
             // If this object's runtime type derives from this class, the copy has that same
             // derived type, because MemberwiseClone keeps the runtime type.
             return newEMCMonitorSpectrumParameters;

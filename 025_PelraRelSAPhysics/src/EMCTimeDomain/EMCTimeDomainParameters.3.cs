@@ -158,7 +158,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
                     {
                         // Elements are compared with Equals, so the element type's own equality
                         // decides a match, not reference identity.
-                        val = val && HWAccListIQConfig[i].Equals(Other.HWAccListIQConfig[i]);
+                        val = val && object.Equals(HWAccListIQConfig[i], Other.HWAccListIQConfig[i]);
                     }
                 }
             }
@@ -463,7 +463,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
                     // Equal elements cancel under XOR. For example, two elements that each hash to
                     // 7 give 7 ^ 7 = 0, so a list with such a pair hashes as though it held
                     // neither. This only causes collisions and never breaks the equal-hash rule.
-                    val = val ^ HWAccListIQConfig[i].GetHashCode();
+                    val = val ^ (HWAccListIQConfig[i] == null ? 0 : HWAccListIQConfig[i].GetHashCode());
                 }
             }
             val = val ^ GateHoldOffMode.GetHashCode();
@@ -533,7 +533,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             {
                 for (int i = 0; i < ExtAmpCorIDs.Length; i++)
                 {
-                    val = val ^ ExtAmpCorIDs[i].GetHashCode();
+                    val = val ^ (ExtAmpCorIDs[i] == null ? 0 : ExtAmpCorIDs[i].GetHashCode());
                 }
             }
             val = val ^ ExtendIfFlatness.GetHashCode();

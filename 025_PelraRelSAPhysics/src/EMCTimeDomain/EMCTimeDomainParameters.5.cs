@@ -17,7 +17,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain {
 		/// <summary>
 		/// Sets one property from its text form, chosen by exact, case-sensitive, ordinal name
 		/// match; any name not listed here goes to the base class. Parsing uses the current culture
-		/// for numbers, so text written under a culture with a different decimal separator can fail
+		/// for numbers other than the filter taps, so text written under a culture with a different decimal separator can fail
 		/// or read wrongly. A bad value throws from the Parse call, leaving every other property as
 		/// it was.
 		/// </summary>
@@ -323,10 +323,9 @@ namespace PelraRel.SAPhysics.EMCTimeDomain {
 					}
 					for(int i = 0; i < ChannelFilterTaps.Length; i++) {
 						// Unlike the object lists, an empty item here is not skipped, so "1,,2"
-						// throws from Double.Parse. The taps, as doubles, also depend on the
-						// current culture, so a culture that uses a comma for decimals cannot
-						// round-trip this list.
-						ChannelFilterTaps[i] = Double.Parse(vals[i]);
+						// throws from Double.Parse. The taps are read with the invariant culture,
+						// as ToString writes them.
+						ChannelFilterTaps[i] = Double.Parse(vals[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}

@@ -132,13 +132,13 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 				strout.AppendLine("Frequency="); 
 			else
 			{
-				strout.Append("Frequency="); for(int ii=0; ii<Frequency.Length;ii++) { strout.Append((ii>0?",":"") + Frequency[ii].ToString()); } strout.AppendLine(""); 
+				strout.Append("Frequency="); for(int ii=0; ii<Frequency.Length;ii++) { strout.Append((ii>0?",":"") + Frequency[ii].ToString(System.Globalization.CultureInfo.InvariantCulture)); } strout.AppendLine(""); 
 			};
 			if(Amplitude == null) 
 				strout.AppendLine("Amplitude="); 
 			else
 			{
-				strout.Append("Amplitude="); for(int ii=0; ii<Amplitude.Length;ii++) { strout.Append((ii>0?",":"") + Amplitude[ii].ToString()); } strout.AppendLine(""); 
+				strout.Append("Amplitude="); for(int ii=0; ii<Amplitude.Length;ii++) { strout.Append((ii>0?",":"") + Amplitude[ii].ToString(System.Globalization.CultureInfo.InvariantCulture)); } strout.AppendLine(""); 
 			};
 			strout.AppendLine("GUID=" + GUID.ToString()); 
 			strout.AppendLine("RequestMode=" + RequestMode.ToString()); 
@@ -146,7 +146,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 				strout.AppendLine("Phase="); 
 			else
 			{
-				strout.Append("Phase="); for(int ii=0; ii<Phase.Length;ii++) { strout.Append((ii>0?",":"") + Phase[ii].ToString()); } strout.AppendLine(""); 
+				strout.Append("Phase="); for(int ii=0; ii<Phase.Length;ii++) { strout.Append((ii>0?",":"") + Phase[ii].ToString(System.Globalization.CultureInfo.InvariantCulture)); } strout.AppendLine(""); 
 			};
 			return strout.ToString();
 		}
@@ -186,7 +186,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 					if (this.Frequency == null || this.Frequency.Length != vals.Length)
 					this.Frequency = new double[vals.Length];
 					for(int ii=0; ii<this.Frequency.Length;ii++ ) 
-						this.Frequency[ii] = double.Parse(vals[ii]);
+						this.Frequency[ii] = double.Parse(vals[ii], System.Globalization.CultureInfo.InvariantCulture);
 				} 
 			}
 			if(string.Compare(name,"Amplitude")==0)
@@ -199,7 +199,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 					if (this.Amplitude == null || this.Amplitude.Length != vals.Length)
 					this.Amplitude = new double[vals.Length];
 					for(int ii=0; ii<this.Amplitude.Length;ii++ ) 
-						this.Amplitude[ii] = double.Parse(vals[ii]);
+						this.Amplitude[ii] = double.Parse(vals[ii], System.Globalization.CultureInfo.InvariantCulture);
 				} 
 			}
 			if(string.Compare(name,"GUID")==0)
@@ -216,7 +216,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 					if (this.Phase == null || this.Phase.Length != vals.Length)
 					this.Phase = new double[vals.Length];
 					for(int ii=0; ii<this.Phase.Length;ii++ ) 
-						this.Phase[ii] = double.Parse(vals[ii]);
+						this.Phase[ii] = double.Parse(vals[ii], System.Globalization.CultureInfo.InvariantCulture);
 				} 
 			}
 		}

@@ -101,43 +101,55 @@ namespace PelraRel.SAPhysics.ExternalMixing
         {
             add
             {
-                // An exception inside the handler calls would skip Monitor.Exit below and leave
-                // m_eventLock held.
+                // Monitor.Exit below is in a finally block, so an exception inside the handler calls
+                // does not leave m_eventLock held.
                 System.Threading.Monitor.Enter(m_eventLock);
-                IMixerSetupEventsAlgorithm ie = m_algorithm as IMixerSetupEventsAlgorithm;
-                // An algorithm without the events interface makes the subscription do nothing, and
-                // no error is raised.
-                if (ie != null)
+                try
                 {
-                    IMixerSetupEventsAlgorithm2 ie2 = ie as IMixerSetupEventsAlgorithm2;
-                    if (ie2 != null)
+                    IMixerSetupEventsAlgorithm ie = m_algorithm as IMixerSetupEventsAlgorithm;
+                    // An algorithm without the events interface makes the subscription do nothing, and
+                    // no error is raised.
+                    if (ie != null)
                     {
-                        // The newer interface registers through the event client, while the older
-                        // one registers by Guid alone.
-                        ie2.AddCompleteEventHandler(value, m_CompleteEventClient);
-                    }
-                    else
-                    {
-                        ie.AddCompleteEventHandler(value, 
-                        PhysicsParameters.Guid
-                        );
+                        IMixerSetupEventsAlgorithm2 ie2 = ie as IMixerSetupEventsAlgorithm2;
+                        if (ie2 != null)
+                        {
+                            // The newer interface registers through the event client, while the older
+                            // one registers by Guid alone.
+                            ie2.AddCompleteEventHandler(value, m_CompleteEventClient);
+                        }
+                        else
+                        {
+                            ie.AddCompleteEventHandler(value, 
+                            PhysicsParameters.Guid
+                            );
+                        }
                     }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IMixerSetupEventsAlgorithm ie = m_algorithm as IMixerSetupEventsAlgorithm;
-                if (ie != null)
+                try
                 {
-                    // Removal always goes through the Guid overload, even when the add went
-                    // through the event client.
-                    ie.RemoveCompleteEventHandler(value, 
-                    PhysicsParameters.Guid
-                    );
+                    IMixerSetupEventsAlgorithm ie = m_algorithm as IMixerSetupEventsAlgorithm;
+                    if (ie != null)
+                    {
+                        // Removal always goes through the Guid overload, even when the add went
+                        // through the event client.
+                        ie.RemoveCompleteEventHandler(value, 
+                        PhysicsParameters.Guid
+                        );
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 

@@ -59,16 +59,28 @@ namespace PelraRel.SAPhysics.FastBurstCount
                 // The algorithm keeps handlers under the parameters' Guid. If it lacks
                 // IFastBurstCountEventsAlgorithm, add and remove do nothing.
                 System.Threading.Monitor.Enter(m_eventLock);
-                IFastBurstCountEventsAlgorithm eventAlgorithm = m_algorithm as IFastBurstCountEventsAlgorithm;
-                if (eventAlgorithm != null) eventAlgorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    IFastBurstCountEventsAlgorithm eventAlgorithm = m_algorithm as IFastBurstCountEventsAlgorithm;
+                    if (eventAlgorithm != null) eventAlgorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IFastBurstCountEventsAlgorithm eventAlgorithm = m_algorithm as IFastBurstCountEventsAlgorithm;
-                if (eventAlgorithm != null) eventAlgorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    IFastBurstCountEventsAlgorithm eventAlgorithm = m_algorithm as IFastBurstCountEventsAlgorithm;
+                    if (eventAlgorithm != null) eventAlgorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
         public double BurstTriggerLevel

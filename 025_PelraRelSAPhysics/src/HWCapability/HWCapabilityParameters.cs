@@ -116,6 +116,7 @@ namespace PelraRel.SAPhysics.HWCapability
 		{
 			// Shallow copy, so reference-type fields would be shared with the original.
 			HWCapabilityParameters cloneObj = this.MemberwiseClone() as HWCapabilityParameters;
+			cloneObj.m_HWCapabilityParams = cloneObj;
 
 			return cloneObj;
 		}

@@ -54,30 +54,38 @@ namespace PelraRel.SAPhysics.HWCapability
             add
             {
                 Monitor.Enter(m_eventLock);
-
-                // If the algorithm does not implement IHWCapabilityEventsAlgorithm, adding or
-                // removing a handler does nothing.
-                var algorithmEvents = m_algorithm as IHWCapabilityEventsAlgorithm;
-                if (algorithmEvents != null)
+                try
                 {
-                    algorithmEvents.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+
+                    // If the algorithm does not implement IHWCapabilityEventsAlgorithm, adding or
+                    // removing a handler does nothing.
+                    var algorithmEvents = m_algorithm as IHWCapabilityEventsAlgorithm;
+                    if (algorithmEvents != null)
+                    {
+                        algorithmEvents.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                // An exception from AddCompleteEventHandler would skip this Exit and leave
-                // m_eventLock held.
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 Monitor.Enter(m_eventLock);
-
-                var algorithmEvents = m_algorithm as IHWCapabilityEventsAlgorithm;
-                if (algorithmEvents != null)
+                try
                 {
-                    algorithmEvents.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+
+                    var algorithmEvents = m_algorithm as IHWCapabilityEventsAlgorithm;
+                    if (algorithmEvents != null)
+                    {
+                        algorithmEvents.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                // An exception from RemoveCompleteEventHandler would skip this Exit and leave
-                // m_eventLock held.
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
 
         }

@@ -121,7 +121,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
                     // items in a different order make the setups unequal.
                     if (HWAccListIQConfig != null)
                         for (int x = 0; x < HWAccListIQConfig.Length; x++)
-                            equal &= HWAccListIQConfig[x].Equals(testObj.HWAccListIQConfig[x]);
+                            equal &= object.Equals(HWAccListIQConfig[x], testObj.HWAccListIQConfig[x]);
                 }
                 equal &= GateHoldOffMode == testObj.GateHoldOffMode;
                 equal &= GateHoldOff == testObj.GateHoldOff;
@@ -398,7 +398,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
             // either order.
             if (HWAccListIQConfig != null)
                 for (int x = 0; x < HWAccListIQConfig.Length; x++)
-                    hashCode ^= HWAccListIQConfig[x].GetHashCode();
+                    hashCode ^= (HWAccListIQConfig[x] == null ? 0 : HWAccListIQConfig[x].GetHashCode());
             hashCode ^= GateHoldOffMode.GetHashCode();
             hashCode ^= GateHoldOff.GetHashCode();
             hashCode ^= GateRecoveryMode.GetHashCode();
@@ -459,7 +459,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
             // Correction IDs are XORed in per element, so their order does not affect the hash.
             if (ExtAmpCorIDs != null)
                 for (int x = 0; x < ExtAmpCorIDs.Length; x++)
-                    hashCode ^= ExtAmpCorIDs[x].GetHashCode();
+                    hashCode ^= (ExtAmpCorIDs[x] == null ? 0 : ExtAmpCorIDs[x].GetHashCode());
             hashCode ^= ExtendIfFlatness.GetHashCode();
             hashCode ^= SyncRoute.GetHashCode();
             // A null FrequencyMaskTriggerSetup is skipped. A non-null one adds its own hash.

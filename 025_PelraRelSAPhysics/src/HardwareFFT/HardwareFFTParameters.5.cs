@@ -386,7 +386,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
                     }
                     for(int i = 0; i < ChannelFilterTaps.Length; i++)
                     {
-                        ChannelFilterTaps[i] = double.Parse(strs[i]);
+                        ChannelFilterTaps[i] = double.Parse(strs[i], System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
             }

@@ -104,7 +104,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
                     {
                         // Items are joined with ",". An item whose own text holds a comma would be
                         // read back as two items.
-                        sb.Append((i > 0 ? "," : "") + this.HWAccListIQConfig[i].ToString());
+                        sb.Append((i > 0 ? "," : "") + this.HWAccListIQConfig[i]);
                     }
                 // Closes the line begun with Append above. Without it the next setting would join
                 // this line.
@@ -136,10 +136,9 @@ namespace PelraRel.SAPhysics.HardwareFFT
                 sb.Append("ChannelFilterTaps=");
                     for (int i = 0; i < this.ChannelFilterTaps.Length; i++)
                     {
-                        // Each tap uses double.ToString(), which follows the current culture. In
-                        // cultures that use a decimal comma, the commas inside a value match the
+                        // Each tap uses the invariant culture, so no decimal comma can match the
                         // "," between items.
-                        sb.Append((i > 0 ? "," : "") + this.ChannelFilterTaps[i].ToString());
+                        sb.Append((i > 0 ? "," : "") + this.ChannelFilterTaps[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                     }
                 sb.AppendLine("");
                 }
@@ -208,7 +207,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
                     {
                         // Each ID is written as-is between commas. A null entry would make this
                         // line throw.
-                        sb.Append((i > 0 ? "," : "") + this.ExtAmpCorIDs[i].ToString());
+                        sb.Append((i > 0 ? "," : "") + this.ExtAmpCorIDs[i]);
                     }
                 sb.AppendLine("");
                 }
@@ -360,7 +359,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
                     {
                     // Each element is cloned too, so the copy owns its own HWAccListIQInfo items.
                     // The "as" cast yields null if Clone returns another type.
-                    newObject.HWAccListIQConfig[i] = this.HWAccListIQConfig[i].Clone() as HWAccListIQInfo;
+                    newObject.HWAccListIQConfig[i] = this.HWAccListIQConfig[i] == null ? null : this.HWAccListIQConfig[i].Clone() as HWAccListIQInfo;
                     }
                 }
 
@@ -396,8 +395,8 @@ namespace PelraRel.SAPhysics.HardwareFFT
                 newObject.ExtAmpCorIDs = new string[this.ExtAmpCorIDs.Length];
                 for(int i = 0; i < this.ExtAmpCorIDs.Length; i++)
                     {
-                    // A null entry in ExtAmpCorIDs would throw here, as it does in ToString.
-                    newObject.ExtAmpCorIDs[i] = this.ExtAmpCorIDs[i].Clone() as string;
+                    // A null entry in ExtAmpCorIDs stays null.
+                    newObject.ExtAmpCorIDs[i] = this.ExtAmpCorIDs[i] == null ? null : this.ExtAmpCorIDs[i].Clone() as string;
                     }
                 }
 
@@ -423,6 +422,36 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
             // Fields not handled above, such as FrontEndSetup, keep whatever MemberwiseClone gave
             // them.
+            // The copy's interface view fields refer to the copy; an absent version stays null.
+            newObject.m_IQPairsParams = newObject;
+            newObject.m_IQPairsParams1 = m_IQPairsParams1 == null ? null : newObject;
+            newObject.m_IQPairsParams2 = m_IQPairsParams2 == null ? null : newObject;
+            newObject.m_IQPairsParams3 = m_IQPairsParams3 == null ? null : newObject;
+            newObject.m_IQPairsParams4 = m_IQPairsParams4 == null ? null : newObject;
+            newObject.m_IQPairsParams5 = m_IQPairsParams5 == null ? null : newObject;
+            newObject.m_IQPairsParams6 = m_IQPairsParams6 == null ? null : newObject;
+            newObject.m_IQPairsParams7 = m_IQPairsParams7 == null ? null : newObject;
+            newObject.m_IQPairsParams8 = m_IQPairsParams8 == null ? null : newObject;
+            newObject.m_IQPairsParams9 = m_IQPairsParams9 == null ? null : newObject;
+            newObject.m_IQPairsParams10 = m_IQPairsParams10 == null ? null : newObject;
+            newObject.m_IQPairsParams11 = m_IQPairsParams11 == null ? null : newObject;
+            newObject.m_IQPairsParams12 = m_IQPairsParams12 == null ? null : newObject;
+            newObject.m_IQPairsParams13 = m_IQPairsParams13 == null ? null : newObject;
+            newObject.m_IQPairsParams14 = m_IQPairsParams14 == null ? null : newObject;
+            newObject.m_IQPairsParams15 = m_IQPairsParams15 == null ? null : newObject;
+            newObject.m_IQPairsParams16 = m_IQPairsParams16 == null ? null : newObject;
+            newObject.m_IQPairsParams17 = m_IQPairsParams17 == null ? null : newObject;
+            newObject.m_IQPairsParams18 = m_IQPairsParams18 == null ? null : newObject;
+            newObject.m_IQPairsParams19 = m_IQPairsParams19 == null ? null : newObject;
+            newObject.m_IQPairsParams20 = m_IQPairsParams20 == null ? null : newObject;
+            newObject.m_IQPairsParams21 = m_IQPairsParams21 == null ? null : newObject;
+            newObject.m_IQPairsParams22 = m_IQPairsParams22 == null ? null : newObject;
+            newObject.m_IQPairsParams23 = m_IQPairsParams23 == null ? null : newObject;
+            newObject.m_IQPairsParams24 = m_IQPairsParams24 == null ? null : newObject;
+            newObject.m_IQPairsParams25 = m_IQPairsParams25 == null ? null : newObject;
+            newObject.m_IQPairsParams26 = m_IQPairsParams26 == null ? null : newObject;
+            newObject.m_IQPairsParams27 = m_IQPairsParams27 == null ? null : newObject;
+            newObject.m_HardwareFFTParams15 = m_HardwareFFTParams15 == null ? null : newObject;
             return newObject;
             }
         /// <summary>

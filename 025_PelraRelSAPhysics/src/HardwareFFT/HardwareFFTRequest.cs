@@ -1330,28 +1330,40 @@ public event PelraRel.Physics.WaitForTriggerEventHandler WaitForTrigger
     add 
     {
         System.Threading.Monitor.Enter(m_eventLock);
-        // If the algorithm does not implement IHardwareFFTEventsAlgorithm, the handler is dropped
-        // without any error, and subscribing has no effect.
-        PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
-        if (notifyMe != null)
+        try
         {
-            // The Guid passed here must match the one passed on remove, or the algorithm cannot
-            // find the handler to take it out.
-            notifyMe.AddWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
+            // If the algorithm does not implement IHardwareFFTEventsAlgorithm, the handler is dropped
+            // without any error, and subscribing has no effect.
+            PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
+            if (notifyMe != null)
+            {
+                // The Guid passed here must match the one passed on remove, or the algorithm cannot
+                // find the handler to take it out.
+                notifyMe.AddWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
+            }
         }
-        System.Threading.Monitor.Exit(m_eventLock);
+        finally
+        {
+            System.Threading.Monitor.Exit(m_eventLock);
+        }
     }
     remove 
     {
         System.Threading.Monitor.Enter(m_eventLock);
-        PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
-        if (notifyMe != null)
+        try
         {
-            // Removal is keyed by the same handler and Guid that were used when the handler was
-            // added.
-            notifyMe.RemoveWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
+            PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
+            if (notifyMe != null)
+            {
+                // Removal is keyed by the same handler and Guid that were used when the handler was
+                // added.
+                notifyMe.RemoveWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
+            }
         }
-        System.Threading.Monitor.Exit(m_eventLock);
+        finally
+        {
+            System.Threading.Monitor.Exit(m_eventLock);
+        }
     }
 }
 
@@ -1362,23 +1374,35 @@ public event EventHandler Triggered
     add 
     {
         System.Threading.Monitor.Enter(m_eventLock);
-        // Skipped without error when the algorithm lacks the events interface.
-        PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
-        if (notifyMe != null)
+        try
         {
-            notifyMe.AddTriggeredEventHandler(value, this.PhysicsParameters.Guid);
+            // Skipped without error when the algorithm lacks the events interface.
+            PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
+            if (notifyMe != null)
+            {
+                notifyMe.AddTriggeredEventHandler(value, this.PhysicsParameters.Guid);
+            }
         }
-        System.Threading.Monitor.Exit(m_eventLock);
+        finally
+        {
+            System.Threading.Monitor.Exit(m_eventLock);
+        }
     }
     remove 
     {
         System.Threading.Monitor.Enter(m_eventLock);
-        PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
-        if (notifyMe != null)
+        try
         {
-            notifyMe.RemoveTriggeredEventHandler(value, this.PhysicsParameters.Guid);
+            PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
+            if (notifyMe != null)
+            {
+                notifyMe.RemoveTriggeredEventHandler(value, this.PhysicsParameters.Guid);
+            }
         }
-        System.Threading.Monitor.Exit(m_eventLock);
+        finally
+        {
+            System.Threading.Monitor.Exit(m_eventLock);
+        }
     }
 }
 
@@ -1389,23 +1413,35 @@ public event CompleteEventHandler Complete
     add 
     {
         System.Threading.Monitor.Enter(m_eventLock);
-        // Skipped without error when the algorithm lacks the events interface.
-        PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
-        if (notifyMe != null)
+        try
         {
-            notifyMe.AddCompleteEventHandler(value, this.PhysicsParameters.Guid);
+            // Skipped without error when the algorithm lacks the events interface.
+            PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
+            if (notifyMe != null)
+            {
+                notifyMe.AddCompleteEventHandler(value, this.PhysicsParameters.Guid);
+            }
         }
-        System.Threading.Monitor.Exit(m_eventLock);
+        finally
+        {
+            System.Threading.Monitor.Exit(m_eventLock);
+        }
     }
     remove 
     {
         System.Threading.Monitor.Enter(m_eventLock);
-        PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
-        if (notifyMe != null)
+        try
         {
-            notifyMe.RemoveCompleteEventHandler(value, this.PhysicsParameters.Guid);
+            PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm notifyMe = this.m_algorithm as PelraRel.SAPhysics.HardwareFFT.IHardwareFFTEventsAlgorithm;
+            if (notifyMe != null)
+            {
+                notifyMe.RemoveCompleteEventHandler(value, this.PhysicsParameters.Guid);
+            }
         }
-        System.Threading.Monitor.Exit(m_eventLock);
+        finally
+        {
+            System.Threading.Monitor.Exit(m_eventLock);
+        }
     }
 }
 
@@ -1487,7 +1523,7 @@ public event CompleteEventHandler Complete
         for(int i=0;i<this.HWAccListIQConfig.Length;i++){
           // No separator is written before the first element. Example: elements a, b, c give
           // "a,b,c".
-          sb.Append((i>0?",":"")+this.HWAccListIQConfig[i].ToString());
+          sb.Append((i>0?",":"")+this.HWAccListIQConfig[i]);
         }
         // Ends the line that the Append calls above built up.
         sb.AppendLine("");
@@ -1515,7 +1551,7 @@ public event CompleteEventHandler Complete
       } else{
         sb.Append("ChannelFilterTaps=");
         for(int i=0;i<this.ChannelFilterTaps.Length;i++){
-          sb.Append((i>0?",":"")+this.ChannelFilterTaps[i].ToString());
+          sb.Append((i>0?",":"")+this.ChannelFilterTaps[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
         sb.AppendLine("");
       }
@@ -1568,7 +1604,7 @@ public event CompleteEventHandler Complete
         for(int i=0;i<this.ExtAmpCorIDs.Length;i++){
           // The IDs are written as they are. The parser splits this line on ',', so the element
           // count only survives a round trip if no ID contains a comma.
-          sb.Append((i>0?",":"")+this.ExtAmpCorIDs[i].ToString());
+          sb.Append((i>0?",":"")+this.ExtAmpCorIDs[i]);
         }
         sb.AppendLine("");
       }
@@ -1925,7 +1961,7 @@ public event CompleteEventHandler Complete
             this.ChannelFilterTaps=new System.Double[nl.Length];
           }
           for(int i=0;i<this.ChannelFilterTaps.Length;i++){
-            this.ChannelFilterTaps[i]=double.Parse(nl[i]);
+            this.ChannelFilterTaps[i]=double.Parse(nl[i], System.Globalization.CultureInfo.InvariantCulture);
           }
         }
       }else

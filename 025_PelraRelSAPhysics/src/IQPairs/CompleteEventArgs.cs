@@ -326,7 +326,7 @@ namespace PelraRel.SAPhysics.IQPairs
 			{
 				m_CompleteEventArgs01 = this;
 				m_Data = (double[])info.GetValue("CompleteEventArgs+m_Data", typeof(double[]));
-				m_DataFloat = (float[])info.GetValue("CompleteEventArgs+m_DataFloat", typeof(float[]));
+				try { m_DataFloat = (float[])info.GetValue("CompleteEventArgs+m_DataFloat", typeof(float[])); } catch { }
 				m_AcquisitionPoints = (int)info.GetValue("CompleteEventArgs+m_AcquisitionPoints", typeof(int));
 				m_ChunkIndex = (int)info.GetValue("CompleteEventArgs+m_ChunkIndex", typeof(int));
 				m_ChunkCount = (int)info.GetValue("CompleteEventArgs+m_ChunkCount", typeof(int));

@@ -1904,20 +1904,32 @@ namespace PelraRel.SAPhysics.IQPairs
                 // Add and remove share one lock, so the engine sees subscriptions for this request
                 // one at a time.
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IIQPairsEventsAlgorithm)
+                try
                 {
-                    ((IIQPairsEventsAlgorithm)m_algorithm).AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    if (m_algorithm is IIQPairsEventsAlgorithm)
+                    {
+                        ((IIQPairsEventsAlgorithm)m_algorithm).AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IIQPairsEventsAlgorithm)
+                try
                 {
-                    ((IIQPairsEventsAlgorithm)m_algorithm).RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    if (m_algorithm is IIQPairsEventsAlgorithm)
+                    {
+                        ((IIQPairsEventsAlgorithm)m_algorithm).RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -1926,20 +1938,32 @@ namespace PelraRel.SAPhysics.IQPairs
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IIQPairsEventsAlgorithm)
+                try
                 {
-                    ((IIQPairsEventsAlgorithm)m_algorithm).AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+                    if (m_algorithm is IIQPairsEventsAlgorithm)
+                    {
+                        ((IIQPairsEventsAlgorithm)m_algorithm).AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IIQPairsEventsAlgorithm)
+                try
                 {
-                    ((IIQPairsEventsAlgorithm)m_algorithm).RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+                    if (m_algorithm is IIQPairsEventsAlgorithm)
+                    {
+                        ((IIQPairsEventsAlgorithm)m_algorithm).RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -1948,20 +1972,32 @@ namespace PelraRel.SAPhysics.IQPairs
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IIQPairsEventsAlgorithm)
+                try
                 {
-                    ((IIQPairsEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    if (m_algorithm is IIQPairsEventsAlgorithm)
+                    {
+                        ((IIQPairsEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IIQPairsEventsAlgorithm)
+                try
                 {
-                    ((IIQPairsEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    if (m_algorithm is IIQPairsEventsAlgorithm)
+                    {
+                        ((IIQPairsEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -1970,22 +2006,34 @@ namespace PelraRel.SAPhysics.IQPairs
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                // Arming events need the newer IIQPairsEventsAlgorithm2 interface. An algorithm
-                // that only implements the first interface silently drops these handlers.
-                if (m_algorithm is IIQPairsEventsAlgorithm2)
+                try
                 {
-                    ((IIQPairsEventsAlgorithm2)m_algorithm).AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+                    // Arming events need the newer IIQPairsEventsAlgorithm2 interface. An algorithm
+                    // that only implements the first interface silently drops these handlers.
+                    if (m_algorithm is IIQPairsEventsAlgorithm2)
+                    {
+                        ((IIQPairsEventsAlgorithm2)m_algorithm).AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IIQPairsEventsAlgorithm2)
+                try
                 {
-                    ((IIQPairsEventsAlgorithm2)m_algorithm).RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+                    if (m_algorithm is IIQPairsEventsAlgorithm2)
+                    {
+                        ((IIQPairsEventsAlgorithm2)m_algorithm).RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -2098,8 +2146,7 @@ namespace PelraRel.SAPhysics.IQPairs
             outStr.AppendLine("ChannelFilterDelay=" + ChannelFilterDelay.ToString());
             outStr.AppendLine("ChannelFilterTapCount=" + ChannelFilterTapCount.ToString());
             outStr.AppendLine("ChannelFilterShape=" + ChannelFilterShape.ToString());
-            // With a culture that uses a comma as the decimal mark, each tap would itself contain
-            // commas, and the line would not split back into the same taps.
+            // Taps are written in the invariant culture, so the commas only separate them.
             if (ChannelFilterTaps == null)
             {
                 outStr.AppendLine("ChannelFilterTaps=");
@@ -2109,7 +2156,7 @@ namespace PelraRel.SAPhysics.IQPairs
                 outStr.Append("ChannelFilterTaps=");
                 for (int i = 0; i < ChannelFilterTaps.Length; ++i)
                 {
-                    outStr.Append((i > 0 ? "," : "") + ChannelFilterTaps[i].ToString());
+                    outStr.Append((i > 0 ? "," : "") + ChannelFilterTaps[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
                 outStr.AppendLine("");
             }
@@ -2639,7 +2686,7 @@ namespace PelraRel.SAPhysics.IQPairs
             else
             if (String.Compare(name, "ChannelFilterTaps") == 0)
             {
-                // Each tap goes through Double.Parse in the current culture, so a single bad item
+                // Each tap goes through Double.Parse in the invariant culture, so a single bad item
                 // throws after earlier taps have already been overwritten.
                 if (val.Trim() == String.Empty)
                 {
@@ -2654,7 +2701,7 @@ namespace PelraRel.SAPhysics.IQPairs
                     }
                     for (int i = 0; i < ChannelFilterTaps.Length; i++)
                     {
-                        ChannelFilterTaps[i] = Double.Parse(components[i]);
+                        ChannelFilterTaps[i] = Double.Parse(components[i], System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
             }

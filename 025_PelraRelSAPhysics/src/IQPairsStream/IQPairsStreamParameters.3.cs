@@ -130,7 +130,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 				for (int i = 0; i < this.HWAccListIQConfig.Length; i++) {
 					// Entries are compared with their own Equals rather than ==, so value equality
 					// of the entry type decides the match.
-					equal &= this.HWAccListIQConfig[i].Equals(p.HWAccListIQConfig[i]);
+					equal &= object.Equals(this.HWAccListIQConfig[i], p.HWAccListIQConfig[i]);
 				}
 			}
 			equal &= this.GateHoldOffMode == p.GateHoldOffMode;
@@ -414,7 +414,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
                 for (int i = 0; i < this.HWAccListIQConfig.Length; i++) {
                     // Each element must be non-null here. A null list is skipped entirely, but a
                     // null entry inside the list would be dereferenced.
-                    hash ^= this.HWAccListIQConfig[i].GetHashCode();
+                    hash ^= (this.HWAccListIQConfig[i] == null ? 0 : this.HWAccListIQConfig[i].GetHashCode());
                 }
             }
             hash ^= this.GateHoldOffMode.GetHashCode();
@@ -479,7 +479,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 			// other lists.
 			if (this.ExtAmpCorIDs != null) {
 				for (int i = 0; i < this.ExtAmpCorIDs.Length; i++) {
-					hash ^= this.ExtAmpCorIDs[i].GetHashCode();
+					hash ^= (this.ExtAmpCorIDs[i] == null ? 0 : this.ExtAmpCorIDs[i].GetHashCode());
 				}
 			}
 			hash ^= this.ExtendIfFlatness.GetHashCode();

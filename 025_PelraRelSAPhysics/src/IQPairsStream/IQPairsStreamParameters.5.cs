@@ -257,7 +257,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
                         // Every entry must be a number. An empty entry such as the middle one in
                         // "0.1,,0.2" throws, and the slots before it have already been
                         // overwritten.
-                        ChannelFilterTaps[i] = Double.Parse(listVals[i]);
+                        ChannelFilterTaps[i] = Double.Parse(listVals[i], System.Globalization.CultureInfo.InvariantCulture);
                     }
 
                 }

@@ -823,12 +823,12 @@ namespace PelraRel.SAPhysics.IQPairsStream
             } catch {
                 m_CompleteEventArgs = null;
             }
-            // Reads the same five keys as the block above and assigns the same fields again. Both
-            // blocks therefore succeed or fail on the same stream.
+            // Reads the same five keys as the block above and assigns the same fields again, but
+            // DataFloat, added in a later version, may be absent without failing this block.
             try{
                 m_Agilent_SAPhysics_IQPairs_CompleteEventArgs = this;
                  m_Data = (double[]) info.GetValue("NewDataEventArgs+m_Data", typeof(double[]));
-                 m_DataFloat = (float[]) info.GetValue("NewDataEventArgs+m_DataFloat", typeof(float[]));
+                 try { m_DataFloat = (float[]) info.GetValue("NewDataEventArgs+m_DataFloat", typeof(float[])); } catch { }
                  m_AcquisitionPoints = (int) info.GetValue("NewDataEventArgs+m_AcquisitionPoints", typeof(int));
                  m_ChunkIndex = (int) info.GetValue("NewDataEventArgs+m_ChunkIndex", typeof(int));
                  m_ChunkCount = (int) info.GetValue("NewDataEventArgs+m_ChunkCount", typeof(int));

@@ -303,6 +303,7 @@ namespace PelraRel.SAPhysics.LatchAccess
 			// shallow copy. The clone can then add or remove entries without touching this object,
 			// but the entries themselves stay shared.
 			LatchAccessParameters res = MemberwiseClone() as LatchAccessParameters;
+			res.m_LatchAccessParams = res;
 			if (SetValueTable != null) res.SetValueTable       = SetValueTable.Clone() as Hashtable;
 			if (ReadValueArrayList != null) res.ReadValueArrayList  = ReadValueArrayList.Clone() as ArrayList;
 			if (SetLockStateTable != null) res.SetLockStateTable   = SetLockStateTable.Clone() as Hashtable;

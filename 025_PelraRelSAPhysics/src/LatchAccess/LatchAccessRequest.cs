@@ -130,17 +130,28 @@ namespace PelraRel.SAPhysics.LatchAccess
 				// Subscribers are registered with the algorithm under this request's Guid, not
 				// stored here, so only completions for this request reach them.
 				Monitor.Enter(m_eventLock);
-				((ILatchAccessEventsAlgorithm)m_algorithm).AddCompleteEventHandler(
-					value,PhysicsParameters.Guid);
-				// If the algorithm call throws, this exit is skipped and the lock stays held.
-				Monitor.Exit(m_eventLock);
+				try
+				{
+					((ILatchAccessEventsAlgorithm)m_algorithm).AddCompleteEventHandler(
+						value,PhysicsParameters.Guid);
+				}
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 			remove
 			{
 				Monitor.Enter(m_eventLock);
-				((ILatchAccessEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(
-					value,PhysicsParameters.Guid);
-				Monitor.Exit(m_eventLock);
+				try
+				{
+					((ILatchAccessEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(
+						value,PhysicsParameters.Guid);
+				}
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 

@@ -396,9 +396,9 @@ namespace PelraRel.SAPhysics.ListSequence
 			{
 				stringBuilder.Append("ListSequenceAcquisitionInfo=");
 				// Entries are comma-joined on a single line to match the split in
-				// ParsePropertyFromString; a null entry here throws NullReferenceException.
+				// ParsePropertyFromString; a null entry is written empty.
 				for (int i = 0; i < ListSequenceAcquisitionInfo.Length; i++)
-					stringBuilder.Append((i>0?",":"")+ListSequenceAcquisitionInfo[i].ToString());
+					stringBuilder.Append((i>0?",":"")+ListSequenceAcquisitionInfo[i]);
 				stringBuilder.AppendLine("");
 			}
 			stringBuilder.AppendLine("UseExternalSwitchBox=" + UseExternalSwitchBox.ToString());

@@ -91,14 +91,26 @@ namespace PelraRel.SAPhysics.LogicalHardwareAccess
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                ((ILogicalHardwareAccessEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    ((ILogicalHardwareAccessEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                ((ILogicalHardwareAccessEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    ((ILogicalHardwareAccessEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 

@@ -162,6 +162,7 @@ namespace PelraRel.SAPhysics.PhysicsHardwareStatistics
 			// Both fields are enums, so the memberwise copy of Mode and Defaults does not change
 			// when the original changes.
 			PhysicsHardwareStatisticsParameters x = (this.MemberwiseClone() as PhysicsHardwareStatisticsParameters);
+			x.m_PhysicsHardwareStatisticsParams = x;
 			return x;
 		} 
 

@@ -54,22 +54,34 @@ namespace PelraRel.SAPhysics.PhysicsHardwareStatistics
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IPhysicsHardwareStatisticsEventsAlgorithm algorithmWithEvents = m_algorithm as IPhysicsHardwareStatisticsEventsAlgorithm;
-                if (algorithmWithEvents != null)
+                try
                 {
-                    algorithmWithEvents.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    IPhysicsHardwareStatisticsEventsAlgorithm algorithmWithEvents = m_algorithm as IPhysicsHardwareStatisticsEventsAlgorithm;
+                    if (algorithmWithEvents != null)
+                    {
+                        algorithmWithEvents.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IPhysicsHardwareStatisticsEventsAlgorithm algorithmWithEvents = m_algorithm as IPhysicsHardwareStatisticsEventsAlgorithm;
-                if (algorithmWithEvents != null)
+                try
                 {
-                    algorithmWithEvents.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    IPhysicsHardwareStatisticsEventsAlgorithm algorithmWithEvents = m_algorithm as IPhysicsHardwareStatisticsEventsAlgorithm;
+                    if (algorithmWithEvents != null)
+                    {
+                        algorithmWithEvents.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 

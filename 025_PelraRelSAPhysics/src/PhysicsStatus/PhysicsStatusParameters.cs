@@ -94,9 +94,9 @@ namespace PelraRel.SAPhysics.PhysicsStatus
         
         override public object Clone()
         {
-			// MemberwiseClone copies m_PhysicsStatusParams as is, so the clone's field still
-			// refers to the source instance rather than to the clone.
+			// MemberwiseClone copies m_PhysicsStatusParams as is, so it is pointed at the clone.
 			PhysicsStatusParameters obj = MemberwiseClone() as PhysicsStatusParameters;
+			obj.m_PhysicsStatusParams = obj;
             return obj;
         }
         #endregion

@@ -479,26 +479,38 @@ namespace PelraRel.SAPhysics.Power
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                // If the algorithm does not implement IPowerEventsAlgorithm, the subscription is
-                // dropped without any error, and the handler is never called.
-                IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
-                if (iPower != null)
+                try
                 {
-                    iPower.AddWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
+                    // If the algorithm does not implement IPowerEventsAlgorithm, the subscription is
+                    // dropped without any error, and the handler is never called.
+                    IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
+                    if (iPower != null)
+                    {
+                        iPower.AddWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                // Removal must use the same Guid as the add, so the algorithm finds the
-                // registration made for this request.
-                IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
-                if (iPower != null)
+                try
                 {
-                    iPower.RemoveWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
+                    // Removal must use the same Guid as the add, so the algorithm finds the
+                    // registration made for this request.
+                    IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
+                    if (iPower != null)
+                    {
+                        iPower.RemoveWaitForTriggerEventHandler(value, this.PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -511,22 +523,34 @@ namespace PelraRel.SAPhysics.Power
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
-                if (iPower != null)
+                try
                 {
-                    iPower.AddTriggeredEventHandler(value, this.PhysicsParameters.Guid);
+                    IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
+                    if (iPower != null)
+                    {
+                        iPower.AddTriggeredEventHandler(value, this.PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
-                if (iPower != null)
+                try
                 {
-                    iPower.RemoveTriggeredEventHandler(value, this.PhysicsParameters.Guid);
+                    IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
+                    if (iPower != null)
+                    {
+                        iPower.RemoveTriggeredEventHandler(value, this.PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -539,22 +563,34 @@ namespace PelraRel.SAPhysics.Power
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
-                if (iPower != null)
+                try
                 {
-                    iPower.AddCompleteEventHandler(value, this.PhysicsParameters.Guid);
+                    IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
+                    if (iPower != null)
+                    {
+                        iPower.AddCompleteEventHandler(value, this.PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
-                if (iPower != null)
+                try
                 {
-                    iPower.RemoveCompleteEventHandler(value, this.PhysicsParameters.Guid);
+                    IPowerEventsAlgorithm iPower = this.m_algorithm as IPowerEventsAlgorithm;
+                    if (iPower != null)
+                    {
+                        iPower.RemoveCompleteEventHandler(value, this.PhysicsParameters.Guid);
+                    }
                 }
-                System.Threading.Monitor.Exit(m_eventLock);
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 

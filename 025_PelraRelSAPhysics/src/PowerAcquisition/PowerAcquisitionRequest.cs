@@ -602,23 +602,35 @@ namespace PelraRel.SAPhysics.PowerAcquisition
                 // All four events share m_eventLock, so add and remove calls on one request run
                 // one at a time.
                 Monitor.Enter(m_eventLock);
-                var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
-                if (ipae != null)
+                try
                 {
-                    ipae.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
+                    if (ipae != null)
+                    {
+                        ipae.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
 
             remove
             {
                 Monitor.Enter(m_eventLock);
-                var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
-                if (ipae != null)
+                try
                 {
-                    ipae.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
+                    if (ipae != null)
+                    {
+                        ipae.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -631,23 +643,35 @@ namespace PelraRel.SAPhysics.PowerAcquisition
             add
             {
                 Monitor.Enter(m_eventLock);
-                var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
-                if (ipae != null)
+                try
                 {
-                    ipae.AddNewDataEventHandler(value, PhysicsParameters.Guid);
+                    var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
+                    if (ipae != null)
+                    {
+                        ipae.AddNewDataEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
 
             remove
             {
                 Monitor.Enter(m_eventLock);
-                var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
-                if (ipae != null)
+                try
                 {
-                    ipae.RemoveNewDataEventHandler(value, PhysicsParameters.Guid);
+                    var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
+                    if (ipae != null)
+                    {
+                        ipae.RemoveNewDataEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -660,23 +684,35 @@ namespace PelraRel.SAPhysics.PowerAcquisition
             add
             {
                 Monitor.Enter(m_eventLock);
-                var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
-                if (ipae != null)
+                try
                 {
-                    ipae.AddTriggerEventHandler(value, PhysicsParameters.Guid);
+                    var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
+                    if (ipae != null)
+                    {
+                        ipae.AddTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
 
             remove
             {
                 Monitor.Enter(m_eventLock);
-                var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
-                if (ipae != null)
+                try
                 {
-                    ipae.RemoveTriggerEventHandler(value, PhysicsParameters.Guid);
+                    var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
+                    if (ipae != null)
+                    {
+                        ipae.RemoveTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -689,23 +725,35 @@ namespace PelraRel.SAPhysics.PowerAcquisition
             add
             {
                 Monitor.Enter(m_eventLock);
-                var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
-                if (ipae != null)
+                try
                 {
-                    ipae.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
+                    if (ipae != null)
+                    {
+                        ipae.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
 
             remove
             {
                 Monitor.Enter(m_eventLock);
-                var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
-                if (ipae != null)
+                try
                 {
-                    ipae.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    var ipae = m_algorithm as IPowerAcquisitionEventsAlgorithm;
+                    if (ipae != null)
+                    {
+                        ipae.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                    }
                 }
-                Monitor.Exit(m_eventLock);
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
         #endregion

@@ -1050,18 +1050,30 @@ namespace PelraRel.SAPhysics.PowerServo
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IPowerServoEventsAlgorithm)
-                    (m_algorithm as IPowerServoEventsAlgorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    if (m_algorithm is IPowerServoEventsAlgorithm)
+                        (m_algorithm as IPowerServoEventsAlgorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             // Removal passes the same Guid that add used, so a handler should be removed through
             // the same request it was added on.
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IPowerServoEventsAlgorithm)
-                    (m_algorithm as IPowerServoEventsAlgorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    if (m_algorithm is IPowerServoEventsAlgorithm)
+                        (m_algorithm as IPowerServoEventsAlgorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -1074,16 +1086,28 @@ namespace PelraRel.SAPhysics.PowerServo
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IPowerServoEventsAlgorithm)
-                    (m_algorithm as IPowerServoEventsAlgorithm).AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    if (m_algorithm is IPowerServoEventsAlgorithm)
+                        (m_algorithm as IPowerServoEventsAlgorithm).AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IPowerServoEventsAlgorithm)
-                    (m_algorithm as IPowerServoEventsAlgorithm).RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    if (m_algorithm is IPowerServoEventsAlgorithm)
+                        (m_algorithm as IPowerServoEventsAlgorithm).RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -1096,16 +1120,28 @@ namespace PelraRel.SAPhysics.PowerServo
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IPowerServoEventsAlgorithm)
-                    (m_algorithm as IPowerServoEventsAlgorithm).AddTriggeredEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    if (m_algorithm is IPowerServoEventsAlgorithm)
+                        (m_algorithm as IPowerServoEventsAlgorithm).AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IPowerServoEventsAlgorithm)
-                    (m_algorithm as IPowerServoEventsAlgorithm).RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    if (m_algorithm is IPowerServoEventsAlgorithm)
+                        (m_algorithm as IPowerServoEventsAlgorithm).RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
         /// <summary>
@@ -1117,16 +1153,28 @@ namespace PelraRel.SAPhysics.PowerServo
             add
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IPowerServoEventsAlgorithm)
-                    (m_algorithm as IPowerServoEventsAlgorithm).AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    if (m_algorithm is IPowerServoEventsAlgorithm)
+                        (m_algorithm as IPowerServoEventsAlgorithm).AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 System.Threading.Monitor.Enter(m_eventLock);
-                if (m_algorithm is IPowerServoEventsAlgorithm)
-                    (m_algorithm as IPowerServoEventsAlgorithm).RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
-                System.Threading.Monitor.Exit(m_eventLock);
+                try
+                {
+                    if (m_algorithm is IPowerServoEventsAlgorithm)
+                        (m_algorithm as IPowerServoEventsAlgorithm).RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(m_eventLock);
+                }
             }
         }
         #endregion
@@ -1180,15 +1228,15 @@ namespace PelraRel.SAPhysics.PowerServo
             strbld.AppendLine("ArbRmsValue=" + ArbRmsValue.ToString());
             strbld.AppendLine("ArbScaleFactor=" + ArbScaleFactor.ToString());
             strbld.AppendLine("ArbSampleRate=" + ArbSampleRate.ToString());
-            // Array elements are joined with ',' with no trailing comma. For example {1.5, 2, 3}
-            // is written "ArbDoubles=1.5,2,3" under a culture whose decimal separator is '.'. An
+            // Array elements use the invariant culture and are joined with ',' with no trailing
+            // comma. For example {1.5, 2, 3} is written "ArbDoubles=1.5,2,3". An
             // empty array writes "ArbDoubles=", the same as null, so it reads back as null.
             if (ArbDoubles != null)
             {
                 strbld.Append("ArbDoubles=");
                 for (int i = 0; i < ArbDoubles.Length; ++i)
                 {
-                    strbld.Append((i > 0 ? "," : "") + ArbDoubles[i].ToString()); 
+                    strbld.Append((i > 0 ? "," : "") + ArbDoubles[i].ToString(System.Globalization.CultureInfo.InvariantCulture)); 
                 }
                 // Ends the line only after every element has been appended on it.
                 strbld.AppendLine("");
@@ -1202,7 +1250,7 @@ namespace PelraRel.SAPhysics.PowerServo
                 strbld.Append("ArbFloats=");
                 for (int i = 0; i < ArbFloats.Length; ++i)
                 {
-                    strbld.Append((i > 0 ? "," : "") + ArbFloats[i].ToString()); 
+                    strbld.Append((i > 0 ? "," : "") + ArbFloats[i].ToString(System.Globalization.CultureInfo.InvariantCulture)); 
                 }
                 strbld.AppendLine("");
             }
@@ -1619,7 +1667,7 @@ namespace PelraRel.SAPhysics.PowerServo
                     // just allocated.
                     for (int it = 0; it < ArbDoubles.Length; ++it)
                     {
-                        ArbDoubles[it] = Double.Parse(arrArbDoubles[it]);
+                        ArbDoubles[it] = Double.Parse(arrArbDoubles[it], System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -1640,9 +1688,9 @@ namespace PelraRel.SAPhysics.PowerServo
 
                     for (int it = 0; it < ArbFloats.Length; ++it)
                     {
-                        // Read with the current culture, the same as the doubles above. An item
+                        // Read with the invariant culture, the same as the doubles above. An item
                         // outside the float range throws.
-                        ArbFloats[it] = float.Parse(arrArbFloats[it]);
+                        ArbFloats[it] = float.Parse(arrArbFloats[it], System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
             }

@@ -162,22 +162,34 @@ namespace PelraRel.SAPhysics.RadioTestAudioAnalyzer
 			{
 				// Serializes add and remove across all four events of this request.
 				Monitor.Enter(m_eventLock);
-				IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
-				if (algorithm != null)
+				try
 				{
-					algorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+					IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
+					if (algorithm != null)
+					{
+						algorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);			
+				finally
+				{
+					Monitor.Exit(m_eventLock);			
+				}
 			}
 			remove
 			{
 				Monitor.Enter(m_eventLock);
-				IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
-				if (algorithm != null)
+				try
 				{
-					algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+					IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
+					if (algorithm != null)
+					{
+						algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);			
+				finally
+				{
+					Monitor.Exit(m_eventLock);			
+				}
 			}
 		}
 		
@@ -186,22 +198,34 @@ namespace PelraRel.SAPhysics.RadioTestAudioAnalyzer
 			add
 			{
 				Monitor.Enter(m_eventLock);
-				IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
-				if (algorithm != null)
+				try
 				{
-					algorithm.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+					IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
+					if (algorithm != null)
+					{
+						algorithm.AddWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);			
+				finally
+				{
+					Monitor.Exit(m_eventLock);			
+				}
 			}
 			remove
 			{
 				Monitor.Enter(m_eventLock);
-				IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
-				if (algorithm != null)
+				try
 				{
-					algorithm.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+					IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
+					if (algorithm != null)
+					{
+						algorithm.RemoveWaitForTriggerEventHandler(value, PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);			
+				finally
+				{
+					Monitor.Exit(m_eventLock);			
+				}
 			}
 		}
 		public event EventHandler Triggered
@@ -209,22 +233,34 @@ namespace PelraRel.SAPhysics.RadioTestAudioAnalyzer
 			add
 			{
 				Monitor.Enter(m_eventLock);
-				IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
-				if (algorithm != null)
+				try
 				{
-					algorithm.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+					IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
+					if (algorithm != null)
+					{
+						algorithm.AddTriggeredEventHandler(value, PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);			
+				finally
+				{
+					Monitor.Exit(m_eventLock);			
+				}
 			}
 			remove
 			{
 				Monitor.Enter(m_eventLock);
-				IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
-				if (algorithm != null)
+				try
 				{
-					algorithm.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+					IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
+					if (algorithm != null)
+					{
+						algorithm.RemoveTriggeredEventHandler(value, PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);			
+				finally
+				{
+					Monitor.Exit(m_eventLock);			
+				}
 			}
 		}
 		public event WaitingToArmTriggerEventHandler WaitingToArmTrigger
@@ -232,22 +268,34 @@ namespace PelraRel.SAPhysics.RadioTestAudioAnalyzer
 			add
 			{
 				Monitor.Enter(m_eventLock);
-				IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
-				if (algorithm != null)
+				try
 				{
-					algorithm.AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+					IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
+					if (algorithm != null)
+					{
+						algorithm.AddWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);			
+				finally
+				{
+					Monitor.Exit(m_eventLock);			
+				}
 			}
 			remove
 			{
 				Monitor.Enter(m_eventLock);
-				IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
-				if (algorithm != null)
+				try
 				{
-					algorithm.RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+					IRadioTestAudioAnalyzerEventsAlgorithm algorithm = m_algorithm as IRadioTestAudioAnalyzerEventsAlgorithm;
+					if (algorithm != null)
+					{
+						algorithm.RemoveWaitingToArmTriggerEventHandler(value, PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);			
+				finally
+				{
+					Monitor.Exit(m_eventLock);			
+				}
 			}
 		}
 		

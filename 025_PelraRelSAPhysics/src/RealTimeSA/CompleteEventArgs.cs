@@ -494,7 +494,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
                 // falls back while every earlier group keeps the values it already read.
                 this.m_Agilent_SAPhysics_IQPairs_CompleteEventArgs = this;
                 this.m_Data = (double[])info.GetValue("CompleteEventArgs+m_Data", typeof(double[]));
-                this.m_DataFloat = (float[])info.GetValue("CompleteEventArgs+m_DataFloat", typeof(Single[]));
+                try { this.m_DataFloat = (float[])info.GetValue("CompleteEventArgs+m_DataFloat", typeof(Single[])); } catch { }
                 this.m_AcquisitionPoints = (int)info.GetValue("CompleteEventArgs+m_AcquisitionPoints", typeof(int));
                 this.m_ChunkIndex = (int)info.GetValue("CompleteEventArgs+m_ChunkIndex", typeof(int));
                 this.m_ChunkCount = (int)info.GetValue("CompleteEventArgs+m_ChunkCount", typeof(int));

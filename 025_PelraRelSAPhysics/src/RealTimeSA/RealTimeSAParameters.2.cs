@@ -231,7 +231,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
                 // equality follows that type's override.
                 if(HWAccListIQConfig != null)
                     for(int i=0; i < HWAccListIQConfig.Length; i++)
-                        equals &= HWAccListIQConfig[i].Equals(likeObj.HWAccListIQConfig[i]);
+                        equals &= object.Equals(HWAccListIQConfig[i], likeObj.HWAccListIQConfig[i]);
             }
             equals &= GateHoldOffMode == likeObj.GateHoldOffMode;
             equals &= GateHoldOff == likeObj.GateHoldOff;

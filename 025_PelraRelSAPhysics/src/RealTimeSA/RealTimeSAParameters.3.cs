@@ -130,7 +130,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
             {
                 for (int i = 0; i < HWAccListIQConfig.Length; i++)
                 {
-                    hashCode ^= HWAccListIQConfig[i].GetHashCode();
+                    hashCode ^= (HWAccListIQConfig[i] == null ? 0 : HWAccListIQConfig[i].GetHashCode());
                 }
             }
 
@@ -238,7 +238,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
             {
                 for (int j = 0; j < ExtAmpCorIDs.Length; j++)
                 {
-                    hashCode ^= ExtAmpCorIDs[j].GetHashCode();
+                    hashCode ^= (ExtAmpCorIDs[j] == null ? 0 : ExtAmpCorIDs[j].GetHashCode());
                 }
             }
             hashCode ^= ExtendIfFlatness.GetHashCode();

@@ -61,8 +61,8 @@ namespace PelraRel.SAPhysics.RealTimeSA
 			else if(String.Compare(name,"AcquisitionTime")==0)
 			{
 				// double.Parse uses the current culture, so a text written with "." as the decimal
-				// sign is read differently on a system that uses ",". This matters because the
-				// list fields further down split on "," before each item is parsed.
+				// sign is read differently on a system that uses ",". The list fields further down
+				// split on "," before each item is parsed, so their items use the invariant culture.
 				AcquisitionTime=double.Parse(val);
 			}
 			else if(String.Compare(name,"AutoAttenuator")==0)
@@ -306,7 +306,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
 						ResultsUpdateRate = new double[rates.Length];
 					}
 					for(int i=0;i<ResultsUpdateRate.Length;i++){
-						ResultsUpdateRate[i]=double.Parse(rates[i]);
+						ResultsUpdateRate[i]=double.Parse(rates[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
@@ -441,7 +441,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
 						ChannelFilterTaps = new double[taps.Length];
 					}
 					for(int i=0;i<ChannelFilterTaps.Length;i++){
-						ChannelFilterTaps[i]=double.Parse(taps[i]);
+						ChannelFilterTaps[i]=double.Parse(taps[i], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}

@@ -141,17 +141,27 @@ namespace PelraRel.SAPhysics.ResourceLock
             {
                 // Must lock this process!!!
                 Monitor.Enter(m_eventLock);
-                ((IResourceLockEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
-                // Exit is not in a finally block, so if the algorithm call throws, the lock is
-                // never released and later subscriptions from any thread will block.
-                Monitor.Exit(m_eventLock);
+                try
+                {
+                    ((IResourceLockEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 // Must lock this process!!!
                 Monitor.Enter(m_eventLock);
-                ((IResourceLockEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-                Monitor.Exit(m_eventLock);
+                try
+                {
+                    ((IResourceLockEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
 
@@ -164,15 +174,27 @@ namespace PelraRel.SAPhysics.ResourceLock
             {
                 // Must lock this process!!!
                 Monitor.Enter(m_eventLock);
-                ((IResourceLockEventsAlgorithm)m_algorithm).AddPollingEventHandler(value, PhysicsParameters.Guid);
-                Monitor.Exit(m_eventLock);
+                try
+                {
+                    ((IResourceLockEventsAlgorithm)m_algorithm).AddPollingEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
             remove
             {
                 // Must lock this process!!!
                 Monitor.Enter(m_eventLock);
-                ((IResourceLockEventsAlgorithm)m_algorithm).RemovePollingEventHandler(value, PhysicsParameters.Guid);
-                Monitor.Exit(m_eventLock);
+                try
+                {
+                    ((IResourceLockEventsAlgorithm)m_algorithm).RemovePollingEventHandler(value, PhysicsParameters.Guid);
+                }
+                finally
+                {
+                    Monitor.Exit(m_eventLock);
+                }
             }
         }
      

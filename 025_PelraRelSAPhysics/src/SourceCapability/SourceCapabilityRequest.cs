@@ -57,20 +57,32 @@ namespace PelraRel.SAPhysics.SourceCapability
 			add
 			{
 				// The algorithm is cast directly, so an algorithm without
-				// ISourceCapabilityEventsAlgorithm throws InvalidCastException while the lock is
-				// still held.
+				// ISourceCapabilityEventsAlgorithm throws InvalidCastException; the finally block
+				// still releases the lock.
 				Monitor.Enter(m_eventLock);
-				((ISourceCapabilityEventsAlgorithm)this.m_algorithm).AddCompleteEventHandler(
-					value, PhysicsParameters.Guid);
-				Monitor.Exit(m_eventLock);
+				try
+				{
+					((ISourceCapabilityEventsAlgorithm)this.m_algorithm).AddCompleteEventHandler(
+						value, PhysicsParameters.Guid);
+				}
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 			remove
 			{
 				Monitor.Enter(m_eventLock);
-				((ISourceCapabilityEventsAlgorithm)this.m_algorithm).
-					RemoveCompleteEventHandler(
-					value, PhysicsParameters.Guid);
-				Monitor.Exit(m_eventLock);
+				try
+				{
+					((ISourceCapabilityEventsAlgorithm)this.m_algorithm).
+						RemoveCompleteEventHandler(
+						value, PhysicsParameters.Guid);
+				}
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 		#region File Format

@@ -130,9 +130,10 @@ namespace PelraRel.SAPhysics.VersionInformation
 
 		public object Clone()
 		{
-			// Shallow copy: the header, location and sub-assemblies stay shared, and
-			// HardwareAssembly1 still refers to the source object.
+			// Shallow copy: the header, location and sub-assemblies stay shared;
+			// HardwareAssembly1 is pointed at the copy.
 			HardwareAssembly x = this.MemberwiseClone() as HardwareAssembly;
+			x.m_HardwareAssembly1 = x;
 			return x;
 		}
 	}

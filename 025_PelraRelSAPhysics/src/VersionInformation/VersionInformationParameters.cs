@@ -147,6 +147,8 @@ namespace PelraRel.SAPhysics.VersionInformation
 		public override object Clone()
 		{
 			VersionInformationParameters cSettings = base.MemberwiseClone() as VersionInformationParameters;
+			cSettings.m_VersionInformationParams = cSettings;
+			cSettings.m_VersionInformationParams2 = m_VersionInformationParams2 == null ? null : cSettings;
 			// The assembly is copied so that changing the clone's assembly leaves the original's
 			// alone.
 			if (cSettings.UpdatedAssembly != null)

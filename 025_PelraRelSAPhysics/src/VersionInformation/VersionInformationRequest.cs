@@ -248,18 +248,29 @@ namespace PelraRel.SAPhysics.VersionInformation
 			{
 				add
 				{
-					// Enter and Exit are not in a try/finally, so an exception from the
-					// algorithm's handler call leaves the lock held and blocks every later add or
-					// remove.
+					// Exit is in a finally block, so an exception from the algorithm's handler call
+					// does not leave the lock held.
 					Monitor.Enter(m_eventLock);
-					((IVersionInformationEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
-					Monitor.Exit(m_eventLock);
+					try
+					{
+						((IVersionInformationEventsAlgorithm)m_algorithm).AddCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
+					finally
+					{
+						Monitor.Exit(m_eventLock);
+					}
 				}
 				remove
 				{
 					Monitor.Enter(m_eventLock);
-					((IVersionInformationEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-					Monitor.Exit(m_eventLock);
+					try
+					{
+						((IVersionInformationEventsAlgorithm)m_algorithm).RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
+					finally
+					{
+						Monitor.Exit(m_eventLock);
+					}
 				}
 			}
 			

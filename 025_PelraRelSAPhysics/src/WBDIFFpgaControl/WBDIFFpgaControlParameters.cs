@@ -321,6 +321,9 @@ namespace PelraRel.SAPhysics.WBDIFFpgaControl
 		public override object Clone()
 		{
 			WBDIFFpgaControlParameters parms = base.MemberwiseClone() as WBDIFFpgaControlParameters;
+			parms.m_WBDIFFpgaControlParams = parms;
+			if (m_WBDIFFpgaControlParams2 != null) parms.m_WBDIFFpgaControlParams2 = parms;
+			if (m_WBDIFFpgaControlParams3 != null) parms.m_WBDIFFpgaControlParams3 = parms;
 			if(FileName != null) 
 				parms.FileName = FileName.Clone() as string;
 			if(ImageName != null) 

@@ -94,31 +94,43 @@ namespace PelraRel.SAPhysics.WBDIFFpgaControl
         {
 			add 
             {			
-				// Enter and Exit are not in a try/finally, so an exception from the algorithm call
-				// leaves m_eventLock held and blocks later add or remove calls.
+				// Exit is in a finally block, so an exception from the algorithm call does not leave
+				// m_eventLock held.
 				System.Threading.Monitor.Enter(m_eventLock);
-                    IWBDIFFpgaControlEventsAlgorithm castobject = m_algorithm
-                        as IWBDIFFpgaControlEventsAlgorithm;
-                    // Algorithms that do not implement the events interface silently ignore
-                    // subscriptions.
-                    if(castobject != null)
-                    {
-                        // Handlers are keyed by the parameters Guid, so the same request instance
-                        // must be used to remove what it added.
-                        castobject.AddCompleteEventHandler(value, PhysicsParameters.Guid);
-                    }
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+				{
+                        IWBDIFFpgaControlEventsAlgorithm castobject = m_algorithm
+                            as IWBDIFFpgaControlEventsAlgorithm;
+                        // Algorithms that do not implement the events interface silently ignore
+                        // subscriptions.
+                        if(castobject != null)
+                        {
+                            // Handlers are keyed by the parameters Guid, so the same request instance
+                            // must be used to remove what it added.
+                            castobject.AddCompleteEventHandler(value, PhysicsParameters.Guid);
+                        }
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(m_eventLock);
+				}
 			}
 			remove 
             {
 				System.Threading.Monitor.Enter(m_eventLock);
-                    IWBDIFFpgaControlEventsAlgorithm castobject = m_algorithm
-                            as IWBDIFFpgaControlEventsAlgorithm;
-                    if(castobject != null)
-                    {
-                        castobject.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
-                    }
-				System.Threading.Monitor.Exit(m_eventLock);
+				try
+				{
+                        IWBDIFFpgaControlEventsAlgorithm castobject = m_algorithm
+                                as IWBDIFFpgaControlEventsAlgorithm;
+                        if(castobject != null)
+                        {
+                            castobject.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+                        }
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 
