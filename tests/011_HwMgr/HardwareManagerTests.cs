@@ -129,6 +129,23 @@ namespace Tests.HwMgrPart
         }
 
         [Fact]
+        public void TypedSignedByteLatchWritesAndReadsBackANegativeValue()
+        {
+            HardwareManager manager = HardwareManager.Instance;
+            manager.Build(Describe("Sb2"), new string[0], true, null, 0);
+            var typed = new global::HADS.TypedLatch<sbyte>("CTRL", manager.GetLatch("CTRL_0"));
+
+            typed.Set(-2);
+            Assert.True(typed.Apply(true));
+            byte raw = 0;
+            Assert.True(manager.GetLatch("CTRL_0").Get(ref raw));
+            Assert.Equal(0xFE, raw);
+
+            Assert.True(typed.Sync());
+            Assert.Equal((sbyte)-2, typed.Value);
+        }
+
+        [Fact]
         public void NegativeValueConvertsToASignedTypeOfTheSameSize()
         {
             Assert.Equal(-1, SafeIntegerTypeConverter.ConvertTo<int>(-1));

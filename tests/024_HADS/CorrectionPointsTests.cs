@@ -84,5 +84,37 @@ namespace Tests.HADS024
 
             Assert.Equal(expected, value, 9);
         }
+
+        [Fact]
+        public void AFastHashOverChunksShorterThanItsLengthCoversAllTheirBytes()
+        {
+            var first = new byte[100];
+            var second = new byte[100];
+            for (int i = 0; i < 100; i++) { first[i] = (byte)i; second[i] = (byte)(200 - i); }
+            var chunks = new List<McsFpgaUpdate.DataChunk>
+            {
+                new McsFpgaUpdate.DataChunk { Address = 0, Data = first },
+                new McsFpgaUpdate.DataChunk { Address = 0x1000, Data = second },
+            };
+
+            var info = new GoldenFpgaUpdate().ComputeHash(chunks);
+
+            var all = new byte[200];
+            first.CopyTo(all, 0);
+            second.CopyTo(all, 100);
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+                Assert.Equal(sha.ComputeHash(all), info.FastHashValue);
+        }
+
+        [Fact]
+        public void AnApdConfigCopyTakesTheAmplitudeBinResolution()
+        {
+            var source = new HADS.SigAcq.SacqApdConfig { AmptdBinRes = 0.5 };
+            var target = new HADS.SigAcq.SacqApdConfig { AmptdBinRes = 0.1 };
+
+            target.copyFrom(source);
+
+            Assert.Equal(0.5, target.AmptdBinRes);
+        }
     }
 }

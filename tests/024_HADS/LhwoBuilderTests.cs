@@ -73,5 +73,15 @@ namespace Tests.HADS024
             outer.Dispose();
             Assert.True(chirp.UseChirpFilter);
         }
+
+        [Fact]
+        public void TheNarrowBandSwept3RouteReadsBackAsItself()
+        {
+            var route = new SAAifSignalRoute();
+
+            route.AifSignalRoute = HADS.AifSignalRouteEnums.AifSignalRouteSelectEnum.NarrowBandSwept3;
+
+            Assert.Equal(HADS.AifSignalRouteEnums.AifSignalRouteSelectEnum.NarrowBandSwept3, route.AifSignalRoute);
+        }
     }
 }

@@ -67,5 +67,15 @@ namespace Tests.HADS024
             detector.UpdatedStatus = false;
             detector.ReportStatus();
         }
+
+        [Fact]
+        public void APreselectorBandWithoutATemperatureSlopeRowKeepsItsOverloadDac()
+        {
+            RFPreselOverload overload = new RFPreselOverload();
+            RFPreselectorBand band = new RFPreselectorBand(PelraRel.Physics.RFPresel_BandLockEnum.ConductedThru2M_30M);
+
+            Assert.Equal(255, overload.CalculatedOverloadDacValueWithTempCoeff(band, 2e6, 30e6,
+                RFPreselOverload.InputPortSelectEnum.RFInput1, 1e3, band));
+        }
     }
 }
