@@ -708,22 +708,34 @@ namespace PelraRel.SAPhysics.AlignmentData
 			add
 			{
 				Monitor.Enter(m_eventLock);
-				IAlignmentDataEventsAlgorithm algorithm = m_algorithm as IAlignmentDataEventsAlgorithm;
-				if (algorithm != null)
+				try
 				{
-					algorithm.AddCompleteEventHandler(value,PhysicsParameters.Guid);
+					IAlignmentDataEventsAlgorithm algorithm = m_algorithm as IAlignmentDataEventsAlgorithm;
+					if (algorithm != null)
+					{
+						algorithm.AddCompleteEventHandler(value,PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 			remove
 			{
 				Monitor.Enter(m_eventLock);
-				IAlignmentDataEventsAlgorithm algorithm = m_algorithm as IAlignmentDataEventsAlgorithm;
-				if (algorithm != null)
+				try
 				{
-					algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+					IAlignmentDataEventsAlgorithm algorithm = m_algorithm as IAlignmentDataEventsAlgorithm;
+					if (algorithm != null)
+					{
+						algorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);
+					}
 				}
-				Monitor.Exit(m_eventLock);
+				finally
+				{
+					Monitor.Exit(m_eventLock);
+				}
 			}
 		}
 
