@@ -83,15 +83,23 @@ namespace PelraRel.SAPhysics.VersionInformation
             StreamingContext context)
 		{
 			this.m_HardwareAssembly1 = this;
+            m_EnablePciBusLocations = true;
 			this.m_IdentificationInformation = (AssemblyEepromHeader)
                 info.GetValue("HardwareAssembly+m_IdentificationInformation", 
                 typeof(AssemblyEepromHeader));
 
-			// Throws if the location key is missing, which happens when a PciBusLocation was
-			// suppressed at write time.
+			// The location is left null if the location key is missing, which happens when a
+			// PciBusLocation was suppressed at write time.
+			try
+			{
 			this.m_LocationInformation = (AssemblyLocation)info
                 .GetValue("HardwareAssembly+m_LocationInformation", 
                 typeof(AssemblyLocation));
+			}
+			catch (SerializationException)
+			{
+				this.m_LocationInformation = null;
+			}
 
 			this.m_SubAssemblies = (HardwareAssembly)info
                 .GetValue("HardwareAssembly+m_SubAssemblies", 
