@@ -180,12 +180,15 @@ namespace HADS
                 
                 // The indexer replaces any entry with the same CaptureID instead of throwing as
                 // Add would.
-                m_CaptureManager[tID] = new CaptureInfo(capture, readInfo, capInfo);
-
-                if (capInfo != null)
+                lock (m_SyncRoot)
                 {
-                    // Without deep capture info, the flag keeps its default of false.
-                    m_CaptureManager[tID].IsDualAcquisition = capInfo.IsDualAcquisition;
+                    m_CaptureManager[tID] = new CaptureInfo(capture, readInfo, capInfo);
+
+                    if (capInfo != null)
+                    {
+                        // Without deep capture info, the flag keeps its default of false.
+                        m_CaptureManager[tID].IsDualAcquisition = capInfo.IsDualAcquisition;
+                    }
                 }                
             }
 
@@ -322,7 +325,10 @@ namespace HADS
                             {
                                 //Add to removal list because you cannot remove
                                 //it from the same hash table you are enumerating.
-                                deleteKeyList.Add(keyValue.Key);
+                                if (!deleteKeyList.Contains(keyValue.Key))
+                                {
+                                    deleteKeyList.Add(keyValue.Key);
+                                }
                             }
                         }
                     }
