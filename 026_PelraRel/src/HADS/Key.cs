@@ -256,7 +256,7 @@ namespace HADS
 			{
                 var key  = ((string)parms.Current);
 				//form regular expression search for this pointer for entire logic string
-				regEx = new Regex(key);
+				regEx = new Regex(@"(?<![^+|!])" + Regex.Escape(key) + @"(?![^+|])");
                 
 				string[] conSet = logicList.Split("+|".ToCharArray());
 				foreach(string set in conSet)
