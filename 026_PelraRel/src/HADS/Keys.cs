@@ -205,8 +205,8 @@ namespace HADS
             tRequiresKey = tRequiresKey.Remove(0, 1);
             if (tActiveMark.Equals("#"))
             {
-                // if any subsequent terms are inactive, the key is inactive
-                regex = new Regex(@"\+0");
+                // if any subsequent terms up to the first "|" are inactive, this branch is inactive
+                regex = new Regex(@"^[^|]*\+0");
                 match = regex.Match(tRequiresKey);
                 if (!match.Success)
                 {
@@ -217,9 +217,10 @@ namespace HADS
             }
 
             // evaluate the remaining "||"s
-            regex = new Regex(@"\|#");
-            // Reached when the first term is inactive or a "+" term is inactive. The key is then
-            // active only if some "|" is directly followed by an active mark.
+            regex = new Regex(@"\|#(\+#)*(?=\||$)");
+            // Reached when the first term or one of its "+" terms is inactive. The key is then
+            // active only if some "|" is directly followed by an active mark whose "+" terms are
+            // all active up to the next "|" or the end.
             match = regex.Match(tRequiresKey);
             key.Active = match.Success;
             return key.Active;
