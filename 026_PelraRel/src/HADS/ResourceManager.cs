@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 
 using PelraRel.Physics.Logging;
 
@@ -75,6 +76,7 @@ namespace HADS
         // They each break out of their polling loops, only to find out that they own the resources that they need for the LO switches, since the
         // ws:AcquireResource() function irregularly implements a FIFO policy.
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public Guid AcquireResource(List<ResourcesToAcquireEnum> resources, Hashtable callbackListing, Guid requestGuid)
         {
             // Store the current request's Guid.
@@ -187,6 +189,7 @@ namespace HADS
         }
 
         // Unlocks resources for other requests
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public Boolean ReleaseResource(List<Guid> resourceHandles)
         {
             List<ResourcesToAcquireEnum> resourcesToRemove = new List<ResourcesToAcquireEnum>();
@@ -257,6 +260,7 @@ namespace HADS
             return IsResourceAvailable(resourceList, resourceHandle);
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public bool IsResourceAvailable(List<ResourcesToAcquireEnum> resources, Guid resourceHandle)
         {
             // Store the resources to be removed
@@ -329,6 +333,7 @@ namespace HADS
         }
 
         // Check if the resource is locked by the correct handle.
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public bool IsResourceLockedByThisHandle(List<ResourcesToAcquireEnum> resources, Guid resourceHandle)
         {
             bool isResourceLocked = false;
@@ -371,6 +376,7 @@ namespace HADS
         }
 
         // Returns a list of resources that matches the input guid
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public List<ResourcesToAcquireEnum> GetResourceFromHandle(Guid resourceHandle)
         {
             List<ResourcesToAcquireEnum> resources = new List<ResourcesToAcquireEnum>();
@@ -402,6 +408,7 @@ namespace HADS
         }
 
         // Returns the Guid of the handle that owns the resource
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public Guid GetHandleFromResource(ResourcesToAcquireEnum resource)
         {
             // Guid.Empty is returned when nobody holds the resource.
