@@ -43,7 +43,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets
             for (int i = 0; i < s_Detectors.Length; i++) s_Detectors[i] = Antic.Detector.AUTO;
             s_Detectors[(int)Physics.DetectorMode.Normal] = Antic.Detector.NORMAL;
             s_Detectors[(int)Physics.DetectorMode.Peak] = Antic.Detector.POSNEG;
-            s_Detectors[(int)Physics.DetectorMode.Average] = Antic.Detector.MINIMUM;
+            s_Detectors[(int)Physics.DetectorMode.Average] = Antic.Detector.Average;
             s_Detectors[(int)Physics.DetectorMode.Sample] = Antic.Detector.REAL;
 
             Array hwCapsArray = hwCaps.GetDifCapabilities();
