@@ -28,11 +28,13 @@ namespace PelraRel.SAPhysics.SweptBuckets
             int offset = m_SimulationData.InnerLowerBound;
 
             // In zero span, one pulse length corresponds to 10 microseconds of sweep time. For
-            // example, 0.001 s gives 100 samples. A sweep time under 10 microseconds yields 0,
-            // which makes the modulo throw.
+            // example, 0.001 s gives 100 samples. A sweep time under 10 microseconds is given
+            // the floor of 1.
             if (span == 0)
             {
                 pulseLength = (int)(sweepTime / 1e-5);
+                if (pulseLength < 1)
+                    pulseLength = 1;
             }
             else
             {
