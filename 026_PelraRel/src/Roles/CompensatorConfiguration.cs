@@ -1403,7 +1403,7 @@ namespace Roles
 						// therefore see filter bands first and then the unbanded flatness bands.
 						m_RfPreselectorPreampSettings.Add(m_PreampSettings[i]);
 
-						switch (m_SweepSegments[i].PreAmpModeSetting.Mode)
+						switch (m_PreampModes[i])
 						{
 							case PelraRel.Physics.PreAmpMode.Off:
 								m_RfPreselectorNoiseCorrectionParameters.SetPreampGain(freqRespBand.MixingBand, 0);
@@ -1736,12 +1736,20 @@ namespace Roles
             if(sourceConfig.m_SweepSegments != null)
             {
                 // The sweep segment list is replaced only when it is null or its count differs
-                // from the source. With equal counts, the existing list instance is kept.
+                // from the source. With equal counts, the existing list instance is kept and its
+                // entries are overwritten with the source's entries.
                 if(m_SweepSegments == null || 
                     m_SweepSegments.Count != sourceConfig.m_SweepSegments.Count)
                 {
                     m_SweepSegments = new 
                         List<HADS.SweepSegmentInfo>(sourceConfig.m_SweepSegments);
+                }
+                else
+                {
+                    for (int i = 0; i < m_SweepSegments.Count; i++)
+                    {
+                        m_SweepSegments[i] = sourceConfig.m_SweepSegments[i];
+                    }
                 }
             }
 
@@ -2294,6 +2302,7 @@ namespace Roles
         {
             double gain = currentBucket.FlatnessCorrection;
             double freq = currentBucket.Frequency;
+            int filterBandIndex = 0;
 
             for (int i = 0; i < m_SweepSegments.Count; i++)
             {
@@ -2309,7 +2318,7 @@ namespace Roles
                     }
                     else
                     {
-                        HADS.RFPreselFreqRespBand rbband = (HADS.RFPreselFreqRespBand)m_RfPreselectorFlatnessFilterBands[i];
+                        HADS.RFPreselFreqRespBand rbband = (HADS.RFPreselFreqRespBand)m_RfPreselectorFlatnessFilterBands[filterBandIndex++];
 
                         if (freq > rbband.FreqRespBand.Start && freq < rbband.FreqRespBand.Stop)
                         {
@@ -2355,6 +2364,7 @@ namespace Roles
         public void SetRfPreselectorFilterForDirectConversion(HADS.DataBucket currentBucket)
         {
             double gain = currentBucket.FlatnessCorrection;
+            int filterBandIndex = 0;
 
             for (int i = 0; i < m_SweepSegments.Count; i++)
             {
@@ -2365,7 +2375,7 @@ namespace Roles
 
                     if (preselSegment.RFPreselectorActive == true)
                     {
-                        HADS.RFPreselFreqRespBand rbband = (HADS.RFPreselFreqRespBand)m_RfPreselectorFlatnessFilterBands[i];
+                        HADS.RFPreselFreqRespBand rbband = (HADS.RFPreselFreqRespBand)m_RfPreselectorFlatnessFilterBands[filterBandIndex++];
 
                         if (SweptMode == PelraRel.Physics.AcquisitionType.FFTCoupledCalculated)
                         {
