@@ -1717,6 +1717,16 @@ namespace Roles
                         sourceConfig.m_Trigger2OutputConfiguration);
                 }
 
+                if (sourceConfig.m_PxiTriggerOutputConfiguration != null)
+                {
+                    if (m_PxiTriggerOutputConfiguration == null)
+                    {
+                        m_PxiTriggerOutputConfiguration = new TriggerOutConfig();
+                    }
+                    m_PxiTriggerOutputConfiguration.copyFrom(
+                        sourceConfig.m_PxiTriggerOutputConfiguration);
+                }
+
                 #endregion
 
 
@@ -1789,6 +1799,7 @@ namespace Roles
                 // This is a plain field assignment, not the IfPathSelection setter, so it does not
                 // write into the front-end route configuration.
                 m_IfPathSelection = sourceConfig.m_IfPathSelection;
+                m_ImageProtectMode = sourceConfig.m_ImageProtectMode;
 
                 m_SecondaryRfInputHighIsolation =  sourceConfig.m_SecondaryRfInputHighIsolation;
 
@@ -1816,6 +1827,7 @@ namespace Roles
                 m_MMRXInputDigitizerGainSetting = sourceConfig.m_MMRXInputDigitizerGainSetting;
                 m_MMRXInputDigitizerInputMode = sourceConfig.m_MMRXInputDigitizerInputMode;
                 m_MMRXInputADCDitherEnable = sourceConfig.m_MMRXInputADCDitherEnable;
+                m_MMRXInputDCCoupled = sourceConfig.m_MMRXInputDCCoupled;
                 #endregion
             }
         }
