@@ -3342,7 +3342,7 @@ namespace Roles
         /// </summary>
         public bool ClampSweepRate(SweepSegmentInfo[] segments, ref double trueSweepRate)
         {
-            double maxSweepRateInHzPerSec = 0.0;
+            double maxSweepRateInHzPerSec = -1.0;
             double preselectorRateLimit = -1.0;
 
             if (m_PreviewSettingsPreselector != null)
@@ -3421,9 +3421,9 @@ namespace Roles
 
             IList<SweepSegmentInfo> segments = PreviewFullSweep(parameters);
             PostPreviewFullSweep(segments);
-            InitializeFullSweep(segments);
             if (segments.Count > 0)
             {
+                InitializeFullSweep(segments);
                 SetupSweep(segments[0]);
                 this.LaunchFromAlignment(segments[0]);
             }
