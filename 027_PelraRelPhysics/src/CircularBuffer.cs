@@ -37,7 +37,8 @@ public class CircularBuffer
          // The write position wraps with modulo, so when the buffer is full the oldest unread
          // entry is overwritten; with size 3, the fourth Put writes slot 0 again.
          m_WritePos = (m_WritePos + 1) % m_Size;
-         m_Used += 1;
+         if (m_Used == m_Size) m_ReadPos = (m_ReadPos + 1) % m_Size;
+         else m_Used += 1;
       }
    }
 
