@@ -1296,12 +1296,13 @@ namespace PelraRel.Physics
 				// The table is copied under the lock and the handlers are invoked on the copy
 				// outside it. A slow remote callback therefore does not hold the lock, and
 				// handlers may be added or removed meanwhile.
-				Monitor.Enter(this);
-				foreach (DictionaryEntry dent in m_AbortCompleteHT)
+				lock (m_lockobject)
 				{
-					hashCopy.Add((AbortCompleteEventHandler)dent.Key, (Guid)dent.Value);
+					foreach (DictionaryEntry dent in m_AbortCompleteHT)
+					{
+						hashCopy.Add((AbortCompleteEventHandler)dent.Key, (Guid)dent.Value);
+					}
 				}
-				Monitor.Exit(this);
 
 				foreach (KeyValuePair<AbortCompleteEventHandler, Guid> kvp in hashCopy)
 				{
