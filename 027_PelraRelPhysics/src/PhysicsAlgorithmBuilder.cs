@@ -1249,6 +1249,7 @@ namespace PelraRel.Physics
             // The state is set first, so the loop ends after the current iteration. The queue is
             // then emptied so nothing further is taken.
             m_QueueServerState = QueueServerStates.ShuttingDown;
+            m_PauseAutoResetEvent.Set();
 
             m_RequestQueue.Clear();
 
@@ -1351,6 +1352,10 @@ namespace PelraRel.Physics
                         m_QueueServerState = QueueServerStates.Paused;
                         m_QueueIsPausedAutoResetEvent.Set();
                         m_PauseAutoResetEvent.WaitOne();
+                        if (m_QueueServerState != QueueServerStates.Paused)
+                        {
+                            continue;
+                        }
                         m_QueueServerState = QueueServerStates.Running;
                     }
 
