@@ -134,7 +134,10 @@ namespace PelraRel.Physics.AdvancedMath
                         right = x;
                     }
                     else
+                    {
+                        upperBound = right;
                         right = x;
+                    }
                 }
                 else
                 {
