@@ -1003,12 +1003,15 @@ namespace PelraRel.Physics
                 List<PelraRel.Common.MemoryManager.ArraySegmentEx<double>> segmentsForThisThread;
                 // The first slice a thread takes of this type creates its list; later slices are
                 // appended to that list.
-                if (m_AllocationListDouble.ContainsKey(thisThreadID))
-                    segmentsForThisThread = m_AllocationListDouble[thisThreadID];
-                else
+                lock (m_AllocationListDouble)
                 {
-                    segmentsForThisThread = new List<PelraRel.Common.MemoryManager.ArraySegmentEx<double>>();
-                    m_AllocationListDouble.Add(thisThreadID, segmentsForThisThread);
+                    if (m_AllocationListDouble.ContainsKey(thisThreadID))
+                        segmentsForThisThread = m_AllocationListDouble[thisThreadID];
+                    else
+                    {
+                        segmentsForThisThread = new List<PelraRel.Common.MemoryManager.ArraySegmentEx<double>>();
+                        m_AllocationListDouble.Add(thisThreadID, segmentsForThisThread);
+                    }
                 }
 
                 segmentsForThisThread.Add(segmentDouble);
@@ -1019,12 +1022,15 @@ namespace PelraRel.Physics
                     (object)segment as PelraRel.Common.MemoryManager.ArraySegmentEx<float>;
 
                 List<PelraRel.Common.MemoryManager.ArraySegmentEx<float>> segmentsForThisThread;
-                if (m_AllocationListFloat.ContainsKey(thisThreadID))
-                    segmentsForThisThread = m_AllocationListFloat[thisThreadID];
-                else
+                lock (m_AllocationListFloat)
                 {
-                    segmentsForThisThread = new List<PelraRel.Common.MemoryManager.ArraySegmentEx<float>>();
-                    m_AllocationListFloat.Add(thisThreadID, segmentsForThisThread);
+                    if (m_AllocationListFloat.ContainsKey(thisThreadID))
+                        segmentsForThisThread = m_AllocationListFloat[thisThreadID];
+                    else
+                    {
+                        segmentsForThisThread = new List<PelraRel.Common.MemoryManager.ArraySegmentEx<float>>();
+                        m_AllocationListFloat.Add(thisThreadID, segmentsForThisThread);
+                    }
                 }
 
                 segmentsForThisThread.Add(segmentFloat);
@@ -1035,12 +1041,15 @@ namespace PelraRel.Physics
                     (object)segment as PelraRel.Common.MemoryManager.ArraySegmentEx<int>;
 
                 List<PelraRel.Common.MemoryManager.ArraySegmentEx<int>> segmentsForThisThread;
-                if (m_AllocationListInt.ContainsKey(thisThreadID))
-                    segmentsForThisThread = m_AllocationListInt[thisThreadID];
-                else
+                lock (m_AllocationListInt)
                 {
-                    segmentsForThisThread = new List<PelraRel.Common.MemoryManager.ArraySegmentEx<int>>();
-                    m_AllocationListInt.Add(thisThreadID, segmentsForThisThread);
+                    if (m_AllocationListInt.ContainsKey(thisThreadID))
+                        segmentsForThisThread = m_AllocationListInt[thisThreadID];
+                    else
+                    {
+                        segmentsForThisThread = new List<PelraRel.Common.MemoryManager.ArraySegmentEx<int>>();
+                        m_AllocationListInt.Add(thisThreadID, segmentsForThisThread);
+                    }
                 }
 
                 segmentsForThisThread.Add(segmentInt);
@@ -1051,12 +1060,15 @@ namespace PelraRel.Physics
                     (object)segment as PelraRel.Common.MemoryManager.ArraySegmentEx<ulong>;
 
                 List<PelraRel.Common.MemoryManager.ArraySegmentEx<ulong>> segmentsForThisThread;
-                if (m_AllocationListULong.ContainsKey(thisThreadID))
-                    segmentsForThisThread = m_AllocationListULong[thisThreadID];
-                else
+                lock (m_AllocationListULong)
                 {
-                    segmentsForThisThread = new List<PelraRel.Common.MemoryManager.ArraySegmentEx<ulong>>();
-                    m_AllocationListULong.Add(thisThreadID, segmentsForThisThread);
+                    if (m_AllocationListULong.ContainsKey(thisThreadID))
+                        segmentsForThisThread = m_AllocationListULong[thisThreadID];
+                    else
+                    {
+                        segmentsForThisThread = new List<PelraRel.Common.MemoryManager.ArraySegmentEx<ulong>>();
+                        m_AllocationListULong.Add(thisThreadID, segmentsForThisThread);
+                    }
                 }
 
                 segmentsForThisThread.Add(segmentULong);
@@ -1067,12 +1079,15 @@ namespace PelraRel.Physics
                     (object)segment as PelraRel.Common.MemoryManager.ArraySegmentEx<byte>;
 
                 List<PelraRel.Common.MemoryManager.ArraySegmentEx<byte>> segmentsForThisThread;
-                if (m_AllocationListByte.ContainsKey(thisThreadID))
-                    segmentsForThisThread = m_AllocationListByte[thisThreadID];
-                else
+                lock (m_AllocationListByte)
                 {
-                    segmentsForThisThread = new List<PelraRel.Common.MemoryManager.ArraySegmentEx<byte>>();
-                    m_AllocationListByte.Add(thisThreadID, segmentsForThisThread);
+                    if (m_AllocationListByte.ContainsKey(thisThreadID))
+                        segmentsForThisThread = m_AllocationListByte[thisThreadID];
+                    else
+                    {
+                        segmentsForThisThread = new List<PelraRel.Common.MemoryManager.ArraySegmentEx<byte>>();
+                        m_AllocationListByte.Add(thisThreadID, segmentsForThisThread);
+                    }
                 }
 
                 segmentsForThisThread.Add(segmentByte);
