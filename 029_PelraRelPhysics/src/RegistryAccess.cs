@@ -72,7 +72,6 @@ namespace PelraRel.Physics
 		public bool SetStringSAPhysicsRegistryValue(string name, string value)
 		{
 			RegistryKey access = Registry.LocalMachine.OpenSubKey("SOFTWARE\\AGILENT\\SA\\PHYSICS", RegistryKeyPermissionCheck.ReadWriteSubTree);
-			m_regKeysAccessLock = new object();
 			if (access != null)
 			{
 				try
