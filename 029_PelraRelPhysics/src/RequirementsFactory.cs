@@ -113,8 +113,10 @@ namespace PelraRel.Physics
 
             Hashtable typeMap = new Hashtable();
 
-            while (reqXMLReader.Read())
+            bool consumed = false;
+            while (consumed || reqXMLReader.Read())
             {
+                consumed = false;
                 switch (reqXMLReader.NodeType)
                 {
                     case XmlNodeType.Element:
@@ -149,18 +151,22 @@ namespace PelraRel.Physics
                             // ReadInnerXml moves the reader past the end tag, so Requires, Family,
                             // type and Options never reach the EndElement branch.
                             sRequirement = reqXMLReader.ReadInnerXml();
+                            consumed = true;
                         }
                         else if (String.Compare(reqXMLReader.Name, "Family") == 0)
                         {
                             strFamily = reqXMLReader.ReadInnerXml();
+                            consumed = true;
                         }
                         else if (String.Compare(reqXMLReader.Name, "type") == 0)
                         {
                             strTypeName = reqXMLReader.ReadInnerXml();
+                            consumed = true;
                         }
                         else if (String.Compare(reqXMLReader.Name, "Options") == 0)
                         {
                             strOptions = reqXMLReader.ReadInnerXml();
+                            consumed = true;
                         }
                         else
                         {
