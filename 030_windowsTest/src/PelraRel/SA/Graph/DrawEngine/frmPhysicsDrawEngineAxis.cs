@@ -13,6 +13,7 @@ namespace PelraRel.SA.Graph.DrawEngine
         double m_Max;
         double m_ResetMin;
         double m_ResetMax;
+        bool m_Displaying;
 
         public frmPhysicsDrawEngineAxis(DrawEngineCtl engineIn, AxisType whichIn)
         {
@@ -63,7 +64,9 @@ namespace PelraRel.SA.Graph.DrawEngine
                         exponent = (int)Math.Floor(Math.Log10(Math.Abs(value)) / 3) * 3;
                         value /= Math.Pow(10, exponent);
                     }
+                    m_Displaying = true;
                     textBox.Text = value.ToString("f") + "e" + exponent.ToString();
+                    m_Displaying = false;
                 }
             }
         }
@@ -90,7 +93,11 @@ namespace PelraRel.SA.Graph.DrawEngine
                 return;
             }
 
-            if (ReferenceEquals(senderBox, MaxValueTextBox))
+            if (m_Displaying)
+            {
+                // Text written by ChangeDisplay is rounded, so it leaves the range as it is.
+            }
+            else if (ReferenceEquals(senderBox, MaxValueTextBox))
             {
                 m_Max = value;
             }
