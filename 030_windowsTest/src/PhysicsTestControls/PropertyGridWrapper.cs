@@ -12,13 +12,16 @@ namespace PhysicsTestControls
     {
         protected override bool ProcessTabKey(bool forward)
         {
-            // Relies on the grid view being the third child control; a different child order would
-            // break the field lookup below.
+            // Relies on the grid view being the third child control; where it is not (Mono), the
+            // field is missing and Tab gets the base handling.
             var view = Controls[2];
 
             FieldInfo fi = view.GetType().GetField("allGridEntries", BindingFlags.NonPublic | BindingFlags.Instance);
             // the value of this field is a list, but not generic list<T>
-            var all = (fi.GetValue(view) as System.Collections.IEnumerable).Cast<GridItem>().ToList();
+            var entries = fi == null ? null : fi.GetValue(view) as System.Collections.IEnumerable;
+            if (entries == null)
+                return base.ProcessTabKey(forward);
+            var all = entries.Cast<GridItem>().ToList();
 
             // the current index is the selected element
             var currentIndex = all.IndexOf(SelectedGridItem);
