@@ -253,6 +253,10 @@ namespace windowsTest
         /// </summary>
         private void PanBitmap(PanDirection direction, uint lines)
         {
+            if (m_SpectrogramBitmap == null)
+            {
+                return;
+            }
             Rectangle rect = new Rectangle(0, 0, (int)m_FrequencyBins, (int)m_ScanLines);
             BitmapData data = m_SpectrogramBitmap.LockBits(rect, ImageLockMode.ReadWrite, PixelFormat.Format8bppIndexed);
             byte[] values = new byte[data.Stride * data.Height];
