@@ -375,7 +375,7 @@ namespace windowsTest
                 Array.Copy(eventData.SourceData, eventData.SourceDataOffset, m_NoiseHistogram, 0, eventData.FrequencyBins * eventData.EventArgs.AmplitudeBins); 
             }
 
-            if(SubtractNoise != null && SubtractNoise.Checked)
+            if(SubtractNoise != null && SubtractNoise.Checked && m_NoiseHistogram != null)
             {
                 // This subtracts in place, changing the caller's histogram array before it is
                 // handed to the map. Counts are clamped at zero so noise larger than the signal
@@ -591,8 +591,8 @@ namespace windowsTest
             {
                 // Scan lines are packed one after another, FrequencyBins values each, so line i
                 // starts at offset + FrequencyBins * i.
-                SpectrogramDisplay.AddScan(eventData.EventArgs.SpectrogramData,
-                                           eventData.EventArgs.SpectrogramDataOffset + (eventData.FrequencyBins * i),
+                SpectrogramDisplay.AddScan(eventData.SpectrogramData,
+                                           eventData.SpectrogramDataOffset + (eventData.FrequencyBins * i),
                                            eventData.FrequencyBins);
             }
 
