@@ -28,6 +28,7 @@ namespace windowsTest
         {
             InitializeComponent();
             m_ErrorList = new List<int>();
+            m_CurrentError = -1;
         }
         /// <summary> 
         ///  Clean up any resources being used.
@@ -161,7 +162,7 @@ namespace windowsTest
             ErrorRegion.Items.Clear();
             ErrorTextBox.Text = "";
             m_ErrorList.Clear();
-            m_CurrentError = 0;
+            m_CurrentError = -1;
 
         }
         // Update the contents of the ErrorTextBox
@@ -210,7 +211,7 @@ namespace windowsTest
 
         private void NextError_Click(object sender, EventArgs e)
         {
-            if (m_CurrentError >=0 && m_CurrentError <m_ErrorList.Count -1)
+            if (m_CurrentError >=-1 && m_CurrentError <m_ErrorList.Count -1)
             {
                 m_CurrentError++;
                 ErrorTextBox.SelectionStart = m_ErrorList[m_CurrentError];
