@@ -185,6 +185,11 @@ namespace windowsTest
 
             // get filename
             String filename = fileComboBox.Text;
+            if (String.IsNullOrWhiteSpace(filename))
+            {
+                MessageBox.Show("Please enter a file name to save to.");
+                return;
+            }
 
             // create directory if necessary
 
