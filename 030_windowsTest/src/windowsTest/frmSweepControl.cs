@@ -347,7 +347,8 @@ namespace windowsTest
 
         private void StartTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            double startFreq = Parse(StartTextBox.Text);
+            double startFreq;
+            if (!TryParse(StartTextBox.Text, out startFreq)) return;
             CoupleStartFreq(startFreq);
         }
 
@@ -444,21 +445,30 @@ namespace windowsTest
             if (m_unitsMultiplier == 1e-3) return d * 1e3;
             return d;
         }
+        private bool TryParse(string s, out double d)
+        {
+            if (!double.TryParse(s, out d)) return false;
+            d = Parse(s);
+            return true;
+        }
         private void SpanTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            double span = Parse(SpanTextBox.Text);
+            double span;
+            if (!TryParse(SpanTextBox.Text, out span)) return;
             CoupleSpan(span);
         }
 
         private void CFTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            double cf = Parse(CFTextBox.Text);
+            double cf;
+            if (!TryParse(CFTextBox.Text, out cf)) return;
             CoupleCF(cf);
         }
 
         private void StopTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            double stopFreq = Parse(StopTextBox.Text);
+            double stopFreq;
+            if (!TryParse(StopTextBox.Text, out stopFreq)) return;
             CoupleStopFreq(stopFreq);
         }
 
@@ -503,8 +513,8 @@ namespace windowsTest
             {
                 e.Handled = true;
                 // need to parse text because of units
-                double span = Parse(SpanTextBox.Text);
-                CoupleSpan(span);
+                double span;
+                if (TryParse(SpanTextBox.Text, out span)) CoupleSpan(span);
             }
         }
 
@@ -513,7 +523,8 @@ namespace windowsTest
             if (e.KeyChar == 13)
             {
                 e.Handled = true;
-                CoupleCF(Parse(CFTextBox.Text));
+                double cf;
+                if (TryParse(CFTextBox.Text, out cf)) CoupleCF(cf);
             }
         }
 
@@ -522,7 +533,8 @@ namespace windowsTest
             if (e.KeyChar == 13)
             {
                 e.Handled = true;
-                CoupleStartFreq(Parse(StartTextBox.Text));
+                double startFreq;
+                if (TryParse(StartTextBox.Text, out startFreq)) CoupleStartFreq(startFreq);
             }
        }
 
@@ -531,7 +543,8 @@ namespace windowsTest
             if (e.KeyChar == 13)
             {
                 e.Handled = true;
-                CoupleStopFreq(Parse(StopTextBox.Text));
+                double stopFreq;
+                if (TryParse(StopTextBox.Text, out stopFreq)) CoupleStopFreq(stopFreq);
             }
         }
 
@@ -555,12 +568,14 @@ namespace windowsTest
             SpanTextBox.Enabled = false;
             SweepTimeTextBox.Enabled = false;
             Span = 0;
-            CoupleCF(Parse(CFTextBox.Text));
+            double cf;
+            if (TryParse(CFTextBox.Text, out cf)) CoupleCF(cf);
         }
 
         private void SweepTimeTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            CoupleSweepTime( double.Parse(SweepTimeTextBox.Text));
+            double st;
+            if (double.TryParse(SweepTimeTextBox.Text, out st)) CoupleSweepTime(st);
         }
 
         private void SweepTimeTextBox_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -568,7 +583,8 @@ namespace windowsTest
             if (e.KeyChar == 13)
             {
                 e.Handled = true;
-                CoupleSweepTime(double.Parse(SweepTimeTextBox.Text));
+                double st;
+                if (double.TryParse(SweepTimeTextBox.Text, out st)) CoupleSweepTime(st);
             }
         }
 	}
