@@ -2337,9 +2337,9 @@ namespace PelraRel.NativeMemory.Arrays
 			}
 			if (length > 0)
 			{
-				// The sum is divided by length with no square root, so the result is in squared
-				// units. For {1,3} the result is 1.
-				acc = (acc / length);
+				// The square root of the sum divided by length gives the result in the units of
+				// the data. For {1,3} the result is 1.
+				acc = Math.Sqrt(acc / length);
 			}
 			else
 			{
@@ -2378,7 +2378,7 @@ namespace PelraRel.NativeMemory.Arrays
 			}
 			if (length > 0)
 			{
-				acc = (acc / length);
+				acc = Math.Sqrt(acc / length);
 			}
 			else
 			{
@@ -2493,10 +2493,10 @@ namespace PelraRel.NativeMemory.Arrays
 						// Example: a delta of 5.0 is reduced by 2π to about -1.283.
 						deltaphase = deltaphase - (2 * Math.PI);
 					}
-					else
+					else if (deltaphase < -Math.PI)
 					{
-						// This branch is also taken when the remainder is already within [-π, π],
-						// which shifts it up by 2π.
+						// A remainder below -π is shifted up by 2π; one already within [-π, π] is
+						// kept.
 						deltaphase = deltaphase + (2 * Math.PI);
 					}
 					// The corrected angle is written back, and it becomes the reference for the
