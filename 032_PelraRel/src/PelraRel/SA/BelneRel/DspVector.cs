@@ -1054,10 +1054,13 @@ namespace PelraRel.SA.BelneRel {
               size = 2;
             }
             j = size;
-            // The copy takes n elements per kept point as one contiguous run starting at the old
-            // offset. For example, a real vector at offset 3 with 8 points resized to 5 copies
-            // elements 3 through 7.
-            Array.Copy(oldData, this.BufferOffset, data, 0, j * length);
+            // The real points are copied as one run starting at the old offset, and for complex
+            // data the imaginary half is copied separately into the new second half. For example,
+            // a real vector at offset 3 with 8 points resized to 5 copies elements 3 through 7.
+            Array.Copy(oldData, this.BufferOffset, data, 0, length);
+            if (j == 2) {
+              Array.Copy(oldData, this.BufferOffset + this.MaxPoints, data, maxPointsInCount, length);
+            }
           }
         }
         // Only Buffer is replaced. The segment and native fields are left as they were by this
