@@ -17,8 +17,7 @@ namespace ObreTra.Common
 
         /// <summary>
         /// The member whose StringValue is text; text that no member carries (such as the empty
-        /// name AlignmentManager looks up when an alignment completes without result entries, or
-        /// an alignment outside the enum) gives the default member.
+        /// name, or an alignment outside the enum) gives the default member.
         /// </summary>
         public static T GetEnumValue<T>(string text) where T : struct, Enum
         {

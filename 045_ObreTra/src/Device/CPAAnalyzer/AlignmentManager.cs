@@ -348,12 +348,8 @@ namespace ObreTra.Device.CPAAnalyzer
                 }
                 if (sender is IPhysicsAlignmentAlgorithm)
                 {
-                    // The name is taken from the sender only when at least one result entry
-                    // exists. Otherwise it is filled in further down for logging.
-                    if (((CompleteEventArgs)outputs).ResultInformation.Length != 0)
-                    {
-                        alignment = ((IPhysicsAlignmentAlgorithm)sender).AlignmentName();
-                    }
+                    // The name is taken from the sender whether or not any result entry exists.
+                    alignment = ((IPhysicsAlignmentAlgorithm)sender).AlignmentName();
                 }
                 if (isError)
                 {
@@ -363,10 +359,13 @@ namespace ObreTra.Device.CPAAnalyzer
                         m_FailedAlignments.Add(alignmentAlgorithm.AlignmentName());
                     }
                 }
-                // When the result list is empty the name stays an empty string here, and the
-                // status bits are looked up from that empty name.
-                ModifyAlignResultStatus(alignment, isError);
-                ModifyWhetherAlignStatus(alignment, isError);
+                // The status bits are looked up from the alignment name taken above. Only the
+                // alignments the enum names have bits; any other name would change the first one's.
+                if (Enum.GetValues(typeof(AlignmentNameEnum)).Cast<AlignmentNameEnum>().Any(n => AlignmentNameMethods.GetStringValue(n) == alignment))
+                {
+                    ModifyAlignResultStatus(alignment, isError);
+                    ModifyWhetherAlignStatus(alignment, isError);
+                }
             }
             if (sender is IPhysicsAlignmentAlgorithm)
             {
@@ -399,9 +398,12 @@ namespace ObreTra.Device.CPAAnalyzer
                             }
                         }
                     }
-                    // Only the five preselector alignments set the shared event on completion.
-                    // That event is the one the batch worker and Register wait on.
-                    m_autoResetEvent.Set();
+                    // Outside a batch run, the five preselector alignments set the shared event on
+                    // completion. During a run only BatchCompleted signals the batch worker.
+                    if (!m_alignmentRunning)
+                    {
+                        m_autoResetEvent.Set();
+                    }
                 }
             }
         }
@@ -459,8 +461,8 @@ namespace ObreTra.Device.CPAAnalyzer
         /// </summary>
         private void BatchCompleted(object sender, object outputs)
         {
-            // Every batch and the preselector alignments signal this one shared event. The worker
-            // thread waiting after Process(false) resumes on whichever of them fires first.
+            // Every batch signals this one shared event. The worker thread waiting after
+            // Process(false) resumes when it fires.
             m_autoResetEvent.Set();
         }
 
@@ -527,8 +529,7 @@ namespace ObreTra.Device.CPAAnalyzer
                                 }
                                 batch.Process(false);
                                 // Process(false) is followed by this wait, so completion is
-                                // reported only through the event, either from BatchCompleted or
-                                // from a preselector alignment completing.
+                                // reported only through the event set by BatchCompleted.
                                 m_autoResetEvent.WaitOne();
                                 LogHelper.Info("设备不处于校准状态");
                                 DataManager.GetInstance().CpaStatus = BitUtil.SetBit(DataManager.GetInstance().CpaStatus, 12, false);
@@ -809,7 +810,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 DoWorkPowerUpAlignment();
                 return;
             }
-            m_AutoAlignments.Clear();
+            m_AutoAlignments = new ArrayList();
             List<AlignmentRequest> ends = new List<AlignmentRequest>(m_alignAllNowAlignments.Cast<AlignmentRequest>());
             // Bits 0 to 6 map to enum values 0 to 6. A bit whose name is not in the align-all-now
             // list is ignored.
@@ -831,8 +832,8 @@ namespace ObreTra.Device.CPAAnalyzer
                 // and the abort list grows by one batch per auto run.
                 m_AutoAlignmentBathRequest = (BatchRequest)m_requestFactory.ConstructRequest("Batch");
                 m_AutoAlignmentBathRequest.Complete += PelraRel.Physics.Batch.EventShim.Create(this.BatchCompleted);
-                // The batch holds a reference to m_AutoAlignments, which is cleared at the start
-                // of the next call.
+                // The batch holds a reference to this call's m_AutoAlignments list; the next call
+                // builds a new list.
                 m_AutoAlignmentBathRequest.Requests = m_AutoAlignments;
                 if (!m_alignmentBatchRequests.Contains(m_AutoAlignmentBathRequest))
                     m_alignmentBatchRequests.Add(m_AutoAlignmentBathRequest);
