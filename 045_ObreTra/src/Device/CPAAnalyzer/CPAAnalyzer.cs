@@ -453,6 +453,7 @@ namespace ObreTra.Device.CPAAnalyzer
                                 ex1.Message;
                 Console.WriteLine(text);
                 LogHelper.Fatal(text);
+                return false;
             }
 
             return true;
