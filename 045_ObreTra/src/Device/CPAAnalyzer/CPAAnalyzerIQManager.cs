@@ -223,21 +223,24 @@ namespace ObreTra.Device.CPAAnalyzer
             // this timer mainly restarts the queue when it is idle.
             TimerManager.Instance.AddSchedule(() =>
             {
-                if (IQCMDList.Count > 0 && !IsExecuting)
+                lock (this.m_lockobject)
                 {
-                    CPAAnalyzerCMDEntity cmdEntity = IQCMDList.FirstOrDefault(i => !i.Executing);
-                    if (cmdEntity != null)
+                    if (IQCMDList.Count > 0 && !IsExecuting)
                     {
-                        // Marked before the request is issued, so the next timer tick and the
-                        // completion handler do not start the same command again.
-                        cmdEntity.Executing = true;
-                        if (DataManager.GetInstance().IsSharedMemory)
+                        CPAAnalyzerCMDEntity cmdEntity = IQCMDList.FirstOrDefault(i => !i.Executing);
+                        if (cmdEntity != null)
                         {
-                            TakeSweepInMemory(false);
-                        }
-                        else
-                        {
-                            RequestData();
+                            // Marked before the request is issued, so the next timer tick and the
+                            // completion handler do not start the same command again.
+                            cmdEntity.Executing = true;
+                            if (DataManager.GetInstance().IsSharedMemory)
+                            {
+                                TakeSweepInMemory(false);
+                            }
+                            else
+                            {
+                                RequestData();
+                            }
                         }
                     }
                 }
@@ -418,11 +421,11 @@ namespace ObreTra.Device.CPAAnalyzer
             }
 
             //执行Request
+            // Set before Process, so a completion arriving before Process returns clears it. Until
+            // UpdateDataBase clears it, the timer will not start another command.
+            IsExecuting = true;
             m_IQPairsRequest.Process();
             LogHelper.Info("Server IQPairsRequest Process");
-            // Set only after Process returns. Until UpdateDataBase clears it, the timer will not
-            // start another command.
-            IsExecuting = true;
         }
 
 
@@ -601,9 +604,9 @@ namespace ObreTra.Device.CPAAnalyzer
 
 
                 //执行Request
+                IsExecuting = true;
                 m_IQPairsRequest.Process();
                 LogHelper.Info("Server IQPairsRequest Process");
-                IsExecuting = true;
             }
             // Null for captures, and for previews the device did not answer.
             return iQPreviewData;
