@@ -204,6 +204,7 @@ namespace ObreTra.Device.CPAAnalyzer
             else
             {
                 currentZoomPoints = sweptBucketrequest.DataAmount;
+                newSpan = (int)data.Span;
 
                 double leftFreq = data.Freq - data.Span / 2.0;
                 double rightFreq = leftFreq + data.Span;
