@@ -124,12 +124,12 @@ namespace ObreTra.Device.CPAAnalyzer
         /// </summary>
         public void Process()
         {
+            // Clears results from an earlier run before the assembly handler appends to the list
+            // again, so the list is in place before the request can complete.
+            Versions = new List<Version>();
+
             assemblyUpdateRequest.Command = PelraRel.SAPhysics.AssemblyUpdate.CommandEnum.GetTargetAssemblies;
             assemblyUpdateRequest.Process();
-
-            // Clears results from an earlier run before the assembly handler appends to the list
-            // again. If that handler fires before this line runs, its entries are lost.
-            Versions = new List<Version>();
 
             // Waits with no timeout; the assembly handler sets this event on both its success path
             // and its empty-list path.
@@ -275,34 +275,39 @@ namespace ObreTra.Device.CPAAnalyzer
                 return;
             }
 
-            foreach (object obj in completeEventArgs.TargetAssemblies)
+            try
             {
-                PelraRel.SAPhysics.AssemblyUpdate.TargetAssembly targetAssembly = (PelraRel.SAPhysics.AssemblyUpdate.TargetAssembly)obj;
+                foreach (object obj in completeEventArgs.TargetAssemblies)
+                {
+                    PelraRel.SAPhysics.AssemblyUpdate.TargetAssembly targetAssembly = (PelraRel.SAPhysics.AssemblyUpdate.TargetAssembly)obj;
 
-                // An LO target with an all-zero revision is skipped and never recorded.
-                if (targetAssembly.TargetDescription == "LO" && targetAssembly.TargetRevision == "00.00.00.00")
-                {
-                    continue;
-                }
+                    // An LO target with an all-zero revision is skipped and never recorded.
+                    if (targetAssembly.TargetDescription == "LO" && targetAssembly.TargetRevision == "00.00.00.00")
+                    {
+                        continue;
+                    }
 
-                if (DataManager.GetInstance().IsSharedMemory)
-                {
-                    // TargetDescription must name a VersionsInformation member, otherwise
-                    // Enum.Parse throws before the wait event is set, and Process stays blocked.
-                    VersionsInformation versionsInformation = (VersionsInformation)Enum.Parse(typeof(VersionsInformation), targetAssembly.TargetDescription);
-                    DataManager.GetInstance().VersionsInfoMemory.Versions[(int)versionsInformation].FpgaAdd = targetAssembly.TargetSpecifier;
-                    DataManager.GetInstance().VersionsInfoMemory.Versions[(int)versionsInformation].FpgaCurr = targetAssembly.TargetRevision;
-                    DataManager.GetInstance().VersionsInfoMemory.Versions[(int)versionsInformation].Assembly = targetAssembly.TargetDescription;
-                    DataManager.GetInstance().VersionsInfoMemory.Versions[(int)versionsInformation].FpgaHWID = targetAssembly.TargetHardwareIdRev;
-                }
-                else
-                {
-                    Versions.Add(new Version() { FPGAAddress = targetAssembly.TargetSpecifier, FPGACurrent = targetAssembly.TargetRevision, AssemblyName = targetAssembly.TargetDescription, FPGAHWID = targetAssembly.TargetHardwareIdRev });
+                    if (DataManager.GetInstance().IsSharedMemory)
+                    {
+                        // TargetDescription must name a VersionsInformation member, otherwise
+                        // Enum.Parse throws.
+                        VersionsInformation versionsInformation = (VersionsInformation)Enum.Parse(typeof(VersionsInformation), targetAssembly.TargetDescription);
+                        DataManager.GetInstance().VersionsInfoMemory.Versions[(int)versionsInformation].FpgaAdd = targetAssembly.TargetSpecifier;
+                        DataManager.GetInstance().VersionsInfoMemory.Versions[(int)versionsInformation].FpgaCurr = targetAssembly.TargetRevision;
+                        DataManager.GetInstance().VersionsInfoMemory.Versions[(int)versionsInformation].Assembly = targetAssembly.TargetDescription;
+                        DataManager.GetInstance().VersionsInfoMemory.Versions[(int)versionsInformation].FpgaHWID = targetAssembly.TargetHardwareIdRev;
+                    }
+                    else
+                    {
+                        Versions.Add(new Version() { FPGAAddress = targetAssembly.TargetSpecifier, FPGACurrent = targetAssembly.TargetRevision, AssemblyName = targetAssembly.TargetDescription, FPGAHWID = targetAssembly.TargetHardwareIdRev });
+                    }
                 }
             }
-
-            // Releases Process so that the version request can start.
-            assemblyRequestAutoResetEvent.Set();
+            finally
+            {
+                // Releases Process so that the version request can start.
+                assemblyRequestAutoResetEvent.Set();
+            }
         }
 
         private void AssemblyUpdateRequestBaseCompleted(object sender, object e)
