@@ -25,7 +25,7 @@ namespace ObreTra.Log
             try
             {
                 //判断日志文件是否存在
-                string date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                string date = DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss");
                 LogFileName = date + ".TXT";
                 if (!System.IO.Directory.Exists(System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\LOG"))
                 {
