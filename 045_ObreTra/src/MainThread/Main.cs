@@ -23,7 +23,12 @@ namespace ObreTra.MainThread
             LoadAnalyzer();
             while (true)
             {
-                Console.ReadLine();
+                // At the end of the input (no console) ReadLine returns null at once; wait
+                // instead of spinning.
+                if (Console.ReadLine() == null)
+                {
+                    Thread.Sleep(Timeout.Infinite);
+                }
             }
         }
         private void ShowVersion()
@@ -225,7 +230,7 @@ namespace ObreTra.MainThread
         /// <returns></returns>
         private static string GetRelativeHadsPath()
         {
-            string hadsPath = System.IO.Path.GetFullPath(Environment.CurrentDirectory+@"..\..\..\..\..\SAHardwareControl\etc\");
+            string hadsPath = System.IO.Path.GetFullPath(Environment.CurrentDirectory+@"\..\..\..\..\..\SAHardwareControl\etc\");
             return hadsPath;
         }
     }
