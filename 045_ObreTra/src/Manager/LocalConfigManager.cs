@@ -25,6 +25,7 @@ namespace ObreTra.Manager
             var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             config.AppSettings.Settings[key].Value = data;
             config.Save();
+            ConfigurationManager.RefreshSection("appSettings");
         }
 
     }
