@@ -99,19 +99,15 @@ namespace ObreTra.Manager
                                 break;
                             }
                             var mjson = bytes.Skip(headLength).Take(totallength).ToArray();//json数组
-                            if (HandleRecJsonData(mjson, e))
+                            HandleRecJsonData(mjson, e);
                             {
-                                //清空已经解析成功的数据
+                                //清空已经处理过的数据
                                 byte[] dataright = new byte[dic[e.Address].Length - (headLength + totallength)];
                                 Buffer.BlockCopy(dic[e.Address], headLength + totallength, dataright, 0, dataright.Length);
                                 dic.TryRemove(e.Address, out byte[] dataTemp);//移除
                                 dic.TryAdd(e.Address, dataright);
                                 dataLength = dataright.Length;
                                 bytes = dataright;
-                            }
-                            else
-                            {
-                                break;
                             }
 
                         }
