@@ -150,9 +150,9 @@ namespace ObreTra
             #region 驱动
             var checkdriver = CheckEnvironment.CheckCypressDriver();
 
-            checkdriver = CheckEnvironment.CheckNet4Driver();
+            checkdriver |= CheckEnvironment.CheckNet4Driver();
 
-            checkdriver = CheckEnvironment.CheckCplusplus2019Driver();
+            checkdriver |= CheckEnvironment.CheckCplusplus2019Driver();
             if (checkdriver)
             {
                 var err = new Exception("The environment was reconfigured, Please restart your computer before running this program");
