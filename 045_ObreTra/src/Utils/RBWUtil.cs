@@ -29,7 +29,7 @@ namespace ObreTra.Utils
 
             DoubToPow(bw, out var bw_base, out var bw_pow);
 
-            var pos = VarFindPos(bw, bw_lis_5x_3M_less, bw_lis_5x_3M_less.Length);
+            var pos = VarFindPos(bw_base, bw_lis_5x_3M_less, bw_lis_5x_3M_less.Length);
             if (pos < 0.0) // 超出左侧边界，取上一量级的最后一个
             {
                 pos = bw_lis_5x_3M_less.Length - 1;
@@ -73,9 +73,9 @@ namespace ObreTra.Utils
         {
             if (Math.Abs(var - arr[0]) < double.Epsilon) // var == arr[0]
                 return 0;
-            else if (var - arr[0] < 0.1) // var < arr[0]
+            else if (var < arr[0]) // var < arr[0]
                 return -1;
-            else if (var - arr[size - 1] > 0.1) // var > arr[size - 1]
+            else if (var > arr[size - 1]) // var > arr[size - 1]
                 return size;
             else
             {
