@@ -90,7 +90,7 @@ namespace PelraRel.SAPhysics.VersionInformation
 			bool ret = true;
 
 			ret &= this.Command == val.Command;
-			if (this.UpdatedAssembly != null)
+			if (this.UpdatedAssembly != null || val.UpdatedAssembly != null)
 				ret &= (object)this.UpdatedAssembly == (object)val.UpdatedAssembly;
 			ret &= this.EnablePciLocations == val.EnablePciLocations;
 			return ret;
