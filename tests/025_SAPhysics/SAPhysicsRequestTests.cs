@@ -304,5 +304,27 @@ namespace Tests.SAPhysics
             Assert.Equal(3, copy.NumAcquisitions);
             Assert.Equal(new double[] { -10, -20 }, copy.PeakPower);
         }
+
+        [Fact]
+        public void HardwareAssemblyPciLocationSurvivesTwoRoundTripsAndReadsBackWhenSuppressed()
+        {
+            var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            Func<HardwareAssembly, HardwareAssembly> roundTrip = assembly =>
+            {
+                MemoryStream stream = new MemoryStream();
+                formatter.Serialize(stream, assembly);
+                stream.Position = 0;
+                return (HardwareAssembly)formatter.Deserialize(stream);
+            };
+            HardwareAssembly original = new HardwareAssembly();
+            original.LocationInformation = new PciBusLocation { DeviceName = "dif", Instance = 2 };
+
+            HardwareAssembly twice = roundTrip(roundTrip(original));
+            original.EnablePciBusLocations = false;
+            HardwareAssembly suppressed = roundTrip(original);
+
+            Assert.Equal(2, ((PciBusLocation)twice.LocationInformation).Instance);
+            Assert.Null(suppressed.LocationInformation);
+        }
     }
 }

@@ -126,6 +126,45 @@ namespace Tests.PelraRel026
         }
 
         [Fact]
+        public void ResourceLockTakesOverBothResourcesOfADroppedClientAndCancelsItsCapture()
+        {
+            ResourceLockRequest clientA = (ResourceLockRequest)m_Factory.ConstructRequest("ResourceLock");
+            ResourceLockRequest clientB = (ResourceLockRequest)m_Factory.ConstructRequest("ResourceLock");
+            PelraRel.SAPhysics.ResourceLock.PollingEventHandler pollA = (s, e) => { };
+            PelraRel.SAPhysics.ResourceLock.PollingEventHandler pollB = (s, e) => { };
+            clientA.Polling += pollA;
+            clientB.Polling += pollB;
+            try
+            {
+                // As CPAAnalyzerIQManager locks: ADC and ExtIFOut under one handle.
+                Func<ResourceLockRequest, PelraRel.SAPhysics.ResourceLock.CompleteEventArgs> acquirePair = request =>
+                {
+                    request.AcquireResource = true;
+                    request.ReleaseResource = false;
+                    request.ResourcesToAcquire = new List<ResourcesToAcquireEnum> { ResourcesToAcquireEnum.ADC, ResourcesToAcquireEnum.ExtIFOut };
+                    return Run<PelraRel.SAPhysics.ResourceLock.CompleteEventArgs>((IPhysicsRequest)request,
+                        done => request.Complete += (s, e) => done(e));
+                };
+                Guid handleA = acquirePair(clientA).ResourcesAcquiredHandle;
+                Guid captureId = Guid.NewGuid();
+                Assert.True(CaptureManager.Instance.AddCapture(
+                    new PelraRel.SAPhysics.CapturePlayback.Capture { CaptureID = captureId, ResourceHandle = handleA }, null, null));
+
+                // A drops out: B gets both resources, and A's capture goes with A's handle.
+                clientA.Polling -= pollA;
+                var acquiredB = acquirePair(clientB);
+                Assert.True(acquiredB.SuccessfulAcquire);
+                Assert.Null(CaptureManager.Instance.FindCapture(captureId));
+                Assert.True(Lock(clientB, false, new List<Guid> { acquiredB.ResourcesAcquiredHandle }).SuccessfulRelease);
+            }
+            finally
+            {
+                clientA.Polling -= pollA;
+                clientB.Polling -= pollB;
+            }
+        }
+
+        [Fact]
         public void PhysicsStatusReportsWhatTheStatusReporterHolds()
         {
             StatusReporter.Instance.SetAdcOverload();

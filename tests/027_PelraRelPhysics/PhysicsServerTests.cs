@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Threading;
 using PelraRel.Physics;
 using PelraRel.Physics.Batch;
 using Xunit;
@@ -26,6 +27,17 @@ namespace Tests.PelraRelPhysics027
             Assert.IsType<BatchAlgorithm>(batch);
             Assert.Equal("Batch", server.GetRequestName(batch));
             Assert.Null(server.InitializeAlgorithm("NoSuchRequest"));
+        }
+
+        [Fact]
+        public void StopWhilePausedEndsTheQueueWorker()
+        {
+            var server = new PhysicsServer(new Hashtable { { "Alignment", new NoAlignments() } });
+            server.Init();
+            server.PauseAndWait();
+            var stopper = new Thread(server.Stop) { IsBackground = true };
+            stopper.Start();
+            Assert.True(stopper.Join(10000), "Stop hung on a paused queue");
         }
     }
 }

@@ -52,6 +52,42 @@ namespace Tests.NativeMemoryArrays
             }
         }
 
+        [Fact]
+        public void SDevMagGivesStandardDeviationInTheUnitsOfTheData()
+        {
+            using (var data = new NativeArray<double>(2))
+            {
+                data[0] = 1;
+                data[1] = 5;
+                Assert.Equal(2.0, data.SDevMag(false, 0, 2), 9);
+            }
+        }
+
+        [Fact]
+        public void UnwrapVecFollowsASmallBackwardStepAfterAFullTurn()
+        {
+            double[] truePhase = { 0, 2, 4, 6, 8, 7.5 };
+            using (var signal = new NativeArray<double>(2 * truePhase.Length))
+            {
+                for (int i = 0; i < truePhase.Length; i++)
+                {
+                    signal[2 * i] = Math.Cos(truePhase[i]);
+                    signal[2 * i + 1] = Math.Sin(truePhase[i]);
+                }
+                NativeArray<double> phase = signal.CreatePhaseVec(0, truePhase.Length);
+                try
+                {
+                    NativeArray.UnwrapVec(ref phase);
+                    for (int i = 0; i < truePhase.Length; i++)
+                        Assert.Equal(truePhase[i], phase[i], 9);
+                }
+                finally
+                {
+                    phase.Dispose();
+                }
+            }
+        }
+
         private static T[] ToArray<T>(NativeArray<T> array)
         {
             var result = new T[array.Count];

@@ -8,6 +8,7 @@ using PelraRel.Physics;
 using PelraRel.SAPhysics.Alignment;
 using ObreTra.Common;
 using ObreTra.Device.CPAAnalyzer;
+using ObreTra.Manager;
 using ObreTra.Utils;
 using Xunit;
 
@@ -116,6 +117,35 @@ namespace Tests.ObreTra045
         }
 
         [Fact]
+        public void Align_WithAllSevenBits_ThePowerUpAlignmentsOutsideTheEnum_LeaveTheStatusBitsOfTheFirstEnumAlignment()
+        {
+            Assert.NotNull(ProgramFixture.Analyzer);
+            AlignmentManager alignments = AlignmentManager.GetInstance();
+            for (int i = 0; i < 600 && alignments.m_alignmentRunning; i++) System.Threading.Thread.Sleep(100);
+            Assert.False(alignments.m_alignmentRunning);
+            DataManager data = DataManager.GetInstance();
+            // AifFlatnessCube (enum value 0) needs alignment (bit 16) and has no error (bit 24).
+            data.CpaStatus = BitUtil.SetBit(BitUtil.SetBit(data.CpaStatus, 16, true), 24, false);
+            try
+            {
+                using (var c = new FrameClient())
+                {
+                    // The power-up batch (PretuneDAC and the two radiated amplitude alignments, none of the seven)
+                    // runs to its end; the status then still shows AifFlatnessCube's bits as they were.
+                    c.SendFrame("{\"Code\":106,\"Data\":{\"Align\":127}}");
+                    Assert.NotNull(ExpectMessage(c, "RadiatedPreampAmplitudeAlgorithmRev4 CompletedAlignment", 60000));
+                }
+                for (int i = 0; i < 600 && alignments.m_alignmentRunning; i++) System.Threading.Thread.Sleep(100);
+                Assert.True(BitUtil.GetBit(data.CpaStatus, 16), "bit 16 cleared");
+                Assert.False(BitUtil.GetBit(data.CpaStatus, 24), "bit 24 set");
+            }
+            finally
+            {
+                data.CpaStatus = BitUtil.SetBit(data.CpaStatus, 16, false);
+            }
+        }
+
+        [Fact]
         public void AlignmentStatusBits_OfAnAlignmentOutsideTheEnumOrOfTheEmptyName_AreLookedUpWithoutThrowing()
         {
             // CompletedAlignment looks up the status bits of every completed alignment (the empty name when it
@@ -153,6 +183,21 @@ namespace Tests.ObreTra045
                 JObject reply = c.Expect(207, 60000);
                 Assert.NotNull(reply);
                 Assert.Equal(1e9 - zoomSpan / 2.0, (double)reply["Data"]["FreqCount"]);
+            }
+        }
+
+        [Fact]
+        public void FreqCount_At1GHz_WithASpanTooNarrowToZoom_SweepsTheSpanOnce_IsAnsweredWithItsPeak()
+        {
+            Assert.NotNull(ProgramFixture.Analyzer);
+            // Span / RBW = 1 needs no zoom: one sweep over the requested 1000 Hz, whose flat trace peaks at its first
+            // point, half the span below the centre.
+            using (var c = new FrameClient())
+            {
+                c.SendFrame("{\"Code\":108,\"Data\":{\"Freq\":1000000000,\"RBW\":1000,\"Gate\":0.1,\"Span\":1000}}");
+                JObject reply = c.Expect(207, 60000);
+                Assert.NotNull(reply);
+                Assert.Equal(1e9 - 500, (double)reply["Data"]["FreqCount"]);
             }
         }
     }

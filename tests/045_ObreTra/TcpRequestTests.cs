@@ -113,5 +113,18 @@ namespace Tests.ObreTra045
                 Assert.Equal(new List<int> { 501 }, c.OtherCodes(2000));
             }
         }
+
+        [Fact]
+        public void UnknownCode_IsAnsweredWith501_AndTheNextFrameIsAnswered()
+        {
+            using (var c = new FrameClient())
+            {
+                // The answered frame leaves the client's buffer, so the heartbeat after it is read.
+                c.SendFrame("{\"Code\":999,\"Data\":null}");
+                Assert.NotNull(c.Expect(501, 2000));
+                c.SendFrame("{\"Code\":100,\"Data\":null}");
+                Assert.Equal(new List<int> { 200 }, c.OtherCodes(2000));
+            }
+        }
     }
 }
