@@ -230,24 +230,28 @@ namespace ObreTra.Device.CPAAnalyzer
                 // This runs every 5 s. It starts a new command only when none is executing. The
                 // command is marked Executing before the sweep starts, so the completion handler
                 // can later remove it and the next tick does not pick it up again.
-                if (AnalyzerCMDList.Count > 0&&!IsExecuting)
+                // The completion handler changes the list under the same lock.
+                lock (m_lockobject)
                 {
+                    if (AnalyzerCMDList.Count > 0&&!IsExecuting)
+                    {
 
-                CPAAnalyzerCMDEntity entity = AnalyzerCMDList.FirstOrDefault(i => i.Executing == false);
-                if (entity != null)
-                {
-                    entity.Executing = true;
+                    CPAAnalyzerCMDEntity entity = AnalyzerCMDList.FirstOrDefault(i => i.Executing == false);
+                    if (entity != null)
+                    {
+                        entity.Executing = true;
               
-                        if(DataManager.GetInstance().IsSharedMemory)
-                        {
-                            TakeSweepInSharedMemory(false, false);
-                        }
-                        else
-                        {
-                            TakeSweep(false, false);
-                        }
+                            if(DataManager.GetInstance().IsSharedMemory)
+                            {
+                                TakeSweepInSharedMemory(false, false);
+                            }
+                            else
+                            {
+                                TakeSweep(false, false);
+                            }
         
-                }
+                    }
+                    }
                 }
                
             }, TimeSpan.FromMilliseconds(5000));
