@@ -41,7 +41,7 @@ namespace PelraRel.Common.MemoryManager {
 				// A negative index stays in node 0 and fails on the inner array access with
 				// IndexOutOfRangeException.
 				if (index >= _maxElementsInNode) {
-					nodeIndex = (int)(index / _maxElementsInNode);
+					nodeIndex = index / _maxElementsInNode;
 					indexWithin = index % _maxElementsInNode;
 				}
 				return _sa[nodeIndex][indexWithin];
@@ -50,7 +50,7 @@ namespace PelraRel.Common.MemoryManager {
 				int nodeIndex = 0;
 				int indexWithin = index;
 				if (index >= _maxElementsInNode) {
-					nodeIndex = (int)(index / _maxElementsInNode);
+					nodeIndex = index / _maxElementsInNode;
 					indexWithin = index % _maxElementsInNode;
 				}
 				_sa[nodeIndex][indexWithin] = value;
@@ -85,7 +85,7 @@ namespace PelraRel.Common.MemoryManager {
 			// = 21243; bytes get 84975. Types GetSizeOf does not list throw here.
 			_maxElementsInNode = singleBlockMaxSize / GetSizeOf(typeof(T));
 			// Round up so a partial tail gets its own block; 2500 doubles make 3 blocks.
-			_numNodes = (int)Math.Ceiling(((double)size / (double)_maxElementsInNode));
+			_numNodes = (int)Math.Ceiling((size / (double)_maxElementsInNode));
 
 			_sa = new T[_numNodes][];
 			_length = size;
@@ -137,10 +137,10 @@ namespace PelraRel.Common.MemoryManager {
 				}
 				// Full blocks the new length can hold; blocks past this point must be rebuilt or
 				// dropped when shrinking.
-				var fullPossible = (int)Math.Floor((double)count / (double)_maxElementsInNode);
+				var fullPossible = (int)Math.Floor(count / (double)_maxElementsInNode);
 				endOfFull = Math.Min(endOfFull, fullPossible);
 
-				var numNodesNeeded = (int)Math.Ceiling((double)count / (double)_maxElementsInNode);
+				var numNodesNeeded = (int)Math.Ceiling(count / (double)_maxElementsInNode);
 				var newSa = new T[numNodesNeeded][];
 
 				// Keep
@@ -500,7 +500,7 @@ namespace PelraRel.Common.MemoryManager {
 		/// Always returns -1 whatever the contents are.
 		/// </summary>
 		int IList<T>.IndexOf(T item) {
-			return (int)-1;
+			return -1;
 		}
 		void IList<T>.Insert(int index, T item) {
 			throw new NotSupportedException("SpannedArray<T> does not support Insert.");
@@ -518,7 +518,7 @@ namespace PelraRel.Common.MemoryManager {
 		/// Always the same value as Length.
 		/// </summary>
 		int ICollection<T>.Count {
-			get { return (int)_length; }
+			get { return _length; }
 		}
 		bool ICollection<T>.Remove(T item) {
 			throw new NotSupportedException("SpannedArray<T> does not support Remove.");
