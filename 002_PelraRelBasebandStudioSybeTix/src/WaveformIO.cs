@@ -460,7 +460,7 @@ namespace PelraRel.BasebandStudio.SybeTix
                 Array.Copy(buff, bytes, bytesRead);
                 if (first)
                 {
-                    m_io.WriteManyBlocksStart(scpi, bytes, (int)blockSize);
+                    m_io.WriteManyBlocksStart(scpi, bytes, blockSize);
                     first = false;
                 }
                 else
@@ -470,7 +470,7 @@ namespace PelraRel.BasebandStudio.SybeTix
             {
                 if (first)
                 {
-                    m_io.WriteManyBlocksStart(scpi, buff, (int)blockSize);
+                    m_io.WriteManyBlocksStart(scpi, buff, blockSize);
                     first = false;
                 }
                 else

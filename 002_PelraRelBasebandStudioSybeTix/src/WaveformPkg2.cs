@@ -420,7 +420,7 @@ namespace PelraRel.BasebandStudio.SybeTix
             short[] origDataResolution = new short[origData.Length];
             // Full scale is 32767. A sample equal to maxValue maps to 0x7FFF, and half scale maps
             // to 16384 (0x4000).
-            double max_value = Math.Pow(2, (double)15) - 1;
+            double max_value = Math.Pow(2, 15) - 1;
             for (i = 0; i < origDataResolution.Length; i++)
                 origDataResolution[i] = Convert.ToInt16(Math.Round(origData[i] * max_value));
 
@@ -446,7 +446,7 @@ namespace PelraRel.BasebandStudio.SybeTix
                 origData[i] /= (float)m_dataMaxValue;
 
             short[] origDataResolution = new short[origData.Length];
-            double max_value = Math.Pow(2, (double)15) - 1;
+            double max_value = Math.Pow(2, 15) - 1;
             for (i = 0; i < origDataResolution.Length; i++)
                 origDataResolution[i] = Convert.ToInt16(Math.Round(origData[i] * max_value));
 
@@ -466,7 +466,7 @@ namespace PelraRel.BasebandStudio.SybeTix
         private byte[] Convert2Bytes(ref short[] origData)
         {
             short[] origDataResolution = new short[origData.Length];
-            double max_value = Math.Pow(2, (double)15) - 1;
+            double max_value = Math.Pow(2, 15) - 1;
             for (int i = 0; i < origDataResolution.Length; i++)
                 origDataResolution[i] = Convert.ToInt16(Math.Round(origData[i] / m_dataMaxValue * max_value));
 
