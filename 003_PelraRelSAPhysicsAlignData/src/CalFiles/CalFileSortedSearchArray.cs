@@ -65,7 +65,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 // Before any change arrives, the run is empty and this returns -1.
                 if (index >= m_maxSortSize)
                 {
-                    return (double)(m_maxSortSize - 1); //Searched for value was greater than any value in the cache
+                    return m_maxSortSize - 1; //Searched for value was greater than any value in the cache
                 }
                 else if (index == 0)
                 {

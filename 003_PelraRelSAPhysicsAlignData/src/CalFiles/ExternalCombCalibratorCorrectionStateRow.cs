@@ -289,25 +289,25 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             // MechanicalAttenuatorRange
             tableRow.MechanicalAttenuatorRangeType = MechanicalAttenuatorRange.AttenRangeType.ToString();
-            tableRow.MechanicalAttenuatorRangeStart = ((PelraRel.SAPhysics.CombCalibration.Range)MechanicalAttenuatorRange).StartVal;
-            tableRow.MechanicalAttenuatorRangeStop = ((PelraRel.SAPhysics.CombCalibration.Range)MechanicalAttenuatorRange).EndVal;
-            tableRow.MechanicalAttenuatorRangeStep = ((PelraRel.SAPhysics.CombCalibration.Range)MechanicalAttenuatorRange).StepSize;
+            tableRow.MechanicalAttenuatorRangeStart = MechanicalAttenuatorRange.StartVal;
+            tableRow.MechanicalAttenuatorRangeStop = MechanicalAttenuatorRange.EndVal;
+            tableRow.MechanicalAttenuatorRangeStep = MechanicalAttenuatorRange.StepSize;
             // ElectricalAttenuatorRange
             tableRow.ElectricalAttenuatorRangeType = ElectricalAttenuatorRange.AttenRangeType.ToString();
-            tableRow.ElectricalAttenuatorRangeStart = ((PelraRel.SAPhysics.CombCalibration.Range)ElectricalAttenuatorRange).StartVal;
-            tableRow.ElectricalAttenuatorRangeStop = ((PelraRel.SAPhysics.CombCalibration.Range)ElectricalAttenuatorRange).EndVal;
-            tableRow.ElectricalAttenuatorRangeStep = ((PelraRel.SAPhysics.CombCalibration.Range)ElectricalAttenuatorRange).StepSize;
+            tableRow.ElectricalAttenuatorRangeStart = ElectricalAttenuatorRange.StartVal;
+            tableRow.ElectricalAttenuatorRangeStop = ElectricalAttenuatorRange.EndVal;
+            tableRow.ElectricalAttenuatorRangeStep = ElectricalAttenuatorRange.StepSize;
             // IFAttenuatorRange
             tableRow.IFAttenuatorRangeType = IFAttenuatorRange.IFAttenRangeType.ToString();
-            tableRow.IFAttenuatorRangeStart = ((PelraRel.SAPhysics.CombCalibration.Range)IFAttenuatorRange).StartVal;
-            tableRow.IFAttenuatorRangeStop = ((PelraRel.SAPhysics.CombCalibration.Range)IFAttenuatorRange).EndVal;
-            tableRow.IFAttenuatorRangeStep = ((PelraRel.SAPhysics.CombCalibration.Range)IFAttenuatorRange).StepSize;
+            tableRow.IFAttenuatorRangeStart = IFAttenuatorRange.StartVal;
+            tableRow.IFAttenuatorRangeStop = IFAttenuatorRange.EndVal;
+            tableRow.IFAttenuatorRangeStep = IFAttenuatorRange.StepSize;
             tableRow.IFStepGain = IFAttenuatorRange.StepGain;
             // SecondInputAttenuatorRange
             tableRow.SecondInputAttenuatorRangeType = SecondInputAttenuatorRange.AttenRangeType.ToString();
-            tableRow.SecondInputAttenuatorRangeStart = ((PelraRel.SAPhysics.CombCalibration.Range)SecondInputAttenuatorRange).StartVal;
-            tableRow.SecondInputAttenuatorRangeStop = ((PelraRel.SAPhysics.CombCalibration.Range)SecondInputAttenuatorRange).EndVal;
-            tableRow.SecondInputAttenuatorRangeStep = ((PelraRel.SAPhysics.CombCalibration.Range)SecondInputAttenuatorRange).StepSize;
+            tableRow.SecondInputAttenuatorRangeStart = SecondInputAttenuatorRange.StartVal;
+            tableRow.SecondInputAttenuatorRangeStop = SecondInputAttenuatorRange.EndVal;
+            tableRow.SecondInputAttenuatorRangeStep = SecondInputAttenuatorRange.StepSize;
 
             tableRow.PreFilterEnable = PreFilterEnable;
             tableRow.PreFilterBandwidth = PreFilterBandwidth;
@@ -353,10 +353,10 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             state.MatchState = MatchState;
             state.LastCalibration = LastCalibration;
 
-            state.MechanicalAttenuator = (AttenuatorRange)((PelraRel.SAPhysics.CombCalibration.Range)MechanicalAttenuatorRange).Clone();
-            state.ElectricalAttenuator = (AttenuatorRange)((PelraRel.SAPhysics.CombCalibration.Range)ElectricalAttenuatorRange).Clone();
-            state.IFAttenuator = (IFAttenuatorRange)((PelraRel.SAPhysics.CombCalibration.Range)IFAttenuatorRange).Clone();
-            state.SecondInputAttenuator = (AttenuatorRange)((PelraRel.SAPhysics.CombCalibration.Range)SecondInputAttenuatorRange).Clone();
+            state.MechanicalAttenuator = (AttenuatorRange)MechanicalAttenuatorRange.Clone();
+            state.ElectricalAttenuator = (AttenuatorRange)ElectricalAttenuatorRange.Clone();
+            state.IFAttenuator = (IFAttenuatorRange)IFAttenuatorRange.Clone();
+            state.SecondInputAttenuator = (AttenuatorRange)SecondInputAttenuatorRange.Clone();
             state.PreFilterEnable = PreFilterEnable;
             state.PreFilterBandwidth = PreFilterBandwidth;
             state.ImageShiftType = ImageShiftType;

@@ -387,7 +387,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             // AC coupling is marked by a number that ends in 098 within a 1000-block, e.g. (10098
             // - 98) / 1000 = 10 exactly. IEEERemainder returns 0 only for a whole quotient. That
             // number still decodes with atten 98 and band 0.
-            double remainder = ((double)calFileNumber - 98.0) / 1000.0;
+            double remainder = (calFileNumber - 98.0) / 1000.0;
             if (0.0 == Math.IEEERemainder(remainder, 1.0))
             {
                 ac = true;
@@ -396,7 +396,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             // 140198. The check uses /100 instead.
             if ((attenType != "scnd") && (calFileSize == 10000))
             {
-                remainder = ((double)calFileNumber - 98.0) / 100.0;
+                remainder = (calFileNumber - 98.0) / 100.0;
                 if (0.0 == Math.IEEERemainder(remainder, 1.0))
                 {
                     ac = true;

@@ -472,7 +472,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 					// A row inside startIndex..endIndex can fall outside the values array when
 					// endIndex - startIndex + 1 is greater than values.Length. That row throws,
 					// and any updates already queued in this loop stay pending.
-					int valueIndex = item.Index - (int)startIndex;
+					int valueIndex = item.Index - startIndex;
 					if (valueIndex >= 0 && valueIndex < values.Length)
 					{
 						// Rows that are found are recorded as pending updates without raising an
@@ -534,8 +534,8 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 			foreach (KeyValuePair<int, int> p in m_PendingAdds)
 			{
 				T calFile = new T();
-				calFile.Index = (int)p.Key;
-				calFile.Value = (int)p.Value;
+				calFile.Index = p.Key;
+				calFile.Value = p.Value;
 				m_NeededInserts.Add(calFile);
 				m_FlushNeeded = true;
 			}
@@ -545,8 +545,8 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 			foreach (KeyValuePair<int, int> p in m_PendingUpdates)
 			{
 				T calFile = new T();
-				calFile.Index = (int)p.Key;
-				calFile.Value = (int)p.Value;
+				calFile.Index = p.Key;
+				calFile.Value = p.Value;
 				m_NeededUpdates.Add(calFile);
 				m_FlushNeeded = true;
 			}

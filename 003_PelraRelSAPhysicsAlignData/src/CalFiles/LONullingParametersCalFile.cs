@@ -509,7 +509,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             {
                 indices = m_Factory.DataConnection
                     .GetTable<LONullingAlignmentExtendedParameter>()
-                    .Select(row => (int)row.IFPath)
+                    .Select(row => row.IFPath)
                     .ToList();
             }
 
