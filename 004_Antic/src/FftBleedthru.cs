@@ -86,7 +86,7 @@ namespace Antic
 
 			// Chunk numbers start at 1. The first bucket is the one where this chunk's span
 			// begins.
-			int startBucket = (int) (m_spec.nbuckets*(chunkNum - 1)/m_spec.fftPerSpan);
+			int startBucket = m_spec.nbuckets * (chunkNum - 1) / m_spec.fftPerSpan;
 			if (startBucket >= bucketsLen)
 				return;
 
@@ -162,7 +162,7 @@ namespace Antic
 
 			Debug.WriteLineIf(m_debug.TraceVerbose, "Doing LE bleedthru");
 
-			int startBucket = (int) (m_spec.nbuckets*(chunkNum - 1)/m_spec.fftPerSpan);
+			int startBucket = m_spec.nbuckets * (chunkNum - 1) / m_spec.fftPerSpan;
 			// A start bucket of 0 has no buckets to its left, so nothing is done.
 			if (startBucket <= 0)
 				return;

@@ -155,7 +155,7 @@ namespace Antic
                     if (_maxInpLengthCapacity!=0)
                     {
                         var limit = Math.Max(MaxInpLengthNormal, _maxInpLengthCapacity);
-                        var inpLengthCapacity = (int) Util.PowOfTwoAtLeast(limit)*2;
+                        var inpLengthCapacity = Util.PowOfTwoAtLeast(limit) * 2;
                         var bigSize = Math.Max(MultiChunkSize, inpLengthCapacity);
                         bufferSize3 = bigSize;
                         bufferSize2 = bigSize;
@@ -376,7 +376,7 @@ namespace Antic
                 // Adds one chunk per whole or partial _maxInpLengthInternal of excess. With a
                 // limit of 1,000,000 and an input length of 2,300,000 the excess is 1,300,000, so
                 // two chunks are added.
-                ctotal = _spec.fftPerSpan + (int)Math.Ceiling((double)excessLength / (double)_maxInpLengthInternal);
+                ctotal = _spec.fftPerSpan + (int)Math.Ceiling(excessLength / (double)_maxInpLengthInternal);
             }
 
             // The acquisition window follows the integer input length, so it is slightly longer
@@ -410,7 +410,7 @@ namespace Antic
             // never below MinFftLength. 900 samples give 1024 points.
             _spec.fftLength = Util.PowOfTwoAtLeast(Math.Max(MinFftLength, inplength));
 
-            _spec.binWidth = (double)_spec.sampleRate / _spec.fftLength;
+            _spec.binWidth = _spec.sampleRate / _spec.fftLength;
 
             // The chunk width adds one bin on each side of the chunk spacing. The output bin count
             // is that width in bins plus one, rounded up.
@@ -444,7 +444,7 @@ namespace Antic
             _spec.outSpanPerFft = _spec.binWidth * Math.Max(1, decimatedFFTbins - 1);
             _spec.outBinsPerFft = decimatedFFTbins;
 
-            _spec.binsPerWinBin = (double)_spec.fftLength / (double)_spec.inpLength;
+            _spec.binsPerWinBin = _spec.fftLength / (double)_spec.inpLength;
             if (_previewOnly== false)
                 GenerateRbwWindow(_config.RbwShape);
 
@@ -849,10 +849,10 @@ namespace Antic
             if (edge != 0)
 
             {
-                var lowerLev = (float)_estimateBuffer[edge - 1];
-                var upperLev = (float)_estimateBuffer[edge];
+                var lowerLev = _estimateBuffer[edge - 1];
+                var upperLev = _estimateBuffer[edge];
                 var frac = (lowerLev - magsquLev) / (lowerLev - upperLev);
-                var lowerEdge = (double)edge - 1.0;
+                var lowerEdge = edge - 1.0;
                 var upperEdge = (double)edge;
                 var edgePoint = lowerEdge + (upperEdge - lowerEdge) * frac;
                 bwInWindowBins = y * (2 * edgePoint);

@@ -204,7 +204,7 @@ namespace Antic
             double span = _spec.span;
 
             double petr = span / (_spec.binWidth * (double)nb);
-            double m = (0.5 - _chunkM) * (double)_spec.bucketsPerFft;
+            double m = (0.5 - _chunkM) * _spec.bucketsPerFft;
 
             // Converts bucket positions nbegin..nend in the sweep into FFT bin indices around imid
             // for the current chunk. petr is bins per bucket derived from span/binWidth, and m
@@ -442,7 +442,7 @@ namespace Antic
                 // pnet is the bucket index at this chunk's centre. For example, with nbuckets 100,
                 // fftPerSpan 4 and chunkM 1, pnet = 0.5·25 = 12.5. fdif adds the bucket offset of
                 // the refined peak from imid.
-                double pnet = (_chunkM - 0.5) * (double)_spec.nbuckets / (double)_spec.fftPerSpan;
+                double pnet = (_chunkM - 0.5) * _spec.nbuckets / _spec.fftPerSpan;
                 for (int i = (int)_spec.ilower; i <= (int)_spec.iupper; ++i)
                 {
                     double here = bins[i];

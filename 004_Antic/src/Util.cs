@@ -35,13 +35,13 @@ namespace Antic
         /// </summary>
         public static void Release(ref SingleArray arr) {
             if (arr == null) return;
-            (arr as NativeArray<float>).Dispose();
+            arr.Dispose();
             arr = null;
         }
 
         public static void Release(ref DoubleArray arr) {
             if (arr == null) return;
-            (arr as NativeArray<double>).Dispose();
+            arr.Dispose();
             arr = null;
         }
 

@@ -89,7 +89,7 @@ namespace PelraRel.SA.VeldedorCore
             for (uint j = start; j <= end; j++)
             {
                 uint phase = unchecked(j * inc);
-                uint index = (uint)(phase >> fractionBits);
+                uint index = phase >> fractionBits;
                 uint fraction = phase & fractionMask;
                 float w = window[index] + deltas[index] * fraction;
                 p[2 * j] *= w;

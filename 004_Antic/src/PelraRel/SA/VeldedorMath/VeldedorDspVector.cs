@@ -46,7 +46,7 @@ namespace PelraRel.SA.VeldedorMath
         }
 
         public VeldedorDspVector(SingleArray data, bool isComplex = false)
-            : base((NativeArray<float>) data, isComplex)
+            : base(data, isComplex)
         {
             CommonInit();
         }
@@ -58,7 +58,7 @@ namespace PelraRel.SA.VeldedorMath
         }
 
         public VeldedorDspVector(SingleArray data, bool isComplex, int points, double delta = 1.0)
-            : base((NativeArray<float>) data, isComplex, points, delta)
+            : base(data, isComplex, points, delta)
         {
             CommonInit();
         }
@@ -283,8 +283,8 @@ namespace PelraRel.SA.VeldedorMath
 			uint rem = points - base_*blockSize;
 			if (rem > 0)
 			{
-				uint offset = (uint) (base_*blockSize);
-				uint end = (uint) (points - 1);
+				uint offset = base_ * blockSize;
+				uint end = points - 1;
 
 				Dsp.Inplace_LinearlyInterpolatedWindow(
 					m_kaiser.Handle, m_kaiser.Length,
