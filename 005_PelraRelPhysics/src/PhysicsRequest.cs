@@ -240,7 +240,7 @@ namespace PelraRel.Physics
               // A clone is scheduled instead of the live object. A cast failure here also lands in
               // the catch and is retried like a scheduling failure. If the clone is not a
               // PhysicsParameters, the "as" yields null and null is scheduled.
-              m_algorithm.Schedule((IPhysicsParameters)(((ICloneable)PhysicsParameters).Clone() as PhysicsParameters), ASAP);
+              m_algorithm.Schedule(PhysicsParameters.Clone() as PhysicsParameters, ASAP);
               tryCount = MaxTryCount;
             }
             catch (System.Exception exc)

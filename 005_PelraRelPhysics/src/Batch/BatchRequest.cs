@@ -131,7 +131,7 @@ namespace PelraRel.Physics.Batch
                             }
                             // Clone snapshots the parameters, so changes after Process do not
                             // alter what was scheduled.
-                            p.Add(((ICloneable)r.PhysicsParameters).Clone() as PhysicsParameters);
+                            p.Add(r.PhysicsParameters.Clone() as PhysicsParameters);
                             index++;
                         }
                         else
