@@ -101,7 +101,7 @@ namespace Cypress_USB
                 uint value = 0;
                 serialAccess.readValue(out value);
                 // 12-bit code against a 3.3 V full scale; 2048 gives 1.65.
-                float fvalue = (float)value * 3.3f / 4096;
+                float fvalue = value * 3.3f / 4096;
                 lstTextBox.ElementAt(i).Text = Convert.ToString(fvalue);
             }
         }
@@ -114,7 +114,7 @@ namespace Cypress_USB
             access.readLTC1840(out readvalue);
             // Result is 3125 divided by the raw byte, so 125 gives 25; a raw 0 gives float
             // Infinity, not an exception.
-            float fspeed = 1f / ((float)readvalue / (float)3125);
+            float fspeed = 1f / (readvalue / (float)3125);
             textBox_real_speed.Text = fspeed.ToString();
         }
 
@@ -133,7 +133,7 @@ namespace Cypress_USB
             access.createLTC1840Address(1, 0, 2, 20, 21, 0x03);
             access.readLTC1840(out readvalue);
             // Raw byte is at most 255, inside the control's range set in the constructor.
-            this.numericUpDown_xiangdui_speed.Value = (decimal)readvalue;
+            this.numericUpDown_xiangdui_speed.Value = readvalue;
         }
 
         private void button_fengshan_switch_Click(object sender, EventArgs e)
@@ -182,14 +182,14 @@ namespace Cypress_USB
             //RF_TEMP
             ad5316access.readValue(out readvalue);
             // 5.5 V full scale, times 100; 2048 gives 2.75 V, shown as 275.
-            fTemp = (float)readvalue * 5.5f / 4096;
+            fTemp = readvalue * 5.5f / 4096;
             fDtemp = fTemp * 100f;
             textBoxRFAIN7.Text = fDtemp.ToString();
 
             //LO_TEMP
             SerialAccess tlaaccess = new SerialAccess(2, 0, 7, 6);
             tlaaccess.readValue(out readvalue);
-            fTemp = (float)readvalue * 5f / 4096;
+            fTemp = readvalue * 5f / 4096;
             fDtemp = fTemp * 100f;
             textBox2.Text = fDtemp.ToString();
 
@@ -211,7 +211,7 @@ namespace Cypress_USB
             access.writeSb2Address(7);
             SerialAccess mulaccess = new SerialAccess(2, 0, 7, 7);
             mulaccess.readValue(out readvalue);
-            fTemp = (float)readvalue * 550f / 4096;
+            fTemp = readvalue * 550f / 4096;
             textBox5.Text = fTemp.ToString();
 
             //数字板tmp102读取Power板温度
@@ -219,7 +219,7 @@ namespace Cypress_USB
             access.readTMP102Value(out readvalue);
             // 12-bit result in the top bits, 0.0625 per LSB: 0x1900 >> 4 = 400 gives 25.0. The
             // shift is unsigned, so the sign bit is not extended.
-            double fPowerTemp = (float)(readvalue >> 4) * 0.0625;
+            double fPowerTemp = (readvalue >> 4) * 0.0625;
             textBox4.Text = fPowerTemp.ToString();
         }
 
@@ -233,7 +233,7 @@ namespace Cypress_USB
                 SerialAccess ad5316access = new SerialAccess(3, 0, 7, i);
                 uint readvalue = 0;
                 ad5316access.readValue(out readvalue);
-                fSencorValue[i] = (float)readvalue * maxvalue / 4096;
+                fSencorValue[i] = readvalue * maxvalue / 4096;
             }
             textBoxRFAIN1.Text = fSencorValue[0].ToString();//LO_det
             textBoxRFAIN3.Text = fSencorValue[2].ToString();//P3.7v
@@ -257,7 +257,7 @@ namespace Cypress_USB
                 access.writeSb2Address((byte)(i<<1));
                 uint readvalue = 0;
                 tlaaccess.readValue(out readvalue);
-                fSencorValue[i] = (float)readvalue * maxvalue / 4096;
+                fSencorValue[i] = readvalue * maxvalue / 4096;
             }
             textBoxAIFAIN3.Text = fSencorValue[2].ToString();//3LO_LDO
             textBoxAIFAIN4.Text = (fSencorValue[3]*4).ToString();//P8v
@@ -279,7 +279,7 @@ namespace Cypress_USB
                 access.writeSb2Address((byte)i);
                 uint readvalue = 0;
                 tlaaccess.readValue(out readvalue);
-                fSencorValue[i] = (float)readvalue * maxvalue / 4096;
+                fSencorValue[i] = readvalue * maxvalue / 4096;
             }
             textBoxMULAIN3.Text = (-fSencorValue[2]*2).ToString();//N5V
             textBoxMULAIN4.Text = (fSencorValue[3] * 2).ToString();//P5V
@@ -298,7 +298,7 @@ namespace Cypress_USB
                 SerialAccess tlaaccess = new SerialAccess(2, 0, 7, i);
                 uint readvalue = 0;
                 tlaaccess.readValue(out readvalue);
-                fSencorValue[i] = (float)readvalue * maxvalue / 4096;
+                fSencorValue[i] = readvalue * maxvalue / 4096;
             }
             textBoxLOAIN1.Text = (fSencorValue[0]*1).ToString();//EXT_REF
             textBoxLOAIN2.Text = (fSencorValue[1]*1).ToString();//100M_DET

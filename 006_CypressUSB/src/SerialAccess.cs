@@ -23,7 +23,7 @@ namespace Cypress_USB
                 this.busDevice = new SerialBusDevice("Instrument Local Bus", "\\\\.\\InstrumentLocalBus", 0U, "SPIEbusCtrl", -1, 0, pciDeviceAddressHelper);
                 this.device = new SerialDevice("slot1", this.busDevice, cardAddr, "");
                 this.device.SubAddress = subAddr;
-                this.ad7788Address = new AD7888Address((HardwareDevice)this.device, (EventWaitHandle)null);
+                this.ad7788Address = new AD7888Address(device, null);
                 this.ad7788Address.Register = Register;
                 this.ad7788Address.Init();
                 this.ad7788Address.SubAddress = slaveAddr;
