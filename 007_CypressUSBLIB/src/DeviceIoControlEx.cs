@@ -656,7 +656,7 @@ namespace Cypress_USB_LIB
             Int32 delay = 0;
             int[] data = new int[1];
             Marshal.Copy(m_InBuffer, data, 0, 1);
-            delay = (Int32)data[0];
+            delay = data[0];
 
             // Enforce a min and max
             if (delay < (Int32)IlbValues.MinDsckl)
@@ -667,7 +667,7 @@ namespace Cypress_USB_LIB
             RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr2Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
             newValue = (UInt32)signalStrength;
             newValue &= (UInt32)IlbValues.LoByte;
-            newValue |= (UInt32)((Int32)delay << (Int32)IlbValues.ByteWidth);
+            newValue |= (UInt32)(delay << (Int32)IlbValues.ByteWidth);
             SendOut((int)emDataType.WParam, (int)IlbValues.Spcr2Ofst, (Int32)newValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
             return true;
         }
@@ -681,7 +681,7 @@ namespace Cypress_USB_LIB
             Int32 delay = 0;
             int[] data = new int[1];
             Marshal.Copy(m_InBuffer, data, 0, 1);
-            delay = (Int32)data[0];
+            delay = data[0];
             if (delay < (Int32)IlbValues.MinDtl)
                 delay = (Int32)IlbValues.MinDtl;
             else if (delay > (Int32)IlbValues.MaxDtl)
@@ -705,7 +705,7 @@ namespace Cypress_USB_LIB
             Int32 loopQSelctFlag = 0;
             int[] data = new int[1];
             Marshal.Copy(m_InBuffer, data, 0, 1);
-            loopQSelctFlag = (Int32)data[0];
+            loopQSelctFlag = data[0];
             Int32 signalStrength = 0;
             RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr3Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
             newValue = (UInt32)signalStrength >> (Int32)IlbValues.RambarDataWidth;
@@ -784,7 +784,7 @@ namespace Cypress_USB_LIB
             Int32 signalStrength = 0;
             RecvIn((int)emDataType.WParam, (int)IlbValues.Spcr4Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
             currentSpcr4Value =(UInt16)signalStrength;
-            if ((0 != ((Int32)currentSpcr4Value & 0x400)))
+            if ((0 != (currentSpcr4Value & 0x400)))
             {
                 leaveLsrqEnabled = true;
             }
@@ -793,7 +793,7 @@ namespace Cypress_USB_LIB
                 currentSpcr4Value |= 0x400;
                 SendOut((int)emDataType.WParam, (int)IlbValues.Spcr4Ofst, currentSpcr4Value, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
             }
-            else if ((0 == (Int32)param) & leaveLsrqEnabled)
+            else if ((0 == param) & leaveLsrqEnabled)
             {
                 currentSpcr4Value &= 0xFBFF;
                 SendOut((int)emDataType.WParam, (int)IlbValues.Spcr4Ofst, currentSpcr4Value, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
@@ -1206,8 +1206,8 @@ namespace Cypress_USB_LIB
             if (0 != speed)
             {
 
-                UInt32 newDivisor = m_RefClock / ((UInt32)2 * (UInt32)speed);
-                UInt32 modulus = m_RefClock % ((UInt32)2 * (UInt32)speed);
+                UInt32 newDivisor = m_RefClock / (2 * speed);
+                UInt32 modulus = m_RefClock % (2 * speed);
                 if (0 != modulus)
                     newDivisor++;
 
@@ -1230,7 +1230,7 @@ namespace Cypress_USB_LIB
         /// </summary>
         public UInt32 divisorToBaud(Int32 code)
         {
-            return (m_RefClock / (UInt32)((Int32)2 * code));
+            return (m_RefClock / (UInt32)(2 * code));
         }
         /// <summary>
         /// Generators 0 and 1 share SPCR0 (low and high byte), and 2 and 3 share SPCR1. Each write
@@ -1256,7 +1256,7 @@ namespace Cypress_USB_LIB
                     RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr0Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
                     newValue =(UInt16)signalStrength;
                     newValue &= (UInt16)IlbValues.LoByte;
-                    newValue |= (UInt16)((Int32)newDivisor << (Int32)IlbValues.ByteWidth);
+                    newValue |= (UInt16)(newDivisor << (Int32)IlbValues.ByteWidth);
                     SendOut((int)emDataType.WParam, (int)IlbValues.Spcr0Ofst, newValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
                     break;
                 case (Int32)IlbValues.BusBaudGen + 2:
@@ -1270,7 +1270,7 @@ namespace Cypress_USB_LIB
                     RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr1Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
                     newValue =(UInt16)((UInt32)signalStrength >> (Int32)IlbValues.RambarDataWidth);
                     newValue &= (UInt16)IlbValues.LoByte;
-                    newValue |= (UInt16)((Int32)newDivisor << (Int32)IlbValues.ByteWidth);
+                    newValue |= (UInt16)(newDivisor << (Int32)IlbValues.ByteWidth);
                     SendOut((int)emDataType.WParam, (int)IlbValues.Spcr1Ofst, newValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
                     break;
                 default:
@@ -1313,12 +1313,12 @@ namespace Cypress_USB_LIB
                 uint dataWord = m_XmitRam.pciRam[dataIndex];
                 if (m_bListWrite)
                 {
-                    SendDataStruct sds = BuildSendData((int)emDataType.DwParam, (int)IlbValues.XrOfst + (Int32)4 * dataIndex, (Int32)dataWord, (int)emDataType.DwParam, SpiRamAddrArea);
+                    SendDataStruct sds = BuildSendData((int)emDataType.DwParam, (int)IlbValues.XrOfst + 4 * dataIndex, (Int32)dataWord, (int)emDataType.DwParam, SpiRamAddrArea);
                     lstSendData.Add(sds);
                 }
                 else
                 {
-                    SendOut((int)emDataType.DwParam, (int)IlbValues.XrOfst + (Int32)4 * dataIndex, (Int32)dataWord, (int)emDataType.DwParam, SpiRamAddrArea);
+                    SendOut((int)emDataType.DwParam, (int)IlbValues.XrOfst + 4 * dataIndex, (Int32)dataWord, (int)emDataType.DwParam, SpiRamAddrArea);
                 }
             }
             //
@@ -1334,7 +1334,7 @@ namespace Cypress_USB_LIB
                 }
                 else
                 {
-                    SendOut((int)emDataType.DwParam, (int)IlbValues.CrOfst + (Int32)4 * cmndIndex, (Int32)m_XmitCmndRam.pciRam[cmndIndex], (int)emDataType.DwParam, SpiRamAddrArea);
+                    SendOut((int)emDataType.DwParam, (int)IlbValues.CrOfst + 4 * cmndIndex, (Int32)m_XmitCmndRam.pciRam[cmndIndex], (int)emDataType.DwParam, SpiRamAddrArea);
                 }
             }
             setSpieCount();
@@ -1358,7 +1358,7 @@ namespace Cypress_USB_LIB
             Int32 signalStrength = 0;
             RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr3Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
             UInt16 shortWord =(UInt16)((UInt32)signalStrength >> (Int32)IlbValues.RambarDataWidth);
-            UInt16 mask = (UInt16)((Int32)IlbValues.EndQpMask | (Int32)IlbValues.NewQpMask);
+            UInt16 mask = (Int32)IlbValues.EndQpMask | (Int32)IlbValues.NewQpMask;
             mask = (UInt16)~mask;
             shortWord &= mask;
             // With m_WriteWordsReady equal to 0 the value is -1, and the 0x1F00 mask turns it into
@@ -1372,12 +1372,12 @@ namespace Cypress_USB_LIB
 
             if (m_bListWrite)
             {
-                SendDataStruct sds = BuildSendData((int)emDataType.WParam, (int)IlbValues.Spcr3Ofst, (Int32)shortWord, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+                SendDataStruct sds = BuildSendData((int)emDataType.WParam, (int)IlbValues.Spcr3Ofst, shortWord, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
                 lstSendData.Add(sds);
             }
             else
             {
-                SendOut((int)emDataType.WParam, (int)IlbValues.Spcr3Ofst, (Int32)shortWord, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+                SendOut((int)emDataType.WParam, (int)IlbValues.Spcr3Ofst, shortWord, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
             }
         }
         /// <summary>
@@ -1450,7 +1450,7 @@ namespace Cypress_USB_LIB
                     m_ReadDataCount++;
                     index++;
                 } while (this.m_ReadWordsPending > index && (this.m_ReadDataCount < this.m_PacketCount));
-                Marshal.Copy(dataBuffer, 0, buffer, (Int32)dataBufferIndex);
+                Marshal.Copy(dataBuffer, 0, buffer, dataBufferIndex);
                 if (this.m_ReadDataCount == this.m_PacketCount)
                     return NTSTATUS.STATUS_SUCCESS;
                 else
@@ -1516,7 +1516,7 @@ namespace Cypress_USB_LIB
                     m_ReadDataCount++;
                 } while ((m_ReadWordsPending > dataBufferByteIndex) && ((this.m_ReadDataCount < this.m_PacketCount)));
 
-                Marshal.Copy(dataBuffer, 0, buffer, (Int32)dataBufferIndex);
+                Marshal.Copy(dataBuffer, 0, buffer, dataBufferIndex);
                 if (this.m_ReadDataCount == this.m_PacketCount)
                     return NTSTATUS.STATUS_SUCCESS;
                 else
@@ -1576,7 +1576,7 @@ namespace Cypress_USB_LIB
                 }
                 while ((m_ReadWordsPending > dataBufferByteIndex) && (this.m_ReadDataCount < this.m_PacketCount));
 
-                Marshal.Copy(dataBuffer, 0, buffer, (Int32)dataBufferIndex);
+                Marshal.Copy(dataBuffer, 0, buffer, dataBufferIndex);
                 if (this.m_ReadDataCount == this.m_PacketCount)
                     return NTSTATUS.STATUS_SUCCESS;
                 else

@@ -330,7 +330,7 @@ namespace Cypress_USB_LIB
                 // of the list.
                 while (true)
                 {
-                    curUbs = (CyUSBDevice) usbList[currentIndex];
+                    curUbs = usbList[currentIndex];
                     if (curUbs.Manufacturer.Equals("PelraRel", StringComparison.CurrentCultureIgnoreCase) &&
                         curUbs.Product.Equals("CPA", StringComparison.CurrentCultureIgnoreCase))
                     {
@@ -1140,7 +1140,7 @@ namespace Cypress_USB_LIB
                 CtrlEndPt.Target = CyConst.TGT_DEVICE;
                 CtrlEndPt.ReqType = CyConst.REQ_VENDOR;
                 CtrlEndPt.Direction = CyConst.DIR_TO_DEVICE;
-                CtrlEndPt.ReqCode = (Byte)0xB0;
+                CtrlEndPt.ReqCode = 0xB0;
                 CtrlEndPt.TimeOut = 2000;
                 CtrlEndPt.Value = value;
                 int len = 0;
@@ -1158,7 +1158,7 @@ namespace Cypress_USB_LIB
                 CtrlEndPt.Target = CyConst.TGT_DEVICE;
                 CtrlEndPt.ReqType = CyConst.REQ_VENDOR;
                 CtrlEndPt.Direction = CyConst.DIR_TO_DEVICE;
-                CtrlEndPt.ReqCode = (Byte)0xB1;
+                CtrlEndPt.ReqCode = 0xB1;
                 CtrlEndPt.TimeOut = 2000;
                 int len = 0;
                 Byte[] buf = new Byte[len];
@@ -1174,7 +1174,7 @@ namespace Cypress_USB_LIB
                 CtrlEndPt.Target = CyConst.TGT_DEVICE;
                 CtrlEndPt.ReqType = CyConst.REQ_VENDOR;
                 CtrlEndPt.Direction = CyConst.DIR_TO_DEVICE;
-                CtrlEndPt.ReqCode = (Byte)0xB2;
+                CtrlEndPt.ReqCode = 0xB2;
                 CtrlEndPt.TimeOut = 2000;
                 CtrlEndPt.Value = value;
                 int len = 0;
@@ -1191,7 +1191,7 @@ namespace Cypress_USB_LIB
                 CtrlEndPt.Target = CyConst.TGT_DEVICE;
                 CtrlEndPt.ReqType = CyConst.REQ_VENDOR;
                 CtrlEndPt.Direction = CyConst.DIR_TO_DEVICE;
-                CtrlEndPt.ReqCode = (Byte)0xB4;
+                CtrlEndPt.ReqCode = 0xB4;
                 CtrlEndPt.TimeOut = 2000;
                 CtrlEndPt.Value = value;
                 int len = 0;
@@ -1208,7 +1208,7 @@ namespace Cypress_USB_LIB
                 CtrlEndPt.Target = CyConst.TGT_DEVICE;
                 CtrlEndPt.ReqType = CyConst.REQ_VENDOR;
                 CtrlEndPt.Direction = CyConst.DIR_TO_DEVICE;
-                CtrlEndPt.ReqCode = (Byte)0xB3;
+                CtrlEndPt.ReqCode = 0xB3;
                 CtrlEndPt.TimeOut = 2000;
                 CtrlEndPt.Value = value;
                 int len = 0;
@@ -1225,7 +1225,7 @@ namespace Cypress_USB_LIB
                 CtrlEndPt.Target = CyConst.TGT_DEVICE;
                 CtrlEndPt.ReqType = CyConst.REQ_VENDOR;
                 CtrlEndPt.Direction = CyConst.DIR_TO_DEVICE;
-                CtrlEndPt.ReqCode = (Byte)0xB5;
+                CtrlEndPt.ReqCode = 0xB5;
                 CtrlEndPt.TimeOut = 2000;
                 CtrlEndPt.Value = value;
                 int len = 0;
@@ -1242,7 +1242,7 @@ namespace Cypress_USB_LIB
                 CtrlEndPt.Target = CyConst.TGT_DEVICE;
                 CtrlEndPt.ReqType = CyConst.REQ_VENDOR;
                 CtrlEndPt.Direction = CyConst.DIR_TO_DEVICE;
-                CtrlEndPt.ReqCode = (Byte)0xB6;
+                CtrlEndPt.ReqCode = 0xB6;
                 CtrlEndPt.TimeOut = 2000;
                 CtrlEndPt.Value = value;
                 int len = 0;
@@ -1332,7 +1332,7 @@ namespace Cypress_USB_LIB
             {
                 // Only bit 0 of each element is sent. Elements such as 0xff count as 1, and SDAHi
                 // counts as 1.
-                if ((Byte)(value & (Byte)0x01) == 0x00)
+                if ((Byte)(value & 0x01) == 0x00)
                 {
                     this.setFanLatch(sleeptime, low);
                 }
@@ -1412,7 +1412,7 @@ namespace Cypress_USB_LIB
         {
             foreach (Byte value in values)
             {
-                setLatches(24, (uint)value, 8, 1, 0);
+                setLatches(24, value, 8, 1, 0);
                 System.Threading.Thread.Sleep(sleeptime);
             }
         }
