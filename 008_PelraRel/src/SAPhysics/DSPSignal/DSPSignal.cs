@@ -147,7 +147,7 @@ namespace PelraRel.SAPhysics.DSPSignal
 
 			signal.m_NumberOfPoints = m_NumberOfPoints;
             signal.m_Xincrement = m_Xincrement;
-            return signal as Signal;
+            return signal;
         }
 
         /// <summary>

@@ -111,7 +111,7 @@ namespace PelraRel.SAPhysics.DSPSignal
         {
             bool returnStatus = true;
             // The object casts force a reference comparison, bypassing any overloaded equality.
-            if ((object)this == (object)source)
+            if (this == source)
             {
             }
             else if (source is IQSignal)
