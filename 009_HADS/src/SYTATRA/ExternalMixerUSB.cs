@@ -1728,7 +1728,7 @@ namespace HADS
                     }
                     else if (pIFFreqGHz >= maxIFFreq)
                     {
-                        m_IFCorrectionAtIFFreq = m_IFCorrections[(int)m_NumIFPoints - 1];
+                        m_IFCorrectionAtIFFreq = m_IFCorrections[m_NumIFPoints - 1];
                     }
                     else if (pIFFreqGHz > minIFFreq && pIFFreqGHz < maxIFFreq)
                     {
@@ -1906,9 +1906,9 @@ namespace HADS
             get
             {
                 if (m_CombinedXmlFileProvided)
-                    return (int)m_NumRFPoints;
+                    return m_NumRFPoints;
                 else
-                    return (int)(m_NumRFPoints - 1);
+                    return m_NumRFPoints - 1;
             }
         }
 
