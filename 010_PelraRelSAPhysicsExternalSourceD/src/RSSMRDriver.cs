@@ -429,7 +429,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				WaitForSettled();
 
 				// Resume status reporting on the oper:event bits
-				if ((int)m_SetupStepSweepData.TriggerSource != (int)SourceTriggerSource.Bus)
+				if (m_SetupStepSweepData.TriggerSource != (int)SourceTriggerSource.Bus)
 				{
 					if (m_SupportsSuppressStatus)
 				    {

@@ -251,7 +251,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
         /// </summary>
         public SourceCapability(SerializationInfo info, StreamingContext context)
         {
-            m_FrequencyMinimum = (double)(info.GetDouble("SourceCapability+m_FrequencyMinimum"));
+            m_FrequencyMinimum = info.GetDouble("SourceCapability+m_FrequencyMinimum");
         }
 
         /// <summary>
@@ -261,7 +261,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
         /// </summary>
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            info.AddValue("SourceCapability+m_FrequencyMinimum", (double)m_FrequencyMinimum);
+            info.AddValue("SourceCapability+m_FrequencyMinimum", m_FrequencyMinimum);
         }
     }
 }
