@@ -70,17 +70,17 @@ namespace HwMgr
 			{
 				using (SpieDataBuffer<WordPack> dataBuffer = new SpieDataBuffer<WordPack>(NumDataWords))
 				{
-					SetupHeader(dataBuffer, (ushort)(NumDataWords));
+					SetupHeader(dataBuffer, NumDataWords);
 					SetupAddressAndDirection(dataBuffer, SPI_MODE_LENGTH_16, false);
 
 					// The byte is ORed into the write command word, so any bits it sets above the
 					// command's data field are not masked off here.
-					dataBuffer.data[2].dataVal = (ushort)(m_AdInfo.WriteCmd | (ushort)value);
+					dataBuffer.data[2].dataVal = (ushort)(m_AdInfo.WriteCmd | value);
 
 					// The trailing NOP word is sent with its own command value, unlike the data
 					// word before it.
-					dataBuffer.data[3].cmdVal  = (ushort)0x101B;
-					dataBuffer.data[3].dataVal =(ushort) m_AdInfo.NopCmd;
+					dataBuffer.data[3].cmdVal  = 0x101B;
+					dataBuffer.data[3].dataVal = m_AdInfo.NopCmd;
 
 					// The write is queued without waiting, and a failure is only logged, never
 					// rethrown to the caller.
@@ -140,7 +140,7 @@ namespace HwMgr
 						
 						// Each delay word carries no payload. It only spends bus time between the
 						// read command and the NOP.
-						DataBuffer.data[bufIdx].cmdVal  = (ushort)0x104F;
+						DataBuffer.data[bufIdx].cmdVal  = 0x104F;
 						DataBuffer.data[bufIdx].dataVal = 0xffff;
 					}
 					if (cmdRde != 0)
@@ -149,7 +149,7 @@ namespace HwMgr
 						
 						// The remainder word goes after the full delay words so it comes last
 						// before the NOP.
-						DataBuffer.data[bufIdx].cmdVal  = (ushort)0x104F;
+						DataBuffer.data[bufIdx].cmdVal  = 0x104F;
 						DataBuffer.data[bufIdx].dataVal = cmdRde;
 					}
 					
@@ -157,8 +157,8 @@ namespace HwMgr
 					
                     
 					// The read result comes back in the slot of this final NOP word.
-					DataBuffer.data[bufIdx].cmdVal  = (ushort)0x101B;
-					DataBuffer.data[bufIdx].dataVal =(ushort) m_AdInfo.NopCmd;
+					DataBuffer.data[bufIdx].cmdVal  = 0x101B;
+					DataBuffer.data[bufIdx].dataVal = m_AdInfo.NopCmd;
 
 					SetupBlockingIo();
 					try
@@ -213,7 +213,7 @@ namespace HwMgr
                 ushort[] tmpData = new ushort[NumReadWords];
 				using (SpieDataBuffer<WordPack> DataBuffer = new SpieDataBuffer<WordPack>(NumReadWords))
 				{
-					SetupHeader(DataBuffer, (ushort)NumReadWords);
+					SetupHeader(DataBuffer, NumReadWords);
 					SetupAddressAndDirection(DataBuffer, SPI_MODE_LENGTH_16, false);
 					
 					// The same buffer is sent twice. First it carries the read command, then it is
@@ -234,7 +234,7 @@ namespace HwMgr
                     }
                     SetupBlockingIo();
 					try
-					{ BufferMgr.ReadWait(DataBuffer, DataBuffer.Size, tmpData, (uint)(NumReadWords * 2), BufferIoCtrl); }
+					{ BufferMgr.ReadWait(DataBuffer, DataBuffer.Size, tmpData, NumReadWords * 2, BufferIoCtrl); }
 
 					catch (Exception exc)
 					{ SerialAddressBufferMgr.TimeStampRuntimeError("AD5232RegAddressP1::vread, " + exc.Message); }

@@ -94,7 +94,7 @@ namespace HwMgr
 				// Packet width is whichever field ends higher. For example, register 8+8 and data
 				// 0+32 gives 32 bits.
 				m_PacketWidth = FindWidth();
-				m_PacketShadow = (ulong)InitialValue;
+				m_PacketShadow = InitialValue;
 
 				System.Diagnostics.Debug.Assert(m_PacketWidth >= 1);
 				System.Diagnostics.Debug.Assert(m_PacketWidth <= 64);
@@ -111,7 +111,7 @@ namespace HwMgr
 				ii = 0;
 				uint RegMask = 0;
 				for(; ii < RegWidth; ++ii)
-					RegMask = (RegMask << 1) | (UInt32)0x1;
+					RegMask = (RegMask << 1) | 0x1;
 
 				// Register numbers wider than RegWidth are truncated here.
 				m_RegNum &= RegMask;
@@ -234,8 +234,8 @@ namespace HwMgr
 						rtrn &= (uint)m_SetMask;
 						m_PacketShadow &= m_ClearMask;
 						// Setting 0x80 in the register field marks the packet as a read.
-						m_PacketShadow |= (m_RegNum | (UInt16)0x80) << m_RegShift;  // set read bit
-						m_PacketShadow |= (uint)rtrn << m_Shift;
+						m_PacketShadow |= (m_RegNum | 0x80) << m_RegShift;  // set read bit
+						m_PacketShadow |= rtrn << m_Shift;
 
 						rtrn = (UInt32)m_PacketShadow;
 						
@@ -279,7 +279,7 @@ namespace HwMgr
 						SetupAddressAndDirection(DataBuffer, (ushort)m_PacketWidth, true);
 						rtrn &= m_SetMask;
 						m_PacketShadow &= m_ClearMask;
-						m_PacketShadow |= (ulong)(m_RegNum | (UInt16)0x80) << m_RegShift;  // set read bit
+						m_PacketShadow |= (m_RegNum | 0x80) << m_RegShift;  // set read bit
 						m_PacketShadow |= rtrn << m_Shift;
 
 						rtrn = m_PacketShadow;
@@ -317,7 +317,7 @@ namespace HwMgr
 			
             protected override void update(UInt32 value)
 			{
-				base.update((UInt32)(value & (uint)m_SetMask));
+				base.update(value & (uint)m_SetMask);
 			}
 			
             protected override void update(UInt64 value)

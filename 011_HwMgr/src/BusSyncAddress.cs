@@ -140,7 +140,7 @@ namespace HwMgr
 				using (SpieDataBuffer<WordPack> dataBuffer = new SpieDataBuffer<WordPack>(1))
 				{
 					// A single command word with no payload, sent only to force a waited write.
-					dataBuffer.data[0].cmdVal  = (ushort)0x080E;
+					dataBuffer.data[0].cmdVal  = 0x080E;
 					dataBuffer.data[0].dataVal = 0;
 				
 					SetupHeader(dataBuffer, 1);

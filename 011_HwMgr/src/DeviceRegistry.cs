@@ -139,7 +139,8 @@ namespace HwMgr
             // Matches only PCI devices whose extension is a non-transparent bridge, comparing by
             // device string so PCI vendor and device IDs play no part.
             pciDev = (from PciDevice device in (from HardwareDevice hwDevice in m_Registry
-                                                where hwDevice is PciDevice select hwDevice).ToList() where device.ExtensionInfo is NonTransparentBridgeDevice && (DeviceString)((device.ExtensionInfo as NonTransparentBridgeDevice).DeviceString) == (DeviceString)dev select device).FirstOrDefault();
+                                                where hwDevice is PciDevice select hwDevice).ToList() where device.ExtensionInfo is NonTransparentBridgeDevice && (device.ExtensionInfo as NonTransparentBridgeDevice).DeviceString == dev
+                      select device).FirstOrDefault();
 
             return pciDev;
         }

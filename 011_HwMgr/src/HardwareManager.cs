@@ -1569,7 +1569,7 @@ namespace HwMgr
                     {
                         if (GetEepromRevision(pciDeviceLatches, out boardRev))
                         {
-                            if (boardRev != (int)hdwDevice.DeviceRevision)
+                            if (boardRev != hdwDevice.DeviceRevision)
                             {
                                 // Possibly the board is frozen. Just set up and return
                                 hdwDevice.LatchesLoaded = false;
@@ -2239,7 +2239,7 @@ namespace HwMgr
                                 newLatch.Set((uint)setValue, bForceWrite: false);
                                 break;
                             case 8:
-                                newLatch.Set((ulong)setValue, bForceWrite: false);
+                                newLatch.Set(setValue, bForceWrite: false);
                                 break;
                             default:
                                 if (addr is IJumboAddress)
@@ -2272,7 +2272,7 @@ namespace HwMgr
                                                 newLatch.Set((uint)setValue, bForceWrite: false);
                                                 break;
                                             case 8:
-                                                newLatch.Set((ulong)setValue, bForceWrite: false);
+                                                newLatch.Set(setValue, bForceWrite: false);
                                                 break;
                                             default:
                                                 m_ErrorList.Add(String.Format("ERROR: {0} Illegal address size: {1}",

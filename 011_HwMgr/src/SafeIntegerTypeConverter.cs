@@ -38,10 +38,10 @@ namespace HwMgr
             // signed type before ChangeType.
             switch (Marshal.SizeOf(typeof(DataType)))
             {
-                case 1: temp = typeof(DataType) == typeof(sbyte) ? (object)unchecked((sbyte)value64) : unchecked((byte)value64); break;
-                case 2: temp = typeof(DataType) == typeof(short) ? (object)unchecked((short)value64) : unchecked((UInt16)value64); break;
-                case 4: temp = typeof(DataType) == typeof(int) ? (object)unchecked((int)value64) : unchecked((UInt32)value64); break;
-                case 8: temp = typeof(DataType) == typeof(long) ? (object)unchecked((long)value64) : value64; break;
+                case 1: temp = typeof(DataType) == typeof(sbyte) ? unchecked((sbyte)value64) : unchecked((byte)value64); break;
+                case 2: temp = typeof(DataType) == typeof(short) ? unchecked((short)value64) : unchecked((UInt16)value64); break;
+                case 4: temp = typeof(DataType) == typeof(int) ? unchecked((int)value64) : unchecked((UInt32)value64); break;
+                case 8: temp = typeof(DataType) == typeof(long) ? unchecked((long)value64) : value64; break;
                 default:
                     // Types of 3, 5 or other odd sizes are rejected.
                     throw new ArgumentException("Invalid DataType");

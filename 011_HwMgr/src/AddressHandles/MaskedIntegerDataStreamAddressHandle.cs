@@ -328,20 +328,20 @@ namespace HwMgr.AddressHandles
             {
                 // The value is cast to DataType's width and queued as is. No field masking or
                 // merging with current bytes is done here.
-                return ((IAddress)(m_Addr as IDataStreamAddress)).echoWrite((Byte)value, pause, stream);
+                return (m_Addr as IDataStreamAddress).echoWrite((Byte)value, pause, stream);
             }
             else if (Ctype == typeof(UInt16))
             {
-                return ((IAddress)(m_Addr as IDataStreamAddress)).echoWrite((UInt16)value, pause, stream);
+                return (m_Addr as IDataStreamAddress).echoWrite((UInt16)value, pause, stream);
             }
             else if (Ctype == typeof(UInt32))
             {
-                return ((IAddress)(m_Addr as IDataStreamAddress)).echoWrite((UInt32)value, pause, stream);
+                return (m_Addr as IDataStreamAddress).echoWrite((UInt32)value, pause, stream);
             }
             else
             {
                 // UInt64 is the only type left after the constructor check.
-                return ((IAddress)(m_Addr as IDataStreamAddress)).echoWrite((UInt64)value, pause, stream);
+                return (m_Addr as IDataStreamAddress).echoWrite(value, pause, stream);
             }
             
         }
@@ -356,19 +356,19 @@ namespace HwMgr.AddressHandles
             Type Ctype = typeof(DataType);
             if (Ctype == typeof(Byte))
             {
-                return ((IAddress)(m_Addr as IDataStreamAddress)).echoInfo((Byte)value, pause, out width);
+                return (m_Addr as IDataStreamAddress).echoInfo((Byte)value, pause, out width);
             }
             else if (Ctype == typeof(UInt16))
             {
-                return ((IAddress)(m_Addr as IDataStreamAddress)).echoInfo((UInt16)value, pause, out width);
+                return (m_Addr as IDataStreamAddress).echoInfo((UInt16)value, pause, out width);
             }
             else if (Ctype == typeof(UInt32))
             {
-                return ((IAddress)(m_Addr as IDataStreamAddress)).echoInfo((UInt32)value, pause, out width);
+                return (m_Addr as IDataStreamAddress).echoInfo((UInt32)value, pause, out width);
             }
             else
             {
-                return ((IAddress)(m_Addr as IDataStreamAddress)).echoInfo(value, pause, out width);
+                return (m_Addr as IDataStreamAddress).echoInfo(value, pause, out width);
             }
         }
 

@@ -422,7 +422,7 @@ namespace HwMgr.AddressHandles
                 }
                 else if (m_NativeType.Equals( typeof( ulong ) ))
                 {
-                    m_Addr.write( (ulong)value, false );
+                    m_Addr.write(value, false );
                 }
                 else
                 {

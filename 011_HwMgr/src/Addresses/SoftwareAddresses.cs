@@ -247,7 +247,7 @@ namespace HwMgr.Addresses
                         this.vwrite((uint)InitialValue);
                         break;
                     case 8:
-                        this.vwrite((ulong)InitialValue);
+                        this.vwrite(InitialValue);
                         break;
                     default:
                         break;

@@ -107,7 +107,7 @@ namespace HwMgr.Devices
             bridgeCmd = unchecked((int)0xE0004F1E);
             // Bit 0 set marks this serial frame as a read, and the register address sits from bit
             // 2 upward.
-            serialCmd = (uint)((address << 2) | 1);
+            serialCmd = (address << 2) | 1;
 
             LockIlb();
             Marshal.WriteInt32(bridgeAddress, bridgeCmd);
@@ -161,7 +161,7 @@ namespace HwMgr.Devices
             {
                 // address PRestoC read
                 bridgeCmd = unchecked((int)0xE0004F1E);
-                serialCmd = (uint)((((uint)address + addrIdx) << 2) | 1);
+                serialCmd = (uint)(((address + addrIdx) << 2) | 1);
                 Marshal.WriteInt32(bridgeAddress, bridgeCmd);
                 Marshal.WriteInt32(writeAddress, (int)serialCmd);
 

@@ -566,9 +566,9 @@ namespace HwMgr.Devices
             writeBuffer[0] = EEPROM_READ;
             // Length 8 covers the 4-byte start offset and the 4-byte count; 10 bytes in all are
             // sent.
-            writeBuffer[1] = (byte)(8);
-            Buffer.BlockCopy(BitConverter.GetBytes((Int32)startOffset), 0, writeBuffer, 2, 4);
-            Buffer.BlockCopy(BitConverter.GetBytes((Int32)count), 0, writeBuffer, 6, 4);
+            writeBuffer[1] = 8;
+            Buffer.BlockCopy(BitConverter.GetBytes(startOffset), 0, writeBuffer, 2, 4);
+            Buffer.BlockCopy(BitConverter.GetBytes(count), 0, writeBuffer, 6, 4);
             try
             {
 
@@ -601,10 +601,10 @@ namespace HwMgr.Devices
                 return false;
             }
             writeBuffer[0] = EEPROM_WRITE;
-            writeBuffer[1] = (byte)(0xff);
+            writeBuffer[1] = 0xff;
 
             Buffer.BlockCopy(BitConverter.GetBytes(totalCount), 0, writeBuffer, 2, 4);
-            Buffer.BlockCopy(BitConverter.GetBytes((Int32)startOffset), 0, writeBuffer, 6, 4);
+            Buffer.BlockCopy(BitConverter.GetBytes(startOffset), 0, writeBuffer, 6, 4);
             
             try
             {          

@@ -258,7 +258,7 @@ namespace HwMgr.Latches
 			}
 
 			// Compared as Int64 so that offset plus ByteOffset is checked without wrapping.
-			if ((((System.Int64)(offset + m_ByteOffset))) > m_LastEeByte)
+			if (offset + m_ByteOffset > m_LastEeByte)
 			{
 				throw new ArgumentException("EepromLatch::getAddressStatus(): offset beyond end of range");
 			}

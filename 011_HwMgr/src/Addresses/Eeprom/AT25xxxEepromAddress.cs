@@ -211,7 +211,7 @@ namespace HwMgr.Addresses.Eeprom {
             // reaches zero.
             for(var i = initialReadBytes; i < ioSize;++i) {
                 lclCnt = 0;
-                lclData = localBuffer[(int) i];
+                lclData = localBuffer[i];
                 while(lclCnt < 4 && byteCount != 0) {
                     trgtPtr[trgtCnt++] = (byte) (lclData >> 24);
                     lclData <<= 8;

@@ -143,12 +143,12 @@ namespace HwMgr.Addresses.Eeprom
             for(int i = 1; i < numCycles; i++)
             {
                reqIdx++;
-               request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord + (byte)PackType.ContMask);
+               request.data[reqIdx].cmdVal = (32 << 8) + (byte)PackType.LongWord + (byte)PackType.ContMask;
                request.data[reqIdx].dataVal = 0;
             }
 
             reqIdx++;
-            request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord);
+            request.data[reqIdx].cmdVal = (32 << 8) + (byte)PackType.LongWord;
             request.data[reqIdx].dataVal = 0;
 
             SetupBlockingIo();
@@ -291,7 +291,7 @@ namespace HwMgr.Addresses.Eeprom
             for(int i = 1; i < fillCnt; i++)
             {
                reqIdx++;
-               request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord + (byte)PackType.ContMask);
+               request.data[reqIdx].cmdVal = (32 << 8) + (byte)PackType.LongWord + (byte)PackType.ContMask;
                tmpSend = 0;
                for(int j = 0; j < 4; j++)
                {
@@ -301,7 +301,7 @@ namespace HwMgr.Addresses.Eeprom
                request.data[reqIdx].dataVal = tmpSend;
             }
             reqIdx++;
-            request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord);
+            request.data[reqIdx].cmdVal = (32 << 8) + (byte)PackType.LongWord;
             tmpSend = 0;
             for(int j = 0; j < 4; j++)
             {
@@ -314,10 +314,10 @@ namespace HwMgr.Addresses.Eeprom
             // Put in minimum pauses for device to internally relax
             reqIdx++;
             // Two delay packs of m_PauseCount, each about 5 ms at bus speed, follow the page data.
-            request.data[reqIdx].cmdVal = (ushort)(((byte)PackType.delayCount << 8) + ((byte)PackType.Word));
+            request.data[reqIdx].cmdVal = ((byte)PackType.delayCount << 8) + ((byte)PackType.Word);
             request.data[reqIdx].dataVal = m_PauseCount;
             reqIdx++;
-            request.data[reqIdx].cmdVal = (ushort)(((byte)PackType.delayCount << 8) + ((byte)PackType.Word));
+            request.data[reqIdx].cmdVal = ((byte)PackType.delayCount << 8) + ((byte)PackType.Word);
             request.data[reqIdx].dataVal = m_PauseCount;
 
             SetupBlockingIo();
@@ -416,10 +416,10 @@ namespace HwMgr.Addresses.Eeprom
             SetupHeader(request, 5);
             SetupAddressAndDirection(request, (ushort)(m_Part.CmdWidth + 8), false, true);
             // 0x9F is the identification read command, placed in the high byte of the word.
-            request.data[2].dataVal = (ushort)(0x9F << 8);
-            request.data[3].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord + (byte)PackType.ContMask);
+            request.data[2].dataVal = 0x9F << 8;
+            request.data[3].cmdVal = (32 << 8) + (byte)PackType.LongWord + (byte)PackType.ContMask;
             request.data[3].dataVal = 0;
-            request.data[4].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord);
+            request.data[4].cmdVal = (32 << 8) + (byte)PackType.LongWord;
             request.data[4].dataVal = 0;
             SetupBlockingIo();
             try

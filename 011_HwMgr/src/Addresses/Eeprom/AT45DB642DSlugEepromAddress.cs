@@ -116,7 +116,7 @@ namespace HwMgr.Addresses.Eeprom
          byte u8 = (byte)val;
          // Busy is bit 4 of the busy register.
          u8 >>= 4;
-         int i = (int)u8 & 0x1;
+         int i = u8 & 0x1;
          if (i == 0)
          {
             busy = false;
@@ -177,9 +177,9 @@ namespace HwMgr.Addresses.Eeprom
       protected void SetupWriteAddressAndDirection<PackType>(SpieDataBuffer<PackType> ioBufr, ushort bitsOfData = 0, bool setupOrder = false, bool setContinueMask = false) where PackType : struct, IPackInterface
       {
          // Setup address op
-         ioBufr.data[0].cmdVal = (ushort)(((byte)ControllerCommand.CmdLongIOPack << 8) + ((byte)Alignment.o_DevAdrsHigh));
+         ioBufr.data[0].cmdVal = ((byte)ControllerCommand.CmdLongIOPack << 8) + ((byte)Alignment.o_DevAdrsHigh);
          ioBufr.data[0].dataVal = (ushort)m_SerialDevice.DeviceAddress;
-         ioBufr.data[1].cmdVal = (ushort)(((byte)ControllerCommand.CmdLongIOPack << 8) + ((byte)Alignment.o_DevAdrsLow));
+         ioBufr.data[1].cmdVal = ((byte)ControllerCommand.CmdLongIOPack << 8) + ((byte)Alignment.o_DevAdrsLow);
          ioBufr.data[1].dataVal = WriteEEPROMAddress;
          if (bitsOfData != 0)
          {
@@ -202,9 +202,9 @@ namespace HwMgr.Addresses.Eeprom
       protected void SetupReadAddressAndDirection<PackType>(SpieDataBuffer<PackType> ioBufr, ushort bitsOfData = 0, bool setupOrder = false, bool setContinueMask = false) where PackType : struct, IPackInterface
       {
          // Setup address op
-         ioBufr.data[0].cmdVal = (ushort)(((byte)ControllerCommand.CmdLongIOPack << 8) + ((byte)Alignment.o_DevAdrsHigh));
+         ioBufr.data[0].cmdVal = ((byte)ControllerCommand.CmdLongIOPack << 8) + ((byte)Alignment.o_DevAdrsHigh);
          ioBufr.data[0].dataVal = (ushort)m_SerialDevice.DeviceAddress;
-         ioBufr.data[1].cmdVal = (ushort)(((byte)ControllerCommand.CmdLongIOPack << 8) + ((byte)Alignment.o_DevAdrsLow));
+         ioBufr.data[1].cmdVal = ((byte)ControllerCommand.CmdLongIOPack << 8) + ((byte)Alignment.o_DevAdrsLow);
          ioBufr.data[1].dataVal = ReadEEPROMAddress;
          if (bitsOfData != 0)
          {
@@ -279,7 +279,7 @@ namespace HwMgr.Addresses.Eeprom
             SetupReadAddressAndDirection(request, (ushort)(Marshal.SizeOf(typeof(uint))*8));
 
             int reqIdx = 2;
-            request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord);
+            request.data[reqIdx].cmdVal = (32 << 8) + (byte)PackType.LongWord;
             request.data[reqIdx].dataVal = 0;
 
             // Loop runs numCycles - 2 times; with the packs at index 2 and the last one this fills
@@ -287,14 +287,14 @@ namespace HwMgr.Addresses.Eeprom
             for (int i = 1; i < numCycles - 1; i++)
             {
                reqIdx++;
-               request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord);
+               request.data[reqIdx].cmdVal = (32 << 8) + (byte)PackType.LongWord;
                request.data[reqIdx].dataVal = 0;
             }
 
             if (numCycles > 1)
             {
                reqIdx++;
-               request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord);
+               request.data[reqIdx].cmdVal = (32 << 8) + (byte)PackType.LongWord;
                request.data[reqIdx].dataVal = 0;
             }
 
@@ -385,7 +385,7 @@ namespace HwMgr.Addresses.Eeprom
          {
             int buffOffset = startOffset - pageAdrs;
 
-            read(buffOffset, buffIn, (int)pageAdrs);
+            read(buffOffset, buffIn, pageAdrs);
 
             writeBuffIdx = buffOffset;
             if ((byteCount + buffOffset) >= pageSize)
@@ -395,20 +395,20 @@ namespace HwMgr.Addresses.Eeprom
                   buffIn[writeBuffIdx++] = srcPtr[srcPtrIdx++];
                   byteCount--;
                }
-               WritePage(buffIn, (int)pageAdrs);
+               WritePage(buffIn, pageAdrs);
                pageAdrs += pageSize;
                writeBuffIdx = 0;
             }
          }
 
-         while (byteCount >= (int)pageSize)
+         while (byteCount >= pageSize)
          {
-            for (int i = 0; i < (int)pageSize; ++i)
+            for (int i = 0; i < pageSize; ++i)
             {
                buffIn[writeBuffIdx++] = srcPtr[srcPtrIdx++];
                byteCount--;
             }
-            WritePage(buffIn, (int)pageAdrs);
+            WritePage(buffIn, pageAdrs);
             pageAdrs += pageSize;
             writeBuffIdx = 0;
          }
@@ -427,7 +427,7 @@ namespace HwMgr.Addresses.Eeprom
             {
                buffIn[writeBuffIdx++] = srcPtr[srcPtrIdx++];
             }
-            WritePage(buffIn, (int)pageAdrs);
+            WritePage(buffIn, pageAdrs);
          }
       }
 
@@ -467,7 +467,7 @@ namespace HwMgr.Addresses.Eeprom
             for (int i = 1; i < fillCnt; i++)
             {
                reqIdx++;
-               request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord + (byte)PackType.ContMask);
+               request.data[reqIdx].cmdVal = (32 << 8) + (byte)PackType.LongWord + (byte)PackType.ContMask;
                tmpSend = 0;
                for (int j = 0; j < 4; j++)
                {
@@ -477,7 +477,7 @@ namespace HwMgr.Addresses.Eeprom
                request.data[reqIdx].dataVal = tmpSend;
             }
             reqIdx++;
-            request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord);
+            request.data[reqIdx].cmdVal = (32 << 8) + (byte)PackType.LongWord;
             tmpSend = 0;
             for (int j = 0; j < 4; j++)
             {
@@ -557,7 +557,7 @@ namespace HwMgr.Addresses.Eeprom
             SetupHeader(request, 3);
             SetupReadAddressAndDirection(request, 8, false, true);
 
-            request.data[2].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord);
+            request.data[2].cmdVal = (32 << 8) + (byte)PackType.LongWord;
             request.data[2].dataVal = 0;
 
             SetupBlockingIo();
@@ -617,13 +617,13 @@ namespace HwMgr.Addresses.Eeprom
          using (SpieDataBuffer<LongPack> request = new SpieDataBuffer<LongPack>(packCount))
             {
                SetupHeader(request, packCount);
-               SetupReadAddressAndDirection(request, (ushort)(32) );
+               SetupReadAddressAndDirection(request, 32);
 
                int reqIdx = 2;
-               request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord + (byte)PackType.ContMask);
+               request.data[reqIdx].cmdVal = (32 << 8) + (byte)PackType.LongWord + (byte)PackType.ContMask;
                request.data[reqIdx].dataVal = 0;
                reqIdx++;
-               request.data[reqIdx].cmdVal = (ushort)((32 << 8) + (byte)PackType.LongWord);
+               request.data[reqIdx].cmdVal = (32 << 8) + (byte)PackType.LongWord;
                request.data[reqIdx].dataVal = 0;
 
                SetupBlockingIo();
@@ -657,7 +657,7 @@ namespace HwMgr.Addresses.Eeprom
             SetupAddressAndDirection(request, (ushort)(Marshal.SizeOf(returnType)*8));
             request.data[1].dataVal = register;
             value = 0;
-            request.data[2].dataVal = (ulong)value;
+            request.data[2].dataVal = value;
             // The header is written after the address packs here, the reverse of the other
             // methods.
             SetupHeader(request, 3);

@@ -36,7 +36,7 @@ namespace HwMgr.Addresses.Eeprom
             EepromHeader.EeHeader hdr = new EepromHeader.EeHeader(srcPtr);
             // The stored ID is in network byte order and is converted to host order before the
             // base ID is extracted.
-            ushort hwID = (ushort)EepromHeader.ExtractBaseHdwId((ushort)IPAddress.NetworkToHostOrder((Int32)hdr.Hardware_Id));
+            ushort hwID = (ushort)EepromHeader.ExtractBaseHdwId((ushort)IPAddress.NetworkToHostOrder(hdr.Hardware_Id));
             if (m_HWIDs.Contains(hwID))
                base.write(byteCount, srcPtr, startOffset);
          }

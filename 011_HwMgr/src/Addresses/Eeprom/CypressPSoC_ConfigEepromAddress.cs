@@ -497,7 +497,7 @@ namespace HwMgr.Addresses.Eeprom
       m_NumPacks = 0;
 
       // Converts the byte size to a WordPack count, rounding up.
-      int wordsIn = (int)Math.Ceiling((double)(m_IoBufferByteSize - 16) / (double)(Marshal.SizeOf(typeof(WordPack))));
+      int wordsIn = (int)Math.Ceiling((m_IoBufferByteSize - 16) / (double)(Marshal.SizeOf(typeof(WordPack))));
       m_IoBuffer = new SpieDataBuffer<WordPack>(wordsIn);
 
       SetupHeader(m_IoBuffer, 0);

@@ -350,7 +350,7 @@ namespace HwMgr.Addresses.Eeprom {
                     return bRev;
                 }
                 set {
-                    m_Buffer[BOARD_REVISION_OFFSET] = (byte)value;
+                    m_Buffer[BOARD_REVISION_OFFSET] = value;
                 }
             }
 

@@ -40,22 +40,22 @@ namespace HwMgr.Addresses.Eeprom
 
 		public override uint WriteEnableCmd
 		{
-		  get { return (uint)writeEnable; }
+		  get { return writeEnable; }
 		}
 
 		public override uint WriteDisableCmd
 		{
-		  get { return (uint)writeDisable; }
+		  get { return writeDisable; }
 		}
 
 		public override uint WriteCmd
 		{
-		  get { return (uint)writeOpCd; }
+		  get { return writeOpCd; }
 		}
 
 		public override uint ReadCmd
 		{
-		  get { return (uint)readOpCd; }
+		  get { return readOpCd; }
 		}
 
 		/// <summary>
@@ -63,27 +63,27 @@ namespace HwMgr.Addresses.Eeprom
 		/// </summary>
 		public override uint ReadPageCmd
 	  {
-		  get { return (uint)readOpCd; }
+		  get { return readOpCd; }
 	  }
 
 	  public override uint WriteStatusCmd
 		{
-		  get { return (uint)writeStat; }
+		  get { return writeStat; }
 		}
 
 		public override uint ReadStatusCmd
 		{
-		  get { return (uint)readStat; }
+		  get { return readStat; }
 		}
 
 		public uint BulkEraseCmd
 		{
-		  get { return (uint)bulkErase; }
+		  get { return bulkErase; }
 		}
 
 		public uint ReleaseCmd
 		{
-		  get {return (uint)releaseFromPowerDown;}
+		  get {return releaseFromPowerDown; }
 		}
 
 		#endregion

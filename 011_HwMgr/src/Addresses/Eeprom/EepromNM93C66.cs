@@ -34,22 +34,22 @@ namespace HwMgr.Addresses.Eeprom
 
 		public override uint WriteEnableCmd
 		{
-      get { return (uint)writeEnable; }
+      get { return writeEnable; }
 		}
 
 		public override uint WriteDisableCmd
 		{
-      get { return (uint)writeDisable; }
+      get { return writeDisable; }
 		}
 
 		public override uint WriteCmd
 		{
-      get { return (uint)writeOpCd; }
+      get { return writeOpCd; }
 		}
 
 		public override uint ReadCmd
 		{
-      get { return (uint)readOpCd; }
+      get { return readOpCd; }
 		}
 
 		public override uint ReadPageCmd

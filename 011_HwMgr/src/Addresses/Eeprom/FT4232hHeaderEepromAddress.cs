@@ -251,7 +251,7 @@ namespace HwMgr.Addresses.Eeprom
                 FtdiHeaderExtensionTable.Entry entryInfo;
 
                 ushort hardwareId = (ushort)IPAddress.NetworkToHostOrder((Int16)newHeader.Hardware_Id);
-                entryInfo = m_InfoTable[(UInt16)hardwareId];
+                entryInfo = m_InfoTable[hardwareId];
                 if (null != entryInfo)
                 {
                     this.ConfigureDevice(ref newHeader, ref entryInfo);

@@ -188,12 +188,12 @@ namespace HwMgr.Addresses.Eeprom
 				m_I2Cbus.SendStart();
 				// This is a dummy write that sets the word address, followed by a repeated start
 				// and a read. startOffset is cut to 8 bits here.
-				m_I2Cbus.SendByte((byte)(AddressByteMask | I2CbusMaster.SlaveAddress(( (int)SlaveAddress & SlaveAddressMask)) | 0));	//Send slave address then Write bit = 0
+				m_I2Cbus.SendByte((byte)(AddressByteMask | I2CbusMaster.SlaveAddress((SlaveAddress & SlaveAddressMask)) | 0));	//Send slave address then Write bit = 0
 				m_I2Cbus.ReceiveAck();
 				m_I2Cbus.SendByte((byte)startOffset);		//next byte is addr/offset
 				m_I2Cbus.ReceiveAck();
 				m_I2Cbus.SendStart();
-				m_I2Cbus.SendByte((byte)(AddressByteMask | I2CbusMaster.SlaveAddress(( (int)SlaveAddress & SlaveAddressMask )) | 1));	//Send slave address then Read bit = 1
+				m_I2Cbus.SendByte((byte)(AddressByteMask | I2CbusMaster.SlaveAddress((SlaveAddress & SlaveAddressMask )) | 1));	//Send slave address then Read bit = 1
 				m_I2Cbus.ReceiveAck();
 				
 				// Retrieve read-back data.

@@ -55,7 +55,7 @@ namespace HwMgr.Addresses.Eeprom
 
                 // Command field width is the command bits plus the 24 address bits, e.g. an 8-bit
                 // command gives 32 << 8 in the upper byte.
-                cmdPtr.data[2].cmdVal = (UInt16)((int)(m_Part.CmdWidth + adrsBits) << 8 | 27 | 0x80);
+                cmdPtr.data[2].cmdVal = (UInt16)(m_Part.CmdWidth + adrsBits << 8 | 27 | 0x80);
                 // Opcode sits above the 24 address bits, and the address is masked so bits 24 and
                 // up come only from SetUpperAddress.
                 cmdPtr.data[2].dataVal = (UInt32)(((EepromMT25QL256)m_Part).SectorEraseCmd << adrsBits | (int)(sectorAddress & 0xFFFFFF));

@@ -122,12 +122,12 @@ namespace HwMgr.Addresses.Eeprom
                     if ( ( (UInt32)( startOffset + byteCount ) ) > m_MaxSize )
                     {
                         // Don't try to write past end of eeprom
-                        byteCount = (int)m_MaxSize - startOffset;
+                        byteCount = m_MaxSize - startOffset;
                     }
                     if ( (UInt32)byteCount > m_MaxSize )
                     {
                         // Don't try to write more than eeprom size
-                        byteCount = (int)m_MaxSize;
+                        byteCount = m_MaxSize;
                     }
 
                     // The request block holds only 128 data bytes, so anything past that is
@@ -187,12 +187,12 @@ namespace HwMgr.Addresses.Eeprom
                 if ( (UInt32)( startOffset + byteCount ) > m_MaxSize )
                 {
                     // Don't try to read past end of eeprom
-                    byteCount = (int)m_MaxSize - startOffset;
+                    byteCount = m_MaxSize - startOffset;
                 }
                 if ((UInt32)byteCount > m_MaxSize)
                 {
                     // Don't try to read more than eeprom size
-                    byteCount = (int)m_MaxSize;
+                    byteCount = m_MaxSize;
                 }
 
                 pciData.Offset = startOffset + m_StartPos;

@@ -83,12 +83,12 @@ namespace HwMgr.Addresses.Eeprom
 				if ((UInt32)(startOffset + byteCount) > m_MaxSize)
 				{
 					// Don't try to write past end of eeprom
-					byteCount = (int)m_MaxSize - startOffset;
+					byteCount = m_MaxSize - startOffset;
 				}
 				if ((UInt32)byteCount > m_MaxSize)
 				{
 					// Don't try to write more than eeprom size
-					byteCount = (int)m_MaxSize;
+					byteCount = m_MaxSize;
 				}
 				// At most 128 bytes are written per call, and the rest is dropped.
 				if (byteCount > 128)
@@ -118,12 +118,12 @@ namespace HwMgr.Addresses.Eeprom
 				if ((UInt32)(startOffset + byteCount) > m_MaxSize)
 				{
 					// Don't try to read past end of eeprom
-					byteCount = (int)m_MaxSize - startOffset;
+					byteCount = m_MaxSize - startOffset;
 				}
 				if ((UInt32)byteCount > m_MaxSize)
 				{
 					// Don't try to read more than eeprom size
-					byteCount = (int)m_MaxSize;
+					byteCount = m_MaxSize;
 				}
 
 				devInfo.ReadEeprom( byteCount, trgtPtr, startOffset + m_StartPos );

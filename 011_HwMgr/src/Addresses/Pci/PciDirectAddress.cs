@@ -45,10 +45,10 @@ namespace HwMgr.Addresses.Pci
                 get
                 {
                     byte[] array = new byte[9];
-                    Buffer.BlockCopy(BitConverter.GetBytes((UInt64)m_Offset), 0, array, 0, 8);
+                    Buffer.BlockCopy(BitConverter.GetBytes(m_Offset), 0, array, 0, 8);
                     // GetBytes of a short gives two bytes and only the first is copied; on
                     // little-endian hosts that is the value byte.
-                    Buffer.BlockCopy(BitConverter.GetBytes((short)m_Value), 0, array, 8, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(m_Value), 0, array, 8, 1);
                     return array;
                 }
             }
@@ -79,8 +79,8 @@ namespace HwMgr.Addresses.Pci
                 get
                 {
                     byte[] array = new byte[10];
-                    Buffer.BlockCopy(BitConverter.GetBytes((UInt64)m_Offset), 0, array, 0, 8);
-                    Buffer.BlockCopy(BitConverter.GetBytes((UInt16)m_Value), 0, array, 8, 2);
+                    Buffer.BlockCopy(BitConverter.GetBytes(m_Offset), 0, array, 0, 8);
+                    Buffer.BlockCopy(BitConverter.GetBytes(m_Value), 0, array, 8, 2);
                     return array;
                 }
             }
@@ -111,8 +111,8 @@ namespace HwMgr.Addresses.Pci
                 get
                 {
                     byte[] array = new byte[12];
-                    Buffer.BlockCopy(BitConverter.GetBytes((UInt64)m_Offset), 0, array, 0, 8);
-                    Buffer.BlockCopy(BitConverter.GetBytes((UInt32)m_Value), 0, array, 8, 4);
+                    Buffer.BlockCopy(BitConverter.GetBytes(m_Offset), 0, array, 0, 8);
+                    Buffer.BlockCopy(BitConverter.GetBytes(m_Value), 0, array, 8, 4);
                     return array;
                 }
             }
@@ -142,8 +142,8 @@ namespace HwMgr.Addresses.Pci
                 get
                 {
                     byte[] array = new byte[16];
-                    Buffer.BlockCopy(BitConverter.GetBytes((UInt64)m_Offset), 0, array, 0, 8);
-                    Buffer.BlockCopy(BitConverter.GetBytes((UInt64)m_Value), 0, array, 8, 8);
+                    Buffer.BlockCopy(BitConverter.GetBytes(m_Offset), 0, array, 0, 8);
+                    Buffer.BlockCopy(BitConverter.GetBytes(m_Value), 0, array, 8, 8);
                     return array;
                 }
             }
@@ -175,7 +175,7 @@ namespace HwMgr.Addresses.Pci
             {
                 // rtrn is boxed here, so the value filled in by the driver is read back from the box.
                 object box = rtrn;
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 1, -1);
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 1, -1);
                 rtrn = (byte)box;
             }
         }
@@ -185,7 +185,7 @@ namespace HwMgr.Addresses.Pci
             if (m_PciDevice != null)
             {
                 object box = rtrn;
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 2, -1);
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 2, -1);
                 rtrn = (UInt16)box;
             }
         }
@@ -195,7 +195,7 @@ namespace HwMgr.Addresses.Pci
             if (m_PciDevice != null)
             {
                 object box = rtrn;
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 4, -1);
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 4, -1);
                 rtrn = (UInt32)box;
             }
         }
@@ -205,7 +205,7 @@ namespace HwMgr.Addresses.Pci
             if (m_PciDevice != null)
             {
                 object box = rtrn;
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, (object)m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 8, -1);
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_READ, m_Offset.Value, (UInt32)Circe.PCI_MEM_TYPE.PCI_MEM1, box, 8, -1);
                 rtrn = (UInt64)box;
             }
         }
@@ -217,7 +217,7 @@ namespace HwMgr.Addresses.Pci
                 WriteCharValue jtarg = new WriteCharValue(m_Offset.Value, value);
                 // The wrapper object itself is passed, not its Array bytes; what gets sent depends
                 // on how DeviceIoControl marshals it.
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_WRITE, jtarg, (UInt32)WriteCharValue.Size, null, 0, (System.IntPtr)0, null, -1, false);
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_WRITE, jtarg, WriteCharValue.Size, null, 0, (System.IntPtr)0, null, -1, false);
 
             }
         }
@@ -226,7 +226,7 @@ namespace HwMgr.Addresses.Pci
             if (m_PciDevice != null)
             {
                 WriteShortValue jtarg = new WriteShortValue(m_Offset.Value, value);
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_WRITE, jtarg, (UInt32)WriteShortValue.Size, null, 0, (System.IntPtr)0, null, -1, false);
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_WRITE, jtarg, WriteShortValue.Size, null, 0, (System.IntPtr)0, null, -1, false);
 
             }
         }
@@ -235,7 +235,7 @@ namespace HwMgr.Addresses.Pci
             if (m_PciDevice != null)
             {
                 WriteLongValue jtarg = new WriteLongValue(m_Offset.Value, value);
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_WRITE, jtarg, (UInt32)WriteLongValue.Size, null, 0, (System.IntPtr)0, null, -1, false);
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_WRITE, jtarg, WriteLongValue.Size, null, 0, (System.IntPtr)0, null, -1, false);
 
             }
         }
@@ -245,7 +245,7 @@ namespace HwMgr.Addresses.Pci
             if (m_PciDevice != null)
             {
                 WriteLongLongValue jtarg = new WriteLongLongValue(m_Offset.Value, value);
-                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_WRITE, jtarg, (UInt32)WriteLongLongValue.Size, null, 0, (System.IntPtr)0, null, -1, false);
+                m_PciDevice.DeviceIoControl((UInt32)Circe.Ioctl.PCI_WRITE, jtarg, WriteLongLongValue.Size, null, 0, (System.IntPtr)0, null, -1, false);
 
             }
         }

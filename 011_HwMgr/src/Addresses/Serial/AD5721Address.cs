@@ -171,7 +171,7 @@ namespace HwMgr.Addresses.Serial
                 {
                     rtrn = 0;
                     m_packetShadow &= m_dacClearMask;//clear the data.
-                    m_packetShadow |= (UInt32)(rtrn << m_shift);//Set the desired portion of the packet
+                    m_packetShadow |= rtrn << m_shift;//Set the desired portion of the packet
                     rtrn = m_packetShadow;//Write the shadow.
                 }
 
@@ -186,7 +186,7 @@ namespace HwMgr.Addresses.Serial
                 SetupBlockingIo();
                 try
                 {
-                    BufferMgr.ReadWait((SpieDataBuffer<LongPack>)buffer,
+                    BufferMgr.ReadWait(buffer,
                         buffer.Size, register, (UInt32)(sizeof(UInt32) * register.Length), BufferIoCtrl);
                 }
                 catch (Exception ex)
@@ -233,7 +233,7 @@ namespace HwMgr.Addresses.Serial
                 // Bits above DataWidth are dropped, not rejected.
                 value &= m_dacSetMask;
                 m_packetShadow &= m_dacClearMask;//Clear the data.
-                m_packetShadow |= (UInt32)(value << m_shift);//Set the desired portion of the packet
+                m_packetShadow |= value << m_shift;//Set the desired portion of the packet
 
                 SetupAddressAndDirection(buffer, (ushort)m_packetWidth, true, false);
                 buffer.data[2].dataVal = m_packetShadow;
@@ -276,12 +276,12 @@ namespace HwMgr.Addresses.Serial
 
         protected override void update( UInt32 value )
         {
-            base.update((UInt32)(value & m_dacSetMask));
+            base.update(value & m_dacSetMask);
         }
 
         protected override void update(UInt64 value)
         {
-            base.update((UInt64)(value & m_dacSetMask));
+            base.update(value & m_dacSetMask);
         }
     }
 }

@@ -53,8 +53,8 @@ namespace HwMgr.Addresses.Serial
                 SetupBlockingIo();
                 try
                 {
-                    BufferMgr.ReadWait((SpieDataBuffer<LongPack>)buffer,
-                        buffer.Size, value, (UInt32)(3 * sizeof(UInt32)), BufferIoCtrl);
+                    BufferMgr.ReadWait(buffer,
+                        buffer.Size, value, 3 * sizeof(UInt32), BufferIoCtrl);
                 }
                 catch (Exception ex)
                 {
@@ -62,7 +62,7 @@ namespace HwMgr.Addresses.Serial
                 }
             }
             // The data byte is the low 8 bits of the third reply word.
-            rtrn = (Byte)((UInt32)value[2] & 0xFF);
+            rtrn = (Byte)(value[2] & 0xFF);
         }
 
         protected override void vread(out UInt32 rtrn )
@@ -102,11 +102,11 @@ namespace HwMgr.Addresses.Serial
                 //Mode 3 pad bits(unused), 
                 //m_RegNum is the address.
                 buffer.data[2].dataVal = (UInt64)((m_RegNum & 0x7FFFF) << 8);
-                buffer.data[2].dataVal |= (UInt64)value;
+                buffer.data[2].dataVal |= value;
 
                 try
                 {
-                    BufferMgr.WriteNoWait((SpieDataBuffer<LongPack>)buffer, buffer.Size);
+                    BufferMgr.WriteNoWait(buffer, buffer.Size);
                 }
                 catch (Exception ex)
                 {

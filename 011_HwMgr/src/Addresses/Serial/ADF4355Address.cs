@@ -81,7 +81,7 @@ namespace HwMgr.Addresses.Serial
 			UInt32[] rtrn = new UInt32[READ_PACKETS] ;
             using (SpieDataBuffer<LongPack> pktBuf = new SpieDataBuffer<LongPack> (READ_PACKETS))
             {
-                SetupHeader<LongPack>(pktBuf, (byte)READ_PACKETS);
+                SetupHeader<LongPack>(pktBuf, READ_PACKETS);
                 SetupAddressAndDirection<LongPack>(pktBuf, 32, true, false);
                 // The low four bits of the word carry the register number and only the upper 28
                 // bits come from value. Example: register 2, value 0x12345678 gives 0x12345672.

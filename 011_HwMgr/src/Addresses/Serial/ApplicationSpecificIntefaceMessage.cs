@@ -182,7 +182,7 @@ namespace HwMgr.Addresses.Serial
 			: base((size - SpieDataBufferHead.StructSize) / Marshal.SizeOf(typeof(PackType)))
 		{
 			m_Size = (uint)size;
-			if ((m_Count * Marshal.SizeOf(typeof(PackType))) + SpieDataBufferHead.StructSize != (long)m_Size)
+			if ((m_Count * Marshal.SizeOf(typeof(PackType))) + SpieDataBufferHead.StructSize != m_Size)
 				throw new Exception("Size mismatch when SpieDataBuffer");
 			m_Buffer = bufferIn;
 			m_Head = new SpieDataBufferHead(m_Buffer);

@@ -69,7 +69,7 @@ namespace HwMgr.Addresses.Serial
 			SetupHeader<WordPack> (m_IoBufr, ReadPackets);
 			
 			// Setup address, data width, direction
-			SetupAddressAndDirection<WordPack> (m_IoBufr, (UInt16)DataWordWidth, false, true);
+			SetupAddressAndDirection<WordPack> (m_IoBufr, DataWordWidth, false, true);
 
 			// Slots 2 to 5 make two LSB/MSB pairs, so vread can compare one sample of the register
 			// with the next.

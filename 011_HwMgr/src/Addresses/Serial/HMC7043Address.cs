@@ -44,12 +44,12 @@ namespace HwMgr.Addresses.Serial
 			UInt32[] rcvPackets = new UInt32[READ_PACKETS] ;
 			using (SpieDataBuffer<LongPack> pktBuf = new SpieDataBuffer<LongPack> (READ_PACKETS))
 			{
-				SetupHeader<LongPack> (pktBuf, (byte) READ_PACKETS) ;
+				SetupHeader<LongPack> (pktBuf, READ_PACKETS) ;
 				SetupAddressAndDirection<LongPack> (pktBuf, 24, true, false) ;
 				// Read command: bit 23 set, 13-bit register number in bits 8..20, and the low byte
 				// left zero. Example: register 0x12 gives 0x801200.
 				UInt64 cmdVal = (UInt64)(((m_RegNum & 0x1FFF) << 8) | 0x800000) ;
-				pktBuf.data[2].dataVal = (UInt64)cmdVal ;
+				pktBuf.data[2].dataVal = cmdVal;
 
 				SetupBlockingIo() ;
 				try
@@ -111,11 +111,11 @@ namespace HwMgr.Addresses.Serial
             UInt16[] rtrn = new UInt16[READ_PACKETS];
             using (SpieDataBuffer<LongPack> pktBuf = new SpieDataBuffer<LongPack>(READ_PACKETS))
             {
-                this.SetupHeader<LongPack>(pktBuf, (byte)READ_PACKETS);
+                this.SetupHeader<LongPack>(pktBuf, READ_PACKETS);
                 this.SetupAddressAndDirection<LongPack>(pktBuf, 24, true, false);
                 UInt64 cmdVal = (UInt64)((regAddress & 0x1FFF) << 8);
-                cmdVal |= (UInt64)value;
-                pktBuf.data[2].dataVal = (UInt64)cmdVal;
+                cmdVal |= value;
+                pktBuf.data[2].dataVal = cmdVal;
 
                 try
                 {

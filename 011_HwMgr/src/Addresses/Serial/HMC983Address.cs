@@ -132,7 +132,7 @@ namespace HwMgr.Addresses.Serial
 				m_PacketShadow &= m_ClearMask ;
 				m_PacketShadow &= 0x7 ;
 				m_PacketShadow |= (m_RegNum << m_RegShift) ;
-				m_PacketShadow |= (((UInt64) value) << m_Shift) ;
+				m_PacketShadow |= (value << m_Shift) ;
 				SetupAddressAndDirection<LongLongPack> (pktBuf, (byte) m_PacketWidth, true, false) ;
 				pktBuf.data[2].dataVal = m_PacketShadow ;
 				// The header is set after the payload here; each call builds a fresh buffer, so
@@ -193,12 +193,12 @@ namespace HwMgr.Addresses.Serial
 				m_PacketShadow &= m_ClearMask ;
 				m_PacketShadow &= (UInt64) (0 << m_RegShift) ;
 				m_PacketShadow |= 0x7 ;
-				m_PacketShadow |= (((UInt64) rtrn) << m_Shift) ;
-				pktBuf.data[2].dataVal = (UInt64) m_PacketShadow ;
+				m_PacketShadow |= (rtrn << m_Shift) ;
+				pktBuf.data[2].dataVal = m_PacketShadow;
 				// The fourth packet repeats the shadow word with its own command code; the reply
 				// to it (rcvPackets[3]) is what gets decoded below.
 				pktBuf.data[3].cmdVal = (UInt16) ((m_PacketWidth << 8) | 0x1B) ;
-				pktBuf.data[3].dataVal = (UInt64) m_PacketShadow ;
+				pktBuf.data[3].dataVal = m_PacketShadow;
 				SetupHeader<LongLongPack> (pktBuf, 4) ;
 				SetupBlockingIo () ;
 

@@ -153,9 +153,9 @@ namespace HwMgr.Addresses.Serial
 					rtrn = 0 ;
 					m_PacketShadows[m_CurrentIndex] &= m_ClearMask ;
 					m_PacketShadows[m_CurrentIndex] |= (rtrn << m_Shift) ;
-					rtrn = (UInt32) m_PacketShadows[m_CurrentIndex] ;
+					rtrn = m_PacketShadows[m_CurrentIndex];
 				} ;
-				pktBuf.data[2].dataVal = (UInt64) rtrn ;
+				pktBuf.data[2].dataVal = rtrn;
 				SetupHeader<LongPack> (pktBuf, 3) ;
 				SetupBlockingIo () ;
 
@@ -213,7 +213,7 @@ namespace HwMgr.Addresses.Serial
 				m_PacketShadows[m_CurrentIndex] &= m_ClearMask ;
 				m_PacketShadows[m_CurrentIndex] |= (value << m_Shift) ;
 				SetupAddressAndDirection<LongPack> (pktBuf, (byte) m_PacketWidth, true, false) ;
-				pktBuf.data[2].dataVal = (UInt64) m_PacketShadows[m_CurrentIndex] ;
+				pktBuf.data[2].dataVal = m_PacketShadows[m_CurrentIndex];
 				SetupHeader<LongPack> (pktBuf, 3) ;
 
 				try
@@ -262,13 +262,13 @@ namespace HwMgr.Addresses.Serial
 
 		protected override void update (UInt32 value)
 		{
-			base.update ((UInt32) (value & m_SetMask)) ;
-			m_Shadows[m_CurrentIndex].u32 = (UInt32) (value & m_SetMask) ;
+			base.update (value & m_SetMask) ;
+			m_Shadows[m_CurrentIndex].u32 = value & m_SetMask;
 		}
 
 		protected override void update (UInt64 value)
 		{
-			base.update ((UInt64) (value & m_SetMask)) ;
+			base.update (value & m_SetMask) ;
 			m_Shadows[m_CurrentIndex].u64 = (value & m_SetMask) ;
 		}
 

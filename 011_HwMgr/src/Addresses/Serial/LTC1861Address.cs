@@ -137,7 +137,7 @@ namespace HwMgr.Addresses.Serial
 				int pktNum = 2;		// skip header and control words
 
 				// Generate Read data/control/clock packets
-				SetupAddressAndDirection<WordPack> (dpkts, (UInt16)AddressConstants.PacketWidth, false, false);
+				SetupAddressAndDirection<WordPack> (dpkts, AddressConstants.PacketWidth, false, false);
 				// The first frame starts the conversion on the chosen channel; its returned data
 				// is not used.
 				dpkts.data [pktNum].dataVal = m_PacketShadow;
@@ -184,7 +184,7 @@ namespace HwMgr.Addresses.Serial
 			// ------------------------------------------
 			// Step 4. Extract data result
 			// ------------------------------------------
-			rtrn = dataRead [(int) dataRead.Length - 1];
+			rtrn = dataRead [dataRead.Length - 1];
 			// Result is taken from the last packet, the one after the pause; with Shift set to 0
 			// the shift does nothing.
 			rtrn = (ushort)(rtrn >> AddressConstants.Shift);

@@ -78,7 +78,7 @@ namespace HwMgr.Addresses.Serial
 		{
 			using (SpieDataBuffer<WordPack> pktBuf = new SpieDataBuffer<WordPack> (READ_PACKETS))
 			{
-				SetupHeader<WordPack> (pktBuf, (byte) READ_PACKETS) ;
+				SetupHeader<WordPack> (pktBuf, READ_PACKETS) ;
 				SetupAddressAndDirection<WordPack> (pktBuf, 16, true, false) ;
 
 				// The 6-bit register number goes in bits 8..13 and the data byte in bits 0..7.

@@ -77,7 +77,7 @@ namespace HwMgr.Addresses.Serial
 		{
 			using (SpieDataBuffer<LongPack> pktBuf = new SpieDataBuffer<LongPack> (READ_PACKETS))
 			{
-				SetupHeader<LongPack> (pktBuf, (byte) READ_PACKETS) ;
+				SetupHeader<LongPack> (pktBuf, READ_PACKETS) ;
 				SetupAddressAndDirection<LongPack> (pktBuf, 24, true, false) ;
 
 				// Fixed command bits 0x300000, a 4-bit register number in bits 16..19, and 12 data

@@ -155,8 +155,8 @@ namespace HwMgr.Addresses.Serial
                     buffer.data[2].dataVal = rtrn;
                     // Pause packet: 16 bits wide with command byte 0x4F, the same form vechoValue
                     // uses for its pause.
-                    buffer.data[3].cmdVal = (UInt16)((16 << 8) | 0x4F);
-                    buffer.data[3].dataVal = (UInt64)m_PauseCount;
+                    buffer.data[3].cmdVal = (16 << 8) | 0x4F;
+                    buffer.data[3].dataVal = m_PauseCount;
                     buffer.data[4].cmdVal = (UInt16)((m_PacketWidth << 8) | (int)SerialAddress.HardwareCommands.ControlData);
                     // The same word is built again for packet 4, so packets 2 and 4 always carry
                     // the same value.

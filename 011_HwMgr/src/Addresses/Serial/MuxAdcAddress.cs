@@ -139,7 +139,7 @@ namespace HwMgr.Addresses.Serial
 				SetupHeader<WordPack> (DataPacket, READ_PACKETS);
 
 				// Setup describing state for address dependency
-				SetupAddressAndDirection<WordPack> (DataPacket, (UInt16) m_PacketWidth, true, false);				
+				SetupAddressAndDirection<WordPack> (DataPacket, m_PacketWidth, true, false);				
 
 				// In read-write modes the last written shadow value is sent; otherwise the stored
 				// packet is sent with the clear and set masks applied.
@@ -196,7 +196,7 @@ namespace HwMgr.Addresses.Serial
 			rtrn = (dataRead [m_ReturnDataIndex]);
 			// Shift the result down to bit 0, then keep m_DataWidth bits; m_SetMask is zero until
 			// SetupMasksForData has been called.
-			rtrn = (ushort)(rtrn >> (int)m_Shift);
+			rtrn = (ushort)(rtrn >> m_Shift);
 			rtrn &= m_SetMask;
 
 		}

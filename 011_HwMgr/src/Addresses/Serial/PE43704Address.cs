@@ -469,7 +469,7 @@ namespace HwMgr.Addresses.Serial
             // The first packet carries Control as 8 bits with command byte 0x0D.
             DataPacket packet = new DataPacket();
             packet.ControlSBusWidth = 8;
-            packet.ControlSBusCtrl = (UInt16)((8 << 8) | 0x0D);
+            packet.ControlSBusCtrl = (8 << 8) | 0x0D;
             packet.Data = Control;
             stream.Add(packet);
             packet = new DataPacket();
@@ -490,7 +490,7 @@ namespace HwMgr.Addresses.Serial
             {
                 packet = new DataPacket();
                 packet.ControlSBusWidth = 16;
-                packet.ControlSBusCtrl = (UInt16)((16 << 8) | 0x4F);
+                packet.ControlSBusCtrl = (16 << 8) | 0x4F;
                 packet.Data = (ulong)pause;
                 stream.Add(packet);
                 return 3;

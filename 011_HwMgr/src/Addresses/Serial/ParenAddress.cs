@@ -81,17 +81,17 @@ namespace HwMgr.Addresses.Serial {
 		protected override void vwrite (ushort value, uint bitEnable = 0) {
 			using (var DataPacket = new SpieDataBuffer<LongPack>(m_NumPackets)) {
 				// Setup describing state for address dependency
-				SetupAddressAndDirection <LongPack> (DataPacket, (ushort)packetWidth, true, false);
+				SetupAddressAndDirection <LongPack> (DataPacket, packetWidth, true, false);
 
 				// The write packet
 				DataPacket.data [2].dataVal = m_PacketShadow | (((uint)value) << writeDataShift);
-				DataPacket.data [3].cmdVal = (ushort)(0x1800 + 0x001B);
+				DataPacket.data [3].cmdVal = 0x1800 + 0x001B;
 				if (DataOrder.LsbFirst == Order) {
 					// Flag 0x20 in the strobe packet's command word is set when the data order is
 					// LSB first, as in the read path.
 					DataPacket.data [3].cmdVal |= dummyStrobe;
 				}
-				DataPacket.data [3].dataVal = (uint)dummyStrobe;
+				DataPacket.data [3].dataVal = dummyStrobe;
 
 
 				// The close off

@@ -252,7 +252,7 @@ namespace HwMgr.Addresses.Serial
                 packet.ControlSBusWidth = 24;
                 packet.ControlSBusCtrl = 0x181B;
                 if (DataOrder.LsbFirst == Order) packet.ControlSBusCtrl |= 0x0020;
-                packet.Data = (ulong)packetShadow;
+                packet.Data = packetShadow;
                 stream.Add(packet);
                 // A non-zero pause adds a 16-bit delay packet after every frequency word and after
                 // the strobe.

@@ -123,7 +123,7 @@ namespace HwMgr.Addresses.Serial
             {
                 activeFlag = true;
             }
-            return (int)retVal;
+            return retVal;
         }
     }
 }

@@ -78,7 +78,7 @@ namespace HwMgr.Addresses.Serial
       ulong emptyValue = 0;
       ulong value;
       vreadValue<ulong, LongLongPack>(out value, typeof(ulong), emptyValue, new LongLongPack());
-      rtrn = (ulong)value;
+      rtrn = value;
       return;
     }
 
@@ -258,7 +258,7 @@ namespace HwMgr.Addresses.Serial
         }
         else
         {
-          value = (ulong)0;
+          value = 0;
         }
 
         buffr.data[2].dataVal = value;
@@ -354,7 +354,7 @@ namespace HwMgr.Addresses.Serial
           if (DataOrder.LsbFirst == Order)
           {
             // 0x20 marks LSB-first order, the same bit that SetupAddressAndDirection uses.
-            buffr.data[pckIndex].cmdVal |= (ushort)(0x20);
+            buffr.data[pckIndex].cmdVal |= 0x20;
           }
           buffr.data[pckIndex].dataVal = SafeIntegerTypeConverter.ConvertTo<ulong>(valueArray[valIndex++]);
         }
@@ -398,7 +398,7 @@ namespace HwMgr.Addresses.Serial
       tmp.ControlSBusCtrl = (ushort)((Marshal.SizeOf(typeof(Type)) * 8) << 8 | 0x1B);
       if (DataOrder.LsbFirst == Order)
       {
-        tmp.ControlSBusCtrl |= (ushort)(0x20);
+        tmp.ControlSBusCtrl |= 0x20;
       }
 
       tmp.Data = Convert.ToUInt64(value);

@@ -526,7 +526,7 @@ namespace HwMgr.Addresses.Serial
                 }
 
                 // vecho adds this element's own latch sequence and data packets to the stream.
-                vecho( valueArray[i], (int)m_PauseCount, stream );
+                vecho( valueArray[i], m_PauseCount, stream );
                 MoveStream<PackType, DataType>( stream, writeList );
 
                 // issue strobe latches

@@ -307,7 +307,7 @@ namespace HwMgr.Addresses.Serial
               buffr,
               buffr.Size,
               dArray,
-              (uint)4 * (uint)dArray.Length,
+              4 * (uint)dArray.Length,
               BufferIoCtrl
               );
         }
@@ -354,7 +354,7 @@ namespace HwMgr.Addresses.Serial
               buffr,
               buffr.Size,
               dArray,
-              (uint)8 * (uint)dArray.Length,
+              8 * (uint)dArray.Length,
               BufferIoCtrl
               );
         }

@@ -187,7 +187,7 @@ namespace HwMgr.Addresses.Serial
         // m_SetSpeed records that a speed was set explicitly. The default constructor value leaves
         // it 0.
         m_Speed = value;
-        m_SetSpeed = (uint)m_Speed.Value;
+        m_SetSpeed = m_Speed.Value;
       }
     }
 
@@ -389,7 +389,7 @@ namespace HwMgr.Addresses.Serial
       {
         if (DataOrder.LsbFirst == Order)
         {
-          ioBufr.data[2].cmdVal |= (ushort)(0x20);
+          ioBufr.data[2].cmdVal |= 0x20;
         }
       }
     }
@@ -431,7 +431,7 @@ namespace HwMgr.Addresses.Serial
         if (unaddressAssy)
         {
           buffr.data[ddx].cmdVal = 0x080E;
-          buffr.data[ddx].dataVal = (ulong)0;
+          buffr.data[ddx].dataVal = 0;
           ddx += 1;
         }
 
@@ -439,7 +439,7 @@ namespace HwMgr.Addresses.Serial
         for (int i = 0; i < dataHigh; i++)
         {
           buffr.data[ddx].cmdVal = 0x104F;
-          buffr.data[ddx].dataVal = (ulong)0xFFFF;
+          buffr.data[ddx].dataVal = 0xFFFF;
           ddx += 1;
         }
         if (0 != dataLow)

@@ -209,7 +209,7 @@ namespace HwMgr.Addresses.Serial
                 // for every write.
                 value &= m_SetMask;
                 m_PacketShadow &= m_ClearMask;
-                m_PacketShadow |= (uint)value << m_Shift;
+                m_PacketShadow |= value << m_Shift;
                 SetupAddressAndDirection(bufMgr, (ushort)m_PacketWidth, true, false);
                 bufMgr.data[2].dataVal = m_PacketShadow;
                 SetupHeader(bufMgr, spieHeaderNumPackets + 1);
@@ -252,7 +252,7 @@ namespace HwMgr.Addresses.Serial
 
         protected override void update(uint value)
         {
-            base.update((uint)(value & m_SetMask));
+            base.update(value & m_SetMask);
         }
 
         protected override void update(ulong value)

@@ -71,7 +71,7 @@ namespace HwMgr.Addresses.Usb
             base.Init();
             // Bit mode must be set after the base initialisation, because that is when the device
             // handle is ready.
-            m_UsbDevice.FT_SetBitMode(m_IoBitMap, (byte)(int)FtdiUsbDevice.FtBitModes.BITMODE_BITBANG);
+            m_UsbDevice.FT_SetBitMode(m_IoBitMap, (int)FtdiUsbDevice.FtBitModes.BITMODE_BITBANG);
         }
 
         protected override void vread(out byte rtrn)

@@ -138,7 +138,7 @@ namespace HwMgr.Addresses.Usb {
         protected override void vwrite(byte value, uint bitEnable = 0) {
             if (GetWidth() > 16) {
                 // Widening uses the non-virtual path, so derived overrides are not entered again.
-                vwriteInternal((uint)value);
+                vwriteInternal(value);
             } else {
                 uint status = 0;
                 FtdiUsbDevice.WriteControlByteBuffer writeOpcodeMsg = m_UsbDevice.ControlBuffer;
@@ -161,7 +161,7 @@ namespace HwMgr.Addresses.Usb {
         }
         protected override void vwrite(ushort value, uint bitEnable = 0) {
             if (GetWidth() > 16) {
-                vwriteInternal((uint)value);
+                vwriteInternal(value);
             } else {
                 uint status = 0;
                 FtdiUsbDevice.WriteControlByteBuffer writeOpcodeMsg = m_UsbDevice.ControlBuffer;

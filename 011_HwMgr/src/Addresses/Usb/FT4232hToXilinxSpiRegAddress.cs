@@ -120,7 +120,7 @@ namespace HwMgr.Addresses.Usb {
             return value;
         }
         ulong ExtractData(ulong regValue) {
-            ulong value = (ulong)((regValue & (uint)m_DataMask) >> m_DataShift);
+            ulong value = (regValue & (uint)m_DataMask) >> m_DataShift;
             return value;
         }
         #endregion //Helper Functions

@@ -101,7 +101,7 @@ namespace HwMgr.Addresses.Usb
                 m_Mask = 0;
                 for (int x = 0; x < BitWidth; ++x)
                 {
-                    m_Mask = (m_Mask << 1) | (UInt64)1;
+                    m_Mask = (m_Mask << 1) | 1;
                 }
             }
         }
@@ -193,7 +193,7 @@ namespace HwMgr.Addresses.Usb
             if (m_DataType == typeof(Byte))
             {
                 // The Int16 conversion is used only for its low byte, which equals the byte value.
-                txBuf[OffsetBytes+1] = BitConverter.GetBytes((Int16)(byte)value)[0];
+                txBuf[OffsetBytes+1] = BitConverter.GetBytes((byte)value)[0];
             }
             else if (m_DataType == typeof(UInt16))
             {

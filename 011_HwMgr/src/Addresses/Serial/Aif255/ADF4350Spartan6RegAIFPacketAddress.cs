@@ -75,19 +75,19 @@ namespace HwMgr.Addresses.Serial.Aif255
 		/// <summary>
 		/// Narrower writes are zero-extended and go through the 32-bit path.
 		/// </summary>
-		protected override void vwrite(byte value, uint bitEnable = (uint)0)
+		protected override void vwrite(byte value, uint bitEnable = 0)
 		{
 			PhysicsTrace.Trace(TraceEventType.Verbose, "ADF4350Spartan6RegAIFPacketAddress::vwrite(byte) size mismatch");
-			vwrite((UInt32)value, (uint)0);
+			vwrite((UInt32)value, 0);
 		}
 
-		protected override void vwrite(ushort value, uint bitEnable = (uint)0)
+		protected override void vwrite(ushort value, uint bitEnable = 0)
 		{
 			PhysicsTrace.Trace(TraceEventType.Verbose, "ADF4350Spartan6RegAIFPacketAddress::vwrite(UInt16) size mismatch");
-			vwrite((UInt32)value, (uint)0);
+			vwrite((UInt32)value, 0);
 		}
 
-		protected override void vwrite(uint value, uint bitEnable = (uint)0)
+		protected override void vwrite(uint value, uint bitEnable = 0)
 		{
 			// The low 3 bits of the word are replaced with the target address. Example: value
 			// 0x1234 with address 5 sends 0x1235.

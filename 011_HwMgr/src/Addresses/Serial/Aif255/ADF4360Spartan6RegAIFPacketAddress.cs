@@ -68,19 +68,19 @@ namespace HwMgr.Addresses.Serial.Aif255
 			Debug.Assert(false);
         }
 
-		protected override void vwrite(byte value, uint bitEnable = (uint)0)
+		protected override void vwrite(byte value, uint bitEnable = 0)
 		{
 			PhysicsTrace.Trace(TraceEventType.Verbose, "ADF4360Spartan6RegAIFPacketAddress::vwrite(byte) size mismatch");
-			vwrite((UInt32)value, (uint)0);
+			vwrite((UInt32)value, 0);
 		}
 
-		protected override void vwrite(ushort value, uint bitEnable = (uint)0)
+		protected override void vwrite(ushort value, uint bitEnable = 0)
 		{
 			PhysicsTrace.Trace(TraceEventType.Verbose, "ADF4360Spartan6RegAIFPacketAddress::vwrite(UInt16) size mismatch");
-			vwrite((UInt32)value, (uint)0);
+			vwrite((UInt32)value, 0);
 		}
 
-		protected override void vwrite(uint value, uint bitEnable = (uint)0)
+		protected override void vwrite(uint value, uint bitEnable = 0)
 		{
 			// The low 2 bits of the word are replaced with the target address. Example: value
 			// 0x1234 with address 3 sends 0x1237.

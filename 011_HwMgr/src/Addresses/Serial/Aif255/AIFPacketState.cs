@@ -46,7 +46,7 @@ namespace HwMgr.Addresses.Serial.Aif255
         {
             // Loopback requests always report 8 bytes; otherwise the V6 endpoint uses 4 bytes and
             // every other endpoint, including an unknown one, uses 1.
-            get { return (m_RequestCmd == LoopbackRequest) ? (uint)LoopbackDataMaxSize : ((m_DeviceEndpoint == (ushort)PacketNetworkEndpoint.V6ControlIDValue) ? V6CommandDataSize : PSoCommandDataSize); }
+            get { return (m_RequestCmd == LoopbackRequest) ? LoopbackDataMaxSize : ((m_DeviceEndpoint == (ushort)PacketNetworkEndpoint.V6ControlIDValue) ? V6CommandDataSize : PSoCommandDataSize); }
             // Assignments are ignored, so the size always follows the request command and the
             // endpoint.
             set {  }        // control ID's are a fixed size
@@ -155,13 +155,13 @@ namespace HwMgr.Addresses.Serial.Aif255
 		              // one-byte buffer.
 		              m_Transport.write(0, new byte[] {SafeIntegerTypeConverter.ConvertTo<byte>(value)}); break;
                     case 1: 
-                        m_Transport.write((byte)SafeIntegerTypeConverter.ConvertTo<byte>(value), false, 0); break;
+                        m_Transport.write(SafeIntegerTypeConverter.ConvertTo<byte>(value), false, 0); break;
                     case 2:
-                        m_Transport.write((ushort)SafeIntegerTypeConverter.ConvertTo<ushort>(value), false, 0); break;
+                        m_Transport.write(SafeIntegerTypeConverter.ConvertTo<ushort>(value), false, 0); break;
                     case 4:
-                        m_Transport.write((uint)SafeIntegerTypeConverter.ConvertTo<uint>(value), false, 0); break;
+                        m_Transport.write(SafeIntegerTypeConverter.ConvertTo<uint>(value), false, 0); break;
                     case 8:
-                        m_Transport.write((ulong)SafeIntegerTypeConverter.ConvertTo<ulong>(value), false, 0); break;
+                        m_Transport.write(SafeIntegerTypeConverter.ConvertTo<ulong>(value), false, 0); break;
                     default: throw (new System.Exception("AIFPacket::writeValue. Invalid data type"));
                 }
             }
@@ -259,14 +259,14 @@ namespace HwMgr.Addresses.Serial.Aif255
             // Read header layout: transport control ID in bits 12-15, destination ID in bits 8-11,
             // command in bits 0-4, so bits 5-7 stay clear for a packet number. Example: control ID
             // 0x1, destId 0x6, readCmd 0x03 gives 0x1603. A command of 0 leaves the header at 0.
-            m_ReadPacketHeader = (ushort)((readCmd > 0) ? ((TransportControlId & SourceDestIdMask) << SourceIdShift) | ((destId & (ushort)SourceDestIdMask) << DestIdShift) | (readCmd & CommandMask) : 0);
+            m_ReadPacketHeader = (ushort)((readCmd > 0) ? ((TransportControlId & SourceDestIdMask) << SourceIdShift) | ((destId & SourceDestIdMask) << DestIdShift) | (readCmd & CommandMask) : 0);
             // Reply header swaps source and destination, since the reply travels from the device
             // back to this transport. Example: destId 0x6, control ID 0x1, replyCmd 0x04 gives
             // 0x6104.
-            m_ReplyPacketHeader = (ushort)((replyCmd > 0) ? ((destId & (ushort)SourceDestIdMask) << SourceIdShift) | ((TransportControlId & SourceDestIdMask) << DestIdShift) | (replyCmd & CommandMask) : 0);
+            m_ReplyPacketHeader = (ushort)((replyCmd > 0) ? ((destId & SourceDestIdMask) << SourceIdShift) | ((TransportControlId & SourceDestIdMask) << DestIdShift) | (replyCmd & CommandMask) : 0);
             // Write header uses the same layout as the read header; each ID is masked to 4 bits
             // and each command to 5, so larger values lose their high bits.
-            m_WritePacketHeader = (ushort)((writeCmd > 0) ? ((TransportControlId & SourceDestIdMask) << SourceIdShift) | ((destId & (ushort)SourceDestIdMask) << DestIdShift) | (writeCmd & CommandMask) : 0);
+            m_WritePacketHeader = (ushort)((writeCmd > 0) ? ((TransportControlId & SourceDestIdMask) << SourceIdShift) | ((destId & SourceDestIdMask) << DestIdShift) | (writeCmd & CommandMask) : 0);
         }
 
         protected ushort NextPacketId()

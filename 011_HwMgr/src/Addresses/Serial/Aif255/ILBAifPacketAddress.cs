@@ -258,7 +258,7 @@ namespace HwMgr.Addresses.Serial.Aif255 {
                     // m_SrcDataBuffer is staged by vreadValues and consumed in order; it must hold
                     // at least dataBytes bytes.
                     packPtr.data[packIndex].dataVal = (UInt16)(m_SrcDataBuffer[m_SrcDataBufferIdx++] << 8);
-                    packPtr.data[packIndex].dataVal |= (UInt16)m_SrcDataBuffer[m_SrcDataBufferIdx++];
+                    packPtr.data[packIndex].dataVal |= m_SrcDataBuffer[m_SrcDataBufferIdx++];
                 }
                 else
                 {
@@ -272,7 +272,7 @@ namespace HwMgr.Addresses.Serial.Aif255 {
                 packPtr.data[packIndex].cmdVal = 0x081B;
                 if (m_SrcDataBuffer != null)
                 {
-                    packPtr.data[packIndex].dataVal = (UInt16)(m_SrcDataBuffer[m_SrcDataBufferIdx++]);
+                    packPtr.data[packIndex].dataVal = m_SrcDataBuffer[m_SrcDataBufferIdx++];
                 }
                 else
                 {
@@ -637,7 +637,7 @@ namespace HwMgr.Addresses.Serial.Aif255 {
 
                 ++packetIndex;
 				cmdPack.data[packetIndex].cmdVal = 0x101B;
-				cmdPack.data[packetIndex].dataVal = (UInt16)((UInt16)WritePacketHeader | (UInt16)(NextPacketId() << 5));
+				cmdPack.data[packetIndex].dataVal = (UInt16)(WritePacketHeader | (UInt16)(NextPacketId() << 5));
 		    	if (0 < PacketRegisterBytes) {
 					cmdPack.data[packetIndex].cmdVal |= 0x0080;
                     ++packetIndex;

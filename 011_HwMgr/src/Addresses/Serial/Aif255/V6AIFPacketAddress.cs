@@ -46,7 +46,7 @@ namespace HwMgr.Addresses.Serial.Aif255
         {
             int sizeCount = 0;
 
-            int requestedTransport = (int)RequestCmd;
+            int requestedTransport = RequestCmd;
 
             // Extended reads are fixed at 4 or 8 bytes. A write-function request uses 1 byte. Any
             // other request keeps the current m_DataBytes and a size count of 0.
