@@ -149,7 +149,7 @@ namespace PelraRel.SAPhysics.IQPairs
                 // hold at least that many.
                 int length = (eventArgs.AcquisitionPoints * 2) - m_DestinationIndex;
 
-                Array.Copy(eventArgs.Data, 0, PhysicsResultShim1.m_OutputBuffersDouble[m_OutputBufferIndex], (int)m_DestinationIndex, length);
+                Array.Copy(eventArgs.Data, 0, PhysicsResultShim1.m_OutputBuffersDouble[m_OutputBufferIndex], m_DestinationIndex, length);
                 
                 eventArgs.setData(PhysicsResultShim1.m_OutputBuffersDouble[m_OutputBufferIndex]);
                 m_ReadyToSend = true;
