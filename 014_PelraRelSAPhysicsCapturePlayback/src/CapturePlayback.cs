@@ -243,7 +243,7 @@ namespace PelraRel.SAPhysics.CapturePlayback
 			}
 			for (int i = 0; i < num; i++)
 			{
-				longArray[i] = (long)intArray[i];
+				longArray[i] = intArray[i];
 			}
 		}
 	}
