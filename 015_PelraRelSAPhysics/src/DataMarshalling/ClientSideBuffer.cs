@@ -168,7 +168,7 @@ namespace PelraRel.SAPhysics.DataMarshalling
         {
             try
             {
-                m_ClientBuffer = (object)info.GetValue("ClientSideBuffer+m_ClientBuffer", typeof(object));
+                m_ClientBuffer = info.GetValue("ClientSideBuffer+m_ClientBuffer", typeof(object));
             }
             catch
             {
