@@ -162,7 +162,7 @@ namespace PelraRel.SAPhysics.PowerRanging
       info.AddValue("AttenuationFrontEndSetup+m_NominalPower", this.m_NominalPower);
       info.AddValue("AttenuationFrontEndSetup+m_ElecAttenuationValue", this.m_ElecAttenuationValue);
       info.AddValue("AttenuationFrontEndSetup+m_MechaAttenuationValue", this.m_MechaAttenuationValue);
-      info.AddValue("AttenuationFrontEndSetup+m_RangingMode", (object) this.m_RangingMode);
+      info.AddValue("AttenuationFrontEndSetup+m_RangingMode", m_RangingMode);
       info.AddValue("AttenuationFrontEndSetup+SecondInputAttenuationValue", this.m_SecondInputAttenuationValue);
     }
 
