@@ -81,7 +81,7 @@ namespace PelraRel.SAPhysics.IQPairs
       if (o == null)
         return (o2 == null);
       else if (o is SegmentedCaptureTagBuffer && o2 is SegmentedCaptureTagBuffer)
-        return ((SegmentedCaptureTagBuffer) o).Equals((object) o2);
+        return ((SegmentedCaptureTagBuffer) o).Equals(o2);
       else
         return o.Equals(o2);
 
