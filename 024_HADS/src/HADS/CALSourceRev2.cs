@@ -336,7 +336,7 @@ namespace HADS
 							if (b == 0)
 							{
 								ampPoint = (AmplitudePoint)calPoint.AmplitudePoints[a];
-								file.SetValue(i, (double)ampPoint.AttenuatorValue, true);
+								file.SetValue(i, ampPoint.AttenuatorValue, true);
 							}
 							else
 							{
@@ -348,13 +348,13 @@ namespace HADS
 										file.SetValue(i, ampPoint.UpperAmplitude, true);
 										break;
 									case 2:
-										file.SetValue(i, (double)ampPoint.UpperDACValue, true);
+										file.SetValue(i, ampPoint.UpperDACValue, true);
 										break;
 									case 3:
 										file.SetValue(i, ampPoint.LowerAmplitude, true);
 										break;
 									case 4:
-										file.SetValue(i, (double)ampPoint.LowerDACValue, true);
+										file.SetValue(i, ampPoint.LowerDACValue, true);
 										break;
 								}
 							}
@@ -721,13 +721,13 @@ namespace HADS
 							switch (b)
 							{
 								case 1:
-									ampPoint.UpperAmplitude = (Double)calData[i];
+									ampPoint.UpperAmplitude = calData[i];
 									break;
 								case 2:
 									ampPoint.UpperDACValue = (Int32)calData[i];
 									break;
 								case 3:
-									ampPoint.LowerAmplitude = (Double)calData[i];
+									ampPoint.LowerAmplitude = calData[i];
 									break;
 								case 4:
 									ampPoint.LowerDACValue = (Int32)calData[i];

@@ -142,7 +142,7 @@ namespace HADS
 			uint diagChanVoltsInCounts = 0;
 			DiagMuxLatch.Set(diagMuxSelection, false);
 			DiagADCChan2Latch.Get(ref diagChanVoltsInCounts);
-			value  = (double)diagChanVoltsInCounts * DiagADCCountToVoltScaling;
+			value  = diagChanVoltsInCounts * DiagADCCountToVoltScaling;
 			value *= scalingValue;
 			return value;
 		}

@@ -312,7 +312,7 @@ namespace HADS
             // The mux selection is ignored. Every reading comes from channel 3 with only the given
             // scale applied.
             DiagADCChan3Latch.Get(ref rawADCValue);
-            diagADCValue = (double)rawADCValue * scalingValue;
+            diagADCValue = rawADCValue * scalingValue;
             return diagADCValue;
         }
 
@@ -492,7 +492,7 @@ namespace HADS
                         LogicalMeasHW.Int16ToUInt16 int16ToUInt16 = new LogicalMeasHW.Int16ToUInt16();
                         int16ToUInt16.UInt16Field = cal50MHzData.FreqDac;
                         int16ToUInt16.Int16Field = IPAddress.NetworkToHostOrder(int16ToUInt16.Int16Field);
-                        file[index] = (double)int16ToUInt16.UInt16Field;
+                        file[index] = int16ToUInt16.UInt16Field;
                         break;
 
                     //amplitude

@@ -163,14 +163,14 @@ namespace HADS
       // The fraction is scaled to 25 bits (2^25). Its low 13 bits go to R1 and the next 12 bits go
       // to R0.
       uint fractionalDivisor = (uint)(div_const * ((htFrequency / pfdFrequency) - intDivision));
-      uint r1Const = (uint)(fractionalDivisor & 0x00001FFF);
-      uint r0Const = (uint)(fractionalDivisor & 0x01FFE000);
+      uint r1Const = fractionalDivisor & 0x00001FFF;
+      uint r0Const = fractionalDivisor & 0x01FFE000;
       // The upper fraction bits sit at R0 bits 3..14 and the integer at bit 15 and up. Integers
       // too large for the register spill into higher bits without any check.
-      register.R0 = (uint)(register.R0 | (r0Const >> 10) | (intDivision << 15));
-      register.R1 = (uint)(register.R1 | (r1Const << 15));
+      register.R0 = register.R0 | (r0Const >> 10) | (intDivision << 15);
+      register.R1 = register.R1 | (r1Const << 15);
       // Icp replaces R2 bits 24..27; an Icp above 15 spills into the bits above them.
-      register.R2 = (uint)(((register.R2 & 0xF0FFFFFF) | (Icp << 24)));
+      register.R2 = ((register.R2 & 0xF0FFFFFF) | (Icp << 24));
       return register;
     }
 

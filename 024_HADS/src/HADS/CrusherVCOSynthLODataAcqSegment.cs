@@ -60,7 +60,7 @@ namespace HADS
         {
             get
             {
-                return Synthesizer.SecondLOFreq / (48.0 + ((double)RefFreqDither) / 16.0);
+                return Synthesizer.SecondLOFreq / (48.0 + RefFreqDither / 16.0);
             }
         }
 

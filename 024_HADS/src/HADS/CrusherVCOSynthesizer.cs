@@ -262,7 +262,7 @@ namespace HADS
 
                 AdcLoopIntegratorVoltage.Get(ref iValue);
 
-                double LV = (double)iValue;
+                double LV = iValue;
 
                 // Converts a 12-bit ADC count over a 2.5 V full scale; 4096 counts would be 2.5 V
                 // before ADCConvert.
@@ -356,7 +356,7 @@ namespace HADS
                             }
                             for (int ii = (rv.Length - 1); ii >= 0; ii--)
                             {
-                                LODataAcqSegment TransSegii = (LODataAcqSegment)rv[ii];
+                                LODataAcqSegment TransSegii = rv[ii];
                                 segments[0].LOSegments.Insert(0, TransSegii);
                                 realSegments.Insert(0, TransSegii);
                             }
@@ -391,7 +391,7 @@ namespace HADS
 
                     m_LOSegments.SetLoadedPage();
                     m_TotalNumberOfSegments = CalculateTotalNumberOfSegments();
-                    loSegs = ((List<LODataAcqSegment>)m_LOSegments.CurrentPage).ToArray();
+                    loSegs = m_LOSegments.CurrentPage.ToArray();
 
                     ProgramLOController(loSegs);
 
@@ -505,14 +505,14 @@ namespace HADS
 
             LODataAcqSegment[] loSegs = null;
 
-            List<LODataAcqSegment> page = (List<LODataAcqSegment>)m_LOSegments.CurrentPage;
+            List<LODataAcqSegment> page = m_LOSegments.CurrentPage;
             int jj = 0;
             bool LoopTrue = true;
             // Assumes the page holds a data-acquisition segment; if it does not, page[jj] goes
             // past the end of the list.
             while (LoopTrue == true)
             {
-                LODataAcqSegment loSegii2 = (LODataAcqSegment)page[jj];
+                LODataAcqSegment loSegii2 = page[jj];
                 if (loSegii2.SegmentType == SegmentType.DataAcq)
                 {
                     LoopTrue = false;
@@ -522,7 +522,7 @@ namespace HADS
                     jj++;
                 }
             }
-            List<LODataAcqSegment> pageList = (List<LODataAcqSegment>)m_LOSegments.CurrentPage;
+            List<LODataAcqSegment> pageList = m_LOSegments.CurrentPage;
 
             // Leading transition segments are dropped from the page, then rebuilt for the current
             // state by CalcFirstTransitionSegments.
@@ -717,7 +717,7 @@ namespace HADS
 
             for (int ii = initSegs.Length - 1; ii >= 0; ii--)
             {
-                LODataAcqSegment initSegii = (LODataAcqSegment)initSegs[ii];
+                LODataAcqSegment initSegii = initSegs[ii];
                 segments[0].LOSegments.Insert(0, initSegii);
             }
 
@@ -813,7 +813,7 @@ namespace HADS
                     SpecifyLOFreqs = true;
 
                     stringerBell = new StringBuilder();
-                    BandBreakInfo bband = (BandBreakInfo)BandBreaks[loSegii.LOBand];
+                    BandBreakInfo bband = BandBreaks[loSegii.LOBand];
                     
                     if (loSegii.Start.LOFreq < bband.Start)
                         stringerBell.Append(String.Format("Test Band Edges Start: {0}, {1}, {2:e}, \r\n", ii, loSegii.LOBand, bband.Start - loSegii.Start.LOFreq));
@@ -1020,15 +1020,15 @@ namespace HADS
 				double pretunePeriod;
 				if (loSegii.LOMode == LOMode.Wide || loSegii.LOMode == LOMode.Mid)
 				{					
-					pretunePeriod = ((double)nTimeConstants) / 6000.0;
+					pretunePeriod = nTimeConstants / 6000.0;
 				}
 				else if (loSegii.LOMode == LOMode.SlowLock)
 				{					
-					pretunePeriod = ((double)nTimeConstants) / 75000.0;
+					pretunePeriod = nTimeConstants / 75000.0;
 				}
 				else if ((loSegii.LOMode == LOMode.FastLock) || (loSegii.LOMode == LOMode.Normal))
 				{					
-					pretunePeriod = ((double)nTimeConstants) / 400000.0;
+					pretunePeriod = nTimeConstants / 400000.0;
 				}
 				else
 				{
@@ -1351,7 +1351,7 @@ namespace HADS
 
                 if (loSegii.StepStrobeCount > 1)
                 {
-                    changeLoopGain = (ushort)(((ushort)(loSegii.StepStrobeCount)));
+                    changeLoopGain = ((ushort)(loSegii.StepStrobeCount));
                 }
                 else
                 {
@@ -1363,7 +1363,7 @@ namespace HADS
 					segCntlReg.Mode = 6; // Zero Span Mode is required
 					if(!loSegii.HwAccListSweep || i == loSegments.Length - 1)
 					{
-						segCntlReg.HoldPretune = (UInt16)1;
+						segCntlReg.HoldPretune = 1;
 					}
 				}
 				else if ((loSegii.SweepMode & (LOSweepMode.ZeroSpan)) != 0)
@@ -1408,7 +1408,7 @@ namespace HADS
 
 				if (last && !(GateMethod == GateMethod.Backup))
 				{
-					segCntlReg.Mode |= (UInt16)0x1;
+					segCntlReg.Mode |= 0x1;
 				}
 				
 				if (loSegii.Sync == HADS.Sync.Auto)
@@ -2290,13 +2290,13 @@ namespace HADS
 						m_RefDitherValue = LO_REFERENCE_DITHER.Value;
 						// The reference is the second LO divided by 48 + dither/16; the loop stops
 						// once two reads give the same frequency, after at most 10 reads.
-						m_refFreq = SecondLOFreq / (48.0 + ((double)(((double)(LO_REFERENCE_DITHER.Value)) / 16.0)));
+						m_refFreq = SecondLOFreq / (48.0 + ((double)(LO_REFERENCE_DITHER.Value / 16.0)));
 						((Presto)m_FracN).DiagnosticAddressLatch.Set(31);
 						UInt64 dataHigh = ((Presto)m_FracN).DiagnosticReadLatch.Value;
 						((Presto)m_FracN).DiagnosticAddressLatch.Set(30);
 						UInt64 dataLow = ((Presto)m_FracN).DiagnosticReadLatch.Value;
 
-						double freqbits = (((double)(dataHigh + (((double)dataLow) / Math.Pow(2.0, 16.0)))));
+						double freqbits = (((double)(dataHigh + (dataLow / Math.Pow(2.0, 16.0)))));
 
 						PathModelOptions pathModelOptions = PathModelOptions.Instance;
                         if (pathModelOptions.IsOption("544"))
@@ -2319,10 +2319,10 @@ namespace HADS
 							freqBusFreqDec, // Selects new LO band through a tune...
 							freqBusFreqDec, // Target tune frequency in HarmonicRF
 							loSegment,
-							(int)1, // which well to use
+                            1, // which well to use
 							loSegment.LOHarmonic,
-							(int)8
-							);
+                            8
+                            );
 						tmpTransSegi.LOMode = LOMode.FastLock;
 						tmpTransSegi.PLLMode = PLLMode.PFD;
 						tmpTransSegi.Apply();
@@ -2333,10 +2333,10 @@ namespace HADS
 							freqBusFreqDec, // Selects new LO band through a tune...
 							freqBusFreqDec, // Target tune frequency in HarmonicRF
 							loSegment,
-							(int)2, // which well to use
+                            2, // which well to use
 							loSegment.LOHarmonic,
-							(int)8
-							);
+                            8
+                            );
 						tmpTransSegi.LOMode = LOMode.FastLock;
 						tmpTransSegi.PLLMode = PLLMode.PFD;
 						tmpTransSegi.Apply();
@@ -2347,10 +2347,10 @@ namespace HADS
 							freqBusFreqDec, // Selects new LO band through a tune...
 							freqBusFreqDec, // Target tune frequency in HarmonicRF
 							loSegment,
-							(int)3, // which well to use
+                            3, // which well to use
 							loSegment.LOHarmonic,
-							(int)8
-							);
+                            8
+                            );
 						tmpTransSegi.LOMode = LOMode.FastLock;
 						tmpTransSegi.PLLMode = PLLMode.PFD;
 						tmpTransSegi.Apply();
@@ -2364,9 +2364,9 @@ namespace HADS
                             freqBusFreqDec, // Selects new LO band through a tune...
                             freqBusFreqDec, // Target tune frequency in HarmonicRF
                             loSegment,
-                            (int)2, // which well to use
+                            2, // which well to use
                             loSegment.LOHarmonic,
-                            (int)8
+                            8
                             );
                         tmpTransSegi.LOMode = LOMode.FastLock;
                         tmpTransSegi.PLLMode = PLLMode.PFD;
@@ -2389,10 +2389,10 @@ namespace HADS
 							freqBusFreqDec, // Selects new LO band through a tune...
 							freqBusFreqDec, // Target tune frequency in HarmonicRF
 							loSegment,
-							(int)1, // which well to use
+                            1, // which well to use
 							loSegment.LOHarmonic,
-							(int)8
-							);
+                            8
+                            );
 						tmpTransSegi.LOMode = LOMode.FastLock;
 						tmpTransSegi.PLLMode = PLLMode.PFD;
 						nResumeNotInHoldPretune = 1;
@@ -2422,11 +2422,11 @@ namespace HADS
 							// Target tune frequency in HarmonicRF
 							freqBusFreqDec,
 							loSegment,
-							(int)3,
+                            3,
 							// which well to use
 							loSegment.LOHarmonic,
-							(int)8
-							);
+                            8
+                            );
 						tmpTransSegi.LOMode = LOMode.FastLock;
 						tmpTransSegi.PLLMode = PLLMode.PFD;
 						nResumeNotInHoldPretune = 1;
@@ -2448,8 +2448,8 @@ namespace HADS
 						loSegment,
 						lobadiii, // which well to use
 						loSegment.LOHarmonic,
-						(int)8
-						);
+                        8
+                        );
 					tmpTransSegi.LOMode = LOMode.FastLock;
 					tmpTransSegi.PLLMode = PLLMode.PFD;
 					tmpTransSegi.Apply();

@@ -48,8 +48,8 @@ namespace HADS
                 int peakNeg = (int)PeakNegativeAdcCode - m_NegativePeakOffset;
                 // A zero peak gives log10(0), which is -infinity. A zero full scale gives division
                 // by zero.
-                double dbfsPos = 20.0 * Math.Log10(Math.Abs(((double)(peakPos))/((double)AdcPosFullScale)));
-                double dbfsNeg = 20.0 * Math.Log10(Math.Abs(((double)(peakNeg))/((double)AdcNegFullScale)));
+                double dbfsPos = 20.0 * Math.Log10(Math.Abs(peakPos / ((double)AdcPosFullScale)));
+                double dbfsNeg = 20.0 * Math.Log10(Math.Abs(peakNeg / ((double)AdcNegFullScale)));
                 if (dbfsPos > dbfsNeg)
                     dbfs = dbfsPos;
                 else
@@ -63,7 +63,7 @@ namespace HADS
         {
             base.Init();
             // Example: a 16-bit ADC gives an offset of 65536.
-            m_NegativePeakOffset = (int)Math.Pow(2.0, (double)AdcNumBits);
+            m_NegativePeakOffset = (int)Math.Pow(2.0, AdcNumBits);
         }
     }
 }

@@ -323,11 +323,11 @@ namespace HADS
       // Bit 23 is the sign; 0xFFFFFF becomes -1 after subtracting 2^24.
       if ((adcCount & 0x00800000) != 0)
       {
-        ans = (double)((double)adcCount - (double)0x1000000);  // Adjust for sign.
+        ans = (double)(adcCount - (double)0x1000000);  // Adjust for sign.
       }
       else
       {
-        ans = (double)adcCount;
+        ans = adcCount;
       }
       // Full scale 0x780000 counts maps to 5 V; 0x3C0000 gives 2.5 V before the divider gain.
       ans = 5.0 * ans / 0x780000;

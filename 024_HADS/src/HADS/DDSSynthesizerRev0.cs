@@ -741,7 +741,7 @@ namespace HADS
                             lastSeg = loSegment;
                             continue;
                         } else {
-                            SweepSegmentInfo nextSegment = (SweepSegmentInfo)segments[i + 1];
+                            SweepSegmentInfo nextSegment = segments[i + 1];
                             nextLoSegment = (LODataAcqSegment)nextSegment.LOSegments[0];
                         }
                     } else {
@@ -1201,17 +1201,17 @@ namespace HADS
             if( regSegCounter == 23 ) {
                 // Problem with trying to update a file from with the setter of its value. Have to retrieve registry value, change it, save the registry value
                 file.SetValue( (int)PelraRel.Physics.CalData.DDSInitInfos.DDSSerialLink, 1, true );
-                ((PelraRel.SAPhysics.AlignData.CalFiles.BaseCalFile)file).Update();
+                file.Update();
                 linkOK = true;
             } else {
                 file.SetValue( (int)PelraRel.Physics.CalData.DDSInitInfos.DDSSerialLink, 0, true );
-                ((PelraRel.SAPhysics.AlignData.CalFiles.BaseCalFile)file).Update();
+                file.Update();
                 file = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile( "DDSFastPortSkewRegisterValues" ) as PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
                 file.SetValue( (int)PelraRel.Physics.CalData.DDSSkewRegisterValues.Register00, -1, true ); // original value was hacked to -1
-                ((PelraRel.SAPhysics.AlignData.CalFiles.BaseCalFile)file).Update();
+                file.Update();
                 file = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile( "DDSYTOPretuneCal" ) as PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
                 file.SetValue( (int)PelraRel.Physics.CalData.DDSYTOPretune.Pdac1, -1, true );
-                ((PelraRel.SAPhysics.AlignData.CalFiles.BaseCalFile)file).Update();
+                file.Update();
             }
             return ( linkOK );
         }

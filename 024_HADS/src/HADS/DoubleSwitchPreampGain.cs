@@ -110,7 +110,7 @@ namespace HADS
                     int b = LatchData & (int)(LatchBits.EnableLowLatchBits);
                     LowSwitchLatch.Set(b, false); // don't flush it
                     // handle high switch
-                    b = (int)((LatchData & (int)(LatchBits.EnableHighLatchBits)) >> (int)LatchBits.HighLatchShift); // need 1 or 0
+                    b = (LatchData & (int)(LatchBits.EnableHighLatchBits)) >> (int)LatchBits.HighLatchShift; // need 1 or 0
                     // Both latches are queued without flushing, so they reach the hardware
                     // together.
                     HighSwitchLatch.Set(b, false); // don't flush it
@@ -196,7 +196,7 @@ namespace HADS
                         int b = arg & (int)(LatchBits.EnableLowLatchBits);
                         LowSwitchLatch.Set(b, false);	// don't flush it
                         // handle high switch
-                        b = (int)((arg & (int)(LatchBits.EnableHighLatchBits)) >> (int)LatchBits.HighLatchShift); // need 1 or 0
+                        b = (arg & (int)(LatchBits.EnableHighLatchBits)) >> (int)LatchBits.HighLatchShift; // need 1 or 0
                         HighSwitchLatch.Set(b, false); // don't flush it
 
                         // determine if the settling time is to be taken care of by the

@@ -797,7 +797,7 @@ namespace HADS
 				// Only the first segment's sweep info sets up the Frac-N before the lock wait. The
 				// full array is loaded only after lock succeeds or unlock reporting is suppressed.
 				m_FracN.SetupSweep(
-					LoFracNSweepInfoArray[0] as FracNSweepInfo);
+					LoFracNSweepInfoArray[0]);
 			}
 
 			if (!WaitForLock(2) && (!SuppressUnlockReporting))
@@ -808,7 +808,7 @@ namespace HADS
 			if (m_FracN != null)
 			{
 				m_FracN.InitializeFullSweep
-					(LoFracNSweepInfoArray as FracNSweepInfo[]);
+					(LoFracNSweepInfoArray);
 			}
 		}
 

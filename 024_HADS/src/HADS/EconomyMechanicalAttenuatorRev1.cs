@@ -206,7 +206,7 @@ namespace HADS
             // seen if a derived class returns it.
             UInt32 newLatchSetting = (UInt32)GetLatchMapping(arg);
 
-            if (newLatchSetting == (UInt32)InvalidLatchValue)
+            if (newLatchSetting == InvalidLatchValue)
             {
                 return ret;
             }

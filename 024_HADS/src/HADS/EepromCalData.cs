@@ -131,7 +131,7 @@ namespace HADS
             {
                 byte lowByte = m_EepromData[CALDATAINDEX + i * 2];
                 byte highByte = m_EepromData[CALDATAINDEX + i * 2 + 1];
-                UInt16 retVal = (UInt16)highByte;
+                UInt16 retVal = highByte;
                 retVal = (UInt16)(retVal << 8);
                 retVal |= lowByte;
                 // Each word is assembled little-endian and then byte-swapped to network order

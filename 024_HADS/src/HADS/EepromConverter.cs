@@ -67,7 +67,7 @@ namespace HADS
             toInt.UInt64Field = value;
             // This reverses the 64-bit encoding. The value must come from the UInt64 path, not the
             // UInt32 one.
-            toDouble.Int64Field = System.Net.IPAddress.NetworkToHostOrder((Int64)toInt.Int64Field);
+            toDouble.Int64Field = System.Net.IPAddress.NetworkToHostOrder(toInt.Int64Field);
             return toDouble.DoubleField;
         }
         /// <summary>

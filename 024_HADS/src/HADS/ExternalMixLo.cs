@@ -664,7 +664,7 @@ namespace HADS
 				// The midpoint rounds up: with low 0 and high 4095 the first probe is 2048. A
 				// reading above target moves the search to higher DAC values, so the reading is
 				// taken to fall as the DAC value rises.
-				dacVal = (int)(((double)(high + low)) / 2.0 + 0.5);
+				dacVal = (int)((high + low) / 2.0 + 0.5);
 				m_LO2SweptPowerControlDac.ForceCurrentDacValue = dacVal;
 				current = SmartReadLODetector();
 				if (Math.Abs(current - target) < m_CloseEnoughThreshold)
@@ -699,7 +699,7 @@ namespace HADS
 			m_LO2SweptPowerControlDac.ForceCurrentDacValue = atten_val;
 			while (low <= high)
 			{
-				dacVal = (int)(((double)(high + low)) / 2.0 + 0.5);
+				dacVal = (int)((high + low) / 2.0 + 0.5);
 				result = m_ExternalMixerUSB.setAttenuator(dacVal);
 				current = SmartReadLODetector();
 				if (Math.Abs(current - target) < m_CloseEnoughThreshold)

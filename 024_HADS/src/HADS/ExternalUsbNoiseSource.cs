@@ -693,7 +693,7 @@ namespace HADS
             Buffer.BlockCopy(BitConverter.GetBytes(IPAddress.HostToNetworkOrder((short)(RAW_BYTES_PER_FREQ_POINT * m_CalPoints.Length + 4))), 0, data, 16, 2);
             // For SCPI: DAC level array offset, uInt16
             var freqCalSize = (short)(RAW_BYTES_PER_FREQ_POINT * m_CalPoints.Length + 4 + RAW_FREQ_COUNT_OFFSET + RAW_INDEX_LENGTH);
-            Buffer.BlockCopy(BitConverter.GetBytes(IPAddress.HostToNetworkOrder((short)freqCalSize)), 0, data, 19, 2);
+            Buffer.BlockCopy(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(freqCalSize)), 0, data, 19, 2);
             // For SCPI: Size of DAC value array, uInt16
             Buffer.BlockCopy(BitConverter.GetBytes(IPAddress.HostToNetworkOrder((short)4)), 0, data, 23, 2);
             // For SCPI: DAC calibration count, uInt16

@@ -349,7 +349,7 @@ namespace HADS
             }
 
             EepromHeader.EeHeader newEeHeader = new EepromHeader.EeHeader();
-            newEeHeader.Hardware_Id  = (UInt16) 0;
+            newEeHeader.Hardware_Id  = 0;
             newEeHeader.Description  = "Usb Preamp";
             newEeHeader.PartNumber   = m_Model;
             newEeHeader.SerialNumber = m_SerialNumber;
@@ -564,7 +564,7 @@ namespace HADS
                     m_CalFileLength     = Convert.ToUInt32(calFileSize, 16);
                     // The stored length is rounded up to whole 64-byte entries, so 130 bytes gives
                     // 192. m_CalFileLength keeps the exact length for the null scan later.
-                    m_TotalBytes = (UInt32) ( Math.Ceiling( (double)m_CalFileLength / (double)m_EntrySize) * (double)m_EntrySize);
+                    m_TotalBytes = (UInt32) ( Math.Ceiling(m_CalFileLength / (double)m_EntrySize) * m_EntrySize);
                 }
 
                 else if (String.Compare(m_EERev, "A.01") == 0)  // Released production
@@ -576,7 +576,7 @@ namespace HADS
                     // 2. The remainder of a start that is not a multiple of 64 is dropped.
                     m_CalFileOffset     = Convert.ToUInt32(calFileStart, 16) / (UInt32)m_EntrySize;
                     m_CalFileLength     = Convert.ToUInt32(calFileSize, 16);
-                    m_TotalBytes        = (UInt32) (Math.Ceiling( (double)m_CalFileLength / (double)m_EntrySize) * (double)m_EntrySize);
+                    m_TotalBytes        = (UInt32) (Math.Ceiling(m_CalFileLength / (double)m_EntrySize) * m_EntrySize);
                 }
 
                 else
@@ -613,7 +613,7 @@ namespace HADS
                 // The XML ends at the first zero byte or after m_CalFileLength bytes,
                 // whichever comes first. Padding bytes up to the entry boundary are always
                 // excluded.
-                for( lengthToCopy=0; lengthToCopy < (long)m_CalFileLength; lengthToCopy++ )
+                for( lengthToCopy=0; lengthToCopy < m_CalFileLength; lengthToCopy++ )
                 {
                     // On decoding, stop when reach a null - kludge
                     if (eeData[lengthToCopy] == 0)
@@ -676,7 +676,7 @@ namespace HADS
                      }
                     catch
                     {
-                        m_CalTime = (double) 0.0;                     
+                        m_CalTime = 0.0;                     
                     }
 
                         // Get the calibration temperature
@@ -690,15 +690,15 @@ namespace HADS
 
                     try
                     {
-                        m_PreampTc0 = (double)root.Element("GainTemperatureCoefficients").Descendants("Tc0").Select(el => (double)el).First();
-                        m_PreampTc1 = (double)root.Element("GainTemperatureCoefficients").Descendants("Tc1").Select(el => (double)el).First();
-                        m_PreampTc2 = (double)root.Element("GainTemperatureCoefficients").Descendants("Tc2").Select(el => (double)el).First();
-                        m_PreampTc3 = (double)root.Element("GainTemperatureCoefficients").Descendants("Tc3").Select(el => (double)el).First();
+                        m_PreampTc0 = root.Element("GainTemperatureCoefficients").Descendants("Tc0").Select(el => (double)el).First();
+                        m_PreampTc1 = root.Element("GainTemperatureCoefficients").Descendants("Tc1").Select(el => (double)el).First();
+                        m_PreampTc2 = root.Element("GainTemperatureCoefficients").Descendants("Tc2").Select(el => (double)el).First();
+                        m_PreampTc3 = root.Element("GainTemperatureCoefficients").Descendants("Tc3").Select(el => (double)el).First();
                     }
                     catch(InvalidOperationException)
                     {
-                        m_PreampTc0 = (double)root.Element("GainTemperatureCoefficients").Descendants("Tc").Select(el => (double)el).First();
-                        m_PreampTc1 = (double)root.Element("GainTemperatureCoefficients").Descendants("Tcf").Select(el => (double)el).First();
+                        m_PreampTc0 = root.Element("GainTemperatureCoefficients").Descendants("Tc").Select(el => (double)el).First();
+                        m_PreampTc1 = root.Element("GainTemperatureCoefficients").Descendants("Tcf").Select(el => (double)el).First();
                         m_PreampTc2 = 0.0;
                         m_PreampTc3 = 0.0;
                     }

@@ -338,7 +338,7 @@ namespace HADS
                 }
                 if (EAttenSetting >= 0)
                 {
-                    Int32 eatt = Math.Min(m_OLLowBandEAtten + (Int32)EAttenSetting, 20);
+                    Int32 eatt = Math.Min(m_OLLowBandEAtten + EAttenSetting, 20);
                     preampSensitivityLimit = Math.Min(preampSensitivityLimit, eatt);
                 }
             }

@@ -276,7 +276,7 @@ namespace HADS
             value = SetLatchesWithArray(2, value, amplifierValues);
             // The amplifier word is built as 1 = on, then inverted within 12 bits for active-low
             // hardware. For example, value 0x003 is written as 0xFFC.
-            AmplifierCtrlAAll.Set((uint)0x0fff & (~value), false);
+            AmplifierCtrlAAll.Set(0x0fff & (~value), false);
         }
 
         /// <summary>

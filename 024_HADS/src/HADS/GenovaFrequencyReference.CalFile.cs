@@ -363,7 +363,7 @@ namespace HADS
                             // through the Int16 view of the union, then read back as unsigned, so
                             // a stored 0x3412 yields 4660.
                             d.Int16Field = IPAddress.NetworkToHostOrder(d.Int16Field);
-                            file[entryIdx] = (double)(d.UInt16Field);
+                            file[entryIdx] = d.UInt16Field;
                             break;
                         default:
                             string msg = string.Format("GenovaFrequencyReference::Read10MHzOffsetAdjust: {0}; DataTable overflow", file.FileName);

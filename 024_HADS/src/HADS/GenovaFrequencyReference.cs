@@ -717,7 +717,7 @@ namespace HADS
                 {
                 uint refcount = 0;
                 this.RefGeneralPurposeCounter.Get(ref refcount);
-                return (double)refcount;
+                return refcount;
                 }
             } // property
 
@@ -1728,7 +1728,7 @@ namespace HADS
                 {
                 if (this.Ref10MHZTuneDacShadowLatch.Get(ref tag))
                     {
-                    this.m_StatusReporter.SetTimebaseDacValue((uint)tag);
+                    this.m_StatusReporter.SetTimebaseDacValue(tag);
                     } // if
                 } // if
 
@@ -2801,7 +2801,7 @@ namespace HADS
                         // This undoes the big-endian storage. The union reinterprets the same 16
                         // bits as signed so NetworkToHostOrder can swap them.
                         int16ToUInt16.Int16Field = IPAddress.NetworkToHostOrder(int16ToUInt16.Int16Field);
-                        file[i] = (double)int16ToUInt16.UInt16Field;
+                        file[i] = int16ToUInt16.UInt16Field;
                         break;
                         } // Timebase10MHzFreqDACIndex
 
@@ -3053,25 +3053,25 @@ namespace HADS
                         } // DateTime
                     case (int)EepromCalDataEnum.RefLOCenteringPotIndex:
                         {
-                        file[i] = (double)potsData.RefLoCenterPot;
+                        file[i] = potsData.RefLoCenterPot;
 
                         break;
                         } // RefLocenterPot
                     case (int)EepromCalDataEnum.LOMultALCLevelPotIndex:
                         {
-                        file[i] = (double)potsData.LoMultAlcLevelPot;
+                        file[i] = potsData.LoMultAlcLevelPot;
 
                         break;
                         } // LoMultAlcLevelPot
                     case (int)EepromCalDataEnum.LODROALCLevelPotIndex:
                         {
-                        file[i] = (double)potsData.LoDroAlcLevelPot;
+                        file[i] = potsData.LoDroAlcLevelPot;
 
                         break;
                         } // LoDroAlcLevelPot
                     case (int)EepromCalDataEnum.RefCWALCLevelPotIndex:
                         {
-                        file[i] = (double)potsData.RefCwAlcLevelPot;
+                        file[i] = potsData.RefCwAlcLevelPot;
 
                         break;
                         } // RefCwAlcLevelPot
@@ -3176,10 +3176,10 @@ namespace HADS
                     Buffer.BlockCopy(BitConverter.GetBytes(this.DateTime), 0, this.m_EepromData, 2, sizeof(UInt64));
                     // GetBytes on an Int16 yields 2 bytes, and only the first is copied. On a
                     // little-endian host that first byte is the pot value.
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)this.RefLoCenterPot), 0, this.m_EepromData, REFLOCENTERINGINDEX, sizeof(byte));
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)this.LoMultAlcLevelPot), 0, this.m_EepromData, LOMULTALCLEVELINDEX, sizeof(byte));
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)this.LoDroAlcLevelPot), 0, this.m_EepromData, LODROALCLEVELINDEX, sizeof(byte));
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)this.RefCwAlcLevelPot), 0, this.m_EepromData, REFCWALCLEVELINDEX, sizeof(byte));
+                    Buffer.BlockCopy(BitConverter.GetBytes(RefLoCenterPot), 0, this.m_EepromData, REFLOCENTERINGINDEX, sizeof(byte));
+                    Buffer.BlockCopy(BitConverter.GetBytes(LoMultAlcLevelPot), 0, this.m_EepromData, LOMULTALCLEVELINDEX, sizeof(byte));
+                    Buffer.BlockCopy(BitConverter.GetBytes(LoDroAlcLevelPot), 0, this.m_EepromData, LODROALCLEVELINDEX, sizeof(byte));
+                    Buffer.BlockCopy(BitConverter.GetBytes(RefCwAlcLevelPot), 0, this.m_EepromData, REFCWALCLEVELINDEX, sizeof(byte));
                     }
                 } // method
 

@@ -118,7 +118,7 @@ namespace HADS
 		{
 			get 
 			{ 
-	    		ushort ccVersion = (ushort)0;
+	    		ushort ccVersion = 0;
 	    		return ccVersion;
 			}
 		}

@@ -336,7 +336,7 @@ namespace HADS
 				uint statusWord = 0;
 				DetectedRefSource CurRef = DetectedRefSource.None;
 				RealTimeStatusLatch.Get(ref statusWord);
-				if((statusWord & (uint)StatusBits.ExtRFRefDetected) != 0)
+				if((statusWord & StatusBits.ExtRFRefDetected) != 0)
 				{
 					CurRef = DetectedRefSource.ExternalRF;
 				}
@@ -613,84 +613,84 @@ namespace HADS
             // interrupt priority:
             // section 1 have priority
             SRQstatus &= m_SRQnMask;
-            if((SRQstatus & (uint)(StatusBits.ExtRefDetection)) != 0)
+            if((SRQstatus & StatusBits.ExtRefDetection) != 0)
             {
-                if((SRQstatus & (uint)StatusBits.ExtRFRefNotDetected) != 0)
+                if((SRQstatus & StatusBits.ExtRFRefNotDetected) != 0)
                 {
                     // Each branch follows the same order: drop the pair from the enable mask,
                     // clear both latched edges, then arm the opposite edge. Re-enabling before the
                     // clear would let the old edge fire again at once.
                     InterruptEnableMask &= DisableInterruptEnums.ClearExtRFDetectedInterrupt;
-                    InterruptClear = (uint)StatusBits.ExtRFRefDetected | (uint)StatusBits.ExtRFRefNotDetected;
+                    InterruptClear = StatusBits.ExtRFRefDetected | StatusBits.ExtRFRefNotDetected;
                     // Losing RF re-arms PPS detection as well, because PPS may already be present
                     // behind the RF reference.
-                    InterruptEnableMask |= (uint)StatusBits.ExtRFRefDetected | (uint)StatusBits.ExtPPSRefDetected;
+                    InterruptEnableMask |= StatusBits.ExtRFRefDetected | StatusBits.ExtPPSRefDetected;
 					m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.InternalRef );
 					CurrentReference = DetectedRefSource.None;
                 }
-				else if((SRQstatus & (uint)StatusBits.ExtRFRefDetected) != 0)
+				else if((SRQstatus & StatusBits.ExtRFRefDetected) != 0)
                 {
 					InterruptEnableMask &= DisableInterruptEnums.ClearExtRFDetectedInterrupt;
-					InterruptClear = (uint)StatusBits.ExtRFRefDetected | (uint)StatusBits.ExtRFRefNotDetected;
-					InterruptEnableMask = (InterruptEnableMask | (uint)StatusBits.ExtRFRefNotDetected) & ~(uint)StatusBits.ExtPPSRefDetected; 
+					InterruptClear = StatusBits.ExtRFRefDetected | StatusBits.ExtRFRefNotDetected;
+					InterruptEnableMask = (InterruptEnableMask | StatusBits.ExtRFRefNotDetected) & ~StatusBits.ExtPPSRefDetected; 
 					m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.ExternalRF );
 					CurrentReference = DetectedRefSource.ExternalRF;
                 }
-                else if((SRQstatus & (uint)StatusBits.ExtPPSRefNotDetected) != 0)
+                else if((SRQstatus & StatusBits.ExtPPSRefNotDetected) != 0)
                 {
 					InterruptEnableMask &= DisableInterruptEnums.ClearExtPPSDetectedInterrupt;
-					InterruptClear = (uint)StatusBits.ExtPPSRefDetected | (uint)StatusBits.ExtPPSRefNotDetected;
+					InterruptClear = StatusBits.ExtPPSRefDetected | StatusBits.ExtPPSRefNotDetected;
 					// The DAC update interrupt is also disabled, matching SetupInterruptRegister,
 					// since it is armed only while PPS is the reference.
-					InterruptEnableMask = (InterruptEnableMask | (uint)StatusBits.ExtPPSRefDetected | (uint)StatusBits.ExtRFRefDetected) & ~(uint)StatusBits.TimebaseDACUpdatedInterrupt;
+					InterruptEnableMask = (InterruptEnableMask | StatusBits.ExtPPSRefDetected | StatusBits.ExtRFRefDetected) & ~StatusBits.TimebaseDACUpdatedInterrupt;
 					m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.InternalRef );
 					CurrentReference = DetectedRefSource.None;
 					PulseRefLost();
                 }
-                else if((SRQstatus & (uint)StatusBits.ExtPPSRefDetected) != 0)
+                else if((SRQstatus & StatusBits.ExtPPSRefDetected) != 0)
                 {
 					InterruptEnableMask &= DisableInterruptEnums.ClearExtPPSDetectedInterrupt;
-					InterruptClear = (uint)StatusBits.ExtPPSRefDetected | (uint)StatusBits.ExtPPSRefNotDetected;
+					InterruptClear = StatusBits.ExtPPSRefDetected | StatusBits.ExtPPSRefNotDetected;
 					// RF detection stays armed while on PPS, so an RF reference appearing later
 					// will pre-empt PPS.
-					InterruptEnableMask |= (uint)StatusBits.ExtPPSRefNotDetected | (uint)StatusBits.ExtRFRefDetected | (uint)StatusBits.TimebaseDACUpdatedInterrupt;
+					InterruptEnableMask |= StatusBits.ExtPPSRefNotDetected | StatusBits.ExtRFRefDetected | StatusBits.TimebaseDACUpdatedInterrupt;
 					m_StatusReporter.SetFreqRefSource( FrequencyReferenceType.ExternalPPS );
 					CurrentReference = DetectedRefSource.ExternalPPS;
 					SetPulseRefStateMachine(m_PulseRefRequested);
                 }
             }
             // section 2 have priority if section 1 are disabled
-            else if((SRQstatus & (uint)(StatusBits.LockStatus)) != 0)
+            else if((SRQstatus & StatusBits.LockStatus) != 0)
             {
-                if((SRQstatus & (uint)StatusBits.VCXOUnlocked) != 0)
+                if((SRQstatus & StatusBits.VCXOUnlocked) != 0)
                 {
                     InterruptEnableMask &= DisableInterruptEnums.ClearVCXOInterrupt;
-                    InterruptClear = (uint)(StatusBits.VCXOUnlocked | StatusBits.VCXOLocked);
-                    InterruptEnableMask |= (uint)StatusBits.VCXOLocked;
+                    InterruptClear = StatusBits.VCXOUnlocked | StatusBits.VCXOLocked;
+                    InterruptEnableMask |= StatusBits.VCXOLocked;
 					m_StatusReporter.Set100MHzFreqRefLockStatus( FrequencyReferenceLockStatus.Ref100MHzUnlocked );
 					m_VCXOLockStatus = false;
                 }
-                else if((SRQstatus & (uint)StatusBits.VCXOLocked) != 0)
+                else if((SRQstatus & StatusBits.VCXOLocked) != 0)
                 {
                     InterruptEnableMask &= DisableInterruptEnums.ClearVCXOInterrupt;
-                    InterruptClear = (uint)(StatusBits.VCXOUnlocked | StatusBits.VCXOLocked);
-                    InterruptEnableMask |= (uint)StatusBits.VCXOUnlocked;
+                    InterruptClear = StatusBits.VCXOUnlocked | StatusBits.VCXOLocked;
+                    InterruptEnableMask |= StatusBits.VCXOUnlocked;
 					m_StatusReporter.Set100MHzFreqRefLockStatus( FrequencyReferenceLockStatus.Ref100MHzLocked );
 					m_VCXOLockStatus = true;
                 }
-                else if((SRQstatus & (uint)StatusBits.SecondLOUnlocked) != 0)
+                else if((SRQstatus & StatusBits.SecondLOUnlocked) != 0)
                 {
                     InterruptEnableMask &= DisableInterruptEnums.ClearSecondLOInterrupt;
-                    InterruptClear = (uint)(StatusBits.SecondLOUnlocked | StatusBits.SecondLOLocked);
-                    InterruptEnableMask |= (uint)StatusBits.SecondLOLocked;
+                    InterruptClear = StatusBits.SecondLOUnlocked | StatusBits.SecondLOLocked;
+                    InterruptEnableMask |= StatusBits.SecondLOLocked;
 					m_StatusReporter.Set4800MHzSecondLOLockStatus( FrequencyReferenceLockStatus.SecondLO4800MHzUnlocked );
 					m_SecondLOLockStatus = false;
                 }
-                else if((SRQstatus & (uint)StatusBits.SecondLOLocked) != 0)
+                else if((SRQstatus & StatusBits.SecondLOLocked) != 0)
                 {
                     InterruptEnableMask &= DisableInterruptEnums.ClearSecondLOInterrupt;
-                    InterruptClear = (uint)(StatusBits.SecondLOUnlocked | StatusBits.SecondLOLocked);
-                    InterruptEnableMask |= (uint)StatusBits.SecondLOUnlocked;
+                    InterruptClear = StatusBits.SecondLOUnlocked | StatusBits.SecondLOLocked;
+                    InterruptEnableMask |= StatusBits.SecondLOUnlocked;
 					m_StatusReporter.Set4800MHzSecondLOLockStatus( FrequencyReferenceLockStatus.SecondLO4800MHzLocked );
 					m_SecondLOLockStatus = true;
                 }
@@ -706,30 +706,30 @@ namespace HADS
 				}
             }
             // section 3 have priority if section 1 + 2 are disabled
-            else if((SRQstatus & (uint)(StatusBits.ExtFreqRefValidStatus)) != 0)
+            else if((SRQstatus & StatusBits.ExtFreqRefValidStatus) != 0)
             {
-                if((SRQstatus & (uint)StatusBits.ExtFreqRefNotValid) != 0)
+                if((SRQstatus & StatusBits.ExtFreqRefNotValid) != 0)
                 {
                     InterruptEnableMask &= DisableInterruptEnums.ClearExtFreqRefValidStatus;
-                    InterruptClear = (uint)(StatusBits.ExtFreqRefValid | StatusBits.ExtFreqRefNotValid);
-                    InterruptEnableMask |= (uint)StatusBits.ExtFreqRefValid;
+                    InterruptClear = StatusBits.ExtFreqRefValid | StatusBits.ExtFreqRefNotValid;
+                    InterruptEnableMask |= StatusBits.ExtFreqRefValid;
 					m_StatusReporter.SetExtFreqRefValid( false );
 					ExternalFrequencyValid = false;
                 }
-                else if((SRQstatus & (uint)StatusBits.ExtFreqRefValid) != 0)
+                else if((SRQstatus & StatusBits.ExtFreqRefValid) != 0)
                 {
                     InterruptEnableMask &= DisableInterruptEnums.ClearExtFreqRefValidStatus;
-                    InterruptClear = (uint)(StatusBits.ExtFreqRefValid | StatusBits.ExtFreqRefNotValid);
-                    InterruptEnableMask |= (uint)StatusBits.ExtFreqRefNotValid;
+                    InterruptClear = StatusBits.ExtFreqRefValid | StatusBits.ExtFreqRefNotValid;
+                    InterruptEnableMask |= StatusBits.ExtFreqRefNotValid;
 					m_StatusReporter.SetExtFreqRefValid( true );
 					ExternalFrequencyValid = true;
                 }
             }
             // section 4 have priority if section 1 + 2 + 3 are disabled
-            else if((SRQstatus & (uint)StatusBits.TimebaseDACUpdatedInterrupt) != 0)
+            else if((SRQstatus & StatusBits.TimebaseDACUpdatedInterrupt) != 0)
             {
 				// clear interrupt first
-				InterruptEnableMask &= ~(uint)StatusBits.TimebaseDACUpdatedInterrupt;
+				InterruptEnableMask &= ~StatusBits.TimebaseDACUpdatedInterrupt;
 				uint shadowDacValue = 0;
 
 				// read latch
@@ -745,8 +745,8 @@ namespace HADS
 					Ref10MHZTuneDacShadowLatch.Get( ref shadowDacValue );
 				}
 
-				InterruptClear = (uint)StatusBits.TimebaseDACUpdatedInterrupt;
-				InterruptEnableMask |= (uint)StatusBits.TimebaseDACUpdatedInterrupt;
+				InterruptClear = StatusBits.TimebaseDACUpdatedInterrupt;
+				InterruptEnableMask |= StatusBits.TimebaseDACUpdatedInterrupt;
 				m_InternalTimebaseDacValue = shadowDacValue;
 				m_StatusReporter.SetTimebaseDacValue( shadowDacValue );
             }

@@ -116,7 +116,7 @@ namespace HADS
             // cached coefficients.
             switch (e.Index)
             {
-                case (int)EepromCalFileIndex.ValidCoeffsIndex:
+                case EepromCalFileIndex.ValidCoeffsIndex:
                     // Only an exact value of 1 counts as valid. Any other value, including 0,
                     // clears the flag.
                     m_TuningCurveCoefficientsValid = e.Value == 1 ? true : false;
@@ -125,7 +125,7 @@ namespace HADS
                     // Accepts rows 2 through 9 and stores each at (row - 2), so row 2 maps to slot
                     // 0 and row 6 maps to slot 4. Each accepted change also marks the PLL gain for
                     // recalculation.
-                    if ((e.Index > (int)EepromCalFileIndex.ValidCoeffsIndex) && (e.Index < 10))
+                    if ((e.Index > EepromCalFileIndex.ValidCoeffsIndex) && (e.Index < 10))
                     {
                         m_NeedPllGainCalc = true;
                         m_TuningCurveCoefficients[e.Index - 2] = e.Value;
@@ -140,16 +140,16 @@ namespace HADS
             // error for them.
             switch (fileN)
             {
-                case (int)EepromCalDataEnum.TimebaseFreqFileNum:
+                case EepromCalDataEnum.TimebaseFreqFileNum:
                     Read10MHzFreqDACAdjust(file);
                     break;
-                case (int)EepromCalDataEnum.PotsAdjustFileNum:
+                case EepromCalDataEnum.PotsAdjustFileNum:
                     ReadPotsAdjust(file);
                     break;
-                case (int)EepromCalDataEnum.FaultDetectiveFileNum:
+                case EepromCalDataEnum.FaultDetectiveFileNum:
                     ReadFaultDetectiveData(file, RefFaultDetLatch);
                     break;
-                case (int)EepromCalDataEnum.TuningCurveFileNum:
+                case EepromCalDataEnum.TuningCurveFileNum:
                     ReadTuningCurveEeprom(file);
                     break;
                 default:
@@ -162,16 +162,16 @@ namespace HADS
         {
             switch (fileN)
             {
-                case (int)EepromCalDataEnum.TimebaseFreqFileNum:
+                case EepromCalDataEnum.TimebaseFreqFileNum:
                     Write10MHzFreqDACAdjust(file);
                     break;
-                case (int)EepromCalDataEnum.PotsAdjustFileNum:
+                case EepromCalDataEnum.PotsAdjustFileNum:
                     WritePotsAdjust(file);
                     break;
-                case (int)EepromCalDataEnum.FaultDetectiveFileNum:
+                case EepromCalDataEnum.FaultDetectiveFileNum:
                     WriteFaultDetectiveData(file, RefFaultDetLatch);
                     break;
-                case (int)EepromCalDataEnum.TuningCurveFileNum:
+                case EepromCalDataEnum.TuningCurveFileNum:
                     WriteTuningCurveEeprom(file);
                     break;
                 default:
@@ -208,27 +208,27 @@ namespace HADS
             {
                 switch (ii)
                 {
-                    case (int)EepromCalFileIndex.DateTimeIndex:
+                    case EepromCalFileIndex.DateTimeIndex:
                         file[ii] = EepromConverter.ConvertEepromDataToCalData(comparand.DateTime);
                         break;
-                    case (int)EepromCalFileIndex.ValidCoeffsIndex:
+                    case EepromCalFileIndex.ValidCoeffsIndex:
                         // The valid flag is stored as a raw byte. Unlike the other rows, it
                         // bypasses the EEPROM converter.
-                        file[ii] = (double)comparand.ValidCoefficients;
+                        file[ii] = comparand.ValidCoefficients;
                         break;
-                    case (int)EepromCalFileIndex.CoefficientAIndex:
+                    case EepromCalFileIndex.CoefficientAIndex:
                         file[ii] = EepromConverter.ConvertEepromDataToCalData(comparand.CoefficientA);
                         break;
-                    case (int)EepromCalFileIndex.CoefficientBIndex:
+                    case EepromCalFileIndex.CoefficientBIndex:
                         file[ii] = EepromConverter.ConvertEepromDataToCalData(comparand.CoefficientB);
                         break;
-                    case (int)EepromCalFileIndex.CoefficientCIndex:
+                    case EepromCalFileIndex.CoefficientCIndex:
                         file[ii] = EepromConverter.ConvertEepromDataToCalData(comparand.CoefficientC);
                         break;
-                    case (int)EepromCalFileIndex.CoefficientDIndex:
+                    case EepromCalFileIndex.CoefficientDIndex:
                         file[ii] = EepromConverter.ConvertEepromDataToCalData(comparand.CoefficientD);
                         break;
-                    case (int)EepromCalFileIndex.CoefficientEIndex:
+                    case EepromCalFileIndex.CoefficientEIndex:
                         file[ii] = EepromConverter.ConvertEepromDataToCalData(comparand.CoefficientE);
                         break;
                     // Any row index outside 0 through 6 aborts the read. Rows handled before it
@@ -258,27 +258,27 @@ namespace HADS
                 calData = file.GetValue(ii);
                 switch (ii)
                 {
-                    case (int)EepromCalFileIndex.DateTimeIndex:
+                    case EepromCalFileIndex.DateTimeIndex:
                         writeData.DateTime = (UInt64)EepromConverter.ConvertCalDataToEepromData(calData, EepromConverter.EepromDataType.UInt64);
                         break;
-                    case (int)EepromCalFileIndex.ValidCoeffsIndex:
+                    case EepromCalFileIndex.ValidCoeffsIndex:
                         // A plain cast, so a value outside 0 to 255 does not map cleanly to a
                         // single byte.
                         writeData.ValidCoefficients = (byte)calData;
                         break;
-                    case (int)EepromCalFileIndex.CoefficientAIndex:
+                    case EepromCalFileIndex.CoefficientAIndex:
                         writeData.CoefficientA = (UInt64)EepromConverter.ConvertCalDataToEepromData(calData, EepromConverter.EepromDataType.UInt64);
                         break;
-                    case (int)EepromCalFileIndex.CoefficientBIndex:
+                    case EepromCalFileIndex.CoefficientBIndex:
                         writeData.CoefficientB = (UInt64)EepromConverter.ConvertCalDataToEepromData(calData, EepromConverter.EepromDataType.UInt64);
                         break;
-                    case (int)EepromCalFileIndex.CoefficientCIndex:
+                    case EepromCalFileIndex.CoefficientCIndex:
                         writeData.CoefficientC = (UInt64)EepromConverter.ConvertCalDataToEepromData(calData, EepromConverter.EepromDataType.UInt64);
                         break;
-                    case (int)EepromCalFileIndex.CoefficientDIndex:
+                    case EepromCalFileIndex.CoefficientDIndex:
                         writeData.CoefficientD = (UInt64)EepromConverter.ConvertCalDataToEepromData(calData, EepromConverter.EepromDataType.UInt64);
                         break;
-                    case (int)EepromCalFileIndex.CoefficientEIndex:
+                    case EepromCalFileIndex.CoefficientEIndex:
                         writeData.CoefficientE = (UInt64)EepromConverter.ConvertCalDataToEepromData(calData, EepromConverter.EepromDataType.UInt64);
                         break;
                     // Throws before anything is written, so an unexpected row leaves the EEPROM
@@ -366,7 +366,7 @@ namespace HADS
                     Buffer.BlockCopy(BitConverter.GetBytes(DateTime), 0, m_EepromData, 2, sizeof(UInt64));
                     // Only the first byte of the Int16 conversion is copied, so the flag occupies
                     // exactly one byte at offset 10.
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)ValidCoefficients), 0, m_EepromData, VALIDCOEFFSINDEX, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(ValidCoefficients), 0, m_EepromData, VALIDCOEFFSINDEX, 1);
                     Buffer.BlockCopy(BitConverter.GetBytes(CoefficientA), 0, m_EepromData, COEFFICIENTAINDEX, sizeof(UInt64));
                     Buffer.BlockCopy(BitConverter.GetBytes(CoefficientB), 0, m_EepromData, COEFFICIENTBINDEX, sizeof(UInt64));
                     Buffer.BlockCopy(BitConverter.GetBytes(CoefficientC), 0, m_EepromData, COEFFICIENTCINDEX, sizeof(UInt64));

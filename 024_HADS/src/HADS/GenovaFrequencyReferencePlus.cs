@@ -897,7 +897,7 @@ namespace HADS
                 // Smallest divider that brings the input to 30 MHz or below. For example, 70 MHz
                 // gives 3, which is then raised to 4 (17.5 MHz). Inputs above 255 times 30 MHz
                 // fall out of the loop with 2.
-                if (externalRefFreq / (double)i <= maxPltFreq)
+                if (externalRefFreq / i <= maxPltFreq)
                 {
                     digCounter = i;
                     break;

@@ -98,7 +98,7 @@ namespace HADS
                     else
                     {
                         TimebaseMultEnabled = false;
-                        ReferenceDivider = (int)FindFreqDividerNumber(ExternalReferenceFrequency);
+                        ReferenceDivider = FindFreqDividerNumber(ExternalReferenceFrequency);
                         ClearReferenceAttenuation();
                         // The phase detector runs at the reference divided by ReferenceDivider,
                         // and the FracN sweep is set to twice that rate.

@@ -331,7 +331,7 @@ namespace HADS
                 tempLatch.Get(ref prevVal);
                 if (prevVal != diagCalByte)
                 {
-                    tempLatch.Set((byte)(diagCalByte), false);
+                    tempLatch.Set(diagCalByte, false);
                     tempLatch.Get(ref diagReadByte);
                     if (diagReadByte != diagCalByte)
                     {

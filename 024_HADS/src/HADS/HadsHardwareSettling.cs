@@ -275,7 +275,7 @@ namespace HADS
         private UInt64 CalculateAbsoluteCountsFromuS(UInt32 extraMicroSeconds)
         {
             UInt64 currTimeBase = (UInt64)TimeBase.TimeBaseCount;
-            Double timeBaseFreq = (Double)TimeBase.TimeBaseFreq;
+            Double timeBaseFreq = TimeBase.TimeBaseFreq;
             // Microseconds are converted to counts and truncated. For example, a 10 MHz timebase
             // with 500 us gives 5000 counts.
             UInt32 extraCounts = (UInt32)(timeBaseFreq * extraMicroSeconds * 1e-6);

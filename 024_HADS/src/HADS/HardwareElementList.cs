@@ -232,7 +232,7 @@ namespace HADS
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return (IEnumerator<T>)this.GetEnumerator();
+            return this.GetEnumerator();
         }
 
         private string[] SplitKey(string key)

@@ -210,7 +210,7 @@ namespace HADS
             // FftCount/2. dataCount counts doubles, so count/2 is the pair count. For example,
             // 10000 doubles with FftCount 1024 gives 5000/512 = 9.77, which rounds up to 10
             // chunks.
-            int chunkCount = (int)Math.Ceiling((((double)(count / 2)) / ((double)m_ChunkCount)));
+            int chunkCount = (int)Math.Ceiling((count / 2 / ((double)m_ChunkCount)));
             // With fewer than two chunks the last-chunk step below gets a negative write position
             // and writes nothing. The condition is only traced, never rejected.
             if (chunkCount < 2)
@@ -449,7 +449,7 @@ namespace HADS
             // The 56 bytes cover the four element tags, the 8-byte flag and dimension payloads,
             // and the name tag. The real and imaginary parts each add data.Length/2 × 8 bytes, for
             // data.Length × 8 in total.
-            stream.Write((Int32)(data.Length * 8 + padding + 56)); // total number of bytes for the ENTIRE matrix
+            stream.Write(data.Length * 8 + padding + 56); // total number of bytes for the ENTIRE matrix
 
             stream.Write(6); // miUInt32
             stream.Write(8); // value's num bytes
@@ -468,7 +468,7 @@ namespace HADS
             stream.Write(data.Length / 2); // num columns
 
             stream.Write(1); // miInt8
-            stream.Write((Int32)name.Length);
+            stream.Write(name.Length);
 
             string fullString = name + new string(' ', padding - name.Length);
             headerBytes = fullString.ToCharArray();
@@ -482,7 +482,7 @@ namespace HADS
 
             // write the real data
             stream.Write(9); // miDOUBLE
-            stream.Write((Int32)(data.Length / 2 * 8)); // value num bytes
+            stream.Write(data.Length / 2 * 8); // value num bytes
 
             for (int i = 0; i < data.Length; i += 2)
             {
@@ -492,7 +492,7 @@ namespace HADS
 
             // write the imaginary data
             stream.Write(9); // miDOUBLE
-            stream.Write((Int32)(data.Length / 2 * 8)); // value num bytes
+            stream.Write(data.Length / 2 * 8); // value num bytes
 
             for (int i = 0; i < data.Length; i += 2)
             {
@@ -530,7 +530,7 @@ namespace HADS
             stream.Write(14); // miMatrix
             // The size is 8 bytes less than in the complex writer, because there is only one data
             // tag.
-            stream.Write((Int32)(data.Length * 8 + padding + 48)); // total number of bytes for the ENTIRE matrix
+            stream.Write(data.Length * 8 + padding + 48); // total number of bytes for the ENTIRE matrix
 
             stream.Write(6); // miUInt32
             stream.Write(8); // value's num bytes
@@ -546,7 +546,7 @@ namespace HADS
             stream.Write(data.Length); // num columns
 
             stream.Write(1); // miInt8
-            stream.Write((Int32)name.Length);
+            stream.Write(name.Length);
 
             string fullString = name + new string(' ', padding - name.Length);
             headerBytes = fullString.ToCharArray();
@@ -560,7 +560,7 @@ namespace HADS
 
             // write the real data
             stream.Write(9); // miDOUBLE
-            stream.Write((Int32)(data.Length * 8)); // value num bytes
+            stream.Write(data.Length * 8); // value num bytes
 
             for (int i = 0; i < data.Length; i++)
             {

@@ -791,19 +791,19 @@ namespace HADS
                         case IFTypes.DualWide_Low:
                             if (m_isDualWBIF)
                             {
-                                dGain = ((CalFileItem)m_DualWBIF_LowBandNominalPathSystemGain).Value; 
+                                dGain = m_DualWBIF_LowBandNominalPathSystemGain.Value; 
                             }
                             else
                             {
-                                dGain = ((CalFileItem)m_WBIF_LowBandNominalPathSystemGain).Value;
+                                dGain = m_WBIF_LowBandNominalPathSystemGain.Value;
                             }
                             break;
                         case IFTypes.Medium:
-                            dGain = ((CalFileItem)m_MBIF_LowBandNominalPathSystemGain).Value;
+                            dGain = m_MBIF_LowBandNominalPathSystemGain.Value;
                             break;
                         case IFTypes.Narrow:
                         default:
-                            dGain = ((CalFileItem)m_NBIF_LowBandNominalPathSystemGain).Value;
+                            dGain = m_NBIF_LowBandNominalPathSystemGain.Value;
                             break;
                     }
 

@@ -153,7 +153,7 @@ namespace HADS
                     byte val = 0;
                     // Writes a two-byte zero with length 1 on the JTAG port before either
                     // programmer runs.
-                    JTAGIoPort.Set(1, BitConverter.GetBytes((short)val), 0);
+                    JTAGIoPort.Set(1, BitConverter.GetBytes(val), 0);
                     switch (deviceType)
                     {
                         case UpdateDevice.PSoC3Flash:
@@ -318,7 +318,7 @@ namespace HADS
                 // satisfies definite assignment for the struct.
                 DoubleToUInt64 inputValue;
                 inputValue.UInt64Field = 0;
-                inputValue.DoubleField = (double)seconds;
+                inputValue.DoubleField = seconds;
 
                 IlbWaitLatch.Set(inputValue.UInt64Field, false);
 

@@ -87,19 +87,19 @@ namespace HADS
           
             base.Init();
             // Check if LowBand switch is connected
-            if (((UInt64)LatchValue & SwitchStateA) != 0 &&
-                 ((UInt64)LatchValue & SwitchStateB) != 0) /* SW27=AB, SW31=AB,
+            if ((LatchValue & SwitchStateA) != 0 &&
+                 (LatchValue & SwitchStateB) != 0) /* SW27=AB, SW31=AB,
                 only when SW31 is in AB state we have low band switch */
             {
                 // Both A and B set (0x30) means not connected. Exactly one bit set means
                 // connected, and neither bit set means not connected.
                 m_LowBandSwitchBypassConnected = false;
             }
-            else if (((UInt64)LatchValue & SwitchStateA) != 0)
+            else if ((LatchValue & SwitchStateA) != 0)
             {
                 m_LowBandSwitchBypassConnected = true;
             }
-            else if (((UInt64)LatchValue & SwitchStateB) != 0)
+            else if ((LatchValue & SwitchStateB) != 0)
             {
                 m_LowBandSwitchBypassConnected = true;
             }
@@ -110,7 +110,7 @@ namespace HADS
             if (m_FrontEndComponentDelegate != null)
             {
                 // This is published only when a capabilities container was found in Bind.
-                m_FrontEndComponentDelegate(FrontEndCapabilityEnum.LowBandSwitchBypass, (bool)(m_LowBandSwitchBypassConnected));
+                m_FrontEndComponentDelegate(FrontEndCapabilityEnum.LowBandSwitchBypass, m_LowBandSwitchBypassConnected);
             }
         }
         // <summary>

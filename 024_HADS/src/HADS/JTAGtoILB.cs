@@ -54,7 +54,7 @@ public class JtagToIlb
             // need to remove the significance of the tdo valid data
             if (tdoCaptured != null)
             {
-                tdoCaptured.Val[0] = (byte)(0);
+                tdoCaptured.Val[0] = 0;
             }
         }
         bool success;
@@ -67,7 +67,7 @@ public class JtagToIlb
             if ((numBits - exitShift) > 0)
             {	//only if we are supposedly shifting in/out some bits 
                 Buffer.BlockCopy(tdi.Val, tdiIndex, pckVal, pref, shiftLen);
-                pckVal[pckLen - 1] = (byte)(1);//stop byte, trailling data is forced
+                pckVal[pckLen - 1] = 1;//stop byte, trailling data is forced
             }
             if (exitShift != 0)
             {
@@ -78,7 +78,7 @@ public class JtagToIlb
                 //bit[7]=0 & bit[6]=1 is LAST packet command
                 //bit[5:0] is bit counter for JTAG
                 pckVal[0] = (byte)(tdi.Val[0] >> tdoIdx);
-                pckVal[1] = (byte)(3);//stop code when LAST
+                pckVal[1] = 3;//stop code when LAST
             } //matches the IcyiqLatch command bit pattern set beofre usage.
 
             if (tdoCaptured != null)
@@ -185,10 +185,10 @@ public class JtagToIlb
         UInt16 vec2;
         while (idx-- > 0)
         {
-            vec1 = (UInt16)lenVal1.Val[idx];
-            vec2 = (UInt16)lenVal2.Val[idx];
+            vec1 = lenVal1.Val[idx];
+            vec2 = lenVal2.Val[idx];
             sum = (UInt16)(vec1 + vec2 + carry);
-            carry = (byte)((sum > 0xFF) ? (byte)1 : (byte)0);
+            carry = (sum > 0xFF) ? (byte)1 : (byte)0;
             result.Val[idx] = (byte)sum;
         }
     }

@@ -763,7 +763,7 @@ namespace HADS
             {
                 NFflt64 stepSize = new NFflt64(this.NFStep);
                 // Converts the stepped NF step to a fraction by dividing its raw bits by 2^48.
-                double stepFactor = (double)stepSize.getBits() / 281474976710656.0;
+                double stepFactor = stepSize.getBits() / 281474976710656.0;
                 m_ActualSweepTime = Math.Abs(SweepTime * fracDiff / (stepFactor * StepCount * RefFreq));
             }
             else if (0 != (m_SweepMode & LOSweepMode.ZeroSpan))

@@ -330,7 +330,7 @@ namespace HADS
 				m_InputSwitchSetting = (InputSwitchSetting)((index >> InputSwitchSettingShift) & InputSwitchSettingMask);
 				// Decodes 4 bits here while Key keeps only 2.
 				m_IFFrequency = (IFFrequency)((index >> IFFrequencyShift) & 0xF);
-				m_Attenuation = (int)((index >> 10) & 0x3f);
+				m_Attenuation = (index >> 10) & 0x3f;
 				m_Frequency = (index >> 16) & 0xFFFF;
 			}
 		}

@@ -81,7 +81,7 @@ namespace HADS
 
         public virtual int PxiTriggerOutMux
         {
-            get { return (int) 0; }
+            get { return 0; }
             set { }
         }
 
@@ -340,7 +340,7 @@ namespace HADS
         {
             get
             {
-                return (UInt16)0;
+                return 0;
             }
         }
 

@@ -149,7 +149,7 @@ namespace HADS
 
         public virtual void SetupSecondLOSwitch(byte value)
         {
-            ushort tmp = (ushort)value;
+            ushort tmp = value;
             // Only ORs the bit in, so position 0 takes effect only on a word that was cleared
             // first.
             m_curSwitchValue |= (ushort)(tmp << 13);

@@ -155,7 +155,7 @@ namespace HADS
         public override decimal HiResFreq
         {
             get { return m_HiResFreq; }
-            set { m_Freq = (double)(double)value; m_HiResFreq = value; m_Active = true; }
+            set { m_Freq = (double)value; m_HiResFreq = value; m_Active = true; }
         }
         public override UInt64 Bits
         {
@@ -399,7 +399,7 @@ namespace HADS
         public override void SetNF(decimal value)
         {
             m_HiResNF = value;
-            m_NF = (double)(double)value;
+            m_NF = (double)value;
             m_Active = true;
         }
 
@@ -538,7 +538,7 @@ namespace HADS
         {
 
             m_HiResNF = value;
-            m_NF = (double)(double)value;
+            m_NF = (double)value;
             m_Active = true;
 
         }

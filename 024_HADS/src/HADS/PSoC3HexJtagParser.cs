@@ -785,14 +785,14 @@ namespace HADS
 
             IR.Val = iRbuf;
             IR.Len = (short)m_IRbytes;
-            ShiftJtagIoData((int)m_IRbits, IR, null, 1);
+            ShiftJtagIoData(m_IRbits, IR, null, 1);
             m_EepromLatch.Ctrl(SWDtoJTAGByteLen, m_ExitXRtoShiftDRbuf);
 
             IR.Val = arrayBuf;
             IR.Len = (short)arrayBytes;
             Resp.Val = blankFill;
             Resp.Len = (short)arrayBytes;
-            ShiftJtagIoData((int)arrayLen, IR, Resp, 1);
+            ShiftJtagIoData(arrayLen, IR, Resp, 1);
 
             System.Diagnostics.Debug.Assert(true);                         // Check Response data
 
@@ -807,7 +807,7 @@ namespace HADS
                 while (bitPtr > 7)
                 {
                     indx--;
-                    bitPtr -= (uint)8;
+                    bitPtr -= 8;
                 }
                 readIDcode |= (uint)(((blankFill[indx] >> (int)bitPtr) & 1) << i);
                 bitPtr++;
@@ -820,7 +820,7 @@ namespace HADS
                 throw new Exception(exceptionString);
             }
 
-            if (readIDcode == IPAddress.HostToNetworkOrder((long)readIDcode))
+            if (readIDcode == IPAddress.HostToNetworkOrder(readIDcode))
             {
                 m_BigEndian = true;
             }
@@ -925,7 +925,7 @@ namespace HADS
             // Transition TAP into DR mode and clock targeted DR path
             IR.Val = m_APACC_IRbuf;
             IR.Len = (short)m_IRbytes;
-            ShiftJtagIoData((int)m_IRbits, IR, null, 1);
+            ShiftJtagIoData(m_IRbits, IR, null, 1);
 
             writeSPC_CPU_DATAcmd(EraseAllOpCode);
 
@@ -1107,7 +1107,7 @@ namespace HADS
 
             // With the ECC bit set, rows are 256 bytes. With it clear, each row also carries 32
             // ECC/config bytes, giving 256 + 256/8 = 288.
-            if ((uint)(fileDevCfg[NVLeccEnIndx] & NVLeccEnMask) != 0)
+            if ((fileDevCfg[NVLeccEnIndx] & NVLeccEnMask) != 0)
             {
                 m_BytesPerRow = FlashBytesPerRow;
             }
@@ -1272,7 +1272,7 @@ namespace HADS
                     m_APACC_AdrsBuf);
 
                 encodeDPAPaccess(
-                    ((uint)(m_DieTempMagnitude<<16) | (uint)(m_DieTempSign<<8) | (uint)(row & 0xFF)),
+                    (m_DieTempMagnitude << 16 | m_DieTempSign << 8 | (uint)(row & 0xFF)),
                     APACC_DATA_RW,
                     DP_AP_Write,
                     m_DRbytes,
@@ -1282,7 +1282,7 @@ namespace HADS
                     m_APACC_AdrsBuf,
                     m_DPAPACC_DataBuf);
 
-                enableDMArequest((dataFieldType == EvenRowSRAMadrs) ? (int)0 : (int)1);
+                enableDMArequest((dataFieldType == EvenRowSRAMadrs) ? 0 : 1);
             }
            
             // Wait for the final row by polling SPC status reg
@@ -1422,10 +1422,10 @@ namespace HADS
 
                 if (m_BytesPerRow > FlashBytesPerRow)
                 {
-                    fileAdrs = (uint)EccDataFileAdrs + (EccBytesPerRow * (uint)row);
+                    fileAdrs = EccDataFileAdrs + (EccBytesPerRow * (uint)row);
                     // ECC bytes are read from the separate 0x00800000 space, 32 bytes per row. The
                     // file copy of those bytes sits at 0x80000000.
-                    readAdrs = (uint)EccSRAMadrs + EccBytesPerRow * (uint)row;
+                    readAdrs = EccSRAMadrs + EccBytesPerRow * (uint)row;
 
                     readFlashData(readAdrs, EccBytesPerRow, data);
 
@@ -1897,19 +1897,19 @@ namespace HADS
             m_EepromLatch.Ctrl(17, m_ExitXRtoShiftIRbuf);
             IR.Val = APACC_IRbuf;
             IR.Len = (short)m_IRbytes;
-            ShiftJtagIoData((int)m_IRbits, IR, null, 1);
+            ShiftJtagIoData(m_IRbits, IR, null, 1);
 
             // Write the access mode
             m_EepromLatch.Ctrl(17, m_ExitXRtoShiftDRbuf);
             IR.Val = m_DPAPACC_DataBuf;
             IR.Len = (short)m_DRbytes;
-            ShiftJtagIoData((int)m_DRbits, IR, null, 1);
+            ShiftJtagIoData(m_DRbits, IR, null, 1);
 
             // Transition TAP to ShiftIR via Exit2IR state
             m_EepromLatch.Ctrl(17, m_ExitXRtoShiftIRbuf);
             IR.Val = m_APACC_IRbuf;
             IR.Len = (short)m_IRbytes;
-            ShiftJtagIoData((int)m_IRbits, IR, null, 1);
+            ShiftJtagIoData(m_IRbits, IR, null, 1);
         }    // End setByteAccessMode
 
         /// <summary>
@@ -2286,13 +2286,13 @@ namespace HADS
             m_EepromLatch.Ctrl(17, m_TLRtoShiftIRbuf);
             IR.Val = m_APACC_IRbuf;
             IR.Len = (short)m_IRbytes;
-            ShiftJtagIoData((int)m_IRbits, IR, null, 1);
+            ShiftJtagIoData(m_IRbits, IR, null, 1);
 
             // APACC Address load above
             m_EepromLatch.Ctrl(17, m_ExitXRtoShiftDRbuf);
             IR.Val = m_APACC_AdrsBuf;
             IR.Len = (short)m_DRbytes;
-            ShiftJtagIoData((int)m_DRbits, IR, null, 1);
+            ShiftJtagIoData(m_DRbits, IR, null, 1);
 
             // This is left in Exit state with the APACC address loaded. resetProgramTestMode then
             // shifts the query DR right after the buffered sequence runs.
@@ -2332,7 +2332,7 @@ namespace HADS
 
                 timedOut = bootTimer.DelayDone();
 
-                ShiftJtagIoData((int)m_DRbits, X, Z, 1);
+                ShiftJtagIoData(m_DRbits, X, Z, 1);
 
                 ackResponse = readAckResponseOK(m_DRbytes, Z.Val);
             }
@@ -2406,7 +2406,7 @@ namespace HADS
 
             for (int cnt = 0; cnt < byteLen; cnt++)
             {
-                bufPtr[cnt] = (byte)0;
+                bufPtr[cnt] = 0;
             }
 
             // IRs are packed two per byte, starting from the last byte. Downstream devices get
@@ -2416,7 +2416,7 @@ namespace HADS
             indx = byteLen - 1;
             for (int cnt = 0; cnt < totalDevices; cnt++)
             {
-                byte irCmd = (byte)0;
+                byte irCmd = 0;
                 if (NumDownstreamDevices > 0)
                 {
                     irCmd = (byte)((uint)(PSoC3_BYPASScmd));
@@ -2439,7 +2439,7 @@ namespace HADS
                 }
                 else
                 {
-                    bufPtr[indx] = (byte)((uint)bufPtr[indx] | (uint)(irCmd << 4));
+                    bufPtr[indx] = (byte)(bufPtr[indx] | (uint)(irCmd << 4));
                     indx--;
                 }
             }
@@ -2468,7 +2468,7 @@ namespace HADS
             // buffer would otherwise keep bits from the previous access.
             for (int cnt = 0; cnt < byteLen; cnt++)
             {
-                bufPtr[cnt] = (byte)0;
+                bufPtr[cnt] = 0;
             }
 
             // Select DP or AP scan chain
@@ -2531,7 +2531,7 @@ namespace HADS
             // + 0x09) & 0xFF = 0xDC. The masking keeps the sum to 8 bits when the addition
             // carries.
             encodeDPAPaccess(
-                (uint)((KeyByte2 + opcode) & OpCodeCmdMask),
+                (KeyByte2 + opcode) & OpCodeCmdMask,
                 APACC_DATA_RW,
                 DP_AP_Write,
                 m_DRbytes,
@@ -2573,7 +2573,7 @@ namespace HADS
                 int bitPtr;
 
                 indx = byteLen - 1;
-                response = (byte)0x00;
+                response = 0x00;
                 bitPtr = m_DownstreamDevices;
                 for (int cnt = 0; cnt < AckBits; cnt++)
                 {
@@ -2622,13 +2622,13 @@ namespace HADS
 
             X.Val = adrsBufr;
             X.Len = (short)m_DRbytes;
-            ShiftJtagIoData((int)m_DRbits, X, null, 1);
+            ShiftJtagIoData(m_DRbits, X, null, 1);
 
             m_EepromLatch.Ctrl(17, m_ExitXRtoShiftDRbuf);
 
             X.Val = dataBufr;
             X.Len = (short)m_DRbytes;
-            ShiftJtagIoData((int)m_DRbits, X, null, 1);
+            ShiftJtagIoData(m_DRbits, X, null, 1);
 
         }    // End writeAPACCAdrsData
 
@@ -2640,7 +2640,7 @@ namespace HADS
         {
             LenVal X = new LenVal();
             LenVal RESPONSE = new LenVal();
-            byte rtnVal = (byte)0x00;
+            byte rtnVal = 0x00;
 
             // Transition to shiftDR through Run-Test/Idle
             m_EepromLatch.Ctrl(17, m_ExitXRtoRTItoShiftDRbuf);
@@ -2653,7 +2653,7 @@ namespace HADS
             RESPONSE.Val = m_DPAPACC_DataBuf;
             RESPONSE.Len = (short)m_DRbytes;
 
-            ShiftJtagIoData((int)m_DRbits, X, RESPONSE, 1);
+            ShiftJtagIoData(m_DRbits, X, RESPONSE, 1);
 
             int bitPtr = m_DRbytes - 1;
             // The 3 acknowledge bits sit at the downstream offset, so the data byte starts 3 bits
@@ -2692,7 +2692,7 @@ namespace HADS
             m_EepromLatch.Ctrl(17, m_ExitXRtoShiftDRbuf);
             IR.Val = m_APACC_SPCSRadrsBuf;
             IR.Len = (short)m_DRbytes;
-            ShiftJtagIoData((int)m_DRbits, IR, null, 1);
+            ShiftJtagIoData(m_DRbits, IR, null, 1);
 
             // First value does not contain the status
             readAPACCbyte();
@@ -2725,7 +2725,7 @@ namespace HADS
             m_EepromLatch.Ctrl(17, m_ExitXRtoShiftDRbuf);
             X.Val = m_APACC_SPCDATAadrsBuf;
             X.Len = (short)m_DRbytes;
-            ShiftJtagIoData((int)m_DRbits, X, null, 1);
+            ShiftJtagIoData(m_DRbits, X, null, 1);
 
             // Discard the first byte
             readAPACCbyte();
@@ -3020,7 +3020,7 @@ namespace HADS
 
                     // The comparison is done in long so that key + length cannot wrap around near
                     // 0xFFFFFFFF.
-                    if ((long)keys[nearest] + rcrdLen > (long)fileAdrs)
+                    if (keys[nearest] + rcrdLen > fileAdrs)
                     {
                         m_DataRcrd = m_AdrsData[keys[nearest]];
                         m_MinCacheAdrs = keys[nearest];

@@ -57,7 +57,7 @@ namespace HADS
         {
             get
             {
-                return (T)m_Dictionary[which];
+                return m_Dictionary[which];
             }
             set
             {
@@ -76,7 +76,7 @@ namespace HADS
                 if (Enum.IsDefined(typeof(MixFreqBandRouteSelectEnum), which))
                 {
                     tmp = (MixFreqBandRouteSelectEnum)which;
-                    return (T)m_Dictionary[tmp];
+                    return m_Dictionary[tmp];
                 }
                 else
                 {

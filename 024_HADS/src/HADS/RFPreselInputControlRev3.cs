@@ -492,10 +492,10 @@ namespace HADS
 
             // P1 is the integer part of freq/(10/M) and fits a ushort for the clamped range, at
             // most 440 when M=1 at 4400 MHz.
-            ushort P1 = (ushort)Math.Floor(freqInMHz / (CW_GENERATOR_PHASE_DET_FREQ_MHZ / (double)M));
+            ushort P1 = (ushort)Math.Floor(freqInMHz / (CW_GENERATOR_PHASE_DET_FREQ_MHZ / M));
 
             // N is the remaining fraction scaled by 4095 and rounded up.
-            ushort N = (ushort)Math.Ceiling(Math.Abs(freqInMHz / (CW_GENERATOR_PHASE_DET_FREQ_MHZ / (double)M) - (double)P1) * (double)P2);
+            ushort N = (ushort)Math.Ceiling(Math.Abs(freqInMHz / (CW_GENERATOR_PHASE_DET_FREQ_MHZ / M) - P1) * P2);
 
             // Registers are written from Control5 down to Control0 because the Control0 write is
             // the one that latches the new frequency.
@@ -517,7 +517,7 @@ namespace HADS
             SDI_data = (uint)tOut << 24;
             SDI_data |= (uint)MSB << 16;
             SDI_data |= (uint)pfd << 8;
-            SDI_data |= (uint)ifcon;
+            SDI_data |= ifcon;
             WBSynthesizerControl4.Set(SDI_data);
             HadsHardwareSettling.Instance.QueueSettlingTimeuSec(10);
 
@@ -536,7 +536,7 @@ namespace HADS
             SDI_data = (uint)lowp << 24;
             SDI_data |= (uint)referenceDoublerLSB << 16;
             SDI_data |= (uint)effOscFreq << 8;
-            SDI_data |= (uint)ref2xRDiv2;
+            SDI_data |= ref2xRDiv2;
             WBSynthesizerControl1.Set(SDI_data);
             HadsHardwareSettling.Instance.QueueSettlingTimeuSec(10);
 
@@ -550,7 +550,7 @@ namespace HADS
             SDI_data = (uint)P1MSB << 24;
             SDI_data |= (uint)P1LSB << 16;
             SDI_data |= (uint)P2MSB << 8;
-            SDI_data |= (uint)P2LSB;
+            SDI_data |= P2LSB;
             WBSynthesizerControl0.Set(SDI_data);
             HadsHardwareSettling.Instance.QueueSettlingTimeuSec(10);
 

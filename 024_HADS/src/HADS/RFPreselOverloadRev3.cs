@@ -32,10 +32,10 @@ namespace HADS
         /// </summary>
         public RFPreselOverloadRev3() : base()
         {
-            m_Rf1AlternateOverloadDac150kHz = (double)RF_PRESEL_OL_DAC_DISABLE_OL;
-            m_Rf1AlternateOverloadDac30MHz = (double)RF_PRESEL_OL_DAC_DISABLE_OL;
-            m_Rf2AlternateOverloadDac150kHz = (double)RF_PRESEL_OL_DAC_DISABLE_OL;
-            m_Rf2AlternateOverloadDac30MHz = (double)RF_PRESEL_OL_DAC_DISABLE_OL;
+            m_Rf1AlternateOverloadDac150kHz = RF_PRESEL_OL_DAC_DISABLE_OL;
+            m_Rf1AlternateOverloadDac30MHz = RF_PRESEL_OL_DAC_DISABLE_OL;
+            m_Rf2AlternateOverloadDac150kHz = RF_PRESEL_OL_DAC_DISABLE_OL;
+            m_Rf2AlternateOverloadDac30MHz = RF_PRESEL_OL_DAC_DISABLE_OL;
         }
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace HADS
             double tempAtTimeOfOLAdjustment = 0.0;
             double tempSlope = 0.0;
             // The disable code is passed in as the fallback to GetInterpolatedOverloadDAC.
-            double startDAC = (double)RF_PRESEL_OL_DAC_DISABLE_OL;
+            double startDAC = RF_PRESEL_OL_DAC_DISABLE_OL;
 
             // Find DAC code for the band and frequency
             if (startFrequency == stopFrequency)
@@ -303,7 +303,7 @@ namespace HADS
                 // A band that is neither radiated nor conducted, or a port other than RF input 1
                 // or 2, gets no temperature correction. The method returns the disable code
                 // instead, even if a DAC was already interpolated above.
-                return (int)RF_PRESEL_OL_DAC_DISABLE_OL;
+                return RF_PRESEL_OL_DAC_DISABLE_OL;
             }
 
             // tempSlope is in DAC codes per °C
@@ -338,9 +338,9 @@ namespace HADS
             // The corrected value is clamped to the range 0 to RF_PRESEL_OL_DAC_DISABLE_OL. A
             // large temperature offset can push it past either end, and the upper limit is the
             // same code this method returns when it finds no matching path.
-            if (calculatedDAC > (int)RF_PRESEL_OL_DAC_DISABLE_OL)
+            if (calculatedDAC > RF_PRESEL_OL_DAC_DISABLE_OL)
             {
-                calculatedDAC = (int)RF_PRESEL_OL_DAC_DISABLE_OL;
+                calculatedDAC = RF_PRESEL_OL_DAC_DISABLE_OL;
             }
             else if (calculatedDAC < 0)
             {

@@ -535,7 +535,7 @@ namespace HADS
             //Get preselecter pre-amp setting
             while (segmentEnum.MoveNext())
             {
-                SweepSegmentInfo sweepSegment = (SweepSegmentInfo)segmentEnum.Current;
+                SweepSegmentInfo sweepSegment = segmentEnum.Current;
                 // The preamp state is read from each sweep segment, and every RF segment built
                 // under it uses that same state.
                 previousPreampState = sweepSegment.RfPreselPreAmpState;
@@ -655,7 +655,7 @@ namespace HADS
                 int i = 0;
                 while (segmentEnum.MoveNext())
                 {
-                    SweepSegmentInfo sweepSegment = (SweepSegmentInfo)segmentEnum.Current;
+                    SweepSegmentInfo sweepSegment = segmentEnum.Current;
                     bool lastSegment = (i == (segments.Count - 1));
                     var rfsegmentEnum = sweepSegment.RFPreselectorSegments.GetEnumerator();
                     // Holds segment 0 until the loop below replaces it. The RF segment list was

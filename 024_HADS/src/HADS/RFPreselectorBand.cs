@@ -232,13 +232,13 @@ namespace HADS
         public static bool operator ==(RFPreselectorBand b1, RFPresel_BandLockEnum bandEnum)
         {
             // Throws NullReferenceException when b1 is null, unlike the band-to-band operators.
-            return ((RFPresel_BandLockEnum)b1.m_BandEnum == bandEnum);
+            return (b1.m_BandEnum == bandEnum);
         }   // ==
 
         /*****************************************************************************************/
         public static bool operator !=(RFPreselectorBand b1, RFPresel_BandLockEnum bandEnum)
         {
-            return ((RFPresel_BandLockEnum)b1.m_BandEnum != bandEnum);
+            return (b1.m_BandEnum != bandEnum);
         } // !=
 
         /*****************************************************************************************/

@@ -541,7 +541,7 @@ namespace HADS
 
             for (int i = 0; i < segments.Count; i++)
             {
-                SweepSegmentInfo sweepSegment = (SweepSegmentInfo)segments[i];
+                SweepSegmentInfo sweepSegment = segments[i];
                 for (int j = 0; j < sweepSegment.RFPreselectorSegments.Count; j++)
                 {
                     RFPreselectorSegment rfpSegment = (RFPreselectorSegment)sweepSegment.RFPreselectorSegments[j];

@@ -1349,20 +1349,20 @@ namespace HADS
                 switch (index)
                 {
                     //Tuning temperature
-                    case (int)EepromCalDataEnum.TuneTemperatureIndex:	
+                    case EepromCalDataEnum.TuneTemperatureIndex:	
                         // Temperature is stored in hundredths of a degree, big-endian. The +0.5
                         // rounds positive values, so 23.456 becomes 2346. Negative values truncate
                         // toward zero, so -1.234 becomes -122.
                         writeData.VTuningTemp = System.Net.IPAddress.HostToNetworkOrder((Int16)(value * 100 + 0.5));
                         break;
                     //Tuning date/time
-                    case (int)EepromCalDataEnum.TuneDateTimeIndex:		
+                    case EepromCalDataEnum.TuneDateTimeIndex:		
                         writeData.VTuningDateTime = (UInt64)EepromConverter.ConvertCalDataToEepromData(value, EepromConverter.EepromDataType.UInt64);
                         break;
                     //Tuning coefficients
                     default:
-                        if((index >= (int)EepromCalDataEnum.FirstTuningIndex) && (index <= (int)EepromCalDataEnum.LastTuningIndex))
-                            writeData.VTuningCoefficients[index - (int)EepromCalDataEnum.FirstTuningIndex] = (UInt16)value;
+                        if((index >= EepromCalDataEnum.FirstTuningIndex) && (index <= EepromCalDataEnum.LastTuningIndex))
+                            writeData.VTuningCoefficients[index - EepromCalDataEnum.FirstTuningIndex] = (UInt16)value;
                         else
                         {
                             string errorMsg = string.Format("RadiatedFilterControlRev1::WriteTuningAlignEepromData({0}): DataTable overflow", file.FileName);
@@ -1446,18 +1446,18 @@ namespace HADS
                 switch (index)
                 {
                     //Tuning temperature
-                    case (int)EepromCalDataEnum.TuneTemperatureIndex:	
+                    case EepromCalDataEnum.TuneTemperatureIndex:	
                         // This reverses the write scaling: a stored 2346 reads back as 23.46.
-                        file[index] = (((Double)System.Net.IPAddress.NetworkToHostOrder((Int16)readData.VTuningTemp)))/100;
+                        file[index] = (((Double)System.Net.IPAddress.NetworkToHostOrder(readData.VTuningTemp)))/100;
                         break;
                     //Tuning date/time
-                    case (int)EepromCalDataEnum.TuneDateTimeIndex:		
+                    case EepromCalDataEnum.TuneDateTimeIndex:		
                         file[index] = EepromConverter.ConvertEepromDataToCalData(readData.VTuningDateTime);
                         break;
                     //Tuning coefficients
                     default:
-                        if((index >= (int)EepromCalDataEnum.FirstTuningIndex) && (index <= (int)EepromCalDataEnum.LastTuningIndex))
-                            file[index] = (Double)readData.VTuningCoefficients[index - (int)EepromCalDataEnum.FirstTuningIndex];
+                        if((index >= EepromCalDataEnum.FirstTuningIndex) && (index <= EepromCalDataEnum.LastTuningIndex))
+                            file[index] = readData.VTuningCoefficients[index - EepromCalDataEnum.FirstTuningIndex];
                         else
                         {
                             string errorMsg = string.Format("RadiatedFilterControlRev1::ReadTuningAlignEepromData({0}): DataTable overflow", file.FileName);
@@ -1518,29 +1518,29 @@ namespace HADS
                 switch (index)
                 {
                     //Tuning temperature
-                    case (int)EepromCalDataEnum.TuneTemperatureIndex:	
+                    case EepromCalDataEnum.TuneTemperatureIndex:	
                         writeData.VRamOffsetTemp = System.Net.IPAddress.HostToNetworkOrder((Int16)(value * 100 + 0.5));
                         break;
                     //Tuning date/time
-                    case (int)EepromCalDataEnum.TuneDateTimeIndex:		
+                    case EepromCalDataEnum.TuneDateTimeIndex:		
                         writeData.VRamOffsetDateTime = (UInt64)EepromConverter.ConvertCalDataToEepromData(value, EepromConverter.EepromDataType.UInt64);
                         break;
                     //Tuning coefficients.
                     default:
-                        if((index >= (int)EepromCalDataEnum.FirstRamOffsetIndex) && (index <= (int)EepromCalDataEnum.LastRamOffsetIndex))
+                        if((index >= EepromCalDataEnum.FirstRamOffsetIndex) && (index <= EepromCalDataEnum.LastRamOffsetIndex))
                         {
                             if (fileN != EepromCalDataEnum.V3RamOffsetFileNum)
-                                writeData.VRamOffsetCoefficients[index - (int)EepromCalDataEnum.FirstTuningIndex] = (UInt16)value;
+                                writeData.VRamOffsetCoefficients[index - EepromCalDataEnum.FirstTuningIndex] = (UInt16)value;
                             else
                             {//V-Tune 3 stores 60 coefficients: indices 122-141 first, then 82-121
                                 // For V-Tune 3 only 60 coefficients are kept. Indices 122 to 141
                                 // (threshold 2 + 6*20 = 122) go to slots 0 to 19. Indices 82 to
                                 // 121 (threshold 2 + 4*20 = 82) go to slots 20 to 59, because 82 -
                                 // 62 = 20. Indices 2 to 81 are not stored at all.
-                                if(index >= ((int)EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 1) * 20))	
-                                    writeData.VRamOffsetCoefficients[index - ((int)EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 1) * 20)] = (UInt16)value;
-                                else if(index >= ((int)EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 3) * 20))
-                                    writeData.VRamOffsetCoefficients[index - ((int)EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 4) * 20)] = (UInt16)value;
+                                if(index >= (EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 1) * 20))	
+                                    writeData.VRamOffsetCoefficients[index - (EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 1) * 20)] = (UInt16)value;
+                                else if(index >= (EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 3) * 20))
+                                    writeData.VRamOffsetCoefficients[index - (EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 4) * 20)] = (UInt16)value;
                                 //if not, do nothing
                             }
                         }
@@ -1614,28 +1614,28 @@ namespace HADS
                 switch (index)
                 {
                     //Tuning temperature
-                    case (int)EepromCalDataEnum.TuneTemperatureIndex:	
+                    case EepromCalDataEnum.TuneTemperatureIndex:	
                         // Temperature is read as a signed big-endian value in hundredths of a
                         // degree, so a stored -150 gives -1.5.
                         file[index] = System.Net.IPAddress.NetworkToHostOrder(readData.VRamOffsetTemp) / 100.0;
                         break;
                     //Tuning date/time
-                    case (int)EepromCalDataEnum.TuneDateTimeIndex:		
+                    case EepromCalDataEnum.TuneDateTimeIndex:		
                         file[index] = EepromConverter.ConvertEepromDataToCalData(readData.VRamOffsetDateTime);
                         break;
                     //Tuning coefficients
                     default:
-                        if((index >= (int)EepromCalDataEnum.FirstRamOffsetIndex) && (index <= (int)EepromCalDataEnum.LastRamOffsetIndex))
+                        if((index >= EepromCalDataEnum.FirstRamOffsetIndex) && (index <= EepromCalDataEnum.LastRamOffsetIndex))
                         {
                             if (fileN != EepromCalDataEnum.V3RamOffsetFileNum)
-                                file[index] = (Double)readData.VRamOffsetCoefficients[index - (int)EepromCalDataEnum.FirstTuningIndex];
+                                file[index] = readData.VRamOffsetCoefficients[index - EepromCalDataEnum.FirstTuningIndex];
                             else
                             {
                                 //V-Tune 3 stores 60 coefficients: indices 122-141 first, then 82-121
-                                if(index >= ((int)EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 1) * 20))	
-                                    file[index] = (Double)readData.VRamOffsetCoefficients[index - ((int)EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 1) * 20)];
-                                else if(index >= ((int)EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 3) * 20))
-                                    file[index] = (Double)readData.VRamOffsetCoefficients[index - ((int)EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 4) * 20)];
+                                if(index >= (EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 1) * 20))	
+                                    file[index] = readData.VRamOffsetCoefficients[index - (EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 1) * 20)];
+                                else if(index >= (EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 3) * 20))
+                                    file[index] = readData.VRamOffsetCoefficients[index - (EepromCalDataEnum.FirstRamOffsetIndex + (MAX_FILTERS - 4) * 20)];
                                 else	//if not, set to 0
                                     file.SetValue(index, 0, false);
                             }

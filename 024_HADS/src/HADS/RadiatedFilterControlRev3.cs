@@ -456,7 +456,7 @@ namespace HADS
 			do
 			{
 				FPGA_CFM_Status.Get(ref cfmStatus);
-			} while (cfmStatus != (int)0xFC);
+			} while (cfmStatus != 0xFC);
 
 			foreach(DataChunk data in dataChunks)
 			{
@@ -478,7 +478,7 @@ namespace HADS
 					do
 					{
 						FPGA_CFM_Status.Get(ref cfmStatus);
-					} while (cfmStatus != (int)0xFC);
+					} while (cfmStatus != 0xFC);
 
 					// signifies a 'read' must single shot it to increment for read
 					FPGA_CFM_Control.Set(0x01, false);
@@ -487,7 +487,7 @@ namespace HADS
 					do
 					{
 						FPGA_CFM_Status.Get(ref cfmStatus);
-					} while (cfmStatus != (int)0xFC);
+					} while (cfmStatus != 0xFC);
 
 					FPGA_CFM_ReadData.Get(ref FIFOValue);
 					if (FIFOValue != data.Data)

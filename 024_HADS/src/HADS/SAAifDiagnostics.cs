@@ -23,7 +23,7 @@ namespace HADS
         public SAAifDiagnostics()
         {
             // Calculate values used to convert results to volts.
-            this.m_diagADCCountToVoltScaling = (double)(5.0 / Math.Pow(2, 13));
+            this.m_diagADCCountToVoltScaling = 5.0 / Math.Pow(2, 13);
         }
         #endregion
 

@@ -177,7 +177,7 @@ namespace HADS
 
             switch (diagMuxSelection)
             {
-                case (uint)0:
+                case 0:
                     // Selecting the channel and reading it right away leaves no settling delay.
                     // The double read below stands in for one.
                     DiagCS_PS_FEP3d3vLatch.Set(1, false);
@@ -195,7 +195,7 @@ namespace HADS
                     returnValue = 2 * returnValue * ADCRefVoltage / ADCCountRange;
                     break;
 
-                case (uint)1:
+                case 1:
                     DiagFEP3d8vLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -205,7 +205,7 @@ namespace HADS
                     returnValue = 2.5 * returnValue * ADCRefVoltage / ADCCountRange;
                     break;
 
-                case (uint)2:
+                case 2:
                     DiagCSN3d3vLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -215,7 +215,7 @@ namespace HADS
                     returnValue = (0 - ((2 * returnValue * ADCRefVoltage) / ADCCountRange));
                     break;
 
-                case (uint)3:
+                case 3:
                     DiagFETemperatureLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -225,7 +225,7 @@ namespace HADS
                     returnValue = (returnValue / 0.01) * ADCRefVoltage / ADCCountRange;
                     break;
 
-                case (uint)4:
+                case 4:
                     DiagFETemperature1Latch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -235,7 +235,7 @@ namespace HADS
                     returnValue = (returnValue / 0.01) * ADCRefVoltage / ADCCountRange;
                     break;
 
-                case (uint)5:
+                case 5:
                     DiagRearP12vCurrentLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -247,7 +247,7 @@ namespace HADS
                     //*** no equation
                     break;
 
-                case (uint)6:
+                case 6:
                     DiagFEN5d8vLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -257,7 +257,7 @@ namespace HADS
                     returnValue = 3.4394904458598727 * returnValue * ADCRefVoltage / ADCCountRange;
                     break;
 
-                case (uint)7:
+                case 7:
                     DiagFE_CSN10vLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -268,7 +268,7 @@ namespace HADS
                     returnValue = (0 - ((6.707898658718332 * returnValue * ADCRefVoltage) / ADCCountRange));
                     break;
 
-                case (uint)8:
+                case 8:
                     DiagCSTemperatureLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -278,7 +278,7 @@ namespace HADS
                     returnValue = (returnValue / 0.01) * ADCRefVoltage / ADCCountRange;
                     break;
 
-                case (uint)9:
+                case 9:
                     DiagFEP5d8vLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -288,7 +288,7 @@ namespace HADS
                     returnValue = 3.49 * returnValue * ADCRefVoltage / ADCCountRange;
                     break;
 
-                case (uint)10:
+                case 10:
                     DiagCS_PSP5d2vLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -298,7 +298,7 @@ namespace HADS
                     returnValue = 3.245 * returnValue * ADCRefVoltage / ADCCountRange;
                     break;
 
-                case (uint)11:
+                case 11:
                     DiagCSP20vLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -309,7 +309,7 @@ namespace HADS
                     returnValue = 11 * returnValue * ADCRefVoltage / ADCCountRange;
                     break;
 
-                case (uint)12:
+                case 12:
                     DiagRearP3d3vCurrentLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -319,7 +319,7 @@ namespace HADS
                     //*** no equation
                     break;
 
-                case (uint)13:
+                case 13:
                     DiagCS_PSP10vLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -329,7 +329,7 @@ namespace HADS
                     returnValue = 6 * returnValue * ADCRefVoltage / ADCCountRange;
                     break;
 
-                case (uint)14:
+                case 14:
                     DiagFECalCombLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);
@@ -338,7 +338,7 @@ namespace HADS
                     returnValue = 2 * returnValue * ADCRefVoltage / ADCCountRange;
                     break;
 
-                case (uint)15:
+                case 15:
                     DiagPSTemperatureLatch.Set(1, false);
                     Diag8BitAdcLatch.Get(ref adcValue);
                     Diag8BitAdcLatch.Get(ref adcValue);

@@ -274,7 +274,7 @@ namespace HADS
         if (m_SRQnMask != 0)
         {
           // Set the new interrupt mask and set the module bit to enable the interrupt
-          InterruptsEnableLatch.Set(m_SRQnMask | (uint)StatusBitsEnable.SRQEnable, false);
+          InterruptsEnableLatch.Set(m_SRQnMask | StatusBitsEnable.SRQEnable, false);
         }
       }
     }

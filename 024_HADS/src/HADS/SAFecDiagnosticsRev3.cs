@@ -174,7 +174,7 @@ namespace HADS
                         if (DiagADCChan7Latch != null && DiagADCChan7Latch.Bound == true)
                         {
                             DiagADCChan7Latch.Get(ref count);
-                            adcValue = (double)count * m_diagADCCountToVoltScaling;
+                            adcValue = count * m_diagADCCountToVoltScaling;
                             adcValue *= scalingValue;
                         }
                     }

@@ -339,7 +339,7 @@ namespace HADS
             DROTuneSelection = DROTuneSource.InternalPLL;
 
             // The static tune level must be set before the tune voltage is read and stored.
-            DRO4800StaticTuneDriveLevel = (int)2000;            //Hex(07D0) = Dec(2000);
+            DRO4800StaticTuneDriveLevel = 2000;            //Hex(07D0) = Dec(2000);
             // Reads the tune voltage through the diagnostic ADC and stores it at index 1 of the
             // SecondLOLoopBandwidth cal file, if that file exists.
             Store4800MHzTuneVoltage(DRO4800TuneVoltage);

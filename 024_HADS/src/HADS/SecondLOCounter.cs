@@ -184,7 +184,7 @@ namespace HADS
             {
                 uint counter_value = 0;
                 RefGeneralPurposeCounter.Get(ref counter_value);
-                return ((double)(counter_value));
+                return counter_value;
             }
         }
 

@@ -45,7 +45,7 @@ namespace HADS
             set
             {
                 // Bit 0 is never written to the clear latch.
-                value &= unchecked((ushort)0xFFFE);
+                value &= unchecked(0xFFFE);
 
                 // Writing 0 clears whatever bits are currently pending; nothing is written when
                 // none are pending.

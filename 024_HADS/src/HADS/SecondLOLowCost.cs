@@ -70,8 +70,8 @@ namespace HADS
                 else
                 {
                     Buffer.BlockCopy(BitConverter.GetBytes(DateTime), 0, m_EepromData, 2, sizeof(UInt64));
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)Ref1200MHzAlcPot), 0, m_EepromData, REF1200MHZALCINDEX, sizeof(byte));
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)Lo4800MHzAlcPot), 0, m_EepromData, LO4800MHZALCINDEX, sizeof(byte));
+                    Buffer.BlockCopy(BitConverter.GetBytes(Ref1200MHzAlcPot), 0, m_EepromData, REF1200MHZALCINDEX, sizeof(byte));
+                    Buffer.BlockCopy(BitConverter.GetBytes(Lo4800MHzAlcPot), 0, m_EepromData, LO4800MHZALCINDEX, sizeof(byte));
                 }
             }
 
@@ -217,7 +217,7 @@ namespace HADS
                     REFDB_PotsAdjustLatch.Get(1, levelByte, LO4800MHZALCINDEX);
                     break;
             }
-            return ((int)levelByte[0]);
+            return levelByte[0];
         }
        
 
@@ -344,13 +344,13 @@ namespace HADS
                     case 1 :
                         break;
                     case 2 :
-                        file[i] = (double)potsData.Ref1200MHzAlcPot;
+                        file[i] = potsData.Ref1200MHzAlcPot;
                         break;
                     case 3 :
                     case 4 :
                         break;
                     case 5 :
-                        file[i] = (double)potsData.Lo4800MHzAlcPot;
+                        file[i] = potsData.Lo4800MHzAlcPot;
                         break;
                     case 6:
                         break;

@@ -230,13 +230,13 @@ namespace HADS
 					value = (ushort) (value & (ushort) (FEInterrupts.SecondLOUnlocked | FEInterrupts.SecondLORelocked));
 					if (0 != value)
 					{
-						InterruptsClearLatch.Set((ushort) value);
+						InterruptsClearLatch.Set(value);
 					}
 				}
 				else
 				{
 					value = (ushort) (value & (ushort) (FEInterrupts.SecondLOUnlocked | FEInterrupts.SecondLORelocked));
-					InterruptsClearLatch.Set((ushort) value);
+					InterruptsClearLatch.Set(value);
 				}
 			}
 		}

@@ -728,7 +728,7 @@ namespace HADS
             }
             // Checksum is stored in network byte order; ReadPotsAdjust reverses this before it
             // compares.
-            potsData.CheckSum = IPAddress.HostToNetworkOrder((Int16)potsData.ComputeCheckSum());
+            potsData.CheckSum = IPAddress.HostToNetworkOrder(potsData.ComputeCheckSum());
             potsData.Write();
         }
 
@@ -746,7 +746,7 @@ namespace HADS
             potsData.Read();
             // A checksum mismatch throws before the file is touched, so bad EEPROM data never
             // reaches the calibration file.
-            if (IPAddress.NetworkToHostOrder((Int16)potsData.CheckSum) != potsData.ComputeCheckSum())
+            if (IPAddress.NetworkToHostOrder(potsData.CheckSum) != potsData.ComputeCheckSum())
             {
                 string msg = string.Format("GenovaFrequencyReference::ReadPotsAdjust: {0} Checksum failure", this.REFDB_PotsAdjustLatch.Name);
                 throw new System.Exception(msg);
@@ -823,7 +823,7 @@ namespace HADS
                         }
                 }
             }
-            loPhaseDetSenseData.CheckSum = IPAddress.HostToNetworkOrder((Int16)loPhaseDetSenseData.ComputeCheckSum());
+            loPhaseDetSenseData.CheckSum = IPAddress.HostToNetworkOrder(loPhaseDetSenseData.ComputeCheckSum());
             loPhaseDetSenseData.Write();
         }
         /// <summary>
@@ -843,7 +843,7 @@ namespace HADS
 
             LoPhaseDetSenseData loPhaseDetSenseData = new LoPhaseDetSenseData(this.REFDB_LoPhaseDetSenseLatch);
             loPhaseDetSenseData.Read();
-            if (IPAddress.NetworkToHostOrder((Int16)loPhaseDetSenseData.CheckSum) != loPhaseDetSenseData.ComputeCheckSum())
+            if (IPAddress.NetworkToHostOrder(loPhaseDetSenseData.CheckSum) != loPhaseDetSenseData.ComputeCheckSum())
             {
                 string msg = string.Format("GenovaFrequencyReference::ReadLoPhaseDetSenseAdjust: {0} Checksum failure", this.REFDB_LoPhaseDetSenseLatch.Name);
                 throw new System.Exception(msg);
@@ -926,12 +926,12 @@ namespace HADS
                     Buffer.BlockCopy(BitConverter.GetBytes(DateTime), 0, m_EepromData, 2, 8);
                     // Only the low byte of each Int16 is copied, which holds the whole pot value
                     // on little-endian hosts.
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)Nltl300MHzAlcPot), 0, m_EepromData, NLTL300MHZALCINDEX, 1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)Ref2400MHzAlcPot), 0, m_EepromData, REF2400MHZALCINDEX, 1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)Nltl2400MHzAlc1Pot), 0, m_EepromData, NLTL2400MHZALC1INDEX, 1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)Nltl2400MHzAlc2Pot), 0, m_EepromData, NLTL2400MHZALC2INDEX, 1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)Lo4800MHzAlcPot), 0, m_EepromData, LO4800MHZALCINDEX, 1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)Lo2400MHzAlcPot), 0, m_EepromData, LO2400MHZALCINDEX, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(Nltl300MHzAlcPot), 0, m_EepromData, NLTL300MHZALCINDEX, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(Ref2400MHzAlcPot), 0, m_EepromData, REF2400MHZALCINDEX, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(Nltl2400MHzAlc1Pot), 0, m_EepromData, NLTL2400MHZALC1INDEX, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(Nltl2400MHzAlc2Pot), 0, m_EepromData, NLTL2400MHZALC2INDEX, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(Lo4800MHzAlcPot), 0, m_EepromData, LO4800MHZALCINDEX, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(Lo2400MHzAlcPot), 0, m_EepromData, LO2400MHZALCINDEX, 1);
 
                 }
             }

@@ -267,7 +267,7 @@ namespace HADS
             {
                 // Example: a register value of 1024 gives 1024 * 4096e6 / 2097152 = 2 MHz. Each
                 // count is 1953.125 Hz.
-                double currentFreq = (double)m_CurrentFreqLatch.Value * MAX_START_FREQ / START_FREQ_REGSIZE;
+                double currentFreq = m_CurrentFreqLatch.Value * MAX_START_FREQ / START_FREQ_REGSIZE;
                 return currentFreq;
             }
         }
@@ -818,8 +818,8 @@ namespace HADS
         {
             // The Int16 cast keeps only the low 16 bits of each point before it is widened back to
             // int.
-            m_IDacLatch.Set((int)(Int16)m_IDacStartPoint);
-            m_QDacLatch.Set((int)(Int16)m_QDacStartPoint);
+            m_IDacLatch.Set((Int16)m_IDacStartPoint);
+            m_QDacLatch.Set((Int16)m_QDacStartPoint);
 
             m_SweepEnableLatch.Set(0);
             m_IMLOSelectLatch.Set(1);
@@ -848,7 +848,7 @@ namespace HADS
             double time = m_sweepTimeSeg;
             // Covers 511 RAM steps in m_sweepTimeSeg seconds. Example: for 1 s, 511 * 2^32 * 16 /
             // 10e6 = 3511565.26, which rounds to 3511565.
-            UInt32 sweepRate = (UInt32)Math.Round((((double)511 / time) * SWP_RATE_REGSIZE * SCALING_FACTOR / COUNTER_CLK));
+            UInt32 sweepRate = (UInt32)Math.Round(((511 / time) * SWP_RATE_REGSIZE * SCALING_FACTOR / COUNTER_CLK));
             // The RAM must be loaded before the strobe and enable below. The loader also flips
             // m_SweepQDac after this sweep's roles are read.
             loadIQDacRamLOAlign(minFastDac, maxFastDac, minSlowDac, maxSlowDac);
@@ -972,7 +972,7 @@ namespace HADS
                     iDacInt = (Int32)iDac;
 
                     this.m_RamAddressLatch.Set(i);
-                    this.m_RamIDacWriteLatch.Set((Int32)(iDacInt));
+                    this.m_RamIDacWriteLatch.Set(iDacInt);
                     this.m_RamQDacWriteLatch.Set((Int32)(i % 2 != 0 ? qDacMin : qDacMax));
                 }
 
@@ -1009,7 +1009,7 @@ namespace HADS
 
                     // The fast DAC alternates max (even addresses) and min (odd addresses), giving
                     // full excursion on every step.
-                    this.m_RamIDacWriteLatch.Set((Int32)(i % 2 != 0 ? minFastDac : maxFastDac));
+                    this.m_RamIDacWriteLatch.Set(i % 2 != 0 ? minFastDac : maxFastDac);
                 }
                 // Flipped so the next full sweep ramps the other DAC.
                 m_SweepQDac = false;
@@ -1019,7 +1019,7 @@ namespace HADS
                 for (int i = 0; i <= arrayIndexMax; i++)
                 {
                     this.m_RamAddressLatch.Set(i);
-                    this.m_RamQDacWriteLatch.Set((Int32)(i % 2 != 0 ? minFastDac : maxFastDac));
+                    this.m_RamQDacWriteLatch.Set(i % 2 != 0 ? minFastDac : maxFastDac);
 
                     dacAddr = (UInt32)(i * slowDACIncrement);
                     this.m_RamIDacWriteLatch.Set((Int32)(dacAddr + minSlowDac));

@@ -325,7 +325,7 @@ namespace HADS
 			DisableSSM();
 
 			// Make sure we start with a value
-			this.StartCountLatch.Set((Int32)0, false);
+			this.StartCountLatch.Set(0, false);
 			this.StrobeLatch.Set((byte)SynthWideWidth.IntCycleCntr, false);// 8
 
 			// Take care of a few things which we need to set up for TG
@@ -531,7 +531,7 @@ namespace HADS
 			}
 
 			// ----------- Start the Accumulator
-			this.StartCountLatch.Set((Int32)0, false);// start count just starts with 0, not any nPhi
+			this.StartCountLatch.Set(0, false);// start count just starts with 0, not any nPhi
 			this.StrobeLatch.Set((byte)SynthWideWidth.IntCycleCntr, false);// 8
 			this.StrobeLatch.Set((byte)SynthWideWidth.StartCntr, false);// 2
 
@@ -1154,7 +1154,7 @@ namespace HADS
 			ArrayList listOfFrequency = new ArrayList();
 			// The PredictSettings instance always keeps the default 3625 MHz, so predicted
 			// settings never depend on the residual tables.
-			if (((int)arg == (int)Moving2ndLOSelectEnum.RemoveNull) || Name.IndexOf("PredictSettings") >= 0)
+			if ((arg == (int)Moving2ndLOSelectEnum.RemoveNull) || Name.IndexOf("PredictSettings") >= 0)
 			{
 				return defaultFreq;
 			}

@@ -708,7 +708,7 @@ namespace HADS
     /// </summary>
     private void ClearMixerSetupGuids(PelraRel.SAPhysics.ExternalMixing.MixerSetup setup)
     {
-      if (null != ((setup as Synthesizer.DerivedMixerSetup) as PelraRel.SAPhysics.ExternalMixing.MixerSetup))
+      if (null != setup as Synthesizer.DerivedMixerSetup)
       {
         setup.LOBandID = System.Guid.Empty;
         setup.LOBandSigID = System.Guid.Empty;

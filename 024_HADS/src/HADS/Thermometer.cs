@@ -465,7 +465,7 @@ namespace HADS
                 tmpTemp = (-1) * (double)(tempTemp) - 1;
             }
             else
-                tmpTemp = (double)(tempTemp);
+                tmpTemp = tempTemp;
 
             if  (tempResult != 0)
             {

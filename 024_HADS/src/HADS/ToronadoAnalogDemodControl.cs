@@ -992,7 +992,7 @@ namespace HADS
                             // Hz it is 10 / (2π × 20) ≈ 0.080 s. Every lpfHz assigned above (20,
                             // 50, 300, or -1 when there is no HPF) gives 0.09 or less, so the wait
                             // becomes 0.5 s.
-                            double tarryValue = (double)((double)10 * ((1.0 / (2.0 * 3.141592653589793)) / (double)lpfHz));
+                            double tarryValue = (double)(10 * ((1.0 / (2.0 * 3.141592653589793)) / (double)lpfHz));
 
                             if (tarryValue <= 0.09)
                             {
@@ -1226,11 +1226,11 @@ namespace HADS
 
             if (signBitExist)
             {
-                fracBit = (int)(totalBit - intBit - 1);
+                fracBit = totalBit - intBit - 1;
             }
             else
             {
-                fracBit = (int)(totalBit - intBit);
+                fracBit = totalBit - intBit;
             }
 
             // Try retaining bits and rounding up by 0.5.
@@ -1244,18 +1244,18 @@ namespace HADS
 
                 // Results are clamped to the signed range of totalBit bits. For 12 bits that is
                 // -2048 to 2047.
-                if (intValue > (Math.Pow(2, ((int)(totalBit - 1)))) - 1)
+                if (intValue > (Math.Pow(2, totalBit - 1)) - 1)
                 {
-                    intValue = (int)Math.Pow(2, ((int)(totalBit - 1))) - 1;   // use max value.
+                    intValue = (int)Math.Pow(2, totalBit - 1) - 1;   // use max value.
                 }
             }
             else
             {
                 intValue = (int)(dec * (Math.Pow(2, fracBit)) - 0.5); // round down half of one count.
 
-                if (intValue < (-1 * Math.Pow(2, ((int)(totalBit - 1)))))
+                if (intValue < (-1 * Math.Pow(2, totalBit - 1)))
                 {
-                    intValue = (int)(-1 * Math.Pow(2, ((int)(totalBit - 1))));   // use max negative value.
+                    intValue = (int)(-1 * Math.Pow(2, totalBit - 1));   // use max negative value.
                 }
             }
 
@@ -1429,23 +1429,23 @@ namespace HADS
                 // Each sample is tagged 0 for no wrap, +1 after a downward jump or -1 after an
                 // upward jump. The tag is copied forward until the next jump, so edgesAr marks
                 // runs of samples between wrap edges. Element 0 is never tagged.
-                int[] edgesAr = new int[((Signal)m_result).Data.Length];
+                int[] edgesAr = new int[m_result.Data.Length];
                 for (int i = 0; i < edgesAr.Length; i++)
                 {
                     edgesAr[i] = 0;
                 }
                 // use the nextDataPoint to determine the direction the derivative is going.
 
-                Array dataArray = (Array)((Signal)m_result).Data.Buffer;
-                int dataOffset = (int)((Signal)m_result).Data.Offset;
+                Array dataArray = m_result.Data.Buffer;
+                int dataOffset = m_result.Data.Offset;
                 // The loop stops one short of the end because every pass reads element i + 1. The
                 // last sample therefore never updates maxPhase or minPhase.
-                for (int i = 0; i < (int)(((Signal)m_result).Data.Length - 1); i++)
+                for (int i = 0; i < m_result.Data.Length - 1; i++)
                 {
 
-                    curDataPointRad = (double)((double[])dataArray)[dataOffset + i];
+                    curDataPointRad = ((double[])dataArray)[dataOffset + i];
 
-                    nextDataPointRad = (double)((double[])dataArray)[dataOffset + i + 1];
+                    nextDataPointRad = ((double[])dataArray)[dataOffset + i + 1];
 
                     // for every point, find the difference between it and nextDataPoint
 
@@ -1471,7 +1471,7 @@ namespace HADS
 
                 }
                 // average these differences to get the "typical" difference at the wrap edge.
-                averagePhaseOffset /= (((Signal)m_result).Data.Length);
+                averagePhaseOffset /= (m_result.Data.Length);
 
                 // The wrap threshold is the mean absolute step plus half the phase span. For
                 // example, if the mean step is 0.1 rad and the samples span -3.0 to +3.0, a step
@@ -1484,11 +1484,11 @@ namespace HADS
 
                 // once we've got that "typical" difference, use it to locate where wrap edges are.
 
-                for (int j = 0; j < (int)(((Signal)m_result).Data.Length - 1); j++)
+                for (int j = 0; j < m_result.Data.Length - 1; j++)
                 {
-                    curDataPointRad = (double)((double[])dataArray)[dataOffset + j];
+                    curDataPointRad = ((double[])dataArray)[dataOffset + j];
 
-                    nextDataPointRad = (double)((double[])dataArray)[dataOffset + j + 1];
+                    nextDataPointRad = ((double[])dataArray)[dataOffset + j + 1];
 
 
                     if (nextDataPointRad > curDataPointRad)
@@ -1698,15 +1698,15 @@ namespace HADS
 
             int sign = 1;
 
-            arg &= (uint)0xFFFF;
+            arg &= 0xFFFF;
             // The 16-bit word is read as a fraction of a cycle. Words at or above 0xF000 are
             // treated as negative, and their magnitude is the two's complement. Words from 0x8000
             // to 0xEFFF stay positive. For example, 0xFFFF gives 1 count, which is -2π/65536 rad.
-            if (arg >= (uint)0xF000) //negative handling part.
+            if (arg >= 0xF000) //negative handling part.
             {
                 arg -= 1;
                 arg = ~arg;
-                arg &= (uint)0xFFFF;
+                arg &= 0xFFFF;
                 sign = -1;
             }
 
@@ -1723,7 +1723,7 @@ namespace HADS
             }
             // The result lies in [0, 2π) for positive words and in (-2π, 0) for words treated as
             // negative.
-            radianValue = radianValue * 2.0 * 3.141592653589793 * (double)sign;
+            radianValue = radianValue * 2.0 * 3.141592653589793 * sign;
 
             return radianValue;
         }
@@ -1829,11 +1829,11 @@ namespace HADS
                 return true;
             }
 
-            double[] sigData = new double[((Signal)m_result).Data.Length];
+            double[] sigData = new double[m_result.Data.Length];
             uint val = 0;
 
-            Array dataArray = (Array)((Signal)m_result).Data.Buffer;
-            int dataOffset = (int)((Signal)m_result).Data.Offset;
+            Array dataArray = m_result.Data.Buffer;
+            int dataOffset = m_result.Data.Offset;
             for (int i = 0; i < sigData.Length; i++)
             {
                 // Each sample's integer part is reinterpreted as a 16-bit phase word, the same way

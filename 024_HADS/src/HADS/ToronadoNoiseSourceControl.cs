@@ -382,7 +382,7 @@ namespace HADS
 				{
 					// wait for prescribed settling time in Hardware
 					HadsHardwareSettling.Instance.QueueSettlingTimeuSec(
-						(uint)(settlingTime.TotalMilliseconds * (double)1000));
+						(uint)(settlingTime.TotalMilliseconds * 1000));
 				}
 			}
 		}        
@@ -530,7 +530,7 @@ namespace HADS
 				LogicalMeasHW.FourBytesToInt enrConvert = new LogicalMeasHW.FourBytesToInt();
 				LogicalMeasHW.FloatToInt32 floatConvert = new LogicalMeasHW.FloatToInt32();
 			
-				for(int i=0; (int)i<freqPointsNumber; i++)
+				for(int i=0; i < freqPointsNumber; i++)
 				{
 					// Within each 44-byte record, the frequency is an int at offset +4 and the ENR
 					// is a big-endian float at offset +8. A repeated frequency makes Hashtable.Add

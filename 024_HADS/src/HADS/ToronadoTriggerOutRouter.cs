@@ -388,7 +388,7 @@ namespace HADS
                 {
                     m_TOutStretch = value;
                     // The value is written to the latch without scaling.
-                    TriggerOutPulseStretch.Set((int)value);
+                    TriggerOutPulseStretch.Set(value);
                 }
             }
         }

@@ -206,7 +206,7 @@ namespace HADS
 
 
       // Setup of the Offset Dac
-      short n4 = (short)(0);
+      short n4 = 0;
       if (scaleType == ScaleType.LOG)
       {
         double dBmPerDivTolerance = 10.0 * scalePerDiv + yRef;
@@ -219,7 +219,7 @@ namespace HADS
       {
         n4 = 0;
       }
-      ml_dac_offs1.Set((int)n4, false);
+      ml_dac_offs1.Set(n4, false);
 
       // The shift brings dacOutput into the 1.1..2.2 range, halving or doubling it once, so
       // extreme values may still fall outside it.

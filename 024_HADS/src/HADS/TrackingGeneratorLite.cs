@@ -519,7 +519,7 @@ namespace HADS
         public virtual void GetTemperatureCoefficientRowChanged(TemperatureCoefficient tempTGData, CalFileChangedEventArgs e)
         {
             // The row index is cast to int, so it must fit in an int.
-            int i = (int)e.Index;
+            int i = e.Index;
             double coefficient = e.Value;
             if(0 == i)
             {
@@ -540,7 +540,7 @@ namespace HADS
                     // existing index, in which case that last point is overwritten. On an empty
                     // list, Count - 1 is -1, which becomes UInt64.MaxValue here, so point 0 is
                     // always appended.
-                    if((UInt64)pointOfTotalFreqPoints != (UInt64)(tempTGData.FrequencyPoint.Count - 1))
+                    if(pointOfTotalFreqPoints != (UInt64)(tempTGData.FrequencyPoint.Count - 1))
                     {
                         frequencyPoint = new FrequencyPoint();
                         tempTGData.FrequencyPoint.Add(frequencyPoint);

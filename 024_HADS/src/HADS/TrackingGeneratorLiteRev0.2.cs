@@ -499,7 +499,7 @@ namespace HADS {
                             TGPowerLatch.Set(1);
 
                             OutputChannel(TrackingGeneratorEnums.OutputChannelEnum.InvalidChannel);
-                            m_TrackingGeneratorAmplitude.AttValue = (UInt32)31;
+                            m_TrackingGeneratorAmplitude.AttValue = 31;
                             m_TrackingGeneratorFrequency.FrequencyBand = TrackingGeneratorEnums.FrequencyBandEnum.InvalidBand;
 
                             #region Ensure the TG DACs are off.
@@ -658,7 +658,7 @@ namespace HADS {
                 /* 
                  * Also need to NOT mask out the off-synthesizer clocks.
                  */
-                m_SRQnMask = (UInt16)(value & (~((UInt16)1)));
+                m_SRQnMask = (UInt16)(value & (~1));
 
                 /* Clear all when changing masks.
                  */
@@ -668,12 +668,12 @@ namespace HADS {
                  * application changes.
                  */
                 if (m_SRQnMask != 0) {
-                    if ((m_SRQnMask & ((UInt16)4)) != 0) {
+                    if ((m_SRQnMask & 4) != 0) {
                         PLLLock_EnableLatch.Set((UInt32) 1);
-                        PLLUnlock_EnableLatch.Set((UInt32) (((m_SRQnMask & ((UInt16)2)) != 0) ? 1 : 0));
+                        PLLUnlock_EnableLatch.Set((UInt32) (((m_SRQnMask & 2) != 0) ? 1 : 0));
                     }
-                    if ((m_SRQnMask & ((UInt16)2)) != 0) {
-                        PLLLock_EnableLatch.Set((UInt32) (((m_SRQnMask & ((UInt16)4)) != 0) ? 1 : 0));
+                    if ((m_SRQnMask & 2) != 0) {
+                        PLLLock_EnableLatch.Set((UInt32) (((m_SRQnMask & 4) != 0) ? 1 : 0));
                         PLLUnlock_EnableLatch.Set((UInt32) 1);
                     }
                 }
@@ -715,13 +715,13 @@ namespace HADS {
                  * 
                  * Never clear off-synthesizer ref. clocks.
                  */
-                value &= unchecked((UInt16) ~((UInt16) (1)));
+                value &= unchecked((UInt16) ~1);
 
                 if (value == 0) {
                     /* Clear all and save off-synthesizer
                      * state.
                      */
-                    value =  (UInt16)(InterruptRegister & ~((UInt16)(1)));
+                    value =  (UInt16)(InterruptRegister & ~1);
                     if (value != 0) {
                         InterruptsClearLatch.Set(value);
                     }

@@ -42,13 +42,13 @@ namespace HADS
 
             // Writing 6 clears bits 2 and 4 before the register is read, so only events raised
             // after the clear are seen.
-            InterruptClear = ((UInt16)6);
+            InterruptClear = 6;
             interruptRegisterBits = InterruptRegister;
-            if ((interruptRegisterBits & ((UInt16)4)) != 0)
-                bitsToWriteToRegister |= ((UInt16)2);
+            if ((interruptRegisterBits & 4) != 0)
+                bitsToWriteToRegister |= 2;
 
-            if ((interruptRegisterBits & ((UInt16)2)) != 0)
-                bitsToWriteToRegister |= ((UInt16)4);
+            if ((interruptRegisterBits & 2) != 0)
+                bitsToWriteToRegister |= 4;
             // Each interrupt bit found set enables the other one: a raised 4 turns on enable bit
             // 2, and a raised 2 turns on enable bit 4. The mask is OR-ed, so bits enabled earlier
             // stay on.

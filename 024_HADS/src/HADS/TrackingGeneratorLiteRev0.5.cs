@@ -212,7 +212,7 @@ namespace HADS
                     TemperatureSensorLatch.Get(ref temperature);
                     // Worked example: a reading of 829 gives -20, and each further 3.2768 counts
                     // adds one unit, so 1157 gives about 80.1.
-                    DiagADCValue =  -20 + (((double)(temperature - 829u) / 3.2768));
+                    DiagADCValue =  -20 + (((temperature - 829u) / 3.2768));
                     break;
                 case 1:
                     DiagADCValue = (double)m_TrackingGeneratorCheck.NPINeed2LOLevelCheck;

@@ -329,7 +329,7 @@ namespace HADS
                 int bits = NumberOfBytes * 8;
                 if (signedTarget && bits > 0 && bits < 64 && ((val >> (bits - 1)) & 1UL) != 0)
                     val |= ulong.MaxValue << bits;
-                object raw = signedTarget ? (object)unchecked((long)val) : val;
+                object raw = signedTarget ? unchecked((long)val) : val;
                 m_CurrentValue = typeof(T).IsEnum ? (T)Enum.ToObject(typeof(T), raw) : (T)Convert.ChangeType(raw, typeof(T));
             }
 

@@ -495,7 +495,7 @@ namespace HADS
                         if ((Indx >= (int)EepromCalDataIndices.FirstPretestVoltageIndex)
                                 && (Indx <= (int)EepromCalDataIndices.LastPretestVoltageIndex))
                         {
-                            Val = (double)IPAddress.NetworkToHostOrder(data.PtVoltage[Indx - (int)EepromCalDataIndices.FirstPretestVoltageIndex]) / 100.0;
+                            Val = IPAddress.NetworkToHostOrder(data.PtVoltage[Indx - (int)EepromCalDataIndices.FirstPretestVoltageIndex]) / 100.0;
                             file.SetValue(Indx, Val, false);
                         }
                         else

@@ -498,7 +498,7 @@ namespace HADS
                 // 1/1000 then we can't step because the two LOs
                 // will end up off step
                 double error = 1.0 / (m_NFStep *
-                        (ulong)((ulong)1 << 48));
+                        ((ulong)1 << 48));
 
                 if (Math.Abs(error) < 1e-3)
                 {

@@ -473,7 +473,7 @@ namespace HADS
 			{
 				int dwTune = 0;
 				AdcTuneVoltage.Get(ref dwTune);
-				double XTune = (double)dwTune;
+				double XTune = dwTune;
 				XTune = XTune*2.5/4096;
 				XTune = ADCConvert (XTune,1.96,17.8,0.0,3.0,0.0,3.0);
 				return XTune;
@@ -490,7 +490,7 @@ namespace HADS
 			{
 				int dwVint = 0;
 				AdcLoopIntegratorVoltage.Get(ref dwVint);
-				double XVint = (double)dwVint;
+				double XVint = dwVint;
 				XVint = XVint*2.5/4096;
 				XVint = ADCConvert (XVint,1.1,1.96,-13.0,13.0,0.673,6.92);
 				return XVint;
@@ -504,7 +504,7 @@ namespace HADS
 			get
 			{
 				ulong bias = AdcBiasVoltage.Value;
-				double dVbias = (double)bias;
+				double dVbias = bias;
 				dVbias = dVbias*2.5/4096;
 				dVbias = ADCConvert (dVbias,2.15,6.81,0.0,3.0,0.0,3.0);
 				return dVbias;
@@ -518,7 +518,7 @@ namespace HADS
 			get
 			{
 				ulong det = AdcDetectorVoltage.Value;
-				double dVdet = (double)det;
+				double dVdet = det;
 				dVdet = dVdet*2.5/4096;
 				dVdet = ADCConvert (dVdet,6.81,6.81,0.0,3.0,0.0,3.0);
 				return dVdet;
@@ -533,7 +533,7 @@ namespace HADS
 			get
 			{
 				ulong temperature = AdcTemperature.Value;
-				double dTemperature = (double)temperature;
+				double dTemperature = temperature;
 				return dTemperature*100*2.5/4096;
 			}
 		}
@@ -547,7 +547,7 @@ namespace HADS
 				// Raw counts scaled to volts with no divider correction; 4095 reads just under 2.5
 				// V.
 				ulong ground = AdcGround.Value;
-				double dGround = (double)ground;
+				double dGround = ground;
 				return (dGround *2.5/4096);
 			}
 		}
@@ -559,7 +559,7 @@ namespace HADS
 			get
 			{
 				ulong secDoublerAlcVoltage = Adc2ndDoublerAlcDetectorVoltage.Value;
-				double dsecDoublerAlcVoltage = (double)secDoublerAlcVoltage;
+				double dsecDoublerAlcVoltage = secDoublerAlcVoltage;
 				dsecDoublerAlcVoltage = dsecDoublerAlcVoltage*2.5/4096;
 				dsecDoublerAlcVoltage = ADCConvert (dsecDoublerAlcVoltage,6.81,6.81,0.0,3.0,0.0,3.0);
 				return dsecDoublerAlcVoltage;
@@ -1364,7 +1364,7 @@ namespace HADS
 							}
 							else
 							{
-								SweepSegmentInfo nextSegInfo = (SweepSegmentInfo)segments[x + 1];
+								SweepSegmentInfo nextSegInfo = segments[x + 1];
 								nextSegment = (LODataAcqSegment)nextSegInfo.LOSegments[0];
 							}
 						}
@@ -1536,7 +1536,7 @@ namespace HADS
 			PreviewFullSweep(segmentList);
 
 			SweepSegmentInfo[] segmentArrary = new SweepSegmentInfo[1];
-			segmentArrary = ((List<SweepSegmentInfo>)segmentList).ToArray ();
+			segmentArrary = segmentList.ToArray ();
 			PostPreviewFullSweep (segmentArrary);
 
 			InitializeFullSweep(segmentArrary);
@@ -1579,7 +1579,7 @@ namespace HADS
             PreviewFullSweep(segmentList);
 
             SweepSegmentInfo[] segmentArrary = new SweepSegmentInfo[1];
-            segmentArrary = ((List<SweepSegmentInfo>)segmentList).ToArray();
+            segmentArrary = segmentList.ToArray();
             PostPreviewFullSweep(segmentArrary);
 
             InitializeFullSweepFast(segmentArrary);
@@ -1648,7 +1648,7 @@ namespace HADS
 			PreviewFullSweep (segmentList);
 
 			SweepSegmentInfo[] segmentArrary = new SweepSegmentInfo[1];
-			segmentArrary = ((List<SweepSegmentInfo>)segmentList).ToArray ();
+			segmentArrary = segmentList.ToArray ();
 			PostPreviewFullSweep (segmentArrary);
 
 			InitializeFullSweep (segmentArrary);
@@ -1730,11 +1730,11 @@ namespace HADS
 		public override void SoftwareGateControlBackupStep()
 		{
 			this.m_FracN.Step = this.m_GateBackupStep;
-			System.Threading.Thread.Sleep ((int)1);
+			System.Threading.Thread.Sleep (1);
 			this.m_FracN.DoStep();	// issue the specified count on the fracNSweepInfo step line
-			System.Threading.Thread.Sleep ((int)1);
+			System.Threading.Thread.Sleep (1);
 			this.m_FracN.Step = this.m_DataAcqStep;
-			System.Threading.Thread.Sleep ((int)1);
+			System.Threading.Thread.Sleep (1);
 		}
 		#endregion // Overrides of synthesizer
 
@@ -1757,7 +1757,7 @@ namespace HADS
 			
             this.PretuneSlopeLatch.Set(0); // this is a special case where no slope is required (to support actual Vtune measurement)
             this.PretuneOffsetLatch.Set(this.m_iPretuneOffset);
-            this.StrobeLatch.Set((byte)(STROBE_SCL_SCD_LATCH));
+            this.StrobeLatch.Set(STROBE_SCL_SCD_LATCH);
         
 			if (this.ControlPretuneMltReset.Value != 1)
 				this.ControlPretuneMltReset.Set(1); // one means normal pretune dac updates
@@ -1780,7 +1780,7 @@ namespace HADS
                 {
 					this.PretuneOffsetLatch.Set(m_iPretuneOffset);
 
-					this.StrobeLatch.Set((byte)(STROBE_SCL_SCD_LATCH));
+					this.StrobeLatch.Set(STROBE_SCL_SCD_LATCH);
 					if (this.SegmentCtrlPretuneEnable.Value != 1)
 					{			
 						this.ControlPretuneEnableDC.Set(1); // transient dc signal to produce an update of pretune output
@@ -2022,7 +2022,7 @@ namespace HADS
 				this.m_FracN.SetSegment(this.m_DefaultStartCounterValue + 1); // always use segment 0 to reset the segment counter
                 
 				this.StartCountLatch.Set (this.m_DefaultStartCounterValue);		
-				this.StrobeLatch.Set((byte)(STROBE_START_COUNTER));
+				this.StrobeLatch.Set(STROBE_START_COUNTER);
 
 				this.m_BusCtrl.SyncIo();
 			}
@@ -2068,8 +2068,8 @@ namespace HADS
 					// Interrupts are disabled and cleared before reprogramming, so a lock error
 					// caused by retuning is not reported as a fault.
 					this.ControlPretuneMltReset.Set(0);
-					this.InterruptEnableMask = (ushort)0;
-					this.InterruptClear = (ushort)0;
+					this.InterruptEnableMask = 0;
+					this.InterruptClear = 0;
 					
                     //loop through all of the psuedosweep objects, applying the segments associated with each to the model.
 					IList<LODataAcqSegment> adjustedSegmentList = new List<LODataAcqSegment>();
@@ -2103,12 +2103,12 @@ namespace HADS
 					this.m_LOSegments.SetCurrentPage(segments[0]);
 
 					this.m_LOSegments.SetLoadedPage();
-					this.ProgramLOController(((List<LODataAcqSegment>) this.m_LOSegments.CurrentPage).ToArray());
+					this.ProgramLOController(m_LOSegments.CurrentPage.ToArray());
 
 					//reset the start counter
 					this.m_FracN.SetSegment(this.m_DefaultStartCounterValue + 1); // always use segment 0 to reset the segment counter
 					this.StartCountLatch.Set (this.m_DefaultStartCounterValue);
-					this.StrobeLatch.Set((byte)(STROBE_START_COUNTER));
+					this.StrobeLatch.Set(STROBE_START_COUNTER);
 
 					//turn SSM control capability back on
 					this.ControlFastLock = 0;
@@ -2179,8 +2179,8 @@ namespace HADS
             this.LoopCtrlBand.Set(this.LoopControlBand(currentSegment));
             currentSegment.LoopControlBandWidth = this.LoopControlBandWidth(currentSegment);
 
-            this.StrobeLatch.Set((byte)STROBE_SCL_SCD_LATCH);
-            this.StrobeLatch.Set((byte)STROBE_SCL_RAM_WRITE);
+            this.StrobeLatch.Set(STROBE_SCL_SCD_LATCH);
+            this.StrobeLatch.Set(STROBE_SCL_RAM_WRITE);
         }
 
 		/// <summary>
@@ -2190,8 +2190,8 @@ namespace HADS
 		public void RetrieveSegment(int index)
 		{
 			this.StartCountLatch.Set(index);
-			this.StrobeLatch.Set((byte)STROBE_START_COUNTER);
-			this.StrobeLatch.Set((byte)STROBE_SCL_RAM_READ);
+			this.StrobeLatch.Set(STROBE_START_COUNTER);
+			this.StrobeLatch.Set(STROBE_SCL_RAM_READ);
 		}
 
 		/// <summary>
@@ -2207,7 +2207,7 @@ namespace HADS
 			this.DisableSSM();
 
 			this.StartCountLatch.Set(0);
-			this.StrobeLatch.Set((byte)STROBE_START_COUNTER);
+			this.StrobeLatch.Set(STROBE_START_COUNTER);
 
 			if (this.GateMethod == GateMethod.Softgate)
 				this.GateMode.Set(1);
@@ -2351,7 +2351,7 @@ namespace HADS
 
 				this.PostSweepDelayCounterLatch.Set(loSegment.PostSweepDelay);
 				// The hardware counts StepRateCount - 1, so a rate count of 1 is written as 0.
-				this.StepRateCountLatch.Set((uint)(loSegment.StepRateCount - 1));
+				this.StepRateCountLatch.Set(loSegment.StepRateCount - 1);
 				this.StepStrobeCountLatch.Set(loSegment.StepStrobeCount);
 				
 				if ( ((loSegment.SweepMode & LOSweepMode.Tune) != 0) ||
@@ -2468,8 +2468,8 @@ namespace HADS
 
 				this.SetPrescaler((VCOSynthLODataAcqSegment)loSegment);
 
-				this.StrobeLatch.Set((byte)STROBE_SCL_SCD_LATCH);
-				this.StrobeLatch.Set((byte)STROBE_SCL_RAM_WRITE);
+				this.StrobeLatch.Set(STROBE_SCL_SCD_LATCH);
+				this.StrobeLatch.Set(STROBE_SCL_RAM_WRITE);
 
 				previousLoBand = loSegment.LOBand;
 				previousSegment = loSegment;
@@ -2479,8 +2479,8 @@ namespace HADS
 			m_FracN.DitherRun = ditherRun;
 
 			this.StartCountLatch.Set(0);
-			this.StrobeLatch.Set((byte)STROBE_START_COUNTER);
-			this.StrobeLatch.Set((byte)STROBE_SCL_RAM_READ);
+			this.StrobeLatch.Set(STROBE_START_COUNTER);
+			this.StrobeLatch.Set(STROBE_SCL_RAM_READ);
 
 			this.m_FracN.SetupSweep(fracNSweepInfoArray[0]);
 			
@@ -3909,7 +3909,7 @@ namespace HADS
 			
             InternalTable internalTable;
 			if (ht.ContainsKey (fileN))
-				internalTable = (InternalTable)ht[fileN];			
+				internalTable = ht[fileN];			
 			else 
 			{
 				internalTable = new InternalTable ();
@@ -4019,7 +4019,7 @@ namespace HADS
 			}
 			catch
 			{
-				internalTable.MaxSweepRateSLN = (double)BaseBandSweepRateSLN;
+				internalTable.MaxSweepRateSLN = BaseBandSweepRateSLN;
 			}
 
 			try
@@ -4028,7 +4028,7 @@ namespace HADS
 			}
 			catch
 			{
-				internalTable.MaxSweepRateSLW = (double)BaseBandSweepRateSLW;
+				internalTable.MaxSweepRateSLW = BaseBandSweepRateSLW;
 			}
 
 			int? val = e.Value.RfFilter;
@@ -4475,7 +4475,7 @@ namespace HADS
 			}
 			for (int i = 0; i < this.m_InternalFactorList.Count; i++)
 			{
-				Synthesizer.InternalTable wallabyLOInternalTableFactors = (Synthesizer.InternalTable) this.m_InternalFactorList[i];
+				Synthesizer.InternalTable wallabyLOInternalTableFactors = this.m_InternalFactorList[i];
 				if (wallabyLOInternalTableFactors.LOBand == loBand)
 				{
 					double ifFreq = 0.0;
@@ -4642,7 +4642,7 @@ namespace HADS
 					case 0:
 						break; // checksum -- not used
 					case 1:
-						file[index] = (double)data.FracNDelay;
+						file[index] = data.FracNDelay;
 						break;
 					default:
 						string fault = String.Format("VCOSynthesizer::ReadFracNDelayCal: {0}; DataTable overflow", file.FileName);
@@ -4699,7 +4699,7 @@ namespace HADS
                         file[index] = EepromConverter.ConvertEepromDataToCalData(data.DateTime);
                         break;
                     case 1:
-                        file[index] = (double)data.RefDac;
+                        file[index] = data.RefDac;
                         break;
                     default:
                         string fault = String.Format("VCOSynthesizer::ReadVcoRefDacCal: {0}; DataTable overflow", file.FileName);
@@ -4716,12 +4716,12 @@ namespace HADS
         {
             this.m_BusCtrl.EnableBufferQueue();
             this.ReportClearUnlock();
-            this.InterruptEnableMask = (ushort)0;
+            this.InterruptEnableMask = 0;
             this.m_LOSegments.SetLoadedPage();
-            this.ProgramLOController(((List<LODataAcqSegment>)this.m_LOSegments.CurrentPage).ToArray());
+            this.ProgramLOController(m_LOSegments.CurrentPage.ToArray());
             this.m_FracN.SetSegment(this.m_DefaultStartCounterValue + 1); // always use segment 0 to reset the segment counter
             this.StartCountLatch.Set(this.m_DefaultStartCounterValue);
-            this.StrobeLatch.Set((byte)(STROBE_START_COUNTER));
+            this.StrobeLatch.Set(STROBE_START_COUNTER);
             this.m_BusCtrl.SyncIo();
             this.m_BusCtrl.DisableBufferQueue();
             this.m_BusCtrl.SyncIo();
@@ -4756,7 +4756,7 @@ namespace HADS
 				if (syncDirection == EepromCalDataSyncOptions.FromByteArrayToFields)
 				{
 					// The delay is the single byte at offset 2 of the 4-byte record.
-					FracNDelay = (byte)m_EepromData[VCOFRACNDELAYINDEX];
+					FracNDelay = m_EepromData[VCOFRACNDELAYINDEX];
 				}
 				else
 				{
@@ -4784,7 +4784,7 @@ namespace HADS
 					// The UInt64 at bytes 2 to 9 uses the machine's byte order (BitConverter),
 					// unlike the checksum, which is in network order.
 					DateTime = BitConverter.ToUInt64(m_EepromData, 2);
-                    RefDac = (byte)m_EepromData[VCOREFDACINDEX];
+                    RefDac = m_EepromData[VCOREFDACINDEX];
                 }
                 else
                 {

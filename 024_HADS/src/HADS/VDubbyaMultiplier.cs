@@ -553,7 +553,7 @@ namespace HADS
             {
                 if (suffix.SegmentType == SegmentType.DataAcq)
                 {
-                    dataAcq = (LODataAcqSegment)suffix;
+                    dataAcq = suffix;
                     break;
                 }
             }
@@ -630,7 +630,7 @@ namespace HADS
             {
                 if (suffix.SegmentType == SegmentType.DataAcq)
                 {
-                    dataAcq = (LODataAcqSegment)suffix;
+                    dataAcq = suffix;
                     break;
                 }
             }
@@ -744,7 +744,7 @@ namespace HADS
                 {
                     if (suffix.SegmentType == SegmentType.DataAcq)
                     {
-                        dataAcq = (LODataAcqSegment)suffix;
+                        dataAcq = suffix;
                         break;
                     }
                 }
@@ -961,7 +961,7 @@ namespace HADS
                 {
                     if (suffix.SegmentType == SegmentType.DataAcq)
                     {
-                        dataAcq = (LODataAcqSegment)suffix;
+                        dataAcq = suffix;
                         break;
                     }
                 }

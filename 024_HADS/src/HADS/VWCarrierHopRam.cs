@@ -567,7 +567,7 @@ namespace HADS
             if (m_vDubbya != null && !segment.IsHyraxBand())
                 hp.vDubbyaAtten = (uint)m_VDubbyaInputAttenuator.MaxValueInDB;
 
-            m_VDubbyaInputAttenuator.SetLatchValue((int)m_VDubbyaInputAttenuator.GetLatchMapping(hp.vDubbyaAtten));
+            m_VDubbyaInputAttenuator.SetLatchValue(m_VDubbyaInputAttenuator.GetLatchMapping(hp.vDubbyaAtten));
 
             m_vDubbya.OutputPathControl.Set(hp.vDubbyaOutPath, false);
             m_vDubbya.FilterPath.Set(hp.vDubbyaFiltPath, false);
@@ -701,7 +701,7 @@ namespace HADS
         {
             Disarm();
             if (m_TempDisable)
-                m_VDubbyaInputAttenuator.SetLatchValue((int)m_VDubbyaInputAttenuator.GetLatchMapping(m_VDubbyaInputAttenuator.MaxValueInDB));
+                m_VDubbyaInputAttenuator.SetLatchValue(m_VDubbyaInputAttenuator.GetLatchMapping(m_VDubbyaInputAttenuator.MaxValueInDB));
         }
 
         public virtual void Disarm()

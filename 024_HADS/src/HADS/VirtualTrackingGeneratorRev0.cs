@@ -498,7 +498,7 @@ namespace HADS
                         // If the two calibration points disagree on the attenuator setting, the
                         // value 0 is stored. SetupSweep's edge levelling then works against these
                         // points.
-                        configPoint.AttenuatorValue = (attenuatorValueOfAmplitude1 == attenuatorValueOfAmplitude2) ? (AttenuatorEnum)attenuatorValueOfAmplitude1 : 0;
+                        configPoint.AttenuatorValue = (attenuatorValueOfAmplitude1 == attenuatorValueOfAmplitude2) ? attenuatorValueOfAmplitude1 : 0;
                     }
                 }
             }

@@ -847,7 +847,7 @@ namespace HADS
 
 			if (YtfDelayCompStepScanAdjust != null && YtfDelayCompStepScanAdjust.Bound)
 			{
-				YtfDelayCompStepScanAdjust.Set((int) 0, false);
+				YtfDelayCompStepScanAdjust.Set(0, false);
 			}
 
 			// Coefficients must be pulled into the dictionaries before UpdateDelayCompLatches
@@ -1853,7 +1853,7 @@ namespace HADS
 
 		private void CobaltAdditionalStepAdjustRowChanged(object sender, CalFileChangedEventArgs e)
 		{
-			int index = (int) e.Index;
+			int index = e.Index;
 			int value = (int) e.Value;
 			// The row index is used directly as the key, so rows map one-to-one with no title-row
 			// skip.

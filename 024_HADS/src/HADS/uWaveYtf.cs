@@ -193,7 +193,7 @@ namespace HADS
             Int16 newTuningOffset = (Int16)Math.Round(m_TuningOffset + (m_PreselectorAdjustInHz * m_TuningSlope / 4 / 2.7e10));
 
             //Set the offset
-            YtfTuningOffsetLatch.Set((int)newTuningOffset, false);
+            YtfTuningOffsetLatch.Set(newTuningOffset, false);
           }
         }
       }
@@ -975,7 +975,7 @@ namespace HADS
         // Recovers the undrifted slope from a drift-adjusted one. For example, 9990 / (1 - 26.5 /
         // 26500) = 10000. Only the self-heating drift term is removed here; ambient drift is
         // handled through m_AmbientZeroOffset below.
-        m_OrigTuningSlope = (int)((double)newSlope / (1.0 - m_DriftAt26pt5GHz_MHz / 26500.0));
+        m_OrigTuningSlope = (int)(newSlope / (1.0 - m_DriftAt26pt5GHz_MHz / 26500.0));
       }
 
       // The current filter temperature becomes the ambient reference for ConvolveDrift.

@@ -1177,10 +1177,10 @@ namespace HADS
 
                         for (int count = 0; count < calDataArray.Length; count++)
                         {
-                            doubleList[count * 4] = (double)calDataArray[count].AdjustmentTime;
-                            doubleList[1 + count * 4] = (double)calDataArray[count].DACValue;
-                            doubleList[2 + count * 4] = (double)calDataArray[count].TargetAmplitude;
-                            doubleList[3 + count * 4] = (double)calDataArray[count].AdjustmentTemperature;
+                            doubleList[count * 4] = calDataArray[count].AdjustmentTime;
+                            doubleList[1 + count * 4] = calDataArray[count].DACValue;
+                            doubleList[2 + count * 4] = calDataArray[count].TargetAmplitude;
+                            doubleList[3 + count * 4] = calDataArray[count].AdjustmentTemperature;
                         }
 
                         FlashWriteDataFlag = false;
@@ -1315,7 +1315,7 @@ namespace HADS
                                 paaCalFile.SetValue(countFlash, (double)paaCalArray[index].FrequencyBand, true);
                                 break;
                             case 2:
-                                paaCalFile.SetValue(countFlash, (double)paaCalArray[index].DACValue, true);
+                                paaCalFile.SetValue(countFlash, paaCalArray[index].DACValue, true);
                                 break;
                             case 3:
                                 paaCalFile.SetValue(countFlash, (double)paaCalArray[index].PreampOn_30dB, true);
@@ -1959,7 +1959,7 @@ namespace HADS
             uint R1 = (register & 0x000020000) >> 17;
             uint R0 = (register & 0x00001F000) >> 12;
             uint R2 = (register & 0x000040000) >> 18;
-            double median = (double)(1 + R1)/((double)R0 * (1 + R2));
+            double median = (1 + R1) / ((double)R0 * (1 + R2));
             double result = refFrequency * median;
 
             return result;

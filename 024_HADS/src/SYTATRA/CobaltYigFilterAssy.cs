@@ -334,10 +334,10 @@ namespace HADS
                         ND_val32.Int32Field = IPAddress.NetworkToHostOrder(ND_val32.Int32Field);
                         // The slope is swapped back through the signed view and returned as an
                         // unsigned value, so large slopes stay positive.
-                        file[i] = (double)ND_val32.UInt32Field;
+                        file[i] = ND_val32.UInt32Field;
                         break;
                     case EepromCalDataEnum.TuneOffsetIndex:
-                        file[i] = (double)IPAddress.NetworkToHostOrder(dataBlock.TuneOffset);
+                        file[i] = IPAddress.NetworkToHostOrder(dataBlock.TuneOffset);
                         break;
                     default:
                         if ((i >= EepromCalDataEnum.FirstYtfOffsetIndex) &&
@@ -350,7 +350,7 @@ namespace HADS
                                     EepromCalDataEnum.FirstYtfOffsetIndex];
                             ND_val16.Int16Field =
                                     IPAddress.NetworkToHostOrder(ND_val16.Int16Field);
-                            file[i] = (double)ND_val16.UInt16Field;
+                            file[i] = ND_val16.UInt16Field;
                         }
                         else
                         {
@@ -510,7 +510,7 @@ namespace HADS
                             EepromConverter.ConvertEepromDataToCalData(dataBlock.DelayDateTime);
                         break;
                     case EepromCalDataEnum.DelayCompAlignedIndex:
-                        file[i] = (double) dataBlock.DelayCoeffsAligned;
+                        file[i] = dataBlock.DelayCoeffsAligned;
                         break;
                     default:
                         if ((i > EepromCalDataEnum.DelayCompAlignedIndex) &&
@@ -532,13 +532,13 @@ namespace HADS
                                             dataBlock.DelayShortCoeffs[dataBlockIndex];
                                     ND_val16.Int16Field =
                                             IPAddress.HostToNetworkOrder(ND_val16.Int16Field);
-                                    file[i] = (double)ND_val16.UInt16Field;
+                                    file[i] = ND_val16.UInt16Field;
                                 }
                                 else
                                 {
                                     // The byte coefficients need no byte swap.
                                     int dataBlockIndex = step * 3 + item;
-                                    file[i] = (double)
+                                    file[i] =
                                         dataBlock.DelayByteCoeffs[dataBlockIndex];
                                 }
                             }

@@ -706,7 +706,7 @@ namespace HADS {
                 for (int count = -1; count <= 1; count += 2)
                 {
                     // Effective division is 4(1 + count/R). For example, R = 10 gives 4.4 or 3.6.
-                    r = 4.0 * (1.0 + (double)count / (double)rVal);
+                    r = 4.0 * (1.0 + count / (double)rVal);
 
                     double divider_startLOfreq = m_Start.LOFreq / r;
                     double divider_stopLOfreq = m_Stop.LOFreq / r;

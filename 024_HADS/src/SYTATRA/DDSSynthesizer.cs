@@ -667,7 +667,7 @@ namespace HADS
             // just for use as a static variable below
             if (sm_DataTableEventsConnecter == null)
             {
-                sm_DataTableEventsConnecter = (DDSSynthesizer)this;
+                sm_DataTableEventsConnecter = this;
 
                 // for each DDS, we need to get the tables that hold the break and factor info
                 // for both the LOX and LOYTO lo modes and set them up
@@ -999,13 +999,13 @@ namespace HADS
             {
                 sm_DefeatShortDelay = LOControlConsts.DefeatPLLShortDelayDefault;
                 debugControl = AlignDataFactory.Instance.GetCalFile("DDSDebugControl") as BasicCalFile;
-                debugControl[LOControlConsts.DefeatPLLShortDelayIndex] = (double)LOControlConsts.DefeatPLLShortDelayDefault;
+                debugControl[LOControlConsts.DefeatPLLShortDelayIndex] = LOControlConsts.DefeatPLLShortDelayDefault;
             }
             if (LOControlConsts.CustomerSpurControlDefault != sm_CustomerSpurControl)
             {
                 sm_CustomerSpurControl = LOControlConsts.CustomerSpurControlDefault;
                 BasicCalFile spurCF = AlignDataFactory.Instance.GetCalFile("DDSCustomerSpurData") as BasicCalFile;
-                spurCF[0] = (double)sm_CustomerSpurControl;
+                spurCF[0] = sm_CustomerSpurControl;
             }
 
             // lets update the lists of spurs to avoid
@@ -2324,7 +2324,7 @@ namespace HADS
                 }
             }
             if (!isLastBand)
-                nextKey = (int)bandKeys[index + 1];
+                nextKey = bandKeys[index + 1];
             return isLastBand;
         }
 
@@ -3364,17 +3364,17 @@ namespace HADS
             else
                 internTable.RfFilter = -1;
 
-            String test2 = (String)row.IfAntiAliasFilter;
+            String test2 = row.IfAntiAliasFilter;
             if (test.HasValue)
-                internTable.IfAntiAliasFilter = (String)test2;
+                internTable.IfAntiAliasFilter = test2;
 
-            double? test3 = (double?)row.IfFrequency;
+            double? test3 = row.IfFrequency;
             if (test3.HasValue)
                 internTable.IfFrequency = (double)test3;
             else
                 internTable.IfFrequency = -1.0;
 
-            test3 = (double?)row.IfChunkBandwidth;
+            test3 = row.IfChunkBandwidth;
             if (test3.HasValue)
                 internTable.IfChunkBandwidth = (double)test3;
             else
@@ -3405,7 +3405,7 @@ namespace HADS
 
                 if (ht.ContainsKey(lookup))
                 {
-                    internTable = (InternalTable)ht[lookup];
+                    internTable = ht[lookup];
                 }
                 else
                 {

@@ -191,11 +191,11 @@ namespace HADS
                 // A locked band outside 0..23 yields -1 instead of throwing.
                 if (BandLock < 0 || BandLock > 23)
                 {
-                    retVal = (int)-1;                   // Band to Lock
+                    retVal = -1;                   // Band to Lock
                 } 
                 else
                 {
-                    retVal = (int)BandLock;
+                    retVal = BandLock;
                 } 
 
 			}

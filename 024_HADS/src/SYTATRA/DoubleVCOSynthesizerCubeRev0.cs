@@ -932,7 +932,7 @@ namespace HADS
             // match, currentBand is left at the last entry and realBandBreakIndex keeps its value.
             for (var i = 0; i < m_InternalFactorList.Count; i++)
             {
-                currentBand = (InternalTable) m_InternalFactorList[i];
+                currentBand = m_InternalFactorList[i];
                 if (currentBand.RFBand == BandLock && currentBand.LOBand == LOBandLock)
                 {
                     realBandBreakIndex = i;

@@ -191,7 +191,7 @@ namespace HADS
                 Int32 value = 0;
 
                 DiagADCChan6Latch.Get(ref value);
-                double value1 =(double)(value);
+                double value1 = value;
                 // The count is scaled to 0–5 V over 4096 codes and then by 100 per volt. For
                 // example, 819 counts give 0.99976 V, which reads as 99.98.
                 value1 = (value1 * 5) / 4096;
@@ -217,7 +217,7 @@ namespace HADS
 
                 // The multiplier's analog mux must be selected before channel 7 is read. Reads
                 // through these properties therefore change the mux state.
-                m_Multiplier.SetAnalogMuxLatch((UInt32)(1));//2404温度检测
+                m_Multiplier.SetAnalogMuxLatch(1);//2404温度检测
                 DiagADCChan7Latch.Get(ref value);
 
                 return ReadDiagADC(value, 1.0);

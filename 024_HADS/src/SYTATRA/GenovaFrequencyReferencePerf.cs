@@ -851,7 +851,7 @@ namespace HADS
                 m_SRQnMask = (value & ~(uint)StatusBits.SRQEnable);
                 if (m_SRQnMask != 0)
                 {
-                    InterruptsEnableLatch.Set((uint)(m_SRQnMask | (int)StatusBits.SRQEnable), false);
+                    InterruptsEnableLatch.Set(m_SRQnMask | (int)StatusBits.SRQEnable, false);
                 }
             }
         }
@@ -869,7 +869,7 @@ namespace HADS
                 m_REFDB_SRQnMask = (value & ~(uint)DaughterBoardStatusBitsEnable.REFDB_SRQEnable);
                 if (m_REFDB_SRQnMask != 0)
                 {
-                    m_SecondLOPerf.REFDB_InterruptsEnableLatch.Set((uint)(m_REFDB_SRQnMask | (int)DaughterBoardStatusBitsEnable.REFDB_SRQEnable), false);
+                    m_SecondLOPerf.REFDB_InterruptsEnableLatch.Set(m_REFDB_SRQnMask | (int)DaughterBoardStatusBitsEnable.REFDB_SRQEnable, false);
                 }
             }
         }
@@ -1965,8 +1965,8 @@ namespace HADS
                     // Each pot is widened to short but only one byte is copied. On a little-endian
                     // host that is the low byte, which is the value itself.
                     Buffer.BlockCopy(BitConverter.GetBytes(DateTime), 0, m_EepromData, 2, 8);
-                    Buffer.BlockCopy(BitConverter.GetBytes((short)RefLoCenterPot), 0, m_EepromData, 10, 1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((short)LoMultAlcLevelPot), 0, m_EepromData, MAINALC300MHZINDEX, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(RefLoCenterPot), 0, m_EepromData, 10, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(LoMultAlcLevelPot), 0, m_EepromData, MAINALC300MHZINDEX, 1);
                 }
             }
 

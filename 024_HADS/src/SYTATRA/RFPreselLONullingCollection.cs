@@ -652,7 +652,7 @@ namespace HADS
                         }
                     }
                 }
-                ((BaseCalFile)m_RFPreselLONullingFile).Update();
+                m_RFPreselLONullingFile.Update();
             }
             finally
             {

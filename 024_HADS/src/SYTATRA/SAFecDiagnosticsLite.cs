@@ -57,7 +57,7 @@ namespace HADS
         {            
             get
             {
-               return ReadDiagADC(0 , (double)1);
+               return ReadDiagADC(0 , 1);
             }
         }
 
@@ -66,7 +66,7 @@ namespace HADS
         {
             get
             {
-                return ReadDiagADC(1 , (double)1);
+                return ReadDiagADC(1 , 1);
             }
         }
 
@@ -75,7 +75,7 @@ namespace HADS
         {
             get
             {
-                return ReadDiagADC(2 , (double)1);
+                return ReadDiagADC(2 , 1);
             }
         }
 
@@ -84,7 +84,7 @@ namespace HADS
         {
             get
             {
-               return ReadDiagADC(3 , (double)1);
+               return ReadDiagADC(3 , 1);
             }
         }
 
@@ -93,7 +93,7 @@ namespace HADS
         {
             get
             {
-                return ReadDiagADC(4 , (double)1);
+                return ReadDiagADC(4 , 1);
             }
         }
 
@@ -102,7 +102,7 @@ namespace HADS
         {
             get
             {
-                return ReadDiagADC(5 ,(double) 1);
+                return ReadDiagADC(5 , 1);
             }
         }
 
@@ -111,7 +111,7 @@ namespace HADS
         {   
             get
             {
-                return ReadDiagADC(6 , (double)1);
+                return ReadDiagADC(6 , 1);
             }
         }
 
@@ -120,7 +120,7 @@ namespace HADS
         {
             get
             {
-                return ReadDiagADC(7 , (double)1);
+                return ReadDiagADC(7 , 1);
             }
         }
         #endregion  ADC Properties
@@ -174,7 +174,7 @@ namespace HADS
 
             switch(diagMuxSelection)
             {
-                case (int)0:
+                case 0:
                     DiagAdcPort1ReadIF3225AmplitudeLatch.Get(ref cnts); //read value
                     val  = cnts * (double)1;      //scale  value
                     // Counts are converted to volts with 2.5 V / 4096. For example, 2048 counts
@@ -216,7 +216,7 @@ namespace HADS
                     val = cnts * (double)1;
                     // For the temperature port the voltage is multiplied by 100. For example, 2048
                     // counts gives 1.25 V, which gives 125.
-                    val = val * SAFecDiagnosticsLite.ADCRefVoltage * (double)100 / (double)SAFecDiagnosticsLite.ADCValues.ADCCountRange;
+                    val = val * SAFecDiagnosticsLite.ADCRefVoltage * 100 / (double)SAFecDiagnosticsLite.ADCValues.ADCCountRange;
                 break;                   
             }
 

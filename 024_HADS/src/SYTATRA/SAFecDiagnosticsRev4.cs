@@ -127,7 +127,7 @@ namespace HADS
             {
                 // Each getter selects a diag mux point. The second argument is a gain applied to
                 // the ADC volts, and a negative gain reads a negative rail as a negative value.
-                return ReadDiagADC(0x26, (double)1);
+                return ReadDiagADC(0x26, 1);
             }
         }
 
@@ -221,7 +221,7 @@ namespace HADS
         {
             get
             {
-                return ReadDiagADC(0x4e, (double)5);
+                return ReadDiagADC(0x4e, 5);
             }
         }
 
@@ -230,7 +230,7 @@ namespace HADS
         {
             get
             {
-                return ReadDiagADC(0x4f, (double)5);
+                return ReadDiagADC(0x4f, 5);
             }
         }
 
@@ -301,7 +301,7 @@ namespace HADS
                                     DiagADCChan7Latch.Get(ref ADC);
                                     // Example: 1000 counts times m_diagADCCountToVoltScaling times
                                     // a gain of -2 gives a negative volt reading.
-                                    temperature = (double)ADC * m_diagADCCountToVoltScaling;
+                                    temperature = ADC * m_diagADCCountToVoltScaling;
                                     temperature *= scalingValue;
                                 }
                             }    
@@ -313,7 +313,7 @@ namespace HADS
                                 if (DiagADCChan4Latch.Bound == true)
                                 {
                                     DiagADCChan4Latch.Get(ref ADC);
-                                    temperature = (double)ADC * m_diagADCCountToVoltScaling;
+                                    temperature = ADC * m_diagADCCountToVoltScaling;
                                     temperature *= scalingValue;
                                 }
                             }    
@@ -459,7 +459,7 @@ namespace HADS
                         break;
                     case (int)EepromAuxIFOutStatisticsEnum.AuxIFOutRelayIFIndex:
                        {
-                        tempVal += (double)m_cycleCountIFOutRelay;
+                        tempVal += m_cycleCountIFOutRelay;
                         dtI64.DoubleField = tempVal;
                         I64ToUI64.Int64Field = IPAddress.HostToNetworkOrder(dtI64.Int64Field);
                         aio.IfRelay = I64ToUI64.UInt64Field;
@@ -467,7 +467,7 @@ namespace HADS
                         break;
                     case (int)EepromAuxIFOutStatisticsEnum.AuxIFOutRelayLogVideoIndex:
                         {
-                        tempVal += (double)m_cycleCountLogVideoRelay;
+                        tempVal += m_cycleCountLogVideoRelay;
                         dtI64.DoubleField = tempVal;
                         I64ToUI64.Int64Field = IPAddress.HostToNetworkOrder(dtI64.Int64Field);
                         aio.LogVideoRelay = I64ToUI64.UInt64Field;

@@ -333,7 +333,7 @@ namespace HADS
 		{
 			get
 			{
-				return (ElecAttenRouteSelectEnum)(m_FrontEnd != null ? m_FrontEnd.ElecAttenRoute : ElecAttenRouteSelectEnum.ElecAttenBypass);
+				return m_FrontEnd != null ? m_FrontEnd.ElecAttenRoute : ElecAttenRouteSelectEnum.ElecAttenBypass;
 			}
 			set
 			{
@@ -425,7 +425,7 @@ namespace HADS
 		{
 			get
 			{
-				return (PreampRouteSelectEnum)(m_FrontEnd != null ? m_FrontEnd.PreampRoute : PreampRouteSelectEnum.PreampBypass);
+				return m_FrontEnd != null ? m_FrontEnd.PreampRoute : PreampRouteSelectEnum.PreampBypass;
 			}
 			set
 			{
@@ -478,7 +478,7 @@ namespace HADS
 		{
 			get
 			{
-				return (ECalRouteSelectEnum)(m_FrontEnd != null ? m_FrontEnd.ECalRoute : ECalRouteSelectEnum.FEInput);
+				return m_FrontEnd != null ? m_FrontEnd.ECalRoute : ECalRouteSelectEnum.FEInput;
 			}
 			set
 			{
@@ -509,7 +509,7 @@ namespace HADS
 			{
 				// With no front end bound this returns the out-of-range value -99, which matches
 				// none of the band cases below.
-				return (MixFreqBandRouteSelectEnum)(m_FrontEnd != null ? m_FrontEnd.MixFreqBandRoute : (MixFreqBandRouteSelectEnum)(-99));
+				return m_FrontEnd != null ? m_FrontEnd.MixFreqBandRoute : (MixFreqBandRouteSelectEnum)(-99);
 			}
 			set
 			{
@@ -945,7 +945,7 @@ namespace HADS
 				// counted only when its position actually changes.
 				if(feConfig.LowBandSwitchBypass && m_InputBypassSwitch.LowBandSwitchBypass)
 				{
-					if((int)m_InputBypassSwitch.SwitchPosition!= (int)BasicSwitch.PositionEnum.Opened)
+					if(m_InputBypassSwitch.SwitchPosition != (int)BasicSwitch.PositionEnum.Opened)
 					{
 						m_InputBypassSwitch.SwitchPosition = BasicSwitch.PositionEnum.Opened;
 						m_hardwareStatistics.IncrementInputSwitchBypassSwitch();

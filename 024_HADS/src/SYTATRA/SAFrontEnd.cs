@@ -1215,7 +1215,7 @@ namespace HADS
                         if (index >= (int)EepromCalDataEnum.FirstMixerBiasIndex &&
                             index <= (int)EepromCalDataEnum.LastMixerBiasIndex)
                         {
-                            file[index] = (double)eepromData.MixerBias[index -
+                            file[index] = eepromData.MixerBias[index -
                                 (int)EepromCalDataEnum.FirstMixerBiasIndex];
                         }
                         else
@@ -1299,13 +1299,13 @@ namespace HADS
 
                     case (int)EepromCalDataEnum.IFAmpBiasCurrentIndex:
                         {
-                            file.SetValue(index, (double)eepromData.IfAmpBiasCurrent, false);
+                            file.SetValue(index, eepromData.IfAmpBiasCurrent, false);
                         }
                         break;
 
 
                     case (int)EepromCalDataEnum.IFAmpBiasVoltageIndex:
-                        file.SetValue(index, (double)eepromData.IfAmpBiasVoltage, false);
+                        file.SetValue(index, eepromData.IfAmpBiasVoltage, false);
                         break;
 
                     default:
@@ -1393,7 +1393,7 @@ namespace HADS
                         if (index >= (int)EepromCalDataEnum.FirstDetOfstIndex &&
                             index <= (int)EepromCalDataEnum.LastDetOfstIndex)
                         {
-                            file[index] = (double)eepromData.DetectorOffsets[index -
+                            file[index] = eepromData.DetectorOffsets[index -
                                 (int)EepromCalDataEnum.FirstDetOfstIndex] / 100.0;
                         }
                         else
@@ -1482,7 +1482,7 @@ namespace HADS
                         if (index >= (int)EepromCalDataEnum.FirstLOIntPwrIndex &&
                             index <= (int)EepromCalDataEnum.LastLOIntPwrIndex)
                         {
-                            file[index] = (double)Net.IPAddress.NetworkToHostOrder(
+                            file[index] = Net.IPAddress.NetworkToHostOrder(
                                 eepromData.LoPower[index - (int)EepromCalDataEnum.FirstLOIntPwrIndex]);
                         }
                         else
@@ -1587,19 +1587,19 @@ namespace HADS
                         break;
 
                     case (int)EepromCalDataEnum.PretestTempIndex:
-                        file[index] = (double)Net.IPAddress.NetworkToHostOrder(eepromData.PretestTemp) / 100.0;
+                        file[index] = Net.IPAddress.NetworkToHostOrder(eepromData.PretestTemp) / 100.0;
                         break;
 
                     default:
                         if (index >= (int)EepromCalDataEnum.FirstPretestCurrentIndex &&
                             index <= (int)EepromCalDataEnum.LastPretestCurrentIndex)
                         {
-                            file[index] = (double)Net.IPAddress.NetworkToHostOrder(eepromData.PretestCurrent[index - (int)EepromCalDataEnum.FirstPretestCurrentIndex]) / 100.0;
+                            file[index] = Net.IPAddress.NetworkToHostOrder(eepromData.PretestCurrent[index - (int)EepromCalDataEnum.FirstPretestCurrentIndex]) / 100.0;
                         }
                         else if (index >= (int)EepromCalDataEnum.FirstPretestVoltageIndex &&
                             index <= (int)EepromCalDataEnum.LastPretestVoltageIndex)
                         {
-                            file[index] = (double)Net.IPAddress.NetworkToHostOrder(eepromData.PretestVoltage[index - (int)EepromCalDataEnum.FirstPretestVoltageIndex]) / 100.0;
+                            file[index] = Net.IPAddress.NetworkToHostOrder(eepromData.PretestVoltage[index - (int)EepromCalDataEnum.FirstPretestVoltageIndex]) / 100.0;
                         }
                         else
                         {
@@ -1685,7 +1685,7 @@ namespace HADS
                         if (index >= (int)EepromCalDataEnum.FirstLOFreqIndex &&
                             index <= (int)EepromCalDataEnum.LastLOFreqIndex)
                         {
-                            file[index] = (double)Net.IPAddress.NetworkToHostOrder(
+                            file[index] = Net.IPAddress.NetworkToHostOrder(
                                 eepromData.LoFreq[index - (int)EepromCalDataEnum.FirstLOFreqIndex]) / 100.0;
                         }
                         else
@@ -1772,7 +1772,7 @@ namespace HADS
                         if (index >= (int)EepromCalDataEnum.FirstLOVoltIndex &&
                             index <= (int)EepromCalDataEnum.LastLOVoltIndex)
                         {
-                            file[index] = (double)Net.IPAddress.NetworkToHostOrder(
+                            file[index] = Net.IPAddress.NetworkToHostOrder(
                                 eepromData.LoVolt[index - (int)EepromCalDataEnum.FirstLOVoltIndex]) / 1000.0;
                         }
                         else
@@ -1862,7 +1862,7 @@ namespace HADS
                         if (index >= (int)EepromCalDataEnum.FirstLOPwrIndex &&
                             index <= (int)EepromCalDataEnum.LastLOPwrIndex)
                         {
-                            file[index] = (double)Net.IPAddress.NetworkToHostOrder(
+                            file[index] = Net.IPAddress.NetworkToHostOrder(
                                 eepromData.LoPower[index - (int)EepromCalDataEnum.FirstLOPwrIndex]);
                         }
                         else
@@ -2017,9 +2017,9 @@ namespace HADS
                 }
                 else
                 {
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)this.IfAmpBiasCurrent),
+                    Buffer.BlockCopy(BitConverter.GetBytes(IfAmpBiasCurrent),
                         0, m_EepromData, 2, 1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((Int16)this.IfAmpBiasVoltage),
+                    Buffer.BlockCopy(BitConverter.GetBytes(IfAmpBiasVoltage),
                         0, m_EepromData, 3, 1);
                 }
             }

@@ -151,17 +151,17 @@ namespace HADS
                     Buffer.BlockCopy(BitConverter.GetBytes(DateTime), 0, m_EepromData, 2, 8);
                     // Only the first byte of the two-byte value is copied. On a little-endian host
                     // that is the low byte, which is the pot value itself.
-                    Buffer.BlockCopy(BitConverter.GetBytes((short)Mult300MHzAlcPot), 0, m_EepromData, MULT300MHZALCINDEX,
+                    Buffer.BlockCopy(BitConverter.GetBytes(Mult300MHzAlcPot), 0, m_EepromData, MULT300MHZALCINDEX,
                                      1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((short)Ref2400MHzAlcPot), 0, m_EepromData, REF2400MHZALCINDEX,
+                    Buffer.BlockCopy(BitConverter.GetBytes(Ref2400MHzAlcPot), 0, m_EepromData, REF2400MHZALCINDEX,
                                      1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((short)Saw600MHzResPot), 0, m_EepromData, SAW600MHZRESINDEX,
+                    Buffer.BlockCopy(BitConverter.GetBytes(Saw600MHzResPot), 0, m_EepromData, SAW600MHZRESINDEX,
                                      1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((short)Mod7200MHzAlcPot), 0, m_EepromData, MOD7200MHZALCINDEX,
+                    Buffer.BlockCopy(BitConverter.GetBytes(Mod7200MHzAlcPot), 0, m_EepromData, MOD7200MHZALCINDEX,
                                      1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((short)Lo4800MHzAlcPot), 0, m_EepromData, LO4800MHZALCINDEX,
+                    Buffer.BlockCopy(BitConverter.GetBytes(Lo4800MHzAlcPot), 0, m_EepromData, LO4800MHZALCINDEX,
                                      1);
-                    Buffer.BlockCopy(BitConverter.GetBytes((short)Lo2400MHzAlcPot), 0, m_EepromData, LO2400MHZALCINDEX,
+                    Buffer.BlockCopy(BitConverter.GetBytes(Lo2400MHzAlcPot), 0, m_EepromData, LO2400MHZALCINDEX,
                                      1);
                 }
             }
@@ -203,7 +203,7 @@ namespace HADS
                     Buffer.BlockCopy(BitConverter.GetBytes(DateTime), 0, m_EepromData, 2, 8);
                     // Only one byte is copied, the low byte on a little-endian host, which matches
                     // the one-byte flag read back at offset 10.
-                    Buffer.BlockCopy(BitConverter.GetBytes((short)ValidCoefficients), 0, m_EepromData, VALIDCOEFFSINDEX, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(ValidCoefficients), 0, m_EepromData, VALIDCOEFFSINDEX, 1);
                     Buffer.BlockCopy(BitConverter.GetBytes(CoefficientA), 0, m_EepromData, COEFFICIENTAINDEX, 8);
                     Buffer.BlockCopy(BitConverter.GetBytes(CoefficientB), 0, m_EepromData, COEFFICIENTBINDEX, 8);
                     Buffer.BlockCopy(BitConverter.GetBytes(CoefficientC), 0, m_EepromData, COEFFICIENTCINDEX, 8);
@@ -740,22 +740,22 @@ namespace HADS
                         file[j] = EepromConverter.ConvertEepromDataToCalData(data.DateTime);
                         break;
                     case 1:
-                        file[j] = (double)data.Mult300MHzAlcPot;
+                        file[j] = data.Mult300MHzAlcPot;
                         break;
                     case 2:
-                        file[j] = (double)data.Ref2400MHzAlcPot;
+                        file[j] = data.Ref2400MHzAlcPot;
                         break;
                     case 3:
-                        file[j] = (double)data.Saw600MHzResPot;
+                        file[j] = data.Saw600MHzResPot;
                         break;
                     case 4:
-                        file[j] = (double)data.Mod7200MHzAlcPot;
+                        file[j] = data.Mod7200MHzAlcPot;
                         break;
                     case 5:
-                        file[j] = (double)data.Lo4800MHzAlcPot;
+                        file[j] = data.Lo4800MHzAlcPot;
                         break;
                     case 6:
-                        file[j] = (double)data.Lo2400MHzAlcPot;
+                        file[j] = data.Lo2400MHzAlcPot;
                         break;
                     default:
                         string msg = string.Format("SecondLoPlus.ReadPotsAdjust: {0}; DataTable overflow", file.FileName);

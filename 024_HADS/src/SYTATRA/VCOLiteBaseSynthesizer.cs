@@ -190,7 +190,7 @@ namespace HADS
                 int adcData = 0;
                
                 LoPowerDetectLatch.Get(ref adcData);
-                double volts = (double)adcData;
+                double volts = adcData;
                 // 12-bit ADC scaled to the 5 V reference; for example 2048 counts is 2.5 V.
                 volts = volts * VCOLiteBaseSynthesizer.ADCRefVoltage / (double)VCOLiteBaseSynthesizer.ADCValues.ADCCountRange;
               
@@ -209,7 +209,7 @@ namespace HADS
                 int adcData = 0;
                 LoTuneVoltLatch.Get(ref adcData);
                 
-                double volts = (double)adcData;
+                double volts = adcData;
                 volts = volts * VCOLiteBaseSynthesizer.ADCRefVoltage / (double)VCOLiteBaseSynthesizer.ADCValues.ADCCountRange;
                 return volts;
             }
@@ -228,7 +228,7 @@ namespace HADS
                 {
                     TempSensorLatch.Get(ref adcData);
 
-                    volts = (double)adcData;
+                    volts = adcData;
                     volts = volts * VCOLiteBaseSynthesizer.ADCRefVoltage / (double)VCOLiteBaseSynthesizer.ADCValues.ADCCountRange;
                     // Scaled at 100 degrees per volt; for example 0.25 V gives 25.
                     temp = volts * 100.0;
@@ -264,18 +264,18 @@ namespace HADS
             {
                 // The SRQEnable bit is never written to the clear latch; it is stripped before
                 // anything else.
-                value &= unchecked((ushort)((int)VCOLiteBaseSynthesizer.LOInterrupts.SRQEnable ^ 0xFFFF));
+                value &= unchecked(LOInterrupts.SRQEnable ^ 0xFFFF);
 
                 // Zero means "clear whatever is pending": the live interrupt register is read and
                 // every pending source except SRQEnable is cleared. If nothing is pending, no
                 // write happens.
                 if (value == 0)
                 {
-                    value = (ushort)(LOInterruptRegister & unchecked((ushort)((int)VCOLiteBaseSynthesizer.LOInterrupts.SRQEnable ^ 0xFFFF)));
+                    value = (ushort)(LOInterruptRegister & unchecked(LOInterrupts.SRQEnable ^ 0xFFFF));
 
                     // Only the low byte can be cleared; 0xFE keeps bits 1 to 7 and drops SRQEnable
                     // and the high byte.
-                    value &= ((ushort)VCOLiteBaseSynthesizer.LOInterrupts.SRQEnable ^ 0xFF);
+                    value &= (LOInterrupts.SRQEnable ^ 0xFF);
 
                     if (value != 0)
                         InterruptsClearLatch.Set(value, false);
@@ -283,7 +283,7 @@ namespace HADS
                 else
                 {
                     // A non-zero value clears exactly the named sources, limited to bits 1 to 7.
-                    value &= ((ushort)VCOLiteBaseSynthesizer.LOInterrupts.SRQEnable ^ 0xFF);
+                    value &= (LOInterrupts.SRQEnable ^ 0xFF);
                     InterruptsClearLatch.Set(value, false);
                 }
             }
@@ -299,35 +299,35 @@ namespace HADS
                 // SRQ is disabled first so no request fires while the individual enables are being
                 // rewritten.
                 SRQ_EnableLatch.Set((ushort)0, false);
-                value &= ((ushort)VCOLiteBaseSynthesizer.LOInterrupts.SRQEnable ^ 0xFF);
+                value &= (LOInterrupts.SRQEnable ^ 0xFF);
 
                 // The stored mask never holds SRQEnable or the high byte; for example 0x0A (lock
                 // error and fail-to-lock) is stored as 0x0A.
-                ushort interrupts = unchecked((ushort)(value & (ushort)VCOLiteBaseSynthesizer.LOInterrupts.MaskRefIntBits));  // Always include SRQ Controlinterrupt source as true
+                ushort interrupts = unchecked((ushort)(value & LOInterrupts.MaskRefIntBits));  // Always include SRQ Controlinterrupt source as true
                 m_SRQnMask = interrupts;
 
                 // Any enabled source turns SRQ back on; a zero mask leaves SRQ off, so
                 // StatusInterrupt ignores later requests.
                 if (interrupts != 0)
-                    interrupts |= (ushort)VCOLiteBaseSynthesizer.LOInterrupts.SRQEnable;
+                    interrupts |= LOInterrupts.SRQEnable;
 
-                if ((interrupts & (ushort)VCOLiteBaseSynthesizer.LOInterrupts.SRQEnable) != 0)
+                if ((interrupts & LOInterrupts.SRQEnable) != 0)
                     SRQ_EnableLatch.Set((ushort)1, false);
                 else
                     SRQ_EnableLatch.Set((ushort)0, false);
 
                
-                if ((interrupts & (ushort)VCOLiteBaseSynthesizer.LOInterrupts.LockErrorTrue) != 0)
+                if ((interrupts & LOInterrupts.LockErrorTrue) != 0)
                     LockError_EnableLatch.Set((ushort)1, false);
                 else
                     LockError_EnableLatch.Set((ushort)0, false);
 
-                if ((interrupts & (ushort)VCOLiteBaseSynthesizer.LOInterrupts.FailToLockErrorTrue) != 0)
+                if ((interrupts & LOInterrupts.FailToLockErrorTrue) != 0)
                     FailToLockError_EnableLatch.Set((ushort)1, false);
                 else
                     FailToLockError_EnableLatch.Set((ushort)0, false);
 
-                if ((interrupts & (ushort)VCOLiteBaseSynthesizer.LOInterrupts.RelockTrue) != 0)
+                if ((interrupts & LOInterrupts.RelockTrue) != 0)
                     Relock_EnableLatch.Set((ushort)1, false);
                 else
                     Relock_EnableLatch.Set((ushort)0, false);
@@ -517,7 +517,7 @@ namespace HADS
             SweepDelayCounterLatch.Set((uint)0, false);
             LoadTimerCountLatch.Set((uint)0, false);
 
-            StrobeLatch.Set((byte)VCOLiteBaseSynthesizer.StrobeValues.Strobe_SCL_SCD_Latch, false);
+            StrobeLatch.Set(StrobeValues.Strobe_SCL_SCD_Latch, false);
 
             if (m_hwCapability != null)
             {
@@ -785,7 +785,7 @@ namespace HADS
                     }
 
                     StartCountLatch.Set(0, false);
-                    StrobeLatch.Set((byte)VCOLiteBaseSynthesizer.StrobeValues.Strobe_Start_Counter, false);
+                    StrobeLatch.Set(StrobeValues.Strobe_Start_Counter, false);
 
                     if (m_BusCtrl != null)
                     {
@@ -1105,7 +1105,7 @@ namespace HADS
             {
                 PhysicsTrace.Trace(System.Diagnostics.TraceEventType.Information, "Enable SSM");
                 LOInterruptClear = 0;   // stop waiting for signal.
-                LOInterruptEnableMask = (ushort)(VCOLiteBaseSynthesizer.LOInterrupts.LockErrorTrue | VCOLiteBaseSynthesizer.LOInterrupts.FailToLockErrorTrue);
+                LOInterruptEnableMask = VCOLiteBaseSynthesizer.LOInterrupts.LockErrorTrue | VCOLiteBaseSynthesizer.LOInterrupts.FailToLockErrorTrue;
                 ControlSSM.Set((ushort)VCOLiteBaseSynthesizer.LOGeneralControlValues.SSM_Enabled, false);
 
                 if (m_BusCtrl != null)
@@ -1150,7 +1150,7 @@ namespace HADS
                     ushort interrupts = LOInterruptRegister;
                     if (SRQStatus != 0)
                     {
-                        if ((interrupts & (ushort)VCOLiteBaseSynthesizer.LOInterrupts.MaskRefIntBits) != 0)
+                        if ((interrupts & LOInterrupts.MaskRefIntBits) != 0)
                         {
                             // SRQ is held off while the interrupt is serviced; the mask setters
                             // below turn it back on when any source stays enabled.
@@ -1160,25 +1160,25 @@ namespace HADS
                             // After an unlock the handler stops listening for lock errors and
                             // waits for relock, so one unlock is reported once rather than
                             // repeatedly.
-                            if ((interrupts & (ushort)VCOLiteBaseSynthesizer.LOInterrupts.LockErrorTrue) != 0)
+                            if ((interrupts & LOInterrupts.LockErrorTrue) != 0)
                             {
                                 ReportUnlock();
-                                LOInterruptClear = (ushort)VCOLiteBaseSynthesizer.LOInterrupts.LockErrorTrue;
-                                LOInterruptEnableMask = (ushort)((LOInterruptEnableMask & ~(ushort)VCOLiteBaseSynthesizer.LOInterrupts.LockErrorTrue) | (ushort)VCOLiteBaseSynthesizer.LOInterrupts.RelockTrue);
+                                LOInterruptClear = LOInterrupts.LockErrorTrue;
+                                LOInterruptEnableMask = (ushort)((LOInterruptEnableMask & ~LOInterrupts.LockErrorTrue) | LOInterrupts.RelockTrue);
                             }
-                            else if ((interrupts & (ushort)VCOLiteBaseSynthesizer.LOInterrupts.RelockTrue) != 0)
+                            else if ((interrupts & LOInterrupts.RelockTrue) != 0)
                             {
                                 PhysicsTrace.Trace(System.Diagnostics.TraceEventType.Resume, "Relock only");
                                 ReportClearUnlock();
-                                LOInterruptClear = (ushort)VCOLiteBaseSynthesizer.LOInterrupts.RelockTrue;
-                                LOInterruptEnableMask = (ushort)((LOInterruptEnableMask & ~(ushort)VCOLiteBaseSynthesizer.LOInterrupts.RelockTrue) | (ushort)VCOLiteBaseSynthesizer.LOInterrupts.LockErrorTrue | (ushort)VCOLiteBaseSynthesizer.LOInterrupts.FailToLockErrorTrue);
+                                LOInterruptClear = LOInterrupts.RelockTrue;
+                                LOInterruptEnableMask = (ushort)((LOInterruptEnableMask & ~LOInterrupts.RelockTrue) | LOInterrupts.LockErrorTrue | LOInterrupts.FailToLockErrorTrue);
                             }
-                            else if ((interrupts & (ushort)VCOLiteBaseSynthesizer.LOInterrupts.FailToLockErrorTrue) != 0)
+                            else if ((interrupts & LOInterrupts.FailToLockErrorTrue) != 0)
                             {
                                 PhysicsTrace.Trace(System.Diagnostics.TraceEventType.Resume, "VCOLiteBaseSynthesizer: FailToLock interrupt");
                                 ReportUnlock();
-                                LOInterruptClear = (ushort)VCOLiteBaseSynthesizer.LOInterrupts.FailToLockErrorTrue;
-                                LOInterruptEnableMask = (ushort)((LOInterruptEnableMask & ~(ushort)VCOLiteBaseSynthesizer.LOInterrupts.FailToLockErrorTrue) | (ushort)VCOLiteBaseSynthesizer.LOInterrupts.RelockTrue);
+                                LOInterruptClear = LOInterrupts.FailToLockErrorTrue;
+                                LOInterruptEnableMask = (ushort)((LOInterruptEnableMask & ~LOInterrupts.FailToLockErrorTrue) | LOInterrupts.RelockTrue);
                             }
                             else
                             {
@@ -1267,7 +1267,7 @@ namespace HADS
                     m_FracN.SetSegment(1);
 
                 StartCountLatch.Set((ushort)0, false);
-                StrobeLatch.Set((byte)VCOLiteBaseSynthesizer.StrobeValues.Strobe_Start_Counter, false);
+                StrobeLatch.Set(StrobeValues.Strobe_Start_Counter, false);
 
                 if (m_BusCtrl != null)
                 {
@@ -2440,10 +2440,10 @@ namespace HADS
 
         protected class StrobeValues
         {
-            public const byte Strobe_SCL_RAM_Write = (byte)0x01;
-            public const byte Strobe_SCL_RAM_Read = (byte)0x02;
-            public const byte Strobe_SCL_SCD_Latch = (byte)0x04;
-            public const byte Strobe_Start_Counter = (byte)0x08;
+            public const byte Strobe_SCL_RAM_Write = 0x01;
+            public const byte Strobe_SCL_RAM_Read = 0x02;
+            public const byte Strobe_SCL_SCD_Latch = 0x04;
+            public const byte Strobe_Start_Counter = 0x08;
         }
 
         protected class SegmentControl
@@ -2497,7 +2497,7 @@ namespace HADS
             public const ushort DCM10MHzX5Error = 0x0020;
             public const ushort RelockTrue = 0x0040;	// Enable interrupt source 6 (relock true).
             public const ushort CycleSlipTrue = 0x0080;
-            public const ushort MaskRefIntBits = (ushort)(0xFF ^ SRQEnable);		// Mask SRQEnable because we always want it enabled
+            public const ushort MaskRefIntBits = 0xFF ^ SRQEnable;		// Mask SRQEnable because we always want it enabled
         }
 
         protected class LOControl

@@ -860,7 +860,7 @@ namespace HADS
                 {
                     if ((YtfTuningOffsetLatch != null) && YtfTuningOffsetLatch.Bound)
                     {
-                        YtfTuningOffsetLatch.Set((int)value);
+                        YtfTuningOffsetLatch.Set(value);
                         m_TuningOffset = value;
                     }
                 }

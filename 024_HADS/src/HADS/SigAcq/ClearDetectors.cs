@@ -62,7 +62,7 @@ namespace HADS.SigAcq
             newConfig.Interpolating = false;
             newConfig.NumDetectors = 1;
             newConfig.SegSweeptime = 1.0e-6;
-            newConfig.SweepLength = (UInt64)82;
+            newConfig.SweepLength = 82;
             newConfig.SweepTime = 1.0e-6;
             newConfig.TriggerConfig.TriggerType = TriggerSource.Free;
             newConfig.TriggerConfig.UseSettled = false;

@@ -54,7 +54,7 @@ namespace HADS.SigAcq
 		{
 			int dacVal = VoltsToExtTrigDacVal(Volts);  // convert Volts to Dac value
 			int triggerPort = 3;  // for external trigger in the system
-			int triggerLevel = (int) (dacVal);
+			int triggerLevel = dacVal;
 
         	// Packs the port code into bits 20 and up and the DAC value into bits 8 and up.
         	// Example: 1 V gives dacVal 819, so the written value is 0x300000 | 0x33300. This

@@ -191,7 +191,7 @@ namespace HADS.SigAcq
                                         bucketCount, sweepTime, sampleClock, discardedBuckets);
 
             //calculate sample density
-            double nSamplesNpts = (sweepTime / (bucketCount - 1)) / ((double)2 / sampleClock);
+            double nSamplesNpts = (sweepTime / (bucketCount - 1)) / (2 / sampleClock);
 
             // The density ratio decides the method inside each peak, pit and alternating detector;
             // sample and average modes ignore it.
@@ -244,8 +244,8 @@ namespace HADS.SigAcq
                     // Bucket b covers samples from floor(clock*ST*b/(2*Nbuck))+1 to
                     // floor(clock*ST*(b+1)/(2*Nbuck)), both capped at Nsamples-1. For example,
                     // clock*ST = 2000 and Nbuck = 100 give samples 11 to 20 for bucket 1.
-                    int ysample = Math.Min((int)(interpParams.SampleClock * interpParams.ST * (double)ibuck / (interpParams.Nbuck * 2)) + 1, interpParams.Nsamples - 1);
-                    int ysampMax = Math.Min((int)(interpParams.SampleClock * interpParams.ST * (double)(ibuck + 1) / (interpParams.Nbuck * 2)), interpParams.Nsamples - 1);
+                    int ysample = Math.Min((int)(interpParams.SampleClock * interpParams.ST * ibuck / (interpParams.Nbuck * 2)) + 1, interpParams.Nsamples - 1);
+                    int ysampMax = Math.Min((int)(interpParams.SampleClock * interpParams.ST * (ibuck + 1) / (interpParams.Nbuck * 2)), interpParams.Nsamples - 1);
 
                     interpParams.Z[ibuck] = FindPeakOverBucket(interpParams.y, interpParams.yOffset, interpParams.Nsamples, ysample, ysampMax, interpParams.Ninterleaves, maxPeakDelta);
                 }
@@ -295,14 +295,14 @@ namespace HADS.SigAcq
                         {
                             // Vertex offset from the centre sample, in samples. For left 10,
                             // centre 20, right 14: fR0m1 = -32 and FxPeak = 0.125.
-                            FxPeak = (((int)interpParams.y[(((istep - 1) < 0) ? 0 : (istep - 1)) * interpParams.Ninterleaves + interpParams.yOffset]
-                                      - (int)interpParams.y[(((istep + 1) >= interpParams.Nsamples) ? (istep + 1 - interpParams.Nsamples) : (istep + 1)) * interpParams.Ninterleaves + interpParams.yOffset])
+                            FxPeak = ((interpParams.y[(((istep - 1) < 0) ? 0 : (istep - 1)) * interpParams.Ninterleaves + interpParams.yOffset]
+                                      - interpParams.y[(((istep + 1) >= interpParams.Nsamples) ? (istep + 1 - interpParams.Nsamples) : (istep + 1)) * interpParams.Ninterleaves + interpParams.yOffset])
                                      / (fR0m1));
 
 
                             // Height the vertex rises above the centre sample. With the numbers
                             // above it is -0.25*0.125*(-4) = 0.125, giving Fpeak = 20.125.
-                            Fy = -0.25 * FxPeak * (int)((int)interpParams.y[(((istep - 1) < 0) ? 0 : (istep - 1)) * interpParams.Ninterleaves + interpParams.yOffset]
+                            Fy = -0.25 * FxPeak * (int)(interpParams.y[(((istep - 1) < 0) ? 0 : (istep - 1)) * interpParams.Ninterleaves + interpParams.yOffset]
                                                     - (uint)interpParams.y[(((istep + 1) >= interpParams.Nsamples) ? (istep + 1 - interpParams.Nsamples) : (istep + 1)) * interpParams.Ninterleaves + interpParams.yOffset]);
 
                             // Caps how far the fitted peak may exceed the measured sample.
@@ -384,11 +384,11 @@ namespace HADS.SigAcq
                         }
                         else
                         {
-                            FxPit = (((int)inParams.y[((((istep - 1) < 0) ? 0 : (istep - 1))) * inParams.Ninterleaves + inParams.yOffset]
-                                                        - (int)inParams.y[(((istep + 1) >= inParams.Nsamples) ? (istep + 1 - inParams.Nsamples) : (istep + 1)) * inParams.Ninterleaves + inParams.yOffset]) / J);
+                            FxPit = ((inParams.y[((((istep - 1) < 0) ? 0 : (istep - 1))) * inParams.Ninterleaves + inParams.yOffset]
+                                                        - inParams.y[(((istep + 1) >= inParams.Nsamples) ? (istep + 1 - inParams.Nsamples) : (istep + 1)) * inParams.Ninterleaves + inParams.yOffset]) / J);
 
-                            Fy = -0.25 * FxPit * (((int)inParams.y[((((istep - 1) < 0) ? 0 : (istep - 1))) * inParams.Ninterleaves + inParams.yOffset]
-                                                        - (int)inParams.y[(((istep + 1) >= inParams.Nsamples) ? (istep + 1 - inParams.Nsamples) : (istep + 1)) * inParams.Ninterleaves + inParams.yOffset]));
+                            Fy = -0.25 * FxPit * ((inParams.y[((((istep - 1) < 0) ? 0 : (istep - 1))) * inParams.Ninterleaves + inParams.yOffset]
+                                                        - inParams.y[(((istep + 1) >= inParams.Nsamples) ? (istep + 1 - inParams.Nsamples) : (istep + 1)) * inParams.Ninterleaves + inParams.yOffset]));
 
                             // The adjustment is clamped to plus or minus maxPitDelta in both
                             // directions.
@@ -432,10 +432,10 @@ namespace HADS.SigAcq
         private void SampleInterpolate(ref InterpolatorParams inParams)
         {
             // Despite its name this is the interleave stride, not a sample count.
-            int Nsamples_int = (int)(inParams.Ninterleaves);
+            int Nsamples_int = inParams.Ninterleaves;
 
             // Writes Nbuck + discards buckets.
-            int SamplingLimit = (int)(inParams.Nbuck) + inParams.discards;
+            int SamplingLimit = inParams.Nbuck + inParams.discards;
 
             // Starts at a value no sample index reaches, so the first bucket always computes
             // coefficients.
@@ -824,7 +824,7 @@ namespace HADS.SigAcq
                                 - (int)(ys[idp1 * skipCnt + ysOff])) / J);
                     double y = -0.25 * I * (int)(ys[idm1 * skipCnt + ysOff]
 
-                                - (int)(uint)(ys[idp1 * skipCnt + ysOff]));
+                                - (int)ys[idp1 * skipCnt + ysOff]);
 
                     // Only an upward adjustment is capped; the pit helper applies no cap at all.
                     if (y > maxPeakDelta)

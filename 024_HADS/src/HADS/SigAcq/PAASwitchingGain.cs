@@ -329,8 +329,8 @@ namespace HADS.SigAcq
                                 CurrentGroupSetting(PAAAlignmentPonit[s], segs[s]);
                                 System.Threading.Thread.Sleep((int)m_DefaultSetting.SleepTimeInMilliSecond * counter);
                                 status = DoMeasurement(status, generator, abortHandler, referenceIFBWSettlingInSecs);
-                                PAAAlignmentPonit[s].AmplitudeMeasured = DoCalculateResult(sm_AcqCount, generator, ((Signal)(sacqResult.Signal)).Data.Buffer,
-                                    ((Signal)(sacqResult.Signal)).Data.Offset);
+                                PAAAlignmentPonit[s].AmplitudeMeasured = DoCalculateResult(sm_AcqCount, generator, sacqResult.Signal.Data.Buffer,
+                                    sacqResult.Signal.Data.Offset);
                                 // Element 0 is the reference point, and its own error is
                                 // subtracted from every point. Example: calibrated -10, measured
                                 // -12 at point 0 gives a deltaGap of 2. A point with calibrated

@@ -98,7 +98,7 @@ namespace HADS.SigAcq
         {
             // Without a signal, resizing is skipped quietly.
             if (null != m_Signal)
-                m_Signal.Resize((int)config.AcquisitionPoints);
+                m_Signal.Resize(config.AcquisitionPoints);
         }
 
         #endregion

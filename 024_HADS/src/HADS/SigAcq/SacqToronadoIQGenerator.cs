@@ -322,7 +322,7 @@ namespace HADS.SigAcq
                     // Flatness compensation needs extra pairs at the record ends, so the
                     // acquisition and result signal are enlarged before capture.
                     internalIQPairsAcquired += IFFreqRespCompensator.CalculateExtraPairsRequired(m_ToronadoDigitalIf.PreviewIfBandwidth(config.IfBw, config.IfBwType));
-                    ((PelraRel.SAPhysics.DSPSignal.Signal)m_Result.Signal).Resize(internalIQPairsAcquired);
+                    m_Result.Signal.Resize(internalIQPairsAcquired);
                 }
                 m_Config.AcquisitionPoints = internalIQPairsAcquired;
                 
@@ -647,7 +647,7 @@ namespace HADS.SigAcq
                 {
                     m_ToronadoTriggerOutRouter.MeasuringStopped();
                 }
-                if (((PelraRel.SAPhysics.DSPSignal.Signal)this.m_Result.Signal).Data.Length < this.m_Config.AcquisitionPoints)
+                if (m_Result.Signal.Data.Length < this.m_Config.AcquisitionPoints)
                 {
                     bSuccess = false;
                 }
@@ -655,19 +655,19 @@ namespace HADS.SigAcq
                 if (bSuccess)
                 {
                     // ensure that data arranged properly
-                    long shiftDown = (((long)(m_ToronadoDmaDriver.TriggerOffset & 0xFFFFFFFFFFFFFFFEUL) - m_CaptureConfig.PreTriggerPoints + m_CaptureConfig.TotalPoints) % (long)m_CaptureConfig.TotalPoints);
-                    long raw1Points = (long)m_CaptureConfig.TotalPoints - shiftDown;
+                    long shiftDown = (((long)(m_ToronadoDmaDriver.TriggerOffset & 0xFFFFFFFFFFFFFFFEUL) - m_CaptureConfig.PreTriggerPoints + m_CaptureConfig.TotalPoints) % m_CaptureConfig.TotalPoints);
+                    long raw1Points = m_CaptureConfig.TotalPoints - shiftDown;
 
                     // First copy runs from shiftDown to the buffer end, capped by the result
                     // signal length.
-                    raw1Points = Math.Min(((PelraRel.SAPhysics.DSPSignal.Signal)this.m_Result.Signal).Data.Length, raw1Points);
+                    raw1Points = Math.Min(m_Result.Signal.Data.Length, raw1Points);
                     double termSetValue = this.m_Config.FeGain + this.m_AmpErrorsIfbwGain;
                     bSuccess = this.m_ToronadoIQCompensator.ScaleAndCopy(this.m_RawData.InnerArray(), (int)shiftDown + this.m_RawData.InnerLowerBound, (int)raw1Points, this.m_Result.Signal, 0, termSetValue);
                     // .. and next lot if required
-                    long raw2Points = (long)m_CaptureConfig.TotalPoints - raw1Points;
+                    long raw2Points = m_CaptureConfig.TotalPoints - raw1Points;
                     // Second copy takes the wrapped part from the buffer start, placed after the
                     // first chunk.
-                    raw2Points = Math.Min(((PelraRel.SAPhysics.DSPSignal.Signal)this.m_Result.Signal).Data.Length - raw1Points, raw2Points);
+                    raw2Points = Math.Min(m_Result.Signal.Data.Length - raw1Points, raw2Points);
                     // Only this second ScaleAndCopy result is kept in bSuccess; the first is
                     // overwritten.
                     bSuccess = this.m_ToronadoIQCompensator.ScaleAndCopy(this.m_RawData.InnerArray(), this.m_RawData.InnerLowerBound, (int)raw2Points, this.m_Result.Signal, (int)raw1Points, termSetValue);

@@ -200,7 +200,7 @@ namespace HADS.SigAcq
 
                 // SPECAN-349: this is a workaround for the SNS disconnect glitch where Add-On pulls xxxn_SRQ_n low for a few ms after SNS is disconnected.
                 //          The software debounce delays for 0.5 s after the SNS connection status changes in order to ignore the temporarily false disconnected condition.
-                bool connected = (SRQstatus == (UInt16)0x02);       // only true if XXXN_SRQ_N.0 high, and XXXX_SRQ_N.1 low
+                bool connected = (SRQstatus == 0x02);       // only true if XXXN_SRQ_N.0 high, and XXXX_SRQ_N.1 low
                 if (m_PrevConnState != connected)
                 {
                     m_PrevConnState = connected;

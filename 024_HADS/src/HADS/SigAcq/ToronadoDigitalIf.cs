@@ -583,7 +583,7 @@ namespace HADS.SigAcq
                 // null.
                 if (ml_DitherOn != null)
                 {
-                    ml_DitherOn.Set(value ? (uint)1 : (uint)0);
+                    ml_DitherOn.Set(value ? 1 : (uint)0);
                 }
             }
         }
@@ -1498,15 +1498,15 @@ namespace HADS.SigAcq
                         // Filter-mode bits depend on exact table bandwidths. Gaussian 5 or 6 MHz
                         // uses mode 1. Flattop uses mode 1 except at 4 MHz and at 8 MHz and above.
                         // Peaking is on at 8 MHz and above, and wide mode is on above 3 MHz.
-                        FiltMode = (actualBwSet == 5e6 || actualBwSet == 6e6) ? (uint)1 : (uint)0;
-                        HilbPeakg = (actualBwSet >= 8e6) ? (uint)1 : (uint)0;
-                        FlatWide = actualBwSet > 3e6 ? (uint)1 : (uint)0;
+                        FiltMode = (actualBwSet == 5e6 || actualBwSet == 6e6) ? 1 : (uint)0;
+                        HilbPeakg = (actualBwSet >= 8e6) ? 1 : (uint)0;
+                        FlatWide = actualBwSet > 3e6 ? 1 : (uint)0;
                         break;
 
                     case IfBwTypeSELECT.ifbwFLATTOP: /* Byte 3 */
                         FiltMode = (uint)((actualBwSet == 4e6 || actualBwSet >= 8e6) ? 0 : 1);
-                        HilbPeakg = (actualBwSet >= 8e6) ? (uint)1 : (uint)0;
-                        FlatWide = actualBwSet > 3e6 ? (uint)1 : (uint)0;
+                        HilbPeakg = (actualBwSet >= 8e6) ? 1 : (uint)0;
+                        FlatWide = actualBwSet > 3e6 ? 1 : (uint)0;
                         break;
 
                     case IfBwTypeSELECT.ifbwCUSTOM:  /* Byte 3 */
@@ -3004,7 +3004,7 @@ namespace HADS.SigAcq
                 {
                     // If an abort is already signalled, the method returns before any IO is
                     // issued. The finally block still releases the event.
-                    waitHandles.Add((System.Threading.WaitHandle)abortHandler.getAbortEvent(ref wasAborted));
+                    waitHandles.Add(abortHandler.getAbortEvent(ref wasAborted));
                     if (wasAborted)
                     {
                         return false;

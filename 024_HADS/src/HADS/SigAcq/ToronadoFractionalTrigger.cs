@@ -59,8 +59,8 @@ namespace HADS.SigAcq
                     UInt32 decFine = m_ToronadoDigitalIf.DecFine;
                     UInt32 decCoarse = m_ToronadoDigitalIf.DecCoarse;
                     UInt32 vidDec = m_ToronadoDigitalIf.VideoDecimation;
-                    Int32 pdsfDecRate = (Int32)m_ToronadoDigitalIf.PdsfDecRate;
-                    Int32 IQDecRate = (Int32)m_ToronadoDigitalIf.IQDecRate;
+                    Int32 pdsfDecRate = m_ToronadoDigitalIf.PdsfDecRate;
+                    Int32 IQDecRate = m_ToronadoDigitalIf.IQDecRate;
 
                     UInt32 regVal = 0;
                     DecimationCounterAtTriggerLatch.Get(ref regVal);
@@ -95,7 +95,7 @@ namespace HADS.SigAcq
                             // borrow, and the counter reloads with its top value.
                             if (vidDecCount == 0xFFFFFFFF)
                             {
-                                vidDecCount = (UInt32)(vidDec - 1);
+                                vidDecCount = vidDec - 1;
                             }
                             if (decCoarseCount == 0xFFFFFFFF)
                             {
@@ -140,15 +140,15 @@ namespace HADS.SigAcq
                     Int32 decFineCounterDiff = (Int32)(decFine - decCoarseCount);
                     // Products are taken in long so that large register values do not overflow
                     // before the cast back to Int32.
-                    Int32 decCSamples = (Int32)(((long)decFineCounterDiff * (long)(decCoarse + 1)) +
-                            (long)(decCoarse - decFineCount));
+                    Int32 decCSamples = (Int32)((decFineCounterDiff * (decCoarse + 1)) +
+                            (decCoarse - decFineCount));
 
                     double decTrigRatio = this.TriggerInterpolatorRatioForUndecimatedClocks;
                     // Adds the half sample for the PDSF phase, the elapsed video decimation
                     // periods scaled by the PDSF rate, and the fractional trigger. The undecimated
                     // ratio lies in [-1, 0], so (1 + ratio) / 2 lies in [0, 0.5].
-                    double decSamples = (double)decCSamples + 0.5 * (double)(1 - pdsfDecCount) +
-                            ((double)((vidDec - 1 - vidDecCount) * pdsfDecRate)) + (1 + decTrigRatio) / 2;
+                    double decSamples = decCSamples + 0.5 * (1 - pdsfDecCount) +
+                            (vidDec - 1 - vidDecCount) * pdsfDecRate + (1 + decTrigRatio) / 2;
 
                     // Dividing by the IQ decimation rate converts input samples to IQ sample
                     // units. An IQDecRate of zero would divide by zero.
@@ -176,8 +176,8 @@ namespace HADS.SigAcq
 
                     if (trigInterpCount != -1)
                     {
-                        double diff = (double)(trigInterpCount - m_triggerInterpolatorLowCount);
-                        double totalDiff = (double)(m_triggerInterpolatorHighCount - m_triggerInterpolatorLowCount);
+                        double diff = trigInterpCount - m_triggerInterpolatorLowCount;
+                        double totalDiff = m_triggerInterpolatorHighCount - m_triggerInterpolatorLowCount;
 
                         // A zero or inverted calibration span gives no interpolation, and the
                         // ratio stays 0.

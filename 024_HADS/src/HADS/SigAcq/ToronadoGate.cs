@@ -1289,7 +1289,7 @@ namespace HADS.SigAcq
 
 			// The wait covers the discard gate. For example, 3000 samples at a 100 MHz sample
 			// clock is 30 us.
-			double waitTime = config.DiscardBuckets * (long)config.BucketLengthCount / ToronadoDigitalIf.SampleClockRate;
+			double waitTime = config.DiscardBuckets * config.BucketLengthCount / ToronadoDigitalIf.SampleClockRate;
 			SystemTimer.Tarry(waitTime);
 
 			config.GateConfig.GateSource = internalGateSource;
@@ -1330,7 +1330,7 @@ namespace HADS.SigAcq
 					// timeout.
 					oResult = m_GateSession.BeginControl(
 						0x226014u,
-						new SafePinnedObject((uint)waitForID, 0, 0),
+						new SafePinnedObject(waitForID, 0, 0),
 						new SafePinnedObject(response, 0, 0));
 					if (oResult.IOPending)
 					{
@@ -1362,7 +1362,7 @@ namespace HADS.SigAcq
 					}
 					else
 					{
-						if (!((IAsyncResult)oResult).CompletedSynchronously)
+						if (!oResult.CompletedSynchronously)
 						{
 							System.Diagnostics.Debug.WriteLine("INTERRUPT_SIGNAL error: " + oResult.ErrorCode);
 							return false;

@@ -210,7 +210,7 @@ namespace HADS.SigAcq
             // For example, 0x4E gives 19 and 2/4, so (1900+50)*9 = 17550, and the ceiling of
             // 17550/10000 is 2 clocks.
             UInt32 gigahertz_fraction = (UInt32)(((((val >> QUARTER_SHIFT) * TEN_MHZ_TO_GHZ_DIVISOR) + ((val & QUARTER_MASK) * QUARTER_TIMES_TEN)) * TEN_MHZ_CLOCK_FREQ) + ((100 * TEN_MHZ_TO_GHZ_DIVISOR) - 1));
-            return (UInt32)(gigahertz_fraction / (10000));
+            return gigahertz_fraction / (10000);
         }
 
         /// <summary>

@@ -256,7 +256,7 @@ namespace HADS.SigAcq
 
 		public double DelayMax
 		{
-			get { return (double)UInt32.MaxValue / ToronadoDigitalIf.SampleClockRate; }
+			get { return uint.MaxValue / ToronadoDigitalIf.SampleClockRate; }
 		}
 
 		public double HoldoffMin
@@ -266,7 +266,7 @@ namespace HADS.SigAcq
 
 		public double HoldoffMax
 		{
-			get { return (double)TrigConsts.MaxCount24 / ToronadoDigitalIf.SampleClockRate; }
+			get { return TrigConsts.MaxCount24 / ToronadoDigitalIf.SampleClockRate; }
 		}
 
 		public double GlitchMaskMin
@@ -276,7 +276,7 @@ namespace HADS.SigAcq
 
 		public double GlitchMaskMax
 		{
-			get { return (double)TrigConsts.MaxCount24 / ToronadoDigitalIf.SampleClockRate; }
+			get { return TrigConsts.MaxCount24 / ToronadoDigitalIf.SampleClockRate; }
 		}
 
 		/// <summary>
@@ -842,7 +842,7 @@ namespace HADS.SigAcq
 			}
 			else
 			{
-				first = (long)triggerOffset - (long)config.PreTriggerCount;
+				first = triggerOffset - (long)config.PreTriggerCount;
 			}
 
 			if (rosenFellActive && config.PreTriggerCount > 0)
@@ -1134,7 +1134,7 @@ namespace HADS.SigAcq
 					}
 					return SacqReturnCODE.sacqReturnTRIGGER_FAILURE;
 				}
-				if (!((IAsyncResult)oResult).CompletedSynchronously)
+				if (!oResult.CompletedSynchronously)
 				{
 					return SacqReturnCODE.sacqReturnTRIGGER_FAILURE;
 				}

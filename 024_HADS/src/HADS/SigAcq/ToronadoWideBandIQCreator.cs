@@ -685,7 +685,7 @@ namespace HADS.SigAcq
             }
 
             // Apply the flatness compensator delay count found in the IF path.
-            extraDelay = extraDelay - (double)this.m_flatnessCompensator.IfFlatnessDelayCount / adcSampleRate;
+            extraDelay = extraDelay - m_flatnessCompensator.IfFlatnessDelayCount / adcSampleRate;
 
 
             if (ToronadoTrigger.SystemPathDelayCompRequired(tType))

@@ -119,7 +119,7 @@ namespace HADS.SigAcq
 
 		// the above case yields two filters, if they are connected by bins in the < case [i]..[i], [i], the resulting bins will be endBinComma - startBin + 1.  The code above shows that
 		// they are connected by one sample's weight.  In this case, the filter m_startBin thru m_stopBin is also [i]..[i][i], but i =	endBin, as startBin == endBin,	so they are one double sampled in frequency when one isn't	m_startBin = m_startBin		
-		m_numBinsMinus1 = (int)Math.Abs(endBinIndex - m_startBin);
+		m_numBinsMinus1 = Math.Abs(endBinIndex - m_startBin);
 		// Example: bins -3..3 give 7 filter bins.
 		m_numBins = m_numBinsMinus1 + 1;
             m_binFrequencies_Hz = Enumerable.Range(m_startBin, m_numBins)

@@ -834,7 +834,7 @@ namespace HADS.SigAcq
 
             // Low three bits hold ranks minus one. Example: byte 1 with density 1 gives 2*1024 =
             // 2048 MB.
-            m_SdRamSizeInMegaBytes = (UInt32)((numberOfRanks & FirstThreeBitsMask) + 1) * sizeInMegBytes;
+            m_SdRamSizeInMegaBytes = ((numberOfRanks & FirstThreeBitsMask) + 1) * sizeInMegBytes;
         }
         #endregion
 

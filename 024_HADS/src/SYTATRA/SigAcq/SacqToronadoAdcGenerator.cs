@@ -368,7 +368,7 @@ namespace HADS.SigAcq
                 if (m_Result.DecimationRatio == 1)
                 {
                     // Since its 25Msps out we divide our memory requirments by 2
-                    PointsToRetrieve = (UInt32)Math.Ceiling((Double)m_CaptureConfig.TotalPoints / 2.0);
+                    PointsToRetrieve = (UInt32)Math.Ceiling(m_CaptureConfig.TotalPoints / 2.0);
                     m_Result.ActualSamplePeriod = 1.0/ToronadoDigitalIf.UndecimatedSampleClockRate;
                     m_Result.Signal.SamplePeriod = m_Result.ActualSamplePeriod;
                     m_Result.ActualIFType = IFTypes.RF_7TO12GHZ;

@@ -339,7 +339,7 @@ namespace HADS.SigAcq
                     for (int i = 0; i < m_Result.Signals.Length; i++)
                     {
                         if (m_Result.Signals[i] != null)
-                            m_Result.Signals[i].Xincrement = ((double)m_Config.SegSweeptime / (double)m_Config.AcquisitionPoints);
+                            m_Result.Signals[i].Xincrement = ((double)m_Config.SegSweeptime / m_Config.AcquisitionPoints);
                     }
                 }
 
@@ -620,7 +620,7 @@ namespace HADS.SigAcq
                 // between 0 and one sample period.
                 setupTimingParms.PostTriggerDelay = (uint)(m_Config.TriggerDelaySec * ToronadoDigitalIf.SampleClockRate);
 
-                m_Result.TriggerDelayRemainderInSecs = m_Config.TriggerDelaySec - (double)setupTimingParms.PostTriggerDelay / ToronadoDigitalIf.SampleClockRate;
+                m_Result.TriggerDelayRemainderInSecs = m_Config.TriggerDelaySec - setupTimingParms.PostTriggerDelay / ToronadoDigitalIf.SampleClockRate;
 
                 m_CaptureConfig.DiscardedCount = (uint)m_Config.DiscardBuckets;
             }
@@ -698,7 +698,7 @@ namespace HADS.SigAcq
             }
 
             // configure the overload detector
-            m_OverloadDetector.OverloadMaskDelay = (int)(((long)m_Config.BucketLengthCount * m_Config.DiscardBuckets + m_Config.CompLeadDelay) * 3 - 2);
+            m_OverloadDetector.OverloadMaskDelay = (int)((m_Config.BucketLengthCount * m_Config.DiscardBuckets + m_Config.CompLeadDelay) * 3 - 2);
             m_OverloadDetector.OverloadRemaskDelay = (ulong)(double)(m_Config.BucketLengthCount * (int)m_Config.DiscardBucketsAtEndOfSweepCount);
 
 
@@ -877,7 +877,7 @@ namespace HADS.SigAcq
             {
                 setupTimingParms.PostTriggerDelay = (uint)(m_Config.TriggerDelaySec * ToronadoDigitalIf.SampleClockRate);
 
-                m_Result.TriggerDelayRemainderInSecs = m_Config.TriggerDelaySec - (double)setupTimingParms.PostTriggerDelay / ToronadoDigitalIf.SampleClockRate;
+                m_Result.TriggerDelayRemainderInSecs = m_Config.TriggerDelaySec - setupTimingParms.PostTriggerDelay / ToronadoDigitalIf.SampleClockRate;
 
                 m_CaptureConfig.DiscardedCount = (uint)m_Config.DiscardBuckets;
             }
@@ -932,7 +932,7 @@ namespace HADS.SigAcq
             }
 
             // configure the overload detector
-            m_OverloadDetector.OverloadMaskDelay = (int)(((long)m_Config.BucketLengthCount * m_Config.DiscardBuckets + m_Config.CompLeadDelay) * 3 - 2);
+            m_OverloadDetector.OverloadMaskDelay = (int)((m_Config.BucketLengthCount * m_Config.DiscardBuckets + m_Config.CompLeadDelay) * 3 - 2);
 
 
             return success;
@@ -1028,7 +1028,7 @@ namespace HADS.SigAcq
                         if (m_Config.AcquisitionPoints > 1)
                             IncDpsInSamples = IncDpsInSamples / (m_Config.AcquisitionPoints - 1);
 
-                        IntConfig.PreTriggerCount = (uint)((double)m_CaptureConfig.PreTriggerCount / IncDpsInSamples + 0.5);
+                        IntConfig.PreTriggerCount = (uint)(m_CaptureConfig.PreTriggerCount / IncDpsInSamples + 0.5);
 
                         if (m_CaptureConfig.PreTriggerCount < (uint)m_Config.AcquisitionPoints)
                             IntConfig.PostTriggerCount = (uint)(m_Config.AcquisitionPoints - m_CaptureConfig.PreTriggerCount);
@@ -1052,7 +1052,7 @@ namespace HADS.SigAcq
                         uint CompInDb_AtBw = m_ToronadoBucketCompensator.RawFromDecibel(2);
                         int firstIntSample = (int)m_ToronadoTrigger.FirstSampleIndex(m_CaptureConfig, m_ToronadoDmaDriver.TriggerOffset / m_CaptureConfig.Channels, m_RosenFell_Active);
 
-                        firstIntSample = (int)Math.Ceiling((double)firstIntSample / IncDpsInSamples);
+                        firstIntSample = (int)Math.Ceiling(firstIntSample / IncDpsInSamples);
 
                         DetectorInfo[] outMap = m_ToronadoDigitalIf.DetectorInfo;
                         int outChannelsUsed = m_ToronadoDigitalIf.ChannelsUsed;
@@ -1073,7 +1073,7 @@ namespace HADS.SigAcq
                         for (int iDetector = 0; iDetector < outChannelsUsed; iDetector++)
                         {
                             int mapIndex = outMap[iDetector].index;
-                            int dataCount = Math.Min((int)IntConfig.TotalCount - (int)firstIntSample, (int)(m_CaptureConfig.PreTriggerCount + IntConfig.PostTriggerCount));
+                            int dataCount = Math.Min((int)IntConfig.TotalCount - firstIntSample, (int)(m_CaptureConfig.PreTriggerCount + IntConfig.PostTriggerCount));
 
                             if (mapIndex != -1)
                             {
@@ -1089,7 +1089,7 @@ namespace HADS.SigAcq
                                 dataCount = Math.Min(m_Result.Signals[mapIndex].Data.Length, dataCount);
 
                                 success = m_ToronadoBucketCompensator.ScaleAndCopy(m_InterpolatedData,
-                                    (int)firstIntSample, dataCount,
+                                    firstIntSample, dataCount,
                                     m_Result.Signals[mapIndex], 0, m_Config.FeGain + m_AmpErrorsRbwGain - m_AmpErrorsOverSweepComp);
 
                                 // copy the stale data
@@ -1115,7 +1115,7 @@ namespace HADS.SigAcq
                         for (int i = 0; i < m_Result.Signals.Length; i++)
                         {
                             if (m_Result.Signals[i] != null)
-                                m_Result.Signals[i].Xincrement = ((double)m_Config.SegSweeptime / (double)m_Config.AcquisitionPoints);
+                                m_Result.Signals[i].Xincrement = ((double)m_Config.SegSweeptime / m_Config.AcquisitionPoints);
                         }
                     }
 
@@ -1425,7 +1425,7 @@ namespace HADS.SigAcq
                 int outChannelsUsed = m_ToronadoDigitalIf.ChannelsUsed;
                 for (int iDetector = 0; iDetector < outChannelsUsed; iDetector++)
                 {
-                    int dataCount = Math.Min((int)m_CaptureConfig.TotalCount-(int)firstValidSample, (int)(m_CaptureConfig.PreTriggerCount + m_CaptureConfig.PostTriggerCount));
+                    int dataCount = Math.Min((int)m_CaptureConfig.TotalCount- firstValidSample, (int)(m_CaptureConfig.PreTriggerCount + m_CaptureConfig.PostTriggerCount));
                     int offset = outMap[iDetector].avgCntOffset;
                     int signalIndex = outMap[iDetector].index;
 

@@ -560,7 +560,7 @@ namespace HADS.SigAcq
 
             ml_CaptureChannel.Set(config.Channels, false);
             ml_ActiveBuffer.Set((uint)0, false);
-            ml_Cb0Base.Set((uint)m_BufferBase, false);
+            ml_Cb0Base.Set(m_BufferBase, false);
 
             // The extra offset points are added on top of TotalSize so that the buffer end also
             // covers them.
@@ -621,18 +621,18 @@ namespace HADS.SigAcq
                 double bucketCount = config.UpdateInterval * TORONADO_SAMPLE_CLOCK_RATE;
                 if (config.BucketLength != 0)
                 {
-                    bucketCount /= (double)config.BucketLength;
+                    bucketCount /= config.BucketLength;
                 }
-                bucketCount *= (double)config.Channels;
+                bucketCount *= config.Channels;
                 uint numberOfsamples = (uint)Math.Ceiling(bucketCount / TORONADO_MIN_DMA_BURST);
                 uint bucketSize = numberOfsamples * TORONADO_MIN_DMA_BURST;
 
                 // Continuous capture with no update interval uses the whole required size as one
                 // bucket, so progress comes once per buffer.
                 if(config.ContinuousCapture && config.UpdateInterval == 0.0)
-                    ml_IntBuckets.Set((uint)requiredSize, false);
+                    ml_IntBuckets.Set(requiredSize, false);
                 else
-                    ml_IntBuckets.Set((uint)bucketSize, false);
+                    ml_IntBuckets.Set(bucketSize, false);
 
                 // For TG or preselector stepping without an update interval, this overrides the
                 // bucket with one post-trigger span across all channels, so the interrupt fires
@@ -1121,7 +1121,7 @@ namespace HADS.SigAcq
             uint convalue = 0;
             ml_Dma0Control.Get(ref convalue);
             ml_Dma0Control.Set(convalue & 0xffffdfff, true);
-            DMA0Control2 = (byte)0x7;
+            DMA0Control2 = 0x7;
             uint samplesRead = 0;
             uint incrementalBuckesSent = 0;
             int updateIndex = 0;
@@ -1303,7 +1303,7 @@ namespace HADS.SigAcq
                 captureEnd = bufferBase + localCaptureEnd - GATE_DONE_INTERRUPT_BIT; //!< Boundary-adjusted value
             }
 
-            config.StaleDataCount = (uint)(localCaptureEnd / (config.Channels * SizeOfPoint(config.AcqType))) -
+            config.StaleDataCount = localCaptureEnd / (config.Channels * SizeOfPoint(config.AcqType)) -
                 config.PreTriggerCount - config.PostTriggerCount - config.DiscardedCount;
 
             return retVal;
@@ -1362,7 +1362,7 @@ namespace HADS.SigAcq
             // Stale data fills the gap between the aligned buffer and the requested counts.
             // Example: 1024 bytes / (2 channels * 4) = 128 counts; with Pre 0, Post 100 and
             // Discarded 20, StaleDataCount becomes 8. These counts then feed TotalCount.
-            config.StaleDataCount = (uint)(localCaptureEnd / (config.Channels * SizeOfPoint(config.AcqType))) -
+            config.StaleDataCount = localCaptureEnd / (config.Channels * SizeOfPoint(config.AcqType)) -
                 config.PreTriggerCount - config.PostTriggerCount - config.DiscardedCount;
 
             return retVal;
