@@ -251,7 +251,7 @@ namespace PelraRel.SAPhysics
 		/// </summary>
 		public static bool operator == (CompatibleSource obj1, CompatibleSource obj2)
 				{
-					return Equals((object)obj1, (object)obj2);
+					return Equals(obj1, obj2);
 				}
 
 		public static bool operator != (CompatibleSource obj1, CompatibleSource obj2)
@@ -339,7 +339,7 @@ namespace PelraRel.SAPhysics
 			// The array is stored as a count followed by one entry per index; a count of 2 reads
 			// keys ending in m_VisaInterfaceTypes0 and m_VisaInterfaceTypes1. An array written as
 			// null comes back as an empty array, not null.
-			int count = (int)info.GetInt32("CompatibleSource+m_VisaInterfaceTypesCount");
+			int count = info.GetInt32("CompatibleSource+m_VisaInterfaceTypesCount");
 			m_VisaInterfaceTypes = new VisaInterfaceType[count];
 
 			for(int i = 0; i < count; i++)

@@ -47,7 +47,7 @@ namespace PelraRel.SAPhysics.Aif255PacketNetwork
         {
             // Sends the algorithm a clone of the parameters, so a preview cannot change this
             // request's own settings.
-            return m_algorithm.PreviewSettings(((ICloneable)m_Parameters).Clone() as PelraRel.Physics.PhysicsParameters) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PelraRel.Physics.PhysicsParameters) as CompleteEventArgs;
         }
         /// <summary>
         /// Event handle to raise complete event

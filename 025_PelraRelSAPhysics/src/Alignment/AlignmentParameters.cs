@@ -118,8 +118,8 @@ namespace PelraRel.SAPhysics.Alignment
 		{
 			this.m_AlignmentParams = this;
 			m_EvalOnly  = (bool)info.GetValue( "AlignmentParameters+m_EvalOnly", typeof(bool) );
-			m_Data  = (object)info.GetValue( "AlignmentParameters+m_Data", typeof(object) );
-			m_AlignmentHeader  = (object)info.GetValue( "AlignmentParameters+m_AlignmentHeader", typeof(object) );
+			m_Data  = info.GetValue("AlignmentParameters+m_Data", typeof(object));
+			m_AlignmentHeader  = info.GetValue("AlignmentParameters+m_AlignmentHeader", typeof(object));
 		}
 		#endregion // Constructors
 

@@ -15,7 +15,7 @@ namespace PelraRel.SAPhysics.Alignment
 		{
 			// The algorithm receives a clone, so reassigning its fields leaves this request's
 			// parameters unchanged. A result that is not CompleteEventArgs comes back as null.
-			return m_algorithm.PreviewSettings( ((System.ICloneable)m_Parameters).Clone() as PhysicsParameters ) as CompleteEventArgs;
+			return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters ) as CompleteEventArgs;
 		}
 		public string AlignmentGroup()
 		{

@@ -51,7 +51,7 @@ namespace PelraRel.SAPhysics.AlignmentData
 			{
 				for (int i = 0; i < ((CompleteEventArgs)alignDataOutputs).ResultInformation.Length; i++)
 				{
-					builder.Append(((object) ((CompleteEventArgs)alignDataOutputs).ResultInformation[i]).ToString());
+					builder.Append(((CompleteEventArgs)alignDataOutputs).ResultInformation[i].ToString());
 					builder.Append(Environment.NewLine);
 				}
 				m_Value = ((CompleteEventArgs)alignDataOutputs).OutputData;
@@ -609,7 +609,7 @@ namespace PelraRel.SAPhysics.AlignmentData
 		}
 		public CompleteEventArgs PreviewSettings()
 		{
-			return (m_algorithm.PreviewSettings(((ICloneable)m_Parameters).Clone() as PhysicsParameters) as CompleteEventArgs);
+			return (m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs);
 		}
 		object m_eventLock = new object();
 		public AlignmentDataRequest(IPhysicsAlgorithm algorithm) : base(algorithm)

@@ -32,7 +32,7 @@ namespace PelraRel.SAPhysics.Apd
 
             // The cast fixes which AddValue overload is picked and so the type recorded for this
             // entry. The reading side has to ask for that same type.
-            info.AddValue( "ApdParameters+m_DataSourceLocation", (string)m_DataSourceLocation );
+            info.AddValue( "ApdParameters+m_DataSourceLocation", m_DataSourceLocation);
             info.AddValue( "ApdParameters+m_DataSourceLocationType", m_DataSourceLocationType );
             info.AddValue( "ApdParameters+m_DataSourceSimulationType", m_DataSourceSimulationType );
             info.AddValue( "ApdParameters+m_DCCoupled", m_DCCoupled );
@@ -84,7 +84,7 @@ namespace PelraRel.SAPhysics.Apd
             info.AddValue("ApdParameters+m_ExternalReferenceFrequency", m_ExternalReferenceFrequency);
             // The cast to bool picks the bool overload, so the entry is stored as a Boolean
             // whatever the field itself is declared as.
-            info.AddValue("ApdParameters+m_IQAccuracyMode", (bool)m_IQAccuracyMode);
+            info.AddValue("ApdParameters+m_IQAccuracyMode", m_IQAccuracyMode);
 
             #region parameters for IApdParams1...
             // Each group below is written only when the interface checker reports its interface as
@@ -148,7 +148,7 @@ namespace PelraRel.SAPhysics.Apd
                 info.AddValue("ApdParameters+m_ChannelFilterShape", m_ChannelFilterShape);
                 // The array goes in by reference as a single entry, and a null array is stored as
                 // null. The cast ties the recorded type to double[].
-                info.AddValue("ApdParameters+m_ChannelFilterTaps", (double[])m_ChannelFilterTaps);
+                info.AddValue("ApdParameters+m_ChannelFilterTaps", m_ChannelFilterTaps);
                 info.AddValue("ApdParameters+m_ForceFrameTrigSync", m_ForceFrameTrigSync);
             }
             #endregion
@@ -169,22 +169,22 @@ namespace PelraRel.SAPhysics.Apd
             if (m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams5"))
             {
                 info.AddValue("ApdParameters+m_ExternalReferenceLockBWType", m_ExternalReferenceLockBWType);
-                info.AddValue("ApdParameters+m_LowBandSwitchBypass", (bool)m_LowBandSwitchBypass);
-                info.AddValue("ApdParameters+m_MechanicalAttenuatorBypass", (bool)m_MechanicalAttenuatorBypass);
+                info.AddValue("ApdParameters+m_LowBandSwitchBypass", m_LowBandSwitchBypass);
+                info.AddValue("ApdParameters+m_MechanicalAttenuatorBypass", m_MechanicalAttenuatorBypass);
                 // The cast to string means a null value is stored as a null entry, not left out,
                 // so the key is always present once this group is written.
-                info.AddValue("ApdParameters+m_CaptureID", (Guid)m_CaptureID);
-                info.AddValue("ApdParameters+m_CaptureName", (string)m_CaptureName);
-                info.AddValue("ApdParameters+m_DeepCapture", (bool)m_DeepCapture);
-                info.AddValue("ApdParameters+m_ArbitrarySampleRate", (bool)m_ArbitrarySampleRate);
-                info.AddValue("ApdParameters+m_RelativeWBBurstTrigger", (bool)m_RelativeWBBurstTrigger);
-                info.AddValue("ApdParameters+m_RelativeWBBurstTriggerPeakHoldTime", (double)m_RelativeWBBurstTriggerPeakHoldTime);
-                info.AddValue("ApdParameters+m_YtfLowNoise", (bool)m_YtfLowNoise);
+                info.AddValue("ApdParameters+m_CaptureID", m_CaptureID);
+                info.AddValue("ApdParameters+m_CaptureName", m_CaptureName);
+                info.AddValue("ApdParameters+m_DeepCapture", m_DeepCapture);
+                info.AddValue("ApdParameters+m_ArbitrarySampleRate", m_ArbitrarySampleRate);
+                info.AddValue("ApdParameters+m_RelativeWBBurstTrigger", m_RelativeWBBurstTrigger);
+                info.AddValue("ApdParameters+m_RelativeWBBurstTriggerPeakHoldTime", m_RelativeWBBurstTriggerPeakHoldTime);
+                info.AddValue("ApdParameters+m_YtfLowNoise", m_YtfLowNoise);
                 info.AddValue("ApdParameters+m_AccumulationMode", m_AccumulationMode);
                 // The explicit casts in this group fix the stored primitive types (int, double,
                 // bool). A reader that asks for a different type relies on conversion rather than
                 // an exact match.
-                info.AddValue("ApdParameters+m_AccumulationCount", (int)m_AccumulationCount);
+                info.AddValue("ApdParameters+m_AccumulationCount", m_AccumulationCount);
                 info.AddValue("ApdParameters+m_AccumulationPeriod", (double)m_AccumulationPeriod);
                 info.AddValue("ApdParameters+m_CaptureBitPacking", m_CaptureBitPacking);
             }
@@ -204,19 +204,19 @@ namespace PelraRel.SAPhysics.Apd
             if (this.m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams7"))
             {
                 info.AddValue("ApdParameters+m_HardbopControl", this.m_HardbopControl);
-                info.AddValue("ApdParameters+m_GateGlitchMaskHigh", (double)this.m_GateGlitchMaskHigh);
-                info.AddValue("ApdParameters+m_GateGlitchMaskLow", (double)this.m_GateGlitchMaskLow);
+                info.AddValue("ApdParameters+m_GateGlitchMaskHigh", m_GateGlitchMaskHigh);
+                info.AddValue("ApdParameters+m_GateGlitchMaskLow", m_GateGlitchMaskLow);
             }
             #endregion IIQPairsParams7
 
             #region IIQPairsParams8
             if (this.m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams8"))
             {
-                info.AddValue("ApdParameters+m_UseRFPreselector", (bool)this.m_UseRFPreselector);
+                info.AddValue("ApdParameters+m_UseRFPreselector", m_UseRFPreselector);
                 info.AddValue("ApdParameters+m_RFPresel_BandLock", this.m_RFPresel_BandLock);
                 info.AddValue("ApdParameters+m_RFPresel_CalPath", this.m_RFPresel_CalPath);
-                info.AddValue("ApdParameters+m_RFPresel_FilterTuningFrequency", (double)this.m_RFPresel_FilterTuningFrequency);
-                info.AddValue("ApdParameters+m_RFPresel_DDSFrequency", (double)this.m_RFPresel_DDSFrequency);
+                info.AddValue("ApdParameters+m_RFPresel_FilterTuningFrequency", m_RFPresel_FilterTuningFrequency);
+                info.AddValue("ApdParameters+m_RFPresel_DDSFrequency", m_RFPresel_DDSFrequency);
             }
             #endregion IIQPairsParams8
 
@@ -230,9 +230,9 @@ namespace PelraRel.SAPhysics.Apd
             #region IIQPairsParams10
             if (this.m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams10"))
             {
-                info.AddValue("ApdParameters+m_UseExternalSwitchBox", (bool)this.m_UseExternalSwitchBox);
+                info.AddValue("ApdParameters+m_UseExternalSwitchBox", m_UseExternalSwitchBox);
                 info.AddValue("ApdParameters+m_ExternalRxInSwitch", this.m_ExternalRxInSwitch);
-                info.AddValue("ApdParameters+m_ExternalRxPreampOn", (bool)this.m_ExternalRxPreampOn);
+                info.AddValue("ApdParameters+m_ExternalRxPreampOn", m_ExternalRxPreampOn);
             }
             #endregion IIQPairsParams10
 
@@ -241,8 +241,8 @@ namespace PelraRel.SAPhysics.Apd
             {
                 // The string array is added as one entry. A null array is stored as null, and an
                 // empty array stays an empty array.
-                info.AddValue("ApdParameters+m_ExtAmpCorIDs", (string[])this.m_ExtAmpCorIDs);
-                info.AddValue("ApdParameters+m_ExtendIfFlatness", (bool)this.m_ExtendIfFlatness);
+                info.AddValue("ApdParameters+m_ExtAmpCorIDs", m_ExtAmpCorIDs);
+                info.AddValue("ApdParameters+m_ExtendIfFlatness", m_ExtendIfFlatness);
             }
             #endregion IIQPairsParams11
 
@@ -280,10 +280,10 @@ namespace PelraRel.SAPhysics.Apd
             {
                 // The casts in this group fix the recorded types of these entries. The two fields
                 // without a cast are stored with their declared types.
-                info.AddValue("ApdParameters+m_VarPreampGain", (double)this.m_VarPreampGain);
+                info.AddValue("ApdParameters+m_VarPreampGain", m_VarPreampGain);
                 info.AddValue("ApdParameters+m_FeElectAttenuation", m_FeElectAttenuation);
                 info.AddValue("ApdParameters+m_AutoFeGainMode", m_AutoFeGainMode);
-                info.AddValue("ApdParameters+m_AutoFeGain", (double)m_AutoFeGain);
+                info.AddValue("ApdParameters+m_AutoFeGain", m_AutoFeGain);
             }
             #endregion IF007361:  PA channel gain chain extension
 
@@ -292,9 +292,9 @@ namespace PelraRel.SAPhysics.Apd
             if (this.m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams15"))
             {
                 info.AddValue("ApdParameters+m_ExternalRxPreampLevel", this.m_ExternalRxPreampLevel);
-                info.AddValue("ApdParameters+m_CustomUserPortEnabled", (bool)this.m_CustomUserPortEnabled);
-                info.AddValue("ApdParameters+m_IOBCustomOutput", (int)this.m_IOBCustomOutput);
-                info.AddValue("ApdParameters+m_DiagnosticMode", (bool)this.m_DiagnosticMode);
+                info.AddValue("ApdParameters+m_CustomUserPortEnabled", m_CustomUserPortEnabled);
+                info.AddValue("ApdParameters+m_IOBCustomOutput", m_IOBCustomOutput);
+                info.AddValue("ApdParameters+m_DiagnosticMode", m_DiagnosticMode);
                 info.AddValue("ApdParameters+m_Transceiver1Mode", this.m_Transceiver1Mode);
                 info.AddValue("ApdParameters+m_Transceiver2Mode", this.m_Transceiver2Mode);
                 info.AddValue("ApdParameters+m_UserPort1Direction", this.m_UserPort1Direction);
@@ -318,8 +318,8 @@ namespace PelraRel.SAPhysics.Apd
 
                 info.AddValue("ApdParameters+m_SyncRouteConnectedModules", this.m_SyncRouteConnectedModules);
                 info.AddValue("ApdParameters+m_TriggerTimeQualificationCriterion", this.m_TriggerTimeQualificationCriterion);
-                info.AddValue("ApdParameters+m_TriggerTimeQualifyDuration1", (double)this.m_TriggerTimeQualifyDuration1);
-                info.AddValue("ApdParameters+m_TriggerTimeQualifyDuration2", (double)this.m_TriggerTimeQualifyDuration2);
+                info.AddValue("ApdParameters+m_TriggerTimeQualifyDuration1", m_TriggerTimeQualifyDuration1);
+                info.AddValue("ApdParameters+m_TriggerTimeQualifyDuration2", m_TriggerTimeQualifyDuration2);
                 info.AddValue("ApdParameters+m_ChannelFilterMode", this.m_ChannelFilterMode);
             }
             #endregion IIQPairsParams16            
@@ -328,7 +328,7 @@ namespace PelraRel.SAPhysics.Apd
             if (this.m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams17"))
             {
                 info.AddValue("ApdParameters+m_IFGainOffset", (double)this.m_IFGainOffset);
-                info.AddValue("ApdParameters+m_PxiTriggerOutputIndex", (int)this.m_PxiTriggerOutputIndex);
+                info.AddValue("ApdParameters+m_PxiTriggerOutputIndex", m_PxiTriggerOutputIndex);
                 info.AddValue("ApdParameters+m_PxiTriggerOutput", this.m_PxiTriggerOutput);
                 info.AddValue("ApdParameters+m_PxiTriggerOutputPolarity", this.m_PxiTriggerOutputPolarity);                
             }
@@ -337,23 +337,23 @@ namespace PelraRel.SAPhysics.Apd
             #region IIQPairsParams18
             if (this.m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams18"))
             {
-                info.AddValue("ApdParameters+m_SegmentedCapture", (bool)this.m_SegmentedCapture);
-                info.AddValue("ApdParameters+m_SegmentCount", (int)this.m_SegmentCount);
-                info.AddValue("ApdParameters+m_SegmentPreTrigger", (double)this.m_SegmentPreTrigger);
+                info.AddValue("ApdParameters+m_SegmentedCapture", m_SegmentedCapture);
+                info.AddValue("ApdParameters+m_SegmentCount", m_SegmentCount);
+                info.AddValue("ApdParameters+m_SegmentPreTrigger", m_SegmentPreTrigger);
                 // The cast to long stores these point counts as Int64. A reader must fetch them as
                 // 64-bit values or they may fail to convert or be cut short.
                 info.AddValue("ApdParameters+m_SegmentPreTriggerPoints", (long)this.m_SegmentPreTriggerPoints);
-                info.AddValue("ApdParameters+m_SegmentPostTrigger", (double)this.m_SegmentPostTrigger);
+                info.AddValue("ApdParameters+m_SegmentPostTrigger", m_SegmentPostTrigger);
                 info.AddValue("ApdParameters+m_SegmentPostTriggerPoints", (long)this.m_SegmentPostTriggerPoints);
-                info.AddValue("ApdParameters+m_FixedSegmentLength", (bool)this.m_FixedSegmentLength);
-                info.AddValue("ApdParameters+m_FastSegmentRearm", (bool)this.m_FastSegmentRearm);
+                info.AddValue("ApdParameters+m_FixedSegmentLength", m_FixedSegmentLength);
+                info.AddValue("ApdParameters+m_FastSegmentRearm", m_FastSegmentRearm);
                 info.AddValue("ApdParameters+m_SegmentTrigger", this.m_SegmentTrigger);
-                info.AddValue("ApdParameters+m_SegmentTriggerLevel", (double)this.m_SegmentTriggerLevel);
+                info.AddValue("ApdParameters+m_SegmentTriggerLevel", m_SegmentTriggerLevel);
                 info.AddValue("ApdParameters+m_SegmentTriggerSlope", this.m_SegmentTriggerSlope);
-                info.AddValue("ApdParameters+m_SegmentLength", (double)this.m_SegmentLength);
+                info.AddValue("ApdParameters+m_SegmentLength", m_SegmentLength);
                 info.AddValue("ApdParameters+m_SegmentLengthPoints", (long)this.m_SegmentLengthPoints);
                 info.AddValue("ApdParameters+m_ImageProtect", this.m_ImageProtect);
-                info.AddValue("ApdParameters+m_SecondInputAttenuation", (double)this.m_SecondInputAttenuation);
+                info.AddValue("ApdParameters+m_SecondInputAttenuation", m_SecondInputAttenuation);
             }
             #endregion IIQPairsParams18
 
@@ -376,7 +376,7 @@ namespace PelraRel.SAPhysics.Apd
             #region IIQPairsParams20
             if (this.m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams20"))
             {
-                info.AddValue("ApdParameters+m_LoDithering", (bool)this.m_LoDithering);
+                info.AddValue("ApdParameters+m_LoDithering", m_LoDithering);
             }
 
             #endregion IIQPairsParams20
@@ -392,8 +392,8 @@ namespace PelraRel.SAPhysics.Apd
             #region IIQPairsParams22
             if (this.m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams22"))
             {
-                info.AddValue("ApdParameters+m_ImageShiftCustom", (double)this.m_ImageShiftCustom);
-                info.AddValue("ApdParameters+m_SegmentTimeout", (double)this.m_SegmentTimeout);
+                info.AddValue("ApdParameters+m_ImageShiftCustom", m_ImageShiftCustom);
+                info.AddValue("ApdParameters+m_SegmentTimeout", m_SegmentTimeout);
             }
 
             #endregion IIQPairsParams22
@@ -403,8 +403,8 @@ namespace PelraRel.SAPhysics.Apd
             {
                 info.AddValue("ApdParameters+m_SoftwareFilterSelect", this.m_SoftwareFilterSelect);
                 info.AddValue("ApdParameters+m_TRPortPathSelect", this.m_TRPortPathSelect);
-                info.AddValue("ApdParameters+m_DodgeSpurs", (bool)this.m_DodgeSpurs);
-                info.AddValue("ApdParameters+m_SegmentTriggerHysteresis", (double)this.m_SegmentTriggerHysteresis);
+                info.AddValue("ApdParameters+m_DodgeSpurs", m_DodgeSpurs);
+                info.AddValue("ApdParameters+m_SegmentTriggerHysteresis", m_SegmentTriggerHysteresis);
             }
             #endregion IIQPairsParams23
 
@@ -430,7 +430,7 @@ namespace PelraRel.SAPhysics.Apd
             if (this.m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams26"))
             {
                 // The cast to bool keeps the stored type a Boolean for this single-value group.
-                info.AddValue("ApdParameters+m_UsePortInSharedMemoryMap", (bool)m_UsePortInSharedMemoryMap);
+                info.AddValue("ApdParameters+m_UsePortInSharedMemoryMap", m_UsePortInSharedMemoryMap);
             }
             #endregion IIQPairsParams26
 

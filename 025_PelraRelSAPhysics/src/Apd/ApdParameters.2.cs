@@ -205,7 +205,7 @@ namespace PelraRel.SAPhysics.Apd
         public virtual int AccumulationCount
         {
             get { return this.m_AccumulationCount; }
-            set { this.m_AccumulationCount = (int)value; }
+            set { this.m_AccumulationCount = value; }
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace PelraRel.SAPhysics.Apd
         public virtual int AccumulationPeriod
         {
             get { return this.m_AccumulationPeriod; }
-            set { this.m_AccumulationPeriod = (int)value; }
+            set { this.m_AccumulationPeriod = value; }
         }
 
         /// <summary>
@@ -570,7 +570,7 @@ namespace PelraRel.SAPhysics.Apd
         public virtual int IOBCustomOutput
         {
             get { return this.m_IOBCustomOutput; }
-            set { this.m_IOBCustomOutput = (int)value; }
+            set { this.m_IOBCustomOutput = value; }
         }
 
         [System.ComponentModel.Category("RF Presel IOB")]
@@ -1117,7 +1117,7 @@ namespace PelraRel.SAPhysics.Apd
             if (o == null)
                 return o2 == null;
             else if (o is ApdParameters && o2 is ApdParameters)
-                return  ((ApdParameters)o).Equals((object)(ApdParameters)o2);
+                return  ((ApdParameters)o).Equals((ApdParameters)o2);
             else
                 return o.Equals(o2);
         }

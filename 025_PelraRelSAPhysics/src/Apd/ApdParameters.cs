@@ -296,7 +296,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double AcquisitionTime
         {
-            get { return (double)m_AcquisitionTime; }
+            get { return m_AcquisitionTime; }
             // This value is stored independently of AcquisitionPoints and SampleRate, and setting
             // any of them recomputes none of the others. The relation acq_time=num_pts/sample_rate
             // holds only if callers keep it. For example, 10000 points at 1e6 samples per second
@@ -324,7 +324,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double CenterFrequency
         {
-            get { return (double)m_CenterFrequency; }
+            get { return m_CenterFrequency; }
             // The cast is a double-to-double identity conversion, so the getter returns exactly
             // the value last stored. The same holds for the other double getters in this class.
             set { m_CenterFrequency = value; }
@@ -421,7 +421,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double ElecAttenuation
         {
-            get { return (double)m_ElecAttenuation; }
+            get { return m_ElecAttenuation; }
             set { m_ElecAttenuation = value; }
         }
 
@@ -432,7 +432,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double ExternalAtten
         {
-            get { return (double)m_ExternalAtten; }
+            get { return m_ExternalAtten; }
             set { m_ExternalAtten = value; }
         }
 
@@ -458,7 +458,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double FrameTrigOffsetOnce
         {
-            get { return (double)m_FrameTrigOffsetOnce; }
+            get { return m_FrameTrigOffsetOnce; }
             set { m_FrameTrigOffsetOnce = value; }
         }
 
@@ -470,7 +470,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double FrameTriggerPeriod
         {
-            get { return (double)m_FrameTriggerPeriod; }
+            get { return m_FrameTriggerPeriod; }
             // The 100.0e-9 to 8000.0 limits are not applied by this setter. Zero, negative and
             // out-of-range periods are kept as given.
             set { m_FrameTriggerPeriod = value; }
@@ -496,7 +496,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double IFBW
         {
-            get { return (double)m_IFBW; }
+            get { return m_IFBW; }
             // The 0 to 4000000.0 range is not checked here, so any double, including negative
             // values, is stored.
             set { m_IFBW = value; }
@@ -529,7 +529,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double IFGain
         {
-            get { return (double)m_IFGain; }
+            get { return m_IFGain; }
             set { m_IFGain = value; }
         }
 
@@ -583,7 +583,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double MechAttenuation
         {
-            get { return (double)m_MechAttenuation; }
+            get { return m_MechAttenuation; }
             set { m_MechAttenuation = value; }
         }
 
@@ -598,7 +598,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double PreFilterBW
         {
-            get { return (double)m_PreFilterBW; }
+            get { return m_PreFilterBW; }
             // This setter raises no error outside 1 to 80e6. Any such error can only come from
             // code that uses the stored value.
             set { m_PreFilterBW = value; }
@@ -638,7 +638,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double PreSelectorOffset
         {
-            get { return (double)m_PreSelectorOffset; }
+            get { return m_PreSelectorOffset; }
             // The offset is stored whether or not UsePreSelector is true, and nothing in this
             // setter looks at UsePreSelector.
             set { m_PreSelectorOffset = value; }
@@ -660,7 +660,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double RFGain
         {
-            get { return (double)m_RFGain; }
+            get { return m_RFGain; }
             set { m_RFGain = value; }
         }
 
@@ -678,7 +678,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double SampleTime
         {
-            get { return (double)m_SampleTime; }
+            get { return m_SampleTime; }
             set { m_SampleTime = value; }
         }
 
@@ -711,7 +711,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double TriggerDelay
         {
-            get { return (double)m_TriggerDelay; }
+            get { return m_TriggerDelay; }
             set { m_TriggerDelay = value; }
         }
 
@@ -741,7 +741,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double TriggerGlitchMaskHigh
         {
-            get { return (double)m_TriggerGlitchMaskHigh; }
+            get { return m_TriggerGlitchMaskHigh; }
             // The getter and setter pass the value through unchanged, so the 0 to 3.56E-4 s range
             // stated above is not applied here.
             set { m_TriggerGlitchMaskHigh = value; }
@@ -758,7 +758,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double TriggerGlitchMaskLow
         {
-            get { return (double)m_TriggerGlitchMaskLow; }
+            get { return m_TriggerGlitchMaskLow; }
             // The 2.0E-7 to 2.56E-3 s range stated above is likewise not applied; any double is
             // stored.
             set { m_TriggerGlitchMaskLow = value; }
@@ -775,7 +775,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double TriggerHoldoff
         {
-            get { return (double)m_TriggerHoldoff; }
+            get { return m_TriggerHoldoff; }
             set { m_TriggerHoldoff = value; }
         }
 
@@ -784,7 +784,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double TriggerLevel
         {
-            get { return (double)m_TriggerLevel; }
+            get { return m_TriggerLevel; }
             set { m_TriggerLevel = value; }
         }
 
@@ -814,7 +814,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double TriggerTimeout
         {
-            get { return (double)m_TriggerTimeout; }
+            get { return m_TriggerTimeout; }
             set { m_TriggerTimeout = value; }
         }
 
@@ -939,7 +939,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double ExternalReferenceFrequency
         {
-            get { return (double)m_ExternalReferenceFrequency; }
+            get { return m_ExternalReferenceFrequency; }
             // The value is stored even when FrequencyReferenceSource does not select an external
             // reference.
             set { m_ExternalReferenceFrequency = value; }
@@ -986,21 +986,21 @@ namespace PelraRel.SAPhysics.Apd
         [Category("Apd")]
         public virtual double CenterAmptd
         {
-            get { return (double)m_CenterAmptd; }
+            get { return m_CenterAmptd; }
             set { m_CenterAmptd = value; }
         }
 
         [Category("Apd")]
         public virtual double AmptdBinRes
         {
-            get { return (double)m_AmptdBinRes; }
+            get { return m_AmptdBinRes; }
             set { m_AmptdBinRes = value; }
         }
 
         [Category("Apd")]
         public virtual double MeasTime
         {
-            get { return (double)m_MeasTime; }
+            get { return m_MeasTime; }
             set { m_MeasTime = value; }
         }
 
@@ -1014,14 +1014,14 @@ namespace PelraRel.SAPhysics.Apd
         [Category("Apd")]
         public virtual double HistogramUpdateRate
         {
-            get { return (double)m_HistogramUpdateRate; }
+            get { return m_HistogramUpdateRate; }
             set { m_HistogramUpdateRate = value; }
         }
 
         [Category("Apd")]
         public virtual double SampleRate
         {
-            get { return (double)m_SampleRate; }
+            get { return m_SampleRate; }
             set { m_SampleRate = value; }
         }
 
@@ -1029,21 +1029,21 @@ namespace PelraRel.SAPhysics.Apd
         [Category("Apd")]
         public virtual double HistogramSize
         {
-            get { return (double)m_HistogramSize; }
+            get { return m_HistogramSize; }
             set { m_HistogramSize = value; }
         }
 
         [Category("Apd")]
         public virtual double BlockSize
         {
-            get { return (double)m_BlockSize; }
+            get { return m_BlockSize; }
             set { m_BlockSize = value; }
         }
 
         [Category("Apd")]
         public virtual double Shift
         {
-            get { return (double)m_Shift; }
+            get { return m_Shift; }
             set { m_Shift = value; }
         }
 
@@ -1051,7 +1051,7 @@ namespace PelraRel.SAPhysics.Apd
         [Category("Apd")]
         public virtual double Offset
         {
-            get { return (double)m_Offset; }
+            get { return m_Offset; }
             set { m_Offset = value; }
         }
 
@@ -1089,7 +1089,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double FrameTrigSyncGlitchMaskHigh
         {
-            get { return (double)m_FrameTrigSyncGlitchMaskHigh; }
+            get { return m_FrameTrigSyncGlitchMaskHigh; }
             // Stored independently of FrameTrigSyncGlitchMaskLow, so no ordering between the two
             // values is enforced.
             set { m_FrameTrigSyncGlitchMaskHigh = value; }
@@ -1103,7 +1103,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double FrameTrigSyncGlitchMaskLow
         {
-            get { return (double)m_FrameTrigSyncGlitchMaskLow; }
+            get { return m_FrameTrigSyncGlitchMaskLow; }
             // This can be set lower or higher than FrameTrigSyncGlitchMaskHigh; nothing here
             // compares the two.
             set { m_FrameTrigSyncGlitchMaskLow = value; }
@@ -1146,7 +1146,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double GateHoldOff
         {
-            get { return (double)m_GateHoldOff; }
+            get { return m_GateHoldOff; }
             // The value is stored regardless of GateHoldOffMode. The rule that it applies only in
             // Manual mode is not enforced by this setter.
             set { m_GateHoldOff = value; }
@@ -1168,7 +1168,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double GateRecovery
         {
-            get { return (double)m_GateRecovery; }
+            get { return m_GateRecovery; }
             set { m_GateRecovery = value; }
         }
 
@@ -1178,7 +1178,7 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double GateDelay
         {
-            get { return (double)m_GateDelay; }
+            get { return m_GateDelay; }
             set { m_GateDelay = value; }
         }
 
@@ -1189,14 +1189,14 @@ namespace PelraRel.SAPhysics.Apd
         /// </summary>
         public virtual double GateDuration
         {
-            get { return (double)m_GateDuration; }
+            get { return m_GateDuration; }
             // The limit tied to FftSize * FftRBW is not checked by this setter.
             set { m_GateDuration = value; }
         }
 
         public virtual double GateLevel
         {
-            get { return (double)m_GateLevel; }
+            get { return m_GateLevel; }
             set { m_GateLevel = value; }
         }
 
@@ -1234,19 +1234,19 @@ namespace PelraRel.SAPhysics.Apd
 
         public virtual double ChannelFilterAlpha
         {
-            get { return (double)m_ChannelFilterAlpha; }
+            get { return m_ChannelFilterAlpha; }
             set { m_ChannelFilterAlpha = value; }
         }
 
         public virtual double ChannelFilterBandwidth
         {
-            get { return (double)m_ChannelFilterBandwidth; }
+            get { return m_ChannelFilterBandwidth; }
             set { m_ChannelFilterBandwidth = value; }
         }
 
         public virtual double ChannelFilterDelay
         {
-            get { return (double)m_ChannelFilterDelay; }
+            get { return m_ChannelFilterDelay; }
             set { m_ChannelFilterDelay = value; }
         }
 

@@ -86,88 +86,88 @@ namespace PelraRel.SAPhysics.Apd
 			m_Parameters.Algorithm = m_algorithm;
 
 			// Initialize the request to default.
-			PhysicsParameters.ADCDirect = (Boolean) false;
-			PhysicsParameters.ADCDither = (ADCDitherMode) ADCDitherMode.Off;
-			PhysicsParameters.AcquisitionPoints = (int) 0;
+			PhysicsParameters.ADCDirect = false;
+			PhysicsParameters.ADCDither = ADCDitherMode.Off;
+			PhysicsParameters.AcquisitionPoints = 0;
 			PhysicsParameters.AcquisitionTime = (Double) 0.001;
-			PhysicsParameters.AutoAttenuator = (Boolean) false;
+			PhysicsParameters.AutoAttenuator = false;
 			// 1000000000 Hz is 1 GHz.
-			PhysicsParameters.CenterFrequency = (Double) 1000000000;
-			PhysicsParameters.DataFormat = (DataFormat) DataFormat.Double;
-			PhysicsParameters.DataSourceLocation = (String) @"IQtestData.txt";
-			PhysicsParameters.DataSourceLocationType = (DataSource.LocationType) DataSource.LocationType.Simulation;
-			PhysicsParameters.DataSourceSimulationType = (DataSource.SimulationType) DataSource.SimulationType.Noise;
-			PhysicsParameters.DCCoupled = (Boolean) false;
-			PhysicsParameters.ElecAttBypass = (Boolean) true;
-			PhysicsParameters.ElecAttenuation = (Double) 0;
-			PhysicsParameters.ExternalAtten = (Double) 0;
+			PhysicsParameters.CenterFrequency = 1000000000;
+			PhysicsParameters.DataFormat = DataFormat.Double;
+			PhysicsParameters.DataSourceLocation = @"IQtestData.txt";
+			PhysicsParameters.DataSourceLocationType = DataSource.LocationType.Simulation;
+			PhysicsParameters.DataSourceSimulationType = DataSource.SimulationType.Noise;
+			PhysicsParameters.DCCoupled = false;
+			PhysicsParameters.ElecAttBypass = true;
+			PhysicsParameters.ElecAttenuation = 0;
+			PhysicsParameters.ExternalAtten = 0;
 			PhysicsParameters.FilterShape = RBWType.FlatTop;
-			PhysicsParameters.FrameTrigOffsetOnce = (Double) 0;
+			PhysicsParameters.FrameTrigOffsetOnce = 0;
 			PhysicsParameters.FrameTriggerPeriod = (Double) 0.001;
-			PhysicsParameters.FrameTriggerSync = (PeriodTrigSyncSource) PeriodTrigSyncSource.None;
-			PhysicsParameters.IFBW = (Double) 1000000;
-			PhysicsParameters.IFMixACPFilter = (Boolean) false;
-			PhysicsParameters.IFWideMax = (Boolean) false;
-			PhysicsParameters.IFGain = (Double) 0;
-			PhysicsParameters.IFType = (IFTypes)IFTypes.AutoIF;
-			PhysicsParameters.LOMode = (LOMode) LOMode.SLN;
-			PhysicsParameters.MechAttenuation = (Double) 0;
-			PhysicsParameters.PreFilterBW = (Double) 10000000;
+			PhysicsParameters.FrameTriggerSync = PeriodTrigSyncSource.None;
+			PhysicsParameters.IFBW = 1000000;
+			PhysicsParameters.IFMixACPFilter = false;
+			PhysicsParameters.IFWideMax = false;
+			PhysicsParameters.IFGain = 0;
+			PhysicsParameters.IFType = IFTypes.AutoIF;
+			PhysicsParameters.LOMode = LOMode.SLN;
+			PhysicsParameters.MechAttenuation = 0;
+			PhysicsParameters.PreFilterBW = 10000000;
 			PhysicsParameters.PreFilterEnable = PreFilterEnable.Off;
 			PhysicsParameters.PreAmpMode = PreAmpMode.Off;
-			PhysicsParameters.PreSelectorOffset = (Double) 0;
-			PhysicsParameters.RecycleData = (OffLowMedHigh) OffLowMedHigh.High;
-			PhysicsParameters.RFGain = (Double) 0;
+			PhysicsParameters.PreSelectorOffset = 0;
+			PhysicsParameters.RecycleData = OffLowMedHigh.High;
+			PhysicsParameters.RFGain = 0;
 			// 0.0000002 s per sample equals a 5 MHz sample rate (1 / 2e-7).
 			PhysicsParameters.SampleTime = (Double) 0.0000002;
-			PhysicsParameters.SignalInput = (SignalInput) SignalInput.FpMainRf;
-			PhysicsParameters.TimeCorrections = (OnOff) OnOff.Auto;
-			PhysicsParameters.TriggerDelay = (Double) 0;
-			PhysicsParameters.TriggerDelayPoints = (int) 0;
-			PhysicsParameters.TriggerGlitchMaskHigh = (Double) 0;
-			PhysicsParameters.TriggerGlitchMaskLow = (Double) 0;
-			PhysicsParameters.TriggerHoldoff = (Double) 0;
+			PhysicsParameters.SignalInput = SignalInput.FpMainRf;
+			PhysicsParameters.TimeCorrections = OnOff.Auto;
+			PhysicsParameters.TriggerDelay = 0;
+			PhysicsParameters.TriggerDelayPoints = 0;
+			PhysicsParameters.TriggerGlitchMaskHigh = 0;
+			PhysicsParameters.TriggerGlitchMaskLow = 0;
+			PhysicsParameters.TriggerHoldoff = 0;
 			// The default trigger level is -6.
-			PhysicsParameters.TriggerLevel = (Double) (-6);
-			PhysicsParameters.TriggerSlope = (TriggerSlope) TriggerSlope.Positive;
-			PhysicsParameters.TriggerSource = (TriggerSource) TriggerSource.Free;
-			PhysicsParameters.TriggerTimeout = (Double) 1;
-			PhysicsParameters.Trigger1Output = (TriggerOutType) TriggerOutType.Off;
-			PhysicsParameters.Trigger1OutputPolarity = (TriggerOutPolarity) TriggerOutPolarity.Positive;
-			PhysicsParameters.Trigger2Output = (TriggerOutType) TriggerOutType.Off;
-			PhysicsParameters.Trigger2OutputPolarity = (TriggerOutPolarity) TriggerOutPolarity.Positive;
-			PhysicsParameters.UsePreSelector = (Boolean) true;
-			PhysicsParameters.VideoDecimation = (int) 1;
+			PhysicsParameters.TriggerLevel = -6;
+			PhysicsParameters.TriggerSlope = TriggerSlope.Positive;
+			PhysicsParameters.TriggerSource = TriggerSource.Free;
+			PhysicsParameters.TriggerTimeout = 1;
+			PhysicsParameters.Trigger1Output = TriggerOutType.Off;
+			PhysicsParameters.Trigger1OutputPolarity = TriggerOutPolarity.Positive;
+			PhysicsParameters.Trigger2Output = TriggerOutType.Off;
+			PhysicsParameters.Trigger2OutputPolarity = TriggerOutPolarity.Positive;
+			PhysicsParameters.UsePreSelector = true;
+			PhysicsParameters.VideoDecimation = 1;
 			PhysicsParameters.VideoDecimationMode = AutoManual.Manual;
 			PhysicsParameters.FrequencyReferenceSource = FrequencyReferenceType.InternalFrequencyReference;
 			// 10000000 Hz is 10 MHz. It only takes effect when the frequency reference is not
 			// internal.
 			PhysicsParameters.ExternalReferenceFrequency = 10000000;
-			PhysicsParameters.IQAccuracyMode = (Boolean) true;
-			PhysicsParameters.SingleCapture = (Boolean) false;
+			PhysicsParameters.IQAccuracyMode = true;
+			PhysicsParameters.SingleCapture = false;
 			PhysicsParameters.CenterAmptd = (Double) 0.0;
 			PhysicsParameters.AmptdBinRes = (Double) 0.0;
 			PhysicsParameters.MeasTime = (Double) 0.0;
-			PhysicsParameters.BlocksPerCapture = (int) 1;
+			PhysicsParameters.BlocksPerCapture = 1;
 			PhysicsParameters.HistogramUpdateRate = (Double) 0.0;
 			PhysicsParameters.SampleRate = (Double) 0.0;
 			PhysicsParameters.HistogramSize = (Double) 0.0;
 			PhysicsParameters.BlockSize = (Double) 0.0;
 			PhysicsParameters.Shift = (Double) 0.0;
 			PhysicsParameters.Offset = (Double) 0.0;
-			PhysicsParameters.HistogramOutOfRange = (Boolean) true;
-			PhysicsParameters.ContinuousCapture = (Boolean) true;
-			PhysicsParameters.FrameTrigSyncGlitchMaskHigh = (Double) 0;
-			PhysicsParameters.FrameTrigSyncGlitchMaskLow = (Double) 0;
+			PhysicsParameters.HistogramOutOfRange = true;
+			PhysicsParameters.ContinuousCapture = true;
+			PhysicsParameters.FrameTrigSyncGlitchMaskHigh = 0;
+			PhysicsParameters.FrameTrigSyncGlitchMaskLow = 0;
 			// Starts as an empty array, not null. After a text round trip it becomes null, because
 			// empty text parses to null.
-			PhysicsParameters.HWAccListIQConfig = (HWAccListIQInfo[]) new HWAccListIQInfo[] { };
+			PhysicsParameters.HWAccListIQConfig = (new HWAccListIQInfo[] { });
 			PhysicsParameters.GateHoldOffMode = GateHoldOffMode.Auto;
 			PhysicsParameters.GateRecoveryMode = GateRecoveryMode.Auto;
 			PhysicsParameters.GateRecovery = (Double) 0.0;
-			PhysicsParameters.GateDelay = (Double) 0;
-			PhysicsParameters.GateDuration = (Double) 0;
-			PhysicsParameters.GateLevel = (Double) 5;
+			PhysicsParameters.GateDelay = 0;
+			PhysicsParameters.GateDuration = 0;
+			PhysicsParameters.GateLevel = 5;
 			PhysicsParameters.GateMethod = GateMethod.None;
 			PhysicsParameters.GateSlope = GateSlope.Positive;
 			PhysicsParameters.GateSource = GateSource.ExtRear;
@@ -177,27 +177,27 @@ namespace PelraRel.SAPhysics.Apd
 			PhysicsParameters.ChannelFilterDelay = (Double) 0.0;
 			// The tap count of 256 matches the length of the ChannelFilterTaps array allocated
 			// below. Change the two together.
-			PhysicsParameters.ChannelFilterTapCount = (int) 256;
+			PhysicsParameters.ChannelFilterTapCount = 256;
 			PhysicsParameters.ChannelFilterShape = ChannelFilterShapeEnum.None;
 			// 256 zero taps, the same length as ChannelFilterTapCount.
-			PhysicsParameters.ChannelFilterTaps = (double[]) new double[256];
-			PhysicsParameters.ForceFrameTrigSync = (Boolean) false;
+			PhysicsParameters.ChannelFilterTaps = (new double[256]);
+			PhysicsParameters.ForceFrameTrigSync = false;
 			// Guid.Empty is the default handle until a caller assigns one.
-			PhysicsParameters.ResourceHandle = (Guid) Guid.Empty;
+			PhysicsParameters.ResourceHandle = Guid.Empty;
 			PhysicsParameters.AuxIFOutType = PelraRel.Physics.AuxIFOutType.Off;
 			// 70000000 Hz is 70 MHz.
 			PhysicsParameters.ArbIFOutFreq = (double) 70000000.0;
-			PhysicsParameters.SetupOnly = (Boolean) false;
-			PhysicsParameters.EnableAuxTriggerDelay = (Boolean) true;
+			PhysicsParameters.SetupOnly = false;
+			PhysicsParameters.EnableAuxTriggerDelay = true;
 			PhysicsParameters.ExternalReferenceLockBWType = ExternalReferenceLockBWType.Narrow;
-			PhysicsParameters.LowBandSwitchBypass = (Boolean) false;
-			PhysicsParameters.MechanicalAttenuatorBypass = (Boolean) false;
-			PhysicsParameters.CaptureID = (Guid) Guid.Empty;
+			PhysicsParameters.LowBandSwitchBypass = false;
+			PhysicsParameters.MechanicalAttenuatorBypass = false;
+			PhysicsParameters.CaptureID = Guid.Empty;
 			// An empty name becomes null after a text round trip.
-			PhysicsParameters.CaptureName = (String) "";
-			PhysicsParameters.DeepCapture = (Boolean)false;
-			PhysicsParameters.ArbitrarySampleRate = (Boolean) false;
-			PhysicsParameters.RelativeWBBurstTrigger = (bool) false;
+			PhysicsParameters.CaptureName = "";
+			PhysicsParameters.DeepCapture = false;
+			PhysicsParameters.ArbitrarySampleRate = false;
+			PhysicsParameters.RelativeWBBurstTrigger = false;
 			// 0.100 is one tenth of the time unit used by this setting.
 			PhysicsParameters.RelativeWBBurstTriggerPeakHoldTime = (double)0.100;
 			PhysicsParameters.YtfLowNoise = false;
@@ -207,9 +207,9 @@ namespace PelraRel.SAPhysics.Apd
 			PhysicsParameters.CaptureBitPacking = CaptureBitPackingEnum.None;
 			// Each request gets its own marshalling object. It is not shared between requests.
 			PhysicsParameters.DataMarshallingObject = new DataMarshallingObject();
-			PhysicsParameters.HardbopControl = (FeldsparHardbopControl) null;
-			PhysicsParameters.GateGlitchMaskHigh = (Double) 0;
-			PhysicsParameters.GateGlitchMaskLow = (Double) 0;
+			PhysicsParameters.HardbopControl = null;
+			PhysicsParameters.GateGlitchMaskHigh = 0;
+			PhysicsParameters.GateGlitchMaskLow = 0;
 			PhysicsParameters.UseRFPreselector = false;
 			PhysicsParameters.RFPresel_BandLock = RFPresel_BandLockEnum.None;
 			PhysicsParameters.RFPresel_CalPath = RFPresel_CalPathEnum.Off;
@@ -219,16 +219,16 @@ namespace PelraRel.SAPhysics.Apd
 			PhysicsParameters.RFPresel_DDSFrequency = (double)30e6;
 			// Each request gets its own MixerSetup instance, so ToString always has a non-null
 			// object to encode until a caller sets null.
-			PhysicsParameters.MixerSetup = (MixerSetup) new MixerSetup();
+			PhysicsParameters.MixerSetup = new MixerSetup();
 			PhysicsParameters.UseExternalSwitchBox = false;
 			PhysicsParameters.ExternalRxInSwitch = ExternalSignalInput.RFInputOutput0;
 			PhysicsParameters.ExternalRxPreampOn = false;
-			PhysicsParameters.ExtAmpCorIDs = (string[]) null;
+			PhysicsParameters.ExtAmpCorIDs = null;
 			PhysicsParameters.ExtendIfFlatness = false;
 			PhysicsParameters.SyncRoute = SyncConfig.None;
 			// Null by default. ToString writes an empty value for it, and parsing that empty value
 			// creates a fresh FrequencyMaskTriggerSetup instead of keeping null.
-			PhysicsParameters.FrequencyMaskTriggerSetup = (FrequencyMaskTriggerSetup)null;
+			PhysicsParameters.FrequencyMaskTriggerSetup = null;
 			PhysicsParameters.VarPreampGain = (double)0.0;
 			PhysicsParameters.FeElectAttenuation = (double)0.0;
 			PhysicsParameters.AutoFeGainMode = false;
@@ -248,36 +248,36 @@ namespace PelraRel.SAPhysics.Apd
 			PhysicsParameters.HighPassFilterMode = false;
 			// Null by default. ToString writes an empty value, and IFrontEndSetup.Parse receives
 			// that empty string.
-			PhysicsParameters.FrontEndSetup = (IFrontEndSetup)null;
+			PhysicsParameters.FrontEndSetup = null;
 			PhysicsParameters.SignalPathOptimization = SignalPathOptimizationMode.Auto;
 			PhysicsParameters.Trigger3Output = TriggerOutType.Off;
 			PhysicsParameters.Trigger3OutputPolarity = TriggerOutPolarity.Positive;
 			PhysicsParameters.Trigger4Output = TriggerOutType.Off;
 			PhysicsParameters.Trigger4OutputPolarity = TriggerOutPolarity.Positive;
 			// Null by default, written as an empty value and read back as null.
-			PhysicsParameters.SyncRouteConnectedModules = (int[]) null;
+			PhysicsParameters.SyncRouteConnectedModules = null;
 			PhysicsParameters.TriggerTimeQualificationCriterion = TriggerTimeQualificationCriteria.None;
 			PhysicsParameters.TriggerTimeQualifyDuration1 = (double)0.0;
 			PhysicsParameters.TriggerTimeQualifyDuration2 = (double)0.0;
 			PhysicsParameters.ChannelFilterMode = ChannelFilterTapMode.Real;
-			PhysicsParameters.IFGainOffset = (int) 0;
-			PhysicsParameters.PxiTriggerOutputIndex = (int) 0;
+			PhysicsParameters.IFGainOffset = 0;
+			PhysicsParameters.PxiTriggerOutputIndex = 0;
 			PhysicsParameters.PxiTriggerOutput = TriggerOutType.Off;
 			PhysicsParameters.PxiTriggerOutputPolarity = TriggerOutPolarity.Positive;
-			PhysicsParameters.SegmentedCapture = (Boolean) false;
-			PhysicsParameters.SegmentCount = (int) 0;
+			PhysicsParameters.SegmentedCapture = false;
+			PhysicsParameters.SegmentCount = 0;
 			PhysicsParameters.SegmentPreTrigger = 0.0;
-			PhysicsParameters.SegmentPreTriggerPoints = (int) 0;
+			PhysicsParameters.SegmentPreTriggerPoints = 0;
 			PhysicsParameters.SegmentPostTrigger = 0.0;
-			PhysicsParameters.SegmentPostTriggerPoints = (int) 0;
+			PhysicsParameters.SegmentPostTriggerPoints = 0;
 			PhysicsParameters.FixedSegmentLength = false;
 			PhysicsParameters.FastSegmentRearm = false;
-			PhysicsParameters.SegmentTrigger = (TriggerSource)TriggerSource.Video;
+			PhysicsParameters.SegmentTrigger = TriggerSource.Video;
 			PhysicsParameters.SegmentTriggerLevel = -40.0;
 			PhysicsParameters.SegmentTriggerSlope = TriggerSlope.Positive;
 			PhysicsParameters.SegmentLength = (double)0.0;
-			PhysicsParameters.SegmentLengthPoints = (int)0;
-			PhysicsParameters.ImageProtect = (ImageProtectMode)ImageProtectMode.Off;
+			PhysicsParameters.SegmentLengthPoints = 0;
+			PhysicsParameters.ImageProtect = ImageProtectMode.Off;
 			// 20.0 is the second-input attenuation default. It is in the same units as the other
 			// attenuation settings.
 			PhysicsParameters.SecondInputAttenuation = (double)20.0;
@@ -287,8 +287,8 @@ namespace PelraRel.SAPhysics.Apd
 			PhysicsParameters.ImageShiftCustom = 0.0;
 			// The default timeout is -1.0.
 			PhysicsParameters.SegmentTimeout = (double)-1.0;
-			PhysicsParameters.SoftwareFilterSelect = (SoftwareFirFilterType)SoftwareFirFilterType.None;
-			PhysicsParameters.TRPortPathSelect = (TRPortPathSelection)TRPortPathSelection.HighPowerAttenuationEnable;
+			PhysicsParameters.SoftwareFilterSelect = SoftwareFirFilterType.None;
+			PhysicsParameters.TRPortPathSelect = TRPortPathSelection.HighPowerAttenuationEnable;
 			PhysicsParameters.DodgeSpurs = false;
 			// The default hysteresis is -1.0.
 			PhysicsParameters.SegmentTriggerHysteresis = -1.0;

@@ -1040,51 +1040,51 @@ namespace PelraRel.SAPhysics.Apd
             // Every value is written regardless of which fields changed. A reader of any version
             // finds all keys it knows and ignores the rest, which is what lets older and newer
             // peers exchange this object.
-            info.AddValue("CompleteEventArgs+m_Data", (double[])this.m_Data);
+            info.AddValue("CompleteEventArgs+m_Data", m_Data);
             // Null is written as is. The reader gets back null, which matches the float-data
             // default.
-            info.AddValue("CompleteEventArgs+m_DataFloat", (float[])this.m_DataFloat);
-            info.AddValue("CompleteEventArgs+m_AcquisitionPoints", (int)this.m_AcquisitionPoints);
-            info.AddValue("CompleteEventArgs+m_ChunkIndex", (int)this.m_ChunkIndex);
-            info.AddValue("CompleteEventArgs+m_ChunkCount", (int)this.m_ChunkCount);
-            info.AddValue("CompleteEventArgs+m_ServerPort", (int)this.m_ServerPort);
-            info.AddValue("CompleteEventArgs+m_ActualAcqTime", (double)this.m_ActualAcqTime);
-            info.AddValue("CompleteEventArgs+m_ActualIFBW", (double)this.m_ActualIFBW);
-            info.AddValue("CompleteEventArgs+m_ActualPreFilterBW", (double)this.m_ActualPreFilterBW);
-            info.AddValue("CompleteEventArgs+m_SampleInterval", (double)this.m_SampleInterval);
+            info.AddValue("CompleteEventArgs+m_DataFloat", m_DataFloat);
+            info.AddValue("CompleteEventArgs+m_AcquisitionPoints", m_AcquisitionPoints);
+            info.AddValue("CompleteEventArgs+m_ChunkIndex", m_ChunkIndex);
+            info.AddValue("CompleteEventArgs+m_ChunkCount", m_ChunkCount);
+            info.AddValue("CompleteEventArgs+m_ServerPort", m_ServerPort);
+            info.AddValue("CompleteEventArgs+m_ActualAcqTime", m_ActualAcqTime);
+            info.AddValue("CompleteEventArgs+m_ActualIFBW", m_ActualIFBW);
+            info.AddValue("CompleteEventArgs+m_ActualPreFilterBW", m_ActualPreFilterBW);
+            info.AddValue("CompleteEventArgs+m_SampleInterval", m_SampleInterval);
             // Enums are written with their enum type, so the reader's cast back to the same enum
             // type succeeds.
-            info.AddValue("CompleteEventArgs+m_DataFormat", (PelraRel.SAPhysics.IQPairs.DataFormat)this.m_DataFormat);
-            info.AddValue("CompleteEventArgs+m_PredictSettings", (bool)this.m_PredictSettings);
-            info.AddValue("CompleteEventArgs+m_RealNumbers", (bool)this.m_RealNumbers);
-            info.AddValue("CompleteEventArgs+m_InvertedSpectrum", (bool)this.m_InvertedSpectrum);
-            info.AddValue("CompleteEventArgs+m_ADCOverRange", (bool)this.m_ADCOverRange);
-            info.AddValue("CompleteEventArgs+m_TriggerInterpolatorTime", (double)this.m_TriggerInterpolatorTime);
-            info.AddValue("CompleteEventArgs+m_AuxTriggerDelay", (double)this.m_AuxTriggerDelay);
-            info.AddValue("CompleteEventArgs+m_ActualIFType", (PelraRel.Physics.IFTypes)this.m_ActualIFType);
-            info.AddValue("CompleteEventArgs+m_LowBandSwitchBypassUsed", (bool)this.m_LowBandSwitchBypassUsed);
-            info.AddValue("CompleteEventArgs+m_MechanicalAttenuatorBypassUsed", (bool)this.m_MechanicalAttenuatorBypassUsed);
-            info.AddValue("CompleteEventArgs+m_InputClippingLevel", (double)this.m_InputClippingLevel);
-            info.AddValue("CompleteEventArgs+m_ExternalSwitchBoxUsed", (bool)this.m_ExternalSwitchBoxUsed);
-            info.AddValue("CompleteEventArgs+m_ExternalAmpCorApplied", (bool)this.m_ExternalAmpCorApplied);
-            info.AddValue("CompleteEventArgs+m_IFFlatnessExtended", (bool)this.m_IFFlatnessExtended);
-            info.AddValue("CompleteEventArgs+m_DBFS", (double)this.m_DBFS);
-            info.AddValue("CompleteEventArgs+m_SyncTriggerTime", (double)this.m_SyncTriggerTime);
-            info.AddValue("CompleteEventArgs+m_RFPreselIOBInput", (int)this.m_RFPreselIOBInput);
-            info.AddValue("CompleteEventArgs+m_RFPreselInputOverload", (bool)this.m_RFPreselInputOverload);
-            info.AddValue("CompleteEventArgs+m_IsDualAcquisition", (bool)this.m_IsDualAcquisition);
+            info.AddValue("CompleteEventArgs+m_DataFormat", m_DataFormat);
+            info.AddValue("CompleteEventArgs+m_PredictSettings", m_PredictSettings);
+            info.AddValue("CompleteEventArgs+m_RealNumbers", m_RealNumbers);
+            info.AddValue("CompleteEventArgs+m_InvertedSpectrum", m_InvertedSpectrum);
+            info.AddValue("CompleteEventArgs+m_ADCOverRange", m_ADCOverRange);
+            info.AddValue("CompleteEventArgs+m_TriggerInterpolatorTime", m_TriggerInterpolatorTime);
+            info.AddValue("CompleteEventArgs+m_AuxTriggerDelay", m_AuxTriggerDelay);
+            info.AddValue("CompleteEventArgs+m_ActualIFType", m_ActualIFType);
+            info.AddValue("CompleteEventArgs+m_LowBandSwitchBypassUsed", m_LowBandSwitchBypassUsed);
+            info.AddValue("CompleteEventArgs+m_MechanicalAttenuatorBypassUsed", m_MechanicalAttenuatorBypassUsed);
+            info.AddValue("CompleteEventArgs+m_InputClippingLevel", m_InputClippingLevel);
+            info.AddValue("CompleteEventArgs+m_ExternalSwitchBoxUsed", m_ExternalSwitchBoxUsed);
+            info.AddValue("CompleteEventArgs+m_ExternalAmpCorApplied", m_ExternalAmpCorApplied);
+            info.AddValue("CompleteEventArgs+m_IFFlatnessExtended", m_IFFlatnessExtended);
+            info.AddValue("CompleteEventArgs+m_DBFS", m_DBFS);
+            info.AddValue("CompleteEventArgs+m_SyncTriggerTime", m_SyncTriggerTime);
+            info.AddValue("CompleteEventArgs+m_RFPreselIOBInput", m_RFPreselIOBInput);
+            info.AddValue("CompleteEventArgs+m_RFPreselInputOverload", m_RFPreselInputOverload);
+            info.AddValue("CompleteEventArgs+m_IsDualAcquisition", m_IsDualAcquisition);
             // Keys for new fields must be added here and read in a new try group in the
             // deserialization constructor. A key written but never read is silently ignored.
-            info.AddValue("CompleteEventArgs+m_MinNumberOfFFTs", (int)this.m_MinNumberOfFFTs);
-            info.AddValue("CompleteEventArgs+m_TQTTimeStepSize", (double)this.m_TQTTimeStepSize);
+            info.AddValue("CompleteEventArgs+m_MinNumberOfFFTs", m_MinNumberOfFFTs);
+            info.AddValue("CompleteEventArgs+m_TQTTimeStepSize", m_TQTTimeStepSize);
             // Written as ulong. Changing this type without changing the read would make the read
             // fail and the count fall back to 0.
-            info.AddValue("CompleteEventArgs+m_ActualMaxCaptureSamples", (ulong)this.m_ActualMaxCaptureSamples);
-            info.AddValue("CompleteEventArgs+m_MaxSpurFreeBW", (double)this.m_MaxSpurFreeBW);
-            info.AddValue("CompleteEventArgs+m_MaxDodgableSpurFreeBW", (double)this.m_MaxDodgableSpurFreeBW);
-            info.AddValue("CompleteEventArgs+m_ActualMixerState", (int)this.m_ActualMixerState);
+            info.AddValue("CompleteEventArgs+m_ActualMaxCaptureSamples", m_ActualMaxCaptureSamples);
+            info.AddValue("CompleteEventArgs+m_MaxSpurFreeBW", m_MaxSpurFreeBW);
+            info.AddValue("CompleteEventArgs+m_MaxDodgableSpurFreeBW", m_MaxDodgableSpurFreeBW);
+            info.AddValue("CompleteEventArgs+m_ActualMixerState", m_ActualMixerState);
             // The cast to long pins the stored type to Int64, matching the typeof in the read.
-            info.AddValue("CompleteEventArgs+m_ActualAcquisitionPoints64", (long)this.m_ActualAcquisitionPoints64);
+            info.AddValue("CompleteEventArgs+m_ActualAcquisitionPoints64", m_ActualAcquisitionPoints64);
         }
         /// <summary>
         /// This explicit implementation routes the interface's Version to the base class value, so

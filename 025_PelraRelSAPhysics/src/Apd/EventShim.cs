@@ -57,7 +57,7 @@ namespace PelraRel.SAPhysics.Apd
 
     private EventShim1(NewPersistenceDataEventHandler newPersistenceDataEvent)
     {
-      this.m_ClientBuffer = (int[]) null;
+      this.m_ClientBuffer = null;
       this.m_NewPersistenceDataEvent += newPersistenceDataEvent;
     }
 
@@ -75,9 +75,9 @@ namespace PelraRel.SAPhysics.Apd
       ICompleteEventArgs completeEventArgs = (ICompleteEventArgs) outputs;
       // Both branches forward the same arguments, so a null Data still reaches the handler.
       if (completeEventArgs.Data != null)
-        this.m_CompleteEvent(sender, (object) completeEventArgs);
+        this.m_CompleteEvent(sender, completeEventArgs);
       else
-        this.m_CompleteEvent(sender, (object) completeEventArgs);
+        this.m_CompleteEvent(sender, completeEventArgs);
     }
 
     public void NewPersistenceDataEventShim(object sender, object outputs)
@@ -106,10 +106,10 @@ namespace PelraRel.SAPhysics.Apd
         }
         // The selected buffer, offset and length are never passed on; both branches invoke the
         // handler with the same arguments, so a remote sender is treated like a local one.
-        this.m_NewPersistenceDataEvent(sender, (object) persistenceDataEventArgs2);
+        this.m_NewPersistenceDataEvent(sender, persistenceDataEventArgs2);
       }
       else
-        this.m_NewPersistenceDataEvent(sender, (object) persistenceDataEventArgs2);
+        this.m_NewPersistenceDataEvent(sender, persistenceDataEventArgs2);
     }
 
     public void CompleteEventShimOld(object sender, object outputs)
@@ -144,24 +144,24 @@ namespace PelraRel.SAPhysics.Apd
     /// </summary>
     private void AllocateFinalDataArrayIfNeeded(int length)
     {
-      if (!m_FinalDataArrays.ContainsKey((object) this.m_FinalDataArrayIndex))
-        m_FinalDataArrays.Add((object) this.m_FinalDataArrayIndex, (object) new double[length]);
-      else if (((double[]) m_FinalDataArrays[(object) this.m_FinalDataArrayIndex]).Length < length)
+      if (!m_FinalDataArrays.ContainsKey(m_FinalDataArrayIndex))
+        m_FinalDataArrays.Add(m_FinalDataArrayIndex, new double[length]);
+      else if (((double[]) m_FinalDataArrays[m_FinalDataArrayIndex]).Length < length)
       {
         // Remove then Add, because Add throws on a key that already exists.
-        m_FinalDataArrays.Remove((object) this.m_FinalDataArrayIndex);
-        m_FinalDataArrays.Add((object) this.m_FinalDataArrayIndex, (object) new double[length]);
+        m_FinalDataArrays.Remove(m_FinalDataArrayIndex);
+        m_FinalDataArrays.Add(m_FinalDataArrayIndex, new double[length]);
       }
     }
 
     private void AllocateFinalDataFloatArrayIfNeeded(int length)
     {
-      if (!m_FinalDataFloatArrays.ContainsKey((object) this.m_FinalDataArrayIndex))
-        m_FinalDataFloatArrays.Add((object) this.m_FinalDataArrayIndex, (object) new float[length]);
-      else if (((float[]) m_FinalDataFloatArrays[(object) this.m_FinalDataArrayIndex]).Length < length)
+      if (!m_FinalDataFloatArrays.ContainsKey(m_FinalDataArrayIndex))
+        m_FinalDataFloatArrays.Add(m_FinalDataArrayIndex, new float[length]);
+      else if (((float[]) m_FinalDataFloatArrays[m_FinalDataArrayIndex]).Length < length)
       {
-        m_FinalDataFloatArrays.Remove((object) this.m_FinalDataArrayIndex);
-        m_FinalDataFloatArrays.Add((object) this.m_FinalDataArrayIndex, (object) new float[length]);
+        m_FinalDataFloatArrays.Remove(m_FinalDataArrayIndex);
+        m_FinalDataFloatArrays.Add(m_FinalDataArrayIndex, new float[length]);
       }
     }
   }

@@ -16,7 +16,7 @@ namespace PelraRel.SAPhysics.AssemblyUpdate
 		public CompleteEventArgs PreviewSettings()
 		{
 			// Previews on a clone so the algorithm cannot change this request's own parameters.
-			return (m_algorithm.PreviewSettings((m_Parameters as ICloneable).Clone() as PhysicsParameters) as CompleteEventArgs);
+			return (m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs);
 		}
 
 		#endregion

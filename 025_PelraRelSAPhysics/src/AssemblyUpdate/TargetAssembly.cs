@@ -68,7 +68,7 @@ namespace PelraRel.SAPhysics.AssemblyUpdate
             m_TargetHardwareIdRev = info.GetString("TargetAssembly+m_TargetHardwareIdRev");
             // TargetHw is stored as plain object, so whatever is assigned must itself be
             // serializable for GetObjectData to succeed.
-            m_TargetHw = (object)info.GetValue("TargetAssembly+m_TargetHw", typeof(object));
+            m_TargetHw = info.GetValue("TargetAssembly+m_TargetHw", typeof(object));
             // Data written before the update format existed has no such key, and GetString throws,
             // so the value falls back.
             try

@@ -145,7 +145,7 @@ namespace PelraRel.SAPhysics.AttenuationMapping
 						// Undoes the ',' to '%' swap made by ToString.
 						string val2 = match.Result("${value}").Replace("%",",");
 
-						((IFrontEndSetup)FrontEndSetup).ParsePropertyFromString(name2, val2);
+                        FrontEndSetup.ParsePropertyFromString(name2, val2);
 					}
 
 				}

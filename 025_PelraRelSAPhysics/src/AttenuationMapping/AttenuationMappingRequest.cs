@@ -24,7 +24,7 @@ namespace PelraRel.SAPhysics.AttenuationMapping
         {
             // The engine receives a clone of the parameters, so a preview cannot change this
             // request's settings.
-            return m_algorithm.PreviewSettings((IPhysicsParameters)((ICloneable)m_Parameters).Clone() as PhysicsParameters) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings((IPhysicsParameters)m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
 
         /*! \fn AttenuationMappingRequest(IPhysicsAlgorithm algorithm)
@@ -149,7 +149,7 @@ namespace PelraRel.SAPhysics.AttenuationMapping
                     {
                         var name2 = m.Result("${name}");
                         var value2 = m.Result("${value}").Replace("%", ",");
-                        ((IFrontEndSetup)this.FrontEndSetup).ParsePropertyFromString(name2, value2);
+                        FrontEndSetup.ParsePropertyFromString(name2, value2);
                     }
                 }
             }

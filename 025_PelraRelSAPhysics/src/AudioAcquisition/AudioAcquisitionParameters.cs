@@ -36,11 +36,11 @@ namespace PelraRel.SAPhysics.AudioAcquisition
 		[Category( "DataSource" )]
 		public virtual LocationType			DataSourceLocationType	{ get { return m_DataSourceLocationType;	} set{m_DataSourceLocationType = value;}}
 		public virtual bool				DCCoupled				{ get { return m_DCCoupled;					} set{m_DCCoupled = value ; }}
-		public virtual double				PeakRange				{ get { return (double)m_PeakRange;					} set{ m_PeakRange = value ; }}
-		public virtual double 				AcquisitionTime			{ get { return ((double)m_AcquisitionTime );}				set{ m_AcquisitionTime = value ;}}
+		public virtual double				PeakRange				{ get { return m_PeakRange;					} set{ m_PeakRange = value ; }}
+		public virtual double 				AcquisitionTime			{ get { return m_AcquisitionTime; }				set{ m_AcquisitionTime = value ;}}
 		public virtual int				AcquisitionPoints		{ get { return m_AcquisitionPoints;			} set{m_AcquisitionPoints = value ;}}
-		public virtual double				AmplitudeScaling		{ get { return ((double)m_AmplitudeScaling );}				set{m_AmplitudeScaling = value ;}}
-		public virtual double				ExternalImpedance		{ get { return ((double)m_ExternalImpedance );}			set{ m_ExternalImpedance = value;}}
+		public virtual double				AmplitudeScaling		{ get { return m_AmplitudeScaling; }				set{m_AmplitudeScaling = value ;}}
+		public virtual double				ExternalImpedance		{ get { return m_ExternalImpedance; }			set{ m_ExternalImpedance = value;}}
 
 		#region Methods
 		public static bool operator==( AudioAcquisitionParameters obj1, AudioAcquisitionParameters obj2 )

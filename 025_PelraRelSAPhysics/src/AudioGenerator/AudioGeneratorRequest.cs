@@ -26,7 +26,7 @@ namespace PelraRel.SAPhysics.AudioGenerator
 		{
 			// The algorithm gets a clone of the parameters, so a preview cannot alter the settings
 			// held by this request.
-			return m_algorithm.PreviewSettings( ((ICloneable)m_Parameters).Clone() as PelraRel.Physics.PhysicsParameters ) as CompleteEventArgs;
+			return m_algorithm.PreviewSettings(m_Parameters.Clone() as PelraRel.Physics.PhysicsParameters ) as CompleteEventArgs;
 		}
 
 		private object m_eventLock = new object();

@@ -560,7 +560,7 @@ namespace PelraRel.SAPhysics.BBIQ
         { 
             get 
             { 
-                return (double) m_ExternalReferenceFrequency;
+                return m_ExternalReferenceFrequency;
             } 
             set 
             { 
@@ -868,7 +868,7 @@ namespace PelraRel.SAPhysics.BBIQ
         { 
             get 
             { 
-                return (double) m_TriggerDelay;
+                return m_TriggerDelay;
             } 
             set 
             { 
@@ -882,7 +882,7 @@ namespace PelraRel.SAPhysics.BBIQ
         { 
             get 
             { 
-                return (double) m_TriggerHoldoff;
+                return m_TriggerHoldoff;
             } 
             set 
             { 
@@ -896,7 +896,7 @@ namespace PelraRel.SAPhysics.BBIQ
         { 
             get 
             { 
-                return (double) m_TriggerLevel;
+                return m_TriggerLevel;
             } 
             set 
             { 
@@ -910,7 +910,7 @@ namespace PelraRel.SAPhysics.BBIQ
         { 
             get 
             { 
-                return (double) m_TriggerLevelStable;
+                return m_TriggerLevelStable;
             } 
             set 
             { 
@@ -952,7 +952,7 @@ namespace PelraRel.SAPhysics.BBIQ
         { 
             get 
             { 
-                return (double) m_TriggerPeriodTimeShiftIncrement;
+                return m_TriggerPeriodTimeShiftIncrement;
             } 
             set 
             { 
@@ -996,7 +996,7 @@ namespace PelraRel.SAPhysics.BBIQ
         { 
             get 
             { 
-                return (double) m_TriggerTimeout;
+                return m_TriggerTimeout;
             } 
             set 
             { 

@@ -1023,7 +1023,7 @@ namespace PelraRel.SAPhysics.BBIQ
         {
             // The 'as' casts make the result null when the algorithm returns something other than
             // CompleteEventArgs; a failed inner cast passes null to PreviewSettings.
-            return m_algorithm.PreviewSettings((IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as Physics.PhysicsParameters)) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as Physics.PhysicsParameters) as CompleteEventArgs;
         }
 
         #endregion
@@ -1569,7 +1569,7 @@ namespace PelraRel.SAPhysics.BBIQ
                 // Only an empty value maps to null. White space is kept as the location itself,
                 // unlike the array settings, which Trim first.
                 if (val == null || val.Length == 0) { DataSourceLocation = null; }
-                else { DataSourceLocation = ((string)val); }
+                else { DataSourceLocation = val; }
             }
             else if (String.Compare(name, "DataSourceLocationType") == 0)
             {
@@ -1906,7 +1906,7 @@ namespace PelraRel.SAPhysics.BBIQ
                 // As with DataSourceLocation, an empty value becomes null while white space is
                 // kept as the name.
                 if (val == null || val.Length == 0) { CaptureName = null; }
-                else { CaptureName = ((string)val); }
+                else { CaptureName = val; }
             }
             else if (String.Compare(name, "CaptureBitPacking") == 0)
             {

@@ -175,7 +175,7 @@ namespace PelraRel.SAPhysics.CRFSArbMemoryConfigure
 			if (o == null)
 				return (o2 == null);
 			else if ((o is CRFSArbMemoryConfigureParameters) && (o2 is CRFSArbMemoryConfigureParameters))
-				return ((CRFSArbMemoryConfigureParameters)o).Equals((object)(CRFSArbMemoryConfigureParameters)o2);
+				return ((CRFSArbMemoryConfigureParameters)o).Equals((CRFSArbMemoryConfigureParameters)o2);
 			else
 				return o.Equals(o2);
 		}

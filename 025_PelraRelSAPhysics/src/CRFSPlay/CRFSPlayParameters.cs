@@ -257,7 +257,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
         {
             get
             {
-                return (double)m_TriggerDelay;
+                return m_TriggerDelay;
             }
             set
             {
@@ -333,7 +333,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
         {
             get
             {
-                return (double)m_BasebandPower;
+                return m_BasebandPower;
             }
             set
             {
@@ -417,8 +417,8 @@ namespace PelraRel.SAPhysics.CRFSPlay
                 equality &= this.TimeStepData == e.TimeStepData;
             else if (this.TimeStepData.Count == e.TimeStepData.Count)
             {
-                IEnumerator iterator1 = (IEnumerator)this.TimeStepData.GetEnumerator();
-                IEnumerator iterator2 = (IEnumerator)e.TimeStepData.GetEnumerator();
+                IEnumerator iterator1 = this.TimeStepData.GetEnumerator();
+                IEnumerator iterator2 = e.TimeStepData.GetEnumerator();
                 while (true)
                 {
                     // Counts are already equal here, so both enumerators run out together.
@@ -458,8 +458,8 @@ namespace PelraRel.SAPhysics.CRFSPlay
                 equality &= this.AfGenerators == e.AfGenerators;
             else if (this.AfGenerators.Count == e.AfGenerators.Count)
             {
-                IEnumerator iterator1 = (IEnumerator)this.AfGenerators.GetEnumerator();
-                IEnumerator iterator2 = (IEnumerator)e.AfGenerators.GetEnumerator();
+                IEnumerator iterator1 = this.AfGenerators.GetEnumerator();
+                IEnumerator iterator2 = e.AfGenerators.GetEnumerator();
                 while (true)
                 {
                     if (!iterator1.MoveNext() || !iterator2.MoveNext())
@@ -570,7 +570,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
                         // An empty segment between commas stands for a null element written by
                         // ToString.
                         if (subVals[i] == null || subVals[i].Length == 0)
-                            this.TimeStepData.Add((TimeStepData)null);
+                            this.TimeStepData.Add(null);
                         else
                         {
                             TimeStepData subObj = new TimeStepData();
@@ -652,7 +652,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
                     for (int i = 0; i < subVals.Length; i++)
                     {
                         if (subVals[i] == null || subVals[i].Length == 0)
-                            this.AfGenerators.Add((AFGenParams)null);
+                            this.AfGenerators.Add(null);
                         else
                         {
                             AFGenParams subObj = new AFGenParams();
@@ -718,7 +718,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
                         sb.Append(",");
                     else firstPart = false;
 
-                    if( (TimeStepData) v != null)
+                    if(v != null)
                         sb.Append(v.ToString().Replace("=", "&").Replace(Environment.NewLine, "|").Replace(",", "%"));
                 }
             }
@@ -763,7 +763,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
                         sb.Append(",");
                     else firstPart = false;
 
-                    if( (AFGenParams) v != null)
+                    if(v != null)
                         sb.Append(v.ToString().Replace("=", "&").Replace(Environment.NewLine, "|").Replace(",", "%"));
                 }
             }

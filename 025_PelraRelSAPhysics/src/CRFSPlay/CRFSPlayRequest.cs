@@ -24,8 +24,8 @@ namespace PelraRel.SAPhysics.CRFSPlay
         {
             // The algorithm is given a clone of the parameters, so a preview never changes the
             // settings held by this request.
-            return 
-                m_algorithm.PreviewSettings((IPhysicsParameters)(((ICloneable)this.m_Parameters).Clone() as PhysicsParameters)) as CompleteEventArgs;
+            return
+                m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
 
         }
 

@@ -135,7 +135,7 @@ namespace PelraRel.SAPhysics.CRFSPlay
 			{
 				base.GetObjectData(info, context);
 				
-				info.AddValue("CompleteEventArgs+m_SourceSettleTime", (object)m_SourceSettleTime);
+				info.AddValue("CompleteEventArgs+m_SourceSettleTime", m_SourceSettleTime);
 				
 				info.AddValue("CompleteEventArgs+m_ActualOutputAtten", m_ActualOutputAtten);
 				

@@ -22,7 +22,7 @@ namespace PelraRel.SAPhysics.CRFSSelfTest
 			// Preview works on a clone, so the algorithm cannot change this request's live
 			// parameters.
 			PelraRel.Physics.PhysicsParameters crfsSelfTestParameters =
-				((ICloneable)m_Parameters).Clone() as PelraRel.Physics.PhysicsParameters;
+                m_Parameters.Clone() as PelraRel.Physics.PhysicsParameters;
 			return m_algorithm.PreviewSettings(crfsSelfTestParameters) as CompleteEventArgs;
 		}
 		public bool notifyFlag;

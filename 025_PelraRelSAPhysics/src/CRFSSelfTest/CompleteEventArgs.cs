@@ -18,7 +18,7 @@ namespace PelraRel.SAPhysics.CRFSSelfTest
 		{
 			// The result exposes itself through CompleteEventArgs1, so callers holding the base
 			// type can reach the ICompleteEventArgs view without a cast.
-			m_CompleteEventArgs1 = (ICompleteEventArgs)this;
+			m_CompleteEventArgs1 = this;
 		}
 	
 	/// <summary>

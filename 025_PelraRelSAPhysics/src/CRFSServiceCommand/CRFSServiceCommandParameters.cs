@@ -232,7 +232,7 @@ namespace PelraRel.SAPhysics.CRFSServiceCommand
         {
             // Always this same object, because the class implements the interface itself; the
             // property exposes it through that interface.
-            this.m_CRFSServiceCommandParams = this as ICRFSServiceCommandParams;
+            this.m_CRFSServiceCommandParams = this;
         }
 
         #region interface for serialization
@@ -246,7 +246,7 @@ namespace PelraRel.SAPhysics.CRFSServiceCommand
         public CRFSServiceCommandParameters(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            this.m_CRFSServiceCommandParams = this as ICRFSServiceCommandParams;
+            this.m_CRFSServiceCommandParams = this;
 
             // These keys must match the ones written in GetObjectData.
             m_ServiceCommand = (QUAVIRIXSourceServiceCommand)info.GetValue("CRFSServiceCommandParameters+m_ServiceCommand", typeof(QUAVIRIXSourceServiceCommand));

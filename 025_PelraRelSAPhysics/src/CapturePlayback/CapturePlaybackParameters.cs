@@ -344,7 +344,7 @@ namespace PelraRel.SAPhysics.CapturePlayback
 		
 				// The cast to object makes this a reference test, bypassing any equality operator
 				// that DataMarshallingObject may define.
-				if ((object)DataMarshallingObject != null)
+				if (DataMarshallingObject != null)
 					clone.DataMarshallingObject = DataMarshallingObject.Clone () as DataMarshallingObject;
 
 				return clone;

@@ -164,10 +164,10 @@ namespace PelraRel.SAPhysics.CapturePlayback
                 var algo = m_algorithm as ICapturePlaybackEventsAlgorithm2;
                 // Hands the algorithm a clone, so whatever the preview does to its parameters
                 // never reaches this request's own settings.
-                return algo.PreviewSettings((IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters), m_CompleteEventClient) as CompleteEventArgs;
+                return algo.PreviewSettings(m_Parameters.Clone() as PhysicsParameters, m_CompleteEventClient) as CompleteEventArgs;
             }
             else
-            return m_algorithm.PreviewSettings((IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters)) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
 		}
 
 

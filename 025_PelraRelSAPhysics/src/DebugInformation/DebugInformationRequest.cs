@@ -30,7 +30,7 @@ namespace PelraRel.SAPhysics.DebugInformation
         {
             // Unlike the mixer request, this never passes an event client, and it previews a clone
             // of the parameters.
-            return m_algorithm.PreviewSettings((PelraRel.Physics.IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters)) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
         private Object m_eventLock = new Object();
         /// <summary>

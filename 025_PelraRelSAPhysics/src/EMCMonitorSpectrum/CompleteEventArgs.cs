@@ -793,7 +793,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
             // At least one FFT by default, so a fresh object never reports zero.
             m_MinNumberOfFFTs = 1;
             m_Agilent_SAPhysics_IQPairs_CompleteEventArgs14 = this;
-            m_ActualMaxCaptureSamples = (ulong) 0;
+            m_ActualMaxCaptureSamples = 0;
             m_Agilent_SAPhysics_IQPairs_CompleteEventArgs15 = this;
             m_Agilent_SAPhysics_IQPairs_CompleteEventArgs16 = this;
             m_Agilent_SAPhysics_IQPairs_CompleteEventArgs18 = this;
@@ -1014,7 +1014,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
             {
                 m_Agilent_SAPhysics_IQPairs_CompleteEventArgs14 = null;
                 // Zero matches the constructor default for this unsigned field.
-                m_ActualMaxCaptureSamples = (ulong) 0;
+                m_ActualMaxCaptureSamples = 0;
             }
             try
             {

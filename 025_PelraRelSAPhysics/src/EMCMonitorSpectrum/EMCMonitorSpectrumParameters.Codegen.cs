@@ -29,7 +29,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 			if (string.Compare(name, "DataFormat") == 0) { this.DataFormat = (PelraRel.SAPhysics.IQPairs.DataFormat)Enum.Parse(typeof(PelraRel.SAPhysics.IQPairs.DataFormat), val); return; }
 			// Null or empty text is stored as null, so this property never holds an empty string
 			// after loading.
-			if (string.Compare(name, "DataSourceLocation") == 0) { if (val == null || val.Length == 0) { this.DataSourceLocation = null; } else { this.DataSourceLocation = (string)val; } return; }
+			if (string.Compare(name, "DataSourceLocation") == 0) { if (val == null || val.Length == 0) { this.DataSourceLocation = null; } else { this.DataSourceLocation = val; } return; }
 			if (string.Compare(name, "DataSourceLocationType") == 0) { this.DataSourceLocationType = (PelraRel.Physics.DataSource.LocationType)Enum.Parse(typeof(PelraRel.Physics.DataSource.LocationType), val); return; }
 			if (string.Compare(name, "DataSourceSimulationType") == 0) { this.DataSourceSimulationType = (PelraRel.Physics.DataSource.SimulationType)Enum.Parse(typeof(PelraRel.Physics.DataSource.SimulationType), val); return; }
 			if (string.Compare(name, "DCCoupled") == 0) { this.DCCoupled = bool.Parse(val); return; }
@@ -141,7 +141,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 			// the text.
 			if (string.Compare(name, "CaptureID") == 0) { this.CaptureID = new System.Guid(val); return; }
 			// Same rule as for DataSourceLocation: empty text loads as null, never as "".
-			if (string.Compare(name, "CaptureName") == 0) { if (val == null || val.Length == 0) { this.CaptureName = null; } else { this.CaptureName = (string)val; } return; }
+			if (string.Compare(name, "CaptureName") == 0) { if (val == null || val.Length == 0) { this.CaptureName = null; } else { this.CaptureName = val; } return; }
 			if (string.Compare(name, "DeepCapture") == 0) { this.DeepCapture = bool.Parse(val); return; }
 			if (string.Compare(name, "ArbitrarySampleRate") == 0) { this.ArbitrarySampleRate = bool.Parse(val); return; }
 			if (string.Compare(name, "RelativeWBBurstTrigger") == 0) { this.RelativeWBBurstTrigger = bool.Parse(val); return; }
@@ -168,7 +168,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 				// Blank text clears the list to null. An empty element is kept as a null entry,
 				// not as an empty string, so "x,,y" gives three IDs with a null in the middle. The
 				// array is reused when the count is unchanged.
-				if (val.Trim() == string.Empty) { this.ExtAmpCorIDs = null; } else { string[] stringVals = val.Split(new char[] { ',' }); if (this.ExtAmpCorIDs == null || this.ExtAmpCorIDs.Length != stringVals.Length) { this.ExtAmpCorIDs = new string[stringVals.Length]; } for (int i = 0; (i < this.ExtAmpCorIDs.Length); i = (i + 1)) { if (stringVals[i] == null || stringVals[i].Length == 0) { this.ExtAmpCorIDs[i] = null; } else { this.ExtAmpCorIDs[i] = (string)stringVals[i]; } } } return; }
+				if (val.Trim() == string.Empty) { this.ExtAmpCorIDs = null; } else { string[] stringVals = val.Split(new char[] { ',' }); if (this.ExtAmpCorIDs == null || this.ExtAmpCorIDs.Length != stringVals.Length) { this.ExtAmpCorIDs = new string[stringVals.Length]; } for (int i = 0; (i < this.ExtAmpCorIDs.Length); i = (i + 1)) { if (stringVals[i] == null || stringVals[i].Length == 0) { this.ExtAmpCorIDs[i] = null; } else { this.ExtAmpCorIDs[i] = stringVals[i]; } } } return; }
 			if (string.Compare(name, "ExtendIfFlatness") == 0) { this.ExtendIfFlatness = bool.Parse(val); return; }
 			if (string.Compare(name, "SyncRoute") == 0) { this.SyncRoute = (PelraRel.Physics.SyncConfig)Enum.Parse(typeof(PelraRel.Physics.SyncConfig), val); return; }
 			// The setup is replaced by a fresh instance before parsing, so settings from an

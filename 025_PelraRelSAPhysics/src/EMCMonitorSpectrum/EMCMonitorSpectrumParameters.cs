@@ -647,7 +647,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         /// <summary>Acquisition time.</summary>
         public virtual double AcquisitionTime
         {
-            get { return (double)m_AcquisitionTime; }
+            get { return m_AcquisitionTime; }
             // This is stored separately from AcquisitionPoints and SampleTime, and neither of
             // those is recalculated when it changes.
             set { m_AcquisitionTime = value; }
@@ -665,7 +665,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         /// <summary>CenterFrequency to tune in Hz.</summary>
         public virtual double CenterFrequency
         {
-            get { return (double)m_CenterFrequency; }
+            get { return m_CenterFrequency; }
             set { m_CenterFrequency = value; }
         }
 
@@ -729,7 +729,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         /// <summary>Amount of Electronic attenuation to apply if automatic mode is not used.</summary>
         public virtual double ElecAttenuation
         {
-            get { return (double)m_ElecAttenuation; }
+            get { return m_ElecAttenuation; }
             // This is kept while ElecAttBypass or AutoAttenuator is set, so clearing those flags
             // brings the earlier amount back into effect.
             set { m_ElecAttenuation = value; }
@@ -738,7 +738,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 
         public virtual double ExternalAtten
         {
-            get { return (double)m_ExternalAtten; }
+            get { return m_ExternalAtten; }
             set { m_ExternalAtten = value; }
         }
 
@@ -754,7 +754,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         /// <summary>Time offset to be used only once.</summary>
         public virtual double FrameTrigOffsetOnce
         {
-            get { return (double)m_FrameTrigOffsetOnce; }
+            get { return m_FrameTrigOffsetOnce; }
             set { m_FrameTrigOffsetOnce = value; }
         }
 
@@ -762,7 +762,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         /// <summary>Period of the trigger.</summary>
         public virtual double FrameTriggerPeriod
         {
-            get { return (double)m_FrameTriggerPeriod; }
+            get { return m_FrameTriggerPeriod; }
             set { m_FrameTriggerPeriod = value; }
         }
 
@@ -777,7 +777,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         /// <summary>Actual computed IF resolution BW.</summary>
         public virtual double IFBW
         {
-            get { return (double)m_IFBW; }
+            get { return m_IFBW; }
             // This is writable even though the summary calls it computed. Whatever is assigned
             // last is returned, and RBW is not consulted.
             set { m_IFBW = value; }
@@ -803,7 +803,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         /// <summary>Gain in IF stages (for calibration).</summary>
         public virtual double IFGain
         {
-            get { return (double)m_IFGain; }
+            get { return m_IFGain; }
             set { m_IFGain = value; }
         }
 
@@ -824,7 +824,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 
         public virtual double MechAttenuation
         {
-            get { return (double)m_MechAttenuation; }
+            get { return m_MechAttenuation; }
             // This is kept while AutoAttenuator is set and is not rounded to attenuator steps
             // here.
             set { m_MechAttenuation = value; }
@@ -833,7 +833,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 
         public virtual double PreFilterBW
         {
-            get { return (double)m_PreFilterBW; }
+            get { return m_PreFilterBW; }
             set { m_PreFilterBW = value; }
         }
 
@@ -855,7 +855,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         /// <summary>Offset between the IF shifted center frequency and the IF flatter center frequency</summary>
         public virtual double PreSelectorOffset
         {
-            get { return (double)m_PreSelectorOffset; }
+            get { return m_PreSelectorOffset; }
             set { m_PreSelectorOffset = value; }
         }
 
@@ -871,14 +871,14 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         /// <summary>RFGain (for calibration).</summary>
         public virtual double RFGain
         {
-            get { return (double)m_RFGain; }
+            get { return m_RFGain; }
             set { m_RFGain = value; }
         }
 
 
         public virtual double SampleTime
         {
-            get { return (double)m_SampleTime; }
+            get { return m_SampleTime; }
             // This is stored separately from AcquisitionTime and AcquisitionPoints, and neither of
             // those is recalculated when it changes.
             set { m_SampleTime = value; }
@@ -901,7 +901,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 
         public virtual double TriggerDelay
         {
-            get { return (double)m_TriggerDelay; }
+            get { return m_TriggerDelay; }
             // This is a time value. It does not update TriggerDelayPoints.
             set { m_TriggerDelay = value; }
         }
@@ -917,21 +917,21 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 
         public virtual double TriggerGlitchMaskHigh
         {
-            get { return (double)m_TriggerGlitchMaskHigh; }
+            get { return m_TriggerGlitchMaskHigh; }
             set { m_TriggerGlitchMaskHigh = value; }
         }
 
 
         public virtual double TriggerGlitchMaskLow
         {
-            get { return (double)m_TriggerGlitchMaskLow; }
+            get { return m_TriggerGlitchMaskLow; }
             set { m_TriggerGlitchMaskLow = value; }
         }
 
 
         public virtual double TriggerHoldoff
         {
-            get { return (double)m_TriggerHoldoff; }
+            get { return m_TriggerHoldoff; }
             // The hold-off is stored unchecked, so zero and negative values are kept.
             set { m_TriggerHoldoff = value; }
         }
@@ -939,7 +939,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 
         public virtual double TriggerLevel
         {
-            get { return (double)m_TriggerLevel; }
+            get { return m_TriggerLevel; }
             set { m_TriggerLevel = value; }
         }
 
@@ -960,7 +960,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 
         public virtual double TriggerTimeout
         {
-            get { return (double)m_TriggerTimeout; }
+            get { return m_TriggerTimeout; }
             // The timeout is stored unchecked, so zero and negative values are kept.
             set { m_TriggerTimeout = value; }
         }
@@ -1027,7 +1027,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 
         public virtual double ExternalReferenceFrequency
         {
-            get { return (double)m_ExternalReferenceFrequency; }
+            get { return m_ExternalReferenceFrequency; }
             // This is kept even when FrequencyReferenceSource does not select an external
             // reference.
             set { m_ExternalReferenceFrequency = value; }
@@ -1066,7 +1066,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         {
             // This is the requested RBW. IFBW holds the computed result separately, and setting
             // this does not change IFBW.
-            get { return (double)m_RBW; }
+            get { return m_RBW; }
             set { m_RBW = value; }
         }
 
@@ -1076,7 +1076,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         public virtual double PercentOverlap
         {
             // This is stored as a raw double and is not clamped to 0–100.
-            get { return (double)m_PercentOverlap; }
+            get { return m_PercentOverlap; }
             set { m_PercentOverlap = value; }
         }
 
@@ -1143,7 +1143,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         [Category( "TimeDomain" )]
         public virtual double DwellTime
         {
-            get { return (double)m_DwellTime; }
+            get { return m_DwellTime; }
             // The summary calls this a minimum, but nothing here enforces it against
             // AcquisitionTime.
             set { m_DwellTime = value; }
@@ -1154,7 +1154,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         [Category( "TimeDomain" )]
         public virtual double AvailableIFBW
         {
-            get { return (double)m_AvailableIFBW; }
+            get { return m_AvailableIFBW; }
             // This is stored as given and is not compared with IFBW or RBW.
             set { m_AvailableIFBW = value; }
         }
@@ -1176,7 +1176,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         /// <summary>Frame trigger sync glitch mask high amount.</summary>
         public virtual double FrameTrigSyncGlitchMaskHigh
         {
-            get { return (double)m_FrameTrigSyncGlitchMaskHigh; }
+            get { return m_FrameTrigSyncGlitchMaskHigh; }
             set { m_FrameTrigSyncGlitchMaskHigh = value; }
         }
 
@@ -1184,7 +1184,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         /// <summary>Frame trigger sync glitch mask low amount.</summary>
         public virtual double FrameTrigSyncGlitchMaskLow
         {
-            get { return (double)m_FrameTrigSyncGlitchMaskLow; }
+            get { return m_FrameTrigSyncGlitchMaskLow; }
             set { m_FrameTrigSyncGlitchMaskLow = value; }
         }
 
@@ -1211,7 +1211,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 
         public virtual double GateHoldOff
         {
-            get { return (double)m_GateHoldOff; }
+            get { return m_GateHoldOff; }
             // The hold-off value is stored apart from GateHoldOffMode, so it keeps its value
             // whatever mode is selected.
             set { m_GateHoldOff = value; }
@@ -1227,7 +1227,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 
         public virtual double GateRecovery
         {
-            get { return (double)m_GateRecovery; }
+            get { return m_GateRecovery; }
             // The recovery value is stored apart from GateRecoveryMode, so it keeps its value
             // whatever mode is selected.
             set { m_GateRecovery = value; }
@@ -1236,14 +1236,14 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 
         public virtual double GateDelay
         {
-            get { return (double)m_GateDelay; }
+            get { return m_GateDelay; }
             set { m_GateDelay = value; }
         }
 
 
         public virtual double GateDuration
         {
-            get { return (double)m_GateDuration; }
+            get { return m_GateDuration; }
             // This is stored without checking its sign and without checking it against GateDelay.
             set { m_GateDuration = value; }
         }

@@ -343,10 +343,10 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
             {
                 // Each element is cloned in turn, so changing an entry in the copy doesn't reach
                 // the original. A null element stays null.
-                newEMCMonitorSpectrumParameters.HWAccListIQConfig = new PelraRel.Physics.HWAccListIQInfo[(HWAccListIQConfig as PelraRel.Physics.HWAccListIQInfo[]).Length];
-                for (int iCounter = 0; iCounter < (HWAccListIQConfig as PelraRel.Physics.HWAccListIQInfo[]).Length; iCounter++)
+                newEMCMonitorSpectrumParameters.HWAccListIQConfig = new PelraRel.Physics.HWAccListIQInfo[HWAccListIQConfig.Length];
+                for (int iCounter = 0; iCounter < HWAccListIQConfig.Length; iCounter++)
                 {
-                    newEMCMonitorSpectrumParameters.HWAccListIQConfig[iCounter] = HWAccListIQConfig[iCounter] == null ? null : (HWAccListIQConfig as PelraRel.Physics.HWAccListIQInfo[])[iCounter].Clone() as PelraRel.Physics.HWAccListIQInfo;
+                    newEMCMonitorSpectrumParameters.HWAccListIQConfig[iCounter] = HWAccListIQConfig[iCounter] == null ? null : HWAccListIQConfig[iCounter].Clone() as PelraRel.Physics.HWAccListIQInfo;
                 }
             }
             if (ChannelFilterTaps != null)

@@ -158,7 +158,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_ArbIFOutFreq;
+                return m_ArbIFOutFreq;
             }
             set
             {
@@ -369,7 +369,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_RelativeWBBurstTriggerPeakHoldTime;
+                return m_RelativeWBBurstTriggerPeakHoldTime;
             }
             set
             {
@@ -530,7 +530,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_GateGlitchMaskHigh;
+                return m_GateGlitchMaskHigh;
             }
             set
             {
@@ -550,7 +550,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_GateGlitchMaskLow;
+                return m_GateGlitchMaskLow;
             }
             set
             {
@@ -629,7 +629,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_RFPresel_FilterTuningFrequency;
+                return m_RFPresel_FilterTuningFrequency;
             }
             set
             {
@@ -645,7 +645,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_RFPresel_DDSFrequency;
+                return m_RFPresel_DDSFrequency;
             }
             set
             {
@@ -876,7 +876,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_VarPreampGain;
+                return m_VarPreampGain;
             }
             set
             {
@@ -891,7 +891,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_FeElectAttenuation;
+                return m_FeElectAttenuation;
             }
             set
             {
@@ -920,7 +920,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_AutoFeGain;
+                return m_AutoFeGain;
             }
             set
             {
@@ -1291,7 +1291,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_TriggerTimeQualifyDuration1;
+                return m_TriggerTimeQualifyDuration1;
             }
             set
             {
@@ -1307,7 +1307,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_TriggerTimeQualifyDuration2;
+                return m_TriggerTimeQualifyDuration2;
             }
             set
             {
@@ -1463,7 +1463,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_SegmentPreTrigger;
+                return m_SegmentPreTrigger;
             }
             set
             {
@@ -1493,7 +1493,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_SegmentPostTrigger;
+                return m_SegmentPostTrigger;
             }
             set
             {
@@ -1568,7 +1568,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_SegmentTriggerLevel;
+                return m_SegmentTriggerLevel;
             }
             set
             {
@@ -1598,7 +1598,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_SegmentLength;
+                return m_SegmentLength;
             }
             set
             {
@@ -1648,7 +1648,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_SecondInputAttenuation;
+                return m_SecondInputAttenuation;
             }
             set
             {
@@ -1772,7 +1772,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_ImageShiftCustom;
+                return m_ImageShiftCustom;
             }
             set
             {
@@ -1793,7 +1793,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_SegmentTimeout;
+                return m_SegmentTimeout;
             }
             set
             {
@@ -1868,7 +1868,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         {
             get
             {
-                return (double)m_SegmentTriggerHysteresis;
+                return m_SegmentTriggerHysteresis;
             }
             set
             {
@@ -2087,7 +2087,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             if(o == null)
                 return o2 == null;
             else if((o is EMCTimeDomainParameters) && (o2 is EMCTimeDomainParameters))
-                return (((EMCTimeDomainParameters)o).Equals((object)(EMCTimeDomainParameters)o2));
+                return (((EMCTimeDomainParameters)o).Equals((EMCTimeDomainParameters)o2));
             else
 			    return o.Equals(o2);
 		}

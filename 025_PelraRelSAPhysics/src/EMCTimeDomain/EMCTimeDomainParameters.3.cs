@@ -230,10 +230,10 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             // Casting to object makes the call go through the virtual Object.Equals, and the null
             // test compares references only, so any overloads or operators declared on the setup
             // type are not used here.
-            if (null != (object)MixerSetup)
-                val = val && ((object)MixerSetup).Equals(Other.MixerSetup);
+            if (null != MixerSetup)
+                val = val && MixerSetup.Equals(Other.MixerSetup);
             else
-                val = val && (object)Other.MixerSetup == null;
+                val = val && Other.MixerSetup == null;
 
             val = val && UseExternalSwitchBox == Other.UseExternalSwitchBox;
             val = val && ExternalRxInSwitch == Other.ExternalRxInSwitch;
@@ -260,10 +260,10 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             val = val && SyncRoute == Other.SyncRoute;
             // Same object-level comparison as MixerSetup, so null on both sides counts as equal
             // and null on one side counts as different.
-            if (null != (object)FrequencyMaskTriggerSetup)
-                val = val && FrequencyMaskTriggerSetup.Equals((object)Other.FrequencyMaskTriggerSetup);
+            if (null != FrequencyMaskTriggerSetup)
+                val = val && FrequencyMaskTriggerSetup.Equals(Other.FrequencyMaskTriggerSetup);
             else
-                val = val && (object)Other.FrequencyMaskTriggerSetup == null;
+                val = val && Other.FrequencyMaskTriggerSetup == null;
 
             val = val && VarPreampGain == Other.VarPreampGain;
             val = val && FeElectAttenuation == Other.FeElectAttenuation;

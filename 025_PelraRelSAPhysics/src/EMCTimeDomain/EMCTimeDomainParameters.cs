@@ -61,7 +61,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
 
         protected double m_AcquisitionTime;
-        public virtual double AcquisitionTime { get { return (double)m_AcquisitionTime; } set { m_AcquisitionTime = value; } }
+        public virtual double AcquisitionTime { get { return m_AcquisitionTime; } set { m_AcquisitionTime = value; } }
 
 
         protected bool m_AutoAttenuator;
@@ -69,7 +69,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
 
         protected double m_CenterFrequency;
-        public virtual double CenterFrequency { get { return (double)m_CenterFrequency; } set { m_CenterFrequency = value; } }
+        public virtual double CenterFrequency { get { return m_CenterFrequency; } set { m_CenterFrequency = value; } }
 
 
         protected DataFormat m_DataFormat;
@@ -108,11 +108,11 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         /// ElecAttenuation and MechAttenuation keep their stored values whatever AutoAttenuator
         /// holds, because no setter here looks at another field.
         /// </summary>
-        public virtual double ElecAttenuation { get { return (double)m_ElecAttenuation; } set { m_ElecAttenuation = value;; } }
+        public virtual double ElecAttenuation { get { return m_ElecAttenuation; } set { m_ElecAttenuation = value;; } }
 
 
         protected double m_ExternalAtten;
-        public virtual double ExternalAtten { get { return (double)m_ExternalAtten; } set { m_ExternalAtten = value;; } }
+        public virtual double ExternalAtten { get { return m_ExternalAtten; } set { m_ExternalAtten = value;; } }
 
 
         protected RBWType m_FilterShape;
@@ -120,11 +120,11 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
 
         protected double m_FrameTrigOffsetOnce;
-        public virtual double FrameTrigOffsetOnce { get { return (double)m_FrameTrigOffsetOnce; } set { m_FrameTrigOffsetOnce = value;; } }
+        public virtual double FrameTrigOffsetOnce { get { return m_FrameTrigOffsetOnce; } set { m_FrameTrigOffsetOnce = value;; } }
 
 
         protected double m_FrameTriggerPeriod;
-        public virtual double FrameTriggerPeriod { get { return (double)m_FrameTriggerPeriod; } set { m_FrameTriggerPeriod = value;; } }
+        public virtual double FrameTriggerPeriod { get { return m_FrameTriggerPeriod; } set { m_FrameTriggerPeriod = value;; } }
 
 
         protected PeriodTrigSyncSource m_FrameTriggerSync;
@@ -132,7 +132,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
 
         protected double m_IFBW;
-        public virtual double IFBW { get { return (double)m_IFBW; } set { m_IFBW = value;; } }
+        public virtual double IFBW { get { return m_IFBW; } set { m_IFBW = value;; } }
 
 
         protected bool m_IFMixACPFilter;
@@ -144,7 +144,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
 
         protected double m_IFGain;
-        public virtual double IFGain { get { return (double)m_IFGain; } set { m_IFGain = value;; } }
+        public virtual double IFGain { get { return m_IFGain; } set { m_IFGain = value;; } }
 
 
         protected IFTypes m_IFType;
@@ -156,11 +156,11 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
 
         protected double m_MechAttenuation;
-        public virtual double MechAttenuation { get { return (double)m_MechAttenuation; } set { m_MechAttenuation = value; } }
+        public virtual double MechAttenuation { get { return m_MechAttenuation; } set { m_MechAttenuation = value; } }
 
 
         protected double m_PreFilterBW;
-        public virtual double PreFilterBW { get { return (double)m_PreFilterBW; } set { m_PreFilterBW = value;; } }
+        public virtual double PreFilterBW { get { return m_PreFilterBW; } set { m_PreFilterBW = value;; } }
 
 
         protected PreFilterEnable m_PreFilterEnable;
@@ -172,7 +172,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
 
         protected double m_PreSelectorOffset;
-        public virtual double PreSelectorOffset { get { return (double)m_PreSelectorOffset; } set { m_PreSelectorOffset = value; } }
+        public virtual double PreSelectorOffset { get { return m_PreSelectorOffset; } set { m_PreSelectorOffset = value; } }
 
 
         protected OffLowMedHigh m_RecycleData;
@@ -180,11 +180,11 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
 
         protected double m_RFGain;
-        public virtual double RFGain { get { return (double)m_RFGain; } set { m_RFGain = value;; } }
+        public virtual double RFGain { get { return m_RFGain; } set { m_RFGain = value;; } }
 
 
         protected double m_SampleTime;
-        public virtual double SampleTime { get { return (double)m_SampleTime; } set { m_SampleTime = value;; } }
+        public virtual double SampleTime { get { return m_SampleTime; } set { m_SampleTime = value;; } }
 
         protected SignalInput m_SignalInput;
         public virtual SignalInput SignalInput { get { return m_SignalInput; } set { m_SignalInput = value; } }
@@ -199,7 +199,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         /// unchanged, so the two can describe different delays.
         /// </summary>
         protected double m_TriggerDelay;
-        public virtual double TriggerDelay { get { return (double)m_TriggerDelay; } set { m_TriggerDelay = value;; } }
+        public virtual double TriggerDelay { get { return m_TriggerDelay; } set { m_TriggerDelay = value;; } }
 
 
         protected int m_TriggerDelayPoints;
@@ -211,19 +211,19 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         /// exceeding High.
         /// </summary>
         protected double m_TriggerGlitchMaskHigh;
-        public virtual double TriggerGlitchMaskHigh { get { return (double)m_TriggerGlitchMaskHigh; } set { m_TriggerGlitchMaskHigh = value;; } }
+        public virtual double TriggerGlitchMaskHigh { get { return m_TriggerGlitchMaskHigh; } set { m_TriggerGlitchMaskHigh = value;; } }
 
 
         protected double m_TriggerGlitchMaskLow;
-        public virtual double TriggerGlitchMaskLow { get { return (double)m_TriggerGlitchMaskLow; } set { m_TriggerGlitchMaskLow = value;; } }
+        public virtual double TriggerGlitchMaskLow { get { return m_TriggerGlitchMaskLow; } set { m_TriggerGlitchMaskLow = value;; } }
 
 
         protected double m_TriggerHoldoff;
-        public virtual double TriggerHoldoff { get { return (double)m_TriggerHoldoff; } set { m_TriggerHoldoff = value;; } }
+        public virtual double TriggerHoldoff { get { return m_TriggerHoldoff; } set { m_TriggerHoldoff = value;; } }
 
 
         protected double m_TriggerLevel;
-        public virtual double TriggerLevel { get { return (double)m_TriggerLevel; } set { m_TriggerLevel = value;; } }
+        public virtual double TriggerLevel { get { return m_TriggerLevel; } set { m_TriggerLevel = value;; } }
 
 
         protected TriggerSlope m_TriggerSlope;
@@ -235,7 +235,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
 
         protected double m_TriggerTimeout;
-        public virtual double TriggerTimeout { get { return (double)m_TriggerTimeout; } set { m_TriggerTimeout = value;; } }
+        public virtual double TriggerTimeout { get { return m_TriggerTimeout; } set { m_TriggerTimeout = value;; } }
 
 
         protected TriggerOutType m_Trigger1Output;
@@ -278,7 +278,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         /// <summary>
         /// Stored whatever FrequencyReferenceSource is set to.
         /// </summary>
-        public virtual double ExternalReferenceFrequency { get { return (double)m_ExternalReferenceFrequency; } set { m_ExternalReferenceFrequency = value;; } }
+        public virtual double ExternalReferenceFrequency { get { return m_ExternalReferenceFrequency; } set { m_ExternalReferenceFrequency = value;; } }
 
 
         protected bool m_IQAccuracyMode;
@@ -304,7 +304,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         
         protected double m_RBW;
         [CategoryAttribute("TimeDomain")]
-        public virtual double RBW {get{return (double)m_RBW;}set{m_RBW=value;;}}
+        public virtual double RBW {get{return m_RBW; }set{m_RBW=value;;}}
 
         
         protected double m_PercentOverlap;
@@ -312,7 +312,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         /// Stored as given, with no bound applied here.
         /// </summary>
         [CategoryAttribute("TimeDomain")]
-        public virtual double PercentOverlap {get{return (double)m_PercentOverlap;}set{m_PercentOverlap=value;;}}
+        public virtual double PercentOverlap {get{return m_PercentOverlap; }set{m_PercentOverlap=value;;}}
 
         
         protected int m_NumberOfBinsPerRBW;
@@ -351,12 +351,12 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         
         protected double m_DwellTime;
         [CategoryAttribute("TimeDomain")]
-        public virtual double DwellTime {get{return (double)m_DwellTime;}set{m_DwellTime=value;;}}
+        public virtual double DwellTime {get{return m_DwellTime; }set{m_DwellTime=value;;}}
 
         
         protected double m_AvailableIFBW;
         [CategoryAttribute("TimeDomain")]
-        public virtual double AvailableIFBW {get{return (double)m_AvailableIFBW;}set{m_AvailableIFBW=value;;}}
+        public virtual double AvailableIFBW {get{return m_AvailableIFBW; }set{m_AvailableIFBW=value;;}}
 
         
         protected bool m_NoiseCorrectionOn;
@@ -379,11 +379,11 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         /// The frame-sync glitch masks, like the trigger masks, are not checked against each other.
         /// </summary>
         protected double m_FrameTrigSyncGlitchMaskHigh;
-        public virtual double FrameTrigSyncGlitchMaskHigh { get { return (double)m_FrameTrigSyncGlitchMaskHigh; } set { m_FrameTrigSyncGlitchMaskHigh = value;; } }
+        public virtual double FrameTrigSyncGlitchMaskHigh { get { return m_FrameTrigSyncGlitchMaskHigh; } set { m_FrameTrigSyncGlitchMaskHigh = value;; } }
 
 
         protected double m_FrameTrigSyncGlitchMaskLow;
-        public virtual double FrameTrigSyncGlitchMaskLow { get { return (double)m_FrameTrigSyncGlitchMaskLow; } set { m_FrameTrigSyncGlitchMaskLow = value;; } }
+        public virtual double FrameTrigSyncGlitchMaskLow { get { return m_FrameTrigSyncGlitchMaskLow; } set { m_FrameTrigSyncGlitchMaskLow = value;; } }
 
         protected IIQPairsParams2
 			 m_IQPairsParams2;
@@ -406,7 +406,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
 
         protected double m_GateHoldOff;
-        public virtual double GateHoldOff { get { return (double)m_GateHoldOff; } set { m_GateHoldOff = value;; } }
+        public virtual double GateHoldOff { get { return m_GateHoldOff; } set { m_GateHoldOff = value;; } }
 
 
         protected GateRecoveryMode m_GateRecoveryMode;
@@ -414,19 +414,19 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
 
         protected double m_GateRecovery;
-        public virtual double GateRecovery { get { return (double)m_GateRecovery; } set { m_GateRecovery = value;; } }
+        public virtual double GateRecovery { get { return m_GateRecovery; } set { m_GateRecovery = value;; } }
 
 
         protected double m_GateDelay;
-        public virtual double GateDelay { get { return (double)m_GateDelay; } set { m_GateDelay = value;; } }
+        public virtual double GateDelay { get { return m_GateDelay; } set { m_GateDelay = value;; } }
 
 
         protected double m_GateDuration;
-        public virtual double GateDuration { get { return (double)m_GateDuration; } set { m_GateDuration = value;; } }
+        public virtual double GateDuration { get { return m_GateDuration; } set { m_GateDuration = value;; } }
 
 
         protected double m_GateLevel;
-        public virtual double GateLevel { get { return (double)m_GateLevel; } set { m_GateLevel = value;; } }
+        public virtual double GateLevel { get { return m_GateLevel; } set { m_GateLevel = value;; } }
 
 
         protected GateMethod m_GateMethod;
@@ -451,15 +451,15 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
 
         
         protected double m_ChannelFilterAlpha;
-        public virtual double ChannelFilterAlpha {get{return (double)m_ChannelFilterAlpha;}set{m_ChannelFilterAlpha=value;;}}
+        public virtual double ChannelFilterAlpha {get{return m_ChannelFilterAlpha; }set{m_ChannelFilterAlpha=value;;}}
 
         
         protected double m_ChannelFilterBandwidth;
-        public virtual double ChannelFilterBandwidth {get{return (double)m_ChannelFilterBandwidth;}set{m_ChannelFilterBandwidth=value;;}}
+        public virtual double ChannelFilterBandwidth {get{return m_ChannelFilterBandwidth; }set{m_ChannelFilterBandwidth=value;;}}
 
         
         protected double m_ChannelFilterDelay;
-        public virtual double ChannelFilterDelay {get{return (double)m_ChannelFilterDelay;}set{m_ChannelFilterDelay=value;;}}
+        public virtual double ChannelFilterDelay {get{return m_ChannelFilterDelay; }set{m_ChannelFilterDelay=value;;}}
 
         
         protected int m_ChannelFilterTapCount;

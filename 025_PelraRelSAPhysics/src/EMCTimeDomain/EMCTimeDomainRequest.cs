@@ -39,7 +39,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         public CompleteEventArgs PreviewSettings()
         {
             // The result is null if the algorithm returns something that is not CompleteEventArgs.
-            return m_algorithm.PreviewSettings((IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters)) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
 
         /// <summary>

@@ -258,7 +258,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 		{
 			// Routes through the static Equals so that either operand may be null without
 			// throwing.
-			return ExternalAmpCorSetupParameters.Equals( (object)obj1, (object)obj2 );
+			return ExternalAmpCorSetupParameters.Equals(obj1, obj2);
 		}
 
 		/// <summary>
@@ -285,7 +285,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 				return (o2 == null);
 			
 			if( (o is ExternalAmpCorSetupParameters) && (o2 is ExternalAmpCorSetupParameters) )
-				return ((ExternalAmpCorSetupParameters)o).Equals( (object)(ExternalAmpCorSetupParameters)o2 );
+				return ((ExternalAmpCorSetupParameters)o).Equals((ExternalAmpCorSetupParameters)o2);
 
 			// For other types the decision is left to the first object's own Equals.
 			return o.Equals( o2 );

@@ -30,7 +30,7 @@ namespace PelraRel.SAPhysics.ExternalAmpCorSetup
 		{
 			// The parameters are cloned first so that whatever the preview does to them never
 			// changes this request's own settings.
-			return m_algorithm.PreviewSettings(((ICloneable)m_Parameters).Clone() as PhysicsParameters) as CompleteEventArgs;
+			return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
 		}
 
 		object m_eventLock = new object();

@@ -35,10 +35,10 @@ namespace PelraRel.SAPhysics.ExternalMixing
                 IMixerSetupEventsAlgorithm2 alg = m_algorithm as IMixerSetupEventsAlgorithm2;
                 // Only the newer algorithm interface also takes the event client, which ties the
                 // preview to this request's Guid-based client.
-                return alg.PreviewSettings((PelraRel.Physics.IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters), m_CompleteEventClient) as CompleteEventArgs;
+                return alg.PreviewSettings(m_Parameters.Clone() as PhysicsParameters, m_CompleteEventClient) as CompleteEventArgs;
             }
             else
-            return m_algorithm.PreviewSettings((PelraRel.Physics.IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters)) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
         private Object m_eventLock = new Object();
         /// <summary>

@@ -16,7 +16,7 @@ namespace PelraRel.SAPhysics.FECSelfTest
         {
             // The algorithm gets a clone, so a preview cannot change this request's stored
             // parameters; the result is null if it is not this CompleteEventArgs type.
-            return m_algorithm.PreviewSettings(((ICloneable)m_Parameters).Clone() as PhysicsParameters) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
 
         public bool notifyFlag;

@@ -41,7 +41,7 @@ namespace PelraRel.SAPhysics.FastBurstCount
         /// The algorithm gets a clone, not the live parameters. The result is null if it returns
         /// anything but this CompleteEventArgs type.
         /// </summary>
-        public CompleteEventArgs PreviewSettings() { return m_algorithm.PreviewSettings((IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters)) as CompleteEventArgs; }
+        public CompleteEventArgs PreviewSettings() { return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs; }
         public double CenterFrequency 
         {
             get { return PhysicsParameters.CenterFrequency; }

@@ -36,7 +36,7 @@ namespace PelraRel.SAPhysics.FrequencyCount
         {
             // The clone is cast back to PhysicsParameters with "as". If Clone returned some other
             // type, the algorithm would receive null.
-            return m_algorithm.PreviewSettings((IPhysicsParameters)((ICloneable)m_Parameters).Clone() as PhysicsParameters) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings((IPhysicsParameters)m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
 
         /// <summary>

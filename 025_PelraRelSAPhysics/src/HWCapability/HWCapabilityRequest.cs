@@ -98,7 +98,7 @@ namespace PelraRel.SAPhysics.HWCapability
 
             // The preview runs on a clone, so the algorithm cannot change this request's
             // parameters.
-            return m_algorithm.PreviewSettings(((ICloneable)m_Parameters).Clone() as PhysicsParameters) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
 
         }
 

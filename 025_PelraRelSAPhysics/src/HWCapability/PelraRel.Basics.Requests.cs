@@ -916,18 +916,18 @@ namespace PelraRel.SAPhysics.HWCapability {
         /// are available. Only the serialization constructor can leave some of them null.
         /// </summary>
         public CompleteEventArgs() {
-            m_CompleteEventArgs01 = (ICompleteEventArgs)this;
-            m_CompleteEventArgs2 = (ICompleteEventArgs2)this;
-            m_CompleteEventArgs3 = (ICompleteEventArgs3)this;
-            m_CompleteEventArgs4 = (ICompleteEventArgs4)this;
-            m_CompleteEventArgs5 = (ICompleteEventArgs5)this;
-            m_CompleteEventArgs6 = (ICompleteEventArgs6)this;
-            m_CompleteEventArgs7 = (ICompleteEventArgs7)this;
-            m_CompleteEventArgs8 = (ICompleteEventArgs8)this;
-            m_CompleteEventArgs9 = (ICompleteEventArgs9)this;
-            m_CompleteEventArgs10 = (ICompleteEventArgs10)this;
-            m_CompleteEventArgs11 = (ICompleteEventArgs11)this;
-            m_CompleteEventArgs12 = (ICompleteEventArgs12)this;
+            m_CompleteEventArgs01 = this;
+            m_CompleteEventArgs2 = this;
+            m_CompleteEventArgs3 = this;
+            m_CompleteEventArgs4 = this;
+            m_CompleteEventArgs5 = this;
+            m_CompleteEventArgs6 = this;
+            m_CompleteEventArgs7 = this;
+            m_CompleteEventArgs8 = this;
+            m_CompleteEventArgs9 = this;
+            m_CompleteEventArgs10 = this;
+            m_CompleteEventArgs11 = this;
+            m_CompleteEventArgs12 = this;
         }
         #endregion
 
@@ -947,7 +947,7 @@ namespace PelraRel.SAPhysics.HWCapability {
             // Group 1 covers every key up to m_RFPreselFilterFreqRange. If any one of them is
             // missing or has the wrong type, CompleteEventArgs01 becomes null, but later groups
             // are still attempted.
-            m_CompleteEventArgs01 = (ICompleteEventArgs)this;
+            m_CompleteEventArgs01 = this;
             this.m_Query = (Hashtable)(info.GetValue("CompleteEventArgs+m_Query", typeof(Hashtable)));
             this.m_SWRevision = (System.String)(info.GetValue("CompleteEventArgs+m_SWRevision", typeof(System.String)));
             this.m_ModelNumber = (System.String)(info.GetValue("CompleteEventArgs+m_ModelNumber", typeof(System.String)));
@@ -1015,7 +1015,7 @@ namespace PelraRel.SAPhysics.HWCapability {
                 // Group 2 holds the preamp and electronic attenuator frequency limits. Callers can
                 // test CompleteEventArgs2 for null to tell whether these values came from the
                 // stream or are left at their defaults.
-                m_CompleteEventArgs2 = (ICompleteEventArgs2)this;
+                m_CompleteEventArgs2 = this;
                 this.m_MaxRFPreampFreq = (System.Double)(info.GetValue("CompleteEventArgs+m_MaxRFPreampFreq", typeof(System.Double)));
                 this.m_MaxUWPreampFreq = (System.Double)(info.GetValue("CompleteEventArgs+m_MaxUWPreampFreq", typeof(System.Double)));
                 this.m_ElecAttenPresent = (System.Boolean)(info.GetValue("CompleteEventArgs+m_ElecAttenPresent", typeof(System.Boolean)));
@@ -1024,19 +1024,19 @@ namespace PelraRel.SAPhysics.HWCapability {
                 m_CompleteEventArgs2 = null;
             }
             try {
-                m_CompleteEventArgs3 = (ICompleteEventArgs3)this;
+                m_CompleteEventArgs3 = this;
                 this.m_BBIQQuery = (System.Collections.Hashtable)(info.GetValue("CompleteEventArgs+m_BBIQQuery", typeof(System.Collections.Hashtable)));
             } catch { m_CompleteEventArgs3 = null; }
             try {
-                m_CompleteEventArgs4 = (ICompleteEventArgs4)this;
+                m_CompleteEventArgs4 = this;
                 this.m_DIFCapability = (System.Collections.Hashtable[])(info.GetValue("CompleteEventArgs+m_DIFCapability", typeof(System.Collections.Hashtable[])));
             } catch { m_CompleteEventArgs4 = null; }
             try {
-                m_CompleteEventArgs5 = (ICompleteEventArgs5)this;
+                m_CompleteEventArgs5 = this;
                 this.m_TOIData = (System.Double[])(info.GetValue("CompleteEventArgs+m_TOIData", typeof(System.Double[])));
             } catch { m_CompleteEventArgs5 = null; }
             try {
-                m_CompleteEventArgs6 = (ICompleteEventArgs6)this;
+                m_CompleteEventArgs6 = this;
                 // The stored key is m_LowBandInputSwitchBypass, while the field is
                 // m_LowBandSwitchBypass. The writer uses the same key, so both sides must change
                 // together.
@@ -1050,7 +1050,7 @@ namespace PelraRel.SAPhysics.HWCapability {
                 // Group 7 reads fifteen keys. A stream missing any one of them, even the last
                 // (m_LOOverSweptLimitFreq), nulls CompleteEventArgs7 while keeping the values read
                 // before it.
-                m_CompleteEventArgs7 = (ICompleteEventArgs7)this;
+                m_CompleteEventArgs7 = this;
                 this.m_InternalTGState = (System.Boolean)(info.GetValue("CompleteEventArgs+m_InternalTGState", typeof(System.Boolean)));
                 this.m_InternalTGRFOn = (System.Boolean)(info.GetValue("CompleteEventArgs+m_InternalTGRFOn", typeof(System.Boolean)));
                 this.m_MinInternalTGOutputLevel = (System.Double)(info.GetValue("CompleteEventArgs+m_MinInternalTGOutputLevel", typeof(System.Double)));
@@ -1068,26 +1068,26 @@ namespace PelraRel.SAPhysics.HWCapability {
                 this.m_LOOverSweptLimitFreq = (System.Double)(info.GetValue("CompleteEventArgs+m_LOOverSweptLimitFreq", typeof(System.Double)));
             } catch { m_CompleteEventArgs7 = null; }
             try {
-                m_CompleteEventArgs8 = (ICompleteEventArgs8)this;
+                m_CompleteEventArgs8 = this;
                 this.m_USBDevicesInfo = (System.Collections.Hashtable[])(info.GetValue("CompleteEventArgs+m_USBDevicesInfo", typeof(System.Collections.Hashtable[])));
             } catch { m_CompleteEventArgs8 = null; }
             try {
-                m_CompleteEventArgs9 = (ICompleteEventArgs9)this;
+                m_CompleteEventArgs9 = this;
                 this.m_FrequencyRefCapability = (System.Collections.Hashtable)(info.GetValue("CompleteEventArgs+m_FrequencyRefCapability", typeof(System.Collections.Hashtable)));
             } catch { m_CompleteEventArgs9 = null; }
             try {
-                m_CompleteEventArgs10 = (ICompleteEventArgs10)this;
+                m_CompleteEventArgs10 = this;
                 this.m_RangingMode = (PowerRangingMode[])(info.GetValue("CompleteEventArgs+m_RangingMode", typeof(PowerRangingMode[])));
             } catch { m_CompleteEventArgs10 = null; }
             try {
-                m_CompleteEventArgs11 = (ICompleteEventArgs11)this;
+                m_CompleteEventArgs11 = this;
                 this.m_LowNoisePreampInputSwitch = (System.Boolean)(info.GetValue("CompleteEventArgs+m_LowNoisePreampInputSwitch", typeof(System.Boolean)));
             } catch { m_CompleteEventArgs11 = null; }
 		 
             try {
                 // This is the newest group. Data without m_EMIChunkTable loads with EMIChunkTable
                 // null and CompleteEventArgs12 null.
-                m_CompleteEventArgs12 = (ICompleteEventArgs12)this;
+                m_CompleteEventArgs12 = this;
                 this.m_EMIChunkTable = (Dictionary<int,TDSChunkTable>)(info.GetValue("CompleteEventArgs+m_EMIChunkTable", typeof(Dictionary<int,TDSChunkTable>)));
             } catch { m_CompleteEventArgs12 = null; }
 		 }

@@ -111,13 +111,13 @@ namespace PelraRel.SAPhysics.HardwareFFT
         /// </summary>
         public virtual double GateGlitchMaskHigh
         {
-            get { return (double)m_GateGlitchMaskHigh; }
+            get { return m_GateGlitchMaskHigh; }
             set { m_GateGlitchMaskHigh = value; }
         }
 
         public virtual double GateGlitchMaskLow
         {
-            get { return (double)m_GateGlitchMaskLow; }
+            get { return m_GateGlitchMaskLow; }
             set { m_GateGlitchMaskLow = value; }
         }
 
@@ -279,13 +279,13 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double VarPreampGain
         {
-            get { return (double)m_VarPreampGain; }
+            get { return m_VarPreampGain; }
             set { m_VarPreampGain = value; }
         }
 
         public virtual double FeElectAttenuation
         {
-            get { return (double)m_FeElectAttenuation; }
+            get { return m_FeElectAttenuation; }
             set { m_FeElectAttenuation = value; }
         }
 
@@ -297,7 +297,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double AutoFeGain
         {
-            get { return (double)m_AutoFeGain; }
+            get { return m_AutoFeGain; }
             set { m_AutoFeGain = value; }
         }
 
@@ -470,13 +470,13 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double TriggerTimeQualifyDuration1
         {
-            get { return (double)m_TriggerTimeQualifyDuration1; }
+            get { return m_TriggerTimeQualifyDuration1; }
             set { m_TriggerTimeQualifyDuration1 = value; }
         }
 
         public virtual double TriggerTimeQualifyDuration2
         {
-            get { return (double)m_TriggerTimeQualifyDuration2; }
+            get { return m_TriggerTimeQualifyDuration2; }
             set { m_TriggerTimeQualifyDuration2 = value; }
         }
 
@@ -556,7 +556,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
         [CategoryAttribute("Segmented Capture")]
         public virtual double SegmentPreTrigger
         {
-            get { return (double)m_SegmentPreTrigger; }
+            get { return m_SegmentPreTrigger; }
             set { m_SegmentPreTrigger = value; }
         }
 
@@ -574,7 +574,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
         [CategoryAttribute("Segmented Capture")]
         public virtual double SegmentPostTrigger
         {
-            get { return (double)m_SegmentPostTrigger; }
+            get { return m_SegmentPostTrigger; }
             set { m_SegmentPostTrigger = value; }
         }
 
@@ -609,7 +609,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
         [CategoryAttribute("Segmented Capture")]
         public virtual double SegmentTriggerLevel
         {
-            get { return (double)m_SegmentTriggerLevel; }
+            get { return m_SegmentTriggerLevel; }
             set { m_SegmentTriggerLevel = value; }
         }
 
@@ -627,7 +627,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
         [CategoryAttribute("Segmented Capture")]
         public virtual double SegmentLength
         {
-            get { return (double)m_SegmentLength; }
+            get { return m_SegmentLength; }
             set { m_SegmentLength = value; }
         }
 
@@ -658,7 +658,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double SecondInputAttenuation
         {
-            get { return (double)m_SecondInputAttenuation; }
+            get { return m_SecondInputAttenuation; }
             set { m_SecondInputAttenuation = value; }
         }
         #endregion
@@ -712,7 +712,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
         [CategoryAttribute("ImageProtection")]
         public virtual double ImageShiftCustom
         {
-            get { return (double)m_ImageShiftCustom; }
+            get { return m_ImageShiftCustom; }
             set { m_ImageShiftCustom = value; }
         }
 
@@ -728,7 +728,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
         [CategoryAttribute("Segmented Capture")]
         public virtual double SegmentTimeout
         {
-            get { return (double)m_SegmentTimeout; }
+            get { return m_SegmentTimeout; }
             set { m_SegmentTimeout = value; }
         }
         #endregion
@@ -768,7 +768,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
         [CategoryAttribute("Segmented Capture")]
         public virtual double SegmentTriggerHysteresis
         {
-            get { return (double)m_SegmentTriggerHysteresis; }
+            get { return m_SegmentTriggerHysteresis; }
             set { m_SegmentTriggerHysteresis = value; }
         }
         #endregion
@@ -893,7 +893,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
             if(o == null)
                 return o2 == null;
             else if(o is HardwareFFTParameters && o2 is HardwareFFTParameters)
-                return ((HardwareFFTParameters)o).Equals((object)(HardwareFFTParameters)o2);
+                return ((HardwareFFTParameters)o).Equals((HardwareFFTParameters)o2);
             else 
                 return o.Equals(o2);
         }

@@ -242,7 +242,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
             sb.AppendLine("HighPassFilterMode=" + this.HighPassFilterMode.ToString());
             // The cast to object makes this a reference test on null. It bypasses any == operator
             // the FrontEndSetup type defines.
-            if ((object)this.FrontEndSetup == null)
+            if (FrontEndSetup == null)
                 {
                 sb.AppendLine("FrontEndSetup=");
                 }

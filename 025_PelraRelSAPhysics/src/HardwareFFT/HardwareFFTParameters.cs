@@ -60,7 +60,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
         
         public virtual double AcquisitionTime
         {
-            get {return (double)m_AcquisitionTime;}
+            get {return m_AcquisitionTime; }
             set {m_AcquisitionTime = value;}
         }
 
@@ -76,7 +76,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double CenterFrequency
         {
-            get { return (double)m_CenterFrequency ; }
+            get { return m_CenterFrequency; }
             set { m_CenterFrequency = value; }
         }
 
@@ -132,13 +132,13 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double ElecAttenuation
         {
-            get { return (double)m_ElecAttenuation; }
+            get { return m_ElecAttenuation; }
             set { m_ElecAttenuation = value; }
         }
 
         public virtual double ExternalAtten
         {
-            get { return (double)m_ExternalAtten; }
+            get { return m_ExternalAtten; }
             set { m_ExternalAtten = value; }
         }
 
@@ -150,13 +150,13 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double FrameTrigOffsetOnce
         {
-            get { return (double)m_FrameTrigOffsetOnce; }
+            get { return m_FrameTrigOffsetOnce; }
             set { m_FrameTrigOffsetOnce = value; }
         }
         
         public virtual double FrameTriggerPeriod
         {
-            get { return (double)m_FrameTriggerPeriod; }
+            get { return m_FrameTriggerPeriod; }
             set { m_FrameTriggerPeriod = value; }
         }
 
@@ -168,7 +168,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double IFBW
         {
-            get { return (double)m_IFBW ;}
+            get { return m_IFBW; }
             set { m_IFBW = value; }
         }
 
@@ -186,7 +186,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double IFGain
         {
-            get { return (double)m_IFGain ; }
+            get { return m_IFGain; }
             set { m_IFGain = value; }
         }
 
@@ -204,13 +204,13 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double MechAttenuation
         {
-            get { return (double)m_MechAttenuation ; }
+            get { return m_MechAttenuation; }
             set { m_MechAttenuation = value; }
         }
 
         public virtual double PreFilterBW
         {
-            get { return (double)m_PreFilterBW ; }
+            get { return m_PreFilterBW; }
             set { m_PreFilterBW = value; }
         }
 
@@ -229,7 +229,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double PreSelectorOffset
         {
-            get { return (double)m_PreSelectorOffset ; }
+            get { return m_PreSelectorOffset; }
             set { m_PreSelectorOffset = value; }
         }
 
@@ -241,13 +241,13 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double RFGain
         {
-            get { return (double)m_RFGain; }
+            get { return m_RFGain; }
             set { m_RFGain = value; }
         }
 
         public virtual double SampleTime
         {
-            get { return (double)m_SampleTime; }
+            get { return m_SampleTime; }
             set { m_SampleTime = value; }
         }
 
@@ -269,7 +269,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
         /// </summary>
         public virtual double TriggerDelay
         {
-            get { return (double)m_TriggerDelay ; }
+            get { return m_TriggerDelay; }
             set { m_TriggerDelay = value; }
         }
 
@@ -285,25 +285,25 @@ namespace PelraRel.SAPhysics.HardwareFFT
         /// </summary>
         public virtual double TriggerGlitchMaskHigh
         {
-            get { return (double)m_TriggerGlitchMaskHigh; }
+            get { return m_TriggerGlitchMaskHigh; }
             set { m_TriggerGlitchMaskHigh = value; }
         }
 
         public virtual double TriggerGlitchMaskLow
         {
-            get { return (double)m_TriggerGlitchMaskLow; }
+            get { return m_TriggerGlitchMaskLow; }
             set { m_TriggerGlitchMaskLow = value; }
         }
 
         public virtual double TriggerHoldoff
         {
-            get { return (double)m_TriggerHoldoff ; }
+            get { return m_TriggerHoldoff; }
             set { m_TriggerHoldoff = value; }
         }
 
         public virtual double TriggerLevel
         {
-            get { return (double)m_TriggerLevel ; }
+            get { return m_TriggerLevel; }
             set { m_TriggerLevel = value; }
         }
 
@@ -321,7 +321,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double TriggerTimeout
         {
-            get { return (double)m_TriggerTimeout; }
+            get { return m_TriggerTimeout; }
             set { m_TriggerTimeout = value;}
         }
 
@@ -388,7 +388,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double ExternalReferenceFrequency
         {
-            get { return (double)m_ExternalReferenceFrequency; }
+            get { return m_ExternalReferenceFrequency; }
             set { m_ExternalReferenceFrequency = value; }
         }
 
@@ -415,13 +415,13 @@ namespace PelraRel.SAPhysics.HardwareFFT
         /// </summary>
         public virtual double FrameTrigSyncGlitchMaskHigh
         {
-            get { return (double)m_FrameTrigSyncGlitchMaskHigh; }
+            get { return m_FrameTrigSyncGlitchMaskHigh; }
             set { m_FrameTrigSyncGlitchMaskHigh = value; }
         }
 
         public virtual double FrameTrigSyncGlitchMaskLow
         {
-            get { return (double)m_FrameTrigSyncGlitchMaskLow; }
+            get { return m_FrameTrigSyncGlitchMaskLow; }
             set { m_FrameTrigSyncGlitchMaskLow = value; }
         }
 
@@ -456,7 +456,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double GateHoldOff
         {
-            get { return (double)m_GateHoldOff; }
+            get { return m_GateHoldOff; }
             set { m_GateHoldOff = value; }
         }
 
@@ -468,25 +468,25 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double GateRecovery
         {
-            get { return (double)m_GateRecovery ; }
+            get { return m_GateRecovery; }
             set { m_GateRecovery = value; }
         }
 
         public virtual double GateDelay
         {
-            get { return (double)m_GateDelay  ; }
+            get { return m_GateDelay; }
             set { m_GateDelay = value; }
         }
 
         public virtual double GateDuration
         {
-            get { return (double)m_GateDuration  ; }
+            get { return m_GateDuration; }
             set { m_GateDuration = value; }
         }
 
         public virtual double GateLevel
         {
-            get { return (double)m_GateLevel ; }
+            get { return m_GateLevel; }
             set { m_GateLevel = value; }
         }
 
@@ -521,19 +521,19 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public virtual double ChannelFilterAlpha
         {
-            get { return (double)m_ChannelFilterAlpha; }
+            get { return m_ChannelFilterAlpha; }
             set { m_ChannelFilterAlpha = value;}
         }
 
         public virtual double ChannelFilterBandwidth
         {
-            get { return (double)m_ChannelFilterBandwidth ; }
+            get { return m_ChannelFilterBandwidth; }
             set { m_ChannelFilterBandwidth = value; }
         }
 
         public virtual double ChannelFilterDelay
         {
-            get { return (double)m_ChannelFilterDelay; }
+            get { return m_ChannelFilterDelay; }
             set { m_ChannelFilterDelay = value;}
         }
 
@@ -561,7 +561,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
         /// </summary>
         public virtual double[] ChannelFilterTaps
         {
-            get { return (double[])m_ChannelFilterTaps ; }
+            get { return m_ChannelFilterTaps; }
             set { m_ChannelFilterTaps = value; }
         }
 
@@ -596,7 +596,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
         [Category("Aux IF Out")]
         public virtual double ArbIFOutFreq
         {
-            get { return (double)m_ArbIFOutFreq; }
+            get { return m_ArbIFOutFreq; }
             set { m_ArbIFOutFreq = value;}
         }
 
@@ -674,7 +674,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
 
         public  virtual double RelativeWBBurstTriggerPeakHoldTime
         {
-            get { return (double) m_RelativeWBBurstTriggerPeakHoldTime; }
+            get { return m_RelativeWBBurstTriggerPeakHoldTime; }
             set { m_RelativeWBBurstTriggerPeakHoldTime = value;}
         }
 

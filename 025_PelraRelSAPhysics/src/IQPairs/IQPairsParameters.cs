@@ -247,9 +247,9 @@ namespace PelraRel.SAPhysics.IQPairs
         /// and loading read and write the m_ fields directly. A subclass override therefore changes
         /// comparison and text output, but not what is saved.
         /// </summary>
-        public virtual double AcquisitionTime { get { return (double)m_AcquisitionTime; } set { m_AcquisitionTime = value; } }
+        public virtual double AcquisitionTime { get { return m_AcquisitionTime; } set { m_AcquisitionTime = value; } }
         public virtual bool AutoAttenuator { get { return m_AutoAttenuator; } set { m_AutoAttenuator = value; } }
-        public virtual double CenterFrequency { get { return (double)m_CenterFrequency; } set { m_CenterFrequency = value; } }
+        public virtual double CenterFrequency { get { return m_CenterFrequency; } set { m_CenterFrequency = value; } }
         public virtual DataFormat DataFormat { get { return m_DataFormat; } set { m_DataFormat = value; } }
 
         /// <summary>
@@ -267,37 +267,37 @@ namespace PelraRel.SAPhysics.IQPairs
 
         public virtual bool DCCoupled { get { return m_DCCoupled; } set { m_DCCoupled = value; } }
         public virtual bool ElecAttBypass { get { return m_ElecAttBypass; } set { m_ElecAttBypass = value; } }
-        public virtual double ElecAttenuation { get { return (double)m_ElecAttenuation; } set { m_ElecAttenuation = value; } }
-        public virtual double ExternalAtten { get { return (double)m_ExternalAtten; } set { m_ExternalAtten = value; } }
+        public virtual double ElecAttenuation { get { return m_ElecAttenuation; } set { m_ElecAttenuation = value; } }
+        public virtual double ExternalAtten { get { return m_ExternalAtten; } set { m_ExternalAtten = value; } }
         public virtual RBWType FilterShape { get { return m_FilterShape; } set { m_FilterShape = value; } }
-        public virtual double FrameTrigOffsetOnce { get { return (double)m_FrameTrigOffsetOnce; } set { m_FrameTrigOffsetOnce = value; } }
-        public virtual double FrameTriggerPeriod { get { return (double)m_FrameTriggerPeriod; } set { m_FrameTriggerPeriod = value; } }
+        public virtual double FrameTrigOffsetOnce { get { return m_FrameTrigOffsetOnce; } set { m_FrameTrigOffsetOnce = value; } }
+        public virtual double FrameTriggerPeriod { get { return m_FrameTriggerPeriod; } set { m_FrameTriggerPeriod = value; } }
         public virtual PeriodTrigSyncSource FrameTriggerSync { get { return m_FrameTriggerSync; } set { m_FrameTriggerSync = value; } }
-        public virtual double IFBW { get { return (double)m_IFBW; } set { m_IFBW = value; } }
+        public virtual double IFBW { get { return m_IFBW; } set { m_IFBW = value; } }
         public virtual bool IFMixACPFilter { get { return m_IFMixACPFilter; } set { m_IFMixACPFilter = value; } }
         public virtual bool IFWideMax { get { return m_IFWideMax; } set { m_IFWideMax = value; } }
-        public virtual double IFGain { get { return (double)m_IFGain; } set { m_IFGain = value; } }
+        public virtual double IFGain { get { return m_IFGain; } set { m_IFGain = value; } }
         public virtual IFTypes IFType { get { return m_IFType; } set { m_IFType = value; } }
         public virtual LOMode LOMode { get { return m_LOMode; } set { m_LOMode = value; } }
-        public virtual double MechAttenuation { get { return (double)m_MechAttenuation; } set { m_MechAttenuation = value; } }
-        public virtual double PreFilterBW { get { return (double)m_PreFilterBW; } set { m_PreFilterBW = value; } }
+        public virtual double MechAttenuation { get { return m_MechAttenuation; } set { m_MechAttenuation = value; } }
+        public virtual double PreFilterBW { get { return m_PreFilterBW; } set { m_PreFilterBW = value; } }
         public virtual PreFilterEnable PreFilterEnable { get { return m_PreFilterEnable; } set { m_PreFilterEnable = value; } }
         public virtual PreAmpMode PreAmpMode { get { return m_PreAmpMode; } set { m_PreAmpMode = value; } }
-        public virtual double PreSelectorOffset { get { return (double)m_PreSelectorOffset; } set { m_PreSelectorOffset = value; } }
+        public virtual double PreSelectorOffset { get { return m_PreSelectorOffset; } set { m_PreSelectorOffset = value; } }
         public virtual OffLowMedHigh RecycleData { get { return m_RecycleData; } set { m_RecycleData = value; } }
-        public virtual double RFGain { get { return (double)m_RFGain; } set { m_RFGain = value; } }
-        public virtual double SampleTime { get { return (double)m_SampleTime; } set { m_SampleTime = value; } }
+        public virtual double RFGain { get { return m_RFGain; } set { m_RFGain = value; } }
+        public virtual double SampleTime { get { return m_SampleTime; } set { m_SampleTime = value; } }
         public virtual SignalInput SignalInput { get { return m_SignalInput; } set { m_SignalInput = value; } }
         public virtual OnOff TimeCorrections { get { return m_TimeCorrections; } set { m_TimeCorrections = value; } }
-        public virtual double TriggerDelay { get { return (double)m_TriggerDelay; } set { m_TriggerDelay = value; } }
+        public virtual double TriggerDelay { get { return m_TriggerDelay; } set { m_TriggerDelay = value; } }
         public virtual int TriggerDelayPoints { get { return m_TriggerDelayPoints; } set { m_TriggerDelayPoints = value; } }
-        public virtual double TriggerGlitchMaskHigh { get { return (double)m_TriggerGlitchMaskHigh; } set { m_TriggerGlitchMaskHigh = value; } }
-        public virtual double TriggerGlitchMaskLow { get { return (double)m_TriggerGlitchMaskLow; } set { m_TriggerGlitchMaskLow = value; } }
-        public virtual double TriggerHoldoff { get { return (double)m_TriggerHoldoff; } set { m_TriggerHoldoff = value; } }
-        public virtual double TriggerLevel { get { return (double)m_TriggerLevel; } set { m_TriggerLevel = value; } }
+        public virtual double TriggerGlitchMaskHigh { get { return m_TriggerGlitchMaskHigh; } set { m_TriggerGlitchMaskHigh = value; } }
+        public virtual double TriggerGlitchMaskLow { get { return m_TriggerGlitchMaskLow; } set { m_TriggerGlitchMaskLow = value; } }
+        public virtual double TriggerHoldoff { get { return m_TriggerHoldoff; } set { m_TriggerHoldoff = value; } }
+        public virtual double TriggerLevel { get { return m_TriggerLevel; } set { m_TriggerLevel = value; } }
         public virtual TriggerSlope TriggerSlope { get { return m_TriggerSlope; } set { m_TriggerSlope = value; } }
         public virtual TriggerSource TriggerSource { get { return m_TriggerSource; } set { m_TriggerSource = value; } }
-        public virtual double TriggerTimeout { get { return (double)m_TriggerTimeout; } set { m_TriggerTimeout = value; } }
+        public virtual double TriggerTimeout { get { return m_TriggerTimeout; } set { m_TriggerTimeout = value; } }
         public virtual TriggerOutType Trigger1Output { get { return m_Trigger1Output; } set { m_Trigger1Output = value; } }
         public virtual TriggerOutPolarity Trigger1OutputPolarity { get { return m_Trigger1OutputPolarity; } set { m_Trigger1OutputPolarity = value; } }
         public virtual TriggerOutType Trigger2Output { get { return m_Trigger2Output; } set { m_Trigger2Output = value; } }
@@ -306,7 +306,7 @@ namespace PelraRel.SAPhysics.IQPairs
         public virtual int VideoDecimation { get { return m_VideoDecimation; } set { m_VideoDecimation = value; } }
         public virtual AutoManual VideoDecimationMode { get { return m_VideoDecimationMode; } set { m_VideoDecimationMode = value; } }
         public virtual FrequencyReferenceType FrequencyReferenceSource { get { return m_FrequencyReferenceSource; } set { m_FrequencyReferenceSource = value; } }
-        public virtual double ExternalReferenceFrequency { get { return (double)m_ExternalReferenceFrequency; } set { m_ExternalReferenceFrequency = value; } }
+        public virtual double ExternalReferenceFrequency { get { return m_ExternalReferenceFrequency; } set { m_ExternalReferenceFrequency = value; } }
         public virtual bool IQAccuracyMode { get { return m_IQAccuracyMode; } set { m_IQAccuracyMode = value; } }
 
         /// <summary>
@@ -319,12 +319,12 @@ namespace PelraRel.SAPhysics.IQPairs
         }
         public virtual double FrameTrigSyncGlitchMaskHigh
         {
-            get { return (double)m_FrameTrigSyncGlitchMaskHigh; }
+            get { return m_FrameTrigSyncGlitchMaskHigh; }
             set { m_FrameTrigSyncGlitchMaskHigh = value; }
         }
         public virtual double FrameTrigSyncGlitchMaskLow
         {
-            get { return (double)m_FrameTrigSyncGlitchMaskLow; }
+            get { return m_FrameTrigSyncGlitchMaskLow; }
             set { m_FrameTrigSyncGlitchMaskLow = value; }
         }
 
@@ -344,7 +344,7 @@ namespace PelraRel.SAPhysics.IQPairs
         }
         public virtual double GateHoldOff
         {
-            get { return (double)m_GateHoldOff; }
+            get { return m_GateHoldOff; }
             set { m_GateHoldOff = value; }
         }
         public virtual GateRecoveryMode GateRecoveryMode
@@ -354,22 +354,22 @@ namespace PelraRel.SAPhysics.IQPairs
         }
         public virtual double GateRecovery
         {
-            get { return (double)m_GateRecovery; }
+            get { return m_GateRecovery; }
             set { m_GateRecovery = value; }
         }
         public virtual double GateDelay
         {
-            get { return (double)m_GateDelay; }
+            get { return m_GateDelay; }
             set { m_GateDelay = value; }
         }
         public virtual double GateDuration
         {
-            get { return (double)m_GateDuration; }
+            get { return m_GateDuration; }
             set { m_GateDuration = value; }
         }
         public virtual double GateLevel
         {
-            get { return (double)m_GateLevel; }
+            get { return m_GateLevel; }
             set { m_GateLevel = value; }
         }
         public virtual GateMethod GateMethod
@@ -399,17 +399,17 @@ namespace PelraRel.SAPhysics.IQPairs
         }
         public virtual double ChannelFilterAlpha
         {
-            get { return (double)m_ChannelFilterAlpha; }
+            get { return m_ChannelFilterAlpha; }
             set { m_ChannelFilterAlpha = value; }
         }
         public virtual double ChannelFilterBandwidth
         {
-            get { return (double)m_ChannelFilterBandwidth; }
+            get { return m_ChannelFilterBandwidth; }
             set { m_ChannelFilterBandwidth = value; }
         }
         public virtual double ChannelFilterDelay
         {
-            get { return (double)m_ChannelFilterDelay; }
+            get { return m_ChannelFilterDelay; }
             set { m_ChannelFilterDelay = value; }
         }
         public virtual int ChannelFilterTapCount
@@ -447,7 +447,7 @@ namespace PelraRel.SAPhysics.IQPairs
         public virtual AuxIFOutType AuxIFOutType { get { return m_AuxIFOutType; } set { m_AuxIFOutType = value; } }
 
         [System.ComponentModel.Category("Aux IF Out")]
-        public virtual double ArbIFOutFreq { get { return (double)m_ArbIFOutFreq; } set { m_ArbIFOutFreq = value; } }
+        public virtual double ArbIFOutFreq { get { return m_ArbIFOutFreq; } set { m_ArbIFOutFreq = value; } }
 
         public virtual bool SetupOnly { get { return m_SetupOnly; } set { m_SetupOnly = value; } }
 
@@ -481,7 +481,7 @@ namespace PelraRel.SAPhysics.IQPairs
         }
         public virtual double RelativeWBBurstTriggerPeakHoldTime
         {
-            get { return (double)m_RelativeWBBurstTriggerPeakHoldTime; }
+            get { return m_RelativeWBBurstTriggerPeakHoldTime; }
             set { m_RelativeWBBurstTriggerPeakHoldTime = value; }
         }
         public virtual bool YtfLowNoise
@@ -530,8 +530,8 @@ namespace PelraRel.SAPhysics.IQPairs
             get { return m_HardbopControl; }
             set { m_HardbopControl = value; }
         }
-        public virtual double GateGlitchMaskHigh { get { return (double)m_GateGlitchMaskHigh; } set { m_GateGlitchMaskHigh = value; } }
-        public virtual double GateGlitchMaskLow { get { return (double)m_GateGlitchMaskLow; } set { m_GateGlitchMaskLow = value; } }
+        public virtual double GateGlitchMaskHigh { get { return m_GateGlitchMaskHigh; } set { m_GateGlitchMaskHigh = value; } }
+        public virtual double GateGlitchMaskLow { get { return m_GateGlitchMaskLow; } set { m_GateGlitchMaskLow = value; } }
 
         public IIQPairsParams8 IQPairsParams8
         {
@@ -547,10 +547,10 @@ namespace PelraRel.SAPhysics.IQPairs
         public virtual RFPresel_CalPathEnum RFPresel_CalPath { get { return m_RFPresel_CalPath; } set { m_RFPresel_CalPath = value; } }
 
         [System.ComponentModel.Category("RF Preselector")]
-        public virtual double RFPresel_FilterTuningFrequency { get { return (double)m_RFPresel_FilterTuningFrequency; } set { m_RFPresel_FilterTuningFrequency = value; } }
+        public virtual double RFPresel_FilterTuningFrequency { get { return m_RFPresel_FilterTuningFrequency; } set { m_RFPresel_FilterTuningFrequency = value; } }
 
         [System.ComponentModel.Category("RF Preselector")]
-        public virtual double RFPresel_DDSFrequency { get { return (double)m_RFPresel_DDSFrequency; } set { m_RFPresel_DDSFrequency = value; } }
+        public virtual double RFPresel_DDSFrequency { get { return m_RFPresel_DDSFrequency; } set { m_RFPresel_DDSFrequency = value; } }
 
         public IIQPairsParams9 IQPairsParams9
         {
@@ -619,12 +619,12 @@ namespace PelraRel.SAPhysics.IQPairs
         }
         public virtual double VarPreampGain
         {
-            get { return (double)m_VarPreampGain; }
+            get { return m_VarPreampGain; }
             set { m_VarPreampGain = value; }
         }
         public virtual double FeElectAttenuation
         {
-            get { return (double)m_FeElectAttenuation; }
+            get { return m_FeElectAttenuation; }
             set { m_FeElectAttenuation = value; }
         }
         public virtual bool AutoFeGainMode
@@ -634,7 +634,7 @@ namespace PelraRel.SAPhysics.IQPairs
         }
         public virtual double AutoFeGain
         {
-            get { return (double)m_AutoFeGain; }
+            get { return m_AutoFeGain; }
             set { m_AutoFeGain = value; }
         }
 
@@ -724,9 +724,9 @@ namespace PelraRel.SAPhysics.IQPairs
 
         public virtual TriggerTimeQualificationCriteria TriggerTimeQualificationCriterion { get { return m_TriggerTimeQualificationCriterion; } set { m_TriggerTimeQualificationCriterion = value; } }
 
-        public virtual double TriggerTimeQualifyDuration1 { get { return (double) m_TriggerTimeQualifyDuration1; } set { m_TriggerTimeQualifyDuration1 = value; } }
+        public virtual double TriggerTimeQualifyDuration1 { get { return m_TriggerTimeQualifyDuration1; } set { m_TriggerTimeQualifyDuration1 = value; } }
 
-        public virtual double TriggerTimeQualifyDuration2 { get { return (double) m_TriggerTimeQualifyDuration2; } set { m_TriggerTimeQualifyDuration2 = value; } }
+        public virtual double TriggerTimeQualifyDuration2 { get { return m_TriggerTimeQualifyDuration2; } set { m_TriggerTimeQualifyDuration2 = value; } }
 
         public virtual ChannelFilterTapMode ChannelFilterMode { get { return m_ChannelFilterMode; } set { m_ChannelFilterMode = value; } }
 
@@ -775,7 +775,7 @@ namespace PelraRel.SAPhysics.IQPairs
         [System.ComponentModel.Category("Segmented Capture")]
         public virtual double SegmentPreTrigger
         {
-            get { return (double)m_SegmentPreTrigger; }
+            get { return m_SegmentPreTrigger; }
             set { m_SegmentPreTrigger = value; }
         }
         [System.ComponentModel.Category("Segmented Capture")]
@@ -787,7 +787,7 @@ namespace PelraRel.SAPhysics.IQPairs
         [System.ComponentModel.Category("Segmented Capture")]
         public virtual double SegmentPostTrigger
         {
-            get { return (double)m_SegmentPostTrigger; }
+            get { return m_SegmentPostTrigger; }
             set { m_SegmentPostTrigger = value; }
         }
         [System.ComponentModel.Category("Segmented Capture")]
@@ -818,7 +818,7 @@ namespace PelraRel.SAPhysics.IQPairs
         [System.ComponentModel.Category("Segmented Capture")]
         public virtual double SegmentTriggerLevel
         {
-            get { return (double)m_SegmentTriggerLevel; }
+            get { return m_SegmentTriggerLevel; }
             set { m_SegmentTriggerLevel = value; }
         }
 
@@ -831,7 +831,7 @@ namespace PelraRel.SAPhysics.IQPairs
         [System.ComponentModel.Category("Segmented Capture")]
         public virtual double SegmentLength
         {
-            get { return (double)m_SegmentLength; }
+            get { return m_SegmentLength; }
             set { m_SegmentLength = value; }
         }
         [System.ComponentModel.Category("Segmented Capture")]
@@ -847,7 +847,7 @@ namespace PelraRel.SAPhysics.IQPairs
         }
         public virtual double SecondInputAttenuation
         {
-            get { return (double)m_SecondInputAttenuation; }
+            get { return m_SecondInputAttenuation; }
             set { m_SecondInputAttenuation = value; }
         }
 
@@ -891,14 +891,14 @@ namespace PelraRel.SAPhysics.IQPairs
         [System.ComponentModel.Category("ImageProtection")]
         public virtual double ImageShiftCustom
         {
-            get { return (double)m_ImageShiftCustom; }
+            get { return m_ImageShiftCustom; }
             set { m_ImageShiftCustom = value; }
         }
 
         [System.ComponentModel.Category("Segmented Capture")]
         public virtual double SegmentTimeout
         {
-            get { return (double)m_SegmentTimeout; }
+            get { return m_SegmentTimeout; }
             set { m_SegmentTimeout = value; }
         }
 
@@ -925,7 +925,7 @@ namespace PelraRel.SAPhysics.IQPairs
         [System.ComponentModel.Category("Segmented Capture")]
         public virtual double SegmentTriggerHysteresis
         {
-            get { return (double)m_SegmentTriggerHysteresis; }
+            get { return m_SegmentTriggerHysteresis; }
             set { m_SegmentTriggerHysteresis = value; }
         }
         public IIQPairsParams24 IQPairsParams24
@@ -979,7 +979,7 @@ namespace PelraRel.SAPhysics.IQPairs
         /// </summary>
         public static bool operator ==(IQPairsParameters obj1, IQPairsParameters obj2)
         {
-            return Equals((object)obj1, (object)obj2);
+            return Equals(obj1, obj2);
         }
 
         public static bool operator !=(IQPairsParameters obj1, IQPairsParameters obj2)
@@ -2166,7 +2166,7 @@ namespace PelraRel.SAPhysics.IQPairs
 			}
 			else if(String.Compare(name, "IOBCustomOutput") == 0)
 			{
-				IOBCustomOutput = (int)Int32.Parse(val);
+				IOBCustomOutput = Int32.Parse(val);
 			}
 			else if (String.Compare(name, "DiagnosticMode") == 0)
 			{
@@ -3622,7 +3622,7 @@ namespace PelraRel.SAPhysics.IQPairs
                 // The cast makes the value go in through the object overload. The formatter then
                 // records the runtime type of the setup, and the reader gets it back through the
                 // interface type.
-                info.AddValue(SerialPrefix + "m_FrontEndSetup", (object)m_FrontEndSetup);
+                info.AddValue(SerialPrefix + "m_FrontEndSetup", m_FrontEndSetup);
                 info.AddValue(SerialPrefix + "m_SignalPathOptimization", m_SignalPathOptimization);
             }
             if (m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams16"))

@@ -39,7 +39,7 @@ namespace PelraRel.SAPhysics.IQPairs
             // The parameters are cloned so that the algorithm can work out settings without
             // changing the live request. The 'as' casts return null if the algorithm returns a
             // different type.
-            return m_algorithm.PreviewSettings(((ICloneable)m_Parameters).Clone() as PelraRel.Physics.PhysicsParameters) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PelraRel.Physics.PhysicsParameters) as CompleteEventArgs;
         }
 
         public bool notifyFlag;

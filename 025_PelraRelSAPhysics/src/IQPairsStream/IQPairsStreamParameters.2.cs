@@ -115,7 +115,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
          // The setter assigns a double straight into the field, and the getter casts explicitly on
          // the way out. The public type therefore stays double whatever type the field is declared
          // with.
-         get { return (double)m_RelativeWBBurstTriggerPeakHoldTime; }
+         get { return m_RelativeWBBurstTriggerPeakHoldTime; }
          set { m_RelativeWBBurstTriggerPeakHoldTime = value; }
       }
       public virtual bool YtfLowNoise
@@ -170,12 +170,12 @@ namespace PelraRel.SAPhysics.IQPairsStream
       }
       public virtual double GateGlitchMaskHigh
       {
-         get { return (double)m_GateGlitchMaskHigh; }
+         get { return m_GateGlitchMaskHigh; }
          set { m_GateGlitchMaskHigh = value; }
       }
       public virtual double GateGlitchMaskLow
       {
-         get { return (double)m_GateGlitchMaskLow; }
+         get { return m_GateGlitchMaskLow; }
          set { m_GateGlitchMaskLow = value; }
       }
       public IIQPairsParams8 IQPairsParams8
@@ -208,13 +208,13 @@ namespace PelraRel.SAPhysics.IQPairsStream
       [Category("RF Preselector")]
       public virtual double RFPresel_FilterTuningFrequency
       {
-         get { return (double)m_RFPresel_FilterTuningFrequency; }
+         get { return m_RFPresel_FilterTuningFrequency; }
          set { m_RFPresel_FilterTuningFrequency = value; }
       }
       [Category("RF Preselector")]
       public virtual double RFPresel_DDSFrequency
       {
-         get { return (double)m_RFPresel_DDSFrequency; }
+         get { return m_RFPresel_DDSFrequency; }
        set { m_RFPresel_DDSFrequency = value; }
       }
       public  IIQPairsParams9 IQPairsParams9
@@ -311,12 +311,12 @@ namespace PelraRel.SAPhysics.IQPairsStream
       }
       public virtual double VarPreampGain
       {
-         get { return (double)m_VarPreampGain; }
+         get { return m_VarPreampGain; }
          set { m_VarPreampGain = value; }
       }
       public virtual double FeElectAttenuation
       {
-         get { return (double)m_FeElectAttenuation; }
+         get { return m_FeElectAttenuation; }
          set { m_FeElectAttenuation = value; }
       }
       /// <summary>
@@ -330,7 +330,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
       }
       public virtual double AutoFeGain
       {
-         get { return (double)m_AutoFeGain; }
+         get { return m_AutoFeGain; }
          set { m_AutoFeGain= value; }
       }
 
@@ -573,7 +573,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
         [Category("Segmented Capture")]
         public virtual double SegmentPreTrigger
         {
-            get { return (double)m_SegmentPreTrigger; }
+            get { return m_SegmentPreTrigger; }
             set { m_SegmentPreTrigger = value; }
         }
 
@@ -591,7 +591,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
         [Category("Segmented Capture")]
         public virtual double SegmentPostTrigger
         {
-            get { return (double)m_SegmentPostTrigger; }
+            get { return m_SegmentPostTrigger; }
             set { m_SegmentPostTrigger = value; }
         }
 
@@ -626,7 +626,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
         [Category("Segmented Capture")]
         public virtual double SegmentTriggerLevel
         {
-            get { return (double)m_SegmentTriggerLevel; }
+            get { return m_SegmentTriggerLevel; }
             set { m_SegmentTriggerLevel = value; }
         }
 
@@ -643,7 +643,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
         [Category("Segmented Capture")]
         public virtual double SegmentLength
         {
-            get { return (double)m_SegmentLength; }
+            get { return m_SegmentLength; }
             set { m_SegmentLength = value; }
         }
 
@@ -660,7 +660,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
       public virtual double SecondInputAttenuation
       {
-         get { return (double)m_SecondInputAttenuation; }
+         get { return m_SecondInputAttenuation; }
          set { m_SecondInputAttenuation = value; }
       }
         public virtual ImageProtectMode ImageProtect
@@ -984,7 +984,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
          // The is tests also accept derived types. The (object) cast forces the Equals(object)
          // overload, so the instance comparison of the two settings objects decides the result.
          if ((o is IQPairsStreamParameters) && (o2 is IQPairsStreamParameters))
-            return ((IQPairsStreamParameters)o).Equals((object)o2);
+            return ((IQPairsStreamParameters)o).Equals(o2);
          // Reached when either side is of another type or o2 is null, so the answer comes from o's
          // own Equals. With mixed types, swapping the two arguments can therefore give a different
          // result.

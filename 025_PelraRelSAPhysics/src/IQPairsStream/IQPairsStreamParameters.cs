@@ -80,7 +80,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double AcquisitionTime
     {
-      get { return (double) m_AcquisitionTime; }
+      get { return m_AcquisitionTime; }
       set { m_AcquisitionTime = value; }
     }
 
@@ -100,7 +100,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double CenterFrequency
     {
-      get { return (double) m_CenterFrequency; }
+      get { return m_CenterFrequency; }
       set { m_CenterFrequency = value; }
     }
 
@@ -171,7 +171,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double ElecAttenuation
     {
-      get { return (double) m_ElecAttenuation; }
+      get { return m_ElecAttenuation; }
       set { m_ElecAttenuation = value; }
     }
 
@@ -180,7 +180,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double ExternalAtten
     {
-      get { return (double) m_ExternalAtten; }
+      get { return m_ExternalAtten; }
       set { m_ExternalAtten = value; }
     }
 
@@ -198,7 +198,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double FrameTrigOffsetOnce
     {
-      get { return (double) m_FrameTrigOffsetOnce; }
+      get { return m_FrameTrigOffsetOnce; }
       set { m_FrameTrigOffsetOnce = value; }
     }
 
@@ -207,7 +207,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double FrameTriggerPeriod
     {
-      get { return (double) m_FrameTriggerPeriod; }
+      get { return m_FrameTriggerPeriod; }
       set { m_FrameTriggerPeriod = value; }
     }
 
@@ -225,7 +225,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double IFBW
     {
-      get { return (double) m_IFBW; }
+      get { return m_IFBW; }
       set { m_IFBW = value; }
     }
 
@@ -252,7 +252,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double IFGain
     {
-      get { return (double) m_IFGain; }
+      get { return m_IFGain; }
       set { m_IFGain = value; }
     }
 
@@ -279,7 +279,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
     public virtual double MechAttenuation
     {
-      get { return (double) m_MechAttenuation; }
+      get { return m_MechAttenuation; }
       set { m_MechAttenuation = value; }
     }
 
@@ -288,7 +288,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
     public virtual double PreFilterBW
     {
-      get { return (double) m_PreFilterBW; }
+      get { return m_PreFilterBW; }
       set { m_PreFilterBW = value; }
     }
 
@@ -315,7 +315,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double PreSelectorOffset
     {
-      get { return (double) m_PreSelectorOffset; }
+      get { return m_PreSelectorOffset; }
       set { m_PreSelectorOffset = value; }
     }
 
@@ -333,7 +333,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
     public virtual double RFGain
     {
-      get { return (double) m_RFGain; }
+      get { return m_RFGain; }
       set { m_RFGain = value; }
     }
 
@@ -342,7 +342,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double SampleTime
     {
-      get { return (double) m_SampleTime; }
+      get { return m_SampleTime; }
       set { m_SampleTime = value; }
     }
 
@@ -371,7 +371,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double TriggerDelay
     {
-      get { return (double) m_TriggerDelay; }
+      get { return m_TriggerDelay; }
       set { m_TriggerDelay = value; }
     }
 
@@ -391,7 +391,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double TriggerGlitchMaskHigh
     {
-      get { return (double) m_TriggerGlitchMaskHigh; }
+      get { return m_TriggerGlitchMaskHigh; }
       set { m_TriggerGlitchMaskHigh = value; }
     }
 
@@ -400,7 +400,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double TriggerGlitchMaskLow
     {
-      get { return (double) m_TriggerGlitchMaskLow; }
+      get { return m_TriggerGlitchMaskLow; }
       set { m_TriggerGlitchMaskLow = value; }
     }
 
@@ -409,7 +409,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double TriggerHoldoff
     {
-      get { return (double) m_TriggerHoldoff; }
+      get { return m_TriggerHoldoff; }
       set { m_TriggerHoldoff = value; }
     }
 
@@ -418,7 +418,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double TriggerLevel
     {
-      get { return (double) m_TriggerLevel; }
+      get { return m_TriggerLevel; }
       set { m_TriggerLevel = value; }
     }
 
@@ -445,7 +445,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double TriggerTimeout
     {
-      get { return (double) m_TriggerTimeout; }
+      get { return m_TriggerTimeout; }
       set { m_TriggerTimeout = value; }
     }
 
@@ -530,7 +530,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
     public virtual double ExternalReferenceFrequency
     {
-      get { return (double) m_ExternalReferenceFrequency; }
+      get { return m_ExternalReferenceFrequency; }
       set { m_ExternalReferenceFrequency = value; }
     }
 
@@ -569,7 +569,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     [System.ComponentModel.Category("Stream")]
     public virtual double UpdateRate
     {
-      get { return (double) m_UpdateRate; }
+      get { return m_UpdateRate; }
       set { m_UpdateRate = value; }
     }
 
@@ -578,7 +578,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     [System.ComponentModel.Category("Stream")]
     public virtual double OverloadStatusPollingRate
     {
-      get { return (double) m_OverloadStatusPollingRate; }
+      get { return m_OverloadStatusPollingRate; }
       set { m_OverloadStatusPollingRate = value; }
     }
 
@@ -608,7 +608,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
     public virtual double FrameTrigSyncGlitchMaskHigh
     {
-      get { return (double) m_FrameTrigSyncGlitchMaskHigh; }
+      get { return m_FrameTrigSyncGlitchMaskHigh; }
       set { m_FrameTrigSyncGlitchMaskHigh = value; }
     }
 
@@ -617,7 +617,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
     public virtual double FrameTrigSyncGlitchMaskLow
     {
-      get { return (double) m_FrameTrigSyncGlitchMaskLow; }
+      get { return m_FrameTrigSyncGlitchMaskLow; }
       set { m_FrameTrigSyncGlitchMaskLow = value; }
     }
 
@@ -655,7 +655,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double GateHoldOff
     {
-      get { return (double) m_GateHoldOff; }
+      get { return m_GateHoldOff; }
       set { m_GateHoldOff = value; }
     }
 
@@ -673,7 +673,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double GateRecovery
     {
-      get { return (double) m_GateRecovery; }
+      get { return m_GateRecovery; }
       set { m_GateRecovery = value; }
     }
 
@@ -682,7 +682,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double GateDelay
     {
-      get { return (double) m_GateDelay; }
+      get { return m_GateDelay; }
       set { m_GateDelay = value; }
     }
 
@@ -691,7 +691,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double GateDuration
     {
-      get { return (double) m_GateDuration; }
+      get { return m_GateDuration; }
       set { m_GateDuration = value; }
     }
 
@@ -700,7 +700,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     
     public virtual double GateLevel
     {
-      get { return (double) m_GateLevel; }
+      get { return m_GateLevel; }
       set { m_GateLevel = value; }
     }
 
@@ -755,7 +755,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
     public virtual double ChannelFilterAlpha
     {
-      get { return (double) m_ChannelFilterAlpha; }
+      get { return m_ChannelFilterAlpha; }
       set { m_ChannelFilterAlpha = value; }
     }
 
@@ -764,7 +764,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
     public virtual double ChannelFilterBandwidth
     {
-      get { return (double) m_ChannelFilterBandwidth; }
+      get { return m_ChannelFilterBandwidth; }
       set { m_ChannelFilterBandwidth = value; }
     }
 
@@ -773,7 +773,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
     public virtual double ChannelFilterDelay
     {
-      get { return (double) m_ChannelFilterDelay; }
+      get { return m_ChannelFilterDelay; }
       set { m_ChannelFilterDelay = value; }
     }
 
@@ -851,7 +851,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
     [System.ComponentModel.Category("Aux IF Out")]
     public virtual double ArbIFOutFreq
     {
-      get { return (double) m_ArbIFOutFreq; }
+      get { return m_ArbIFOutFreq; }
       set { m_ArbIFOutFreq = value; }
     }
 

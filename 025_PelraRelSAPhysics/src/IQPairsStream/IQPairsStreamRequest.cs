@@ -238,7 +238,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
         /// </summary>
         public CompleteEventArgs PreviewSettings()
         {
-            return m_algorithm.PreviewSettings((m_Parameters as ICloneable).Clone() as PhysicsParameters) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
 
         public bool ADCDirect

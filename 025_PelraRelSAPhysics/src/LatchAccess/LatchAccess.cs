@@ -37,9 +37,9 @@ namespace PelraRel.SAPhysics.LatchAccess
                 properties["includeVersions"] = "False";
                 TcpChannel channel = new TcpChannel
                     (
-                     (IDictionary)properties,
-                     new BinaryClientFormatterSinkProvider((IDictionary)properties, null),
-                     new BinaryServerFormatterSinkProvider((IDictionary)properties, null)
+                     properties,
+                     new BinaryClientFormatterSinkProvider(properties, null),
+                     new BinaryServerFormatterSinkProvider(properties, null)
                      );
                 ChannelServices.RegisterChannel(channel, false);
             }

@@ -42,22 +42,22 @@ namespace PelraRel.SAPhysics.ListSequence
 			// Initialize member variables with default values
 			PhysicsParameters.DataMarshallingObject = new DataMarshallingObject();
 			PhysicsParameters.ResourceHandle = System.Guid.Empty;
-			PhysicsParameters.MechAttenuation = (double) 10;
+			PhysicsParameters.MechAttenuation = 10;
 			PhysicsParameters.SignalInput = SignalInput.RfInput1;
 			PhysicsParameters.FrequencyReferenceSource = FrequencyReferenceType.InternalFrequencyReference;
 			// Only consulted when FrequencyReferenceSource selects an external reference; the
 			// internal reference is the default.
-			PhysicsParameters.ExternalReferenceFrequency = (double) 10000000;
+			PhysicsParameters.ExternalReferenceFrequency = 10000000;
 			PhysicsParameters.DCCoupled = false;
 			PhysicsParameters.MechanicalAttenuatorBypass = false;
 			PhysicsParameters.AuxIFOutType = AuxIFOutType.Off;
 			// Used with AuxIFOutType; it stays unused while the aux IF output is Off.
-			PhysicsParameters.ArbIFOutFreq = (double) 70000000;
-			PhysicsParameters.PreFilterBW = (double) 10000000;
+			PhysicsParameters.ArbIFOutFreq = 70000000;
+			PhysicsParameters.PreFilterBW = 10000000;
 			PhysicsParameters.PreFilterEnable = PreFilterEnable.Off;
 			PhysicsParameters.IFWideMax = false;
 			PhysicsParameters.IFType = IFTypes.NarrowBandIF;
-			PhysicsParameters.IFGain = (double) 0;
+			PhysicsParameters.IFGain = 0;
 			PhysicsParameters.SequencedInput = false;
 			PhysicsParameters.SequencedOutput = false;
 			PhysicsParameters.NumAcquisitions = 0;

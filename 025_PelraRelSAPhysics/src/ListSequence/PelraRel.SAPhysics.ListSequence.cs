@@ -546,7 +546,7 @@ namespace PelraRel.SAPhysics.ListSequence
 				public override object Clone()
 				{
 						ListSequenceParameters obj = this.MemberwiseClone() as ListSequenceParameters;
-						obj.m_ListSequenceParams = obj as IListSequenceParams;
+						obj.m_ListSequenceParams = obj;
 						obj.m_ListSequenceParams2 = this.m_ListSequenceParams2 == null ? null : obj as IListSequenceParams2;
 						obj.m_ListSequenceParams3 = this.m_ListSequenceParams3 == null ? null : obj as IListSequenceParams3;
 						obj.m_ListSequenceParams4 = this.m_ListSequenceParams4 == null ? null : obj as IListSequenceParams4;
@@ -571,11 +571,11 @@ namespace PelraRel.SAPhysics.ListSequence
 				/// </summary>
 				public ListSequenceParameters()
 				{
-						this.m_ListSequenceParams = this as IListSequenceParams;
-						this.m_ListSequenceParams2 = this as IListSequenceParams2;
-						this.m_ListSequenceParams3 = this as IListSequenceParams3;
-						this.m_ListSequenceParams4 = this as IListSequenceParams4;
-						this.m_ListSequenceParams5 = this as IListSequenceParams5;
+						this.m_ListSequenceParams = this;
+						this.m_ListSequenceParams2 = this;
+						this.m_ListSequenceParams3 = this;
+						this.m_ListSequenceParams4 = this;
+						this.m_ListSequenceParams5 = this;
 				}
 				/// <summary>
 				/// Reads fields by the same keys GetObjectData writes, so renaming a key on only
@@ -587,7 +587,7 @@ namespace PelraRel.SAPhysics.ListSequence
 				{
 						// Only the first handle is set unconditionally here. The other four are
 						// set below, depending on whether their field was found.
-						this.m_ListSequenceParams = this as IListSequenceParams;
+						this.m_ListSequenceParams = this;
 						this.m_DataMarshallingObject = (PelraRel.SAPhysics.DataMarshalling.DataMarshallingObject) info.GetValue("ListSequenceParameters+m_DataMarshallingObject", typeof (PelraRel.SAPhysics.DataMarshalling.DataMarshallingObject));
 						this.m_ResourceHandle = (System.Guid) info.GetValue("ListSequenceParameters+m_ResourceHandle", typeof (System.Guid));
 						this.m_MechAttenuation = (double) info.GetValue("ListSequenceParameters+m_MechAttenuation", typeof (double));
@@ -615,7 +615,7 @@ namespace PelraRel.SAPhysics.ListSequence
 						try
 						{
 								this.m_UseExternalSwitchBox = (bool) info.GetValue("ListSequenceParameters+m_UseExternalSwitchBox", typeof (bool));
-								this.m_ListSequenceParams2 = this as IListSequenceParams2;
+								this.m_ListSequenceParams2 = this;
 						}
 						catch
 						{
@@ -626,7 +626,7 @@ namespace PelraRel.SAPhysics.ListSequence
 						try
 						{
 								this.m_UsePreselector = (bool) info.GetValue("ListSequenceParameters+m_UsePreselector", typeof (bool));
-								this.m_ListSequenceParams3 = this as IListSequenceParams3;
+								this.m_ListSequenceParams3 = this;
 						}
 						catch
 						{
@@ -638,7 +638,7 @@ namespace PelraRel.SAPhysics.ListSequence
 						try
 						{
 								this.m_AutoFeGainMode = (bool) info.GetValue("ListSequenceParameters+m_AutoFeGainMode", typeof (bool));
-								this.m_ListSequenceParams4 = this as IListSequenceParams4;
+								this.m_ListSequenceParams4 = this;
 						}
 						catch
 						{
@@ -650,7 +650,7 @@ namespace PelraRel.SAPhysics.ListSequence
 						try
 						{
 								this.m_LOMode = (PelraRel.Physics.LOMode) info.GetValue("ListSequenceParameters+m_LOMode", typeof (PelraRel.Physics.LOMode));
-								this.m_ListSequenceParams5 = this as IListSequenceParams5;
+								this.m_ListSequenceParams5 = this;
 						}
 						catch
 						{

@@ -85,7 +85,7 @@ namespace PelraRel.SAPhysics.LogicalHardwareAccess
 			if (o==null)
 				return o2==null;
 			else if (o is LogicalHardwareAccessParameters && o2 is LogicalHardwareAccessParameters)
-				return ((LogicalHardwareAccessParameters)o).Equals((object)(LogicalHardwareAccessParameters)o2);
+				return ((LogicalHardwareAccessParameters)o).Equals((LogicalHardwareAccessParameters)o2);
 			else
 				return o.Equals(o2);
 		}

@@ -52,7 +52,7 @@ namespace PelraRel.SAPhysics.LogicalHardwareAccess
         #region overides
         public CompleteEventArgs PreviewSettings()
         {
-            IPhysicsParameters physicsParametersCloned = ((System.ICloneable)m_Parameters).Clone() as PhysicsParameters;
+            IPhysicsParameters physicsParametersCloned = m_Parameters.Clone() as PhysicsParameters;
             return m_algorithm.PreviewSettings(physicsParametersCloned) as CompleteEventArgs;
         }
         #endregion
@@ -63,7 +63,7 @@ namespace PelraRel.SAPhysics.LogicalHardwareAccess
             : base(algorithm)
         {
             m_Parameters = new LogicalHardwareAccessParameters();
-            ((IPhysicsParameters)m_Parameters).Algorithm = m_algorithm;
+            m_Parameters.Algorithm = m_algorithm;
             PhysicsParameters.Command = CommandEnum.List;
         }
 

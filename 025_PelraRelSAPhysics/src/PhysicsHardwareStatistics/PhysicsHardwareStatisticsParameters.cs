@@ -86,7 +86,7 @@ namespace PelraRel.SAPhysics.PhysicsHardwareStatistics
 			if (o==null)
 				return o2==null;
 			else if (o is PhysicsHardwareStatisticsParameters && o2 is PhysicsHardwareStatisticsParameters)
-				return ((PhysicsHardwareStatisticsParameters)o).Equals((object)(PhysicsHardwareStatisticsParameters)o2);
+				return ((PhysicsHardwareStatisticsParameters)o).Equals((PhysicsHardwareStatisticsParameters)o2);
 			else
 				return o.Equals(o2);
 		}

@@ -14,7 +14,7 @@ namespace PelraRel.SAPhysics.PhysicsHardwareStatistics
         #region overides
         public CompleteEventArgs PreviewSettings()
         {
-            IPhysicsParameters physicsParametersCloned = ((System.ICloneable)m_Parameters).Clone() as PhysicsParameters;
+            IPhysicsParameters physicsParametersCloned = m_Parameters.Clone() as PhysicsParameters;
             return m_algorithm.PreviewSettings(physicsParametersCloned) as CompleteEventArgs;
         }
         #endregion
@@ -25,7 +25,7 @@ namespace PelraRel.SAPhysics.PhysicsHardwareStatistics
             : base(algorithm)
         {
             m_Parameters = new PhysicsHardwareStatisticsParameters();
-            ((IPhysicsParameters)m_Parameters).Algorithm = m_algorithm;
+            m_Parameters.Algorithm = m_algorithm;
             PhysicsParameters.Mode = HardwareStatsAction.Read;
             PhysicsParameters.Defaults = ResetHardwareStats.None;
             m_CompleteEventClient = new ClientEventSupport(PhysicsParameters.Guid, typeof(CompleteEventArgs));

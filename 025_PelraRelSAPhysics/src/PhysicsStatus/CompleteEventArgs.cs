@@ -23,12 +23,12 @@ namespace PelraRel.SAPhysics.PhysicsStatus
       {
       // Group references are assigned in between the defaults for their fields. No step here
       // depends on another, so the order has no effect.
-      m_CompleteEventArgs01 = ( ICompleteEventArgs ) this;
-      m_CompleteEventArgs2  = ( ICompleteEventArgs2 ) this;
-      m_CompleteEventArgs3  = ( ICompleteEventArgs3 ) this;
-      m_CompleteEventArgs4  = ( ICompleteEventArgs4 ) this;
-      m_CompleteEventArgs5  = ( ICompleteEventArgs5 ) this;
-      m_CompleteEventArgs6  = ( ICompleteEventArgs6 ) this;
+      m_CompleteEventArgs01 = this;
+      m_CompleteEventArgs2  = this;
+      m_CompleteEventArgs3  = this;
+      m_CompleteEventArgs4  = this;
+      m_CompleteEventArgs5  = this;
+      m_CompleteEventArgs6  = this;
 
       m_RFPreselInputOverload     = 
       m_RFPreselRF2SwitchError    = 
@@ -36,41 +36,41 @@ namespace PelraRel.SAPhysics.PhysicsStatus
       m_QUAVIRIXSourceDACOverload      =
       m_SourceWaitingForTrigger      = false;
 
-      m_CompleteEventArgs7 = ( ICompleteEventArgs7 ) this;
+      m_CompleteEventArgs7 = this;
 
       m_SourceInControlStream = false;
 
-      m_CompleteEventArgs8 = ( ICompleteEventArgs8 ) this;
+      m_CompleteEventArgs8 = this;
 
       m_USBDeviceConnected = false;
 
-      m_CompleteEventArgs9 = ( ICompleteEventArgs9 ) this;
+      m_CompleteEventArgs9 = this;
 
       // A construction time of 0 is the same value used when group 9 is missing from stored data.
       m_ConstructionTime =  0;
 
       m_CurrentAdjustments =  null;
 
-      m_CompleteEventArgs10 = ( ICompleteEventArgs10 ) this;
+      m_CompleteEventArgs10 = this;
 
       m_ExtMixLostLOPower = false;
 
-      m_CompleteEventArgs11 = ( ICompleteEventArgs11 ) this;
-      m_CompleteEventArgs12 = ( ICompleteEventArgs12 ) this;
+      m_CompleteEventArgs11 = this;
+      m_CompleteEventArgs12 = this;
 
       m_ExternalUsbPreampOverload = false;
 
-      m_CompleteEventArgs13 = ( ICompleteEventArgs13 ) this;
+      m_CompleteEventArgs13 = this;
 
       m_ExtMixPLLUnlocked = false;
 
-      m_CompleteEventArgs14 = ( ICompleteEventArgs14 ) this;
+      m_CompleteEventArgs14 = this;
 
       m_TRPortOverTemperature =
       m_TRPortOverload        =
       m_GenPortOverReversePower = false;
 
-      m_CompleteEventArgs15 = ( ICompleteEventArgs15 ) this;
+      m_CompleteEventArgs15 = this;
 
       m_MeasurementTemperature = null;
 
@@ -87,7 +87,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
         {
         // The group reference is set before any value is read. If any GetValue below throws, the
         // catch sets it back to null, so one missing key makes the whole group unavailable.
-        m_CompleteEventArgs01 = ( ICompleteEventArgs ) this;
+        m_CompleteEventArgs01 = this;
         // These key strings are the stored format and must match GetObjectData exactly. Renaming a
         // key makes existing data fall into the catch and lose the whole group.
         m_LOUnLock                   = ( bool ) info.GetValue( "CompleteEventArgs+m_LOUnLock", typeof (bool) );
@@ -120,7 +120,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
 
       try
         {
-        m_CompleteEventArgs2 = ( ICompleteEventArgs2 ) this;
+        m_CompleteEventArgs2 = this;
         m_SNSConnected  = ( bool ) info.GetValue( "CompleteEventArgs+m_SNSConnected", typeof (bool ) );
         }
       catch
@@ -130,7 +130,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
 
       try
         {
-        m_CompleteEventArgs3   = ( ICompleteEventArgs3 ) this;
+        m_CompleteEventArgs3   = this;
         m_WaitingForTrigger = ( bool ) info.GetValue( "CompleteEventArgs+m_WaitingForTrigger", typeof (bool ) );
         }
       catch
@@ -140,7 +140,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
 
       try
         {
-        m_CompleteEventArgs4 = ( ICompleteEventArgs4 ) this;
+        m_CompleteEventArgs4 = this;
 
         // The probe arrays keep whatever length they were written with. A null written by
         // GetObjectData reads back as null.
@@ -159,7 +159,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
 
       try
         {
-        m_CompleteEventArgs5 = ( ICompleteEventArgs5 ) this;
+        m_CompleteEventArgs5 = this;
 
         m_QUAVIRIXSourceFreqUnlock = ( bool ) info.GetValue( "CompleteEventArgs+m_QUAVIRIXSourceFreqUnlock", typeof ( bool ) );
         m_QUAVIRIXSourceALCUnlevelled = ( bool ) info.GetValue( "CompleteEventArgs+m_QUAVIRIXSourceALCUnlevelled", typeof ( bool ) );
@@ -171,7 +171,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
 
       try
         {
-        m_CompleteEventArgs6 = ( ICompleteEventArgs6 ) this;
+        m_CompleteEventArgs6 = this;
 
         m_RFPreselInputOverload    = ( bool ) info.GetValue( "CompleteEventArgs+m_RFPreselInputOverload", typeof ( bool ) );
         m_RFPreselRF2SwitchError   = ( bool ) info.GetValue( "CompleteEventArgs+m_RFPreselRF2SwitchError", typeof ( bool ) );
@@ -193,7 +193,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
 
       try
         {
-        m_CompleteEventArgs7 = ( ICompleteEventArgs7 ) this;
+        m_CompleteEventArgs7 = this;
         m_SourceInControlStream  = ( bool ) info.GetValue( "CompleteEventArgs+m_SourceInControlStream", typeof (bool) );
         }
       catch
@@ -205,7 +205,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
 
       try
         {
-        m_CompleteEventArgs8 = ( ICompleteEventArgs8 ) this;
+        m_CompleteEventArgs8 = this;
         m_USBDeviceConnected  = ( bool ) info.GetValue( "CompleteEventArgs+m_USBDeviceConnected", typeof (bool) );
         }
       catch
@@ -217,7 +217,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
 
       try
         {
-        m_CompleteEventArgs9 = ( ICompleteEventArgs9 ) this;
+        m_CompleteEventArgs9 = this;
 
         m_ConstructionTime   = ( double ) info.GetValue( "CompleteEventArgs+m_ConstructionTime", typeof (double) );
         // The adjustments are read as a plain Array, so the element type is whatever the writer
@@ -269,7 +269,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
 
       try
         {
-        m_CompleteEventArgs13 = ( ICompleteEventArgs13) this;
+        m_CompleteEventArgs13 = this;
         m_ExtMixPLLUnlocked  = ( bool ) info.GetValue( "CompleteEventArgs+m_ExtMixPLLUnlocked", typeof (bool) );
         }
       catch
@@ -280,7 +280,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
 
       try
         {
-        m_CompleteEventArgs14 = ( ICompleteEventArgs14 ) this;
+        m_CompleteEventArgs14 = this;
 
         // All three port flags belong to one group, so they are reset to false together if any one
         // of them is missing.
@@ -298,7 +298,7 @@ namespace PelraRel.SAPhysics.PhysicsStatus
 
       try
         {
-        m_CompleteEventArgs15  = ( ICompleteEventArgs15 ) this;
+        m_CompleteEventArgs15  = this;
         // The temperature array may be null, both when the group is absent and when null was
         // written.
         m_MeasurementTemperature  = ( double[] ) info.GetValue( "CompleteEventArgs+m_MeasurementTemperature", typeof ( double[] ) );

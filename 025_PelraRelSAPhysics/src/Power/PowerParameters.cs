@@ -98,196 +98,196 @@ namespace PelraRel.SAPhysics.Power
         [Category("Power Measurement")]
         public virtual PowerMeasurementMethod MeasurementMethod
         {
-            get { return (PowerMeasurementMethod)m_MeasurementMethod; }
-            set { m_MeasurementMethod = (PowerMeasurementMethod)value; }
+            get { return m_MeasurementMethod; }
+            set { m_MeasurementMethod = value; }
         }
 
         [Category("Power Measurement")]
         public virtual ChannelInfo[] Channels
         {
-            get { return (ChannelInfo[])m_Channels; }
-            set { m_Channels = (ChannelInfo[])value; }
+            get { return m_Channels; }
+            set { m_Channels = value; }
         }
 
         [Category("Power Measurement")]
         public virtual bool IncludePowerSpectrum
         {
-            get { return (bool)m_IncludePowerSpectrum; }
-            set { m_IncludePowerSpectrum = (bool)value; }
+            get { return m_IncludePowerSpectrum; }
+            set { m_IncludePowerSpectrum = value; }
         }
 
         [Category("Power Measurement")]
         public virtual double AcquisitionTime
         {
-            get { return (double)m_AcquisitionTime; }
-            set { m_AcquisitionTime = (double)value; }
+            get { return m_AcquisitionTime; }
+            set { m_AcquisitionTime = value; }
         }
 
         [Category("Power Measurement")]
         public virtual double CenterFrequency
         {
-            get { return (double)m_CenterFrequency; }
-            set { m_CenterFrequency = (double)value; }
+            get { return m_CenterFrequency; }
+            set { m_CenterFrequency = value; }
         }
 
         [Category("Power Measurement")]
         public virtual PowerDetectorType DetectorType
         {
-            get { return (PowerDetectorType)m_DetectorType; }
-            set { m_DetectorType = (PowerDetectorType)value; }
+            get { return m_DetectorType; }
+            set { m_DetectorType = value; }
         }
 
         [Category("Power Measurement")]
         public virtual PowerResolutionBandwidthMode ResolutionBWMode
         {
-            get { return (PowerResolutionBandwidthMode)m_ResolutionBWMode; }
-            set { m_ResolutionBWMode = (PowerResolutionBandwidthMode)value; }
+            get { return m_ResolutionBWMode; }
+            set { m_ResolutionBWMode = value; }
         }
 
         [Category("Power Measurement")]
         public virtual double ResolutionBW
         {
-            get { return (double)m_ResolutionBW; }
-            set { m_ResolutionBW = (double)value; }
+            get { return m_ResolutionBW; }
+            set { m_ResolutionBW = value; }
         }
 
         [Category("Front-End")]
         public virtual bool DCCoupled
         {
-            get { return (bool)m_DCCoupled; }
-            set { m_DCCoupled = (bool)value; }
+            get { return m_DCCoupled; }
+            set { m_DCCoupled = value; }
         }
 
         [Category("Front-End")]
         public virtual bool ElecAttBypass
         {
-            get { return (bool)m_ElecAttBypass; }
-            set { m_ElecAttBypass = (bool)value; }
+            get { return m_ElecAttBypass; }
+            set { m_ElecAttBypass = value; }
         }
 
         [Category("Front-End")]
         public virtual double ElecAttenuation
         {
-            get { return (double)m_ElecAttenuation; }
-            set { m_ElecAttenuation = (double)value; }
+            get { return m_ElecAttenuation; }
+            set { m_ElecAttenuation = value; }
         }
 
         [Category("Front-End")]
         public virtual double IFGain
         {
-            get { return (double)m_IFGain; }
-            set { m_IFGain = (double)value; }
+            get { return m_IFGain; }
+            set { m_IFGain = value; }
         }
 
         [Category("Front-End")]
         public virtual double MechAttenuation
         {
-            get { return (double)m_MechAttenuation; }
-            set { m_MechAttenuation = (double)value; }
+            get { return m_MechAttenuation; }
+            set { m_MechAttenuation = value; }
         }
 
         [Category("Front-End")]
         public virtual PreAmpMode PreAmpMode
         {
-            get { return (PreAmpMode)m_PreAmpMode; }
-            set { m_PreAmpMode = (PreAmpMode)value; }
+            get { return m_PreAmpMode; }
+            set { m_PreAmpMode = value; }
         }
 
         [Category("Front-End")]
         public virtual double PreSelectorOffset
         {
-            get { return (double)m_PreSelectorOffset; }
-            set { m_PreSelectorOffset = (double)value; }
+            get { return m_PreSelectorOffset; }
+            set { m_PreSelectorOffset = value; }
         }
 
         [Category("Front-End")]
         public virtual bool UsePreSelector
         {
-            get { return (bool)m_UsePreSelector; }
-            set { m_UsePreSelector = (bool)value; }
+            get { return m_UsePreSelector; }
+            set { m_UsePreSelector = value; }
         }
 
         [Category("Trigger")]
         public virtual double TriggerLevel
         {
-            get { return (double)m_TriggerLevel; }
-            set { m_TriggerLevel = (double)value; }
+            get { return m_TriggerLevel; }
+            set { m_TriggerLevel = value; }
         }
 
         [Category("Trigger")]
         public virtual TriggerSlope TriggerSlope
         {
-            get { return (TriggerSlope)m_TriggerSlope; }
-            set { m_TriggerSlope = (TriggerSlope)value; }
+            get { return m_TriggerSlope; }
+            set { m_TriggerSlope = value; }
         }
 
         [Category("Trigger")]
         public virtual TriggerSource TriggerSource
         {
-            get { return (TriggerSource)m_TriggerSource; }
-            set { m_TriggerSource = (TriggerSource)value; }
+            get { return m_TriggerSource; }
+            set { m_TriggerSource = value; }
         }
 
         [Category("Trigger")]
         public virtual double TriggerTimeout
         {
-            get { return (double)m_TriggerTimeout; }
-            set { m_TriggerTimeout = (double)value; }
+            get { return m_TriggerTimeout; }
+            set { m_TriggerTimeout = value; }
         }
 
         [Category("Trigger")]
         public virtual double TriggerDelay
         {
-            get { return (double)m_TriggerDelay; }
-            set { m_TriggerDelay = (double)value; }
+            get { return m_TriggerDelay; }
+            set { m_TriggerDelay = value; }
         }
 
         public virtual double ExternalReferenceFrequency
         {
-            get { return (double)m_ExternalReferenceFrequency; }
-            set { m_ExternalReferenceFrequency = (double)value; }
+            get { return m_ExternalReferenceFrequency; }
+            set { m_ExternalReferenceFrequency = value; }
         }
 
         public virtual double ExternalAtten
         {
-            get { return (double)m_ExternalAtten; }
-            set { m_ExternalAtten = (double)value; }
+            get { return m_ExternalAtten; }
+            set { m_ExternalAtten = value; }
         }
 
         public virtual FrequencyReferenceType FrequencyReferenceSource
         {
-            get { return (FrequencyReferenceType)m_FrequencyReferenceSource; }
-            set { m_FrequencyReferenceSource = (FrequencyReferenceType)value; }
+            get { return m_FrequencyReferenceSource; }
+            set { m_FrequencyReferenceSource = value; }
         }
 
         public virtual SignalInput SignalInput
         {
-            get { return (SignalInput)m_SignalInput; }
-            set { m_SignalInput = (SignalInput)value; }
+            get { return m_SignalInput; }
+            set { m_SignalInput = value; }
         }
 
         public virtual IFTypes IFType
         {
-            get { return (IFTypes)m_IFType; }
-            set { m_IFType = (IFTypes)value; }
+            get { return m_IFType; }
+            set { m_IFType = value; }
         }
 
         public virtual LOMode LOMode
         {
-            get { return (LOMode)m_LOMode; }
-            set { m_LOMode = (LOMode)value; }
+            get { return m_LOMode; }
+            set { m_LOMode = value; }
         }
 
         public virtual Guid ResourceHandle
         {
-            get { return (Guid)m_ResourceHandle; }
-            set { m_ResourceHandle = (Guid)value; }
+            get { return m_ResourceHandle; }
+            set { m_ResourceHandle = value; }
         }
 
         public virtual bool SetupOnly
         {
-            get { return (bool)m_SetupOnly; }
-            set { m_SetupOnly = (bool)value; }
+            get { return m_SetupOnly; }
+            set { m_SetupOnly = value; }
         }
 
         #endregion
@@ -305,22 +305,22 @@ namespace PelraRel.SAPhysics.Power
         [Category("Power Measurement")]
         public virtual bool DoSpurSuppression
         {
-            get { return (bool)m_DoSpurSuppression; }
-            set { m_DoSpurSuppression = (bool)value; }
+            get { return m_DoSpurSuppression; }
+            set { m_DoSpurSuppression = value; }
         }
 
         [Category("Power Measurement")]
         public virtual double SpurSuppressionShiftFrequency
         {
-            get { return (double)m_SpurSuppressionShiftFrequency; }
-            set { m_SpurSuppressionShiftFrequency = (double)value; }
+            get { return m_SpurSuppressionShiftFrequency; }
+            set { m_SpurSuppressionShiftFrequency = value; }
         }
 
         [Category("Power Measurement")]
         public virtual bool DoNoiseCorrection
         {
-            get { return (bool)m_DoNoiseCorrection; }
-            set { m_DoNoiseCorrection = (bool)value; }
+            get { return m_DoNoiseCorrection; }
+            set { m_DoNoiseCorrection = value; }
         }
 
         #endregion
@@ -338,8 +338,8 @@ namespace PelraRel.SAPhysics.Power
         [Category("Front End Ranging")]
         public virtual IFrontEndSetup FrontEndSetup
         {
-            get { return (IFrontEndSetup)m_FrontEndSetup; }
-            set { m_FrontEndSetup = (IFrontEndSetup)value; }
+            get { return m_FrontEndSetup; }
+            set { m_FrontEndSetup = value; }
         }
 
         #endregion
@@ -358,90 +358,90 @@ namespace PelraRel.SAPhysics.Power
         [Category("Segmented Capture")]
         public virtual bool SegmentedCapture
         {
-            get { return (bool)m_SegmentedCapture; }
-            set { m_SegmentedCapture = (bool)value; }
+            get { return m_SegmentedCapture; }
+            set { m_SegmentedCapture = value; }
         }
 
         [Category("Segmented Capture")]
         public virtual int SegmentCount
         {
-            get { return (int)m_SegmentCount; }
-            set { m_SegmentCount = (int)value; }
+            get { return m_SegmentCount; }
+            set { m_SegmentCount = value; }
         }
 
         [Category("Segmented Capture")]
         public virtual double SegmentPreTrigger
         {
-            get { return (double)m_SegmentPreTrigger; }
-            set { m_SegmentPreTrigger = (double)value; }
+            get { return m_SegmentPreTrigger; }
+            set { m_SegmentPreTrigger = value; }
         }
 
         [Category("Segmented Capture")]
         public virtual int SegmentPreTriggerPoints
         {
-            get { return (int)m_SegmentPreTriggerPoints; }
-            set { m_SegmentPreTriggerPoints = (int)value; }
+            get { return m_SegmentPreTriggerPoints; }
+            set { m_SegmentPreTriggerPoints = value; }
         }
 
         [Category("Segmented Capture")]
         public virtual double SegmentPostTrigger
         {
-            get { return (double)m_SegmentPostTrigger; }
-            set { m_SegmentPostTrigger = (double)value; }
+            get { return m_SegmentPostTrigger; }
+            set { m_SegmentPostTrigger = value; }
         }
 
         [Category("Segmented Capture")]
         public virtual int SegmentPostTriggerPoints
         {
-            get { return (int)m_SegmentPostTriggerPoints; }
-            set { m_SegmentPostTriggerPoints = (int)value; }
+            get { return m_SegmentPostTriggerPoints; }
+            set { m_SegmentPostTriggerPoints = value; }
         }
 
         [Category("Segmented Capture")]
         public virtual bool FixedSegmentLength
         {
-            get { return (bool)m_FixedSegmentLength; }
-            set { m_FixedSegmentLength = (bool)value; }
+            get { return m_FixedSegmentLength; }
+            set { m_FixedSegmentLength = value; }
         }
 
         [Category("Segmented Capture")]
         public virtual bool FastSegmentRearm
         {
-            get { return (bool)m_FastSegmentRearm; }
-            set { m_FastSegmentRearm = (bool)value; }
+            get { return m_FastSegmentRearm; }
+            set { m_FastSegmentRearm = value; }
         }
 
         [Category("Segmented Capture")]
         public virtual TriggerSource SegmentTrigger
         {
-            get { return (TriggerSource)m_SegmentTrigger; }
-            set { m_SegmentTrigger = (TriggerSource)value; }
+            get { return m_SegmentTrigger; }
+            set { m_SegmentTrigger = value; }
         }
 
         [Category("Segmented Capture")]
         public virtual double SegmentLength
         {
-            get { return (double)m_SegmentLength; }
-            set { m_SegmentLength = (double)value; }
+            get { return m_SegmentLength; }
+            set { m_SegmentLength = value; }
         }
 
         [Category("Segmented Capture")]
         public virtual int SegmentLengthPoints
         {
-            get { return (int)m_SegmentLengthPoints; }
-            set { m_SegmentLengthPoints = (int)value; }
+            get { return m_SegmentLengthPoints; }
+            set { m_SegmentLengthPoints = value; }
         }
 
         public virtual ImageProtectMode ImageProtect
         {
-            get { return (ImageProtectMode)m_ImageProtect; }
-            set { m_ImageProtect = (ImageProtectMode)value; }
+            get { return m_ImageProtect; }
+            set { m_ImageProtect = value; }
         }
 
         public virtual double SecondInputAttenuation
         {
-            get { return (double)m_SecondInputAttenuation; }
-            set { m_SecondInputAttenuation = (double)value; }
+            get { return m_SecondInputAttenuation; }
+            set { m_SecondInputAttenuation = value; }
         }
 
         #endregion
@@ -458,8 +458,8 @@ namespace PelraRel.SAPhysics.Power
 
         public virtual int PointsPerChannel
         {
-            get { return (int)m_PointsPerChannel; }
-            set { m_PointsPerChannel = (int)value; }
+            get { return m_PointsPerChannel; }
+            set { m_PointsPerChannel = value; }
         }
 
         #endregion
@@ -477,15 +477,15 @@ namespace PelraRel.SAPhysics.Power
         [Category("Aux IF Out")]
         public virtual AuxIFOutType AuxIFOutType
         {
-            get { return (AuxIFOutType)m_AuxIFOutType; }
-            set { m_AuxIFOutType = (AuxIFOutType)value; }
+            get { return m_AuxIFOutType; }
+            set { m_AuxIFOutType = value; }
         }
 
         [Category("Aux IF Out")]
         public virtual double ArbIFOutFreq
         {
-            get { return (double)m_ArbIFOutFreq; }
-            set { m_ArbIFOutFreq = (double)value; }
+            get { return m_ArbIFOutFreq; }
+            set { m_ArbIFOutFreq = value; }
         }
 
         #endregion
@@ -503,8 +503,8 @@ namespace PelraRel.SAPhysics.Power
         [Category("ImageProtection")]
         public virtual ImageShiftFrequency ImageShiftType
         {
-            get { return (ImageShiftFrequency)m_ImageShiftType; }
-            set { m_ImageShiftType = (ImageShiftFrequency)value; }
+            get { return m_ImageShiftType; }
+            set { m_ImageShiftType = value; }
         }
 
         #endregion

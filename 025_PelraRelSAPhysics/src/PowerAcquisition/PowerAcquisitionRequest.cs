@@ -766,7 +766,7 @@ namespace PelraRel.SAPhysics.PowerAcquisition
         /// </summary>
         public CompleteEventArgs PreviewSettings()
         {
-            return m_algorithm.PreviewSettings(((ICloneable)m_Parameters).Clone() as PelraRel.Physics.PhysicsParameters) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PelraRel.Physics.PhysicsParameters) as CompleteEventArgs;
         }
 
         #endregion

@@ -743,42 +743,42 @@ namespace PelraRel.SAPhysics.PowerRanging
 			if (RangingMode != null)
 			{
 				ret.RangingMode = new PowerRangingMode[RangingMode.Length];
-				Array.Copy((Array)RangingMode, (Array)ret.RangingMode, RangingMode.Length);
+				Array.Copy(RangingMode, ret.RangingMode, RangingMode.Length);
 			}
 
 			// PeakPower
 			if (PeakPower != null)
 			{
 				ret.PeakPower = new Double[PeakPower.Length];
-				Array.Copy((Array)PeakPower, (Array)ret.PeakPower, PeakPower.Length);
+				Array.Copy(PeakPower, ret.PeakPower, PeakPower.Length);
 			}
 
 			// PeakToAveragePowerRatio
 			if (PeakToAveragePowerRatio != null)
 			{
 				ret.PeakToAveragePowerRatio = new Double[PeakToAveragePowerRatio.Length];
-				Array.Copy((Array)PeakToAveragePowerRatio, (Array)ret.PeakToAveragePowerRatio, PeakToAveragePowerRatio.Length);
+				Array.Copy(PeakToAveragePowerRatio, ret.PeakToAveragePowerRatio, PeakToAveragePowerRatio.Length);
 			}
 
 			// MixerLevelOffset
 			if (MixerLevelOffset != null)
 			{
 				ret.MixerLevelOffset = new Double[MixerLevelOffset.Length];
-				Array.Copy((Array)MixerLevelOffset, (Array)ret.MixerLevelOffset, MixerLevelOffset.Length);
+				Array.Copy(MixerLevelOffset, ret.MixerLevelOffset, MixerLevelOffset.Length);
 			}
 
 			// CenterFrequency
 			if (CenterFrequency != null)
 			{
 				ret.CenterFrequency = new Double[CenterFrequency.Length];
-				Array.Copy((Array)CenterFrequency, (Array)ret.CenterFrequency, CenterFrequency.Length);
+				Array.Copy(CenterFrequency, ret.CenterFrequency, CenterFrequency.Length);
 			}
 
 			// FrontEndGain
 			if (FrontEndGain != null)
 			{
 				ret.FrontEndGain = new Double[FrontEndGain.Length];
-				Array.Copy((Array)FrontEndGain, (Array)ret.FrontEndGain, FrontEndGain.Length);
+				Array.Copy(FrontEndGain, ret.FrontEndGain, FrontEndGain.Length);
 			}
 
 			// ExternalLossData
@@ -797,7 +797,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 			if (SignalInput != null)
 			{
 				ret.SignalInput = new SignalInput[SignalInput.Length];
-				Array.Copy((Array)SignalInput, (Array)ret.SignalInput, SignalInput.Length);
+				Array.Copy(SignalInput, ret.SignalInput, SignalInput.Length);
 			}
 
 

@@ -60,7 +60,7 @@ namespace PelraRel.SAPhysics.PowerRanging
         /// </summary>
         public CompleteEventArgs PreviewSettings()
         {
-            return m_algorithm.PreviewSettings((IPhysicsParameters)((ICloneable)m_Parameters).Clone() as PhysicsParameters) as
+            return m_algorithm.PreviewSettings((IPhysicsParameters)m_Parameters.Clone() as PhysicsParameters) as
                 CompleteEventArgs;
         }
 

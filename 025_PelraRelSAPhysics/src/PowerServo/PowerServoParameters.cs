@@ -582,7 +582,7 @@ namespace PelraRel.SAPhysics.PowerServo
         // Like every setter in this class, this stores the value as given, with no range or
         // enum-membership check. The cast does not change the value, so an undefined numeric enum
         // value is kept as is.
-        m_OperationMode = (OperationMode)value;
+        m_OperationMode = value;
         
       }
     }
@@ -598,7 +598,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ActionMethod = (ActionMethodEnum)value;
+        m_ActionMethod = value;
         
       }
     }
@@ -614,7 +614,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_WaveformFilePath = (string)value;
+        m_WaveformFilePath = value;
         
       }
     }
@@ -630,7 +630,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_WaveformId = (string)value;
+        m_WaveformId = value;
         
       }
     }
@@ -646,7 +646,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_WaveformReferenceName = (string)value;
+        m_WaveformReferenceName = value;
         
       }
     }
@@ -662,7 +662,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_LoadWaveformType = (LoadArbEnum)value;
+        m_LoadWaveformType = value;
         
       }
     }
@@ -678,7 +678,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_LengthToLoad = (double)value;
+        m_LengthToLoad = value;
         
       }
     }
@@ -694,7 +694,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_StartOffset = (double)value;
+        m_StartOffset = value;
         
       }
     }
@@ -710,7 +710,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_MinPower = (double)value;
+        m_MinPower = value;
         
       }
     }
@@ -726,7 +726,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_MaxPower = (double)value;
+        m_MaxPower = value;
         
       }
     }
@@ -742,7 +742,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_RampArbDuration = (double)value;
+        m_RampArbDuration = value;
         
       }
     }
@@ -758,7 +758,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_RampArbSampleRate = (double)value;
+        m_RampArbSampleRate = value;
         
       }
     }
@@ -774,7 +774,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbRmsValue = (double)value;
+        m_ArbRmsValue = value;
         
       }
     }
@@ -790,7 +790,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbScaleFactor = (double)value;
+        m_ArbScaleFactor = value;
         
       }
     }
@@ -806,7 +806,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbSampleRate = (double)value;
+        m_ArbSampleRate = value;
         
       }
     }
@@ -822,7 +822,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbDoubles = (double[])value;
+        m_ArbDoubles = value;
         
       }
     }
@@ -838,7 +838,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbFloats = (float[])value;
+        m_ArbFloats = value;
         
       }
     }
@@ -854,7 +854,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbShorts = (short[])value;
+        m_ArbShorts = value;
         
       }
     }
@@ -870,7 +870,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbRfBlankingMarker = (SigGenMarker)value;
+        m_ArbRfBlankingMarker = value;
         
       }
     }
@@ -886,7 +886,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbMarkers = (byte[])value;
+        m_ArbMarkers = value;
         
       }
     }
@@ -902,7 +902,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbPlayType = (ArbPlayType)value;
+        m_ArbPlayType = value;
         
       }
     }
@@ -918,7 +918,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbPlayDuration = (double)value;
+        m_ArbPlayDuration = value;
         
       }
     }
@@ -934,7 +934,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbPlayStartEvent = (ArbPlayStartEvent)value;
+        m_ArbPlayStartEvent = value;
         
       }
     }
@@ -950,7 +950,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_LeadTime = (double)value;
+        m_LeadTime = value;
         
       }
     }
@@ -966,7 +966,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_DutyCycle = (double)value;
+        m_DutyCycle = value;
         
       }
     }
@@ -982,7 +982,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_GeneratePulseArbSequence = (bool)value;
+        m_GeneratePulseArbSequence = value;
         
       }
     }
@@ -998,7 +998,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgCenterFreq = (double)value;
+        m_VsgCenterFreq = value;
         
       }
     }
@@ -1014,7 +1014,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgOffsetFreq = (double)value;
+        m_VsgOffsetFreq = value;
         
       }
     }
@@ -1030,7 +1030,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_SignalOutput = (QUAVIRIXSourceRFIO)value;
+        m_SignalOutput = value;
         
       }
     }
@@ -1046,7 +1046,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_OutputPower = (double)value;
+        m_OutputPower = value;
         
       }
     }
@@ -1062,7 +1062,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_OutputEnable = (bool)value;
+        m_OutputEnable = value;
         
       }
     }
@@ -1078,7 +1078,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_OutputMaxLimit = (double)value;
+        m_OutputMaxLimit = value;
         
       }
     }
@@ -1094,7 +1094,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_BasebandDelay = (double)value;
+        m_BasebandDelay = value;
         
       }
     }
@@ -1110,7 +1110,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_BasebandGainBalance = (double)value;
+        m_BasebandGainBalance = value;
         
       }
     }
@@ -1126,7 +1126,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_StartPlaybackOn10MHzClock = (bool)value;
+        m_StartPlaybackOn10MHzClock = value;
         
       }
     }
@@ -1142,7 +1142,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ModulationEnable = (bool)value;
+        m_ModulationEnable = value;
         
       }
     }
@@ -1158,7 +1158,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbStateEnable = (bool)value;
+        m_ArbStateEnable = value;
         
       }
     }
@@ -1174,7 +1174,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgWorkOptimization = (WorkOptimization)value;
+        m_VsgWorkOptimization = value;
         
       }
     }
@@ -1190,7 +1190,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerOutputs = (TriggerOutputInfo[])value;
+        m_TriggerOutputs = value;
         
       }
     }
@@ -1206,7 +1206,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerSource = (CRFSTriggerSource)value;
+        m_VsgTriggerSource = value;
         
       }
     }
@@ -1222,7 +1222,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerDelay = (double)value;
+        m_VsgTriggerDelay = value;
         
       }
     }
@@ -1238,7 +1238,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerHoldoff = (double)value;
+        m_VsgTriggerHoldoff = value;
         
       }
     }
@@ -1254,7 +1254,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerTimeout = (int)value;
+        m_VsgTriggerTimeout = value;
         
       }
     }
@@ -1270,7 +1270,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerTimeoutMode = (TriggerTimeoutMode)value;
+        m_VsgTriggerTimeoutMode = value;
         
       }
     }
@@ -1286,7 +1286,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerLevel = (double)value;
+        m_VsgTriggerLevel = value;
         
       }
     }
@@ -1302,7 +1302,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerSlope = (TriggerSlope)value;
+        m_VsgTriggerSlope = value;
         
       }
     }
@@ -1318,7 +1318,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerEnabled = (bool)value;
+        m_VsgTriggerEnabled = value;
         
       }
     }
@@ -1334,7 +1334,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerTermination = (TriggerTermination)value;
+        m_VsgTriggerTermination = value;
         
       }
     }
@@ -1350,7 +1350,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerInputMode = (TriggerMode)value;
+        m_VsgTriggerInputMode = value;
         
       }
     }
@@ -1366,7 +1366,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerPulseWidth = (double)value;
+        m_VsgTriggerPulseWidth = value;
         
       }
     }
@@ -1382,7 +1382,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerGlitchMaskHigh = (double)value;
+        m_VsgTriggerGlitchMaskHigh = value;
         
       }
     }
@@ -1398,7 +1398,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerGlitchMaskLow = (double)value;
+        m_VsgTriggerGlitchMaskLow = value;
         
       }
     }
@@ -1414,7 +1414,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_NextTriggerAction = (CRFSNextTriggerAction)value;
+        m_NextTriggerAction = value;
         
       }
     }
@@ -1430,7 +1430,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_PlaybackMode = (CRFSPlaybackMode)value;
+        m_PlaybackMode = value;
         
       }
     }
@@ -1446,7 +1446,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_PlayCount = (int)value;
+        m_PlayCount = value;
         
       }
     }
@@ -1462,7 +1462,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ArbRestart = (bool)value;
+        m_ArbRestart = value;
         
       }
     }
@@ -1478,7 +1478,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgTriggerRouteOutDestination = (TriggerRouteDestination)value;
+        m_VsgTriggerRouteOutDestination = value;
         
       }
     }
@@ -1494,7 +1494,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaCenterFreq = (double)value;
+        m_VsaCenterFreq = value;
         
       }
     }
@@ -1510,7 +1510,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaOffsetFreq = (double)value;
+        m_VsaOffsetFreq = value;
         
       }
     }
@@ -1526,7 +1526,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_SignalInput = (SignalInput)value;
+        m_SignalInput = value;
         
       }
     }
@@ -1543,7 +1543,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_FrontEndSetup = (IFrontEndSetup)value;
+        m_FrontEndSetup = value;
         
       }
     }
@@ -1559,7 +1559,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_MeasurementActives = (MeasurementActives)value;
+        m_MeasurementActives = value;
         
       }
     }
@@ -1575,7 +1575,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_PowerServoAcquisitionInfo = (AcquisitionInfo)value;
+        m_PowerServoAcquisitionInfo = value;
         
       }
     }
@@ -1591,7 +1591,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_ACPRAcquisitionInfo = (AcquisitionInfo)value;
+        m_ACPRAcquisitionInfo = value;
         
       }
     }
@@ -1607,7 +1607,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_HarmonicAcquisitionInfo = (AcquisitionInfo)value;
+        m_HarmonicAcquisitionInfo = value;
         
       }
     }
@@ -1623,7 +1623,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_IQAcquisitionInfo = (AcquisitionInfo)value;
+        m_IQAcquisitionInfo = value;
         
       }
     }
@@ -1639,7 +1639,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_PowerAccumulationAcquisitionInfo = (AcquisitionInfo)value;
+        m_PowerAccumulationAcquisitionInfo = value;
         
       }
     }
@@ -1655,7 +1655,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_PowerSpectrumAcquisitionInfo = (AcquisitionInfo)value;
+        m_PowerSpectrumAcquisitionInfo = value;
         
       }
     }
@@ -1671,7 +1671,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_HwFftAcquisitionInfo = (AcquisitionInfo)value;
+        m_HwFftAcquisitionInfo = value;
         
       }
     }
@@ -1687,7 +1687,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaWorkOptimization = (WorkOptimization)value;
+        m_VsaWorkOptimization = value;
         
       }
     }
@@ -1703,7 +1703,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_RestartSourcePlayOnArm = (bool)value;
+        m_RestartSourcePlayOnArm = value;
         
       }
     }
@@ -1719,7 +1719,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_IFFilterAutoMode = (bool)value;
+        m_IFFilterAutoMode = value;
         
       }
     }
@@ -1735,7 +1735,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_IFFilterType = (IFFilterType)value;
+        m_IFFilterType = value;
         
       }
     }
@@ -1751,7 +1751,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerSource = (TriggerSource)value;
+        m_TriggerSource = value;
         
       }
     }
@@ -1767,7 +1767,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerDelay = (double)value;
+        m_TriggerDelay = value;
         
       }
     }
@@ -1783,7 +1783,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerHoldoff = (double)value;
+        m_TriggerHoldoff = value;
         
       }
     }
@@ -1799,7 +1799,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerTimeout = (int)value;
+        m_TriggerTimeout = value;
         
       }
     }
@@ -1815,7 +1815,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerTimeoutMode = (TriggerTimeoutMode)value;
+        m_TriggerTimeoutMode = value;
         
       }
     }
@@ -1831,7 +1831,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerLevel = (double)value;
+        m_TriggerLevel = value;
         
       }
     }
@@ -1847,7 +1847,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerSlope = (TriggerSlope)value;
+        m_TriggerSlope = value;
         
       }
     }
@@ -1863,7 +1863,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerEnabled = (bool)value;
+        m_TriggerEnabled = value;
         
       }
     }
@@ -1879,7 +1879,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerTermination = (TriggerTermination)value;
+        m_TriggerTermination = value;
         
       }
     }
@@ -1895,7 +1895,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerInputMode = (TriggerMode)value;
+        m_TriggerInputMode = value;
         
       }
     }
@@ -1911,7 +1911,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerGlitchMaskHigh = (double)value;
+        m_TriggerGlitchMaskHigh = value;
         
       }
     }
@@ -1927,7 +1927,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerGlitchMaskLow = (double)value;
+        m_TriggerGlitchMaskLow = value;
         
       }
     }
@@ -1943,7 +1943,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerRouteOutDestination = (TriggerRouteDestination)value;
+        m_TriggerRouteOutDestination = value;
         
       }
     }
@@ -1959,7 +1959,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TriggerRouteInSource = (TriggerSource)value;
+        m_TriggerRouteInSource = value;
         
       }
     }
@@ -1975,7 +1975,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_PoutMargin = (double)value;
+        m_PoutMargin = value;
         
       }
     }
@@ -1991,7 +1991,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_TargetPout = (double)value;
+        m_TargetPout = value;
         
       }
     }
@@ -2007,7 +2007,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_PowerServoHeadRoom = (double)value;
+        m_PowerServoHeadRoom = value;
         
       }
     }
@@ -2023,7 +2023,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_AcprAvgNum = (int)value;
+        m_AcprAvgNum = value;
         
       }
     }
@@ -2039,7 +2039,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_UseChanPwrForRef = (bool)value;
+        m_UseChanPwrForRef = value;
         
       }
     }
@@ -2055,7 +2055,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_MaxHarmNum = (ushort)value;
+        m_MaxHarmNum = value;
         
       }
     }
@@ -2071,7 +2071,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_BasebandPowerMode = (BasebandPowerMode)value;
+        m_BasebandPowerMode = value;
         
       }
     }
@@ -2087,7 +2087,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_UserDefinePower = (double)value;
+        m_UserDefinePower = value;
         
       }
     }
@@ -2103,7 +2103,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_RFBlank = (double)value;
+        m_RFBlank = value;
         
       }
     }
@@ -2119,7 +2119,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_IM3OptimizationSwitch = (bool)value;
+        m_IM3OptimizationSwitch = value;
         
       }
     }
@@ -2135,7 +2135,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_NoiseFigurePath = (bool)value;
+        m_NoiseFigurePath = value;
         
       }
     }
@@ -2151,7 +2151,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_PacketLicenseActives = (PacketLicenseActives)value;
+        m_PacketLicenseActives = value;
         
       }
     }
@@ -2167,7 +2167,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_SlotIndex = (ushort)value;
+        m_SlotIndex = value;
         
       }
     }
@@ -2183,7 +2183,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_DrectoryName = (string)value;
+        m_DrectoryName = value;
         
       }
     }
@@ -2199,7 +2199,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_FileName = (string)value;
+        m_FileName = value;
         
       }
     }
@@ -2215,7 +2215,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_WaveformIdentifier = (string)value;
+        m_WaveformIdentifier = value;
         
       }
     }
@@ -2231,7 +2231,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerToPeerPortRole = (PeerToPeerPortRoleEnum)value;
+        m_VsgPeerToPeerPortRole = value;
         
       }
     }
@@ -2247,7 +2247,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerToPeerModulationType = (VsgModulationType)value;
+        m_VsgPeerToPeerModulationType = value;
         
       }
     }
@@ -2263,7 +2263,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerToPeerSpace = (short)value;
+        m_VsgPeerToPeerSpace = value;
         
       }
     }
@@ -2279,7 +2279,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerToPeerOffset = (long)value;
+        m_VsgPeerToPeerOffset = value;
         
       }
     }
@@ -2295,7 +2295,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerToPeerVisaSessionID = (int)value;
+        m_VsgPeerToPeerVisaSessionID = value;
         
       }
     }
@@ -2311,7 +2311,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerSpace = (short)value;
+        m_VsgPeerSpace = value;
         
       }
     }
@@ -2327,7 +2327,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerOffset = (long)value;
+        m_VsgPeerOffset = value;
         
       }
     }
@@ -2343,7 +2343,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerLength = (long)value;
+        m_VsgPeerLength = value;
         
       }
     }
@@ -2359,7 +2359,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerToPeerTimeout = (int)value;
+        m_VsgPeerToPeerTimeout = value;
         
       }
     }
@@ -2375,7 +2375,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerToPeerReferenceName = (string)value;
+        m_VsgPeerToPeerReferenceName = value;
         
       }
     }
@@ -2391,7 +2391,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerToPeerDataFormat = (PeerToPeerDataFormatEnum)value;
+        m_VsgPeerToPeerDataFormat = value;
         
       }
     }
@@ -2407,7 +2407,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerToPeerNumBytes = (long)value;
+        m_VsgPeerToPeerNumBytes = value;
         
       }
     }
@@ -2423,7 +2423,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgActivePeerToPeerPortIndex = (int)value;
+        m_VsgActivePeerToPeerPortIndex = value;
         
       }
     }
@@ -2439,7 +2439,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsgPeerToPeerLength = (long)value;
+        m_VsgPeerToPeerLength = value;
         
       }
     }
@@ -2455,7 +2455,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaPeerToPeerPortRole = (PeerToPeerPortRoleEnum)value;
+        m_VsaPeerToPeerPortRole = value;
         
       }
     }
@@ -2471,7 +2471,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaPeerToPeerCaptureID = (int)value;
+        m_VsaPeerToPeerCaptureID = value;
         
       }
     }
@@ -2487,7 +2487,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaPeerToPeerStartSample = (int)value;
+        m_VsaPeerToPeerStartSample = value;
         
       }
     }
@@ -2503,7 +2503,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaPeerToPeerNumSamples = (int)value;
+        m_VsaPeerToPeerNumSamples = value;
         
       }
     }
@@ -2519,7 +2519,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaPeerToPeerSpace = (short)value;
+        m_VsaPeerToPeerSpace = value;
         
       }
     }
@@ -2535,7 +2535,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaPeerToPeerOffset = (long)value;
+        m_VsaPeerToPeerOffset = value;
         
       }
     }
@@ -2551,7 +2551,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaPeerToPeerVisaSessionID = (int)value;
+        m_VsaPeerToPeerVisaSessionID = value;
         
       }
     }
@@ -2567,7 +2567,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaPeerLength = (long)value;
+        m_VsaPeerLength = value;
         
       }
     }
@@ -2583,7 +2583,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaPeerToPeerTimeout = (int)value;
+        m_VsaPeerToPeerTimeout = value;
         
       }
     }
@@ -2599,7 +2599,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaActivePeerToPeerPortIndex = (int)value;
+        m_VsaActivePeerToPeerPortIndex = value;
         
       }
     }
@@ -2615,7 +2615,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_VsaPeerToPeerLength = (long)value;
+        m_VsaPeerToPeerLength = value;
         
       }
     }
@@ -2631,7 +2631,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_UsbAction = (UsbActionStatus)value;
+        m_UsbAction = value;
         
       }
     }
@@ -2647,7 +2647,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_UsbConnecttDevs = (string)value;
+        m_UsbConnecttDevs = value;
         
       }
     }
@@ -2663,7 +2663,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_UsbDisConnectDevs = (string)value;
+        m_UsbDisConnectDevs = value;
         
       }
     }
@@ -2679,7 +2679,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_MultiThreadEnable = (bool)value;
+        m_MultiThreadEnable = value;
         
       }
     }
@@ -2695,7 +2695,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_GeneratePulseArbSequenceAlign10MHz = (bool)value;
+        m_GeneratePulseArbSequenceAlign10MHz = value;
         
       }
     }
@@ -2711,7 +2711,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_SetGetValueKey = (string)value;
+        m_SetGetValueKey = value;
         
       }
     }
@@ -2727,7 +2727,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       set
       {
-        m_SetValue = (string)value;
+        m_SetValue = value;
         
       }
     }
@@ -3574,7 +3574,7 @@ namespace PelraRel.SAPhysics.PowerServo
       }
       else if (String.Compare(name, "FrontEndSetup") == 0)
       {
-         this.FrontEndSetup = (IFrontEndSetup) IFrontEndSetup.Parse(val);
+         this.FrontEndSetup = IFrontEndSetup.Parse(val);
       }
       else if (String.Compare(name, "MeasurementActives") == 0)
       {
@@ -3585,31 +3585,31 @@ namespace PelraRel.SAPhysics.PowerServo
       {
          // ToString writes nested objects with their "=", line breaks and commas replaced by "&",
          // "|" and "%". This Parse receives that one-line form.
-         this.PowerServoAcquisitionInfo = (AcquisitionInfo) AcquisitionInfo.Parse(val);
+         this.PowerServoAcquisitionInfo = AcquisitionInfo.Parse(val);
       }
       else if (String.Compare(name, "ACPRAcquisitionInfo") == 0)
       {
-         this.ACPRAcquisitionInfo = (AcquisitionInfo) AcquisitionInfo.Parse(val);
+         this.ACPRAcquisitionInfo = AcquisitionInfo.Parse(val);
       }
       else if (String.Compare(name, "HarmonicAcquisitionInfo") == 0)
       {
-         this.HarmonicAcquisitionInfo = (AcquisitionInfo) AcquisitionInfo.Parse(val);
+         this.HarmonicAcquisitionInfo = AcquisitionInfo.Parse(val);
       }
       else if (String.Compare(name, "IQAcquisitionInfo") == 0)
       {
-         this.IQAcquisitionInfo = (AcquisitionInfo) AcquisitionInfo.Parse(val);
+         this.IQAcquisitionInfo = AcquisitionInfo.Parse(val);
       }
       else if (String.Compare(name, "PowerAccumulationAcquisitionInfo") == 0)
       {
-         this.PowerAccumulationAcquisitionInfo = (AcquisitionInfo) AcquisitionInfo.Parse(val);
+         this.PowerAccumulationAcquisitionInfo = AcquisitionInfo.Parse(val);
       }
       else if (String.Compare(name, "PowerSpectrumAcquisitionInfo") == 0)
       {
-         this.PowerSpectrumAcquisitionInfo = (AcquisitionInfo) AcquisitionInfo.Parse(val);
+         this.PowerSpectrumAcquisitionInfo = AcquisitionInfo.Parse(val);
       }
       else if (String.Compare(name, "HwFftAcquisitionInfo") == 0)
       {
-         this.HwFftAcquisitionInfo = (AcquisitionInfo) AcquisitionInfo.Parse(val);
+         this.HwFftAcquisitionInfo = AcquisitionInfo.Parse(val);
       }
       else if (String.Compare(name, "VsaWorkOptimization") == 0)
       {
@@ -3716,7 +3716,7 @@ namespace PelraRel.SAPhysics.PowerServo
       {
         // UInt16.Parse throws OverflowException outside 0..65535, so a negative harmonic count
         // cannot be stored through text.
-        this.MaxHarmNum = (UInt16)UInt16.Parse(val);
+        this.MaxHarmNum = UInt16.Parse(val);
       }
       else if (String.Compare(name, "BasebandPowerMode") == 0)
       {
@@ -3747,7 +3747,7 @@ namespace PelraRel.SAPhysics.PowerServo
       else if (String.Compare(name, "SlotIndex") == 0)
       {
         // Same 0..65535 range as MaxHarmNum. Negative text throws instead of wrapping.
-        this.SlotIndex = (UInt16)UInt16.Parse(val);
+        this.SlotIndex = UInt16.Parse(val);
       }
       else if (String.Compare(name, "DrectoryName") == 0)
       {

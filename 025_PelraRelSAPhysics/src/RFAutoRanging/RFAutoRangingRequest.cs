@@ -137,7 +137,7 @@ namespace PelraRel.SAPhysics.RFAutoRanging
         {
             // The preview runs on a clone, so the instrument and this request's settings stay
             // unchanged while results are computed.
-            return m_algorithm.PreviewSettings((IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters)) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
 
         // object used for synchronizing access to event delegates

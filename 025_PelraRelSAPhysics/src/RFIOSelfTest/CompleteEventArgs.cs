@@ -26,8 +26,8 @@ namespace PelraRel.SAPhysics.RFIOSelfTest
 
 		public CompleteEventArgs()
 		{
-			m_CompleteEventArgs1 = (ICompleteEventArgs)this;
-			m_CompleteEventArgs2 = (ICompleteEventArgs1)this;
+			m_CompleteEventArgs1 = this;
+			m_CompleteEventArgs2 = this;
 		}
 	
 	/// <summary>

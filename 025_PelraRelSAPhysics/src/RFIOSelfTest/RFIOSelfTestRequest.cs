@@ -30,7 +30,7 @@ namespace PelraRel.SAPhysics.RFIOSelfTest
         {
             // The parameters are cloned before being handed over, so anything the algorithm does
             // to them during the preview never reaches this request's own settings.
-            return m_algorithm.PreviewSettings((IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters)) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
 
         // object used for synchronizing access to event delegates

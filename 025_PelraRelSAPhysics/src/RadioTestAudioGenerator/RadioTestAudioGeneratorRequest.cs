@@ -19,7 +19,7 @@ namespace PelraRel.SAPhysics.RadioTestAudioGenerator
         {
             get
             {
-                return (ICompleteEventArgs)m_CompleteEventArgs01;
+                return m_CompleteEventArgs01;
             }
         }
 
@@ -128,7 +128,7 @@ namespace PelraRel.SAPhysics.RadioTestAudioGenerator
         {
             // Works on a clone so the algorithm cannot change this request's parameters while
             // previewing; the result is null if it does not return CompleteEventArgs.
-            return m_algorithm.PreviewSettings((IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters)) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
 
         /// <summary>

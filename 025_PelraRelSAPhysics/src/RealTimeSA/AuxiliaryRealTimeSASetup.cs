@@ -14,7 +14,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
     [Serializable]
     public class AuxiliaryRealTimeSASetup : IAuxiliaryRealTimeSAInterface1, ICloneable
     {
-        private ActiveResults m_ActiveResults = (ActiveResults)0;
+        private ActiveResults m_ActiveResults = 0;
         private double m_IFBW = 1.0e6;
         private DetectorMode m_DetectorMode = DetectorMode.Peak;
         private uint m_SpectrogramOffset = 0;

@@ -1167,7 +1167,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
 
             // The cast does not change the value. The enum is stored under its own type, which is
             // the type the constructor asks GetValue for.
-            info.AddValue("NewRealTimePowerVsTimeDataEventArgs+m_PowerTraceDetectorMode", (PelraRel.Physics.DetectorMode)m_PowerTraceDetectorMode);
+            info.AddValue("NewRealTimePowerVsTimeDataEventArgs+m_PowerTraceDetectorMode", m_PowerTraceDetectorMode);
 
             info.AddValue("NewRealTimePowerVsTimeDataEventArgs+m_IsAuxiliaryData", m_IsAuxiliaryData);
 

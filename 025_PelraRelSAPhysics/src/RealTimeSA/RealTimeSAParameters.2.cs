@@ -43,13 +43,13 @@ namespace PelraRel.SAPhysics.RealTimeSA
 		{
 			// The backing field is cast to double on read; assignments store the double value
 			// given.
-			get { return (double)m_StreamingMarkLevel1; }
+			get { return m_StreamingMarkLevel1; }
 			set { m_StreamingMarkLevel1 = value ;}
 		}
 		[Category("Streaming")]
 		public virtual double StreamingMarkLevel2
 		{
-			get { return (double)m_StreamingMarkLevel2; }
+			get { return m_StreamingMarkLevel2; }
 			set { m_StreamingMarkLevel2 = value ;}
 		}
 		[Category("Streaming")]
@@ -96,7 +96,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
 			// object) below instead of re-entering this operator, which would recurse without end.
 			// A null operand therefore reaches the null branch there instead of being
 			// dereferenced.
-			return Equals((object)obj1, (object)obj2);
+			return Equals(obj1, obj2);
 		}
 
 		public static bool operator!=(RealTimeSAParameters obj1, RealTimeSAParameters obj2)

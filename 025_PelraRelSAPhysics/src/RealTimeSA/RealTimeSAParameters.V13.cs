@@ -206,7 +206,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
                 // the serialized setup matches this object's current value. The null check skips
                 // the copy, but the entry is still added when the field is null, so a reader of
                 // this group can receive a null value.
-                if ( FrequencyMaskTriggerSetup != (PelraRel.SAPhysics.FrequencyMaskTrigger.FrequencyMaskTriggerSetup)null )
+                if ( FrequencyMaskTriggerSetup != null)
                     FrequencyMaskTriggerSetup.Algorithm = base.Algorithm;
                 // Setup and nested Algorithm are written together under this key. Any change to
                 // the copy above must stay before this AddValue, or a stale Algorithm would be
@@ -404,7 +404,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
                 info.AddValue ( "RealTimeSAParameters+m_StreamingMarkSlope2" , m_StreamingMarkSlope2 );
                 // As with the frequency mask trigger, the base Algorithm is copied into the
                 // auxiliary setup before it is saved. A null setup is still written under its key.
-                if ( AuxiliaryRealTimeSA != (AuxiliaryRealTimeSASetup)null )
+                if ( AuxiliaryRealTimeSA != null)
                     AuxiliaryRealTimeSA.Algorithm = base.Algorithm;
                 info.AddValue ( "RealTimeSAParameters+m_AuxiliaryRealTimeSA" , m_AuxiliaryRealTimeSA );
             }

@@ -2882,7 +2882,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
             // The algorithm gets a clone, so whatever it adjusts while previewing never reaches
             // this request's own parameters. If the result is not a CompleteEventArgs, the "as"
             // cast yields null.
-            return (m_algorithm.PreviewSettings((IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters)) as CompleteEventArgs);
+            return (m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs);
         }
         #endregion //PreviewSettings
         #region ParsePropertyFromString
@@ -3237,7 +3237,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
                         else
                         {
                             HWAccListIQConfig[i] = new PelraRel.Physics.HWAccListIQInfo();
-                            ((PelraRel.Physics.HWAccListIQInfo)HWAccListIQConfig[i]).Parse(strArr[i]);
+                            HWAccListIQConfig[i].Parse(strArr[i]);
                         }
                     }
                 }

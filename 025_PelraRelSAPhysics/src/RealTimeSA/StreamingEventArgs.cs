@@ -17,7 +17,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
         {
             get
             {
-                return (IStreamingEventArgs2)m_StreamingEventArgs2;
+                return m_StreamingEventArgs2;
             }
         }
 

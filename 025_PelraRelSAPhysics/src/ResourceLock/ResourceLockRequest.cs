@@ -39,7 +39,7 @@ namespace PelraRel.SAPhysics.ResourceLock
         {
             // The algorithm receives a clone, so a preview cannot change the live parameters of
             // this request.
-            return m_algorithm.PreviewSettings((IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters)) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
 
         /// <summary>

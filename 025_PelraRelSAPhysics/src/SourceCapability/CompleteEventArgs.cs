@@ -77,7 +77,7 @@ namespace PelraRel.SAPhysics.SourceCapability
 		/// </summary>
 		public CompleteEventArgs()
 		{
-			m_CompleteEventArgs1 = (ICompleteEventArgs)this;
+			m_CompleteEventArgs1 = this;
 		}
 	
 	/// <summary>

@@ -27,7 +27,7 @@ namespace PelraRel.SAPhysics.SourceCapability
 			lock(PhysicsRequest.m_ProcessLock)
 			{
 				return this.m_algorithm.PreviewSettings(
-					((ICloneable)base.m_Parameters).Clone() as PelraRel.Physics.PhysicsParameters) as CompleteEventArgs;
+                    m_Parameters.Clone() as PelraRel.Physics.PhysicsParameters) as CompleteEventArgs;
 			}
 		}
 		public bool notifyFlag;

@@ -188,7 +188,7 @@ namespace PelraRel.SAPhysics.SourceControl
         {
             // Object.Equals checks identity and nulls before calling the Equals override, so ==
             // never throws when either side is null.
-            return Object.Equals((object)obj1, (object)obj2);
+            return Object.Equals(obj1, obj2);
         }
 
         /// <summary>

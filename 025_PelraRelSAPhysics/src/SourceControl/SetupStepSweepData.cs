@@ -123,7 +123,7 @@ namespace PelraRel.SAPhysics.SourceControl
 		{
 			if( o==null )return o2==null;
 			if( o is SetupStepSweepData && o2 is SetupStepSweepData )
-				return ((SetupStepSweepData)o).Equals( (object)(SetupStepSweepData)o2 );
+				return ((SetupStepSweepData)o).Equals((SetupStepSweepData)o2);
 			return o.Equals( o2 );
 		}
 		#endregion
@@ -229,7 +229,7 @@ namespace PelraRel.SAPhysics.SourceControl
 			this.m_NumberPoints = info.GetInt32("SetupStepSweepData+m_NumberPoints");
 			// Enums are stored boxed by AddValue, and the formatter converter turns them into the
 			// integer type requested here.
-			this.m_FrequencySweepType = (SourceFrequencySweepType)(SourceFrequencySweepType) info.GetUInt32("SetupStepSweepData+m_FrequencySweepType");
+			this.m_FrequencySweepType = (SourceFrequencySweepType)info.GetUInt32("SetupStepSweepData+m_FrequencySweepType");
 			this.m_TriggerSource = (SourceTriggerSource) info.GetInt32("SetupStepSweepData+m_TriggerSource");
 			this.m_TriggerSlope = (TriggerSlope)info.GetInt32("SetupStepSweepData+m_TriggerSlope");
 			this.m_TriggerOutPolarity = (TriggerOutPolarity)info.GetInt32("SetupStepSweepData+m_TriggerOutPolarity");

@@ -244,7 +244,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets
 	        info.AddValue("NewDataEventArgs+m_ADCOverRange", m_ADCOverRange);
 	        // The cast to object picks the AddValue(string, object) overload, since there is none
 	        // for Guid.
-	        info.AddValue("NewDataEventArgs+m_SweepIdentifier", (object)m_SweepIdentifier);
+	        info.AddValue("NewDataEventArgs+m_SweepIdentifier", m_SweepIdentifier);
 	        info.AddValue("NewDataEventArgs+m_MaximumSweepRateInHzPerSec", m_MaximumSweepRateInHzPerSec);
 	        info.AddValue("NewDataEventArgs+m_NoiseFactorBucketsReturned", m_NoiseFactorBucketsReturned);
 	        info.AddValue("NewDataEventArgs+m_NoiseFactorBuckets", m_NoiseFactorBuckets);

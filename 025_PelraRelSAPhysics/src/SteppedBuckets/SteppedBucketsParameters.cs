@@ -220,7 +220,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 		[CategoryAttribute("PowerRanging")] 
 		public virtual  PowerRanging.IFrontEndSetup FrontEndSetup {
 			get { return m_FrontEndSetup; }  
-			set { m_FrontEndSetup = (value as PowerRanging.IFrontEndSetup); } 
+			set { m_FrontEndSetup = value; } 
 		} 
 
 		[CategoryAttribute("Front-End")] 
@@ -370,7 +370,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 		[CategoryAttribute("Data Acquisition")] 
 		public virtual  DataMarshalling.DataMarshallingObject DataMarshallingObject {
 			get { return m_DataMarshallingObject; }  
-			set { m_DataMarshallingObject = (value as DataMarshalling.DataMarshallingObject); } 
+			set { m_DataMarshallingObject = value; } 
 		} 
 
 		[CategoryAttribute("Data Acquisition")] 
@@ -612,7 +612,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 		[CategoryAttribute("Front-End")] 
 		public virtual  ExternalMixing.MixerSetup MixerSetup {
 			get { return m_MixerSetup; }  
-			set { m_MixerSetup = (value as ExternalMixing.MixerSetup); } 
+			set { m_MixerSetup = value; } 
 		} 
 
 		[CategoryAttribute("Front-End")] 
@@ -649,7 +649,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 		[PhysicsTestStringConverterAttribute("SoftwareImageSuppressionInfoStringConverter")] 
 		public virtual  IList<SweptBuckets.SoftwareImageSuppressionInfo> SoftwareImageSuppressionInfo {
 			get { return m_SoftwareImageSuppressionInfo; }  
-			set { m_SoftwareImageSuppressionInfo = (value as IList<SweptBuckets.SoftwareImageSuppressionInfo>); } 
+			set { m_SoftwareImageSuppressionInfo = value; } 
 		} 
 
 		[CategoryAttribute("ImageProtection")] 
@@ -1144,7 +1144,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 				if (val == null || val.Length == 0) { 
 					this.DataSourceLocation = null; 
 				} else { 
-					this.DataSourceLocation = (string) val; 
+					this.DataSourceLocation = val; 
 				} 
 			} else if (String.Compare(name, "DataSourceLocationType") == 0) { 
 				// Enum.Parse is case-sensitive here. It also accepts a plain number, including one
@@ -1161,11 +1161,11 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 			} else if (String.Compare(name, "DCCoupled") == 0) { 
 				// Boolean.Parse accepts "True" and "False" in any case, with surrounding
 				// whitespace, which covers what ToString writes.
-				this.DCCoupled = (bool) Boolean.Parse(val); 
+				this.DCCoupled = Boolean.Parse(val); 
 			} else if (String.Compare(name, "FrontEndSetup") == 0) { 
 				// Reading the nested text is left to PowerRanging.IFrontEndSetup.Parse. ToString
 				// writes that text with '=', line breaks and ',' replaced by '&', '|' and '%'.
-				this.FrontEndSetup = (PowerRanging.IFrontEndSetup) PowerRanging.IFrontEndSetup.Parse(val); 
+				this.FrontEndSetup = PowerRanging.IFrontEndSetup.Parse(val); 
 			} else if (String.Compare(name, "IFPathBandwidth") == 0) { 
 				this.IFPathBandwidth = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "FrequencyReferenceSource") == 0) { 
@@ -1185,7 +1185,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 			} else if (String.Compare(name, "NumDetectors") == 0) { 
 				// Int32.Parse throws OverflowException for values outside the int range, such as
 				// "2147483648".
-				this.NumDetectors = (int) Int32.Parse(val); 
+				this.NumDetectors = Int32.Parse(val); 
 			} else if (String.Compare(name, "DetectorMode1") == 0) { 
 				this.DetectorMode1 = (DetectorMode) Enum.Parse(typeof(DetectorMode), val); 
 			} else if (String.Compare(name, "DetectorMode2") == 0) { 
@@ -1205,21 +1205,21 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 			} else if (String.Compare(name, "VBWAverageType3") == 0) { 
 				this.VBWAverageType3 = (VBWAverageType) Enum.Parse(typeof(VBWAverageType), val); 
 			} else if (String.Compare(name, "SweepAccuracyMode") == 0) { 
-				this.SweepAccuracyMode = (bool) Boolean.Parse(val); 
+				this.SweepAccuracyMode = Boolean.Parse(val); 
 			} else if (String.Compare(name, "NoiseCorrectionOn") == 0) { 
-				this.NoiseCorrectionOn = (bool) Boolean.Parse(val); 
+				this.NoiseCorrectionOn = Boolean.Parse(val); 
 			} else if (String.Compare(name, "NoiseCorrectionLimit") == 0) { 
 				this.NoiseCorrectionLimit = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "NoiseFactorBucketsRequested") == 0) { 
-				this.NoiseFactorBucketsRequested = (bool) Boolean.Parse(val); 
+				this.NoiseFactorBucketsRequested = Boolean.Parse(val); 
 			} else if (String.Compare(name, "DataAmount") == 0) { 
-				this.DataAmount = (int) Int32.Parse(val); 
+				this.DataAmount = Int32.Parse(val); 
 			} else if (String.Compare(name, "DataFormat") == 0) { 
 				this.DataFormat = (DataFormat) Enum.Parse(typeof(DataFormat), val); 
 			} else if (String.Compare(name, "UpdateInterval") == 0) { 
 				this.UpdateInterval = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "DataOffset") == 0) { 
-				this.DataOffset = (int) Int32.Parse(val); 
+				this.DataOffset = Int32.Parse(val); 
 			} else if (String.Compare(name, "SweepIdentifier") == 0) { 
 				// The Guid constructor reads the hyphenated 32-digit form that ToString writes.
 				this.SweepIdentifier = new Guid(val); 
@@ -1240,7 +1240,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 			} else if (String.Compare(name, "FrameTrigSync") == 0) { 
 				this.FrameTrigSync = (PeriodTrigSyncSource) Enum.Parse(typeof(PeriodTrigSyncSource), val); 
 			} else if (String.Compare(name, "ForceFrameTrigSync") == 0) { 
-				this.ForceFrameTrigSync = (bool) Boolean.Parse(val); 
+				this.ForceFrameTrigSync = Boolean.Parse(val); 
 			} else if (String.Compare(name, "TriggerGlitchMaskHigh") == 0) { 
 				this.TriggerGlitchMaskHigh = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "TriggerGlitchMaskLow") == 0) { 
@@ -1250,7 +1250,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 			} else if (String.Compare(name, "FrameTrigSyncGlitchMaskLow") == 0) { 
 				this.FrameTrigSyncGlitchMaskLow = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "GateEnable") == 0) { 
-				this.GateEnable = (bool) Boolean.Parse(val); 
+				this.GateEnable = Boolean.Parse(val); 
 			} else if (String.Compare(name, "GateSource") == 0) { 
 				this.GateSource = (GateSource) Enum.Parse(typeof(GateSource), val); 
 			} else if (String.Compare(name, "GateLevel") == 0) { 
@@ -1262,7 +1262,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 			} else if (String.Compare(name, "GateSlope") == 0) { 
 				this.GateSlope = (GateSlope) Enum.Parse(typeof(GateSlope), val); 
 			} else if (String.Compare(name, "LODither") == 0) { 
-				this.LODither = (bool) Boolean.Parse(val); 
+				this.LODither = Boolean.Parse(val); 
 			} else if (String.Compare(name, "FreqConversion") == 0) { 
 				this.FreqConversion = (FreqConversionMode) Enum.Parse(typeof(FreqConversionMode), val); 
 			} else if (String.Compare(name, "Trigger1Output") == 0) { 
@@ -1276,7 +1276,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 			} else if (String.Compare(name, "IFType") == 0) { 
 				this.IFType = (IFTypes) Enum.Parse(typeof(IFTypes), val); 
 			} else if (String.Compare(name, "ElecAttenBypass") == 0) { 
-				this.ElecAttenBypass = (bool) Boolean.Parse(val); 
+				this.ElecAttenBypass = Boolean.Parse(val); 
 			} else if (String.Compare(name, "ElecAttenuation") == 0) { 
 				this.ElecAttenuation = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "IFGain") == 0) { 
@@ -1284,18 +1284,18 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 			} else if (String.Compare(name, "IFGainOffset") == 0) { 
 				this.IFGainOffset = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "LowBandSwitchBypass") == 0) { 
-				this.LowBandSwitchBypass = (bool) Boolean.Parse(val); 
+				this.LowBandSwitchBypass = Boolean.Parse(val); 
 			} else if (String.Compare(name, "MechanicalAttenuation") == 0) { 
 				this.MechanicalAttenuation = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "SecondInputAttenuation") == 0) { 
 				this.SecondInputAttenuation = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "MixerSetup") == 0) { 
 				// MixerSetup uses the same delegated, escaped text form as FrontEndSetup.
-				this.MixerSetup = (ExternalMixing.MixerSetup) ExternalMixing.MixerSetup.Parse(val); 
+				this.MixerSetup = ExternalMixing.MixerSetup.Parse(val); 
 			} else if (String.Compare(name, "PreAmpMode") == 0) { 
 				this.PreAmpMode = (PreAmpMode) Enum.Parse(typeof(PreAmpMode), val); 
 			} else if (String.Compare(name, "UsePreselector") == 0) { 
-				this.UsePreselector = (bool) Boolean.Parse(val); 
+				this.UsePreselector = Boolean.Parse(val); 
 			} else if (String.Compare(name, "LOMode") == 0) { 
 				this.LOMode = (LOMode) Enum.Parse(typeof(LOMode), val); 
 			} else if (String.Compare(name, "ADCDither") == 0) { 
@@ -1307,21 +1307,21 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 			} else if (String.Compare(name, "SoftwarePreselectedBandwidth") == 0) { 
 				this.SoftwarePreselectedBandwidth = (SWPreselectedBandwidth) Enum.Parse(typeof(SWPreselectedBandwidth), val); 
 			} else if (String.Compare(name, "RelativeWBBurstTrigger") == 0) { 
-				this.RelativeWBBurstTrigger = (bool) Boolean.Parse(val); 
+				this.RelativeWBBurstTrigger = Boolean.Parse(val); 
 			} else if (String.Compare(name, "RelativeWBBurstTriggerPeakHoldTime") == 0) { 
 				this.RelativeWBBurstTriggerPeakHoldTime = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "MaxChunkWidth") == 0) { 
 				this.MaxChunkWidth = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "MechanicalAttenuatorBypass") == 0) { 
-				this.MechanicalAttenuatorBypass = (bool) Boolean.Parse(val); 
+				this.MechanicalAttenuatorBypass = Boolean.Parse(val); 
 			} else if (String.Compare(name, "PreSelectorOffset") == 0) { 
 				this.PreSelectorOffset = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "YtfLowNoise") == 0) { 
-				this.YtfLowNoise = (bool) Boolean.Parse(val); 
+				this.YtfLowNoise = Boolean.Parse(val); 
 			} else if (String.Compare(name, "IQAccuracyMode") == 0) { 
-				this.IQAccuracyMode = (bool) Boolean.Parse(val); 
+				this.IQAccuracyMode = Boolean.Parse(val); 
 			} else if (String.Compare(name, "DodgeSpurs") == 0) { 
-				this.DodgeSpurs = (bool) Boolean.Parse(val); 
+				this.DodgeSpurs = Boolean.Parse(val); 
 			} else if (String.Compare(name, "ArbIFOutFreq") == 0) { 
 				this.ArbIFOutFreq = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "AuxIFOutType") == 0) { 
@@ -1348,12 +1348,12 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 						if (vs1[i1] == null || vs1[i1].Length == 0) { 
 							ExtAmpCorIDs[i1] = null; 
 						} else { 
-							ExtAmpCorIDs[i1] = (string) vs1[i1]; 
+							ExtAmpCorIDs[i1] = vs1[i1]; 
 						} 
 					} 
 				} 
 			} else if (String.Compare(name, "ExtendIfFlatness") == 0) { 
-				this.ExtendIfFlatness = (bool) Boolean.Parse(val); 
+				this.ExtendIfFlatness = Boolean.Parse(val); 
 			} else if (String.Compare(name, "FrameTrigOffsetOnce") == 0) { 
 				this.FrameTrigOffsetOnce = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "Trigger2Output") == 0) { 
@@ -1361,19 +1361,19 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 			} else if (String.Compare(name, "Trigger2OutputPolarity") == 0) { 
 				this.Trigger2OutputPolarity = (TriggerOutPolarity) Enum.Parse(typeof(TriggerOutPolarity), val); 
 			} else if (String.Compare(name, "ImageShiftMixing") == 0) { 
-				this.ImageShiftMixing = (bool) Boolean.Parse(val); 
+				this.ImageShiftMixing = Boolean.Parse(val); 
 			} else if (String.Compare(name, "SignalPathOptimization") == 0) { 
 				this.SignalPathOptimization = (SignalPathOptimizationMode) Enum.Parse(typeof(SignalPathOptimizationMode), val); 
 			} else if (String.Compare(name, "AutoFeGain") == 0) { 
 				this.AutoFeGain = (double) Double.Parse(val); 
 			} else if (String.Compare(name, "AutoFeGainMode") == 0) { 
-				this.AutoFeGainMode = (bool) Boolean.Parse(val); 
+				this.AutoFeGainMode = Boolean.Parse(val); 
 			} else if (String.Compare(name, "UseExternalSwitchBox") == 0) { 
-				this.UseExternalSwitchBox = (bool) Boolean.Parse(val); 
+				this.UseExternalSwitchBox = Boolean.Parse(val); 
 			} else if (String.Compare(name, "ExternalRxInSwitch") == 0) { 
 				this.ExternalRxInSwitch = (ExternalSignalInput) Enum.Parse(typeof(ExternalSignalInput), val); 
 			} else if (String.Compare(name, "ExternalRxPreampOn") == 0) { 
-				this.ExternalRxPreampOn = (bool) Boolean.Parse(val); 
+				this.ExternalRxPreampOn = Boolean.Parse(val); 
 			} else if (String.Compare(name, "ExternalRxPreampLevel") == 0) { 
 				this.ExternalRxPreampLevel = (ExternalSwitchBoxPreampLevel) Enum.Parse(typeof(ExternalSwitchBoxPreampLevel), val); 
 			} else if (String.Compare(name, "ExternalAtten") == 0) { 

@@ -37,7 +37,7 @@ namespace PelraRel.SAPhysics.SteppedBuckets
             // CompleteEventArgs.
             return
                 m_algorithm.PreviewSettings(
-                    (IPhysicsParameters)(((ICloneable)m_Parameters).Clone()) as PhysicsParameters) as CompleteEventArgs;
+                    (IPhysicsParameters)(m_Parameters.Clone()) as PhysicsParameters) as CompleteEventArgs;
         }
 
         /// <summary>

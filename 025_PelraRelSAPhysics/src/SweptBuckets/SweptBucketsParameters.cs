@@ -59,7 +59,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double AutoTriggerTime
         {
-            get { return (double)m_AutoTriggerTime; }
+            get { return m_AutoTriggerTime; }
             set { m_AutoTriggerTime = value; }
         }
 
@@ -75,7 +75,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double CenterFrequency
         {
-            get { return (double)m_CenterFrequency; }
+            get { return m_CenterFrequency; }
             set { m_CenterFrequency = value; }
         }
 
@@ -162,7 +162,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double ElecAttenuation
         {
-            get { return (double)m_ElecAttenuation; }
+            get { return m_ElecAttenuation; }
             set { m_ElecAttenuation = value; }
         }
 
@@ -178,7 +178,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double FrameTrigPeriod
         {
-            get { return (double)m_FrameTrigPeriod; }
+            get { return m_FrameTrigPeriod; }
             set { m_FrameTrigPeriod = value; }
         }
 
@@ -194,7 +194,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double FrameTrigOffsetOnce
         {
-            get { return (double)m_FrameTrigOffsetOnce; }
+            get { return m_FrameTrigOffsetOnce; }
             set { m_FrameTrigOffsetOnce = value; }
         }
 
@@ -218,7 +218,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double GateHoldOff
         {
-            get { return (double)m_GateHoldOff; }
+            get { return m_GateHoldOff; }
             set { m_GateHoldOff = value; }
         }
 
@@ -226,7 +226,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double GateDelay
         {
-            get { return (double)m_GateDelay; }
+            get { return m_GateDelay; }
             set { m_GateDelay = value; }
         }
 
@@ -234,7 +234,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double GateDuration
         {
-            get { return (double)m_GateDuration; }
+            get { return m_GateDuration; }
             set { m_GateDuration = value; }
         }
 
@@ -242,7 +242,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double GateLevel
         {
-            get { return (double)m_GateLevel; }
+            get { return m_GateLevel; }
             set { m_GateLevel = value; }
         }
 
@@ -282,7 +282,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double IFGain
         {
-            get { return (double)m_IFGain; }
+            get { return m_IFGain; }
             set { m_IFGain = value; }
         }
 
@@ -322,7 +322,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double MechAttenuation
         {
-            get { return (double)m_MechAttenuation; }
+            get { return m_MechAttenuation; }
             set { m_MechAttenuation = value; }
         }
 
@@ -354,7 +354,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double ParkLOFrequency
         {
-            get { return (double)m_ParkLOFrequency; }
+            get { return m_ParkLOFrequency; }
             set { m_ParkLOFrequency = value; }
         }
 
@@ -370,7 +370,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double PreSelectorOffset
         {
-            get { return (double)m_PreSelectorOffset; }
+            get { return m_PreSelectorOffset; }
             set { m_PreSelectorOffset = value; }
         }
 
@@ -386,7 +386,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double ResolutionBW
         {
-            get { return (double)m_ResolutionBW; }
+            get { return m_ResolutionBW; }
             set { m_ResolutionBW = value; }
         }
 
@@ -410,7 +410,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double Span
         {
-            get { return (double)m_Span; }
+            get { return m_Span; }
             set { m_Span = value; }
         }
 
@@ -418,7 +418,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double SweepTime
         {
-            get { return (double)m_SweepTime; }
+            get { return m_SweepTime; }
             set { m_SweepTime = value; }
         }
 
@@ -427,7 +427,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         [System.ComponentModel.Category("Source Control")]
         public virtual double TGOffset
         {
-            get { return (double)m_TGOffset; }
+            get { return m_TGOffset; }
             set { m_TGOffset = value; }
         }
 
@@ -508,7 +508,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double TriggerDelay
         {
-            get { return (double)m_TriggerDelay; }
+            get { return m_TriggerDelay; }
             set { m_TriggerDelay = value; }
         }
 
@@ -524,7 +524,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double TriggerGlitchMaskHigh
         {
-            get { return (double)m_TriggerGlitchMaskHigh; }
+            get { return m_TriggerGlitchMaskHigh; }
             set { m_TriggerGlitchMaskHigh = value; }
         }
 
@@ -532,7 +532,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double TriggerGlitchMaskLow
         {
-            get { return (double)m_TriggerGlitchMaskLow; }
+            get { return m_TriggerGlitchMaskLow; }
             set { m_TriggerGlitchMaskLow = value; }
         }
 
@@ -540,7 +540,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double TriggerHoldoff
         {
-            get { return (double)m_TriggerHoldoff; }
+            get { return m_TriggerHoldoff; }
             set { m_TriggerHoldoff = value; }
         }
 
@@ -556,7 +556,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double TriggerLevel
         {
-            get { return (double)m_TriggerLevel; }
+            get { return m_TriggerLevel; }
             set { m_TriggerLevel = value; }
         }
 
@@ -580,7 +580,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double UpdateInterval
         {
-            get { return (double)m_UpdateInterval; }
+            get { return m_UpdateInterval; }
             set { m_UpdateInterval = value; }
         }
 
@@ -612,7 +612,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double VideoBW1
         {
-            get { return (double)m_VideoBW1; }
+            get { return m_VideoBW1; }
             set { m_VideoBW1 = value; }
         }
 
@@ -620,7 +620,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double VideoBW2
         {
-            get { return (double)m_VideoBW2; }
+            get { return m_VideoBW2; }
             set { m_VideoBW2 = value; }
         }
 
@@ -628,7 +628,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double VideoBW3
         {
-            get { return (double)m_VideoBW3; }
+            get { return m_VideoBW3; }
             set { m_VideoBW3 = value; }
         }
 
@@ -668,7 +668,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double ExternalReferenceFrequency
         {
-            get { return (double)m_ExternalReferenceFrequency; }
+            get { return m_ExternalReferenceFrequency; }
             set { m_ExternalReferenceFrequency = value; }
         }
 
@@ -698,7 +698,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double FrameTrigSyncGlitchMaskHigh
         {
-            get { return (double)m_FrameTrigSyncGlitchMaskHigh; }
+            get { return m_FrameTrigSyncGlitchMaskHigh; }
             set { m_FrameTrigSyncGlitchMaskHigh = value; }
         }
 
@@ -706,7 +706,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double FrameTrigSyncGlitchMaskLow
         {
-            get { return (double)m_FrameTrigSyncGlitchMaskLow; }
+            get { return m_FrameTrigSyncGlitchMaskLow; }
             set { m_FrameTrigSyncGlitchMaskLow = value; }
         }
 
@@ -729,7 +729,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         [System.ComponentModel.Category("Source Control")]
         public virtual double TGFrequencyStart
         {
-            get { return (double)m_TGFrequencyStart; }
+            get { return m_TGFrequencyStart; }
             set { m_TGFrequencyStart = value; }
         }
 
@@ -738,7 +738,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         [System.ComponentModel.Category("Source Control")]
         public virtual double TGFrequencyStop
         {
-            get { return (double)m_TGFrequencyStop; }
+            get { return m_TGFrequencyStop; }
             set { m_TGFrequencyStop = value; }
         }
 
@@ -747,7 +747,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         [System.ComponentModel.Category("Source Control")]
         public virtual double TGAmplitudeStart
         {
-            get { return (double)m_TGAmplitudeStart; }
+            get { return m_TGAmplitudeStart; }
             set { m_TGAmplitudeStart = value; }
         }
 
@@ -756,7 +756,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         [System.ComponentModel.Category("Source Control")]
         public virtual double TGAmplitudeStop
         {
-            get { return (double)m_TGAmplitudeStop; }
+            get { return m_TGAmplitudeStop; }
             set { m_TGAmplitudeStop = value; }
         }
 
@@ -815,7 +815,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double GateRecovery
         {
-            get { return (double)m_GateRecovery; }
+            get { return m_GateRecovery; }
             set { m_GateRecovery = value; }
         }
 
@@ -894,7 +894,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         [System.ComponentModel.Category("Aux IF Out")]
         public virtual double ArbIFOutFreq
         {
-            get { return (double)m_ArbIFOutFreq; }
+            get { return m_ArbIFOutFreq; }
             set { m_ArbIFOutFreq = value; }
         }
 
@@ -921,7 +921,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         [System.ComponentModel.Category("Screen Video")]
         public virtual double ScalePerDiv
         {
-            get { return (double)m_ScalePerDiv; }
+            get { return m_ScalePerDiv; }
             set { m_ScalePerDiv = value; }
         }
 
@@ -930,7 +930,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         [System.ComponentModel.Category("Screen Video")]
         public virtual double RefLevel
         {
-            get { return (double)m_RefLevel; }
+            get { return m_RefLevel; }
             set { m_RefLevel = value; }
         }
 
@@ -996,7 +996,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double RelativeWBBurstTriggerPeakHoldTime
         {
-            get { return (double)m_RelativeWBBurstTriggerPeakHoldTime; }
+            get { return m_RelativeWBBurstTriggerPeakHoldTime; }
             set { m_RelativeWBBurstTriggerPeakHoldTime = value; }
         }
 
@@ -1678,7 +1678,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         public virtual double SecondInputAttenuation
         {
-            get { return (double)m_SecondInputAttenuation; }
+            get { return m_SecondInputAttenuation; }
             set { m_SecondInputAttenuation = value; }
         }
 
@@ -3836,8 +3836,8 @@ namespace PelraRel.SAPhysics.SweptBuckets
             // "SweptBucketsParameters+" prefix. A mismatch raises no error; the reader silently
             // falls back to that group's defaults and reports the group's facet as null.
             base.GetObjectData(info, context);
-            info.AddValue("SweptBucketsParameters+m_ADCAutoRangeMode", (object)m_ADCAutoRangeMode);
-            info.AddValue("SweptBucketsParameters+m_ADCDither", (object)m_ADCDither);
+            info.AddValue("SweptBucketsParameters+m_ADCAutoRangeMode", m_ADCAutoRangeMode);
+            info.AddValue("SweptBucketsParameters+m_ADCDither", m_ADCDither);
             info.AddValue("SweptBucketsParameters+m_AutoTriggerMode", m_AutoTriggerMode);
             info.AddValue("SweptBucketsParameters+m_AutoTriggerTime", m_AutoTriggerTime);
             info.AddValue("SweptBucketsParameters+m_BandLock", m_BandLock);
@@ -3845,55 +3845,55 @@ namespace PelraRel.SAPhysics.SweptBuckets
             info.AddValue("SweptBucketsParameters+m_DCCoupled", m_DCCoupled);
             info.AddValue("SweptBucketsParameters+m_DataAmount", m_DataAmount);
             info.AddValue("SweptBucketsParameters+m_DataSourceLocation", m_DataSourceLocation);
-            info.AddValue("SweptBucketsParameters+m_DataSourceLocationType", (object)m_DataSourceLocationType);
-            info.AddValue("SweptBucketsParameters+m_DataSourceSimulationType", (object)m_DataSourceSimulationType);
+            info.AddValue("SweptBucketsParameters+m_DataSourceLocationType", m_DataSourceLocationType);
+            info.AddValue("SweptBucketsParameters+m_DataSourceSimulationType", m_DataSourceSimulationType);
             info.AddValue("SweptBucketsParameters+m_DataOffset", m_DataOffset);
-            info.AddValue("SweptBucketsParameters+m_DetectorMode1", (object)m_DetectorMode1);
-            info.AddValue("SweptBucketsParameters+m_DetectorMode2", (object)m_DetectorMode2);
-            info.AddValue("SweptBucketsParameters+m_DetectorMode3", (object)m_DetectorMode3);
+            info.AddValue("SweptBucketsParameters+m_DetectorMode1", m_DetectorMode1);
+            info.AddValue("SweptBucketsParameters+m_DetectorMode2", m_DetectorMode2);
+            info.AddValue("SweptBucketsParameters+m_DetectorMode3", m_DetectorMode3);
             info.AddValue("SweptBucketsParameters+m_ElecAttenuation", m_ElecAttenuation);
             info.AddValue("SweptBucketsParameters+m_ElecAttBypass", m_ElecAttBypass);
             info.AddValue("SweptBucketsParameters+m_FrameTrigPeriod", m_FrameTrigPeriod);
-            info.AddValue("SweptBucketsParameters+m_FrameTrigSync", (object)m_FrameTrigSync);
+            info.AddValue("SweptBucketsParameters+m_FrameTrigSync", m_FrameTrigSync);
             info.AddValue("SweptBucketsParameters+m_FrameTrigOffsetOnce", m_FrameTrigOffsetOnce);
             info.AddValue("SweptBucketsParameters+m_GainBalanceMode", m_GainBalanceMode);
-            info.AddValue("SweptBucketsParameters+m_GateHoldOffMode", (object)m_GateHoldOffMode);
+            info.AddValue("SweptBucketsParameters+m_GateHoldOffMode", m_GateHoldOffMode);
             info.AddValue("SweptBucketsParameters+m_GateHoldOff", m_GateHoldOff);
             info.AddValue("SweptBucketsParameters+m_GateDelay", m_GateDelay);
             info.AddValue("SweptBucketsParameters+m_GateDuration", m_GateDuration);
             info.AddValue("SweptBucketsParameters+m_GateLevel", m_GateLevel);
-            info.AddValue("SweptBucketsParameters+m_GateMethod", (object)m_GateMethod);
-            info.AddValue("SweptBucketsParameters+m_GateSlope", (object)m_GateSlope);
-            info.AddValue("SweptBucketsParameters+m_GateSource", (object)m_GateSource);
-            info.AddValue("SweptBucketsParameters+m_GateType", (object)m_GateType);
+            info.AddValue("SweptBucketsParameters+m_GateMethod", m_GateMethod);
+            info.AddValue("SweptBucketsParameters+m_GateSlope", m_GateSlope);
+            info.AddValue("SweptBucketsParameters+m_GateSource", m_GateSource);
+            info.AddValue("SweptBucketsParameters+m_GateType", m_GateType);
             info.AddValue("SweptBucketsParameters+m_IFGain", m_IFGain);
             info.AddValue("SweptBucketsParameters+m_IFWideMax", m_IFWideMax);
             info.AddValue("SweptBucketsParameters+m_IFMixACPFilter", m_IFMixACPFilter);
-            info.AddValue("SweptBucketsParameters+m_LOMode", (object)m_LOMode);
+            info.AddValue("SweptBucketsParameters+m_LOMode", m_LOMode);
             info.AddValue("SweptBucketsParameters+m_LOBandLock", m_LOBandLock);
             info.AddValue("SweptBucketsParameters+m_MechAttenuation", m_MechAttenuation);
             info.AddValue("SweptBucketsParameters+m_NarrowBurstTrigger", m_NarrowBurstTrigger);
             info.AddValue("SweptBucketsParameters+m_NumDetectors", m_NumDetectors);
-            info.AddValue("SweptBucketsParameters+m_ParkLO", (object)m_ParkLO);
+            info.AddValue("SweptBucketsParameters+m_ParkLO", m_ParkLO);
             info.AddValue("SweptBucketsParameters+m_ParkLOFrequency", m_ParkLOFrequency);
             info.AddValue("SweptBucketsParameters+m_ParkPreselector", m_ParkPreselector);
             info.AddValue("SweptBucketsParameters+m_PreSelectorOffset", m_PreSelectorOffset);
             info.AddValue("SweptBucketsParameters+m_Repeat", m_Repeat);
             info.AddValue("SweptBucketsParameters+m_ResolutionBW", m_ResolutionBW);
-            info.AddValue("SweptBucketsParameters+m_RBWType", (object)m_RBWType);
-            info.AddValue("SweptBucketsParameters+m_SignalInput", (object)m_SignalInput);
+            info.AddValue("SweptBucketsParameters+m_RBWType", m_RBWType);
+            info.AddValue("SweptBucketsParameters+m_SignalInput", m_SignalInput);
             info.AddValue("SweptBucketsParameters+m_Span", m_Span);
             info.AddValue("SweptBucketsParameters+m_SweepTime", m_SweepTime);
             info.AddValue("SweptBucketsParameters+m_TGOffset", m_TGOffset);
             info.AddValue("SweptBucketsParameters+m_TGState", m_TGState);
-            info.AddValue("SweptBucketsParameters+m_Trigger1Output", (object)m_Trigger1Output);
-            info.AddValue("SweptBucketsParameters+m_Trigger1OutputPolarity", (object)m_Trigger1OutputPolarity);
-            info.AddValue("SweptBucketsParameters+m_Trigger2Output", (object)m_Trigger2Output);
-            info.AddValue("SweptBucketsParameters+m_Trigger2OutputPolarity", (object)m_Trigger2OutputPolarity);
-            info.AddValue("SweptBucketsParameters+m_TVTriggerField", (object)m_TVTriggerField);
+            info.AddValue("SweptBucketsParameters+m_Trigger1Output", m_Trigger1Output);
+            info.AddValue("SweptBucketsParameters+m_Trigger1OutputPolarity", m_Trigger1OutputPolarity);
+            info.AddValue("SweptBucketsParameters+m_Trigger2Output", m_Trigger2Output);
+            info.AddValue("SweptBucketsParameters+m_Trigger2OutputPolarity", m_Trigger2OutputPolarity);
+            info.AddValue("SweptBucketsParameters+m_TVTriggerField", m_TVTriggerField);
             info.AddValue("SweptBucketsParameters+m_TVTriggerLine", m_TVTriggerLine);
-            info.AddValue("SweptBucketsParameters+m_TVTriggerSource", (object)m_TVTriggerSource);
-            info.AddValue("SweptBucketsParameters+m_TVTriggerStandard", (object)m_TVTriggerStandard);
+            info.AddValue("SweptBucketsParameters+m_TVTriggerSource", m_TVTriggerSource);
+            info.AddValue("SweptBucketsParameters+m_TVTriggerStandard", m_TVTriggerStandard);
             info.AddValue("SweptBucketsParameters+m_TriggerDelay", m_TriggerDelay);
             info.AddValue("SweptBucketsParameters+m_TriggerDelayMode", m_TriggerDelayMode);
             info.AddValue("SweptBucketsParameters+m_TriggerGlitchMaskHigh", m_TriggerGlitchMaskHigh);
@@ -3901,19 +3901,19 @@ namespace PelraRel.SAPhysics.SweptBuckets
             info.AddValue("SweptBucketsParameters+m_TriggerHoldoff", m_TriggerHoldoff);
             info.AddValue("SweptBucketsParameters+m_TriggerHoldoffMode", m_TriggerHoldoffMode);
             info.AddValue("SweptBucketsParameters+m_TriggerLevel", m_TriggerLevel);
-            info.AddValue("SweptBucketsParameters+m_TriggerSlope", (object)m_TriggerSlope);
-            info.AddValue("SweptBucketsParameters+m_TriggerSource", (object)m_TriggerSource);
+            info.AddValue("SweptBucketsParameters+m_TriggerSlope", m_TriggerSlope);
+            info.AddValue("SweptBucketsParameters+m_TriggerSource", m_TriggerSource);
             info.AddValue("SweptBucketsParameters+m_UpdateInterval", m_UpdateInterval);
             info.AddValue("SweptBucketsParameters+m_UseACP", m_UseACP);
-            info.AddValue("SweptBucketsParameters+m_PreAmpMode", (object)m_PreAmpMode);
+            info.AddValue("SweptBucketsParameters+m_PreAmpMode", m_PreAmpMode);
             info.AddValue("SweptBucketsParameters+m_UsePreSelector", m_UsePreSelector);
             info.AddValue("SweptBucketsParameters+m_VideoBW1", m_VideoBW1);
             info.AddValue("SweptBucketsParameters+m_VideoBW2", m_VideoBW2);
             info.AddValue("SweptBucketsParameters+m_VideoBW3", m_VideoBW3);
-            info.AddValue("SweptBucketsParameters+m_VBWAverageType1", (object)m_VBWAverageType1);
-            info.AddValue("SweptBucketsParameters+m_VBWAverageType2", (object)m_VBWAverageType2);
-            info.AddValue("SweptBucketsParameters+m_VBWAverageType3", (object)m_VBWAverageType3);
-            info.AddValue("SweptBucketsParameters+m_FrequencyReferenceSource", (object)m_FrequencyReferenceSource);
+            info.AddValue("SweptBucketsParameters+m_VBWAverageType1", m_VBWAverageType1);
+            info.AddValue("SweptBucketsParameters+m_VBWAverageType2", m_VBWAverageType2);
+            info.AddValue("SweptBucketsParameters+m_VBWAverageType3", m_VBWAverageType3);
+            info.AddValue("SweptBucketsParameters+m_FrequencyReferenceSource", m_FrequencyReferenceSource);
             info.AddValue("SweptBucketsParameters+m_ExternalReferenceFrequency", m_ExternalReferenceFrequency);
             info.AddValue("SweptBucketsParameters+m_SweepAccuracyMode", m_SweepAccuracyMode);
 
@@ -3931,18 +3931,18 @@ namespace PelraRel.SAPhysics.SweptBuckets
                 info.AddValue("SweptBucketsParameters+m_TGFrequencyStop", m_TGFrequencyStop);
                 info.AddValue("SweptBucketsParameters+m_TGAmplitudeStart", m_TGAmplitudeStart);
                 info.AddValue("SweptBucketsParameters+m_TGAmplitudeStop", m_TGAmplitudeStop);
-                info.AddValue("SweptBucketsParameters+m_TGTriggerSource", (object)m_TGTriggerSource);
-                info.AddValue("SweptBucketsParameters+m_TGSelectedSource", (object)m_TGSelectedSource);
+                info.AddValue("SweptBucketsParameters+m_TGTriggerSource", m_TGTriggerSource);
+                info.AddValue("SweptBucketsParameters+m_TGSelectedSource", m_TGSelectedSource);
             }
             if (this.m_InterfaceChecker.TypeInterfaceSupported("ISweptBucketsParams3"))
             {
-                info.AddValue("SweptBucketsParameters+m_HWAccListSweepConfig", (object)m_HWAccListSweepConfig);
-                info.AddValue("SweptBucketsParameters+m_GateRecoveryMode", (object)m_GateRecoveryMode);
+                info.AddValue("SweptBucketsParameters+m_HWAccListSweepConfig", m_HWAccListSweepConfig);
+                info.AddValue("SweptBucketsParameters+m_GateRecoveryMode", m_GateRecoveryMode);
                 info.AddValue("SweptBucketsParameters+m_GateRecovery", m_GateRecovery);
             }
             if (this.m_InterfaceChecker.TypeInterfaceSupported("ISweptBucketsParams4"))
             {
-                info.AddValue("SweptBucketsParameters+m_GateCompensationMode", (object)m_GateCompensationMode);
+                info.AddValue("SweptBucketsParameters+m_GateCompensationMode", m_GateCompensationMode);
                 info.AddValue("SweptBucketsParameters+m_ForceFrameTrigSync", m_ForceFrameTrigSync);
             }
             // ResourceHandle is saved with the rest of group 5 and is also part of Equals and
@@ -3951,10 +3951,10 @@ namespace PelraRel.SAPhysics.SweptBuckets
             {
                 info.AddValue("SweptBucketsParameters+m_NoiseCorrectionOn", m_NoiseCorrectionOn);
                 info.AddValue("SweptBucketsParameters+m_ResourceHandle", m_ResourceHandle);
-                info.AddValue("SweptBucketsParameters+m_AuxIFOutType", (object)m_AuxIFOutType);
+                info.AddValue("SweptBucketsParameters+m_AuxIFOutType", m_AuxIFOutType);
                 info.AddValue("SweptBucketsParameters+m_ArbIFOutFreq", m_ArbIFOutFreq);
-                info.AddValue("SweptBucketsParameters+m_AnalogOutType", (object)m_AnalogOutType);
-                info.AddValue("SweptBucketsParameters+m_ScaleType", (object)m_ScaleType);
+                info.AddValue("SweptBucketsParameters+m_AnalogOutType", m_AnalogOutType);
+                info.AddValue("SweptBucketsParameters+m_ScaleType", m_ScaleType);
                 info.AddValue("SweptBucketsParameters+m_ScalePerDiv", m_ScalePerDiv);
                 info.AddValue("SweptBucketsParameters+m_RefLevel", m_RefLevel);
             }
@@ -3962,7 +3962,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
             if (this.m_InterfaceChecker.TypeInterfaceSupported("ISweptBucketsParams6"))
             {
                 info.AddValue("SweptBucketsParameters+m_SweepIdentifier", m_SweepIdentifier);
-                info.AddValue("SweptBucketsParameters+m_ExternalReferenceLockBWType", (object)m_ExternalReferenceLockBWType);
+                info.AddValue("SweptBucketsParameters+m_ExternalReferenceLockBWType", m_ExternalReferenceLockBWType);
                 info.AddValue("SweptBucketsParameters+m_LowBandSwitchBypass", m_LowBandSwitchBypass);
                 info.AddValue("SweptBucketsParameters+m_MechanicalAttenuatorBypass", m_MechanicalAttenuatorBypass);
                 info.AddValue("SweptBucketsParameters+m_RelativeWBBurstTrigger", m_RelativeWBBurstTrigger);
@@ -3978,8 +3978,8 @@ namespace PelraRel.SAPhysics.SweptBuckets
             // ParsePropertyFromString all leave it out.
             if (this.m_InterfaceChecker.TypeInterfaceSupported("ISweptBucketsParams8"))
             {
-                info.AddValue("SweptBucketsParameters+m_DataFormat", (object)m_DataFormat);
-                info.AddValue("SweptBucketsParameters+m_DataMarshallingObject", (object)m_DataMarshallingObject);
+                info.AddValue("SweptBucketsParameters+m_DataFormat", m_DataFormat);
+                info.AddValue("SweptBucketsParameters+m_DataMarshallingObject", m_DataMarshallingObject);
             }
             if (this.m_InterfaceChecker.TypeInterfaceSupported("ISweptBucketsParams9"))
             {

@@ -2936,7 +2936,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
             }
             set
             {
-                this.PhysicsParameters.SoftwareImageSuppressionInfo = value as IList<SoftwareImageSuppressionInfo>;
+                this.PhysicsParameters.SoftwareImageSuppressionInfo = value;
             }
         }
 

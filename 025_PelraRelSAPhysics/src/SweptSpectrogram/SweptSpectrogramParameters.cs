@@ -30,7 +30,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_CenterFrequency;
 		public virtual double CenterFrequency
 		{
-			get{ return (double)m_CenterFrequency;}
+			get{ return m_CenterFrequency; }
 			set{ m_CenterFrequency = value;}
 		}
 
@@ -44,7 +44,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_ElecAttenuation;
 		public virtual double ElecAttenuation
 		{
-			get{ return (double)m_ElecAttenuation;}
+			get{ return m_ElecAttenuation; }
 			set{ m_ElecAttenuation = value;}
 		}
 
@@ -65,7 +65,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_MechAttenuation;
 		public virtual double MechAttenuation
 		{
-			get{ return (double)m_MechAttenuation;}
+			get{ return m_MechAttenuation; }
 			set{ m_MechAttenuation = value;}
 		}
 
@@ -79,21 +79,21 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_Span;
 		public virtual double Span
 		{
-			get{ return (double)m_Span;}
+			get{ return m_Span; }
 			set{ m_Span = value;}
 		}
 
 		protected double m_SweepTime;
 		public virtual double SweepTime
 		{
-			get{ return (double)m_SweepTime;}
+			get{ return m_SweepTime; }
 			set{ m_SweepTime = value;}
 		}
 
 		protected double m_TriggerDelay;
 		public virtual double TriggerDelay
 		{
-			get{ return (double)m_TriggerDelay;}
+			get{ return m_TriggerDelay; }
 			set{ m_TriggerDelay = value;}
 		}
 
@@ -107,21 +107,21 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_TriggerGlitchMaskHigh;
 		public virtual double TriggerGlitchMaskHigh
 		{
-			get{ return (double)m_TriggerGlitchMaskHigh;}
+			get{ return m_TriggerGlitchMaskHigh; }
 			set{ m_TriggerGlitchMaskHigh = value;}
 		}
 
 		protected double m_TriggerGlitchMaskLow;
 		public virtual double TriggerGlitchMaskLow
 		{
-			get{ return (double)m_TriggerGlitchMaskLow;}
+			get{ return m_TriggerGlitchMaskLow; }
 			set{ m_TriggerGlitchMaskLow = value;}
 		}
 
 		protected double m_TriggerHoldoff;
 		public virtual double TriggerHoldoff
 		{
-			get{ return (double)m_TriggerHoldoff;}
+			get{ return m_TriggerHoldoff; }
 			set{ m_TriggerHoldoff = value;}
 		}
 
@@ -135,7 +135,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_TriggerLevel;
 		public virtual double TriggerLevel
 		{
-			get{ return (double)m_TriggerLevel;}
+			get{ return m_TriggerLevel; }
 			set{ m_TriggerLevel = value;}
 		}
 
@@ -177,7 +177,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_ExternalReferenceFrequency;
 		public virtual double ExternalReferenceFrequency
 		{
-			get{ return (double)m_ExternalReferenceFrequency;}
+			get{ return m_ExternalReferenceFrequency; }
 			set{ m_ExternalReferenceFrequency = value;}
 		}
 
@@ -226,14 +226,14 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_VarPreampGain;
 		public virtual double VarPreampGain
 		{
-			get{ return (double)m_VarPreampGain;}
+			get{ return m_VarPreampGain; }
 			set{ m_VarPreampGain = value;}
 		}
 
 		protected double m_FeElectAttenuation;
 		public virtual double FeElectAttenuation
 		{
-			get{ return (double)m_FeElectAttenuation;}
+			get{ return m_FeElectAttenuation; }
 			set{ m_FeElectAttenuation = value;}
 		}
 
@@ -247,7 +247,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_AutoFeGain;
 		public virtual double AutoFeGain
 		{
-			get{ return (double)m_AutoFeGain;}
+			get{ return m_AutoFeGain; }
 			set{ m_AutoFeGain = value;}
 		}
 
@@ -263,7 +263,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		[Category("Aux IF Out")]
 		public virtual double ArbIFOutFreq
 		{
-			get{ return (double)m_ArbIFOutFreq;}
+			get{ return m_ArbIFOutFreq; }
 			set{ m_ArbIFOutFreq = value;}
 		}
 
@@ -307,7 +307,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_IFGain;
 		public virtual double IFGain
 		{
-			get{ return (double)m_IFGain;}
+			get{ return m_IFGain; }
 			set{ m_IFGain = value;}
 		}
 
@@ -328,7 +328,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_PreSelectorOffset;
 		public virtual double PreSelectorOffset
 		{
-			get{ return (double)m_PreSelectorOffset;}
+			get{ return m_PreSelectorOffset; }
 			set{ m_PreSelectorOffset = value;}
 		}
 
@@ -395,7 +395,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_ParkLOFrequency;
 		public virtual double ParkLOFrequency
 		{
-			get{ return (double)m_ParkLOFrequency;}
+			get{ return m_ParkLOFrequency; }
 			set{ m_ParkLOFrequency = value;}
 		}
 
@@ -409,21 +409,21 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_AutoTriggerTime;
 		public virtual double AutoTriggerTime
 		{
-			get{ return (double)m_AutoTriggerTime;}
+			get{ return m_AutoTriggerTime; }
 			set{ m_AutoTriggerTime = value;}
 		}
 
 		protected double m_IFBW;
 		public virtual double IFBW
 		{
-			get{ return (double)m_IFBW;}
+			get{ return m_IFBW; }
 			set{ m_IFBW = value;}
 		}
 
 		protected double m_SampleTime;
 		public virtual double SampleTime
 		{
-			get{ return (double)m_SampleTime;}
+			get{ return m_SampleTime; }
 			set{ m_SampleTime = value;}
 		}
 
@@ -437,21 +437,21 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_ChannelFilterAlpha;
 		public virtual double ChannelFilterAlpha
 		{
-			get{ return (double)m_ChannelFilterAlpha;}
+			get{ return m_ChannelFilterAlpha; }
 			set{ m_ChannelFilterAlpha = value;}
 		}
 
 		protected double m_ChannelFilterBandwidth;
 		public virtual double ChannelFilterBandwidth
 		{
-			get{ return (double)m_ChannelFilterBandwidth;}
+			get{ return m_ChannelFilterBandwidth; }
 			set{ m_ChannelFilterBandwidth = value;}
 		}
 
 		protected double m_ChannelFilterDelay;
 		public virtual double ChannelFilterDelay
 		{
-			get{ return (double)m_ChannelFilterDelay;}
+			get{ return m_ChannelFilterDelay; }
 			set{ m_ChannelFilterDelay = value;}
 		}
 	
@@ -491,14 +491,14 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_FrameTrigOffsetOnce;
 		public virtual double FrameTrigOffsetOnce
 		{
-			get{ return (double)m_FrameTrigOffsetOnce;}
+			get{ return m_FrameTrigOffsetOnce; }
 			set{ m_FrameTrigOffsetOnce = value;}
 		}
 
 		protected double m_FrameTriggerPeriod;
 		public virtual double FrameTriggerPeriod
 		{
-			get{ return (double)m_FrameTriggerPeriod;}
+			get{ return m_FrameTriggerPeriod; }
 			set{ m_FrameTriggerPeriod = value;}
 		}
 
@@ -512,14 +512,14 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		protected double m_FrameTrigSyncGlitchMaskHigh; 
 		public virtual double FrameTrigSyncGlitchMaskHigh
 		{
-			get{ return (double)m_FrameTrigSyncGlitchMaskHigh;}
+			get{ return m_FrameTrigSyncGlitchMaskHigh; }
 			set{ m_FrameTrigSyncGlitchMaskHigh = value;}
 		}
 
 		protected double m_FrameTrigSyncGlitchMaskLow;
 		public virtual double FrameTrigSyncGlitchMaskLow
 		{
-			get{ return (double)m_FrameTrigSyncGlitchMaskLow;}
+			get{ return m_FrameTrigSyncGlitchMaskLow; }
 			set{ m_FrameTrigSyncGlitchMaskLow = value;}
 		}
 
@@ -597,7 +597,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		[Category("RTSA")]
 		public virtual double AmplitudeScale
 		{
-			get { return (double)m_AmplitudeScale; }
+			get { return m_AmplitudeScale; }
 			set { m_AmplitudeScale = value; }
 		}
 
@@ -605,7 +605,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
 		[Category("RTSA")]
 		public virtual double AmplitudeOffset
 		{
-			get { return (double)m_AmplitudeOffset; }
+			get { return m_AmplitudeOffset; }
 			set { m_AmplitudeOffset = value; }
 		}
 

@@ -47,7 +47,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
             // reach this request's live parameters. If the result is not a CompleteEventArgs, the
             // method returns null.
             var ri =
-                  m_algorithm.PreviewSettings(((ICloneable)m_Parameters).Clone() as PhysicsParameters) as CompleteEventArgs;
+                  m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
 
             return ri;
         }
@@ -1406,7 +1406,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
                 }
                 else
                 {
-                    DataSourceLocation = (string)val;
+                    DataSourceLocation = val;
                 }
             }
             else if (string.Compare(name, "DataSourceLocationType", false) == 0)
@@ -1585,7 +1585,7 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
                     // invariant culture, so the text round-trips under any culture. The decimal
                     // separator is then always a dot, so the split on ',' above keeps values
                     // whole.
-                    for (int x = 0; x < (int)ChannelFilterTaps.Length; x++)
+                    for (int x = 0; x < ChannelFilterTaps.Length; x++)
                     {
                         ChannelFilterTaps[x] = double.Parse(tapsInString[x], CultureInfo.InvariantCulture);
                     }

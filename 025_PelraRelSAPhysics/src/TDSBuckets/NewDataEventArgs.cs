@@ -679,7 +679,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
         {
             // The two interface properties hand back this same object, so a caller holding
             // NewDataEventArgs01 or NewDataEventArgs1 sees every later setter call on it.
-            this.m_NewDataEventArgs01 = (INewDataEventArgs)this;
+            this.m_NewDataEventArgs01 = this;
             this.m_PredictedNoiseTraces = null;
             this.m_RFPreselIOBInput = 0;
             // double.MinValue and -999.0 are the defaults for DBFS and InputClippingLevel; the
@@ -698,7 +698,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
             this.m_IsDualAcquisition = false;
             this.m_RFPreselInputOverload = false;
             // Set last, but like NewDataEventArgs01 it only refers back to this instance.
-            this.m_NewDataEventArgs1 = (INewDataEventArgs1)this;
+            this.m_NewDataEventArgs1 = this;
         }
         /// <summary>Deserialization Constructor</summary>
         public NewDataEventArgs(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
@@ -710,7 +710,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
             // the catch sets, or zero.
             try
             {
-                this.m_NewDataEventArgs01 = (INewDataEventArgs)this;
+                this.m_NewDataEventArgs01 = this;
                 // Data1 to Data4, their Float copies, DetectorData, DetectorDataFloat and
                 // ScanTimes are never written by GetObjectData. After a round trip they are always
                 // null, and only their offsets survive.
@@ -787,7 +787,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
             {
                 // Assigned before any read, so it points to this only if every key below is
                 // present.
-                this.m_NewDataEventArgs1 = (INewDataEventArgs1)this;
+                this.m_NewDataEventArgs1 = this;
                 this.m_DetectorData = null;
                 this.m_DetectorDataOffset = (int)info.GetValue("NewDataEventArgs+m_DetectorDataOffset", typeof(int));
                 this.m_DetectorDataFloat = null;

@@ -300,7 +300,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
         {
             // Delegates to the static Equals below, so a == null and null == a work without a null
             // reference exception.
-            return( Equals((object)obj1,(object)obj2) );
+            return( Equals(obj1, obj2) );
         }
         /// <summary>
         /// Negation of ==, so the same null rules apply.

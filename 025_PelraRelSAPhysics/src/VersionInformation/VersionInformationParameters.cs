@@ -62,7 +62,7 @@ namespace PelraRel.SAPhysics.VersionInformation
 
 		public static bool operator ==(VersionInformationParameters obj1, VersionInformationParameters obj2)
 		{
-			return (VersionInformationParameters.Equals((object)obj1, (object)obj2));
+			return (VersionInformationParameters.Equals(obj1, obj2));
 		}
 
 		public static bool operator !=(VersionInformationParameters obj1, VersionInformationParameters obj2)
@@ -77,7 +77,7 @@ namespace PelraRel.SAPhysics.VersionInformation
 				return (o2 == null);
 			else
 				if ((o is VersionInformationParameters) && (o2 is VersionInformationParameters))
-					return ((VersionInformationParameters)o).Equals((object)((VersionInformationParameters)o2));
+					return ((VersionInformationParameters)o).Equals((VersionInformationParameters)o2);
 				else
 					return o.Equals(o2);
 		}
@@ -91,7 +91,7 @@ namespace PelraRel.SAPhysics.VersionInformation
 
 			ret &= this.Command == val.Command;
 			if (this.UpdatedAssembly != null || val.UpdatedAssembly != null)
-				ret &= (object)this.UpdatedAssembly == (object)val.UpdatedAssembly;
+				ret &= UpdatedAssembly == val.UpdatedAssembly;
 			ret &= this.EnablePciLocations == val.EnablePciLocations;
 			return ret;
 		}
@@ -158,15 +158,15 @@ namespace PelraRel.SAPhysics.VersionInformation
 
 		public VersionInformationParameters()
 		{
-			m_VersionInformationParams = this as IVersionInformationParams;
-			m_VersionInformationParams2 = this as IVersionInformationParams2;
+			m_VersionInformationParams = this;
+			m_VersionInformationParams2 = this;
 		}
 
 		public VersionInformationParameters(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 			// This constructor does not run the default one, so the self-references are set here
 			// as well.
-			m_VersionInformationParams = this as IVersionInformationParams;
+			m_VersionInformationParams = this;
 			m_Command = (CommandEnum)info.GetValue("VersionInformationParameters+m_Command", typeof(CommandEnum));
 			m_UpdatedAssembly = (HardwareAssembly)info.GetValue("VersionInformationParameters+m_UpdatedAssembly", typeof(HardwareAssembly));
 
@@ -176,7 +176,7 @@ namespace PelraRel.SAPhysics.VersionInformation
 			try
 			{
 				m_EnablePciLocations = (bool)info.GetValue("VersionInformationParameters+m_EnablePciLocations", typeof(bool));
-				m_VersionInformationParams2 = this as IVersionInformationParams2;
+				m_VersionInformationParams2 = this;
 			}
 			catch
 			{

@@ -199,7 +199,7 @@ namespace PelraRel.SAPhysics.VersionInformation
 				// Clones the parameters before the preview, so the algorithm works on a copy and
 				// cannot change this request's own settings; the result is null when the algorithm
 				// returns something other than CompleteEventArgs.
-				return m_algorithm.PreviewSettings((IPhysicsParameters)(((ICloneable)m_Parameters).Clone() as PhysicsParameters))
+				return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters)
 					as CompleteEventArgs;
 			}	//PreviewSettings(
 			#endregion // PreviewSettings

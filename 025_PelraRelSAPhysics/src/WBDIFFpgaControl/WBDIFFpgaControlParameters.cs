@@ -174,7 +174,7 @@ namespace PelraRel.SAPhysics.WBDIFFpgaControl
 		/// </summary>
 		public static bool operator == (WBDIFFpgaControlParameters obj1, WBDIFFpgaControlParameters obj2)
 		{
-			return Equals((object)obj1, (object)obj2);
+			return Equals(obj1, obj2);
 		}
 
 		public static bool operator != (WBDIFFpgaControlParameters obj1, WBDIFFpgaControlParameters obj2)

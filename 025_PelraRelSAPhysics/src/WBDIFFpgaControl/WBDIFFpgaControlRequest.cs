@@ -27,7 +27,7 @@ namespace PelraRel.SAPhysics.WBDIFFpgaControl
         public CompleteEventArgs PreviewSettings() {
             // A clone is passed so the algorithm can compute a preview without altering the
             // parameters this request still holds.
-            return m_algorithm.PreviewSettings(((ICloneable)this.m_Parameters).Clone() as PhysicsParameters) as CompleteEventArgs;
+            return m_algorithm.PreviewSettings(m_Parameters.Clone() as PhysicsParameters) as CompleteEventArgs;
         }
 
         private System.Object m_eventLock = new System.Object();

@@ -961,7 +961,7 @@ namespace PelraRel.Physics
         {
             // The casts to object select the static Equals(object, object) below rather than an
             // operator, so null operands are handled there without recursion.
-            return ListSequenceAcquisitionInfo.Equals((object)obj1, (object)obj2);
+            return ListSequenceAcquisitionInfo.Equals(obj1, obj2);
         }
 
         /// <summary>
