@@ -2423,7 +2423,7 @@ namespace Roles
 			    index < m_SweepSegments.Count &&
 			    m_SweepSegments[index] != null)
 		    {
-			    mixingMode = (PelraRel.Physics.UserSweepTypeEnum) m_SweepSegments[index].UserSweepType;
+			    mixingMode = m_SweepSegments[index].UserSweepType;
 			    ifFreq = 0;			
 		    }
 	    }

@@ -1165,7 +1165,7 @@ namespace Roles
             get
             {
                 // The sweep synthesizer has a crusher LO when its hardware requirements list one.
-                LogicalMeasHW lmHw = (LogicalMeasHW)m_SweepSynthesizer;
+                LogicalMeasHW lmHw = m_SweepSynthesizer;
                 return lmHw.Requires.Contains("Crusher");
             }
         }
@@ -1250,7 +1250,7 @@ namespace Roles
                     // segments one at a time. It is also skipped while analog demodulation is on
                     // and not synchronized.
                     if (!(activeSynth.GateMethod == GateMethod.SSM &&
-                          !((LogicalMeasHW)activeSynth).Requires.Contains("Crusher")) ||
+                          !activeSynth.Requires.Contains("Crusher")) ||
                         (firstSegment.HWAccListSweep != null && firstSegment.HWAccListSweep.Count > 0))
                     {
                         if (m_ToronadoAnalogDemodControl == null ||
@@ -2831,7 +2831,7 @@ namespace Roles
                     // 1010. RequestedStopFreq is not changed here.
                     quantizedTotalSettlingBuckets = (int)Math.Ceiling(((FilterPrechargeTime + EffectiveDelayTime) * sweepRate) / bucketWidth);
                     sweepSegmentInfo.NBuckets = sweepSegmentInfo.RequestedNBuckets + quantizedTotalSettlingBuckets;
-                    sweepSegmentInfo.NBuckets = (int)(Math.Ceiling((double)sweepSegmentInfo.NBuckets / (double)DecimationFactor) * DecimationFactor);
+                    sweepSegmentInfo.NBuckets = (int)(Math.Ceiling(sweepSegmentInfo.NBuckets / (double)DecimationFactor) * DecimationFactor);
                     sweepSegmentInfo.NBuckets += 10 - (sweepSegmentInfo.NBuckets % 10); //rounding
 
                     sweepSegmentInfo.EMIDetector = true;
@@ -2872,7 +2872,7 @@ namespace Roles
                 // multiple of the decimation factor, then the next multiple of 10.
                 quantizedTotalSettlingBuckets = (int)Math.Ceiling(((FilterPrechargeTime + EffectiveDelayTime) * sweepRate) / bucketWidth);
                 sweepSegmentInfo.NBuckets = nBucketsForSegment + quantizedTotalSettlingBuckets;
-                sweepSegmentInfo.NBuckets = (int)(Math.Ceiling((double)sweepSegmentInfo.NBuckets / (double)DecimationFactor) * DecimationFactor);
+                sweepSegmentInfo.NBuckets = (int)(Math.Ceiling(sweepSegmentInfo.NBuckets / (double)DecimationFactor) * DecimationFactor);
                 sweepSegmentInfo.NBuckets += 10 - (sweepSegmentInfo.NBuckets % 10); //rounding
 
                 sweepSegmentInfo.StopFreq = sweepSegmentInfo.StartFreq + (sweepSegmentInfo.NBuckets * bucketWidth);
@@ -2954,7 +2954,7 @@ namespace Roles
                     // Measurement-specific list types are cloned and their fields reassigned from
                     // the source entry. Other types are used as the same object.
                     listSweepInfo = new HWAccListSweepInfoForLS();
-                    listSweepInfo = (HWAccListSweepInfoForLS)((HWAccListInfo)parameters.HWAccListSweep[si_hw]).Clone();
+                    listSweepInfo = (HWAccListSweepInfoForLS)parameters.HWAccListSweep[si_hw].Clone();
                     ((HWAccListSweepInfoForLS)listSweepInfo).NBuckets = ((HWAccListSweepInfoForLS)(parameters.HWAccListSweep[si_hw])).NBuckets;
                     ((HWAccListSweepInfoForLS)listSweepInfo).PreAmpMode = ((HWAccListSweepInfoForLS)(parameters.HWAccListSweep[si_hw])).PreAmpMode;
                     ((HWAccListSweepInfoForLS)listSweepInfo).AutoFEGain = ((HWAccListSweepInfoForLS)(parameters.HWAccListSweep[si_hw])).AutoFEGain;
@@ -2963,7 +2963,7 @@ namespace Roles
                 else if (parameters.HWAccListSweep[si_hw].GetType() == typeof(HWAccListIQInfoForLS))
                 {
                     listSweepInfo = new HWAccListIQInfoForLS();
-                    listSweepInfo = (HWAccListIQInfoForLS)((HWAccListInfo)parameters.HWAccListSweep[si_hw]).Clone();
+                    listSweepInfo = (HWAccListIQInfoForLS)parameters.HWAccListSweep[si_hw].Clone();
                     ((HWAccListIQInfoForLS)listSweepInfo).PreAmpMode = ((HWAccListIQInfoForLS)(parameters.HWAccListSweep[si_hw])).PreAmpMode;
                     ((HWAccListIQInfoForLS)listSweepInfo).EAttenBypass = ((HWAccListIQInfoForLS)(parameters.HWAccListSweep[si_hw])).EAttenBypass;
                     ((HWAccListIQInfoForLS)listSweepInfo).MixingBand = ((HWAccListIQInfoForLS)(parameters.HWAccListSweep[si_hw])).MixingBand;
@@ -3254,7 +3254,7 @@ namespace Roles
                     // InitNewSweep. Otherwise the segment is fully initialized here. This matches
                     // the case that InitializeFullSweep skips.
                     if (((activeSynth.GateMethod != GateMethod.SSM) ||
-                         ((LogicalMeasHW)activeSynth).Requires.Contains("Crusher") ||
+                         activeSynth.Requires.Contains("Crusher") ||
                          (segment.HWAccListSweep != null && segment.HWAccListSweep.Count > 0 &&
                           !m_HWAccListSweepWithPreselector)) &&
                         !hasUniquePreselUserPath)

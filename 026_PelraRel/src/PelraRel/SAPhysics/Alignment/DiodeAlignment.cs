@@ -39,7 +39,7 @@ namespace PelraRel.SAPhysics.Alignment
                 try
                 {
                     BasicCalFile tuningCurves = (BasicCalFile)AlignDataFactory.Instance.GetCalFile("VCOTuningCurves");
-                    m_SweptBucketsRequest = new SweptBucketsRequest((IPhysicsAlgorithm)null);
+                    m_SweptBucketsRequest = new SweptBucketsRequest(null);
                     SweptBucketsAlgorithm sweptBuckets = (SweptBucketsAlgorithm)m_server.InitializeAlgorithmForInternalUse("SweptBuckets");
 
                     double[] startFreqs = new double[] { 3000, 4000, 5000 };

@@ -144,7 +144,7 @@ namespace PelraRel.SAPhysics.Alignment
         /// </summary>
         private double[] Sweep(SweptBucketsAlgorithm sweptBuckets, double freq, double span, double vbw)
         {
-            SweptBucketsRequest request = new SweptBucketsRequest((IPhysicsAlgorithm)null);
+            SweptBucketsRequest request = new SweptBucketsRequest(null);
             request.SignalInput = SignalInput.FpWideBandNoiseSource;
             request.ParkPreselector = true;
             request.CenterFrequency = freq;

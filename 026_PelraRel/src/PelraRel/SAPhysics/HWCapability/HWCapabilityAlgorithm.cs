@@ -86,7 +86,7 @@ namespace PelraRel.SAPhysics.HWCapability
             }
             args.SetMaxIQPoints(maxIQPoints);
             args.SetMaxSampleRate(maxSampleRate);
-            args.SetMaxCaptureSamples((int)Math.Min(maxCaptureSamples, (uint)int.MaxValue));
+            args.SetMaxCaptureSamples((int)Math.Min(maxCaptureSamples, int.MaxValue));
             return args;
         }
 

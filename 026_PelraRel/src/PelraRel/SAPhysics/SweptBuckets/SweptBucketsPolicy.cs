@@ -1745,7 +1745,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
                         
                     }
                 }
-                m_CompLeadDelaySecsUngated = (double)m_CompLeadDelay / SampleClockRate;
+                m_CompLeadDelaySecsUngated = m_CompLeadDelay / SampleClockRate;
             }
             else
             {
@@ -1760,7 +1760,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
                 // The lead is shortened by the detector's bucket shift. The ungated figure keeps
                 // the unshifted delay.
-                m_CompLeadDelay = (int)lagDelay - (int)(this.m_A_BucketShift * (long)m_SegmentBucketLengthCount);
+                m_CompLeadDelay = (int)lagDelay - (int)(this.m_A_BucketShift * m_SegmentBucketLengthCount);
                 m_CompLeadDelaySecsUngated = (double)(lagDelay) / SampleClockRate;
                 /// "rbwDelay" represents when to discard before there is info representing the actual hit near the fft point location we want to discern
                 m_CompLagDelay = (int)rbwDelay + minDelayIF;
@@ -2342,7 +2342,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
                     // The data gate adds the lead and auto-discard samples, so the compensated
                     // samples fall inside it.
-                    m_GateDurationSec = ((long)bucketSampleValue +
+                    m_GateDurationSec = (bucketSampleValue +
                                              m_CompLeadDelay +
                                              AutoDiscardBuckets * m_SegmentBucketLengthCount) / SampleClockRate;
                 }
@@ -2574,7 +2574,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         {
             double filterSetlingTime = 2.0 / inputs.ResolutionBW; //this routine is derived from the EMC equation.
             double gateConfigurationTime = 10e-6;
-            if (string.Compare(((DifCapabilitiesContainer)m_SweptDifCapability).Name, "SweptT2") == 0)
+            if (string.Compare(m_SweptDifCapability.Name, "SweptT2") == 0)
             {
                 gateConfigurationTime = 40e-6;
             }
@@ -3327,7 +3327,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
                 else
                 {
                     long factor = (long)(candidate / sweepTimeQuantum);
-                    sweepTime = ((long)(factor + 1)) * sweepTimeQuantum;
+                    sweepTime = (factor + 1) * sweepTimeQuantum;
 
                     // If rounding up would exceed the maximum, step down to the floor, and then
                     // one quantum further if needed.
@@ -3335,7 +3335,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
                         sweepTime = factor * sweepTimeQuantum;
 
                     if (sweepTime > maxSweep) // Round to the floor-1 value
-                        sweepTime = ((long)(factor - 1)) * sweepTimeQuantum;
+                        sweepTime = (factor - 1) * sweepTimeQuantum;
                 }
             }
 
