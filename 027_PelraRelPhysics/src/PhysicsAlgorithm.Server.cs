@@ -352,7 +352,7 @@ namespace PelraRel.Physics
 			// running Guid and the handler itself, so the caller's parameters object is left
 			// unchanged.
 			IPhysicsAbortHandler oldAbortHandler = m_currentAbortHandler;
-			IPhysicsParameters clonedParameters = (IPhysicsParameters)((ICloneable)arg.Parameters).Clone();
+			IPhysicsParameters clonedParameters = (IPhysicsParameters)arg.Parameters.Clone();
 
 			AbortHandler castHandler = newAbortHandler as AbortHandler;
 			clonedParameters.Guid = castHandler.CurrentRunningGuid;
@@ -881,12 +881,12 @@ namespace PelraRel.Physics
                 if (clientBuffer is double[])
                 {
                     DataBuffer<double> dBuffer = new DataBuffer<double>((double[])clientBuffer, acquisitionLength, 0, false);
-                    signal.AssignDataBuffer((IDataBuffer)dBuffer, acquisitionLength);
+                    signal.AssignDataBuffer(dBuffer, acquisitionLength);
                 }
                 else if (clientBuffer is float[])
                 {
                     DataBuffer<float> fBuffer = new DataBuffer<float>((float[])clientBuffer, acquisitionLength, 0, false);
-                    signal.AssignDataBuffer((IDataBuffer)fBuffer, acquisitionLength);
+                    signal.AssignDataBuffer(fBuffer, acquisitionLength);
                 }
                 else if (clientBuffer is ArraySegmentEx<double>)
                 {
@@ -896,14 +896,14 @@ namespace PelraRel.Physics
                     ArraySegmentEx<double> dIList = (ArraySegmentEx<double>)clientBuffer;
                     DataBuffer<double> dBuffer = new DataBuffer<double>(dIList.InnerArray(),
                         dIList.Length, dIList.InnerLowerBound, false);
-                    signal.AssignDataBuffer((IDataBuffer)dBuffer, acquisitionLength);
+                    signal.AssignDataBuffer(dBuffer, acquisitionLength);
                 }
                 else if (clientBuffer is ArraySegmentEx<float>)
                 {
                     ArraySegmentEx<float> fIList = (ArraySegmentEx<float>)clientBuffer;
                     DataBuffer<float> fBuffer = new DataBuffer<float>(fIList.InnerArray(),
                         fIList.Length, fIList.InnerLowerBound, false);
-                    signal.AssignDataBuffer((IDataBuffer)fBuffer, acquisitionLength);
+                    signal.AssignDataBuffer(fBuffer, acquisitionLength);
                 }
             }
             catch (Exception e)
@@ -1307,7 +1307,7 @@ namespace PelraRel.Physics
 				foreach (KeyValuePair<AbortCompleteEventHandler, Guid> kvp in hashCopy)
 				{
 					AbortCompleteEventHandler h = kvp.Key;
-					Guid thisGuid = (Guid)kvp.Value;
+					Guid thisGuid = kvp.Value;
 					try
 					{
 						if (thisGuid == guid)
