@@ -320,12 +320,12 @@ static class Program
             float[] pairs = null;
             PhysicsInformation[] information = null;
             var completed = new ManualResetEvent(false);
-            request.Complete += PelraRel.SAPhysics.IQPairs.EventShim.Create((PelraRel.SAPhysics.IQPairs.CompleteEventHandler)((o, a) =>
+            request.Complete += PelraRel.SAPhysics.IQPairs.EventShim.Create((o, a) =>
             {
                 pairs = ((PelraRel.SAPhysics.IQPairs.CompleteEventArgs)a).DataFloat;
                 information = ((PhysicsResultEventArgs)a).ResultInformation;
                 completed.Set();
-            }));
+            });
             request.Process();
             // The control's callbacks wait for the window's thread, so it goes on handling messages
             // while the capture runs.

@@ -31,7 +31,7 @@ namespace PhysicsTestControls
             {
                 // Tab moves to the next entry in display order; on the last entry the base
                 // handling moves focus out of the grid.
-                GridItem nextItem = (GridItem)all[currentIndex + 1];
+                GridItem nextItem = all[currentIndex + 1];
                 nextItem.Select();
                 return true;
             }

@@ -23,7 +23,7 @@ namespace windowsTest
             m_PlaybackHandler = EventShim.Create(PlaybackHandler);
             m_BaseCompleteEventHandler = PhysicsResultShim.Create(new BaseCompleteEventHandler(BaseCompleted));
             request.Complete += m_PlaybackHandler;
-            ((PhysicsRequest)request).BaseComplete += m_BaseCompleteEventHandler;
+            request.BaseComplete += m_BaseCompleteEventHandler;
             m_ScanAvailable = new AutoResetEvent(false);
         }
 
@@ -72,7 +72,7 @@ namespace windowsTest
             if (disposing)
             {
                 m_Request.Complete -= m_PlaybackHandler;
-                ((PhysicsRequest)m_Request).BaseComplete -= m_BaseCompleteEventHandler;
+                m_Request.BaseComplete -= m_BaseCompleteEventHandler;
             }
         }
 

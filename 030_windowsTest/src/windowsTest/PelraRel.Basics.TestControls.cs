@@ -312,7 +312,7 @@ namespace windowsTest
             {
                 // Hue runs from about 268.9 at index 1 down to about 1.05 at index 255. Low values
                 // come out violet and high values red.
-                palette.Entries[i] = HsbToRgb(270.0 * (1-((double)i / 256.0)), 1.0, 1.0);
+                palette.Entries[i] = HsbToRgb(270.0 * (1-(i / 256.0)), 1.0, 1.0);
             }
             m_PaletteBitmap.Palette = palette;
         }
@@ -325,7 +325,7 @@ namespace windowsTest
         private Color HsbToRgb(double hue, double saturation, double brightness)
         {
             int i;
-            int cycle = (int)Math.DivRem((int)Math.Floor(hue/60), 6, out i);
+            int cycle = Math.DivRem((int)Math.Floor(hue / 60), 6, out i);
             double currentCycleOffset = hue / 60.0 - cycle * 6 - i;
             if (( i & 1) == 1)
                 currentCycleOffset = 1.0 - currentCycleOffset; //compensates for mirroring within even cycles
@@ -561,7 +561,7 @@ namespace windowsTest
 
                 // Scales the marker row to the drawn height. For example, with Height 179,
                 // ScanLines 100 and marker 50, this gives 20 + 50 * 159 / 100 = 99.
-                line = 20 + (int)((long) (m_MarkerLine * (this.Height - 20)) / m_ScanLines);
+                line = 20 + (int)(m_MarkerLine * (this.Height - 20) / m_ScanLines);
                 e.Graphics.DrawLine(new Pen(markerColor), 30, line, this.Width - 10, line);
             }
         }

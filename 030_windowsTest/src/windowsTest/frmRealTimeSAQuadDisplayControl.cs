@@ -519,7 +519,7 @@ namespace windowsTest
             }
             if (nextScan > m_RTSADrawer.SpectrogramDisplay.ScanLines)
             {
-                nextScan = (long)m_RTSADrawer.SpectrogramDisplay.ScanLines;
+                nextScan = m_RTSADrawer.SpectrogramDisplay.ScanLines;
                 eventArgs.setNextScanNumber(eventArgs.MaxScanNumber - nextScan);
             }
             else
@@ -554,7 +554,7 @@ namespace windowsTest
             }
             if (nextScan > m_RTSADrawer.PowergramDisplay.ScanLines)
             {
-                nextScan = (long)m_RTSADrawer.PowergramDisplay.ScanLines;
+                nextScan = m_RTSADrawer.PowergramDisplay.ScanLines;
                 eventArgs.setNextScanNumber(eventArgs.MaxScanNumber - nextScan);
             }
             else
