@@ -169,8 +169,8 @@ namespace PelraRel.NativeMemory.Arrays
                 // Index is long, so the product is computed in 64 bits. With 1024 doubles per
                 // array, index 2 starts at 2 × 8 × 1024 = 16384 bytes, so the arrays sit back to
                 // back without gaps or overlap.
-                var offset = ((long) (index*TypeSize*_elementCount));
-                var ptr = (IntPtr) ((_arrayHandle.ToInt64() + ((long) offset)));
+                var offset = index * TypeSize * _elementCount;
+                var ptr = (IntPtr) ((_arrayHandle.ToInt64() + offset));
 
                 _subBlocks[index] = CreateAnArray(ptr, _elementCount);
             }

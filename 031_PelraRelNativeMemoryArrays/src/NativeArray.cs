@@ -486,7 +486,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			// This overload always copies the whole source to index 0 and resizes the destination
 			// to exactly the source length.
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -494,7 +494,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<float> destArray, NativeArray<float> sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -502,7 +502,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<int> destArray, NativeArray<int> sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -510,7 +510,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<short> destArray, NativeArray<short> sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -518,7 +518,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<double> destArray, NativeArray<float> sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -526,7 +526,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<double> destArray, NativeArray<int> sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -534,7 +534,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<float> destArray, NativeArray<double> sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -542,7 +542,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<float> destArray, NativeArray<int> sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -550,7 +550,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<int> destArray, NativeArray<double> sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -558,7 +558,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<int> destArray, NativeArray<float> sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -566,7 +566,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<short> destArray, NativeArray<float> sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -857,7 +857,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<double> destArray, double[] sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -865,7 +865,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<float> destArray, float[] sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -873,7 +873,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<int> destArray, int[] sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -881,7 +881,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<short> destArray, short[] sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -889,7 +889,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<double> destArray, float[] sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -897,7 +897,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<double> destArray, int[] sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -905,7 +905,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<float> destArray, double[] sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -913,7 +913,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<float> destArray, int[] sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -921,7 +921,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<int> destArray, double[] sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -929,7 +929,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<int> destArray, float[] sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -937,7 +937,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyFrom(this NativeArray<short> destArray, float[] sourceArray)
 		{
-			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyFrom(destArray, sourceArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -1292,7 +1292,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			// Copies all of the source to index 0, resizing the destination to exactly the source
 			// length.
-			NativeArray.CopyTo(sourceArray, destArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyTo(sourceArray, destArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -1300,7 +1300,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<float> sourceArray, NativeArray<float> destArray)
 		{
-			NativeArray.CopyTo(sourceArray, destArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyTo(sourceArray, destArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -1308,7 +1308,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<int> sourceArray, NativeArray<int> destArray)
 		{
-			NativeArray.CopyTo(sourceArray, destArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyTo(sourceArray, destArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -1316,7 +1316,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<double> sourceArray, NativeArray<float> destArray)
 		{
-			NativeArray.CopyTo(sourceArray, destArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyTo(sourceArray, destArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -1324,7 +1324,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<double> sourceArray, NativeArray<int> destArray)
 		{
-			NativeArray.CopyTo(sourceArray, destArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyTo(sourceArray, destArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -1332,7 +1332,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<float> sourceArray, NativeArray<double> destArray)
 		{
-			NativeArray.CopyTo(sourceArray, destArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyTo(sourceArray, destArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -1340,7 +1340,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<float> sourceArray, NativeArray<int> destArray)
 		{
-			NativeArray.CopyTo(sourceArray, destArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyTo(sourceArray, destArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -1348,7 +1348,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<int> sourceArray, NativeArray<double> destArray)
 		{
-			NativeArray.CopyTo(sourceArray, destArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyTo(sourceArray, destArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -1356,7 +1356,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<int> sourceArray, NativeArray<float> destArray)
 		{
-			NativeArray.CopyTo(sourceArray, destArray, 0, 0, (int)sourceArray.Length, true);
+			NativeArray.CopyTo(sourceArray, destArray, 0, 0, sourceArray.Length, true);
 		}
 
 		//<summary>
@@ -1582,7 +1582,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			// Copies the whole source from index 0; the destination must already be at least as
 			// long, because managed arrays are not resized.
-			sourceArray.CopyTo(destArray, 0, 0, (int)sourceArray.Length);
+			sourceArray.CopyTo(destArray, 0, 0, sourceArray.Length);
 		}
 
 		//<summary>
@@ -1590,7 +1590,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<float> sourceArray, float[] destArray)
 		{
-			sourceArray.CopyTo(destArray, 0, 0, (int)sourceArray.Length);
+			sourceArray.CopyTo(destArray, 0, 0, sourceArray.Length);
 		}
 
 		//<summary>
@@ -1598,7 +1598,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<int> sourceArray, int[] destArray)
 		{
-			sourceArray.CopyTo(destArray, 0, 0, (int)sourceArray.Length);
+			sourceArray.CopyTo(destArray, 0, 0, sourceArray.Length);
 		}
 
 		//<summary>
@@ -1606,7 +1606,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<double> sourceArray, float[] destArray)
 		{
-			sourceArray.CopyTo(destArray, 0, 0, (int)sourceArray.Length);
+			sourceArray.CopyTo(destArray, 0, 0, sourceArray.Length);
 		}
 
 		//<summary>
@@ -1614,7 +1614,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<double> sourceArray, int[] destArray)
 		{
-			sourceArray.CopyTo(destArray, 0, 0, (int)sourceArray.Length);
+			sourceArray.CopyTo(destArray, 0, 0, sourceArray.Length);
 		}
 
 		//<summary>
@@ -1622,7 +1622,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<float> sourceArray, double[] destArray)
 		{
-			sourceArray.CopyTo(destArray, 0, 0, (int)sourceArray.Length);
+			sourceArray.CopyTo(destArray, 0, 0, sourceArray.Length);
 		}
 
 		//<summary>
@@ -1630,7 +1630,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<float> sourceArray, int[] destArray)
 		{
-			sourceArray.CopyTo(destArray, 0, 0, (int)sourceArray.Length);
+			sourceArray.CopyTo(destArray, 0, 0, sourceArray.Length);
 		}
 
 		//<summary>
@@ -1638,7 +1638,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<int> sourceArray, double[] destArray)
 		{
-			sourceArray.CopyTo(destArray, 0, 0, (int)sourceArray.Length);
+			sourceArray.CopyTo(destArray, 0, 0, sourceArray.Length);
 		}
 
 		//<summary>
@@ -1646,7 +1646,7 @@ namespace PelraRel.NativeMemory.Arrays
 		//</summary>		
 		public static void CopyTo(this NativeArray<int> sourceArray, float[] destArray)
 		{
-			sourceArray.CopyTo(destArray, 0, 0, (int)sourceArray.Length);
+			sourceArray.CopyTo(destArray, 0, 0, sourceArray.Length);
 		}
 		#endregion
 
@@ -2720,7 +2720,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			// Sorts the whole array. An empty array gives end = -1, and the pivot read is then at
 			// index -1.
-			Sort(theArray, 0, (int)theArray.Length - 1);
+			Sort(theArray, 0, theArray.Length - 1);
 		}
 
 		//<summary>
@@ -2731,7 +2731,7 @@ namespace PelraRel.NativeMemory.Arrays
 		[Obsolete]
 		public static void Sort(this NativeArray<float> theArray)
 		{
-			Sort(theArray, 0, (int)theArray.Length - 1);
+			Sort(theArray, 0, theArray.Length - 1);
 		}
 
 		//<summary>
@@ -2742,7 +2742,7 @@ namespace PelraRel.NativeMemory.Arrays
 		[Obsolete]
 		public static void Sort(this NativeArray<double> theArray)
 		{
-			Sort(theArray, 0, (int)theArray.Length - 1);
+			Sort(theArray, 0, theArray.Length - 1);
 		}
 
 		//<summary>
@@ -2759,14 +2759,14 @@ namespace PelraRel.NativeMemory.Arrays
 			int i = begin;
 			int j = end;
 			// The pivot value is boxed once; each comparison boxes it through CompareTo(object).
-			IComparable m = (IComparable)x[(begin + end) / 2];
+			IComparable m = x[(begin + end) / 2];
 
 			// This is Hoare-style partitioning: after the loop, elements at or below j are at most
 			// the pivot and elements at or above i are at least it.
 			while (i <= j)
 			{
-				while (x[i].CompareTo((object)m) < 0) i++;
-				while (x[j].CompareTo((object)m) > 0) j--;
+				while (x[i].CompareTo(m) < 0) i++;
+				while (x[j].CompareTo(m) > 0) j--;
 
 				// Elements equal to the pivot are also swapped, which keeps both pointers moving
 				// on runs of equal values.
@@ -2810,12 +2810,12 @@ namespace PelraRel.NativeMemory.Arrays
 			int i = begin;
 			int j = end;
 			// The pivot is the middle element by index.
-			IComparable m = (IComparable)x[(begin + end) / 2];
+			IComparable m = x[(begin + end) / 2];
 
 			while (i <= j)
 			{
-				while (x[i].CompareTo((object)m) < 0) i++;
-				while (x[j].CompareTo((object)m) > 0) j--;
+				while (x[i].CompareTo(m) < 0) i++;
+				while (x[j].CompareTo(m) > 0) j--;
 
 				if (i <= j)
 				{
@@ -2857,12 +2857,12 @@ namespace PelraRel.NativeMemory.Arrays
 			int j = end;
 			// The pivot is the middle element by index. NaN values compare as smaller than all
 			// numbers under double.CompareTo.
-			IComparable m = (IComparable)x[(begin + end) / 2];
+			IComparable m = x[(begin + end) / 2];
 
 			while (i <= j)
 			{
-				while (x[i].CompareTo((object)m) < 0) i++;
-				while (x[j].CompareTo((object)m) > 0) j--;
+				while (x[i].CompareTo(m) < 0) i++;
+				while (x[j].CompareTo(m) > 0) j--;
 
 				if (i <= j)
 				{
