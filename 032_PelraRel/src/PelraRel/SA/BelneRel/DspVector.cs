@@ -355,7 +355,8 @@ namespace PelraRel.SA.BelneRel {
     private void FailIfBothOutputIdentical(DspVector vector1, DspVector vector2){
       // Casting to object forces a reference comparison, so an overloaded == on DspVector cannot
       // affect the result. Two null arguments also count as identical and throw.
-      if((object)vector1 == (object)vector2){
+      if(vector1 == vector2)
+            {
         throw new ArgumentException("vector used for multiple outputs");
       }
     }
