@@ -56,7 +56,7 @@ namespace ObreTra.HandleRecStrategy
                 LogHelper.Info("Get sweptbuckets request PreviewSettings: " + total_req);
                 // Unlike the JSON path, the preview value is not returned here. With automatic
                 // sweep time it goes into shared memory instead.
-                strategyContext.MTcpServerInstance.SendMessage(strategyContext.MReceiveEvent, 201, (string)null);//防止swept超时5s
+                strategyContext.MTcpServerInstance.SendMessage(strategyContext.MReceiveEvent, 201, null);//防止swept超时5s
                 strategyContext.MTcpServerInstance.InsertControlCMD(strategyContext.MReceiveEvent, true);
             }
             else

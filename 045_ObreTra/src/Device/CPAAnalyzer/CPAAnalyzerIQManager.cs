@@ -292,7 +292,7 @@ namespace ObreTra.Device.CPAAnalyzer
                     req.AcquireResource = true;
                     req.ReleaseResource = false;
 
-                    ((PelraRel.Physics.PhysicsRequest)req).Process();
+                    req.Process();
 
                     // Blocks until ResourceCompleted signals. It signals whether or not the
                     // acquire succeeded; on failure m_ResourceHandle stays empty and that empty
@@ -469,7 +469,7 @@ namespace ObreTra.Device.CPAAnalyzer
                     req.AcquireResource = true;
                     req.ReleaseResource = false;
 
-                    ((PelraRel.Physics.PhysicsRequest)req).Process();
+                    req.Process();
 
                     m_CompleteAutoResetEvent.WaitOne();
                     // Now setup the MeasOps to use the acquired resource.
@@ -922,7 +922,7 @@ namespace ObreTra.Device.CPAAnalyzer
             for (int i = 0; i < num; i++)
             {
                 // Time axis in the unit of SampleInterval. With 0.5 µs, point 4 sits at 2 µs.
-                x[i] = ((double)i) * this.m_sampleTime;
+                x[i] = i * this.m_sampleTime;
             }
             TimeRecordSignal timeRecord = new TimeRecordSignal(num);
 
@@ -1012,7 +1012,7 @@ namespace ObreTra.Device.CPAAnalyzer
 
             for (int i = 0; i < num; i++)
             {
-                x[i] = ((double)i) * this.m_sampleTime;
+                x[i] = i * this.m_sampleTime;
             }
             TimeRecordSignal timeRecord = new TimeRecordSignal(num);
 

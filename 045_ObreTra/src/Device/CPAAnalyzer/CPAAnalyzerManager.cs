@@ -674,7 +674,7 @@ namespace ObreTra.Device.CPAAnalyzer
                     IsExecuting = false;
                     // The same preview result is read both as complete arguments and as new-data
                     // arguments.
-                    RBWNoiseBandwidth = ((MSG)sbRequest).RBWNoiseBandwidth;
+                    RBWNoiseBandwidth = sbRequest.RBWNoiseBandwidth;
                 }
                 else
                 {
@@ -951,7 +951,7 @@ namespace ObreTra.Device.CPAAnalyzer
                     //获取 SweptBucketsRequest 的 autoSweepTimeSec 
                     MSS sbRequest = m_sweptbuckets_request.PreviewSettings();
                     autoSweepTime = sbRequest.AutoSweepTimeSec;
-                    RBWNoiseBandwidth = ((MSG)sbRequest).RBWNoiseBandwidth;
+                    RBWNoiseBandwidth = sbRequest.RBWNoiseBandwidth;
                     // The preview result is tagged with the current sweep stamp, so shared-memory
                     // readers can match it to their request.
                     SAPreview sAPreview = new SAPreview
@@ -959,7 +959,7 @@ namespace ObreTra.Device.CPAAnalyzer
 
                         Id = DataManager.GetInstance().SATimerStamp, //当前扫描编号
                         AutoSweepTimeSec = sbRequest.AutoSweepTimeSec,
-                        RBWNoiseBandwidth = ((MSG)sbRequest).RBWNoiseBandwidth,
+                        RBWNoiseBandwidth = sbRequest.RBWNoiseBandwidth,
 
                     };
                     byte[] data = ByteUtil.StructToBytes<SAPreview>(sAPreview);
@@ -1123,7 +1123,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 if (autoMode == 2)
                 {
                     //精度优先
-                    return (PelraRel.Physics.LOMode)0;
+                    return 0;
                 }
                 else {
                     //速度优先
@@ -1702,7 +1702,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 if ((pair.Key.Item1 < m_sweptbuckets_request.NumDetectors) && (pair.Key.Item3 == ClientSideBuffer.ImageTraceEnum.RawTrace) && (pair.Key.Item2 == PelraRel.Physics.ImageProtectedTraceMode.Normal))
                 {
                     //获取这条线的数量
-                    int numBuckets = ((MSG)sbRequest).NumberOfBuckets;
+                    int numBuckets = sbRequest.NumberOfBuckets;
 
                     // 设置数组大小
                     double[] data = new double[numBuckets];

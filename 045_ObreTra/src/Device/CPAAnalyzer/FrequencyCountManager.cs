@@ -123,7 +123,7 @@ namespace ObreTra.Device.CPAAnalyzer
             int maxIndex = 0;
             if (trace != null && trace.Count > 0)
             {
-                double[] dataValues = (double[])trace[0].FrameData;
+                double[] dataValues = trace[0].FrameData;
                 double max = dataValues[0];
                 // leftFreq and leftIndex are calculated but not used in the peak search below.
                 double leftFreq = LOFreq - (lastFrequency - newSpan / 2.0);
