@@ -50,7 +50,7 @@ namespace Tests.HwMgrPart
             reg.DataStart = 4;
             reg.DataWidth = 8;
             reg.Init();
-            reg.write((byte)0x0A);
+            reg.write(0x0A);
 
             FT4232hToXilinxSpiAddress plain = new FT4232hToXilinxSpiAddress(device);
             plain.Size = 2;

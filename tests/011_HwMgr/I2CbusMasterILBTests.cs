@@ -35,7 +35,7 @@ namespace Tests.HwMgrPart
                 fan.RegisterAddress = 0x03;
                 fan.Init();
 
-                fan.write((byte)0x5A);
+                fan.write(0x5A);
                 byte value;
                 fan.read(out value);
                 Assert.Equal(0x5A, value);

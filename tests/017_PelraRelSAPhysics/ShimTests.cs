@@ -13,12 +13,12 @@ namespace Tests.PelraRel017
             object gotSender = null, gotOutputs = null;
             int calls = 0;
 
-            var command = ServiceCommand.EventShim1.Create((ServiceCommand.CompleteEventHandler)((s, o) => { gotSender = s; gotOutputs = o; calls++; }));
+            var command = ServiceCommand.EventShim1.Create((s, o) => { gotSender = s; gotOutputs = o; calls++; });
             command(sender, outputs);
             Assert.Same(sender, gotSender);
             Assert.Same(outputs, gotOutputs);
 
-            var mixer = Mixing.MixerSetupShim1.Create((Mixing.CompleteEventHandler)((s, o) => { gotSender = o; calls++; }));
+            var mixer = Mixing.MixerSetupShim1.Create((s, o) => { gotSender = o; calls++; });
             mixer(sender, "mixer");
             Assert.Equal("mixer", gotSender);
             Assert.Equal(2, calls);

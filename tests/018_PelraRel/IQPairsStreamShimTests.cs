@@ -24,7 +24,7 @@ namespace Tests.PelraRel018
         {
             float[] received = null;
             int calls = 0;
-            var shim = EventShim1.Create((CompleteEventHandler)((s, o) => { calls++; received = ((ICompleteEventArgs)o).DataFloat; }), 18001);
+            var shim = EventShim1.Create((s, o) => { calls++; received = ((ICompleteEventArgs)o).DataFloat; }, 18001);
 
             // 5 IQ pairs = 10 values in chunks of 4; only the 2 values still missing are taken from the last.
             for (int i = 0; i < 3; i++)

@@ -63,7 +63,7 @@ namespace Tests.PelraRel026
         {
             SourceCapabilityRequest request = (SourceCapabilityRequest)m_Factory.ConstructRequest("SourceCapability");
             request.SelectedSource = null;
-            var result = Run<PelraRel.SAPhysics.SourceCapability.CompleteEventArgs>((IPhysicsRequest)request,
+            var result = Run<PelraRel.SAPhysics.SourceCapability.CompleteEventArgs>(request,
                 done => request.Complete += (s, e) => done(e));
 
             Assert.Contains(result.ResultInformation, i => i.OptionalText != null && i.OptionalText.Contains("no external source is connected"));

@@ -76,7 +76,7 @@ namespace Tests.PelraRel026
             PelraRel.SAPhysics.ResourceLock.CompleteEventHandler handler = null;
             try
             {
-                return Run<PelraRel.SAPhysics.ResourceLock.CompleteEventArgs>((IPhysicsRequest)request,
+                return Run<PelraRel.SAPhysics.ResourceLock.CompleteEventArgs>(request,
                     done => { handler = (s, e) => done(e); request.Complete += handler; });
             }
             finally
@@ -142,7 +142,7 @@ namespace Tests.PelraRel026
                     request.AcquireResource = true;
                     request.ReleaseResource = false;
                     request.ResourcesToAcquire = new List<ResourcesToAcquireEnum> { ResourcesToAcquireEnum.ADC, ResourcesToAcquireEnum.ExtIFOut };
-                    return Run<PelraRel.SAPhysics.ResourceLock.CompleteEventArgs>((IPhysicsRequest)request,
+                    return Run<PelraRel.SAPhysics.ResourceLock.CompleteEventArgs>(request,
                         done => request.Complete += (s, e) => done(e));
                 };
                 Guid handleA = acquirePair(clientA).ResourcesAcquiredHandle;
@@ -172,7 +172,7 @@ namespace Tests.PelraRel026
             try
             {
                 PhysicsStatusRequest request = (PhysicsStatusRequest)m_Factory.ConstructRequest("PhysicsStatus");
-                var status = Run<PelraRel.SAPhysics.PhysicsStatus.CompleteEventArgs>((IPhysicsRequest)request,
+                var status = Run<PelraRel.SAPhysics.PhysicsStatus.CompleteEventArgs>(request,
                     done => request.Complete += (s, e) => done(e));
                 Assert.True(status.AdcOverload);
                 Assert.True(status.Aligning);
@@ -191,7 +191,7 @@ namespace Tests.PelraRel026
                 .Select(h => h.HeaderString ?? string.Empty).ToList();
 
             VersionInformationRequest request = (VersionInformationRequest)m_Factory.ConstructRequest("VersionInformation");
-            var info = Run<PelraRel.SAPhysics.VersionInformation.CompleteEventArgs>((IPhysicsRequest)request,
+            var info = Run<PelraRel.SAPhysics.VersionInformation.CompleteEventArgs>(request,
                 done => request.Complete += (s, e) => done(e));
 
             Assert.Equal(expected, info.HardwareAssemblies.Cast<HardwareAssembly>()
@@ -205,7 +205,7 @@ namespace Tests.PelraRel026
             request.Command = PelraRel.SAPhysics.AssemblyUpdate.CommandEnum.UpdateTarget;
             request.TargetLocation = new TargetAssembly { TargetSpecifier = "NoSuchTarget" + Guid.NewGuid().ToString("N") };
             request.DataFileName = "update.bit";
-            var result = Run<PelraRel.SAPhysics.AssemblyUpdate.CompleteEventArgs>((IPhysicsRequest)request,
+            var result = Run<PelraRel.SAPhysics.AssemblyUpdate.CompleteEventArgs>(request,
                 done => request.Complete += (s, e) => done(e));
 
             Assert.Equal(PelraRel.SAPhysics.AssemblyUpdate.CommandEnum.UpdateTarget, result.CommandExecuted);
@@ -225,7 +225,7 @@ namespace Tests.PelraRel026
             {
                 FrequencyCountRequest request = (FrequencyCountRequest)m_Factory.ConstructRequest("FrequencyCount");
                 request.CenterFrequency = 1e9;
-                var result = Run<PelraRel.SAPhysics.FrequencyCount.CompleteEventArgs>((IPhysicsRequest)request,
+                var result = Run<PelraRel.SAPhysics.FrequencyCount.CompleteEventArgs>(request,
                     done => request.Complete += (s, e) => done(e));
 
                 Assert.Equal(0.0, result.MeasuredFrequency);
