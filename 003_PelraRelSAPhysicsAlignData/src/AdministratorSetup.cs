@@ -247,7 +247,7 @@ namespace PelraRel.SAPhysics.AlignData
         /// <param name="includeLegacyDBService">Include "MSSQL$SQLPHYSICS", otherwise SQLPhysics."</param>
         public static bool StartSQLServer(bool includeLegacyDBService = false)
         {
-            List<ServiceController> serivceControllerList = new List<ServiceController>();
+            List<ServiceController> serviceControllerList = new List<ServiceController>();
             string serviceName = "MSSQL$SQLPHYSICS";
             string serviceNameAlt = "SQLPhysics";
             bool foundNewService = false;
@@ -260,18 +260,18 @@ namespace PelraRel.SAPhysics.AlignData
                 {
                     if (serv.ServiceName.Equals(serviceName, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        serivceControllerList.Add(serv);
+                        serviceControllerList.Add(serv);
                     }
                 }
                 if (serv.ServiceName.Equals(serviceNameAlt, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    serivceControllerList.Add(serv);
+                    serviceControllerList.Add(serv);
                     foundNewService = true;
                 }
 
             }
 
-            foreach (ServiceController myService in serivceControllerList)
+            foreach (ServiceController myService in serviceControllerList)
             { 
                 try
                 {
@@ -318,7 +318,7 @@ namespace PelraRel.SAPhysics.AlignData
             }
                 // No matching service still returns true, because result is only cleared inside
                 // the loop.
-                if (serivceControllerList.Count == 0)
+                if (serviceControllerList.Count == 0)
                 {
                     m_Log.Append("Unable to find database services");
 

@@ -31,8 +31,7 @@ namespace PelraRel.SAPhysics.AlignData
                 {
                     XElement xelemDataBase = DBAccess.Element(strAttr);
                     // Throws when the named child or its value attribute is absent.
-                    string strConnInfo = xelemDataBase.Attribute("value").Value;
-                    return strConnInfo;
+                    return xelemDataBase.Attribute("value").Value;
                 }
             }
             return "";

@@ -150,8 +150,7 @@ namespace PelraRel.SAPhysics.AlignData
                 {
                     Initialize();
 
-                    Guid rt = (Guid)m_GetValueGenericMethod.Invoke(this, new object[] { index });
-                    return rt;
+                    return (Guid)m_GetValueGenericMethod.Invoke(this, new object[] { index });
                 }
             }
 
@@ -252,8 +251,8 @@ namespace PelraRel.SAPhysics.AlignData
                         = notifyMethod.MakeGenericMethod(m_GenCalTableType);
 
                     // Do Reflection for GetIndices
-                    MethodInfo getIndyMethod = calFileType.GetMethod("GetIndices", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    m_GetIndicesGenericMethod = getIndyMethod.MakeGenericMethod(m_GenCalTableType);
+                    MethodInfo getIndicesMethod = calFileType.GetMethod("GetIndices", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    m_GetIndicesGenericMethod = getIndicesMethod.MakeGenericMethod(m_GenCalTableType);
 
                     // Do Reflection for GetInternalTable
                     MethodInfo getInternalMethod = calFileType.GetMethod("GetInternalTable", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -651,8 +650,7 @@ namespace PelraRel.SAPhysics.AlignData
                     lct.SetCustomAttribute(caBuilder);
                 }
 
-                Type finalRt = typeBuilder.CreateType();
-                return finalRt;
+                return typeBuilder.CreateType();
             }
 
             /// <summary>

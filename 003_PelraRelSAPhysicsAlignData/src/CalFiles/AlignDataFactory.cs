@@ -1300,9 +1300,7 @@ private ProbeParameters BuildSupportedProbeParameters(int id, string model)
 static public ProbeParameters BuildProbeKeyParameters(int id, string model, string serial, int? inputPort)
 {
 
-    ProbeParameters probeKey = new ProbeParameters { ProbeId = id, ProbeModel = model, ProbeSerialNumber = serial, InputPort = (int) inputPort };
-
-    return probeKey;
+    return new ProbeParameters { ProbeId = id, ProbeModel = model, ProbeSerialNumber = serial, InputPort = (int) inputPort };
 }
 
 /// <summary>
@@ -1311,9 +1309,7 @@ static public ProbeParameters BuildProbeKeyParameters(int id, string model, stri
 /// </summary>
 static public ProbeParameters BuildCalProbeKeyParameters(int probeID, string probeModel, string probeSerialNumber, int? input,double impedance, double gain)
 {
-    ProbeParameters probeKey = new ProbeParameters { ProbeId = probeID, ProbeModel = probeModel, ProbeSerialNumber = probeSerialNumber, InputPort = (int) input, Impedance = impedance, Gain = gain };
-
-    return probeKey;
+    return new ProbeParameters { ProbeId = probeID, ProbeModel = probeModel, ProbeSerialNumber = probeSerialNumber, InputPort = (int) input, Impedance = impedance, Gain = gain };
 }
 
 #endregion

@@ -97,8 +97,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             lock (AlignDataFactory.MainDataConnectionLock)
             {
                 Initialize();
-                string v = (string)m_GetValueGenericMethod.Invoke(this, new object[] { index });
-                return v;
+                return (string)m_GetValueGenericMethod.Invoke(this, new object[] { index });
             }
         }
 
@@ -504,13 +503,13 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         {
             m_InternalTableName = tableName;
             string assyName = "GenericCalTable";
-            var asyyName = new AssemblyName(assyName);
+            var assemblyName = new AssemblyName(assyName);
 
             if (m_AssemblyBuilder == null)
             {
                 // The dynamic assembly and module are static and created once per AppDomain; every
                 // instance of this class defines its types into them.
-                m_AssemblyBuilder = AppDomain.CurrentDomain.DefineDynamicAssembly(asyyName, AssemblyBuilderAccess.RunAndSave);
+                m_AssemblyBuilder = AppDomain.CurrentDomain.DefineDynamicAssembly(assemblyName, AssemblyBuilderAccess.RunAndSave);
                 m_ModuleBuilder = m_AssemblyBuilder.DefineDynamicModule(assyName);
             }
             // Each table name becomes a type name in one shared dynamic module, so defining the
@@ -583,8 +582,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                     );
             pbValue.SetCustomAttribute(cabValue);
 
-            Type returnType = tb.CreateType();
-            return returnType;
+            return tb.CreateType();
         }
 
         #endregion

@@ -132,8 +132,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             lock (AlignDataFactory.MainDataConnectionLock)
             {
                 Initialize();
-                double calFileValue = (double)m_GetValueGenericMethod.Invoke(this, new object[] { index });
-                return calFileValue;
+                return (double)m_GetValueGenericMethod.Invoke(this, new object[] { index });
             }
         }
 
@@ -787,15 +786,15 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             m_InternalTableName = tableName;
     
             // Generic assembly name that all tables reside in, build them on demand
-            string assName = "GenericCalTable";
+            string assemblyName = "GenericCalTable";
 
-            AssemblyName newAssemblyName = new AssemblyName(assName);
+            AssemblyName newAssemblyName = new AssemblyName(assemblyName);
             // The assembly and module are created once, on first use, and reused for every later
             // table type.
             if (m_AssemblyBuilder == null)
             {
                 m_AssemblyBuilder = AppDomain.CurrentDomain.DefineDynamicAssembly(newAssemblyName, AssemblyBuilderAccess.RunAndSave);
-                m_ModuleBuilder = m_AssemblyBuilder.DefineDynamicModule(assName);
+                m_ModuleBuilder = m_AssemblyBuilder.DefineDynamicModule(assemblyName);
             }
             // Build our new type with a module
 
@@ -843,10 +842,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             valuePropBuilder.SetCustomAttribute(valueColumnAttrBuilder);
             // CreateType finalizes the type. Attributes and members cannot be added after this
             // call.
-            Type retType = newTypeBuilder.CreateType();
-         
-
-            return retType;
+            return newTypeBuilder.CreateType();
 
         }
     }

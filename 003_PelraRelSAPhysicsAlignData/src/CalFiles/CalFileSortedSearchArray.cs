@@ -38,8 +38,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         public override double GetValue(int index)
         {
             // Reads the copy, not the file; an index that was never reported still holds 0.0.
-            double temp = m_cache[index];
-            return temp;
+            return m_cache[index];
         }
 
         public int BinarySearch(double value)

@@ -365,14 +365,14 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             SafeSubmit();
 
-            var cmd1 = fromDb.CreateCommand();
+            var selectCommand = fromDb.CreateCommand();
             // The column list is built from the destination's table name and connection, and is
             // run against the source connection.
-            cmd1.CommandText = GetSelectStatementWithAllColumnNames(m_InternalTableName, m_Factory.ConnectionString);
+            selectCommand.CommandText = GetSelectStatementWithAllColumnNames(m_InternalTableName, m_Factory.ConnectionString);
             // The timeout is 240 seconds.
-            cmd1.CommandTimeout = 240;
+            selectCommand.CommandTimeout = 240;
 
-            using (var reader = cmd1.ExecuteReader())
+            using (var reader = selectCommand.ExecuteReader())
             {
                 var bulkCopy = new BulkCopyHelper(m_Factory.ConnectionString);
 
@@ -589,8 +589,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 prop.SetCustomAttribute(ca2);
             }
 
-            var newType = tb.CreateType();
-            return newType;
+            return tb.CreateType();
         }
 
         private void SendItemChanged(int index, CalRow value)

@@ -265,9 +265,9 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             // 1. Check for an existing entry in the database
             lock (AlignDataFactory.MainDataConnectionLock)
             {
-                var rtnreq = QueryRow(index, m_Factory.DataConnection);
+                var query = QueryRow(index, m_Factory.DataConnection);
 
-                foreach (var k in rtnreq)
+                foreach (var k in query)
                 {
                     entryExists = true;
                     break;

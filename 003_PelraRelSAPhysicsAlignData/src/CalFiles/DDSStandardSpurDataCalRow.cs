@@ -33,9 +33,8 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         /// </summary>
         public static implicit operator DDSStandardSpurDataCalRow(DDSStandardSpurDataCalTable inVal)
         {
-            DDSStandardSpurDataCalRow rowOut = new DDSStandardSpurDataCalRow(inVal.SpurLoLimitDdsFreq, inVal.SpurHiLimitDdsFreq,
+            return new DDSStandardSpurDataCalRow(inVal.SpurLoLimitDdsFreq, inVal.SpurHiLimitDdsFreq,
                                                                 inVal.SpurDdsHarm, inVal.SpurClkHarm, inVal.AvoidXOnly);
-            return rowOut;
         }
 
         #region Equality

@@ -31,8 +31,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         /// </summary>
         public static implicit operator DoublyFlatnessCalRow(DoublyFlatnessCalTable inVal)
         {
-            var newVal = new DoublyFlatnessCalRow(inVal.AlignmentTime, inVal.CenterFreq, inVal.DeltaCenter, inVal.CenterGain, inVal.DeltaPeak, inVal.PeakGain, inVal.Ripple,inVal.Band);
-            return newVal;
+            return new DoublyFlatnessCalRow(inVal.AlignmentTime, inVal.CenterFreq, inVal.DeltaCenter, inVal.CenterGain, inVal.DeltaPeak, inVal.PeakGain, inVal.Ripple,inVal.Band);
         }
 
         public int CompareTo(object obj)

@@ -544,8 +544,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 CustomAttributeBuilder customAttributeBuilder = new CustomAttributeBuilder(ColumnType.GetConstructor(Type.EmptyTypes), new object[] { }, new PropertyInfo[] { ColumnType.GetProperty("Name"), ColumnType.GetProperty("Storage"), ColumnType.GetProperty("DbType") }, new object[] { item.PropertyName, "m_" + item.PropertyName, item.DbType });
                 fieldBuilder.SetCustomAttribute(customAttributeBuilder);
             }
-            Type bildedCalTableType = typeBuilder.CreateType();
-            return bildedCalTableType;
+            return typeBuilder.CreateType();
         }
 
         /// <summary>
@@ -853,29 +852,29 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 m_PendingUpdates = new Dictionary<int, ExternalCombCalibratorCorrectionDataRow>();
 
                 //Get the generic method information.
-                MethodInfo method = typeof(CorrectionDataTable).GetMethod("DeleteTableRow",
+                MethodInfo deleteTableRowMethod = typeof(CorrectionDataTable).GetMethod("DeleteTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_Delete = method.MakeGenericMethod(m_RowType);
+                m_Delete = deleteTableRowMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method2 = typeof(CorrectionDataTable).GetMethod("DeleteTableRowsByPathElement",
+                MethodInfo deleteTableRowsByPathElementMethod = typeof(CorrectionDataTable).GetMethod("DeleteTableRowsByPathElement",
                BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_DeleteByPathElementIDs = method2.MakeGenericMethod(m_RowType);
+                m_DeleteByPathElementIDs = deleteTableRowsByPathElementMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method3 = typeof(CorrectionDataTable).GetMethod("MaxIndexValue",
+                MethodInfo maxIndexValueMethod = typeof(CorrectionDataTable).GetMethod("MaxIndexValue",
               BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_MaxIndex = method3.MakeGenericMethod(m_RowType);
+                m_MaxIndex = maxIndexValueMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method4 = typeof(CorrectionDataTable).GetMethod("SetTableRow",
+                MethodInfo setTableRowMethod = typeof(CorrectionDataTable).GetMethod("SetTableRow",
              BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_SetRow = method4.MakeGenericMethod(m_RowType);
+                m_SetRow = setTableRowMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method5 = typeof(CorrectionDataTable).GetMethod("AddNewIDs",
+                MethodInfo addNewIDsMethod = typeof(CorrectionDataTable).GetMethod("AddNewIDs",
             BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_AddNewIDs = method5.MakeGenericMethod(m_RowType);
+                m_AddNewIDs = addNewIDsMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method6 = typeof(CorrectionDataTable).GetMethod("GetRowsByPathID",
+                MethodInfo getRowsByPathIDMethod = typeof(CorrectionDataTable).GetMethod("GetRowsByPathID",
             BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_GetRowsByPath = method6.MakeGenericMethod(m_RowType);
+                m_GetRowsByPath = getRowsByPathIDMethod.MakeGenericMethod(m_RowType);
             }
 
             public void DeleteRow(int id)
@@ -945,14 +944,12 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             private IQueryable<T> QueryRow<T>(int selectId, DataConnection conn) where T : class, ICombCalibratorCorrectionDataCalTable
             {
-                var query = conn.GetTable<T>().Where(calFile => calFile.Index == selectId);
-                return query;
+                return conn.GetTable<T>().Where(calFile => calFile.Index == selectId);
             }
 
             private IQueryable<T> QueryByPathElementID<T>(int selectId, DataConnection conn) where T : class, ICombCalibratorCorrectionDataCalTable
             {
-                var query = conn.GetTable<T>().Where(calFile => calFile.PathElementID == selectId);
-                return query;
+                return conn.GetTable<T>().Where(calFile => calFile.PathElementID == selectId);
             }
 
             /// <summary>
@@ -1001,8 +998,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             {
                 // Casting to int? lets Max return null on an empty table instead of failing on a
                 // null aggregate.
-                var query = m_Factory.DataConnection.GetTable<T>().Select(calFile => calFile.Index).Max(i => (int?)i);
-                return query;
+                return m_Factory.DataConnection.GetTable<T>().Select(calFile => calFile.Index).Max(i => (int?)i);
             }
 
             /// <summary>
@@ -1104,33 +1100,33 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 m_PendingAdds = new Dictionary<int, ExternalCombCalibratorCorrectionPathElementRow>();
                 m_PendingUpdates = new Dictionary<int, ExternalCombCalibratorCorrectionPathElementRow>();
                 //Get the generic method information.
-                MethodInfo method = typeof(CorrectionPathElementTable).GetMethod("GetTableRow",
+                MethodInfo getTableRowMethod = typeof(CorrectionPathElementTable).GetMethod("GetTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_GetRow = method.MakeGenericMethod(m_RowType);
+                m_GetRow = getTableRowMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method2 = typeof(CorrectionPathElementTable).GetMethod("SetTableRow",
+                MethodInfo setTableRowMethod = typeof(CorrectionPathElementTable).GetMethod("SetTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_SetRow = method2.MakeGenericMethod(m_RowType);
+                m_SetRow = setTableRowMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method3 = typeof(CorrectionPathElementTable).GetMethod("MaxIndexValue",
+                MethodInfo maxIndexValueMethod = typeof(CorrectionPathElementTable).GetMethod("MaxIndexValue",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_MaxIndex = method3.MakeGenericMethod(m_RowType);
+                m_MaxIndex = maxIndexValueMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method4 = typeof(CorrectionPathElementTable).GetMethod("FindMatchingTableRow",
+                MethodInfo findMatchingTableRowMethod = typeof(CorrectionPathElementTable).GetMethod("FindMatchingTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_FindMatchingRow = method4.MakeGenericMethod(m_RowType);
+                m_FindMatchingRow = findMatchingTableRowMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method5 = typeof(CorrectionPathElementTable).GetMethod("GetTablePathElements",
+                MethodInfo getTablePathElementsMethod = typeof(CorrectionPathElementTable).GetMethod("GetTablePathElements",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_GetTablePathElements = method5.MakeGenericMethod(m_RowType);
+                m_GetTablePathElements = getTablePathElementsMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method6 = typeof(CorrectionPathElementTable).GetMethod("AddNewIDs",
+                MethodInfo addNewIDsMethod = typeof(CorrectionPathElementTable).GetMethod("AddNewIDs",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_AddNewIDs = method6.MakeGenericMethod(m_RowType);
+                m_AddNewIDs = addNewIDsMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method7 = typeof(CorrectionPathElementTable).GetMethod("DeleteTableRow",
+                MethodInfo deleteTableRowMethod = typeof(CorrectionPathElementTable).GetMethod("DeleteTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_Delete = method7.MakeGenericMethod(m_RowType);
+                m_Delete = deleteTableRowMethod.MakeGenericMethod(m_RowType);
             }
             public int MaxIndex()
             {
@@ -1250,8 +1246,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             private IQueryable<T> QueryRow<T>(int selectId, DataConnection conn) where T : class, ICombCalibratorCorrectionPathElementCalTable
             {
-                var query = conn.GetTable<T>().Where(calFile => calFile.Index == selectId);
-                return query;
+                return conn.GetTable<T>().Where(calFile => calFile.Index == selectId);
             }
 
             /// <summary>
@@ -1261,14 +1256,12 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             private IQueryable<T> QueryByStateID<T>(Guid selectId, DataConnection conn) where T : class, ICombCalibratorCorrectionPathElementCalTable
             {
                 byte[] idBytes = selectId.ToByteArray();
-                var query = conn.GetTable<T>().Where(calFile => calFile.StateID.Equals(idBytes));
-                return query;
+                return conn.GetTable<T>().Where(calFile => calFile.StateID.Equals(idBytes));
             }
 
             private int? MaxIndexValue<T>() where T : class, ICombCalibratorCorrectionPathElementCalTable
             {
-                var query = m_Factory.DataConnection.GetTable<T>().Select(calFile => calFile.Index).Max(i => (int?)i);
-                return query;
+                return m_Factory.DataConnection.GetTable<T>().Select(calFile => calFile.Index).Max(i => (int?)i);
             }
 
             /// <summary>
@@ -1370,25 +1363,25 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 m_PendingUpdates = new Dictionary<int, ExternalCombCalibratorCorrectionMetaDataRow>();
 
                 //Get the generic method information.
-                MethodInfo method = typeof(CorrectionMetaDataTable).GetMethod("DeleteTableRow",
+                MethodInfo deleteTableRowMethod = typeof(CorrectionMetaDataTable).GetMethod("DeleteTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_Delete = method.MakeGenericMethod(m_RowType);
+                m_Delete = deleteTableRowMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method2 = typeof(CorrectionMetaDataTable).GetMethod("DeleteTableRowsByPathElement",
+                MethodInfo deleteTableRowsByPathElementMethod = typeof(CorrectionMetaDataTable).GetMethod("DeleteTableRowsByPathElement",
                BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_DeleteByPathElementIDs = method2.MakeGenericMethod(m_RowType);
+                m_DeleteByPathElementIDs = deleteTableRowsByPathElementMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method3 = typeof(CorrectionMetaDataTable).GetMethod("MaxIndexValue",
+                MethodInfo maxIndexValueMethod = typeof(CorrectionMetaDataTable).GetMethod("MaxIndexValue",
               BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_MaxIndex = method3.MakeGenericMethod(m_RowType);
+                m_MaxIndex = maxIndexValueMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method4 = typeof(CorrectionMetaDataTable).GetMethod("SetTableRow",
+                MethodInfo setTableRowMethod = typeof(CorrectionMetaDataTable).GetMethod("SetTableRow",
              BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_SetRow = method4.MakeGenericMethod(m_RowType);
+                m_SetRow = setTableRowMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method5 = typeof(CorrectionMetaDataTable).GetMethod("AddNewIDs",
+                MethodInfo addNewIDsMethod = typeof(CorrectionMetaDataTable).GetMethod("AddNewIDs",
             BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_AddNewIDs = method5.MakeGenericMethod(m_RowType);
+                m_AddNewIDs = addNewIDsMethod.MakeGenericMethod(m_RowType);
             }
 
             public void DeleteRow(int id)
@@ -1438,14 +1431,12 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             private IQueryable<T> QueryRow<T>(int selectId, DataConnection conn) where T : class, ICombCalibratorCorrectionMetaDataCalTable
             {
-                var query = conn.GetTable<T>().Where(calFile => calFile.Index == selectId);
-                return query;
+                return conn.GetTable<T>().Where(calFile => calFile.Index == selectId);
             }
 
             private IQueryable<T> QueryByPathElementID<T>(int selectId, DataConnection conn) where T : class, ICombCalibratorCorrectionMetaDataCalTable
             {
-                var query = conn.GetTable<T>().Where(calFile => calFile.PathElementID == selectId);
-                return query;
+                return conn.GetTable<T>().Where(calFile => calFile.PathElementID == selectId);
             }
 
             private void DeleteTableRow<T>(int id) where T : class, ICombCalibratorCorrectionMetaDataCalTable, new()
@@ -1474,8 +1465,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             private int? MaxIndexValue<T>() where T : class, ICombCalibratorCorrectionMetaDataCalTable
             {
-                var query = m_Factory.DataConnection.GetTable<T>().Select(calFile => calFile.Index).Max(i => (int?)i);
-                return query;
+                return m_Factory.DataConnection.GetTable<T>().Select(calFile => calFile.Index).Max(i => (int?)i);
             }
 
             private bool SetTableRow<T>(int index, ExternalCombCalibratorCorrectionMetaDataRow valueRow, bool addRow) where T : class, ICombCalibratorCorrectionMetaDataCalTable, new()
@@ -1599,36 +1589,36 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 m_PendingAdds = new Dictionary<Guid, ExternalCombCalibratorCorrectionSetRow>();
                 m_PendingUpdates = new Dictionary<Guid, ExternalCombCalibratorCorrectionSetRow>();
                 //Get the generic method information.
-                MethodInfo method = typeof(CorrectionSetTable).GetMethod("GetTableRow",
+                MethodInfo getTableRowMethod = typeof(CorrectionSetTable).GetMethod("GetTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_GetRow = method.MakeGenericMethod(m_RowType);
+                m_GetRow = getTableRowMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method2 = typeof(CorrectionSetTable).GetMethod("SetTableRow",
+                MethodInfo setTableRowMethod = typeof(CorrectionSetTable).GetMethod("SetTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_SetRow = method2.MakeGenericMethod(m_RowType);
+                m_SetRow = setTableRowMethod.MakeGenericMethod(m_RowType);
 
                 //Get the generic method information.
-                MethodInfo method3 = typeof(CorrectionSetTable).GetMethod("GetIDs",
+                MethodInfo getIDsMethod = typeof(CorrectionSetTable).GetMethod("GetIDs",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_GetIDs = method3.MakeGenericMethod(m_RowType);
+                m_GetIDs = getIDsMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method4 = typeof(CorrectionSetTable).GetMethod("AddNewIDs",
+                MethodInfo addNewIDsMethod = typeof(CorrectionSetTable).GetMethod("AddNewIDs",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_AddNewIDs = method4.MakeGenericMethod(m_RowType);
+                m_AddNewIDs = addNewIDsMethod.MakeGenericMethod(m_RowType);
 
                 // The parameter type list selects the Copy overload that takes a DbConnection. A
                 // lookup by name alone would be ambiguous if another Copy were present.
-                MethodInfo method5 = typeof(CorrectionSetTable).GetMethod("Copy",
+                MethodInfo copyMethod = typeof(CorrectionSetTable).GetMethod("Copy",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public, null, new Type[] { typeof(DbConnection) }, null);
-                m_Copy = method5.MakeGenericMethod(m_RowType);
+                m_Copy = copyMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method6 = typeof(CorrectionSetTable).GetMethod("BlankTable",
+                MethodInfo blankTableMethod = typeof(CorrectionSetTable).GetMethod("BlankTable",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_Blank = method6.MakeGenericMethod(m_RowType);
+                m_Blank = blankTableMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method7 = typeof(CorrectionSetTable).GetMethod("DeleteTableRow",
+                MethodInfo deleteTableRowMethod = typeof(CorrectionSetTable).GetMethod("DeleteTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_Delete = method7.MakeGenericMethod(m_RowType);
+                m_Delete = deleteTableRowMethod.MakeGenericMethod(m_RowType);
             }
 
             public ExternalCombCalibratorCorrectionSetRow GetRow(Guid id)
@@ -1636,9 +1626,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 lock (AlignDataFactory.MainDataConnectionLock)
                 {
                     // Invoke the method.
-                    ExternalCombCalibratorCorrectionSetRow results = (ExternalCombCalibratorCorrectionSetRow)m_GetRow.Invoke(this, new object[] { id });
-
-                    return results;
+                    return (ExternalCombCalibratorCorrectionSetRow)m_GetRow.Invoke(this, new object[] { id });
                 }
             }
             public bool SetRow(Guid id, ExternalCombCalibratorCorrectionSetRow value, bool addRow)
@@ -1768,8 +1756,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 List<Guid> results;
                 lock (AlignDataFactory.MainDataConnectionLock)
                 {
-                    var query2 = m_Factory.DataConnection.GetTable<T>().Select(calFile => new Guid(calFile.ID));
-                    results = query2.ToList();
+                    results = m_Factory.DataConnection.GetTable<T>().Select(calFile => new Guid(calFile.ID)).ToList();
                 }
 
                 results.AddRange(m_PendingAdds.Keys.ToArray());
@@ -1779,8 +1766,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             private IQueryable<T> QueryRow<T>(Guid selectId, DataConnection conn) where T : class, ICombCalibratorCorrectionSetCalTable
             {
                 byte[] idBytes = selectId.ToByteArray();
-                var query = conn.GetTable<T>().Where(calFile => calFile.ID.Equals(idBytes));
-                return query;
+                return conn.GetTable<T>().Where(calFile => calFile.ID.Equals(idBytes));
             }
 
             //Technically this what makes it a concurrent update call
@@ -1919,34 +1905,34 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 m_PendingAdds = new Dictionary<Guid, ExternalCombCalibratorCorrectionStateRow>(); m_PendingUpdates = new Dictionary<Guid, ExternalCombCalibratorCorrectionStateRow>();
 
                 //Get the generic method information.
-                MethodInfo method = typeof(CorrectionStateTable).GetMethod("GetTableRow",
+                MethodInfo getTableRowMethod = typeof(CorrectionStateTable).GetMethod("GetTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_GetRow = method.MakeGenericMethod(m_RowType);
+                m_GetRow = getTableRowMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method2 = typeof(CorrectionStateTable).GetMethod("SetTableRow",
+                MethodInfo setTableRowMethod = typeof(CorrectionStateTable).GetMethod("SetTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_SetRow = method2.MakeGenericMethod(m_RowType);
+                m_SetRow = setTableRowMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method3 = typeof(CorrectionStateTable).GetMethod("AddNewIDs",
+                MethodInfo addNewIDsMethod = typeof(CorrectionStateTable).GetMethod("AddNewIDs",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_AddNewIDs = method3.MakeGenericMethod(m_RowType);
+                m_AddNewIDs = addNewIDsMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method4 = typeof(CorrectionStateTable).GetMethod("GetTableRowsBySet",
+                MethodInfo getTableRowsBySetMethod = typeof(CorrectionStateTable).GetMethod("GetTableRowsBySet",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_GetStateBySet = method4.MakeGenericMethod(m_RowType);
+                m_GetStateBySet = getTableRowsBySetMethod.MakeGenericMethod(m_RowType);
 
                 // Selects the Copy overload taking a DbConnection, as in the set table.
-                MethodInfo method5 = typeof(CorrectionStateTable).GetMethod("Copy",
+                MethodInfo copyMethod = typeof(CorrectionStateTable).GetMethod("Copy",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public, null, new Type[] { typeof(DbConnection) }, null);
-                m_Copy = method5.MakeGenericMethod(m_RowType);
+                m_Copy = copyMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method6 = typeof(CorrectionStateTable).GetMethod("BlankTable",
+                MethodInfo blankTableMethod = typeof(CorrectionStateTable).GetMethod("BlankTable",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_Blank = method6.MakeGenericMethod(m_RowType);
+                m_Blank = blankTableMethod.MakeGenericMethod(m_RowType);
 
-                MethodInfo method7 = typeof(CorrectionStateTable).GetMethod("DeleteTableRow",
+                MethodInfo deleteTableRowMethod = typeof(CorrectionStateTable).GetMethod("DeleteTableRow",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_Delete = method7.MakeGenericMethod(m_RowType);
+                m_Delete = deleteTableRowMethod.MakeGenericMethod(m_RowType);
             }
 
             public ExternalCombCalibratorCorrectionStateRow GetRow(Guid id)
@@ -1954,8 +1940,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 lock (AlignDataFactory.MainDataConnectionLock)
                 {
                     // Invoke the method.
-                    ExternalCombCalibratorCorrectionStateRow results = (ExternalCombCalibratorCorrectionStateRow)m_GetRow.Invoke(this, new object[] { id });
-                    return results;
+                    return (ExternalCombCalibratorCorrectionStateRow)m_GetRow.Invoke(this, new object[] { id });
                 }
             }
             public bool SetRow(Guid id, ExternalCombCalibratorCorrectionStateRow value, bool addRow)
@@ -2081,8 +2066,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             private IQueryable<T> QueryRow<T>(Guid selectId, DataConnection conn) where T : class, ICombCalibratorCorrectionStateCalTable
             {
                 byte[] idBytes = selectId.ToByteArray();
-                var query = conn.GetTable<T>().Where(calFile => calFile.ID.Equals(idBytes));
-                return query;
+                return conn.GetTable<T>().Where(calFile => calFile.ID.Equals(idBytes));
             }
 
             //Technically this what makes it a concurrent update call

@@ -16,9 +16,9 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 			this.StateId = Guid.Empty;
 		}
 
-		public ExternalCombCalibratorCorrectionSetDeletedEventArgs(Guid setIddIn, Guid stateIdIn)
+		public ExternalCombCalibratorCorrectionSetDeletedEventArgs(Guid setIdIn, Guid stateIdIn)
 		{
-			this.SetId = setIddIn;
+			this.SetId = setIdIn;
 			this.StateId = stateIdIn;
 		}
 	}

@@ -255,10 +255,10 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             ImageShiftFrequency = row.ImageShiftFrequency;
 
-            BinaryFormatter bf2 = new BinaryFormatter();
+            BinaryFormatter formatter = new BinaryFormatter();
             using (var ms = new MemoryStream(row.MixerSetup))
             {
-                MixerSetup = (MixerSetup)bf2.Deserialize(ms);
+                MixerSetup = (MixerSetup)formatter.Deserialize(ms);
             }
 
         }
@@ -272,9 +272,9 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             tableRow.SetID = SetID.ToByteArray();
             tableRow.CalibrationType = CalibrationType.ToString();
 
-            tableRow.FrequencyStart = (double)(Frequencies).StartVal;
-            tableRow.FrequencyStop = (double)Frequencies.EndVal;
-            tableRow.FrequencyStep = (double)Frequencies.StepSize;
+            tableRow.FrequencyStart = Frequencies.StartVal;
+            tableRow.FrequencyStop = Frequencies.EndVal;
+            tableRow.FrequencyStep = Frequencies.StepSize;
 
             tableRow.IFType = String.Join("+", IFType.Select(iftype => iftype.ToString()));
             tableRow.LOMode = String.Join("+", LoMode.Select(lomode => lomode.ToString()));
@@ -315,10 +315,10 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             tableRow.ImageShiftType = String.Join("+", ImageShiftType.Select(shiftType => shiftType.ToString()));
             tableRow.ImageShiftFrequency = ImageShiftFrequency;
 
-            BinaryFormatter bf2 = new BinaryFormatter();
+            BinaryFormatter formatter = new BinaryFormatter();
             using (var ms = new MemoryStream())
             {
-                bf2.Serialize(ms, MixerSetup);
+                formatter.Serialize(ms, MixerSetup);
                 tableRow.MixerSetup = ms.ToArray();
             }
         }

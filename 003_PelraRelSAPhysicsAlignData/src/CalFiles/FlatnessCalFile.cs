@@ -1072,7 +1072,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                     var match = m_PendingChanges[parameters].ValueRows.Where(x => x.Row.Index == index).Select(x => x.Row.Value);
                     if (match.Count() == 1)
                     {
-                        return (double)match.First();
+                        return match.First();
                     }
                 }
 
@@ -1248,8 +1248,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
         private object GetEntireTable()
         {
-            object retVal = null;
-            return retVal;
+            return null;
         }
 
         private void AddIndices()

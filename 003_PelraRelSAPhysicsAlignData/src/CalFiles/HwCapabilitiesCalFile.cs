@@ -115,7 +115,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
          IsTuneAndListenSupported,
          PxiTriggerSuppported,
          LowNoisePreampMinFreq,
-         IFMaximumBW = MaxIFBW, // 024 SAAifSignalRoute
+         IFMaximumBW = MaxIFBW, // name SAAifSignalRoute uses
       };
 
       /// <summary>
@@ -577,8 +577,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             Initialize();
             // The lock taken here is taken again inside the generic method. This works because a
             // C# lock is re-entrant on the same thread.
-            HwCapabilitiesRow retVal = (HwCapabilitiesRow)m_GetRowGenericMethod.Invoke(this, new object[] { CurrentValueRow });
-            return retVal;
+            return (HwCapabilitiesRow)m_GetRowGenericMethod.Invoke(this, new object[] { CurrentValueRow });
          }
       }
 
@@ -1582,8 +1581,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
          lowNoisePreampMinFreqPropertyBuilder.SetCustomAttribute(lowNoisePreampMinFreqAttrBuilder);
 
          // The type is sealed here. No attributes or properties can be added after this call.
-         Type genType = tb.CreateType();
-         return genType;
+         return tb.CreateType();
       }
 
       #endregion

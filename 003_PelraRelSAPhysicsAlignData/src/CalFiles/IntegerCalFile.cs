@@ -240,27 +240,27 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 				m_GenCalTableType = BuildCalTableType(tableName);
 				// GetMethod looks these methods up by name string, so renaming one of the private
 				// generic methods breaks Initialize at run time rather than at compile time.
-				MethodInfo closedMethodGetValue = typeof(IntegerCalFile).GetMethod("GetFileValue", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				m_GetValueGenericMethod = closedMethodGetValue.MakeGenericMethod(m_GenCalTableType);
-				MethodInfo closedMethodSetValue = typeof(IntegerCalFile).GetMethod("SetFileValue", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				m_SetValueGenericMethod = closedMethodSetValue.MakeGenericMethod(m_GenCalTableType);
-				MethodInfo closedMethodAddNewIndexes = typeof(IntegerCalFile).GetMethod("AddNewIndexes", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				m_AddNewIndexesGenericMethod = closedMethodAddNewIndexes.MakeGenericMethod(m_GenCalTableType);
+				MethodInfo openMethodGetValue = typeof(IntegerCalFile).GetMethod("GetFileValue", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				m_GetValueGenericMethod = openMethodGetValue.MakeGenericMethod(m_GenCalTableType);
+				MethodInfo openMethodSetValue = typeof(IntegerCalFile).GetMethod("SetFileValue", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				m_SetValueGenericMethod = openMethodSetValue.MakeGenericMethod(m_GenCalTableType);
+				MethodInfo openMethodAddNewIndexes = typeof(IntegerCalFile).GetMethod("AddNewIndexes", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				m_AddNewIndexesGenericMethod = openMethodAddNewIndexes.MakeGenericMethod(m_GenCalTableType);
 				//there are two copy variants, so we need to specify the type of the parameter list
-				MethodInfo closedMethodCopyTable = typeof(IntegerCalFile).GetMethod("Copy", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new[] { typeof(DbConnection) }, null);
-				m_CopyGenericMethod = closedMethodCopyTable.MakeGenericMethod(m_GenCalTableType);
-				MethodInfo closedMethodCopyDictionary = typeof(IntegerCalFile).GetMethod("Copy", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new[] { typeof(Dictionary<int,int>) }, null);
-				m_CopyDictionaryGenericMethod = closedMethodCopyDictionary.MakeGenericMethod(m_GenCalTableType);
-				MethodInfo closedMethodNotifyAll = typeof(IntegerCalFile).GetMethod("NotifyAll", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				m_NotifyAllGenericMethod = closedMethodNotifyAll.MakeGenericMethod(m_GenCalTableType);
-				MethodInfo closedMethodGetIndices = typeof(IntegerCalFile).GetMethod("GetIndices", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				m_GetIndicesGenericMethod = closedMethodGetIndices.MakeGenericMethod(m_GenCalTableType);
-				MethodInfo closedMethodGetInternalTable = typeof(IntegerCalFile).GetMethod("GetInternalTable", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				m_GetInternalTableGenericMethod = closedMethodGetInternalTable.MakeGenericMethod(m_GenCalTableType);
-				MethodInfo closedMethodGetSetRange = typeof(IntegerCalFile).GetMethod("SetFileRange", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				m_SetRangeGenericMethod = closedMethodGetSetRange.MakeGenericMethod(m_GenCalTableType);
-				MethodInfo closedMethodGetEntireTable = typeof(IntegerCalFile).GetMethod("GetEntireTable", BindingFlags.NonPublic | BindingFlags.Instance);
-				m_GetEntireTableGenericMethod = closedMethodGetEntireTable.MakeGenericMethod(m_GenCalTableType);
+				MethodInfo openMethodCopyTable = typeof(IntegerCalFile).GetMethod("Copy", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new[] { typeof(DbConnection) }, null);
+				m_CopyGenericMethod = openMethodCopyTable.MakeGenericMethod(m_GenCalTableType);
+				MethodInfo openMethodCopyDictionary = typeof(IntegerCalFile).GetMethod("Copy", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new[] { typeof(Dictionary<int,int>) }, null);
+				m_CopyDictionaryGenericMethod = openMethodCopyDictionary.MakeGenericMethod(m_GenCalTableType);
+				MethodInfo openMethodNotifyAll = typeof(IntegerCalFile).GetMethod("NotifyAll", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				m_NotifyAllGenericMethod = openMethodNotifyAll.MakeGenericMethod(m_GenCalTableType);
+				MethodInfo openMethodGetIndices = typeof(IntegerCalFile).GetMethod("GetIndices", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				m_GetIndicesGenericMethod = openMethodGetIndices.MakeGenericMethod(m_GenCalTableType);
+				MethodInfo openMethodGetInternalTable = typeof(IntegerCalFile).GetMethod("GetInternalTable", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				m_GetInternalTableGenericMethod = openMethodGetInternalTable.MakeGenericMethod(m_GenCalTableType);
+				MethodInfo openMethodSetRange = typeof(IntegerCalFile).GetMethod("SetFileRange", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				m_SetRangeGenericMethod = openMethodSetRange.MakeGenericMethod(m_GenCalTableType);
+				MethodInfo openMethodGetEntireTable = typeof(IntegerCalFile).GetMethod("GetEntireTable", BindingFlags.NonPublic | BindingFlags.Instance);
+				m_GetEntireTableGenericMethod = openMethodGetEntireTable.MakeGenericMethod(m_GenCalTableType);
 
 				// After this the table, the row type and the value column stay fixed until
 				// m_Initialized is cleared.
@@ -570,8 +570,8 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 											select calFile;
 				// The rows are materialised before being queued for deletion, so the query is not
 				// enumerated again after SafeSubmit.
-				IEnumerable<T> deleteTable2 = deleteTable.ToList<T>();
-				m_NeededDeletes.AddRange(deleteTable2);
+				IEnumerable<T> rowsToDelete = deleteTable.ToList<T>();
+				m_NeededDeletes.AddRange(rowsToDelete);
 			}
 			//submit deletions so it is done before copying
 			SafeSubmit();

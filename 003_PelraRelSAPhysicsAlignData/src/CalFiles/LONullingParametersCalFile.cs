@@ -243,22 +243,19 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         private IQueryable<LONullingAlignmentExtendedParameter> QueryExtRow(IFPath path)
         {
             var data = m_Factory.DataConnection.GetTable<LONullingAlignmentExtendedParameter>();
-            var query = data.Where(row => row.IFPath == (int)path);
-            return query;
+            return data.Where(row => row.IFPath == (int)path);
         }
 
         private IQueryable<LONullingAlignmentExtendedParameter> QueryExtRow(int path)
         {
             var data = m_Factory.DataConnection.GetTable<LONullingAlignmentExtendedParameter>();
-            var query = data.Where(row => row.IFPath == path);
-            return query;
+            return data.Where(row => row.IFPath == path);
         }
 
         private IQueryable<LONullingAlignmentParameter> QueryLegacyRow(int index)
         {
             var data = m_Factory.DataConnection.GetTable<LONullingAlignmentParameter>();
-            var query = data.Where(row => row.Index.Equals(index));
-            return query;
+            return data.Where(row => row.Index.Equals(index));
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             /// The maximum LO frequency for the microwave filter.
             /// </summary>
             LPFMaxLOFreq,
-            Harmonic = LOHarmonic, LODoubler = Doubler, LpfMinLoFreq = LPFMinLOFreq, LpfMaxLoFreq = LPFMaxLOFreq, // 024 Synthesizer names
+            Harmonic = LOHarmonic, LODoubler = Doubler, LpfMinLoFreq = LPFMinLOFreq, LpfMaxLoFreq = LPFMaxLOFreq, // names the Synthesizer uses
         }
 
         /// <summary>
@@ -1325,9 +1325,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             // CreateType must come after every property and attribute is defined; anything added
             // to the builder afterwards is not part of the returned type.
-            Type returnType = typeBuilder.CreateType();
-
-            return returnType;
+            return typeBuilder.CreateType();
         }
     }
 }

@@ -209,8 +209,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             lock (AlignDataFactory.MainDataConnectionLock)
             {
                 Initialize();
-                CalRow value = (CalRow)m_GetRowGenericMethod.Invoke(this, new object[] { index });
-                return value;
+                return (CalRow)m_GetRowGenericMethod.Invoke(this, new object[] { index });
             }
         }
 
@@ -302,10 +301,9 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         #region Private Methods
         private System.Linq.IQueryable<T> QueryRow<T>(int selectIndex, LinqToDB.Data.DataConnection conn) where T : class, ISourceSelfTestCalTable
         {
-            System.Linq.IQueryable<T> rows = from calFile in conn.GetTable<T>()
+            return from calFile in conn.GetTable<T>()
                                              where calFile.Index.Equals(selectIndex)
                                              select calFile;
-            return rows;
         }
 
 
@@ -631,9 +629,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                     new object[] { columnName, "m_" + columnName, sb.ToString() });
                 pb.SetCustomAttribute(customAttr);
             }
-            Type type = tb.CreateType();
-
-            return type;
+            return tb.CreateType();
         }
 
         private void SendItemChanged(int index, CalRow value)

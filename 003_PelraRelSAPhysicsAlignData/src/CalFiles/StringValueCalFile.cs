@@ -77,8 +77,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             lock (AlignDataFactory.MainDataConnectionLock)
             {
                 Initialize();
-                string retValue = ((string)m_GetValueGenericMethod.Invoke(this, new object[] { index }));
-                return retValue;
+                return (string)m_GetValueGenericMethod.Invoke(this, new object[] { index });
             }
         }
 
@@ -534,40 +533,40 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 // them through MethodInfo.Invoke.
                 m_GenCalTableType = BuildCalTableType(tableName);
 
-                MethodInfo temp = null;
+                MethodInfo methodDefinition = null;
 
                 //This is the generic declaration
-                temp = typeof(StringValueCalFile).GetMethod("GetFileValue", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_GetValueGenericMethod = temp.MakeGenericMethod(m_GenCalTableType);
+                methodDefinition = typeof(StringValueCalFile).GetMethod("GetFileValue", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+                m_GetValueGenericMethod = methodDefinition.MakeGenericMethod(m_GenCalTableType);
 
-                temp = typeof(StringValueCalFile).GetMethod("SetFileValue", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_SetValueGenericMethod = temp.MakeGenericMethod(m_GenCalTableType);
+                methodDefinition = typeof(StringValueCalFile).GetMethod("SetFileValue", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+                m_SetValueGenericMethod = methodDefinition.MakeGenericMethod(m_GenCalTableType);
 
-                temp = typeof(StringValueCalFile).GetMethod("AddNewIndexes", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_AddNewIndexesGenericMethod = temp.MakeGenericMethod(m_GenCalTableType);
+                methodDefinition = typeof(StringValueCalFile).GetMethod("AddNewIndexes", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+                m_AddNewIndexesGenericMethod = methodDefinition.MakeGenericMethod(m_GenCalTableType);
 
                 // Copy is overloaded, so the parameter type is given to pick the DbConnection
                 // version.
-                temp = typeof(StringValueCalFile).GetMethod("Copy", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public, null, new Type[] { typeof(DbConnection) }, null);
-                m_CopyGenericMethod = temp.MakeGenericMethod(m_GenCalTableType);
+                methodDefinition = typeof(StringValueCalFile).GetMethod("Copy", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public, null, new Type[] { typeof(DbConnection) }, null);
+                m_CopyGenericMethod = methodDefinition.MakeGenericMethod(m_GenCalTableType);
 
-                temp = typeof(StringValueCalFile).GetMethod("Copy", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public, null, new Type[] { typeof(Dictionary<int,string>) }, null);
-                m_CopyDictionaryGenericMethod = temp.MakeGenericMethod(m_GenCalTableType);
+                methodDefinition = typeof(StringValueCalFile).GetMethod("Copy", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public, null, new Type[] { typeof(Dictionary<int,string>) }, null);
+                m_CopyDictionaryGenericMethod = methodDefinition.MakeGenericMethod(m_GenCalTableType);
 
-                temp = typeof(StringValueCalFile).GetMethod("NotifyAll", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_NotifyAllGenericMethod = temp.MakeGenericMethod(m_GenCalTableType);
+                methodDefinition = typeof(StringValueCalFile).GetMethod("NotifyAll", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+                m_NotifyAllGenericMethod = methodDefinition.MakeGenericMethod(m_GenCalTableType);
 
-                temp = typeof(StringValueCalFile).GetMethod("GetIndices", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_GetIndicesGenericMethod = temp.MakeGenericMethod(m_GenCalTableType);
+                methodDefinition = typeof(StringValueCalFile).GetMethod("GetIndices", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+                m_GetIndicesGenericMethod = methodDefinition.MakeGenericMethod(m_GenCalTableType);
 
-                temp = typeof(StringValueCalFile).GetMethod("GetInternalTable", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_GetInternalTableGenericMethod = temp.MakeGenericMethod(m_GenCalTableType);
+                methodDefinition = typeof(StringValueCalFile).GetMethod("GetInternalTable", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+                m_GetInternalTableGenericMethod = methodDefinition.MakeGenericMethod(m_GenCalTableType);
 
-                temp = typeof(StringValueCalFile).GetMethod("SetFileRange", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-                m_SetRangeGenericMethod = temp.MakeGenericMethod(m_GenCalTableType);
+                methodDefinition = typeof(StringValueCalFile).GetMethod("SetFileRange", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+                m_SetRangeGenericMethod = methodDefinition.MakeGenericMethod(m_GenCalTableType);
 
-                temp = typeof(StringValueCalFile).GetMethod("GetEntireTable", BindingFlags.NonPublic | BindingFlags.Instance);
-                m_GetEntireTableGenericMethod = temp.MakeGenericMethod(m_GenCalTableType);
+                methodDefinition = typeof(StringValueCalFile).GetMethod("GetEntireTable", BindingFlags.NonPublic | BindingFlags.Instance);
+                m_GetEntireTableGenericMethod = methodDefinition.MakeGenericMethod(m_GenCalTableType);
 
                 // The flag is set last, so a failure above causes a full retry on the next call.
                 m_Initialized = true;

@@ -914,8 +914,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                 propBldr.SetCustomAttribute(caBldr);
             }
                         
-            Type newType = typeBldr.CreateType();
-            return newType;
+            return typeBldr.CreateType();
         }
 
         /// <summary>

@@ -94,11 +94,10 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
         //! \brief Queries entire row from database as a table
         private IQueryable<T> QueryRow<T>(int selectIndex, LinqToDB.Data.DataConnection conn) where T : class, ITDSChunkCalTable
         {
-            var sqlTable = from calFile
+            return from calFile
                            in conn.GetTable<T>()
                            where calFile.Index.Equals(selectIndex)
                            select calFile;
-            return sqlTable;
         }
 
         //*****************************************************************************************************
@@ -109,9 +108,9 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
             m_InternalTableName = tableName;
 
             // for fun create DLL.
-            AssemblyName asemblyName = new AssemblyName("GenericCalTable");
-            AssemblyBuilder myAssemblyBuilder = AppDomain.CurrentDomain.DefineDynamicAssembly(asemblyName, AssemblyBuilderAccess.Run);
-            ModuleBuilder myModuleBuilder = myAssemblyBuilder.DefineDynamicModule(asemblyName.Name);
+            AssemblyName assemblyName = new AssemblyName("GenericCalTable");
+            AssemblyBuilder myAssemblyBuilder = AppDomain.CurrentDomain.DefineDynamicAssembly(assemblyName, AssemblyBuilderAccess.Run);
+            ModuleBuilder myModuleBuilder = myAssemblyBuilder.DefineDynamicModule(assemblyName.Name);
             TypeBuilder tb = myModuleBuilder.DefineType(
                                         tableName,
                                         TypeAttributes.Public);
@@ -183,9 +182,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             }
 
-            Type returnType = tb.CreateType();
-
-            return returnType;
+            return tb.CreateType();
         }
 
         private CalRow GetFileRow<T>(int index) where T : class, ITDSChunkCalTable

@@ -540,9 +540,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                                                                                 rows.EAtten2 == parameters.EAtten2 &&
                                                                                 rows.PreampLow2 == parameters.PreampLow2);
 
-            var retVal = query.FirstOrDefault();
-
-            return retVal;
+            return query.FirstOrDefault();
         }
 
         private TailData AddMasterRow(TailDataParameters param)

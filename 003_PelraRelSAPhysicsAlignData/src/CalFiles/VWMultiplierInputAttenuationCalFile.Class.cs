@@ -628,9 +628,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 			detectorValuePropertyBuilder.SetCustomAttribute(detectorValueAttributeBuilder);
 
 
-			Type calFileType = calFileTypeBuilder.CreateType();
-
-			return calFileType;
+			return calFileTypeBuilder.CreateType();
 		}
 
 		/// <summary>

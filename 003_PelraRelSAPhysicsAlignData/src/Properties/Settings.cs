@@ -15,7 +15,7 @@ namespace PelraRel.SAPhysics.AlignData.Properties
         }
 
         /// <summary>
-        /// The database the cal tables are stored in (created by 003's AlignData.sql).
+        /// The database the cal tables are stored in (created by AlignData.sql).
         /// </summary>
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]

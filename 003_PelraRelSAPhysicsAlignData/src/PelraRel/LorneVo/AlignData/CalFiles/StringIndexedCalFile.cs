@@ -822,9 +822,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             // Each call defines a new dynamic assembly and type with the same name; every type
             // built is a separate Type and stays loaded for the life of the AppDomain.
-            Type finalType = tb.CreateType();
-
-            return finalType;
+            return tb.CreateType();
         }	// end of BuildCalTableType
     }	// end of StringIndexedCalFile
 }
