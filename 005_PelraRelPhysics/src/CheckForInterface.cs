@@ -16,7 +16,7 @@ namespace PelraRel.Physics
     /// Maps an interface name to its supported flag. Positive and negative answers are both cached
     /// and reused.
     /// </summary>
-    Hashtable m_ServerAvaliable;
+    Hashtable m_InterfaceSupport;
     object m_Params;
     string m_ClientVersion;
     bool m_NewStyleAlgorithmSerializer;
@@ -55,7 +55,7 @@ namespace PelraRel.Physics
 
           //if the algorithm supports our new function get supported interfaces
           IPhysicsAlgorithm5 newAlgorithm = Algorithm as IPhysicsAlgorithm5;
-          m_ServerAvaliable.Clear();
+          m_InterfaceSupport.Clear();
           m_NewStyleAlgorithmSerializer = false;
           if (newAlgorithm != null)
           {
@@ -63,10 +63,10 @@ namespace PelraRel.Physics
             // entries from an earlier algorithm do not linger, and a duplicate name in the list
             // makes Hashtable.Add throw.
             string[] interfaces = newAlgorithm.SupportedInterfaces(serverParametersQualifiedName);
-            m_ServerAvaliable.Clear();
-            foreach (string sup in interfaces)
+            m_InterfaceSupport.Clear();
+            foreach (string supportedInterface in interfaces)
             {
-              m_ServerAvaliable.Add(sup, true);
+              m_InterfaceSupport.Add(supportedInterface, true);
             }
             m_NewStyleAlgorithmSerializer = true;
           }
@@ -79,38 +79,38 @@ namespace PelraRel.Physics
       }
     }
 
-    /// <param name="Parameters">The type of the interface</param>
+    /// <param name="interfaceName">The type of the interface</param>
     /// <returns>yes or no</returns>
-    public bool TypeInterfaceSupported(string Parameters)
+    public bool TypeInterfaceSupported(string interfaceName)
     {
       //if the dictionary contains the supported interface then return the value
-      if (m_ServerAvaliable.ContainsKey(Parameters))
+      if (m_InterfaceSupport.ContainsKey(interfaceName))
       {
-        return (bool)m_ServerAvaliable[Parameters];
+        return (bool)m_InterfaceSupport[interfaceName];
       }
       else
       {
         //Default to supported interface if an algorithm is not bound
-        if (Algorithm == null || Algorithm.TypeInterfaceSupported(serverParametersQualifiedName, Parameters))
+        if (Algorithm == null || Algorithm.TypeInterfaceSupported(serverParametersQualifiedName, interfaceName))
         {
-          m_ServerAvaliable.Add(Parameters, true);
+          m_InterfaceSupport.Add(interfaceName, true);
           return true; //the interface is supported
         }
       }
       // The negative answer is cached too, so the server is asked at most once per interface name.
-      m_ServerAvaliable.Add(Parameters, false);
+      m_InterfaceSupport.Add(interfaceName, false);
       return false;
     }
 
     /// <summary>
     /// Standard Constructor
     /// </summary>
-    /// <param name="Algorithme">The default algorithm to perform physics calculations</param>
-    /// <param name="p">The parameter set used when constructing versions</param>
-    public CheckForInterface(IPhysicsAlgorithm Algorithme, IPhysicsParameters p)
+    /// <param name="algorithm">The default algorithm to perform physics calculations</param>
+    /// <param name="parameters">The parameter set used when constructing versions</param>
+    public CheckForInterface(IPhysicsAlgorithm algorithm, IPhysicsParameters parameters)
     {
-      // p must not be null; its own ClientVersion is used.
-      Init(Algorithme, p, p.ClientVersion);
+      // parameters must not be null; its own ClientVersion is used.
+      Init(algorithm, parameters, parameters.ClientVersion);
     }
 
     public CheckForInterface(IPhysicsAlgorithm AlgorithmIn, object client, IVersion clientVersion)
@@ -130,7 +130,7 @@ namespace PelraRel.Physics
       // m_Params and m_ClientVersion must be set before Algorithm is assigned, because the setter
       // builds the server type name from them.
       m_NewStyleAlgorithmSerializer = false;
-      m_ServerAvaliable = new Hashtable();
+      m_InterfaceSupport = new Hashtable();
       m_Params = paramIn;
       m_ClientVersion = clientVersion.ToString();
       this.Algorithm = AlgorithmIn;

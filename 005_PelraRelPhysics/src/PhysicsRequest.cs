@@ -84,16 +84,14 @@ namespace PelraRel.Physics
         // and unsubscribing silently do nothing, so the handler never fires.
         if (m_algorithm is IPhysicsAlgorithm4)
         {
-          IPhysicsAlgorithm4 alg = (IPhysicsAlgorithm4)m_algorithm;
-          alg.AddAbortCompleteHandler(value, PhysicsParameters.Guid);
+          ((IPhysicsAlgorithm4)m_algorithm).AddAbortCompleteHandler(value, PhysicsParameters.Guid);
         }
       }
       remove
       {
         if(m_algorithm is IPhysicsAlgorithm4)
         {
-          IPhysicsAlgorithm4 alg = (IPhysicsAlgorithm4)m_algorithm;
-          alg.RemoveAbortCompleteHandler(value, PhysicsParameters.Guid);
+          ((IPhysicsAlgorithm4)m_algorithm).RemoveAbortCompleteHandler(value, PhysicsParameters.Guid);
         }
       }
     }

@@ -420,25 +420,25 @@ namespace PelraRel.Physics
             // "Keysight".
             string keysightRequestType = Regex.Replace(requestType, "^Agilent", "Keysight");
 
-            bool foundRequestTYpe = false;
+            bool foundRequestType = false;
             Type retVal = null;
 
-            foreach (Type k in assemblyTypes)
+            foreach (Type exportedType in assemblyTypes)
             {
-                if (k.IsClass)
+                if (exportedType.IsClass)
                 {
                     // Matching is on the full type name, and the first exported class that matches
                     // wins.
-                    if (k.ToString().Equals(requestType) || k.ToString().Equals(keysightRequestType))
+                    if (exportedType.ToString().Equals(requestType) || exportedType.ToString().Equals(keysightRequestType))
                     {
-                        foundRequestTYpe = true;
-                        retVal = k;
+                        foundRequestType = true;
+                        retVal = exportedType;
                         break;
                     }
                 }
             }
 
-            if (!foundRequestTYpe && throwOnFail)
+            if (!foundRequestType && throwOnFail)
                 throw new InvalidRequestTypeException(requestType);
             return retVal;
         }
@@ -454,9 +454,7 @@ namespace PelraRel.Physics
             ConstructorInfo constructorInfo = constructorInfoArray[0];
             ParameterInfo[] parameterInfo = constructorInfo.GetParameters();
 
-            object[] a;
-            a = new object[1] { arg };
-            return constructorInfo.Invoke(a);
+            return constructorInfo.Invoke(new object[1] { arg });
         }
 
         protected object ConstructRequestInstance(Type t)

@@ -139,7 +139,7 @@ namespace PelraRel.Physics
 
 			// Two Versions compare all four parts; otherwise obj1's own Equals decides.
 			if (obj1 is Version && obj2 is Version)
-				return (((Version)obj1).Equals((Version)obj2));
+				return (((Version)obj1).Equals(obj2));
 
 			return (obj1.Equals(obj2));
 		}

@@ -111,7 +111,7 @@ namespace PelraRel.Physics.Batch
                 int total = Requests.Count;
                 // Clones of the child parameters are sent, with this batch's own parameters
                 // appended last.
-                ArrayList p = new ArrayList();
+                ArrayList scheduledParameters = new ArrayList();
 
                 foreach (PhysicsRequest r in Requests)
                 {
@@ -131,7 +131,7 @@ namespace PelraRel.Physics.Batch
                             }
                             // Clone snapshots the parameters, so changes after Process do not
                             // alter what was scheduled.
-                            p.Add(r.PhysicsParameters.Clone() as PhysicsParameters);
+                            scheduledParameters.Add(r.PhysicsParameters.Clone() as PhysicsParameters);
                             index++;
                         }
                         else
@@ -146,11 +146,11 @@ namespace PelraRel.Physics.Batch
                     }
                 }
                 this.PhysicsParameters.AbortRequested = false;
-                p.Add(this.PhysicsParameters);
+                scheduledParameters.Add(this.PhysicsParameters);
                 if (m_algorithm != null)
                 {
                     // The server receives a list of N children followed by the batch entry.
-                    m_algorithm.Schedule(p, ASAP);
+                    m_algorithm.Schedule(scheduledParameters, ASAP);
                 }
 			}
 		}

@@ -20,10 +20,10 @@ namespace PelraRel.Physics.ParallelBatch
             {
                 // Only the "Requests" key is read, and a value that is not an ArrayList becomes
                 // null.
-                IEnumerator IE = value.Keys.GetEnumerator();
-                while (IE.MoveNext())
+                IEnumerator keyEnumerator = value.Keys.GetEnumerator();
+                while (keyEnumerator.MoveNext())
                 {
-                    string KeyName = IE.Current as string;
+                    string KeyName = keyEnumerator.Current as string;
 
                     switch (KeyName)
                     {
