@@ -89,8 +89,7 @@ namespace HwMgr
                     // A length of 0 means the whole array; a 10 element ushort array gives 20
                     // bytes. Without a length, the elements before the offset are left out of the size.
                     int numEles = ((m_Length > 0) ? m_Length : Math.Max(0, objArray.Length - m_Offset));
-                    int numBytes = (numEles * Marshal.SizeOf(objArray.GetType().GetElementType()));
-                    return (UInt32)numBytes;
+                    return (UInt32)(numEles * Marshal.SizeOf(objArray.GetType().GetElementType()));
                 }
             }
         }

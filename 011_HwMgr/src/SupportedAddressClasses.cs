@@ -163,8 +163,7 @@ namespace HwMgr
                 // The hash uses only the tag, which keeps it consistent with the device-type
                 // wildcard in Equals; null and empty tags hash differently even though Equals
                 // treats them as equal.
-                int hash = (XmlTag == null ? -1 : XmlTag.GetHashCode());
-                return hash;
+                return (XmlTag == null ? -1 : XmlTag.GetHashCode());
             }
         }
     }

@@ -11,10 +11,8 @@ namespace HwMgr.Latches
         public LatchSorter()
         {
         }
-        public int Compare(LatchBase obj1, LatchBase obj2)
+        public int Compare(LatchBase firstLatch, LatchBase secondLatch)
         {
-            LatchBase firstLatch = obj1;
-            LatchBase secondLatch = obj2;
             return String.Compare(firstLatch.Name, secondLatch.Name);
         }
 

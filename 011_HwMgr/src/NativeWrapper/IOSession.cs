@@ -538,8 +538,7 @@ namespace HwMgr.NativeWrapper
         {
             // This is the error left by the most recent P/Invoke on the calling thread that set
             // the last error, not necessarily one made by this session.
-            int lastError = Marshal.GetLastWin32Error();
-            return lastError;
+            return Marshal.GetLastWin32Error();
         }
 
         /// <summary>

@@ -638,8 +638,7 @@ namespace HwMgr.Addresses.Eeprom
             }
          // Only the low two bits of the first data word are kept, so the result is 0 to 3;
          // GetPageDivider maps only 0 and 1.
-         byte deviceIDReg = (byte)(rBuffer[2] & 0x03);
-         return deviceIDReg;
+         return (byte)(rBuffer[2] & 0x03);
       }
 
       /// <summary>

@@ -136,7 +136,7 @@ namespace HwMgr.Addresses.Eeprom {
 
         public static short ExtractBaseHdwId( ushort idVal ) {
             // The result has 11 significant bits, 0..2047.
-            return (short) ((idVal >> 5) );
+            return (short) ((idVal >> HARDWARE_ID_SHIFT) );
         }
 
         public static short ExtractBdRevision(ushort idVal) {
@@ -149,7 +149,7 @@ namespace HwMgr.Addresses.Eeprom {
         /// </summary>
         public static void EncodeBaseHdwId(ushort idVal, ref ushort trgt) {
             trgt = (ushort) (trgt & BD_REVISION_MASK);
-            trgt = (ushort )(trgt | (idVal << 5));
+            trgt = (ushort )(trgt | (idVal << HARDWARE_ID_SHIFT));
         }
 
         /// <summary>
@@ -197,8 +197,8 @@ namespace HwMgr.Addresses.Eeprom {
                 EeHeader hdr;
                 if (!m_Latch.HasLocalHeaderInfo) {
                     try {
-                        var rdBffr = new byte[64];
-                        m_Latch.Get(64, rdBffr, 0);
+                        var rdBffr = new byte[EeHeader.HEADER_SIZE];
+                        m_Latch.Get(EeHeader.HEADER_SIZE, rdBffr, 0);
                         hdr = new EeHeader(rdBffr);
                         // A hardware id of 0 is taken as no header, and that invalid result is
                         // cached.
@@ -235,13 +235,13 @@ namespace HwMgr.Addresses.Eeprom {
             if(!StringToHeader(str,out hdr))
                 return false;                           // convert new data header
             try{
-                m_Latch.Set(64, hdr.ByteBuffer, 0);
+                m_Latch.Set(EeHeader.HEADER_SIZE, hdr.ByteBuffer, 0);
             } catch {
                 PhysicsTrace.Trace(System.Diagnostics.TraceEventType.Critical, "writeHeader() set failure");
                 // Restores the previous header only if it had been read as valid.
                 if(saveStatus && StringToHeader(backupStr,out hdr)) {
                     try{
-                        m_Latch.Set(64, hdr.ByteBuffer, 0);
+                        m_Latch.Set(EeHeader.HEADER_SIZE, hdr.ByteBuffer, 0);
                     } catch {
                         PhysicsTrace.Trace(System.Diagnostics.TraceEventType.Critical, "writeHeader() backup set failure");
                     }
@@ -254,7 +254,7 @@ namespace HwMgr.Addresses.Eeprom {
             try{
                 // Reads back into the same buffer, so the cached string reflects what the part
                 // returned rather than what was sent.
-                m_Latch.Get(64, hdr.ByteBuffer, 0);  // read header info back
+                m_Latch.Get(EeHeader.HEADER_SIZE, hdr.ByteBuffer, 0);  // read header info back
             } catch {
                 PhysicsTrace.Trace(System.Diagnostics.TraceEventType.Critical, "writeHeader() Get failure");
                 m_HeaderRead = false;
@@ -314,7 +314,7 @@ namespace HwMgr.Addresses.Eeprom {
                 try{
                     // The board revision goes both into the low 5 bits of the id word and into its
                     // own byte.
-                    var tmpBdRevNum = (ushort)((int.Parse(partList[0]) << 5)); // add hardware base type  
+                    var tmpBdRevNum = (ushort)((int.Parse(partList[0]) << EepromHeader.HARDWARE_ID_SHIFT)); // add hardware base type  
                     tmpBdRevNum |= (ushort)(int.Parse(partList[1]) & EepromHeader.BD_REVISION_MASK);  // add board revision
                     Hardware_Id = (ushort)System.Net.IPAddress.HostToNetworkOrder((Int16)tmpBdRevNum);
                     BoardRevision = byte.Parse(partList[1]);
@@ -335,8 +335,7 @@ namespace HwMgr.Addresses.Eeprom {
                 get {
                     // BitConverter uses machine byte order, so the raw stored word is returned
                     // unswapped.
-                    UInt16 hdrWord = System.BitConverter.ToUInt16(m_Buffer, HARDWARE_ID_OFFSET);
-                    return (hdrWord);
+                    return System.BitConverter.ToUInt16(m_Buffer, HARDWARE_ID_OFFSET);
                 }
                 set {
                     var  rawData = System.BitConverter.GetBytes(value);
@@ -346,8 +345,7 @@ namespace HwMgr.Addresses.Eeprom {
 
             public byte BoardRevision {
                 get {
-                    byte bRev = m_Buffer[BOARD_REVISION_OFFSET];
-                    return bRev;
+                    return m_Buffer[BOARD_REVISION_OFFSET];
                 }
                 set {
                     m_Buffer[BOARD_REVISION_OFFSET] = value;
@@ -358,36 +356,33 @@ namespace HwMgr.Addresses.Eeprom {
                 get {
                     // Trailing zero bytes are trimmed. A full 10-character value has no
                     // terminator.
-                    var bstr = System.Text.Encoding.ASCII.GetString(m_Buffer, PART_NUMBER_OFFSET, PART_NUMBER_LEN).TrimEnd('\0');
-                    return (bstr);
+                    return System.Text.Encoding.ASCII.GetString(m_Buffer, PART_NUMBER_OFFSET, PART_NUMBER_LEN).TrimEnd('\0');
                 }
                 set {
-                    var ctmp = PART_NUMBER_LEN;
+                    var charCount = PART_NUMBER_LEN;
                     // Longer values are truncated to the field. Shorter ones overwrite only their
                     // own length, so the rest of the field keeps its bytes.
-                    if (ctmp > value.Length)
-                        ctmp = value.Length;
-                    System.Text.Encoding.ASCII.GetBytes(value, 0, ctmp, m_Buffer, 2);
+                    if (charCount > value.Length)
+                        charCount = value.Length;
+                    System.Text.Encoding.ASCII.GetBytes(value, 0, charCount, m_Buffer, PART_NUMBER_OFFSET);
                 }
             }
 
             public string SerialNumber {
                 get {
-                    var bstr = System.Text.Encoding.ASCII.GetString(m_Buffer, SERIAL_NUMBER_OFFSET, SERIAL_NUMBER_LEN).TrimEnd('\0');
-                    return (bstr);
+                    return System.Text.Encoding.ASCII.GetString(m_Buffer, SERIAL_NUMBER_OFFSET, SERIAL_NUMBER_LEN).TrimEnd('\0');
                 }
                 set {
-                    var ctmp = SERIAL_NUMBER_LEN;
-                    if (ctmp > value.Length)
-                        ctmp = value.Length;
-                    System.Text.Encoding.ASCII.GetBytes(value, 0, ctmp, m_Buffer, SERIAL_NUMBER_OFFSET);
+                    var charCount = SERIAL_NUMBER_LEN;
+                    if (charCount > value.Length)
+                        charCount = value.Length;
+                    System.Text.Encoding.ASCII.GetBytes(value, 0, charCount, m_Buffer, SERIAL_NUMBER_OFFSET);
                 }
             }
 
             public byte NpiRevision { 
                 get {
-                    var nRev = m_Buffer[NPI_REVISION_OFFSET];
-                    return nRev;
+                    return m_Buffer[NPI_REVISION_OFFSET];
                 }
                 set {
                     m_Buffer[NPI_REVISION_OFFSET] = value;
@@ -397,8 +392,7 @@ namespace HwMgr.Addresses.Eeprom {
             public string Description {
                 get {
                     // 39 bytes runs from offset 25 to the end of the 64-byte header.
-                    var bstr = System.Text.Encoding.ASCII.GetString(m_Buffer, DESCRIPTION_OFFSET, 39).TrimEnd('\0');
-                    return(bstr);
+                    return System.Text.Encoding.ASCII.GetString(m_Buffer, DESCRIPTION_OFFSET, 39).TrimEnd('\0');
                 }
                 set {
                     // There is no length clamp. A value longer than 39 characters makes GetBytes

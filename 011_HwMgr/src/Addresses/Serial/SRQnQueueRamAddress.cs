@@ -95,7 +95,7 @@ namespace HwMgr.Addresses.Serial
             // Marks the queue active so that a ReleaseInterrupt can wake this wait.
             activeFlag = true;
             // Waits with no timeout; index 0 is the release event and index 1 is the abort event.
-            int waitResult = WaitHandle.WaitAny(m_WaitArray, -1);
+            int waitResult = WaitHandle.WaitAny(m_WaitArray, Timeout.Infinite);
             switch (waitResult)
             {
                 case 0:

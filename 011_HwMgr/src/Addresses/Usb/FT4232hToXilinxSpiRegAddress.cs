@@ -108,20 +108,16 @@ namespace HwMgr.Addresses.Usb {
         }
 
         byte ExtractData(byte regValue) {
-            byte value = (byte)((regValue & m_DataMask) >> m_DataShift);
-            return value;
+            return (byte)((regValue & m_DataMask) >> m_DataShift);
         }
         ushort ExtractData(ushort regValue) {
-            ushort value = (ushort)((regValue & m_DataMask) >> m_DataShift);
-            return value;
+            return (ushort)((regValue & m_DataMask) >> m_DataShift);
         }
         uint ExtractData(uint regValue) {
-            uint value = (uint)((regValue & m_DataMask) >> m_DataShift);
-            return value;
+            return (uint)((regValue & m_DataMask) >> m_DataShift);
         }
         ulong ExtractData(ulong regValue) {
-            ulong value = (regValue & (uint)m_DataMask) >> m_DataShift;
-            return value;
+            return (regValue & (uint)m_DataMask) >> m_DataShift;
         }
         #endregion //Helper Functions
     }

@@ -133,8 +133,7 @@ namespace HwMgr.Addresses.Serial.Aif255
         {
             PhysicsTrace.Trace(TraceEventType.Warning, "Spartan6RegisterAIFPacketAddress::vwrite(UInt32) size mismatch");
             PhysicsTrace.Trace(TraceEventType.Warning, "  WARNING: Potential data magnitude loss");
-            UInt32 value32 = value;
-            m_Transport.write((UInt16)value32, false, 0);
+            m_Transport.write((UInt16)value, false, 0);
         }
 
         protected override void vwrite(UInt64 value, UInt32 bitEnable = 0)
