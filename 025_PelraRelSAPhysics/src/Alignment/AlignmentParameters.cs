@@ -77,9 +77,9 @@ namespace PelraRel.SAPhysics.Alignment
 
 		public override int GetHashCode( )
 		{
-			int h = 0;
-			h ^= EvalOnly.GetHashCode();
-			return h;
+			int hashCode = 0;
+			hashCode ^= EvalOnly.GetHashCode();
+			return hashCode;
 		}
 
 		/// <summary>
@@ -105,8 +105,7 @@ namespace PelraRel.SAPhysics.Alignment
 		public override object Clone( )
 		{
 			// A memberwise copy, so the clone shares the same Data and AlignmentHeader objects.
-			AlignmentParameters ret = base.MemberwiseClone () as AlignmentParameters;
-			return ret;
+			return base.MemberwiseClone ();
 		}
 
 		#region Constructors

@@ -70,11 +70,11 @@ namespace PelraRel.SAPhysics.AnalogDebug
 
 		public override int GetHashCode( )
 		{
-			int h = 0;
-			h ^= Command.GetHashCode();
+			int hashCode = 0;
+			hashCode ^= Command.GetHashCode();
 			// A null testpoint adds nothing to the hash, leaving only the Command hash.
-			if ( SelectedTestpoint != null ) h ^= SelectedTestpoint.GetHashCode();
-			return h;
+			if ( SelectedTestpoint != null ) hashCode ^= SelectedTestpoint.GetHashCode();
+			return hashCode;
 		}
 
 		public override string ToString( )

@@ -275,7 +275,7 @@ namespace PelraRel.SAPhysics.Apd
 
             #endregion IIQPairsParams13
 
-           #region IF007361:  PA channel gain chain extension
+           #region PA channel gain chain extension
             if (this.m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams14"))
             {
                 // The casts in this group fix the recorded types of these entries. The two fields
@@ -285,7 +285,7 @@ namespace PelraRel.SAPhysics.Apd
                 info.AddValue("ApdParameters+m_AutoFeGainMode", m_AutoFeGainMode);
                 info.AddValue("ApdParameters+m_AutoFeGain", m_AutoFeGain);
             }
-            #endregion IF007361:  PA channel gain chain extension
+            #endregion PA channel gain chain extension
 
 
             #region IIQPairsParams15

@@ -150,15 +150,13 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
         public static CompleteEventHandler Create(CompleteEventHandler target)
         {
             EventShim1 subscriber = new EventShim1(target);
-            CompleteEventHandler handler = subscriber.CompleteEventShim;
-            return handler;
+            return subscriber.CompleteEventShim;
         }
 
         public static NewDataEventHandler Create(NewDataEventHandler target)
         {
             EventShim1 subscriber = new EventShim1(target);
-            NewDataEventHandler handler = subscriber.NewDataEventShim;
-            return handler;
+            return subscriber.NewDataEventShim;
         }
 
 		/// <summary>
@@ -168,8 +166,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 		public static NewDataEventHandler Create(NewDataEventHandler target, double[] dataBuffer, int dataOffset, int dataLength)
         {
             EventShim1 subscriber = new EventShim1(target, dataBuffer, dataOffset, dataLength);
-            NewDataEventHandler handler = subscriber.NewDataEventShim;
-            return handler;
+            return subscriber.NewDataEventShim;
         }
 
 		/// <summary>
@@ -178,8 +175,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
 		public static NewDataEventHandler Create(NewDataEventHandler target, float[] dataBuffer, int dataOffset, int dataLength)
         {
             EventShim1 subscriber = new EventShim1(target, dataBuffer, dataOffset, dataLength);
-            NewDataEventHandler handler = subscriber.NewDataEventShim;
-            return handler;
+            return subscriber.NewDataEventShim;
         }
     }
 }

@@ -193,13 +193,13 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
                 info.AddValue("EMCTimeDomainParameters+m_RFPresel_DDSFrequency", m_RFPresel_DDSFrequency);
             }
 
-            if (m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams9")) // PLA-6739
+            if (m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams9"))
             {
 
                 info.AddValue("EMCTimeDomainParameters+m_MixerSetup", m_MixerSetup);
             }
 
-            if (m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams10")) // PLA-6740
+            if (m_InterfaceChecker.TypeInterfaceSupported("IIQPairsParams10"))
             {
                 info.AddValue("EMCTimeDomainParameters+m_UseExternalSwitchBox", m_UseExternalSwitchBox);
                 info.AddValue("EMCTimeDomainParameters+m_ExternalRxInSwitch", m_ExternalRxInSwitch);

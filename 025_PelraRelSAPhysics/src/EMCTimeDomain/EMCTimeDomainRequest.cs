@@ -2739,8 +2739,8 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
                // This undoes the escaping done in ToString. Splitting on '|' gives the nested
                // lines, "&" separates name from value, and '%' is turned back into ','. For
                // example "A&1%2|B&x" becomes A="1,2" and B="x".
-               string[] tmp = val.Split(new char[] {'|'});
-               foreach(string l in tmp) {
+               string[] lines = val.Split(new char[] {'|'});
+               foreach(string l in lines) {
                   // The name group is greedy, so the split happens at the last '&' in the line. A
                   // line with no '&' does not match and is skipped without error.
                   var r = new System.Text.RegularExpressions.Regex(@"(?<name>.+)&(?<value>.*)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);

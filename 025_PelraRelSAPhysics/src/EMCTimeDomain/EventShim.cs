@@ -212,8 +212,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
         static public CompleteEventHandler Create(CompleteEventHandler target)
         {
             EventShim1 shim = new EventShim1(target);
-            CompleteEventHandler result = new CompleteEventHandler(shim.CompleteEventShim);
-            return result;
+            return new CompleteEventHandler(shim.CompleteEventShim);
         }
 
         /// <summary>
@@ -232,8 +231,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             data2Buffer, data2Offset, data2Length,
             data3Buffer, data3Offset, data3Length,
             data4Buffer, data4Offset, data4Length);
-            CompleteEventHandler result = new CompleteEventHandler(shim.CompleteEventShim);
-            return result;
+            return new CompleteEventHandler(shim.CompleteEventShim);
         }
 
         /// <summary>
@@ -251,8 +249,7 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
             data2Buffer, data2Offset, data2Length,
             data3Buffer, data3Offset, data3Length,
             data4Buffer, data4Offset, data4Length);
-            CompleteEventHandler result = new CompleteEventHandler(shim.CompleteEventShim);
-            return result;
+            return new CompleteEventHandler(shim.CompleteEventShim);
         }
 
     }

@@ -9,7 +9,7 @@ namespace PelraRel.SAPhysics.FECSelfTest
     /// after the base-class data.
     /// </summary>
     [Serializable]
-    public class CompleteEventArgs: PhysicsResultEventArgs, ICompleteEventArgs, ISerializable//TX-1094
+    public class CompleteEventArgs: PhysicsResultEventArgs, ICompleteEventArgs, ISerializable
     {
         private ICompleteEventArgs m_CompleteEventArgs1;
         public ICompleteEventArgs CompleteEventArgs1

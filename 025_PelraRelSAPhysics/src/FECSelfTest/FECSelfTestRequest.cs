@@ -59,7 +59,7 @@ namespace PelraRel.SAPhysics.FECSelfTest
                 {
                     // Handlers are registered under this request's parameter Guid; if the algorithm
                     // lacks the event interface, the handler is not registered.
-                    IFECSelfTestEventsAlgorithm eventAlgorithm = m_algorithm as IFECSelfTestEventsAlgorithm; //TX-1094
+                    IFECSelfTestEventsAlgorithm eventAlgorithm = m_algorithm as IFECSelfTestEventsAlgorithm;
                     if (eventAlgorithm != null)
                     {
                         eventAlgorithm.AddCompleteEventHandler(value, PhysicsParameters.Guid);
@@ -75,7 +75,7 @@ namespace PelraRel.SAPhysics.FECSelfTest
                 System.Threading.Monitor.Enter(m_eventLock);
                 try
                 {
-                    IFECSelfTestEventsAlgorithm eventAlgorithm = m_algorithm as IFECSelfTestEventsAlgorithm; //TX-1094
+                    IFECSelfTestEventsAlgorithm eventAlgorithm = m_algorithm as IFECSelfTestEventsAlgorithm;
                     if (eventAlgorithm != null)
                     {
                         eventAlgorithm.RemoveCompleteEventHandler(value, PhysicsParameters.Guid);

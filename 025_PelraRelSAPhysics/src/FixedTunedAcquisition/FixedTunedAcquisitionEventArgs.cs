@@ -11,17 +11,17 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         /// Exactly one of these eight fields is meaningful, the one chosen by m_selector. The
         /// others stay at their default null, and the selector never changes after construction.
         /// </summary>
-        private HardwareFFT.CompleteEventArgs m_p0;
-        private IQPairs.CompleteEventArgs m_p1;
-        private IQPairsStream.CompleteEventArgs m_p2;
-        private RealTimeSA.CompleteEventArgs m_p3;
-        private EMCTimeDomain.CompleteEventArgs m_p4;
-        private EMCMonitorSpectrum.CompleteEventArgs m_p5;
-        private Apd.CompleteEventArgs m_p6;
-        private Power.CompleteEventArgs m_p7;
+        private HardwareFFT.CompleteEventArgs m_HardwareFFTArgs;
+        private IQPairs.CompleteEventArgs m_IQPairsArgs;
+        private IQPairsStream.CompleteEventArgs m_IQPairsStreamArgs;
+        private RealTimeSA.CompleteEventArgs m_RealTimeSAArgs;
+        private EMCTimeDomain.CompleteEventArgs m_EMCTimeDomainArgs;
+        private EMCMonitorSpectrum.CompleteEventArgs m_EMCMonitorSpectrumArgs;
+        private Apd.CompleteEventArgs m_ApdArgs;
+        private Power.CompleteEventArgs m_PowerArgs;
 
         /// <summary>
-        /// Tag for which m_pN field holds the live result: 0 HardwareFFT, 1 IQPairs, 2
+        /// Tag for which field holds the live result: 0 HardwareFFT, 1 IQPairs, 2
         /// IQPairsStream, 3 RealTimeSA, 4 EMCTimeDomain, 5 EMCMonitorSpectrum, 6 Apd, 7 Power, and
         /// -1 for none. Every member switches on this value, so renumbering a constructor means
         /// updating every switch in the class.
@@ -29,7 +29,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         private int m_selector;
         #region construction
         /// <summary>
-        /// Leaves every m_pN field null and the selector at -1. Every accessor and setter here then
+        /// Leaves every result field null and the selector at -1. Every accessor and setter here then
         /// throws InvalidOperationException, and Implements returns false.
         /// </summary>
         public FixedTunedAcquisitionEventArgs() {m_selector = -1;}
@@ -39,21 +39,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         /// with NullReferenceException rather than InvalidOperationException. The same holds for
         /// every typed constructor.
         /// </summary>
-        public FixedTunedAcquisitionEventArgs(HardwareFFT.CompleteEventArgs pIn){m_p0 = pIn;m_selector=0;}
+        public FixedTunedAcquisitionEventArgs(HardwareFFT.CompleteEventArgs pIn){m_HardwareFFTArgs = pIn;m_selector=0;}
 
-        public FixedTunedAcquisitionEventArgs(IQPairs.CompleteEventArgs pIn){m_p1 = pIn;m_selector=1;}
+        public FixedTunedAcquisitionEventArgs(IQPairs.CompleteEventArgs pIn){m_IQPairsArgs = pIn;m_selector=1;}
 
-        public FixedTunedAcquisitionEventArgs(IQPairsStream.CompleteEventArgs pIn){m_p2 = pIn;m_selector=2;}
+        public FixedTunedAcquisitionEventArgs(IQPairsStream.CompleteEventArgs pIn){m_IQPairsStreamArgs = pIn;m_selector=2;}
 
-        public FixedTunedAcquisitionEventArgs(RealTimeSA.CompleteEventArgs pIn){m_p3 = pIn;m_selector=3;}
+        public FixedTunedAcquisitionEventArgs(RealTimeSA.CompleteEventArgs pIn){m_RealTimeSAArgs = pIn;m_selector=3;}
 
-        public FixedTunedAcquisitionEventArgs(EMCTimeDomain.CompleteEventArgs pIn){m_p4 = pIn;m_selector=4;}
+        public FixedTunedAcquisitionEventArgs(EMCTimeDomain.CompleteEventArgs pIn){m_EMCTimeDomainArgs = pIn;m_selector=4;}
 
-        public FixedTunedAcquisitionEventArgs(EMCMonitorSpectrum.CompleteEventArgs pIn){m_p5 = pIn;m_selector=5;}
+        public FixedTunedAcquisitionEventArgs(EMCMonitorSpectrum.CompleteEventArgs pIn){m_EMCMonitorSpectrumArgs = pIn;m_selector=5;}
 
-        public FixedTunedAcquisitionEventArgs(Apd.CompleteEventArgs pIn){m_p6 = pIn;m_selector=6;}
+        public FixedTunedAcquisitionEventArgs(Apd.CompleteEventArgs pIn){m_ApdArgs = pIn;m_selector=6;}
 
-        public FixedTunedAcquisitionEventArgs(Power.CompleteEventArgs pIn){m_p7 = pIn;m_selector=7;}
+        public FixedTunedAcquisitionEventArgs(Power.CompleteEventArgs pIn){m_PowerArgs = pIn;m_selector=7;}
         #endregion
 
         #region properties
@@ -65,13 +65,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.AcquisitionPoints;
-                          case 1: return m_p1.AcquisitionPoints;
-                          case 2: return m_p2.AcquisitionPoints;
-                          case 3: return m_p3.AcquisitionPoints;
-                          case 4: return m_p4.AcquisitionPoints;
-                          case 5: return m_p5.AcquisitionPoints;
-                          case 6: return m_p6.AcquisitionPoints;
+                          case 0: return m_HardwareFFTArgs.AcquisitionPoints;
+                          case 1: return m_IQPairsArgs.AcquisitionPoints;
+                          case 2: return m_IQPairsStreamArgs.AcquisitionPoints;
+                          case 3: return m_RealTimeSAArgs.AcquisitionPoints;
+                          case 4: return m_EMCTimeDomainArgs.AcquisitionPoints;
+                          case 5: return m_EMCMonitorSpectrumArgs.AcquisitionPoints;
+                          case 6: return m_ApdArgs.AcquisitionPoints;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -85,25 +85,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setAcquisitionPoints(arg);
+                            m_HardwareFFTArgs.setAcquisitionPoints(arg);
                             break;
                           case 1: 
-                            m_p1.setAcquisitionPoints(arg);
+                            m_IQPairsArgs.setAcquisitionPoints(arg);
                             break;
                           case 2: 
-                            m_p2.setAcquisitionPoints(arg);
+                            m_IQPairsStreamArgs.setAcquisitionPoints(arg);
                             break;
                           case 3: 
-                            m_p3.setAcquisitionPoints(arg);
+                            m_RealTimeSAArgs.setAcquisitionPoints(arg);
                             break;
                           case 4: 
-                            m_p4.setAcquisitionPoints(arg);
+                            m_EMCTimeDomainArgs.setAcquisitionPoints(arg);
                             break;
                           case 5: 
-                            m_p5.setAcquisitionPoints(arg);
+                            m_EMCMonitorSpectrumArgs.setAcquisitionPoints(arg);
                             break;
                           case 6: 
-                            m_p6.setAcquisitionPoints(arg);
+                            m_ApdArgs.setAcquisitionPoints(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -115,13 +115,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ActualAcqTime;
-                          case 1: return m_p1.ActualAcqTime;
-                          case 2: return m_p2.ActualAcqTime;
-                          case 3: return m_p3.ActualAcqTime;
-                          case 4: return m_p4.ActualAcqTime;
-                          case 5: return m_p5.ActualAcqTime;
-                          case 6: return m_p6.ActualAcqTime;
+                          case 0: return m_HardwareFFTArgs.ActualAcqTime;
+                          case 1: return m_IQPairsArgs.ActualAcqTime;
+                          case 2: return m_IQPairsStreamArgs.ActualAcqTime;
+                          case 3: return m_RealTimeSAArgs.ActualAcqTime;
+                          case 4: return m_EMCTimeDomainArgs.ActualAcqTime;
+                          case 5: return m_EMCMonitorSpectrumArgs.ActualAcqTime;
+                          case 6: return m_ApdArgs.ActualAcqTime;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -134,25 +134,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setActualAcqTime(arg);
+                            m_HardwareFFTArgs.setActualAcqTime(arg);
                             break;
                           case 1: 
-                            m_p1.setActualAcqTime(arg);
+                            m_IQPairsArgs.setActualAcqTime(arg);
                             break;
                           case 2: 
-                            m_p2.setActualAcqTime(arg);
+                            m_IQPairsStreamArgs.setActualAcqTime(arg);
                             break;
                           case 3: 
-                            m_p3.setActualAcqTime(arg);
+                            m_RealTimeSAArgs.setActualAcqTime(arg);
                             break;
                           case 4: 
-                            m_p4.setActualAcqTime(arg);
+                            m_EMCTimeDomainArgs.setActualAcqTime(arg);
                             break;
                           case 5: 
-                            m_p5.setActualAcqTime(arg);
+                            m_EMCMonitorSpectrumArgs.setActualAcqTime(arg);
                             break;
                           case 6: 
-                            m_p6.setActualAcqTime(arg);
+                            m_ApdArgs.setActualAcqTime(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -165,13 +165,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ActualAcquisitionPoints64;
-                          case 1: return m_p1.ActualAcquisitionPoints64;
-                          case 2: return m_p2.ActualAcquisitionPoints64;
-                          case 3: return m_p3.ActualAcquisitionPoints64;
-                          case 4: return m_p4.ActualAcquisitionPoints64;
-                          case 5: return m_p5.ActualAcquisitionPoints64;
-                          case 6: return m_p6.ActualAcquisitionPoints64;
+                          case 0: return m_HardwareFFTArgs.ActualAcquisitionPoints64;
+                          case 1: return m_IQPairsArgs.ActualAcquisitionPoints64;
+                          case 2: return m_IQPairsStreamArgs.ActualAcquisitionPoints64;
+                          case 3: return m_RealTimeSAArgs.ActualAcquisitionPoints64;
+                          case 4: return m_EMCTimeDomainArgs.ActualAcquisitionPoints64;
+                          case 5: return m_EMCMonitorSpectrumArgs.ActualAcquisitionPoints64;
+                          case 6: return m_ApdArgs.ActualAcquisitionPoints64;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -184,25 +184,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setActualAcquisitionPoints64(arg);
+                            m_HardwareFFTArgs.setActualAcquisitionPoints64(arg);
                             break;
                           case 1: 
-                            m_p1.setActualAcquisitionPoints64(arg);
+                            m_IQPairsArgs.setActualAcquisitionPoints64(arg);
                             break;
                           case 2: 
-                            m_p2.setActualAcquisitionPoints64(arg);
+                            m_IQPairsStreamArgs.setActualAcquisitionPoints64(arg);
                             break;
                           case 3: 
-                            m_p3.setActualAcquisitionPoints64(arg);
+                            m_RealTimeSAArgs.setActualAcquisitionPoints64(arg);
                             break;
                           case 4: 
-                            m_p4.setActualAcquisitionPoints64(arg);
+                            m_EMCTimeDomainArgs.setActualAcquisitionPoints64(arg);
                             break;
                           case 5: 
-                            m_p5.setActualAcquisitionPoints64(arg);
+                            m_EMCMonitorSpectrumArgs.setActualAcquisitionPoints64(arg);
                             break;
                           case 6: 
-                            m_p6.setActualAcquisitionPoints64(arg);
+                            m_ApdArgs.setActualAcquisitionPoints64(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -214,7 +214,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 3: return m_p3.ActualAmplitudeBins;
+                          case 3: return m_RealTimeSAArgs.ActualAmplitudeBins;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -227,7 +227,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 3: 
-                            m_p3.setActualAmplitudeBins(arg);
+                            m_RealTimeSAArgs.setActualAmplitudeBins(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -239,7 +239,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 3: return m_p3.ActualFFTOverlapPoints;
+                          case 3: return m_RealTimeSAArgs.ActualFFTOverlapPoints;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -252,7 +252,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 3: 
-                            m_p3.setActualFFTOverlapPoints(arg);
+                            m_RealTimeSAArgs.setActualFFTOverlapPoints(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -264,7 +264,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 3: return m_p3.ActualFFTWindowLength;
+                          case 3: return m_RealTimeSAArgs.ActualFFTWindowLength;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -277,7 +277,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 3: 
-                            m_p3.setActualFFTWindowLength(arg);
+                            m_RealTimeSAArgs.setActualFFTWindowLength(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -289,7 +289,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 3: return m_p3.ActualFrequencyBins;
+                          case 3: return m_RealTimeSAArgs.ActualFrequencyBins;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -302,7 +302,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 3: 
-                            m_p3.setActualFrequencyBins(arg);
+                            m_RealTimeSAArgs.setActualFrequencyBins(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -314,13 +314,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ActualIFBW;
-                          case 1: return m_p1.ActualIFBW;
-                          case 2: return m_p2.ActualIFBW;
-                          case 3: return m_p3.ActualIFBW;
-                          case 4: return m_p4.ActualIFBW;
-                          case 5: return m_p5.ActualIFBW;
-                          case 6: return m_p6.ActualIFBW;
+                          case 0: return m_HardwareFFTArgs.ActualIFBW;
+                          case 1: return m_IQPairsArgs.ActualIFBW;
+                          case 2: return m_IQPairsStreamArgs.ActualIFBW;
+                          case 3: return m_RealTimeSAArgs.ActualIFBW;
+                          case 4: return m_EMCTimeDomainArgs.ActualIFBW;
+                          case 5: return m_EMCMonitorSpectrumArgs.ActualIFBW;
+                          case 6: return m_ApdArgs.ActualIFBW;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -333,25 +333,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setActualIFBW(arg);
+                            m_HardwareFFTArgs.setActualIFBW(arg);
                             break;
                           case 1: 
-                            m_p1.setActualIFBW(arg);
+                            m_IQPairsArgs.setActualIFBW(arg);
                             break;
                           case 2: 
-                            m_p2.setActualIFBW(arg);
+                            m_IQPairsStreamArgs.setActualIFBW(arg);
                             break;
                           case 3: 
-                            m_p3.setActualIFBW(arg);
+                            m_RealTimeSAArgs.setActualIFBW(arg);
                             break;
                           case 4: 
-                            m_p4.setActualIFBW(arg);
+                            m_EMCTimeDomainArgs.setActualIFBW(arg);
                             break;
                           case 5: 
-                            m_p5.setActualIFBW(arg);
+                            m_EMCMonitorSpectrumArgs.setActualIFBW(arg);
                             break;
                           case 6: 
-                            m_p6.setActualIFBW(arg);
+                            m_ApdArgs.setActualIFBW(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -363,14 +363,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ActualIFType;
-                          case 1: return m_p1.ActualIFType;
-                          case 2: return m_p2.ActualIFType;
-                          case 3: return m_p3.ActualIFType;
-                          case 4: return m_p4.ActualIFType;
-                          case 5: return m_p5.ActualIFType;
-                          case 6: return m_p6.ActualIFType;
-                          case 7: return m_p7.ActualIFType;
+                          case 0: return m_HardwareFFTArgs.ActualIFType;
+                          case 1: return m_IQPairsArgs.ActualIFType;
+                          case 2: return m_IQPairsStreamArgs.ActualIFType;
+                          case 3: return m_RealTimeSAArgs.ActualIFType;
+                          case 4: return m_EMCTimeDomainArgs.ActualIFType;
+                          case 5: return m_EMCMonitorSpectrumArgs.ActualIFType;
+                          case 6: return m_ApdArgs.ActualIFType;
+                          case 7: return m_PowerArgs.ActualIFType;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -383,28 +383,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setActualIFType(arg);
+                            m_HardwareFFTArgs.setActualIFType(arg);
                             break;
                           case 1: 
-                            m_p1.setActualIFType(arg);
+                            m_IQPairsArgs.setActualIFType(arg);
                             break;
                           case 2: 
-                            m_p2.setActualIFType(arg);
+                            m_IQPairsStreamArgs.setActualIFType(arg);
                             break;
                           case 3: 
-                            m_p3.setActualIFType(arg);
+                            m_RealTimeSAArgs.setActualIFType(arg);
                             break;
                           case 4: 
-                            m_p4.setActualIFType(arg);
+                            m_EMCTimeDomainArgs.setActualIFType(arg);
                             break;
                           case 5: 
-                            m_p5.setActualIFType(arg);
+                            m_EMCMonitorSpectrumArgs.setActualIFType(arg);
                             break;
                           case 6: 
-                            m_p6.setActualIFType(arg);
+                            m_ApdArgs.setActualIFType(arg);
                             break;
                           case 7: 
-                            m_p7.setActualIFType(arg);
+                            m_PowerArgs.setActualIFType(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -417,13 +417,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ActualMaxCaptureSamples;
-                          case 1: return m_p1.ActualMaxCaptureSamples;
-                          case 2: return m_p2.ActualMaxCaptureSamples;
-                          case 3: return m_p3.ActualMaxCaptureSamples;
-                          case 4: return m_p4.ActualMaxCaptureSamples;
-                          case 5: return m_p5.ActualMaxCaptureSamples;
-                          case 6: return m_p6.ActualMaxCaptureSamples;
+                          case 0: return m_HardwareFFTArgs.ActualMaxCaptureSamples;
+                          case 1: return m_IQPairsArgs.ActualMaxCaptureSamples;
+                          case 2: return m_IQPairsStreamArgs.ActualMaxCaptureSamples;
+                          case 3: return m_RealTimeSAArgs.ActualMaxCaptureSamples;
+                          case 4: return m_EMCTimeDomainArgs.ActualMaxCaptureSamples;
+                          case 5: return m_EMCMonitorSpectrumArgs.ActualMaxCaptureSamples;
+                          case 6: return m_ApdArgs.ActualMaxCaptureSamples;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -436,25 +436,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setActualMaxCaptureSamples(arg);
+                            m_HardwareFFTArgs.setActualMaxCaptureSamples(arg);
                             break;
                           case 1: 
-                            m_p1.setActualMaxCaptureSamples(arg);
+                            m_IQPairsArgs.setActualMaxCaptureSamples(arg);
                             break;
                           case 2: 
-                            m_p2.setActualMaxCaptureSamples(arg);
+                            m_IQPairsStreamArgs.setActualMaxCaptureSamples(arg);
                             break;
                           case 3: 
-                            m_p3.setActualMaxCaptureSamples(arg);
+                            m_RealTimeSAArgs.setActualMaxCaptureSamples(arg);
                             break;
                           case 4: 
-                            m_p4.setActualMaxCaptureSamples(arg);
+                            m_EMCTimeDomainArgs.setActualMaxCaptureSamples(arg);
                             break;
                           case 5: 
-                            m_p5.setActualMaxCaptureSamples(arg);
+                            m_EMCMonitorSpectrumArgs.setActualMaxCaptureSamples(arg);
                             break;
                           case 6: 
-                            m_p6.setActualMaxCaptureSamples(arg);
+                            m_ApdArgs.setActualMaxCaptureSamples(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -466,13 +466,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ActualMixerState;
-                          case 1: return m_p1.ActualMixerState;
-                          case 2: return m_p2.ActualMixerState;
-                          case 3: return m_p3.ActualMixerState;
-                          case 4: return m_p4.ActualMixerState;
-                          case 5: return m_p5.ActualMixerState;
-                          case 6: return m_p6.ActualMixerState;
+                          case 0: return m_HardwareFFTArgs.ActualMixerState;
+                          case 1: return m_IQPairsArgs.ActualMixerState;
+                          case 2: return m_IQPairsStreamArgs.ActualMixerState;
+                          case 3: return m_RealTimeSAArgs.ActualMixerState;
+                          case 4: return m_EMCTimeDomainArgs.ActualMixerState;
+                          case 5: return m_EMCMonitorSpectrumArgs.ActualMixerState;
+                          case 6: return m_ApdArgs.ActualMixerState;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -485,25 +485,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setActualMixerState(arg);
+                            m_HardwareFFTArgs.setActualMixerState(arg);
                             break;
                           case 1: 
-                            m_p1.setActualMixerState(arg);
+                            m_IQPairsArgs.setActualMixerState(arg);
                             break;
                           case 2: 
-                            m_p2.setActualMixerState(arg);
+                            m_IQPairsStreamArgs.setActualMixerState(arg);
                             break;
                           case 3: 
-                            m_p3.setActualMixerState(arg);
+                            m_RealTimeSAArgs.setActualMixerState(arg);
                             break;
                           case 4: 
-                            m_p4.setActualMixerState(arg);
+                            m_EMCTimeDomainArgs.setActualMixerState(arg);
                             break;
                           case 5: 
-                            m_p5.setActualMixerState(arg);
+                            m_EMCMonitorSpectrumArgs.setActualMixerState(arg);
                             break;
                           case 6: 
-                            m_p6.setActualMixerState(arg);
+                            m_ApdArgs.setActualMixerState(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -515,13 +515,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ActualPreFilterBW;
-                          case 1: return m_p1.ActualPreFilterBW;
-                          case 2: return m_p2.ActualPreFilterBW;
-                          case 3: return m_p3.ActualPreFilterBW;
-                          case 4: return m_p4.ActualPreFilterBW;
-                          case 5: return m_p5.ActualPreFilterBW;
-                          case 6: return m_p6.ActualPreFilterBW;
+                          case 0: return m_HardwareFFTArgs.ActualPreFilterBW;
+                          case 1: return m_IQPairsArgs.ActualPreFilterBW;
+                          case 2: return m_IQPairsStreamArgs.ActualPreFilterBW;
+                          case 3: return m_RealTimeSAArgs.ActualPreFilterBW;
+                          case 4: return m_EMCTimeDomainArgs.ActualPreFilterBW;
+                          case 5: return m_EMCMonitorSpectrumArgs.ActualPreFilterBW;
+                          case 6: return m_ApdArgs.ActualPreFilterBW;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -534,25 +534,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setActualPreFilterBW(arg);
+                            m_HardwareFFTArgs.setActualPreFilterBW(arg);
                             break;
                           case 1: 
-                            m_p1.setActualPreFilterBW(arg);
+                            m_IQPairsArgs.setActualPreFilterBW(arg);
                             break;
                           case 2: 
-                            m_p2.setActualPreFilterBW(arg);
+                            m_IQPairsStreamArgs.setActualPreFilterBW(arg);
                             break;
                           case 3: 
-                            m_p3.setActualPreFilterBW(arg);
+                            m_RealTimeSAArgs.setActualPreFilterBW(arg);
                             break;
                           case 4: 
-                            m_p4.setActualPreFilterBW(arg);
+                            m_EMCTimeDomainArgs.setActualPreFilterBW(arg);
                             break;
                           case 5: 
-                            m_p5.setActualPreFilterBW(arg);
+                            m_EMCMonitorSpectrumArgs.setActualPreFilterBW(arg);
                             break;
                           case 6: 
-                            m_p6.setActualPreFilterBW(arg);
+                            m_ApdArgs.setActualPreFilterBW(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -564,7 +564,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 7: return m_p7.ActualResolutionBW;
+                          case 7: return m_PowerArgs.ActualResolutionBW;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -577,7 +577,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 7: 
-                            m_p7.setActualResolutionBW(arg);
+                            m_PowerArgs.setActualResolutionBW(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -589,7 +589,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 3: return m_p3.ActualResultsUpdateRate;
+                          case 3: return m_RealTimeSAArgs.ActualResultsUpdateRate;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -602,7 +602,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 3: 
-                            m_p3.setActualResultsUpdateRate(arg);
+                            m_RealTimeSAArgs.setActualResultsUpdateRate(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -614,7 +614,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 3: return m_p3.ActualResultsUpdateRatePostFirstSlice;
+                          case 3: return m_RealTimeSAArgs.ActualResultsUpdateRatePostFirstSlice;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -627,7 +627,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 3: 
-                            m_p3.setActualResultsUpdateRatePostFirstSlice(arg);
+                            m_RealTimeSAArgs.setActualResultsUpdateRatePostFirstSlice(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -639,14 +639,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ADCOverRange;
-                          case 1: return m_p1.ADCOverRange;
-                          case 2: return m_p2.ADCOverRange;
-                          case 3: return m_p3.ADCOverRange;
-                          case 4: return m_p4.ADCOverRange;
-                          case 5: return m_p5.ADCOverRange;
-                          case 6: return m_p6.ADCOverRange;
-                          case 7: return m_p7.ADCOverRange;
+                          case 0: return m_HardwareFFTArgs.ADCOverRange;
+                          case 1: return m_IQPairsArgs.ADCOverRange;
+                          case 2: return m_IQPairsStreamArgs.ADCOverRange;
+                          case 3: return m_RealTimeSAArgs.ADCOverRange;
+                          case 4: return m_EMCTimeDomainArgs.ADCOverRange;
+                          case 5: return m_EMCMonitorSpectrumArgs.ADCOverRange;
+                          case 6: return m_ApdArgs.ADCOverRange;
+                          case 7: return m_PowerArgs.ADCOverRange;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -659,28 +659,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setADCOverRange(arg);
+                            m_HardwareFFTArgs.setADCOverRange(arg);
                             break;
                           case 1: 
-                            m_p1.setADCOverRange(arg);
+                            m_IQPairsArgs.setADCOverRange(arg);
                             break;
                           case 2: 
-                            m_p2.setADCOverRange(arg);
+                            m_IQPairsStreamArgs.setADCOverRange(arg);
                             break;
                           case 3: 
-                            m_p3.setADCOverRange(arg);
+                            m_RealTimeSAArgs.setADCOverRange(arg);
                             break;
                           case 4: 
-                            m_p4.setADCOverRange(arg);
+                            m_EMCTimeDomainArgs.setADCOverRange(arg);
                             break;
                           case 5: 
-                            m_p5.setADCOverRange(arg);
+                            m_EMCMonitorSpectrumArgs.setADCOverRange(arg);
                             break;
                           case 6: 
-                            m_p6.setADCOverRange(arg);
+                            m_ApdArgs.setADCOverRange(arg);
                             break;
                           case 7: 
-                            m_p7.setADCOverRange(arg);
+                            m_PowerArgs.setADCOverRange(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -692,7 +692,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 3: return m_p3.AuxActualResultsUpdateRate;
+                          case 3: return m_RealTimeSAArgs.AuxActualResultsUpdateRate;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -705,7 +705,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 3: 
-                            m_p3.setAuxActualResultsUpdateRate(arg);
+                            m_RealTimeSAArgs.setAuxActualResultsUpdateRate(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -717,13 +717,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.AuxTriggerDelay;
-                          case 1: return m_p1.AuxTriggerDelay;
-                          case 2: return m_p2.AuxTriggerDelay;
-                          case 3: return m_p3.AuxTriggerDelay;
-                          case 4: return m_p4.AuxTriggerDelay;
-                          case 5: return m_p5.AuxTriggerDelay;
-                          case 6: return m_p6.AuxTriggerDelay;
+                          case 0: return m_HardwareFFTArgs.AuxTriggerDelay;
+                          case 1: return m_IQPairsArgs.AuxTriggerDelay;
+                          case 2: return m_IQPairsStreamArgs.AuxTriggerDelay;
+                          case 3: return m_RealTimeSAArgs.AuxTriggerDelay;
+                          case 4: return m_EMCTimeDomainArgs.AuxTriggerDelay;
+                          case 5: return m_EMCMonitorSpectrumArgs.AuxTriggerDelay;
+                          case 6: return m_ApdArgs.AuxTriggerDelay;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -736,25 +736,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setAuxTriggerDelay(arg);
+                            m_HardwareFFTArgs.setAuxTriggerDelay(arg);
                             break;
                           case 1: 
-                            m_p1.setAuxTriggerDelay(arg);
+                            m_IQPairsArgs.setAuxTriggerDelay(arg);
                             break;
                           case 2: 
-                            m_p2.setAuxTriggerDelay(arg);
+                            m_IQPairsStreamArgs.setAuxTriggerDelay(arg);
                             break;
                           case 3: 
-                            m_p3.setAuxTriggerDelay(arg);
+                            m_RealTimeSAArgs.setAuxTriggerDelay(arg);
                             break;
                           case 4: 
-                            m_p4.setAuxTriggerDelay(arg);
+                            m_EMCTimeDomainArgs.setAuxTriggerDelay(arg);
                             break;
                           case 5: 
-                            m_p5.setAuxTriggerDelay(arg);
+                            m_EMCMonitorSpectrumArgs.setAuxTriggerDelay(arg);
                             break;
                           case 6: 
-                            m_p6.setAuxTriggerDelay(arg);
+                            m_ApdArgs.setAuxTriggerDelay(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -767,7 +767,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 7: return m_p7.Channels;
+                          case 7: return m_PowerArgs.Channels;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -780,7 +780,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 7: 
-                            m_p7.SetChannels(arg);
+                            m_PowerArgs.SetChannels(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -792,13 +792,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ChunkCount;
-                          case 1: return m_p1.ChunkCount;
-                          case 2: return m_p2.ChunkCount;
-                          case 3: return m_p3.ChunkCount;
-                          case 4: return m_p4.ChunkCount;
-                          case 5: return m_p5.ChunkCount;
-                          case 6: return m_p6.ChunkCount;
+                          case 0: return m_HardwareFFTArgs.ChunkCount;
+                          case 1: return m_IQPairsArgs.ChunkCount;
+                          case 2: return m_IQPairsStreamArgs.ChunkCount;
+                          case 3: return m_RealTimeSAArgs.ChunkCount;
+                          case 4: return m_EMCTimeDomainArgs.ChunkCount;
+                          case 5: return m_EMCMonitorSpectrumArgs.ChunkCount;
+                          case 6: return m_ApdArgs.ChunkCount;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -811,25 +811,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setChunkCount(arg);
+                            m_HardwareFFTArgs.setChunkCount(arg);
                             break;
                           case 1: 
-                            m_p1.setChunkCount(arg);
+                            m_IQPairsArgs.setChunkCount(arg);
                             break;
                           case 2: 
-                            m_p2.setChunkCount(arg);
+                            m_IQPairsStreamArgs.setChunkCount(arg);
                             break;
                           case 3: 
-                            m_p3.setChunkCount(arg);
+                            m_RealTimeSAArgs.setChunkCount(arg);
                             break;
                           case 4: 
-                            m_p4.setChunkCount(arg);
+                            m_EMCTimeDomainArgs.setChunkCount(arg);
                             break;
                           case 5: 
-                            m_p5.setChunkCount(arg);
+                            m_EMCMonitorSpectrumArgs.setChunkCount(arg);
                             break;
                           case 6: 
-                            m_p6.setChunkCount(arg);
+                            m_ApdArgs.setChunkCount(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -841,13 +841,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ChunkIndex;
-                          case 1: return m_p1.ChunkIndex;
-                          case 2: return m_p2.ChunkIndex;
-                          case 3: return m_p3.ChunkIndex;
-                          case 4: return m_p4.ChunkIndex;
-                          case 5: return m_p5.ChunkIndex;
-                          case 6: return m_p6.ChunkIndex;
+                          case 0: return m_HardwareFFTArgs.ChunkIndex;
+                          case 1: return m_IQPairsArgs.ChunkIndex;
+                          case 2: return m_IQPairsStreamArgs.ChunkIndex;
+                          case 3: return m_RealTimeSAArgs.ChunkIndex;
+                          case 4: return m_EMCTimeDomainArgs.ChunkIndex;
+                          case 5: return m_EMCMonitorSpectrumArgs.ChunkIndex;
+                          case 6: return m_ApdArgs.ChunkIndex;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -860,25 +860,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setChunkIndex(arg);
+                            m_HardwareFFTArgs.setChunkIndex(arg);
                             break;
                           case 1: 
-                            m_p1.setChunkIndex(arg);
+                            m_IQPairsArgs.setChunkIndex(arg);
                             break;
                           case 2: 
-                            m_p2.setChunkIndex(arg);
+                            m_IQPairsStreamArgs.setChunkIndex(arg);
                             break;
                           case 3: 
-                            m_p3.setChunkIndex(arg);
+                            m_RealTimeSAArgs.setChunkIndex(arg);
                             break;
                           case 4: 
-                            m_p4.setChunkIndex(arg);
+                            m_EMCTimeDomainArgs.setChunkIndex(arg);
                             break;
                           case 5: 
-                            m_p5.setChunkIndex(arg);
+                            m_EMCMonitorSpectrumArgs.setChunkIndex(arg);
                             break;
                           case 6: 
-                            m_p6.setChunkIndex(arg);
+                            m_ApdArgs.setChunkIndex(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -891,13 +891,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.Data;
-                          case 1: return m_p1.Data;
-                          case 2: return m_p2.Data;
-                          case 3: return m_p3.Data;
-                          case 4: return m_p4.Data;
-                          case 5: return m_p5.Data;
-                          case 6: return m_p6.Data;
+                          case 0: return m_HardwareFFTArgs.Data;
+                          case 1: return m_IQPairsArgs.Data;
+                          case 2: return m_IQPairsStreamArgs.Data;
+                          case 3: return m_RealTimeSAArgs.Data;
+                          case 4: return m_EMCTimeDomainArgs.Data;
+                          case 5: return m_EMCMonitorSpectrumArgs.Data;
+                          case 6: return m_ApdArgs.Data;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -910,25 +910,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setData(arg);
+                            m_HardwareFFTArgs.setData(arg);
                             break;
                           case 1: 
-                            m_p1.setData(arg);
+                            m_IQPairsArgs.setData(arg);
                             break;
                           case 2: 
-                            m_p2.setData(arg);
+                            m_IQPairsStreamArgs.setData(arg);
                             break;
                           case 3: 
-                            m_p3.setData(arg);
+                            m_RealTimeSAArgs.setData(arg);
                             break;
                           case 4: 
-                            m_p4.setData(arg);
+                            m_EMCTimeDomainArgs.setData(arg);
                             break;
                           case 5: 
-                            m_p5.setData(arg);
+                            m_EMCMonitorSpectrumArgs.setData(arg);
                             break;
                           case 6: 
-                            m_p6.setData(arg);
+                            m_ApdArgs.setData(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -941,7 +941,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data1;
+                          case 4: return m_EMCTimeDomainArgs.Data1;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -954,7 +954,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData1(arg);
+                            m_EMCTimeDomainArgs.setData1(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -966,7 +966,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data1Float;
+                          case 4: return m_EMCTimeDomainArgs.Data1Float;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -979,7 +979,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData1Float(arg);
+                            m_EMCTimeDomainArgs.setData1Float(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -991,7 +991,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data1Offset;
+                          case 4: return m_EMCTimeDomainArgs.Data1Offset;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1004,7 +1004,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData1Offset(arg);
+                            m_EMCTimeDomainArgs.setData1Offset(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1016,7 +1016,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data2;
+                          case 4: return m_EMCTimeDomainArgs.Data2;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1029,7 +1029,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData2(arg);
+                            m_EMCTimeDomainArgs.setData2(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1041,7 +1041,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data2Float;
+                          case 4: return m_EMCTimeDomainArgs.Data2Float;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1054,7 +1054,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData2Float(arg);
+                            m_EMCTimeDomainArgs.setData2Float(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1066,7 +1066,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data2Offset;
+                          case 4: return m_EMCTimeDomainArgs.Data2Offset;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1079,7 +1079,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData2Offset(arg);
+                            m_EMCTimeDomainArgs.setData2Offset(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1091,7 +1091,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data3;
+                          case 4: return m_EMCTimeDomainArgs.Data3;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1104,7 +1104,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData3(arg);
+                            m_EMCTimeDomainArgs.setData3(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1116,7 +1116,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data3Float;
+                          case 4: return m_EMCTimeDomainArgs.Data3Float;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1129,7 +1129,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData3Float(arg);
+                            m_EMCTimeDomainArgs.setData3Float(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1141,7 +1141,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data3Offset;
+                          case 4: return m_EMCTimeDomainArgs.Data3Offset;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1154,7 +1154,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData3Offset(arg);
+                            m_EMCTimeDomainArgs.setData3Offset(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1166,7 +1166,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data4;
+                          case 4: return m_EMCTimeDomainArgs.Data4;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1179,7 +1179,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData4(arg);
+                            m_EMCTimeDomainArgs.setData4(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1191,7 +1191,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data4Float;
+                          case 4: return m_EMCTimeDomainArgs.Data4Float;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1204,7 +1204,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData4Float(arg);
+                            m_EMCTimeDomainArgs.setData4Float(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1216,7 +1216,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.Data4Offset;
+                          case 4: return m_EMCTimeDomainArgs.Data4Offset;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1229,7 +1229,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setData4Offset(arg);
+                            m_EMCTimeDomainArgs.setData4Offset(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1241,13 +1241,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.DataFloat;
-                          case 1: return m_p1.DataFloat;
-                          case 2: return m_p2.DataFloat;
-                          case 3: return m_p3.DataFloat;
-                          case 4: return m_p4.DataFloat;
-                          case 5: return m_p5.DataFloat;
-                          case 6: return m_p6.DataFloat;
+                          case 0: return m_HardwareFFTArgs.DataFloat;
+                          case 1: return m_IQPairsArgs.DataFloat;
+                          case 2: return m_IQPairsStreamArgs.DataFloat;
+                          case 3: return m_RealTimeSAArgs.DataFloat;
+                          case 4: return m_EMCTimeDomainArgs.DataFloat;
+                          case 5: return m_EMCMonitorSpectrumArgs.DataFloat;
+                          case 6: return m_ApdArgs.DataFloat;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1260,25 +1260,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setDataFloat(arg);
+                            m_HardwareFFTArgs.setDataFloat(arg);
                             break;
                           case 1: 
-                            m_p1.setDataFloat(arg);
+                            m_IQPairsArgs.setDataFloat(arg);
                             break;
                           case 2: 
-                            m_p2.setDataFloat(arg);
+                            m_IQPairsStreamArgs.setDataFloat(arg);
                             break;
                           case 3: 
-                            m_p3.setDataFloat(arg);
+                            m_RealTimeSAArgs.setDataFloat(arg);
                             break;
                           case 4: 
-                            m_p4.setDataFloat(arg);
+                            m_EMCTimeDomainArgs.setDataFloat(arg);
                             break;
                           case 5: 
-                            m_p5.setDataFloat(arg);
+                            m_EMCMonitorSpectrumArgs.setDataFloat(arg);
                             break;
                           case 6: 
-                            m_p6.setDataFloat(arg);
+                            m_ApdArgs.setDataFloat(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1291,13 +1291,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.DataFormat;
-                          case 1: return m_p1.DataFormat;
-                          case 2: return m_p2.DataFormat;
-                          case 3: return m_p3.DataFormat;
-                          case 4: return m_p4.DataFormat;
-                          case 5: return m_p5.DataFormat;
-                          case 6: return m_p6.DataFormat;
+                          case 0: return m_HardwareFFTArgs.DataFormat;
+                          case 1: return m_IQPairsArgs.DataFormat;
+                          case 2: return m_IQPairsStreamArgs.DataFormat;
+                          case 3: return m_RealTimeSAArgs.DataFormat;
+                          case 4: return m_EMCTimeDomainArgs.DataFormat;
+                          case 5: return m_EMCMonitorSpectrumArgs.DataFormat;
+                          case 6: return m_ApdArgs.DataFormat;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1310,25 +1310,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setDataFormat(arg);
+                            m_HardwareFFTArgs.setDataFormat(arg);
                             break;
                           case 1: 
-                            m_p1.setDataFormat(arg);
+                            m_IQPairsArgs.setDataFormat(arg);
                             break;
                           case 2: 
-                            m_p2.setDataFormat(arg);
+                            m_IQPairsStreamArgs.setDataFormat(arg);
                             break;
                           case 3: 
-                            m_p3.setDataFormat(arg);
+                            m_RealTimeSAArgs.setDataFormat(arg);
                             break;
                           case 4: 
-                            m_p4.setDataFormat(arg);
+                            m_EMCTimeDomainArgs.setDataFormat(arg);
                             break;
                           case 5: 
-                            m_p5.setDataFormat(arg);
+                            m_EMCMonitorSpectrumArgs.setDataFormat(arg);
                             break;
                           case 6: 
-                            m_p6.setDataFormat(arg);
+                            m_ApdArgs.setDataFormat(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1340,13 +1340,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.DBFS;
-                          case 1: return m_p1.DBFS;
-                          case 2: return m_p2.DBFS;
-                          case 3: return m_p3.DBFS;
-                          case 4: return m_p4.DBFS;
-                          case 5: return m_p5.DBFS;
-                          case 6: return m_p6.DBFS;
+                          case 0: return m_HardwareFFTArgs.DBFS;
+                          case 1: return m_IQPairsArgs.DBFS;
+                          case 2: return m_IQPairsStreamArgs.DBFS;
+                          case 3: return m_RealTimeSAArgs.DBFS;
+                          case 4: return m_EMCTimeDomainArgs.DBFS;
+                          case 5: return m_EMCMonitorSpectrumArgs.DBFS;
+                          case 6: return m_ApdArgs.DBFS;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1359,25 +1359,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.SetDBFS(arg);
+                            m_HardwareFFTArgs.SetDBFS(arg);
                             break;
                           case 1: 
-                            m_p1.SetDBFS(arg);
+                            m_IQPairsArgs.SetDBFS(arg);
                             break;
                           case 2: 
-                            m_p2.SetDBFS(arg);
+                            m_IQPairsStreamArgs.SetDBFS(arg);
                             break;
                           case 3: 
-                            m_p3.SetDBFS(arg);
+                            m_RealTimeSAArgs.SetDBFS(arg);
                             break;
                           case 4: 
-                            m_p4.SetDBFS(arg);
+                            m_EMCTimeDomainArgs.SetDBFS(arg);
                             break;
                           case 5: 
-                            m_p5.SetDBFS(arg);
+                            m_EMCMonitorSpectrumArgs.SetDBFS(arg);
                             break;
                           case 6: 
-                            m_p6.SetDBFS(arg);
+                            m_ApdArgs.SetDBFS(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1389,7 +1389,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.EMCDataPoints;
+                          case 4: return m_EMCTimeDomainArgs.EMCDataPoints;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1402,7 +1402,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setEMCDataPoints(arg);
+                            m_EMCTimeDomainArgs.setEMCDataPoints(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1414,13 +1414,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ExternalAmpCorApplied;
-                          case 1: return m_p1.ExternalAmpCorApplied;
-                          case 2: return m_p2.ExternalAmpCorApplied;
-                          case 3: return m_p3.ExternalAmpCorApplied;
-                          case 4: return m_p4.ExternalAmpCorApplied;
-                          case 5: return m_p5.ExternalAmpCorApplied;
-                          case 6: return m_p6.ExternalAmpCorApplied;
+                          case 0: return m_HardwareFFTArgs.ExternalAmpCorApplied;
+                          case 1: return m_IQPairsArgs.ExternalAmpCorApplied;
+                          case 2: return m_IQPairsStreamArgs.ExternalAmpCorApplied;
+                          case 3: return m_RealTimeSAArgs.ExternalAmpCorApplied;
+                          case 4: return m_EMCTimeDomainArgs.ExternalAmpCorApplied;
+                          case 5: return m_EMCMonitorSpectrumArgs.ExternalAmpCorApplied;
+                          case 6: return m_ApdArgs.ExternalAmpCorApplied;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1433,25 +1433,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.SetExternalAmpCorApplied(arg);
+                            m_HardwareFFTArgs.SetExternalAmpCorApplied(arg);
                             break;
                           case 1: 
-                            m_p1.SetExternalAmpCorApplied(arg);
+                            m_IQPairsArgs.SetExternalAmpCorApplied(arg);
                             break;
                           case 2: 
-                            m_p2.SetExternalAmpCorApplied(arg);
+                            m_IQPairsStreamArgs.SetExternalAmpCorApplied(arg);
                             break;
                           case 3: 
-                            m_p3.SetExternalAmpCorApplied(arg);
+                            m_RealTimeSAArgs.SetExternalAmpCorApplied(arg);
                             break;
                           case 4: 
-                            m_p4.SetExternalAmpCorApplied(arg);
+                            m_EMCTimeDomainArgs.SetExternalAmpCorApplied(arg);
                             break;
                           case 5: 
-                            m_p5.SetExternalAmpCorApplied(arg);
+                            m_EMCMonitorSpectrumArgs.SetExternalAmpCorApplied(arg);
                             break;
                           case 6: 
-                            m_p6.SetExternalAmpCorApplied(arg);
+                            m_ApdArgs.SetExternalAmpCorApplied(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1463,13 +1463,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ExternalSwitchBoxUsed;
-                          case 1: return m_p1.ExternalSwitchBoxUsed;
-                          case 2: return m_p2.ExternalSwitchBoxUsed;
-                          case 3: return m_p3.ExternalSwitchBoxUsed;
-                          case 4: return m_p4.ExternalSwitchBoxUsed;
-                          case 5: return m_p5.ExternalSwitchBoxUsed;
-                          case 6: return m_p6.ExternalSwitchBoxUsed;
+                          case 0: return m_HardwareFFTArgs.ExternalSwitchBoxUsed;
+                          case 1: return m_IQPairsArgs.ExternalSwitchBoxUsed;
+                          case 2: return m_IQPairsStreamArgs.ExternalSwitchBoxUsed;
+                          case 3: return m_RealTimeSAArgs.ExternalSwitchBoxUsed;
+                          case 4: return m_EMCTimeDomainArgs.ExternalSwitchBoxUsed;
+                          case 5: return m_EMCMonitorSpectrumArgs.ExternalSwitchBoxUsed;
+                          case 6: return m_ApdArgs.ExternalSwitchBoxUsed;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1482,25 +1482,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.SetExternalSwitchBoxUsed(arg);
+                            m_HardwareFFTArgs.SetExternalSwitchBoxUsed(arg);
                             break;
                           case 1: 
-                            m_p1.SetExternalSwitchBoxUsed(arg);
+                            m_IQPairsArgs.SetExternalSwitchBoxUsed(arg);
                             break;
                           case 2: 
-                            m_p2.SetExternalSwitchBoxUsed(arg);
+                            m_IQPairsStreamArgs.SetExternalSwitchBoxUsed(arg);
                             break;
                           case 3: 
-                            m_p3.SetExternalSwitchBoxUsed(arg);
+                            m_RealTimeSAArgs.SetExternalSwitchBoxUsed(arg);
                             break;
                           case 4: 
-                            m_p4.SetExternalSwitchBoxUsed(arg);
+                            m_EMCTimeDomainArgs.SetExternalSwitchBoxUsed(arg);
                             break;
                           case 5: 
-                            m_p5.SetExternalSwitchBoxUsed(arg);
+                            m_EMCMonitorSpectrumArgs.SetExternalSwitchBoxUsed(arg);
                             break;
                           case 6: 
-                            m_p6.SetExternalSwitchBoxUsed(arg);
+                            m_ApdArgs.SetExternalSwitchBoxUsed(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1512,7 +1512,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 6: return m_p6.Histogram;
+                          case 6: return m_ApdArgs.Histogram;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1525,7 +1525,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 6: 
-                            m_p6.setHistogram(arg);
+                            m_ApdArgs.setHistogram(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1537,13 +1537,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.IFFlatnessExtended;
-                          case 1: return m_p1.IFFlatnessExtended;
-                          case 2: return m_p2.IFFlatnessExtended;
-                          case 3: return m_p3.IFFlatnessExtended;
-                          case 4: return m_p4.IFFlatnessExtended;
-                          case 5: return m_p5.IFFlatnessExtended;
-                          case 6: return m_p6.IFFlatnessExtended;
+                          case 0: return m_HardwareFFTArgs.IFFlatnessExtended;
+                          case 1: return m_IQPairsArgs.IFFlatnessExtended;
+                          case 2: return m_IQPairsStreamArgs.IFFlatnessExtended;
+                          case 3: return m_RealTimeSAArgs.IFFlatnessExtended;
+                          case 4: return m_EMCTimeDomainArgs.IFFlatnessExtended;
+                          case 5: return m_EMCMonitorSpectrumArgs.IFFlatnessExtended;
+                          case 6: return m_ApdArgs.IFFlatnessExtended;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1556,25 +1556,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.SetIFFlatnessExtended(arg);
+                            m_HardwareFFTArgs.SetIFFlatnessExtended(arg);
                             break;
                           case 1: 
-                            m_p1.SetIFFlatnessExtended(arg);
+                            m_IQPairsArgs.SetIFFlatnessExtended(arg);
                             break;
                           case 2: 
-                            m_p2.SetIFFlatnessExtended(arg);
+                            m_IQPairsStreamArgs.SetIFFlatnessExtended(arg);
                             break;
                           case 3: 
-                            m_p3.SetIFFlatnessExtended(arg);
+                            m_RealTimeSAArgs.SetIFFlatnessExtended(arg);
                             break;
                           case 4: 
-                            m_p4.SetIFFlatnessExtended(arg);
+                            m_EMCTimeDomainArgs.SetIFFlatnessExtended(arg);
                             break;
                           case 5: 
-                            m_p5.SetIFFlatnessExtended(arg);
+                            m_EMCMonitorSpectrumArgs.SetIFFlatnessExtended(arg);
                             break;
                           case 6: 
-                            m_p6.SetIFFlatnessExtended(arg);
+                            m_ApdArgs.SetIFFlatnessExtended(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1586,13 +1586,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.InputClippingLevel;
-                          case 1: return m_p1.InputClippingLevel;
-                          case 2: return m_p2.InputClippingLevel;
-                          case 3: return m_p3.InputClippingLevel;
-                          case 4: return m_p4.InputClippingLevel;
-                          case 5: return m_p5.InputClippingLevel;
-                          case 6: return m_p6.InputClippingLevel;
+                          case 0: return m_HardwareFFTArgs.InputClippingLevel;
+                          case 1: return m_IQPairsArgs.InputClippingLevel;
+                          case 2: return m_IQPairsStreamArgs.InputClippingLevel;
+                          case 3: return m_RealTimeSAArgs.InputClippingLevel;
+                          case 4: return m_EMCTimeDomainArgs.InputClippingLevel;
+                          case 5: return m_EMCMonitorSpectrumArgs.InputClippingLevel;
+                          case 6: return m_ApdArgs.InputClippingLevel;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1605,25 +1605,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.SetInputClippingLevel(arg);
+                            m_HardwareFFTArgs.SetInputClippingLevel(arg);
                             break;
                           case 1: 
-                            m_p1.SetInputClippingLevel(arg);
+                            m_IQPairsArgs.SetInputClippingLevel(arg);
                             break;
                           case 2: 
-                            m_p2.SetInputClippingLevel(arg);
+                            m_IQPairsStreamArgs.SetInputClippingLevel(arg);
                             break;
                           case 3: 
-                            m_p3.SetInputClippingLevel(arg);
+                            m_RealTimeSAArgs.SetInputClippingLevel(arg);
                             break;
                           case 4: 
-                            m_p4.SetInputClippingLevel(arg);
+                            m_EMCTimeDomainArgs.SetInputClippingLevel(arg);
                             break;
                           case 5: 
-                            m_p5.SetInputClippingLevel(arg);
+                            m_EMCMonitorSpectrumArgs.SetInputClippingLevel(arg);
                             break;
                           case 6: 
-                            m_p6.SetInputClippingLevel(arg);
+                            m_ApdArgs.SetInputClippingLevel(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1635,13 +1635,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.InvertedSpectrum;
-                          case 1: return m_p1.InvertedSpectrum;
-                          case 2: return m_p2.InvertedSpectrum;
-                          case 3: return m_p3.InvertedSpectrum;
-                          case 4: return m_p4.InvertedSpectrum;
-                          case 5: return m_p5.InvertedSpectrum;
-                          case 6: return m_p6.InvertedSpectrum;
+                          case 0: return m_HardwareFFTArgs.InvertedSpectrum;
+                          case 1: return m_IQPairsArgs.InvertedSpectrum;
+                          case 2: return m_IQPairsStreamArgs.InvertedSpectrum;
+                          case 3: return m_RealTimeSAArgs.InvertedSpectrum;
+                          case 4: return m_EMCTimeDomainArgs.InvertedSpectrum;
+                          case 5: return m_EMCMonitorSpectrumArgs.InvertedSpectrum;
+                          case 6: return m_ApdArgs.InvertedSpectrum;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1654,25 +1654,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setInvertedSpectrum(arg);
+                            m_HardwareFFTArgs.setInvertedSpectrum(arg);
                             break;
                           case 1: 
-                            m_p1.setInvertedSpectrum(arg);
+                            m_IQPairsArgs.setInvertedSpectrum(arg);
                             break;
                           case 2: 
-                            m_p2.setInvertedSpectrum(arg);
+                            m_IQPairsStreamArgs.setInvertedSpectrum(arg);
                             break;
                           case 3: 
-                            m_p3.setInvertedSpectrum(arg);
+                            m_RealTimeSAArgs.setInvertedSpectrum(arg);
                             break;
                           case 4: 
-                            m_p4.setInvertedSpectrum(arg);
+                            m_EMCTimeDomainArgs.setInvertedSpectrum(arg);
                             break;
                           case 5: 
-                            m_p5.setInvertedSpectrum(arg);
+                            m_EMCMonitorSpectrumArgs.setInvertedSpectrum(arg);
                             break;
                           case 6: 
-                            m_p6.setInvertedSpectrum(arg);
+                            m_ApdArgs.setInvertedSpectrum(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1684,14 +1684,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.IsDualAcquisition;
-                          case 1: return m_p1.IsDualAcquisition;
-                          case 2: return m_p2.IsDualAcquisition;
-                          case 3: return m_p3.IsDualAcquisition;
-                          case 4: return m_p4.IsDualAcquisition;
-                          case 5: return m_p5.IsDualAcquisition;
-                          case 6: return m_p6.IsDualAcquisition;
-                          case 7: return m_p7.IsDualAcquisition;
+                          case 0: return m_HardwareFFTArgs.IsDualAcquisition;
+                          case 1: return m_IQPairsArgs.IsDualAcquisition;
+                          case 2: return m_IQPairsStreamArgs.IsDualAcquisition;
+                          case 3: return m_RealTimeSAArgs.IsDualAcquisition;
+                          case 4: return m_EMCTimeDomainArgs.IsDualAcquisition;
+                          case 5: return m_EMCMonitorSpectrumArgs.IsDualAcquisition;
+                          case 6: return m_ApdArgs.IsDualAcquisition;
+                          case 7: return m_PowerArgs.IsDualAcquisition;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1704,28 +1704,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setIsDualAcquisition(arg);
+                            m_HardwareFFTArgs.setIsDualAcquisition(arg);
                             break;
                           case 1: 
-                            m_p1.setIsDualAcquisition(arg);
+                            m_IQPairsArgs.setIsDualAcquisition(arg);
                             break;
                           case 2: 
-                            m_p2.setIsDualAcquisition(arg);
+                            m_IQPairsStreamArgs.setIsDualAcquisition(arg);
                             break;
                           case 3: 
-                            m_p3.setIsDualAcquisition(arg);
+                            m_RealTimeSAArgs.setIsDualAcquisition(arg);
                             break;
                           case 4: 
-                            m_p4.setIsDualAcquisition(arg);
+                            m_EMCTimeDomainArgs.setIsDualAcquisition(arg);
                             break;
                           case 5: 
-                            m_p5.setIsDualAcquisition(arg);
+                            m_EMCMonitorSpectrumArgs.setIsDualAcquisition(arg);
                             break;
                           case 6: 
-                            m_p6.setIsDualAcquisition(arg);
+                            m_ApdArgs.setIsDualAcquisition(arg);
                             break;
                           case 7: 
-                            m_p7.setIsDualAcquisition(arg);
+                            m_PowerArgs.setIsDualAcquisition(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1737,13 +1737,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.LowBandSwitchBypassUsed;
-                          case 1: return m_p1.LowBandSwitchBypassUsed;
-                          case 2: return m_p2.LowBandSwitchBypassUsed;
-                          case 3: return m_p3.LowBandSwitchBypassUsed;
-                          case 4: return m_p4.LowBandSwitchBypassUsed;
-                          case 5: return m_p5.LowBandSwitchBypassUsed;
-                          case 6: return m_p6.LowBandSwitchBypassUsed;
+                          case 0: return m_HardwareFFTArgs.LowBandSwitchBypassUsed;
+                          case 1: return m_IQPairsArgs.LowBandSwitchBypassUsed;
+                          case 2: return m_IQPairsStreamArgs.LowBandSwitchBypassUsed;
+                          case 3: return m_RealTimeSAArgs.LowBandSwitchBypassUsed;
+                          case 4: return m_EMCTimeDomainArgs.LowBandSwitchBypassUsed;
+                          case 5: return m_EMCMonitorSpectrumArgs.LowBandSwitchBypassUsed;
+                          case 6: return m_ApdArgs.LowBandSwitchBypassUsed;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1756,25 +1756,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.SetLowBandSwitchBypassUsed(arg);
+                            m_HardwareFFTArgs.SetLowBandSwitchBypassUsed(arg);
                             break;
                           case 1: 
-                            m_p1.SetLowBandSwitchBypassUsed(arg);
+                            m_IQPairsArgs.SetLowBandSwitchBypassUsed(arg);
                             break;
                           case 2: 
-                            m_p2.SetLowBandSwitchBypassUsed(arg);
+                            m_IQPairsStreamArgs.SetLowBandSwitchBypassUsed(arg);
                             break;
                           case 3: 
-                            m_p3.SetLowBandSwitchBypassUsed(arg);
+                            m_RealTimeSAArgs.SetLowBandSwitchBypassUsed(arg);
                             break;
                           case 4: 
-                            m_p4.SetLowBandSwitchBypassUsed(arg);
+                            m_EMCTimeDomainArgs.SetLowBandSwitchBypassUsed(arg);
                             break;
                           case 5: 
-                            m_p5.SetLowBandSwitchBypassUsed(arg);
+                            m_EMCMonitorSpectrumArgs.SetLowBandSwitchBypassUsed(arg);
                             break;
                           case 6: 
-                            m_p6.SetLowBandSwitchBypassUsed(arg);
+                            m_ApdArgs.SetLowBandSwitchBypassUsed(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1786,13 +1786,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.MaxDodgableSpurFreeBW;
-                          case 1: return m_p1.MaxDodgableSpurFreeBW;
-                          case 2: return m_p2.MaxDodgableSpurFreeBW;
-                          case 3: return m_p3.MaxDodgableSpurFreeBW;
-                          case 4: return m_p4.MaxDodgableSpurFreeBW;
-                          case 5: return m_p5.MaxDodgableSpurFreeBW;
-                          case 6: return m_p6.MaxDodgableSpurFreeBW;
+                          case 0: return m_HardwareFFTArgs.MaxDodgableSpurFreeBW;
+                          case 1: return m_IQPairsArgs.MaxDodgableSpurFreeBW;
+                          case 2: return m_IQPairsStreamArgs.MaxDodgableSpurFreeBW;
+                          case 3: return m_RealTimeSAArgs.MaxDodgableSpurFreeBW;
+                          case 4: return m_EMCTimeDomainArgs.MaxDodgableSpurFreeBW;
+                          case 5: return m_EMCMonitorSpectrumArgs.MaxDodgableSpurFreeBW;
+                          case 6: return m_ApdArgs.MaxDodgableSpurFreeBW;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1805,25 +1805,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setMaxDodgableSpurFreeBW(arg);
+                            m_HardwareFFTArgs.setMaxDodgableSpurFreeBW(arg);
                             break;
                           case 1: 
-                            m_p1.setMaxDodgableSpurFreeBW(arg);
+                            m_IQPairsArgs.setMaxDodgableSpurFreeBW(arg);
                             break;
                           case 2: 
-                            m_p2.setMaxDodgableSpurFreeBW(arg);
+                            m_IQPairsStreamArgs.setMaxDodgableSpurFreeBW(arg);
                             break;
                           case 3: 
-                            m_p3.setMaxDodgableSpurFreeBW(arg);
+                            m_RealTimeSAArgs.setMaxDodgableSpurFreeBW(arg);
                             break;
                           case 4: 
-                            m_p4.setMaxDodgableSpurFreeBW(arg);
+                            m_EMCTimeDomainArgs.setMaxDodgableSpurFreeBW(arg);
                             break;
                           case 5: 
-                            m_p5.setMaxDodgableSpurFreeBW(arg);
+                            m_EMCMonitorSpectrumArgs.setMaxDodgableSpurFreeBW(arg);
                             break;
                           case 6: 
-                            m_p6.setMaxDodgableSpurFreeBW(arg);
+                            m_ApdArgs.setMaxDodgableSpurFreeBW(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1835,13 +1835,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.MaxSpurFreeBW;
-                          case 1: return m_p1.MaxSpurFreeBW;
-                          case 2: return m_p2.MaxSpurFreeBW;
-                          case 3: return m_p3.MaxSpurFreeBW;
-                          case 4: return m_p4.MaxSpurFreeBW;
-                          case 5: return m_p5.MaxSpurFreeBW;
-                          case 6: return m_p6.MaxSpurFreeBW;
+                          case 0: return m_HardwareFFTArgs.MaxSpurFreeBW;
+                          case 1: return m_IQPairsArgs.MaxSpurFreeBW;
+                          case 2: return m_IQPairsStreamArgs.MaxSpurFreeBW;
+                          case 3: return m_RealTimeSAArgs.MaxSpurFreeBW;
+                          case 4: return m_EMCTimeDomainArgs.MaxSpurFreeBW;
+                          case 5: return m_EMCMonitorSpectrumArgs.MaxSpurFreeBW;
+                          case 6: return m_ApdArgs.MaxSpurFreeBW;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1854,25 +1854,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setMaxSpurFreeBW(arg);
+                            m_HardwareFFTArgs.setMaxSpurFreeBW(arg);
                             break;
                           case 1: 
-                            m_p1.setMaxSpurFreeBW(arg);
+                            m_IQPairsArgs.setMaxSpurFreeBW(arg);
                             break;
                           case 2: 
-                            m_p2.setMaxSpurFreeBW(arg);
+                            m_IQPairsStreamArgs.setMaxSpurFreeBW(arg);
                             break;
                           case 3: 
-                            m_p3.setMaxSpurFreeBW(arg);
+                            m_RealTimeSAArgs.setMaxSpurFreeBW(arg);
                             break;
                           case 4: 
-                            m_p4.setMaxSpurFreeBW(arg);
+                            m_EMCTimeDomainArgs.setMaxSpurFreeBW(arg);
                             break;
                           case 5: 
-                            m_p5.setMaxSpurFreeBW(arg);
+                            m_EMCMonitorSpectrumArgs.setMaxSpurFreeBW(arg);
                             break;
                           case 6: 
-                            m_p6.setMaxSpurFreeBW(arg);
+                            m_ApdArgs.setMaxSpurFreeBW(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1884,13 +1884,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.MechanicalAttenuatorBypassUsed;
-                          case 1: return m_p1.MechanicalAttenuatorBypassUsed;
-                          case 2: return m_p2.MechanicalAttenuatorBypassUsed;
-                          case 3: return m_p3.MechanicalAttenuatorBypassUsed;
-                          case 4: return m_p4.MechanicalAttenuatorBypassUsed;
-                          case 5: return m_p5.MechanicalAttenuatorBypassUsed;
-                          case 6: return m_p6.MechanicalAttenuatorBypassUsed;
+                          case 0: return m_HardwareFFTArgs.MechanicalAttenuatorBypassUsed;
+                          case 1: return m_IQPairsArgs.MechanicalAttenuatorBypassUsed;
+                          case 2: return m_IQPairsStreamArgs.MechanicalAttenuatorBypassUsed;
+                          case 3: return m_RealTimeSAArgs.MechanicalAttenuatorBypassUsed;
+                          case 4: return m_EMCTimeDomainArgs.MechanicalAttenuatorBypassUsed;
+                          case 5: return m_EMCMonitorSpectrumArgs.MechanicalAttenuatorBypassUsed;
+                          case 6: return m_ApdArgs.MechanicalAttenuatorBypassUsed;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1903,25 +1903,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.SetMechanicalAttenuatorBypassUsed(arg);
+                            m_HardwareFFTArgs.SetMechanicalAttenuatorBypassUsed(arg);
                             break;
                           case 1: 
-                            m_p1.SetMechanicalAttenuatorBypassUsed(arg);
+                            m_IQPairsArgs.SetMechanicalAttenuatorBypassUsed(arg);
                             break;
                           case 2: 
-                            m_p2.SetMechanicalAttenuatorBypassUsed(arg);
+                            m_IQPairsStreamArgs.SetMechanicalAttenuatorBypassUsed(arg);
                             break;
                           case 3: 
-                            m_p3.SetMechanicalAttenuatorBypassUsed(arg);
+                            m_RealTimeSAArgs.SetMechanicalAttenuatorBypassUsed(arg);
                             break;
                           case 4: 
-                            m_p4.SetMechanicalAttenuatorBypassUsed(arg);
+                            m_EMCTimeDomainArgs.SetMechanicalAttenuatorBypassUsed(arg);
                             break;
                           case 5: 
-                            m_p5.SetMechanicalAttenuatorBypassUsed(arg);
+                            m_EMCMonitorSpectrumArgs.SetMechanicalAttenuatorBypassUsed(arg);
                             break;
                           case 6: 
-                            m_p6.SetMechanicalAttenuatorBypassUsed(arg);
+                            m_ApdArgs.SetMechanicalAttenuatorBypassUsed(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1933,13 +1933,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.MinNumberOfFFTs;
-                          case 1: return m_p1.MinNumberOfFFTs;
-                          case 2: return m_p2.MinNumberOfFFTs;
-                          case 3: return m_p3.MinNumberOfFFTs;
-                          case 4: return m_p4.MinNumberOfFFTs;
-                          case 5: return m_p5.MinNumberOfFFTs;
-                          case 6: return m_p6.MinNumberOfFFTs;
+                          case 0: return m_HardwareFFTArgs.MinNumberOfFFTs;
+                          case 1: return m_IQPairsArgs.MinNumberOfFFTs;
+                          case 2: return m_IQPairsStreamArgs.MinNumberOfFFTs;
+                          case 3: return m_RealTimeSAArgs.MinNumberOfFFTs;
+                          case 4: return m_EMCTimeDomainArgs.MinNumberOfFFTs;
+                          case 5: return m_EMCMonitorSpectrumArgs.MinNumberOfFFTs;
+                          case 6: return m_ApdArgs.MinNumberOfFFTs;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1952,25 +1952,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setMinNumberOfFFTs(arg);
+                            m_HardwareFFTArgs.setMinNumberOfFFTs(arg);
                             break;
                           case 1: 
-                            m_p1.setMinNumberOfFFTs(arg);
+                            m_IQPairsArgs.setMinNumberOfFFTs(arg);
                             break;
                           case 2: 
-                            m_p2.setMinNumberOfFFTs(arg);
+                            m_IQPairsStreamArgs.setMinNumberOfFFTs(arg);
                             break;
                           case 3: 
-                            m_p3.setMinNumberOfFFTs(arg);
+                            m_RealTimeSAArgs.setMinNumberOfFFTs(arg);
                             break;
                           case 4: 
-                            m_p4.setMinNumberOfFFTs(arg);
+                            m_EMCTimeDomainArgs.setMinNumberOfFFTs(arg);
                             break;
                           case 5: 
-                            m_p5.setMinNumberOfFFTs(arg);
+                            m_EMCMonitorSpectrumArgs.setMinNumberOfFFTs(arg);
                             break;
                           case 6: 
-                            m_p6.setMinNumberOfFFTs(arg);
+                            m_ApdArgs.setMinNumberOfFFTs(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -1982,7 +1982,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 3: return m_p3.MinSignalDurationForFullPOI;
+                          case 3: return m_RealTimeSAArgs.MinSignalDurationForFullPOI;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -1995,7 +1995,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 3: 
-                            m_p3.setMinSignalDurationForFullPOI(arg);
+                            m_RealTimeSAArgs.setMinSignalDurationForFullPOI(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2008,7 +2008,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 7: return m_p7.PowerSpectrum;
+                          case 7: return m_PowerArgs.PowerSpectrum;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2021,7 +2021,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 7: 
-                            m_p7.setPowerSpectrum(arg);
+                            m_PowerArgs.setPowerSpectrum(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2033,7 +2033,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 7: return m_p7.PowerSpectrumStart;
+                          case 7: return m_PowerArgs.PowerSpectrumStart;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2046,7 +2046,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 7: 
-                            m_p7.setPowerSpectrumStart(arg);
+                            m_PowerArgs.setPowerSpectrumStart(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2058,7 +2058,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 7: return m_p7.PowerSpectrumStep;
+                          case 7: return m_PowerArgs.PowerSpectrumStep;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2071,7 +2071,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 7: 
-                            m_p7.setPowerSpectrumStep(arg);
+                            m_PowerArgs.setPowerSpectrumStep(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2083,7 +2083,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 4: return m_p4.PredictedNoiseTraces;
+                          case 4: return m_EMCTimeDomainArgs.PredictedNoiseTraces;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2096,7 +2096,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 4: 
-                            m_p4.setPredictedNoiseTraces(arg);
+                            m_EMCTimeDomainArgs.setPredictedNoiseTraces(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2108,13 +2108,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.PredictSettings;
-                          case 1: return m_p1.PredictSettings;
-                          case 2: return m_p2.PredictSettings;
-                          case 3: return m_p3.PredictSettings;
-                          case 4: return m_p4.PredictSettings;
-                          case 5: return m_p5.PredictSettings;
-                          case 6: return m_p6.PredictSettings;
+                          case 0: return m_HardwareFFTArgs.PredictSettings;
+                          case 1: return m_IQPairsArgs.PredictSettings;
+                          case 2: return m_IQPairsStreamArgs.PredictSettings;
+                          case 3: return m_RealTimeSAArgs.PredictSettings;
+                          case 4: return m_EMCTimeDomainArgs.PredictSettings;
+                          case 5: return m_EMCMonitorSpectrumArgs.PredictSettings;
+                          case 6: return m_ApdArgs.PredictSettings;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2127,25 +2127,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setPredictSettings(arg);
+                            m_HardwareFFTArgs.setPredictSettings(arg);
                             break;
                           case 1: 
-                            m_p1.setPredictSettings(arg);
+                            m_IQPairsArgs.setPredictSettings(arg);
                             break;
                           case 2: 
-                            m_p2.setPredictSettings(arg);
+                            m_IQPairsStreamArgs.setPredictSettings(arg);
                             break;
                           case 3: 
-                            m_p3.setPredictSettings(arg);
+                            m_RealTimeSAArgs.setPredictSettings(arg);
                             break;
                           case 4: 
-                            m_p4.setPredictSettings(arg);
+                            m_EMCTimeDomainArgs.setPredictSettings(arg);
                             break;
                           case 5: 
-                            m_p5.setPredictSettings(arg);
+                            m_EMCMonitorSpectrumArgs.setPredictSettings(arg);
                             break;
                           case 6: 
-                            m_p6.setPredictSettings(arg);
+                            m_ApdArgs.setPredictSettings(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2157,13 +2157,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.PreviewSettings;
-                          case 1: return m_p1.PreviewSettings;
-                          case 2: return m_p2.PreviewSettings;
-                          case 3: return m_p3.PreviewSettings;
-                          case 4: return m_p4.PreviewSettings;
-                          case 5: return m_p5.PreviewSettings;
-                          case 6: return m_p6.PreviewSettings;
+                          case 0: return m_HardwareFFTArgs.PreviewSettings;
+                          case 1: return m_IQPairsArgs.PreviewSettings;
+                          case 2: return m_IQPairsStreamArgs.PreviewSettings;
+                          case 3: return m_RealTimeSAArgs.PreviewSettings;
+                          case 4: return m_EMCTimeDomainArgs.PreviewSettings;
+                          case 5: return m_EMCMonitorSpectrumArgs.PreviewSettings;
+                          case 6: return m_ApdArgs.PreviewSettings;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2175,13 +2175,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.RealNumbers;
-                          case 1: return m_p1.RealNumbers;
-                          case 2: return m_p2.RealNumbers;
-                          case 3: return m_p3.RealNumbers;
-                          case 4: return m_p4.RealNumbers;
-                          case 5: return m_p5.RealNumbers;
-                          case 6: return m_p6.RealNumbers;
+                          case 0: return m_HardwareFFTArgs.RealNumbers;
+                          case 1: return m_IQPairsArgs.RealNumbers;
+                          case 2: return m_IQPairsStreamArgs.RealNumbers;
+                          case 3: return m_RealTimeSAArgs.RealNumbers;
+                          case 4: return m_EMCTimeDomainArgs.RealNumbers;
+                          case 5: return m_EMCMonitorSpectrumArgs.RealNumbers;
+                          case 6: return m_ApdArgs.RealNumbers;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2194,25 +2194,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setRealNumbers(arg);
+                            m_HardwareFFTArgs.setRealNumbers(arg);
                             break;
                           case 1: 
-                            m_p1.setRealNumbers(arg);
+                            m_IQPairsArgs.setRealNumbers(arg);
                             break;
                           case 2: 
-                            m_p2.setRealNumbers(arg);
+                            m_IQPairsStreamArgs.setRealNumbers(arg);
                             break;
                           case 3: 
-                            m_p3.setRealNumbers(arg);
+                            m_RealTimeSAArgs.setRealNumbers(arg);
                             break;
                           case 4: 
-                            m_p4.setRealNumbers(arg);
+                            m_EMCTimeDomainArgs.setRealNumbers(arg);
                             break;
                           case 5: 
-                            m_p5.setRealNumbers(arg);
+                            m_EMCMonitorSpectrumArgs.setRealNumbers(arg);
                             break;
                           case 6: 
-                            m_p6.setRealNumbers(arg);
+                            m_ApdArgs.setRealNumbers(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2224,13 +2224,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.RFPreselInputOverload;
-                          case 1: return m_p1.RFPreselInputOverload;
-                          case 2: return m_p2.RFPreselInputOverload;
-                          case 3: return m_p3.RFPreselInputOverload;
-                          case 4: return m_p4.RFPreselInputOverload;
-                          case 5: return m_p5.RFPreselInputOverload;
-                          case 6: return m_p6.RFPreselInputOverload;
+                          case 0: return m_HardwareFFTArgs.RFPreselInputOverload;
+                          case 1: return m_IQPairsArgs.RFPreselInputOverload;
+                          case 2: return m_IQPairsStreamArgs.RFPreselInputOverload;
+                          case 3: return m_RealTimeSAArgs.RFPreselInputOverload;
+                          case 4: return m_EMCTimeDomainArgs.RFPreselInputOverload;
+                          case 5: return m_EMCMonitorSpectrumArgs.RFPreselInputOverload;
+                          case 6: return m_ApdArgs.RFPreselInputOverload;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2243,25 +2243,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.SetRFPreselInputOverload(arg);
+                            m_HardwareFFTArgs.SetRFPreselInputOverload(arg);
                             break;
                           case 1: 
-                            m_p1.SetRFPreselInputOverload(arg);
+                            m_IQPairsArgs.SetRFPreselInputOverload(arg);
                             break;
                           case 2: 
-                            m_p2.SetRFPreselInputOverload(arg);
+                            m_IQPairsStreamArgs.SetRFPreselInputOverload(arg);
                             break;
                           case 3: 
-                            m_p3.SetRFPreselInputOverload(arg);
+                            m_RealTimeSAArgs.SetRFPreselInputOverload(arg);
                             break;
                           case 4: 
-                            m_p4.SetRFPreselInputOverload(arg);
+                            m_EMCTimeDomainArgs.SetRFPreselInputOverload(arg);
                             break;
                           case 5: 
-                            m_p5.SetRFPreselInputOverload(arg);
+                            m_EMCMonitorSpectrumArgs.SetRFPreselInputOverload(arg);
                             break;
                           case 6: 
-                            m_p6.SetRFPreselInputOverload(arg);
+                            m_ApdArgs.SetRFPreselInputOverload(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2273,13 +2273,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.RFPreselIOBInput;
-                          case 1: return m_p1.RFPreselIOBInput;
-                          case 2: return m_p2.RFPreselIOBInput;
-                          case 3: return m_p3.RFPreselIOBInput;
-                          case 4: return m_p4.RFPreselIOBInput;
-                          case 5: return m_p5.RFPreselIOBInput;
-                          case 6: return m_p6.RFPreselIOBInput;
+                          case 0: return m_HardwareFFTArgs.RFPreselIOBInput;
+                          case 1: return m_IQPairsArgs.RFPreselIOBInput;
+                          case 2: return m_IQPairsStreamArgs.RFPreselIOBInput;
+                          case 3: return m_RealTimeSAArgs.RFPreselIOBInput;
+                          case 4: return m_EMCTimeDomainArgs.RFPreselIOBInput;
+                          case 5: return m_EMCMonitorSpectrumArgs.RFPreselIOBInput;
+                          case 6: return m_ApdArgs.RFPreselIOBInput;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2292,25 +2292,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.SetRFPreselIOBInput(arg);
+                            m_HardwareFFTArgs.SetRFPreselIOBInput(arg);
                             break;
                           case 1: 
-                            m_p1.SetRFPreselIOBInput(arg);
+                            m_IQPairsArgs.SetRFPreselIOBInput(arg);
                             break;
                           case 2: 
-                            m_p2.SetRFPreselIOBInput(arg);
+                            m_IQPairsStreamArgs.SetRFPreselIOBInput(arg);
                             break;
                           case 3: 
-                            m_p3.SetRFPreselIOBInput(arg);
+                            m_RealTimeSAArgs.SetRFPreselIOBInput(arg);
                             break;
                           case 4: 
-                            m_p4.SetRFPreselIOBInput(arg);
+                            m_EMCTimeDomainArgs.SetRFPreselIOBInput(arg);
                             break;
                           case 5: 
-                            m_p5.SetRFPreselIOBInput(arg);
+                            m_EMCMonitorSpectrumArgs.SetRFPreselIOBInput(arg);
                             break;
                           case 6: 
-                            m_p6.SetRFPreselIOBInput(arg);
+                            m_ApdArgs.SetRFPreselIOBInput(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2322,13 +2322,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.SampleInterval;
-                          case 1: return m_p1.SampleInterval;
-                          case 2: return m_p2.SampleInterval;
-                          case 3: return m_p3.SampleInterval;
-                          case 4: return m_p4.SampleInterval;
-                          case 5: return m_p5.SampleInterval;
-                          case 6: return m_p6.SampleInterval;
+                          case 0: return m_HardwareFFTArgs.SampleInterval;
+                          case 1: return m_IQPairsArgs.SampleInterval;
+                          case 2: return m_IQPairsStreamArgs.SampleInterval;
+                          case 3: return m_RealTimeSAArgs.SampleInterval;
+                          case 4: return m_EMCTimeDomainArgs.SampleInterval;
+                          case 5: return m_EMCMonitorSpectrumArgs.SampleInterval;
+                          case 6: return m_ApdArgs.SampleInterval;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2341,25 +2341,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setSampleInterval(arg);
+                            m_HardwareFFTArgs.setSampleInterval(arg);
                             break;
                           case 1: 
-                            m_p1.setSampleInterval(arg);
+                            m_IQPairsArgs.setSampleInterval(arg);
                             break;
                           case 2: 
-                            m_p2.setSampleInterval(arg);
+                            m_IQPairsStreamArgs.setSampleInterval(arg);
                             break;
                           case 3: 
-                            m_p3.setSampleInterval(arg);
+                            m_RealTimeSAArgs.setSampleInterval(arg);
                             break;
                           case 4: 
-                            m_p4.setSampleInterval(arg);
+                            m_EMCTimeDomainArgs.setSampleInterval(arg);
                             break;
                           case 5: 
-                            m_p5.setSampleInterval(arg);
+                            m_EMCMonitorSpectrumArgs.setSampleInterval(arg);
                             break;
                           case 6: 
-                            m_p6.setSampleInterval(arg);
+                            m_ApdArgs.setSampleInterval(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2372,13 +2372,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.ServerPort;
-                          case 1: return m_p1.ServerPort;
-                          case 2: return m_p2.ServerPort;
-                          case 3: return m_p3.ServerPort;
-                          case 4: return m_p4.ServerPort;
-                          case 5: return m_p5.ServerPort;
-                          case 6: return m_p6.ServerPort;
+                          case 0: return m_HardwareFFTArgs.ServerPort;
+                          case 1: return m_IQPairsArgs.ServerPort;
+                          case 2: return m_IQPairsStreamArgs.ServerPort;
+                          case 3: return m_RealTimeSAArgs.ServerPort;
+                          case 4: return m_EMCTimeDomainArgs.ServerPort;
+                          case 5: return m_EMCMonitorSpectrumArgs.ServerPort;
+                          case 6: return m_ApdArgs.ServerPort;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2387,25 +2387,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                             switch(m_selector)
                             {
                               case 0: 
-                                m_p0.ServerPort = value;
+                                m_HardwareFFTArgs.ServerPort = value;
                                 break;
                               case 1: 
-                                m_p1.ServerPort = value;
+                                m_IQPairsArgs.ServerPort = value;
                                 break;
                               case 2: 
-                                m_p2.ServerPort = value;
+                                m_IQPairsStreamArgs.ServerPort = value;
                                 break;
                               case 3: 
-                                m_p3.ServerPort = value;
+                                m_RealTimeSAArgs.ServerPort = value;
                                 break;
                               case 4: 
-                                m_p4.ServerPort = value;
+                                m_EMCTimeDomainArgs.ServerPort = value;
                                 break;
                               case 5: 
-                                m_p5.ServerPort = value;
+                                m_EMCMonitorSpectrumArgs.ServerPort = value;
                                 break;
                               case 6: 
-                                m_p6.ServerPort = value;
+                                m_ApdArgs.ServerPort = value;
                                 break;
                               default: throw new InvalidOperationException("Contained type does not implement");
                             }
@@ -2418,13 +2418,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.SyncTriggerTime;
-                          case 1: return m_p1.SyncTriggerTime;
-                          case 2: return m_p2.SyncTriggerTime;
-                          case 3: return m_p3.SyncTriggerTime;
-                          case 4: return m_p4.SyncTriggerTime;
-                          case 5: return m_p5.SyncTriggerTime;
-                          case 6: return m_p6.SyncTriggerTime;
+                          case 0: return m_HardwareFFTArgs.SyncTriggerTime;
+                          case 1: return m_IQPairsArgs.SyncTriggerTime;
+                          case 2: return m_IQPairsStreamArgs.SyncTriggerTime;
+                          case 3: return m_RealTimeSAArgs.SyncTriggerTime;
+                          case 4: return m_EMCTimeDomainArgs.SyncTriggerTime;
+                          case 5: return m_EMCMonitorSpectrumArgs.SyncTriggerTime;
+                          case 6: return m_ApdArgs.SyncTriggerTime;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2437,25 +2437,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.SetSyncTriggerTime(arg);
+                            m_HardwareFFTArgs.SetSyncTriggerTime(arg);
                             break;
                           case 1: 
-                            m_p1.SetSyncTriggerTime(arg);
+                            m_IQPairsArgs.SetSyncTriggerTime(arg);
                             break;
                           case 2: 
-                            m_p2.SetSyncTriggerTime(arg);
+                            m_IQPairsStreamArgs.SetSyncTriggerTime(arg);
                             break;
                           case 3: 
-                            m_p3.SetSyncTriggerTime(arg);
+                            m_RealTimeSAArgs.SetSyncTriggerTime(arg);
                             break;
                           case 4: 
-                            m_p4.SetSyncTriggerTime(arg);
+                            m_EMCTimeDomainArgs.SetSyncTriggerTime(arg);
                             break;
                           case 5: 
-                            m_p5.SetSyncTriggerTime(arg);
+                            m_EMCMonitorSpectrumArgs.SetSyncTriggerTime(arg);
                             break;
                           case 6: 
-                            m_p6.SetSyncTriggerTime(arg);
+                            m_ApdArgs.SetSyncTriggerTime(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2467,13 +2467,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.TQTTimeStepSize;
-                          case 1: return m_p1.TQTTimeStepSize;
-                          case 2: return m_p2.TQTTimeStepSize;
-                          case 3: return m_p3.TQTTimeStepSize;
-                          case 4: return m_p4.TQTTimeStepSize;
-                          case 5: return m_p5.TQTTimeStepSize;
-                          case 6: return m_p6.TQTTimeStepSize;
+                          case 0: return m_HardwareFFTArgs.TQTTimeStepSize;
+                          case 1: return m_IQPairsArgs.TQTTimeStepSize;
+                          case 2: return m_IQPairsStreamArgs.TQTTimeStepSize;
+                          case 3: return m_RealTimeSAArgs.TQTTimeStepSize;
+                          case 4: return m_EMCTimeDomainArgs.TQTTimeStepSize;
+                          case 5: return m_EMCMonitorSpectrumArgs.TQTTimeStepSize;
+                          case 6: return m_ApdArgs.TQTTimeStepSize;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2486,25 +2486,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setTQTTimeStepSize(arg);
+                            m_HardwareFFTArgs.setTQTTimeStepSize(arg);
                             break;
                           case 1: 
-                            m_p1.setTQTTimeStepSize(arg);
+                            m_IQPairsArgs.setTQTTimeStepSize(arg);
                             break;
                           case 2: 
-                            m_p2.setTQTTimeStepSize(arg);
+                            m_IQPairsStreamArgs.setTQTTimeStepSize(arg);
                             break;
                           case 3: 
-                            m_p3.setTQTTimeStepSize(arg);
+                            m_RealTimeSAArgs.setTQTTimeStepSize(arg);
                             break;
                           case 4: 
-                            m_p4.setTQTTimeStepSize(arg);
+                            m_EMCTimeDomainArgs.setTQTTimeStepSize(arg);
                             break;
                           case 5: 
-                            m_p5.setTQTTimeStepSize(arg);
+                            m_EMCMonitorSpectrumArgs.setTQTTimeStepSize(arg);
                             break;
                           case 6: 
-                            m_p6.setTQTTimeStepSize(arg);
+                            m_ApdArgs.setTQTTimeStepSize(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2516,13 +2516,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.TriggerInterpolatorTime;
-                          case 1: return m_p1.TriggerInterpolatorTime;
-                          case 2: return m_p2.TriggerInterpolatorTime;
-                          case 3: return m_p3.TriggerInterpolatorTime;
-                          case 4: return m_p4.TriggerInterpolatorTime;
-                          case 5: return m_p5.TriggerInterpolatorTime;
-                          case 6: return m_p6.TriggerInterpolatorTime;
+                          case 0: return m_HardwareFFTArgs.TriggerInterpolatorTime;
+                          case 1: return m_IQPairsArgs.TriggerInterpolatorTime;
+                          case 2: return m_IQPairsStreamArgs.TriggerInterpolatorTime;
+                          case 3: return m_RealTimeSAArgs.TriggerInterpolatorTime;
+                          case 4: return m_EMCTimeDomainArgs.TriggerInterpolatorTime;
+                          case 5: return m_EMCMonitorSpectrumArgs.TriggerInterpolatorTime;
+                          case 6: return m_ApdArgs.TriggerInterpolatorTime;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2535,25 +2535,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                         switch(m_selector)
                         {
                           case 0: 
-                            m_p0.setTriggerInterpolatorTime(arg);
+                            m_HardwareFFTArgs.setTriggerInterpolatorTime(arg);
                             break;
                           case 1: 
-                            m_p1.setTriggerInterpolatorTime(arg);
+                            m_IQPairsArgs.setTriggerInterpolatorTime(arg);
                             break;
                           case 2: 
-                            m_p2.setTriggerInterpolatorTime(arg);
+                            m_IQPairsStreamArgs.setTriggerInterpolatorTime(arg);
                             break;
                           case 3: 
-                            m_p3.setTriggerInterpolatorTime(arg);
+                            m_RealTimeSAArgs.setTriggerInterpolatorTime(arg);
                             break;
                           case 4: 
-                            m_p4.setTriggerInterpolatorTime(arg);
+                            m_EMCTimeDomainArgs.setTriggerInterpolatorTime(arg);
                             break;
                           case 5: 
-                            m_p5.setTriggerInterpolatorTime(arg);
+                            m_EMCMonitorSpectrumArgs.setTriggerInterpolatorTime(arg);
                             break;
                           case 6: 
-                            m_p6.setTriggerInterpolatorTime(arg);
+                            m_ApdArgs.setTriggerInterpolatorTime(arg);
                             break;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
@@ -2565,13 +2565,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                       get{
                         switch(m_selector)
                         {
-                          case 0: return m_p0.Version;
-                          case 1: return m_p1.Version;
-                          case 2: return m_p2.Version;
-                          case 3: return m_p3.Version;
-                          case 4: return m_p4.Version;
-                          case 5: return m_p5.Version;
-                          case 6: return m_p6.Version;
+                          case 0: return m_HardwareFFTArgs.Version;
+                          case 1: return m_IQPairsArgs.Version;
+                          case 2: return m_IQPairsStreamArgs.Version;
+                          case 3: return m_RealTimeSAArgs.Version;
+                          case 4: return m_EMCTimeDomainArgs.Version;
+                          case 5: return m_EMCMonitorSpectrumArgs.Version;
+                          case 6: return m_ApdArgs.Version;
                           default: throw new InvalidOperationException("Contained type does not implement");
                         }
                       }
@@ -2592,14 +2592,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             // GetProperty matches the name case-sensitively and only among public properties. It
             // throws AmbiguousMatchException if the type has more than one property with that
             // name.
-            case 0: return m_p0.GetType().GetProperty(propertyName) != null;
-            case 1: return m_p1.GetType().GetProperty(propertyName) != null;
-            case 2: return m_p2.GetType().GetProperty(propertyName) != null;
-            case 3: return m_p3.GetType().GetProperty(propertyName) != null;
-            case 4: return m_p4.GetType().GetProperty(propertyName) != null;
-            case 5: return m_p5.GetType().GetProperty(propertyName) != null;
-            case 6: return m_p6.GetType().GetProperty(propertyName) != null;
-            case 7: return m_p7.GetType().GetProperty(propertyName) != null;
+            case 0: return m_HardwareFFTArgs.GetType().GetProperty(propertyName) != null;
+            case 1: return m_IQPairsArgs.GetType().GetProperty(propertyName) != null;
+            case 2: return m_IQPairsStreamArgs.GetType().GetProperty(propertyName) != null;
+            case 3: return m_RealTimeSAArgs.GetType().GetProperty(propertyName) != null;
+            case 4: return m_EMCTimeDomainArgs.GetType().GetProperty(propertyName) != null;
+            case 5: return m_EMCMonitorSpectrumArgs.GetType().GetProperty(propertyName) != null;
+            case 6: return m_ApdArgs.GetType().GetProperty(propertyName) != null;
+            case 7: return m_PowerArgs.GetType().GetProperty(propertyName) != null;
             default: return false;
           }
         }
@@ -2614,14 +2614,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         {
           switch(m_selector)
           {
-            case 0: return m_p0;
-            case 1: return m_p1;
-            case 2: return m_p2;
-            case 3: return m_p3;
-            case 4: return m_p4;
-            case 5: return m_p5;
-            case 6: return m_p6;
-            case 7: return m_p7;
+            case 0: return m_HardwareFFTArgs;
+            case 1: return m_IQPairsArgs;
+            case 2: return m_IQPairsStreamArgs;
+            case 3: return m_RealTimeSAArgs;
+            case 4: return m_EMCTimeDomainArgs;
+            case 5: return m_EMCMonitorSpectrumArgs;
+            case 6: return m_ApdArgs;
+            case 7: return m_PowerArgs;
             default: throw new InvalidOperationException("Contained type does not implement");
           }
         }
@@ -2635,28 +2635,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
           switch(m_selector)
           {
             case 0: 
-              m_p0.setInformation(info);
+              m_HardwareFFTArgs.setInformation(info);
               break;
             case 1: 
-              m_p1.setInformation(info);
+              m_IQPairsArgs.setInformation(info);
               break;
             case 2: 
-              m_p2.setInformation(info);
+              m_IQPairsStreamArgs.setInformation(info);
               break;
             case 3: 
-              m_p3.setInformation(info);
+              m_RealTimeSAArgs.setInformation(info);
               break;
             case 4: 
-              m_p4.setInformation(info);
+              m_EMCTimeDomainArgs.setInformation(info);
               break;
             case 5: 
-              m_p5.setInformation(info);
+              m_EMCMonitorSpectrumArgs.setInformation(info);
               break;
             case 6: 
-              m_p6.setInformation(info);
+              m_ApdArgs.setInformation(info);
               break;
             case 7: 
-              m_p7.setInformation(info);
+              m_PowerArgs.setInformation(info);
               break;
             default: throw new InvalidOperationException("Contained type does not implement");
           }
@@ -2671,21 +2671,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
           switch(m_selector)
           {
             case 0: 
-              m_p0.SetRequestID(arg);break;
+              m_HardwareFFTArgs.SetRequestID(arg);break;
             case 1: 
-              m_p1.SetRequestID(arg);break;
+              m_IQPairsArgs.SetRequestID(arg);break;
             case 2: 
-              m_p2.SetRequestID(arg);break;
+              m_IQPairsStreamArgs.SetRequestID(arg);break;
             case 3: 
-              m_p3.SetRequestID(arg);break;
+              m_RealTimeSAArgs.SetRequestID(arg);break;
             case 4: 
-              m_p4.SetRequestID(arg);break;
+              m_EMCTimeDomainArgs.SetRequestID(arg);break;
             case 5: 
-              m_p5.SetRequestID(arg);break;
+              m_EMCMonitorSpectrumArgs.SetRequestID(arg);break;
             case 6: 
-              m_p6.SetRequestID(arg);break;
+              m_ApdArgs.SetRequestID(arg);break;
             case 7: 
-              m_p7.SetRequestID(arg);break;
+              m_PowerArgs.SetRequestID(arg);break;
             default: throw new InvalidOperationException("Contained type does not implement");
           }
         }

@@ -31,13 +31,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // default and throws.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ChannelFilterDelay;
-                    case 1: return m_p1.ChannelFilterDelay;
-                    case 2: return m_p2.ChannelFilterDelay;
-                    case 3: return m_p3.ChannelFilterDelay;
-                    case 4: return m_p4.ChannelFilterDelay;
-                    case 5: return m_p5.ChannelFilterDelay;
-                    case 6: return m_p6.ChannelFilterDelay;
+                    case 0: return m_IQPairsParameters.ChannelFilterDelay;
+                    case 1: return m_HardwareFFTParameters.ChannelFilterDelay;
+                    case 2: return m_IQPairsStreamParameters.ChannelFilterDelay;
+                    case 3: return m_RealTimeSAParameters.ChannelFilterDelay;
+                    case 4: return m_EMCTimeDomainParameters.ChannelFilterDelay;
+                    case 5: return m_EMCMonitorSpectrumParameters.ChannelFilterDelay;
+                    case 6: return m_ApdParameters.ChannelFilterDelay;
                     // Every unsupported case throws the same message without naming the property.
                     // A caller that sets several values in a row cannot tell from the exception
                     // alone which one the mode rejected.
@@ -51,13 +51,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // switching m_selector to 3 reads mode 3's own value, not 5.0.
                 switch (m_selector)
                 {
-                    case 0: m_p0.ChannelFilterDelay = value; break;
-                    case 1: m_p1.ChannelFilterDelay = value; break;
-                    case 2: m_p2.ChannelFilterDelay = value; break;
-                    case 3: m_p3.ChannelFilterDelay = value; break;
-                    case 4: m_p4.ChannelFilterDelay = value; break;
-                    case 5: m_p5.ChannelFilterDelay = value; break;
-                    case 6: m_p6.ChannelFilterDelay = value; break;
+                    case 0: m_IQPairsParameters.ChannelFilterDelay = value; break;
+                    case 1: m_HardwareFFTParameters.ChannelFilterDelay = value; break;
+                    case 2: m_IQPairsStreamParameters.ChannelFilterDelay = value; break;
+                    case 3: m_RealTimeSAParameters.ChannelFilterDelay = value; break;
+                    case 4: m_EMCTimeDomainParameters.ChannelFilterDelay = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.ChannelFilterDelay = value; break;
+                    case 6: m_ApdParameters.ChannelFilterDelay = value; break;
                     // The setter throws before any write, so an unsupported mode leaves every
                     // contained object unchanged. Callers cannot use a failed set to learn
                     // anything but that the mode lacks the setting.
@@ -78,13 +78,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // not read back, or read but never changed.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ChannelFilterMode;
-                    case 1: return m_p1.ChannelFilterMode;
-                    case 2: return m_p2.ChannelFilterMode;
-                    case 3: return m_p3.ChannelFilterMode;
-                    case 4: return m_p4.ChannelFilterMode;
-                    case 5: return m_p5.ChannelFilterMode;
-                    case 6: return m_p6.ChannelFilterMode;
+                    case 0: return m_IQPairsParameters.ChannelFilterMode;
+                    case 1: return m_HardwareFFTParameters.ChannelFilterMode;
+                    case 2: return m_IQPairsStreamParameters.ChannelFilterMode;
+                    case 3: return m_RealTimeSAParameters.ChannelFilterMode;
+                    case 4: return m_EMCTimeDomainParameters.ChannelFilterMode;
+                    case 5: return m_EMCMonitorSpectrumParameters.ChannelFilterMode;
+                    case 6: return m_ApdParameters.ChannelFilterMode;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -92,13 +92,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.ChannelFilterMode = value; break;
-                    case 1: m_p1.ChannelFilterMode = value; break;
-                    case 2: m_p2.ChannelFilterMode = value; break;
-                    case 3: m_p3.ChannelFilterMode = value; break;
-                    case 4: m_p4.ChannelFilterMode = value; break;
-                    case 5: m_p5.ChannelFilterMode = value; break;
-                    case 6: m_p6.ChannelFilterMode = value; break;
+                    case 0: m_IQPairsParameters.ChannelFilterMode = value; break;
+                    case 1: m_HardwareFFTParameters.ChannelFilterMode = value; break;
+                    case 2: m_IQPairsStreamParameters.ChannelFilterMode = value; break;
+                    case 3: m_RealTimeSAParameters.ChannelFilterMode = value; break;
+                    case 4: m_EMCTimeDomainParameters.ChannelFilterMode = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.ChannelFilterMode = value; break;
+                    case 6: m_ApdParameters.ChannelFilterMode = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -113,13 +113,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ChannelFilterShape;
-                    case 1: return m_p1.ChannelFilterShape;
-                    case 2: return m_p2.ChannelFilterShape;
-                    case 3: return m_p3.ChannelFilterShape;
-                    case 4: return m_p4.ChannelFilterShape;
-                    case 5: return m_p5.ChannelFilterShape;
-                    case 6: return m_p6.ChannelFilterShape;
+                    case 0: return m_IQPairsParameters.ChannelFilterShape;
+                    case 1: return m_HardwareFFTParameters.ChannelFilterShape;
+                    case 2: return m_IQPairsStreamParameters.ChannelFilterShape;
+                    case 3: return m_RealTimeSAParameters.ChannelFilterShape;
+                    case 4: return m_EMCTimeDomainParameters.ChannelFilterShape;
+                    case 5: return m_EMCMonitorSpectrumParameters.ChannelFilterShape;
+                    case 6: return m_ApdParameters.ChannelFilterShape;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -127,13 +127,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.ChannelFilterShape = value; break;
-                    case 1: m_p1.ChannelFilterShape = value; break;
-                    case 2: m_p2.ChannelFilterShape = value; break;
-                    case 3: m_p3.ChannelFilterShape = value; break;
-                    case 4: m_p4.ChannelFilterShape = value; break;
-                    case 5: m_p5.ChannelFilterShape = value; break;
-                    case 6: m_p6.ChannelFilterShape = value; break;
+                    case 0: m_IQPairsParameters.ChannelFilterShape = value; break;
+                    case 1: m_HardwareFFTParameters.ChannelFilterShape = value; break;
+                    case 2: m_IQPairsStreamParameters.ChannelFilterShape = value; break;
+                    case 3: m_RealTimeSAParameters.ChannelFilterShape = value; break;
+                    case 4: m_EMCTimeDomainParameters.ChannelFilterShape = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.ChannelFilterShape = value; break;
+                    case 6: m_ApdParameters.ChannelFilterShape = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -150,13 +150,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // to the active mode object.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ChannelFilterTapCount;
-                    case 1: return m_p1.ChannelFilterTapCount;
-                    case 2: return m_p2.ChannelFilterTapCount;
-                    case 3: return m_p3.ChannelFilterTapCount;
-                    case 4: return m_p4.ChannelFilterTapCount;
-                    case 5: return m_p5.ChannelFilterTapCount;
-                    case 6: return m_p6.ChannelFilterTapCount;
+                    case 0: return m_IQPairsParameters.ChannelFilterTapCount;
+                    case 1: return m_HardwareFFTParameters.ChannelFilterTapCount;
+                    case 2: return m_IQPairsStreamParameters.ChannelFilterTapCount;
+                    case 3: return m_RealTimeSAParameters.ChannelFilterTapCount;
+                    case 4: return m_EMCTimeDomainParameters.ChannelFilterTapCount;
+                    case 5: return m_EMCMonitorSpectrumParameters.ChannelFilterTapCount;
+                    case 6: return m_ApdParameters.ChannelFilterTapCount;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -167,13 +167,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                     // Nothing here ties the tap count to the length of ChannelFilterTaps, and
                     // setting one leaves the other as it was. A caller changing the filter sets
                     // both, under the same mode.
-                    case 0: m_p0.ChannelFilterTapCount = value; break;
-                    case 1: m_p1.ChannelFilterTapCount = value; break;
-                    case 2: m_p2.ChannelFilterTapCount = value; break;
-                    case 3: m_p3.ChannelFilterTapCount = value; break;
-                    case 4: m_p4.ChannelFilterTapCount = value; break;
-                    case 5: m_p5.ChannelFilterTapCount = value; break;
-                    case 6: m_p6.ChannelFilterTapCount = value; break;
+                    case 0: m_IQPairsParameters.ChannelFilterTapCount = value; break;
+                    case 1: m_HardwareFFTParameters.ChannelFilterTapCount = value; break;
+                    case 2: m_IQPairsStreamParameters.ChannelFilterTapCount = value; break;
+                    case 3: m_RealTimeSAParameters.ChannelFilterTapCount = value; break;
+                    case 4: m_EMCTimeDomainParameters.ChannelFilterTapCount = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.ChannelFilterTapCount = value; break;
+                    case 6: m_ApdParameters.ChannelFilterTapCount = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -190,13 +190,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // makes no copy of its own.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ChannelFilterTaps;
-                    case 1: return m_p1.ChannelFilterTaps;
-                    case 2: return m_p2.ChannelFilterTaps;
-                    case 3: return m_p3.ChannelFilterTaps;
-                    case 4: return m_p4.ChannelFilterTaps;
-                    case 5: return m_p5.ChannelFilterTaps;
-                    case 6: return m_p6.ChannelFilterTaps;
+                    case 0: return m_IQPairsParameters.ChannelFilterTaps;
+                    case 1: return m_HardwareFFTParameters.ChannelFilterTaps;
+                    case 2: return m_IQPairsStreamParameters.ChannelFilterTaps;
+                    case 3: return m_RealTimeSAParameters.ChannelFilterTaps;
+                    case 4: return m_EMCTimeDomainParameters.ChannelFilterTaps;
+                    case 5: return m_EMCMonitorSpectrumParameters.ChannelFilterTaps;
+                    case 6: return m_ApdParameters.ChannelFilterTaps;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -206,13 +206,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 {
                     // A null or empty array is not rejected at this level. It reaches the active
                     // mode object unchanged.
-                    case 0: m_p0.ChannelFilterTaps = value; break;
-                    case 1: m_p1.ChannelFilterTaps = value; break;
-                    case 2: m_p2.ChannelFilterTaps = value; break;
-                    case 3: m_p3.ChannelFilterTaps = value; break;
-                    case 4: m_p4.ChannelFilterTaps = value; break;
-                    case 5: m_p5.ChannelFilterTaps = value; break;
-                    case 6: m_p6.ChannelFilterTaps = value; break;
+                    case 0: m_IQPairsParameters.ChannelFilterTaps = value; break;
+                    case 1: m_HardwareFFTParameters.ChannelFilterTaps = value; break;
+                    case 2: m_IQPairsStreamParameters.ChannelFilterTaps = value; break;
+                    case 3: m_RealTimeSAParameters.ChannelFilterTaps = value; break;
+                    case 4: m_EMCTimeDomainParameters.ChannelFilterTaps = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.ChannelFilterTaps = value; break;
+                    case 6: m_ApdParameters.ChannelFilterTaps = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -232,7 +232,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 7: return m_p7.Channels;
+                    case 7: return m_PowerParameters.Channels;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -240,7 +240,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 7: m_p7.Channels = value; break;
+                    case 7: m_PowerParameters.Channels = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -257,7 +257,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // read and write.
                 switch (m_selector)
                 {
-                    case 6: return m_p6.ContinuousCapture;
+                    case 6: return m_ApdParameters.ContinuousCapture;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -265,7 +265,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 6: m_p6.ContinuousCapture = value; break;
+                    case 6: m_ApdParameters.ContinuousCapture = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -281,13 +281,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // Modes 0 through 6 hold this flag, and mode 7 throws.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.CustomUserPortEnabled;
-                    case 1: return m_p1.CustomUserPortEnabled;
-                    case 2: return m_p2.CustomUserPortEnabled;
-                    case 3: return m_p3.CustomUserPortEnabled;
-                    case 4: return m_p4.CustomUserPortEnabled;
-                    case 5: return m_p5.CustomUserPortEnabled;
-                    case 6: return m_p6.CustomUserPortEnabled;
+                    case 0: return m_IQPairsParameters.CustomUserPortEnabled;
+                    case 1: return m_HardwareFFTParameters.CustomUserPortEnabled;
+                    case 2: return m_IQPairsStreamParameters.CustomUserPortEnabled;
+                    case 3: return m_RealTimeSAParameters.CustomUserPortEnabled;
+                    case 4: return m_EMCTimeDomainParameters.CustomUserPortEnabled;
+                    case 5: return m_EMCMonitorSpectrumParameters.CustomUserPortEnabled;
+                    case 6: return m_ApdParameters.CustomUserPortEnabled;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -295,13 +295,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.CustomUserPortEnabled = value; break;
-                    case 1: m_p1.CustomUserPortEnabled = value; break;
-                    case 2: m_p2.CustomUserPortEnabled = value; break;
-                    case 3: m_p3.CustomUserPortEnabled = value; break;
-                    case 4: m_p4.CustomUserPortEnabled = value; break;
-                    case 5: m_p5.CustomUserPortEnabled = value; break;
-                    case 6: m_p6.CustomUserPortEnabled = value; break;
+                    case 0: m_IQPairsParameters.CustomUserPortEnabled = value; break;
+                    case 1: m_HardwareFFTParameters.CustomUserPortEnabled = value; break;
+                    case 2: m_IQPairsStreamParameters.CustomUserPortEnabled = value; break;
+                    case 3: m_RealTimeSAParameters.CustomUserPortEnabled = value; break;
+                    case 4: m_EMCTimeDomainParameters.CustomUserPortEnabled = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.CustomUserPortEnabled = value; break;
+                    case 6: m_ApdParameters.CustomUserPortEnabled = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -318,13 +318,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // and write.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.DataFormat;
-                    case 1: return m_p1.DataFormat;
-                    case 2: return m_p2.DataFormat;
-                    case 3: return m_p3.DataFormat;
-                    case 4: return m_p4.DataFormat;
-                    case 5: return m_p5.DataFormat;
-                    case 6: return m_p6.DataFormat;
+                    case 0: return m_IQPairsParameters.DataFormat;
+                    case 1: return m_HardwareFFTParameters.DataFormat;
+                    case 2: return m_IQPairsStreamParameters.DataFormat;
+                    case 3: return m_RealTimeSAParameters.DataFormat;
+                    case 4: return m_EMCTimeDomainParameters.DataFormat;
+                    case 5: return m_EMCMonitorSpectrumParameters.DataFormat;
+                    case 6: return m_ApdParameters.DataFormat;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -332,13 +332,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.DataFormat = value; break;
-                    case 1: m_p1.DataFormat = value; break;
-                    case 2: m_p2.DataFormat = value; break;
-                    case 3: m_p3.DataFormat = value; break;
-                    case 4: m_p4.DataFormat = value; break;
-                    case 5: m_p5.DataFormat = value; break;
-                    case 6: m_p6.DataFormat = value; break;
+                    case 0: m_IQPairsParameters.DataFormat = value; break;
+                    case 1: m_HardwareFFTParameters.DataFormat = value; break;
+                    case 2: m_IQPairsStreamParameters.DataFormat = value; break;
+                    case 3: m_RealTimeSAParameters.DataFormat = value; break;
+                    case 4: m_EMCTimeDomainParameters.DataFormat = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DataFormat = value; break;
+                    case 6: m_ApdParameters.DataFormat = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -355,13 +355,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // here.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.DataMarshallingObject;
-                    case 1: return m_p1.DataMarshallingObject;
-                    case 2: return m_p2.DataMarshallingObject;
-                    case 3: return m_p3.DataMarshallingObject;
-                    case 4: return m_p4.DataMarshallingObject;
-                    case 5: return m_p5.DataMarshallingObject;
-                    case 6: return m_p6.DataMarshallingObject;
+                    case 0: return m_IQPairsParameters.DataMarshallingObject;
+                    case 1: return m_HardwareFFTParameters.DataMarshallingObject;
+                    case 2: return m_IQPairsStreamParameters.DataMarshallingObject;
+                    case 3: return m_RealTimeSAParameters.DataMarshallingObject;
+                    case 4: return m_EMCTimeDomainParameters.DataMarshallingObject;
+                    case 5: return m_EMCMonitorSpectrumParameters.DataMarshallingObject;
+                    case 6: return m_ApdParameters.DataMarshallingObject;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -369,13 +369,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.DataMarshallingObject = value; break;
-                    case 1: m_p1.DataMarshallingObject = value; break;
-                    case 2: m_p2.DataMarshallingObject = value; break;
-                    case 3: m_p3.DataMarshallingObject = value; break;
-                    case 4: m_p4.DataMarshallingObject = value; break;
-                    case 5: m_p5.DataMarshallingObject = value; break;
-                    case 6: m_p6.DataMarshallingObject = value; break;
+                    case 0: m_IQPairsParameters.DataMarshallingObject = value; break;
+                    case 1: m_HardwareFFTParameters.DataMarshallingObject = value; break;
+                    case 2: m_IQPairsStreamParameters.DataMarshallingObject = value; break;
+                    case 3: m_RealTimeSAParameters.DataMarshallingObject = value; break;
+                    case 4: m_EMCTimeDomainParameters.DataMarshallingObject = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DataMarshallingObject = value; break;
+                    case 6: m_ApdParameters.DataMarshallingObject = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -393,13 +393,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // both under the same mode.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.DataSourceLocation;
-                    case 1: return m_p1.DataSourceLocation;
-                    case 2: return m_p2.DataSourceLocation;
-                    case 3: return m_p3.DataSourceLocation;
-                    case 4: return m_p4.DataSourceLocation;
-                    case 5: return m_p5.DataSourceLocation;
-                    case 6: return m_p6.DataSourceLocation;
+                    case 0: return m_IQPairsParameters.DataSourceLocation;
+                    case 1: return m_HardwareFFTParameters.DataSourceLocation;
+                    case 2: return m_IQPairsStreamParameters.DataSourceLocation;
+                    case 3: return m_RealTimeSAParameters.DataSourceLocation;
+                    case 4: return m_EMCTimeDomainParameters.DataSourceLocation;
+                    case 5: return m_EMCMonitorSpectrumParameters.DataSourceLocation;
+                    case 6: return m_ApdParameters.DataSourceLocation;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -407,13 +407,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.DataSourceLocation = value; break;
-                    case 1: m_p1.DataSourceLocation = value; break;
-                    case 2: m_p2.DataSourceLocation = value; break;
-                    case 3: m_p3.DataSourceLocation = value; break;
-                    case 4: m_p4.DataSourceLocation = value; break;
-                    case 5: m_p5.DataSourceLocation = value; break;
-                    case 6: m_p6.DataSourceLocation = value; break;
+                    case 0: m_IQPairsParameters.DataSourceLocation = value; break;
+                    case 1: m_HardwareFFTParameters.DataSourceLocation = value; break;
+                    case 2: m_IQPairsStreamParameters.DataSourceLocation = value; break;
+                    case 3: m_RealTimeSAParameters.DataSourceLocation = value; break;
+                    case 4: m_EMCTimeDomainParameters.DataSourceLocation = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DataSourceLocation = value; break;
+                    case 6: m_ApdParameters.DataSourceLocation = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -429,13 +429,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // Like DataSourceLocation, this setting exists only for modes 0 through 6.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.DataSourceLocationType;
-                    case 1: return m_p1.DataSourceLocationType;
-                    case 2: return m_p2.DataSourceLocationType;
-                    case 3: return m_p3.DataSourceLocationType;
-                    case 4: return m_p4.DataSourceLocationType;
-                    case 5: return m_p5.DataSourceLocationType;
-                    case 6: return m_p6.DataSourceLocationType;
+                    case 0: return m_IQPairsParameters.DataSourceLocationType;
+                    case 1: return m_HardwareFFTParameters.DataSourceLocationType;
+                    case 2: return m_IQPairsStreamParameters.DataSourceLocationType;
+                    case 3: return m_RealTimeSAParameters.DataSourceLocationType;
+                    case 4: return m_EMCTimeDomainParameters.DataSourceLocationType;
+                    case 5: return m_EMCMonitorSpectrumParameters.DataSourceLocationType;
+                    case 6: return m_ApdParameters.DataSourceLocationType;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -443,13 +443,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.DataSourceLocationType = value; break;
-                    case 1: m_p1.DataSourceLocationType = value; break;
-                    case 2: m_p2.DataSourceLocationType = value; break;
-                    case 3: m_p3.DataSourceLocationType = value; break;
-                    case 4: m_p4.DataSourceLocationType = value; break;
-                    case 5: m_p5.DataSourceLocationType = value; break;
-                    case 6: m_p6.DataSourceLocationType = value; break;
+                    case 0: m_IQPairsParameters.DataSourceLocationType = value; break;
+                    case 1: m_HardwareFFTParameters.DataSourceLocationType = value; break;
+                    case 2: m_IQPairsStreamParameters.DataSourceLocationType = value; break;
+                    case 3: m_RealTimeSAParameters.DataSourceLocationType = value; break;
+                    case 4: m_EMCTimeDomainParameters.DataSourceLocationType = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DataSourceLocationType = value; break;
+                    case 6: m_ApdParameters.DataSourceLocationType = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -466,13 +466,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // source is otherwise configured.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.DataSourceSimulationType;
-                    case 1: return m_p1.DataSourceSimulationType;
-                    case 2: return m_p2.DataSourceSimulationType;
-                    case 3: return m_p3.DataSourceSimulationType;
-                    case 4: return m_p4.DataSourceSimulationType;
-                    case 5: return m_p5.DataSourceSimulationType;
-                    case 6: return m_p6.DataSourceSimulationType;
+                    case 0: return m_IQPairsParameters.DataSourceSimulationType;
+                    case 1: return m_HardwareFFTParameters.DataSourceSimulationType;
+                    case 2: return m_IQPairsStreamParameters.DataSourceSimulationType;
+                    case 3: return m_RealTimeSAParameters.DataSourceSimulationType;
+                    case 4: return m_EMCTimeDomainParameters.DataSourceSimulationType;
+                    case 5: return m_EMCMonitorSpectrumParameters.DataSourceSimulationType;
+                    case 6: return m_ApdParameters.DataSourceSimulationType;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -480,13 +480,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.DataSourceSimulationType = value; break;
-                    case 1: m_p1.DataSourceSimulationType = value; break;
-                    case 2: m_p2.DataSourceSimulationType = value; break;
-                    case 3: m_p3.DataSourceSimulationType = value; break;
-                    case 4: m_p4.DataSourceSimulationType = value; break;
-                    case 5: m_p5.DataSourceSimulationType = value; break;
-                    case 6: m_p6.DataSourceSimulationType = value; break;
+                    case 0: m_IQPairsParameters.DataSourceSimulationType = value; break;
+                    case 1: m_HardwareFFTParameters.DataSourceSimulationType = value; break;
+                    case 2: m_IQPairsStreamParameters.DataSourceSimulationType = value; break;
+                    case 3: m_RealTimeSAParameters.DataSourceSimulationType = value; break;
+                    case 4: m_EMCTimeDomainParameters.DataSourceSimulationType = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DataSourceSimulationType = value; break;
+                    case 6: m_ApdParameters.DataSourceSimulationType = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -503,14 +503,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // accepts. The other two are ElecAttBypass and ElecAttenuation.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.DCCoupled;
-                    case 1: return m_p1.DCCoupled;
-                    case 2: return m_p2.DCCoupled;
-                    case 3: return m_p3.DCCoupled;
-                    case 4: return m_p4.DCCoupled;
-                    case 5: return m_p5.DCCoupled;
-                    case 6: return m_p6.DCCoupled;
-                    case 7: return m_p7.DCCoupled;
+                    case 0: return m_IQPairsParameters.DCCoupled;
+                    case 1: return m_HardwareFFTParameters.DCCoupled;
+                    case 2: return m_IQPairsStreamParameters.DCCoupled;
+                    case 3: return m_RealTimeSAParameters.DCCoupled;
+                    case 4: return m_EMCTimeDomainParameters.DCCoupled;
+                    case 5: return m_EMCMonitorSpectrumParameters.DCCoupled;
+                    case 6: return m_ApdParameters.DCCoupled;
+                    case 7: return m_PowerParameters.DCCoupled;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -518,14 +518,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.DCCoupled = value; break;
-                    case 1: m_p1.DCCoupled = value; break;
-                    case 2: m_p2.DCCoupled = value; break;
-                    case 3: m_p3.DCCoupled = value; break;
-                    case 4: m_p4.DCCoupled = value; break;
-                    case 5: m_p5.DCCoupled = value; break;
-                    case 6: m_p6.DCCoupled = value; break;
-                    case 7: m_p7.DCCoupled = value; break;
+                    case 0: m_IQPairsParameters.DCCoupled = value; break;
+                    case 1: m_HardwareFFTParameters.DCCoupled = value; break;
+                    case 2: m_IQPairsStreamParameters.DCCoupled = value; break;
+                    case 3: m_RealTimeSAParameters.DCCoupled = value; break;
+                    case 4: m_EMCTimeDomainParameters.DCCoupled = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DCCoupled = value; break;
+                    case 6: m_ApdParameters.DCCoupled = value; break;
+                    case 7: m_PowerParameters.DCCoupled = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -542,13 +542,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // which only mode 6 holds.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.DeepCapture;
-                    case 1: return m_p1.DeepCapture;
-                    case 2: return m_p2.DeepCapture;
-                    case 3: return m_p3.DeepCapture;
-                    case 4: return m_p4.DeepCapture;
-                    case 5: return m_p5.DeepCapture;
-                    case 6: return m_p6.DeepCapture;
+                    case 0: return m_IQPairsParameters.DeepCapture;
+                    case 1: return m_HardwareFFTParameters.DeepCapture;
+                    case 2: return m_IQPairsStreamParameters.DeepCapture;
+                    case 3: return m_RealTimeSAParameters.DeepCapture;
+                    case 4: return m_EMCTimeDomainParameters.DeepCapture;
+                    case 5: return m_EMCMonitorSpectrumParameters.DeepCapture;
+                    case 6: return m_ApdParameters.DeepCapture;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -556,13 +556,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.DeepCapture = value; break;
-                    case 1: m_p1.DeepCapture = value; break;
-                    case 2: m_p2.DeepCapture = value; break;
-                    case 3: m_p3.DeepCapture = value; break;
-                    case 4: m_p4.DeepCapture = value; break;
-                    case 5: m_p5.DeepCapture = value; break;
-                    case 6: m_p6.DeepCapture = value; break;
+                    case 0: m_IQPairsParameters.DeepCapture = value; break;
+                    case 1: m_HardwareFFTParameters.DeepCapture = value; break;
+                    case 2: m_IQPairsStreamParameters.DeepCapture = value; break;
+                    case 3: m_RealTimeSAParameters.DeepCapture = value; break;
+                    case 4: m_EMCTimeDomainParameters.DeepCapture = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DeepCapture = value; break;
+                    case 6: m_ApdParameters.DeepCapture = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -579,7 +579,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // other mode throws instead of returning false.
                 switch (m_selector)
                 {
-                    case 5: return m_p5.DemodEnabled;
+                    case 5: return m_EMCMonitorSpectrumParameters.DemodEnabled;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -587,7 +587,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 5: m_p5.DemodEnabled = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DemodEnabled = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -605,7 +605,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // so mode 3 throws for them and modes 4 and 5 throw here.
                 switch (m_selector)
                 {
-                    case 3: return m_p3.DetectorMode;
+                    case 3: return m_RealTimeSAParameters.DetectorMode;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -613,7 +613,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 3: m_p3.DetectorMode = value; break;
+                    case 3: m_RealTimeSAParameters.DetectorMode = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -630,8 +630,8 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // m_selector between them does not carry the values across.
                 switch (m_selector)
                 {
-                    case 4: return m_p4.DetectorMode1;
-                    case 5: return m_p5.DetectorMode1;
+                    case 4: return m_EMCTimeDomainParameters.DetectorMode1;
+                    case 5: return m_EMCMonitorSpectrumParameters.DetectorMode1;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -639,8 +639,8 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 4: m_p4.DetectorMode1 = value; break;
-                    case 5: m_p5.DetectorMode1 = value; break;
+                    case 4: m_EMCTimeDomainParameters.DetectorMode1 = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DetectorMode1 = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -655,8 +655,8 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 4: return m_p4.DetectorMode2;
-                    case 5: return m_p5.DetectorMode2;
+                    case 4: return m_EMCTimeDomainParameters.DetectorMode2;
+                    case 5: return m_EMCMonitorSpectrumParameters.DetectorMode2;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -664,8 +664,8 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 4: m_p4.DetectorMode2 = value; break;
-                    case 5: m_p5.DetectorMode2 = value; break;
+                    case 4: m_EMCTimeDomainParameters.DetectorMode2 = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DetectorMode2 = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -680,8 +680,8 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 4: return m_p4.DetectorMode3;
-                    case 5: return m_p5.DetectorMode3;
+                    case 4: return m_EMCTimeDomainParameters.DetectorMode3;
+                    case 5: return m_EMCMonitorSpectrumParameters.DetectorMode3;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -689,8 +689,8 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 4: m_p4.DetectorMode3 = value; break;
-                    case 5: m_p5.DetectorMode3 = value; break;
+                    case 4: m_EMCTimeDomainParameters.DetectorMode3 = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DetectorMode3 = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -705,8 +705,8 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 4: return m_p4.DetectorMode4;
-                    case 5: return m_p5.DetectorMode4;
+                    case 4: return m_EMCTimeDomainParameters.DetectorMode4;
+                    case 5: return m_EMCMonitorSpectrumParameters.DetectorMode4;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -714,8 +714,8 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 4: m_p4.DetectorMode4 = value; break;
-                    case 5: m_p5.DetectorMode4 = value; break;
+                    case 4: m_EMCTimeDomainParameters.DetectorMode4 = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DetectorMode4 = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -732,7 +732,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // DetectorMode. Neither property answers for the other's mode.
                 switch (m_selector)
                 {
-                    case 7: return m_p7.DetectorType;
+                    case 7: return m_PowerParameters.DetectorType;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -740,7 +740,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 7: m_p7.DetectorType = value; break;
+                    case 7: m_PowerParameters.DetectorType = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -756,13 +756,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // Modes 0 through 6 hold this flag, and mode 7 throws.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.DiagnosticMode;
-                    case 1: return m_p1.DiagnosticMode;
-                    case 2: return m_p2.DiagnosticMode;
-                    case 3: return m_p3.DiagnosticMode;
-                    case 4: return m_p4.DiagnosticMode;
-                    case 5: return m_p5.DiagnosticMode;
-                    case 6: return m_p6.DiagnosticMode;
+                    case 0: return m_IQPairsParameters.DiagnosticMode;
+                    case 1: return m_HardwareFFTParameters.DiagnosticMode;
+                    case 2: return m_IQPairsStreamParameters.DiagnosticMode;
+                    case 3: return m_RealTimeSAParameters.DiagnosticMode;
+                    case 4: return m_EMCTimeDomainParameters.DiagnosticMode;
+                    case 5: return m_EMCMonitorSpectrumParameters.DiagnosticMode;
+                    case 6: return m_ApdParameters.DiagnosticMode;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -770,13 +770,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.DiagnosticMode = value; break;
-                    case 1: m_p1.DiagnosticMode = value; break;
-                    case 2: m_p2.DiagnosticMode = value; break;
-                    case 3: m_p3.DiagnosticMode = value; break;
-                    case 4: m_p4.DiagnosticMode = value; break;
-                    case 5: m_p5.DiagnosticMode = value; break;
-                    case 6: m_p6.DiagnosticMode = value; break;
+                    case 0: m_IQPairsParameters.DiagnosticMode = value; break;
+                    case 1: m_HardwareFFTParameters.DiagnosticMode = value; break;
+                    case 2: m_IQPairsStreamParameters.DiagnosticMode = value; break;
+                    case 3: m_RealTimeSAParameters.DiagnosticMode = value; break;
+                    case 4: m_EMCTimeDomainParameters.DiagnosticMode = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DiagnosticMode = value; break;
+                    case 6: m_ApdParameters.DiagnosticMode = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -793,13 +793,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // mode 7 does accept, and it throws under modes 0 through 6.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.DodgeSpurs;
-                    case 1: return m_p1.DodgeSpurs;
-                    case 2: return m_p2.DodgeSpurs;
-                    case 3: return m_p3.DodgeSpurs;
-                    case 4: return m_p4.DodgeSpurs;
-                    case 5: return m_p5.DodgeSpurs;
-                    case 6: return m_p6.DodgeSpurs;
+                    case 0: return m_IQPairsParameters.DodgeSpurs;
+                    case 1: return m_HardwareFFTParameters.DodgeSpurs;
+                    case 2: return m_IQPairsStreamParameters.DodgeSpurs;
+                    case 3: return m_RealTimeSAParameters.DodgeSpurs;
+                    case 4: return m_EMCTimeDomainParameters.DodgeSpurs;
+                    case 5: return m_EMCMonitorSpectrumParameters.DodgeSpurs;
+                    case 6: return m_ApdParameters.DodgeSpurs;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -807,13 +807,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.DodgeSpurs = value; break;
-                    case 1: m_p1.DodgeSpurs = value; break;
-                    case 2: m_p2.DodgeSpurs = value; break;
-                    case 3: m_p3.DodgeSpurs = value; break;
-                    case 4: m_p4.DodgeSpurs = value; break;
-                    case 5: m_p5.DodgeSpurs = value; break;
-                    case 6: m_p6.DodgeSpurs = value; break;
+                    case 0: m_IQPairsParameters.DodgeSpurs = value; break;
+                    case 1: m_HardwareFFTParameters.DodgeSpurs = value; break;
+                    case 2: m_IQPairsStreamParameters.DodgeSpurs = value; break;
+                    case 3: m_RealTimeSAParameters.DodgeSpurs = value; break;
+                    case 4: m_EMCTimeDomainParameters.DodgeSpurs = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DodgeSpurs = value; break;
+                    case 6: m_ApdParameters.DodgeSpurs = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -830,7 +830,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // write.
                 switch (m_selector)
                 {
-                    case 7: return m_p7.DoNoiseCorrection;
+                    case 7: return m_PowerParameters.DoNoiseCorrection;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -838,7 +838,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 7: m_p7.DoNoiseCorrection = value; break;
+                    case 7: m_PowerParameters.DoNoiseCorrection = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -853,7 +853,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 7: return m_p7.DoSpurSuppression;
+                    case 7: return m_PowerParameters.DoSpurSuppression;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -861,7 +861,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 7: m_p7.DoSpurSuppression = value; break;
+                    case 7: m_PowerParameters.DoSpurSuppression = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -878,8 +878,8 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // ChannelFilterDelay is in microseconds, so the two are not interchangeable.
                 switch (m_selector)
                 {
-                    case 4: return m_p4.DwellTime;
-                    case 5: return m_p5.DwellTime;
+                    case 4: return m_EMCTimeDomainParameters.DwellTime;
+                    case 5: return m_EMCMonitorSpectrumParameters.DwellTime;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -887,8 +887,8 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 4: m_p4.DwellTime = value; break;
-                    case 5: m_p5.DwellTime = value; break;
+                    case 4: m_EMCTimeDomainParameters.DwellTime = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.DwellTime = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -905,14 +905,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // whatever m_selector holds between 0 and 7.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ElecAttBypass;
-                    case 1: return m_p1.ElecAttBypass;
-                    case 2: return m_p2.ElecAttBypass;
-                    case 3: return m_p3.ElecAttBypass;
-                    case 4: return m_p4.ElecAttBypass;
-                    case 5: return m_p5.ElecAttBypass;
-                    case 6: return m_p6.ElecAttBypass;
-                    case 7: return m_p7.ElecAttBypass;
+                    case 0: return m_IQPairsParameters.ElecAttBypass;
+                    case 1: return m_HardwareFFTParameters.ElecAttBypass;
+                    case 2: return m_IQPairsStreamParameters.ElecAttBypass;
+                    case 3: return m_RealTimeSAParameters.ElecAttBypass;
+                    case 4: return m_EMCTimeDomainParameters.ElecAttBypass;
+                    case 5: return m_EMCMonitorSpectrumParameters.ElecAttBypass;
+                    case 6: return m_ApdParameters.ElecAttBypass;
+                    case 7: return m_PowerParameters.ElecAttBypass;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -920,14 +920,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.ElecAttBypass = value; break;
-                    case 1: m_p1.ElecAttBypass = value; break;
-                    case 2: m_p2.ElecAttBypass = value; break;
-                    case 3: m_p3.ElecAttBypass = value; break;
-                    case 4: m_p4.ElecAttBypass = value; break;
-                    case 5: m_p5.ElecAttBypass = value; break;
-                    case 6: m_p6.ElecAttBypass = value; break;
-                    case 7: m_p7.ElecAttBypass = value; break;
+                    case 0: m_IQPairsParameters.ElecAttBypass = value; break;
+                    case 1: m_HardwareFFTParameters.ElecAttBypass = value; break;
+                    case 2: m_IQPairsStreamParameters.ElecAttBypass = value; break;
+                    case 3: m_RealTimeSAParameters.ElecAttBypass = value; break;
+                    case 4: m_EMCTimeDomainParameters.ElecAttBypass = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.ElecAttBypass = value; break;
+                    case 6: m_ApdParameters.ElecAttBypass = value; break;
+                    case 7: m_PowerParameters.ElecAttBypass = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -944,14 +944,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // double, including a negative one, reaches the active object.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ElecAttenuation;
-                    case 1: return m_p1.ElecAttenuation;
-                    case 2: return m_p2.ElecAttenuation;
-                    case 3: return m_p3.ElecAttenuation;
-                    case 4: return m_p4.ElecAttenuation;
-                    case 5: return m_p5.ElecAttenuation;
-                    case 6: return m_p6.ElecAttenuation;
-                    case 7: return m_p7.ElecAttenuation;
+                    case 0: return m_IQPairsParameters.ElecAttenuation;
+                    case 1: return m_HardwareFFTParameters.ElecAttenuation;
+                    case 2: return m_IQPairsStreamParameters.ElecAttenuation;
+                    case 3: return m_RealTimeSAParameters.ElecAttenuation;
+                    case 4: return m_EMCTimeDomainParameters.ElecAttenuation;
+                    case 5: return m_EMCMonitorSpectrumParameters.ElecAttenuation;
+                    case 6: return m_ApdParameters.ElecAttenuation;
+                    case 7: return m_PowerParameters.ElecAttenuation;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -959,14 +959,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.ElecAttenuation = value; break;
-                    case 1: m_p1.ElecAttenuation = value; break;
-                    case 2: m_p2.ElecAttenuation = value; break;
-                    case 3: m_p3.ElecAttenuation = value; break;
-                    case 4: m_p4.ElecAttenuation = value; break;
-                    case 5: m_p5.ElecAttenuation = value; break;
-                    case 6: m_p6.ElecAttenuation = value; break;
-                    case 7: m_p7.ElecAttenuation = value; break;
+                    case 0: m_IQPairsParameters.ElecAttenuation = value; break;
+                    case 1: m_HardwareFFTParameters.ElecAttenuation = value; break;
+                    case 2: m_IQPairsStreamParameters.ElecAttenuation = value; break;
+                    case 3: m_RealTimeSAParameters.ElecAttenuation = value; break;
+                    case 4: m_EMCTimeDomainParameters.ElecAttenuation = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.ElecAttenuation = value; break;
+                    case 6: m_ApdParameters.ElecAttenuation = value; break;
+                    case 7: m_PowerParameters.ElecAttenuation = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -983,13 +983,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // write.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.EnableAuxTriggerDelay;
-                    case 1: return m_p1.EnableAuxTriggerDelay;
-                    case 2: return m_p2.EnableAuxTriggerDelay;
-                    case 3: return m_p3.EnableAuxTriggerDelay;
-                    case 4: return m_p4.EnableAuxTriggerDelay;
-                    case 5: return m_p5.EnableAuxTriggerDelay;
-                    case 6: return m_p6.EnableAuxTriggerDelay;
+                    case 0: return m_IQPairsParameters.EnableAuxTriggerDelay;
+                    case 1: return m_HardwareFFTParameters.EnableAuxTriggerDelay;
+                    case 2: return m_IQPairsStreamParameters.EnableAuxTriggerDelay;
+                    case 3: return m_RealTimeSAParameters.EnableAuxTriggerDelay;
+                    case 4: return m_EMCTimeDomainParameters.EnableAuxTriggerDelay;
+                    case 5: return m_EMCMonitorSpectrumParameters.EnableAuxTriggerDelay;
+                    case 6: return m_ApdParameters.EnableAuxTriggerDelay;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -997,13 +997,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.EnableAuxTriggerDelay = value; break;
-                    case 1: m_p1.EnableAuxTriggerDelay = value; break;
-                    case 2: m_p2.EnableAuxTriggerDelay = value; break;
-                    case 3: m_p3.EnableAuxTriggerDelay = value; break;
-                    case 4: m_p4.EnableAuxTriggerDelay = value; break;
-                    case 5: m_p5.EnableAuxTriggerDelay = value; break;
-                    case 6: m_p6.EnableAuxTriggerDelay = value; break;
+                    case 0: m_IQPairsParameters.EnableAuxTriggerDelay = value; break;
+                    case 1: m_HardwareFFTParameters.EnableAuxTriggerDelay = value; break;
+                    case 2: m_IQPairsStreamParameters.EnableAuxTriggerDelay = value; break;
+                    case 3: m_RealTimeSAParameters.EnableAuxTriggerDelay = value; break;
+                    case 4: m_EMCTimeDomainParameters.EnableAuxTriggerDelay = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.EnableAuxTriggerDelay = value; break;
+                    case 6: m_ApdParameters.EnableAuxTriggerDelay = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -1020,13 +1020,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // rejected here.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ExtAmpCorIDs;
-                    case 1: return m_p1.ExtAmpCorIDs;
-                    case 2: return m_p2.ExtAmpCorIDs;
-                    case 3: return m_p3.ExtAmpCorIDs;
-                    case 4: return m_p4.ExtAmpCorIDs;
-                    case 5: return m_p5.ExtAmpCorIDs;
-                    case 6: return m_p6.ExtAmpCorIDs;
+                    case 0: return m_IQPairsParameters.ExtAmpCorIDs;
+                    case 1: return m_HardwareFFTParameters.ExtAmpCorIDs;
+                    case 2: return m_IQPairsStreamParameters.ExtAmpCorIDs;
+                    case 3: return m_RealTimeSAParameters.ExtAmpCorIDs;
+                    case 4: return m_EMCTimeDomainParameters.ExtAmpCorIDs;
+                    case 5: return m_EMCMonitorSpectrumParameters.ExtAmpCorIDs;
+                    case 6: return m_ApdParameters.ExtAmpCorIDs;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -1034,13 +1034,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.ExtAmpCorIDs = value; break;
-                    case 1: m_p1.ExtAmpCorIDs = value; break;
-                    case 2: m_p2.ExtAmpCorIDs = value; break;
-                    case 3: m_p3.ExtAmpCorIDs = value; break;
-                    case 4: m_p4.ExtAmpCorIDs = value; break;
-                    case 5: m_p5.ExtAmpCorIDs = value; break;
-                    case 6: m_p6.ExtAmpCorIDs = value; break;
+                    case 0: m_IQPairsParameters.ExtAmpCorIDs = value; break;
+                    case 1: m_HardwareFFTParameters.ExtAmpCorIDs = value; break;
+                    case 2: m_IQPairsStreamParameters.ExtAmpCorIDs = value; break;
+                    case 3: m_RealTimeSAParameters.ExtAmpCorIDs = value; break;
+                    case 4: m_EMCTimeDomainParameters.ExtAmpCorIDs = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.ExtAmpCorIDs = value; break;
+                    case 6: m_ApdParameters.ExtAmpCorIDs = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -1056,13 +1056,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 // Modes 0 through 6 hold this flag, and mode 7 throws.
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ExtendIfFlatness;
-                    case 1: return m_p1.ExtendIfFlatness;
-                    case 2: return m_p2.ExtendIfFlatness;
-                    case 3: return m_p3.ExtendIfFlatness;
-                    case 4: return m_p4.ExtendIfFlatness;
-                    case 5: return m_p5.ExtendIfFlatness;
-                    case 6: return m_p6.ExtendIfFlatness;
+                    case 0: return m_IQPairsParameters.ExtendIfFlatness;
+                    case 1: return m_HardwareFFTParameters.ExtendIfFlatness;
+                    case 2: return m_IQPairsStreamParameters.ExtendIfFlatness;
+                    case 3: return m_RealTimeSAParameters.ExtendIfFlatness;
+                    case 4: return m_EMCTimeDomainParameters.ExtendIfFlatness;
+                    case 5: return m_EMCMonitorSpectrumParameters.ExtendIfFlatness;
+                    case 6: return m_ApdParameters.ExtendIfFlatness;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -1070,13 +1070,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: m_p0.ExtendIfFlatness = value; break;
-                    case 1: m_p1.ExtendIfFlatness = value; break;
-                    case 2: m_p2.ExtendIfFlatness = value; break;
-                    case 3: m_p3.ExtendIfFlatness = value; break;
-                    case 4: m_p4.ExtendIfFlatness = value; break;
-                    case 5: m_p5.ExtendIfFlatness = value; break;
-                    case 6: m_p6.ExtendIfFlatness = value; break;
+                    case 0: m_IQPairsParameters.ExtendIfFlatness = value; break;
+                    case 1: m_HardwareFFTParameters.ExtendIfFlatness = value; break;
+                    case 2: m_IQPairsStreamParameters.ExtendIfFlatness = value; break;
+                    case 3: m_RealTimeSAParameters.ExtendIfFlatness = value; break;
+                    case 4: m_EMCTimeDomainParameters.ExtendIfFlatness = value; break;
+                    case 5: m_EMCMonitorSpectrumParameters.ExtendIfFlatness = value; break;
+                    case 6: m_ApdParameters.ExtendIfFlatness = value; break;
                     default: throw new InvalidOperationException("Contained type does not implement");
                 }
             }

@@ -29,21 +29,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.ExternalAtten;
+                        return m_IQPairsParameters.ExternalAtten;
                     case 1:
-                        return m_p1.ExternalAtten;
+                        return m_HardwareFFTParameters.ExternalAtten;
                     case 2:
-                        return m_p2.ExternalAtten;
+                        return m_IQPairsStreamParameters.ExternalAtten;
                     case 3:
-                        return m_p3.ExternalAtten;
+                        return m_RealTimeSAParameters.ExternalAtten;
                     case 4:
-                        return m_p4.ExternalAtten;
+                        return m_EMCTimeDomainParameters.ExternalAtten;
                     case 5:
-                        return m_p5.ExternalAtten;
+                        return m_EMCMonitorSpectrumParameters.ExternalAtten;
                     case 6:
-                        return m_p6.ExternalAtten;
+                        return m_ApdParameters.ExternalAtten;
                     case 7:
-                        return m_p7.ExternalAtten;
+                        return m_PowerParameters.ExternalAtten;
                     default:
                         // Any selector value without a case lands here, including negative values
                         // and values above 7. The caller gets InvalidOperationException, not a
@@ -59,28 +59,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.ExternalAtten = value;
+                        m_IQPairsParameters.ExternalAtten = value;
                         break;
                     case 1:
-                        m_p1.ExternalAtten = value;
+                        m_HardwareFFTParameters.ExternalAtten = value;
                         break;
                     case 2:
-                        m_p2.ExternalAtten = value;
+                        m_IQPairsStreamParameters.ExternalAtten = value;
                         break;
                     case 3:
-                        m_p3.ExternalAtten = value;
+                        m_RealTimeSAParameters.ExternalAtten = value;
                         break;
                     case 4:
-                        m_p4.ExternalAtten = value;
+                        m_EMCTimeDomainParameters.ExternalAtten = value;
                         break;
                     case 5:
-                        m_p5.ExternalAtten = value;
+                        m_EMCMonitorSpectrumParameters.ExternalAtten = value;
                         break;
                     case 6:
-                        m_p6.ExternalAtten = value;
+                        m_ApdParameters.ExternalAtten = value;
                         break;
                     case 7:
-                        m_p7.ExternalAtten = value;
+                        m_PowerParameters.ExternalAtten = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -100,19 +100,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.ExternalCombCalibrationCorrections;
+                        return m_IQPairsParameters.ExternalCombCalibrationCorrections;
                     case 1:
-                        return m_p1.ExternalCombCalibrationCorrections;
+                        return m_HardwareFFTParameters.ExternalCombCalibrationCorrections;
                     case 2:
-                        return m_p2.ExternalCombCalibrationCorrections;
+                        return m_IQPairsStreamParameters.ExternalCombCalibrationCorrections;
                     case 3:
-                        return m_p3.ExternalCombCalibrationCorrections;
+                        return m_RealTimeSAParameters.ExternalCombCalibrationCorrections;
                     case 4:
-                        return m_p4.ExternalCombCalibrationCorrections;
+                        return m_EMCTimeDomainParameters.ExternalCombCalibrationCorrections;
                     case 5:
-                        return m_p5.ExternalCombCalibrationCorrections;
+                        return m_EMCMonitorSpectrumParameters.ExternalCombCalibrationCorrections;
                     case 6:
-                        return m_p6.ExternalCombCalibrationCorrections;
+                        return m_ApdParameters.ExternalCombCalibrationCorrections;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -126,25 +126,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.ExternalCombCalibrationCorrections = value;
+                        m_IQPairsParameters.ExternalCombCalibrationCorrections = value;
                         break;
                     case 1:
-                        m_p1.ExternalCombCalibrationCorrections = value;
+                        m_HardwareFFTParameters.ExternalCombCalibrationCorrections = value;
                         break;
                     case 2:
-                        m_p2.ExternalCombCalibrationCorrections = value;
+                        m_IQPairsStreamParameters.ExternalCombCalibrationCorrections = value;
                         break;
                     case 3:
-                        m_p3.ExternalCombCalibrationCorrections = value;
+                        m_RealTimeSAParameters.ExternalCombCalibrationCorrections = value;
                         break;
                     case 4:
-                        m_p4.ExternalCombCalibrationCorrections = value;
+                        m_EMCTimeDomainParameters.ExternalCombCalibrationCorrections = value;
                         break;
                     case 5:
-                        m_p5.ExternalCombCalibrationCorrections = value;
+                        m_EMCMonitorSpectrumParameters.ExternalCombCalibrationCorrections = value;
                         break;
                     case 6:
-                        m_p6.ExternalCombCalibrationCorrections = value;
+                        m_ApdParameters.ExternalCombCalibrationCorrections = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -165,21 +165,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.ExternalReferenceFrequency;
+                        return m_IQPairsParameters.ExternalReferenceFrequency;
                     case 1:
-                        return m_p1.ExternalReferenceFrequency;
+                        return m_HardwareFFTParameters.ExternalReferenceFrequency;
                     case 2:
-                        return m_p2.ExternalReferenceFrequency;
+                        return m_IQPairsStreamParameters.ExternalReferenceFrequency;
                     case 3:
-                        return m_p3.ExternalReferenceFrequency;
+                        return m_RealTimeSAParameters.ExternalReferenceFrequency;
                     case 4:
-                        return m_p4.ExternalReferenceFrequency;
+                        return m_EMCTimeDomainParameters.ExternalReferenceFrequency;
                     case 5:
-                        return m_p5.ExternalReferenceFrequency;
+                        return m_EMCMonitorSpectrumParameters.ExternalReferenceFrequency;
                     case 6:
-                        return m_p6.ExternalReferenceFrequency;
+                        return m_ApdParameters.ExternalReferenceFrequency;
                     case 7:
-                        return m_p7.ExternalReferenceFrequency;
+                        return m_PowerParameters.ExternalReferenceFrequency;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -190,28 +190,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.ExternalReferenceFrequency = value;
+                        m_IQPairsParameters.ExternalReferenceFrequency = value;
                         break;
                     case 1:
-                        m_p1.ExternalReferenceFrequency = value;
+                        m_HardwareFFTParameters.ExternalReferenceFrequency = value;
                         break;
                     case 2:
-                        m_p2.ExternalReferenceFrequency = value;
+                        m_IQPairsStreamParameters.ExternalReferenceFrequency = value;
                         break;
                     case 3:
-                        m_p3.ExternalReferenceFrequency = value;
+                        m_RealTimeSAParameters.ExternalReferenceFrequency = value;
                         break;
                     case 4:
-                        m_p4.ExternalReferenceFrequency = value;
+                        m_EMCTimeDomainParameters.ExternalReferenceFrequency = value;
                         break;
                     case 5:
-                        m_p5.ExternalReferenceFrequency = value;
+                        m_EMCMonitorSpectrumParameters.ExternalReferenceFrequency = value;
                         break;
                     case 6:
-                        m_p6.ExternalReferenceFrequency = value;
+                        m_ApdParameters.ExternalReferenceFrequency = value;
                         break;
                     case 7:
-                        m_p7.ExternalReferenceFrequency = value;
+                        m_PowerParameters.ExternalReferenceFrequency = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -234,19 +234,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.ExternalReferenceLockBWType;
+                        return m_IQPairsParameters.ExternalReferenceLockBWType;
                     case 1:
-                        return m_p1.ExternalReferenceLockBWType;
+                        return m_HardwareFFTParameters.ExternalReferenceLockBWType;
                     case 2:
-                        return m_p2.ExternalReferenceLockBWType;
+                        return m_IQPairsStreamParameters.ExternalReferenceLockBWType;
                     case 3:
-                        return m_p3.ExternalReferenceLockBWType;
+                        return m_RealTimeSAParameters.ExternalReferenceLockBWType;
                     case 4:
-                        return m_p4.ExternalReferenceLockBWType;
+                        return m_EMCTimeDomainParameters.ExternalReferenceLockBWType;
                     case 5:
-                        return m_p5.ExternalReferenceLockBWType;
+                        return m_EMCMonitorSpectrumParameters.ExternalReferenceLockBWType;
                     case 6:
-                        return m_p6.ExternalReferenceLockBWType;
+                        return m_ApdParameters.ExternalReferenceLockBWType;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -258,25 +258,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.ExternalReferenceLockBWType = value;
+                        m_IQPairsParameters.ExternalReferenceLockBWType = value;
                         break;
                     case 1:
-                        m_p1.ExternalReferenceLockBWType = value;
+                        m_HardwareFFTParameters.ExternalReferenceLockBWType = value;
                         break;
                     case 2:
-                        m_p2.ExternalReferenceLockBWType = value;
+                        m_IQPairsStreamParameters.ExternalReferenceLockBWType = value;
                         break;
                     case 3:
-                        m_p3.ExternalReferenceLockBWType = value;
+                        m_RealTimeSAParameters.ExternalReferenceLockBWType = value;
                         break;
                     case 4:
-                        m_p4.ExternalReferenceLockBWType = value;
+                        m_EMCTimeDomainParameters.ExternalReferenceLockBWType = value;
                         break;
                     case 5:
-                        m_p5.ExternalReferenceLockBWType = value;
+                        m_EMCMonitorSpectrumParameters.ExternalReferenceLockBWType = value;
                         break;
                     case 6:
-                        m_p6.ExternalReferenceLockBWType = value;
+                        m_ApdParameters.ExternalReferenceLockBWType = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -296,19 +296,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.ExternalRxInSwitch;
+                        return m_IQPairsParameters.ExternalRxInSwitch;
                     case 1:
-                        return m_p1.ExternalRxInSwitch;
+                        return m_HardwareFFTParameters.ExternalRxInSwitch;
                     case 2:
-                        return m_p2.ExternalRxInSwitch;
+                        return m_IQPairsStreamParameters.ExternalRxInSwitch;
                     case 3:
-                        return m_p3.ExternalRxInSwitch;
+                        return m_RealTimeSAParameters.ExternalRxInSwitch;
                     case 4:
-                        return m_p4.ExternalRxInSwitch;
+                        return m_EMCTimeDomainParameters.ExternalRxInSwitch;
                     case 5:
-                        return m_p5.ExternalRxInSwitch;
+                        return m_EMCMonitorSpectrumParameters.ExternalRxInSwitch;
                     case 6:
-                        return m_p6.ExternalRxInSwitch;
+                        return m_ApdParameters.ExternalRxInSwitch;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -319,25 +319,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.ExternalRxInSwitch = value;
+                        m_IQPairsParameters.ExternalRxInSwitch = value;
                         break;
                     case 1:
-                        m_p1.ExternalRxInSwitch = value;
+                        m_HardwareFFTParameters.ExternalRxInSwitch = value;
                         break;
                     case 2:
-                        m_p2.ExternalRxInSwitch = value;
+                        m_IQPairsStreamParameters.ExternalRxInSwitch = value;
                         break;
                     case 3:
-                        m_p3.ExternalRxInSwitch = value;
+                        m_RealTimeSAParameters.ExternalRxInSwitch = value;
                         break;
                     case 4:
-                        m_p4.ExternalRxInSwitch = value;
+                        m_EMCTimeDomainParameters.ExternalRxInSwitch = value;
                         break;
                     case 5:
-                        m_p5.ExternalRxInSwitch = value;
+                        m_EMCMonitorSpectrumParameters.ExternalRxInSwitch = value;
                         break;
                     case 6:
-                        m_p6.ExternalRxInSwitch = value;
+                        m_ApdParameters.ExternalRxInSwitch = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -357,19 +357,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.ExternalRxPreampLevel;
+                        return m_IQPairsParameters.ExternalRxPreampLevel;
                     case 1:
-                        return m_p1.ExternalRxPreampLevel;
+                        return m_HardwareFFTParameters.ExternalRxPreampLevel;
                     case 2:
-                        return m_p2.ExternalRxPreampLevel;
+                        return m_IQPairsStreamParameters.ExternalRxPreampLevel;
                     case 3:
-                        return m_p3.ExternalRxPreampLevel;
+                        return m_RealTimeSAParameters.ExternalRxPreampLevel;
                     case 4:
-                        return m_p4.ExternalRxPreampLevel;
+                        return m_EMCTimeDomainParameters.ExternalRxPreampLevel;
                     case 5:
-                        return m_p5.ExternalRxPreampLevel;
+                        return m_EMCMonitorSpectrumParameters.ExternalRxPreampLevel;
                     case 6:
-                        return m_p6.ExternalRxPreampLevel;
+                        return m_ApdParameters.ExternalRxPreampLevel;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -381,25 +381,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.ExternalRxPreampLevel = value;
+                        m_IQPairsParameters.ExternalRxPreampLevel = value;
                         break;
                     case 1:
-                        m_p1.ExternalRxPreampLevel = value;
+                        m_HardwareFFTParameters.ExternalRxPreampLevel = value;
                         break;
                     case 2:
-                        m_p2.ExternalRxPreampLevel = value;
+                        m_IQPairsStreamParameters.ExternalRxPreampLevel = value;
                         break;
                     case 3:
-                        m_p3.ExternalRxPreampLevel = value;
+                        m_RealTimeSAParameters.ExternalRxPreampLevel = value;
                         break;
                     case 4:
-                        m_p4.ExternalRxPreampLevel = value;
+                        m_EMCTimeDomainParameters.ExternalRxPreampLevel = value;
                         break;
                     case 5:
-                        m_p5.ExternalRxPreampLevel = value;
+                        m_EMCMonitorSpectrumParameters.ExternalRxPreampLevel = value;
                         break;
                     case 6:
-                        m_p6.ExternalRxPreampLevel = value;
+                        m_ApdParameters.ExternalRxPreampLevel = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -417,19 +417,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.ExternalRxPreampOn;
+                        return m_IQPairsParameters.ExternalRxPreampOn;
                     case 1:
-                        return m_p1.ExternalRxPreampOn;
+                        return m_HardwareFFTParameters.ExternalRxPreampOn;
                     case 2:
-                        return m_p2.ExternalRxPreampOn;
+                        return m_IQPairsStreamParameters.ExternalRxPreampOn;
                     case 3:
-                        return m_p3.ExternalRxPreampOn;
+                        return m_RealTimeSAParameters.ExternalRxPreampOn;
                     case 4:
-                        return m_p4.ExternalRxPreampOn;
+                        return m_EMCTimeDomainParameters.ExternalRxPreampOn;
                     case 5:
-                        return m_p5.ExternalRxPreampOn;
+                        return m_EMCMonitorSpectrumParameters.ExternalRxPreampOn;
                     case 6:
-                        return m_p6.ExternalRxPreampOn;
+                        return m_ApdParameters.ExternalRxPreampOn;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -441,25 +441,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.ExternalRxPreampOn = value;
+                        m_IQPairsParameters.ExternalRxPreampOn = value;
                         break;
                     case 1:
-                        m_p1.ExternalRxPreampOn = value;
+                        m_HardwareFFTParameters.ExternalRxPreampOn = value;
                         break;
                     case 2:
-                        m_p2.ExternalRxPreampOn = value;
+                        m_IQPairsStreamParameters.ExternalRxPreampOn = value;
                         break;
                     case 3:
-                        m_p3.ExternalRxPreampOn = value;
+                        m_RealTimeSAParameters.ExternalRxPreampOn = value;
                         break;
                     case 4:
-                        m_p4.ExternalRxPreampOn = value;
+                        m_EMCTimeDomainParameters.ExternalRxPreampOn = value;
                         break;
                     case 5:
-                        m_p5.ExternalRxPreampOn = value;
+                        m_EMCMonitorSpectrumParameters.ExternalRxPreampOn = value;
                         break;
                     case 6:
-                        m_p6.ExternalRxPreampOn = value;
+                        m_ApdParameters.ExternalRxPreampOn = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -480,21 +480,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FastSegmentRearm;
+                        return m_IQPairsParameters.FastSegmentRearm;
                     case 1:
-                        return m_p1.FastSegmentRearm;
+                        return m_HardwareFFTParameters.FastSegmentRearm;
                     case 2:
-                        return m_p2.FastSegmentRearm;
+                        return m_IQPairsStreamParameters.FastSegmentRearm;
                     case 3:
-                        return m_p3.FastSegmentRearm;
+                        return m_RealTimeSAParameters.FastSegmentRearm;
                     case 4:
-                        return m_p4.FastSegmentRearm;
+                        return m_EMCTimeDomainParameters.FastSegmentRearm;
                     case 5:
-                        return m_p5.FastSegmentRearm;
+                        return m_EMCMonitorSpectrumParameters.FastSegmentRearm;
                     case 6:
-                        return m_p6.FastSegmentRearm;
+                        return m_ApdParameters.FastSegmentRearm;
                     case 7:
-                        return m_p7.FastSegmentRearm;
+                        return m_PowerParameters.FastSegmentRearm;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -506,28 +506,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FastSegmentRearm = value;
+                        m_IQPairsParameters.FastSegmentRearm = value;
                         break;
                     case 1:
-                        m_p1.FastSegmentRearm = value;
+                        m_HardwareFFTParameters.FastSegmentRearm = value;
                         break;
                     case 2:
-                        m_p2.FastSegmentRearm = value;
+                        m_IQPairsStreamParameters.FastSegmentRearm = value;
                         break;
                     case 3:
-                        m_p3.FastSegmentRearm = value;
+                        m_RealTimeSAParameters.FastSegmentRearm = value;
                         break;
                     case 4:
-                        m_p4.FastSegmentRearm = value;
+                        m_EMCTimeDomainParameters.FastSegmentRearm = value;
                         break;
                     case 5:
-                        m_p5.FastSegmentRearm = value;
+                        m_EMCMonitorSpectrumParameters.FastSegmentRearm = value;
                         break;
                     case 6:
-                        m_p6.FastSegmentRearm = value;
+                        m_ApdParameters.FastSegmentRearm = value;
                         break;
                     case 7:
-                        m_p7.FastSegmentRearm = value;
+                        m_PowerParameters.FastSegmentRearm = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -548,19 +548,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FeElectAttenuation;
+                        return m_IQPairsParameters.FeElectAttenuation;
                     case 1:
-                        return m_p1.FeElectAttenuation;
+                        return m_HardwareFFTParameters.FeElectAttenuation;
                     case 2:
-                        return m_p2.FeElectAttenuation;
+                        return m_IQPairsStreamParameters.FeElectAttenuation;
                     case 3:
-                        return m_p3.FeElectAttenuation;
+                        return m_RealTimeSAParameters.FeElectAttenuation;
                     case 4:
-                        return m_p4.FeElectAttenuation;
+                        return m_EMCTimeDomainParameters.FeElectAttenuation;
                     case 5:
-                        return m_p5.FeElectAttenuation;
+                        return m_EMCMonitorSpectrumParameters.FeElectAttenuation;
                     case 6:
-                        return m_p6.FeElectAttenuation;
+                        return m_ApdParameters.FeElectAttenuation;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -570,25 +570,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FeElectAttenuation = value;
+                        m_IQPairsParameters.FeElectAttenuation = value;
                         break;
                     case 1:
-                        m_p1.FeElectAttenuation = value;
+                        m_HardwareFFTParameters.FeElectAttenuation = value;
                         break;
                     case 2:
-                        m_p2.FeElectAttenuation = value;
+                        m_IQPairsStreamParameters.FeElectAttenuation = value;
                         break;
                     case 3:
-                        m_p3.FeElectAttenuation = value;
+                        m_RealTimeSAParameters.FeElectAttenuation = value;
                         break;
                     case 4:
-                        m_p4.FeElectAttenuation = value;
+                        m_EMCTimeDomainParameters.FeElectAttenuation = value;
                         break;
                     case 5:
-                        m_p5.FeElectAttenuation = value;
+                        m_EMCMonitorSpectrumParameters.FeElectAttenuation = value;
                         break;
                     case 6:
-                        m_p6.FeElectAttenuation = value;
+                        m_ApdParameters.FeElectAttenuation = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -607,7 +607,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 3:
-                        return m_p3.FFTOverlapEnabled;
+                        return m_RealTimeSAParameters.FFTOverlapEnabled;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -618,7 +618,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 3:
-                        m_p3.FFTOverlapEnabled = value;
+                        m_RealTimeSAParameters.FFTOverlapEnabled = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -640,7 +640,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 3:
-                        return m_p3.FFTOverlapPoints;
+                        return m_RealTimeSAParameters.FFTOverlapPoints;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -651,7 +651,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 3:
-                        m_p3.FFTOverlapPoints = value;
+                        m_RealTimeSAParameters.FFTOverlapPoints = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -675,9 +675,9 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 {
                         
                     case 4:
-                        return m_p4.FFTSize;
+                        return m_EMCTimeDomainParameters.FFTSize;
                     case 5:
-                        return m_p5.FFTSize;
+                        return m_EMCMonitorSpectrumParameters.FFTSize;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -689,10 +689,10 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 {
                         
                     case 4:
-                        m_p4.FFTSize = value;
+                        m_EMCTimeDomainParameters.FFTSize = value;
                         break;
                     case 5:
-                        m_p5.FFTSize = value;
+                        m_EMCMonitorSpectrumParameters.FFTSize = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -713,7 +713,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 3:
-                        return m_p3.FFTWindow;
+                        return m_RealTimeSAParameters.FFTWindow;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -725,7 +725,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 3:
-                        m_p3.FFTWindow = value;
+                        m_RealTimeSAParameters.FFTWindow = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -747,7 +747,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 3:
-                        return m_p3.FFTWindowLength;
+                        return m_RealTimeSAParameters.FFTWindowLength;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -759,7 +759,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 3:
-                        m_p3.FFTWindowLength = value;
+                        m_RealTimeSAParameters.FFTWindowLength = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -781,19 +781,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FilterShape;
+                        return m_IQPairsParameters.FilterShape;
                     case 1:
-                        return m_p1.FilterShape;
+                        return m_HardwareFFTParameters.FilterShape;
                     case 2:
-                        return m_p2.FilterShape;
+                        return m_IQPairsStreamParameters.FilterShape;
                     case 3:
-                        return m_p3.FilterShape;
+                        return m_RealTimeSAParameters.FilterShape;
                     case 4:
-                        return m_p4.FilterShape;
+                        return m_EMCTimeDomainParameters.FilterShape;
                     case 5:
-                        return m_p5.FilterShape;
+                        return m_EMCMonitorSpectrumParameters.FilterShape;
                     case 6:
-                        return m_p6.FilterShape;
+                        return m_ApdParameters.FilterShape;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -805,25 +805,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FilterShape = value;
+                        m_IQPairsParameters.FilterShape = value;
                         break;
                     case 1:
-                        m_p1.FilterShape = value;
+                        m_HardwareFFTParameters.FilterShape = value;
                         break;
                     case 2:
-                        m_p2.FilterShape = value;
+                        m_IQPairsStreamParameters.FilterShape = value;
                         break;
                     case 3:
-                        m_p3.FilterShape = value;
+                        m_RealTimeSAParameters.FilterShape = value;
                         break;
                     case 4:
-                        m_p4.FilterShape = value;
+                        m_EMCTimeDomainParameters.FilterShape = value;
                         break;
                     case 5:
-                        m_p5.FilterShape = value;
+                        m_EMCMonitorSpectrumParameters.FilterShape = value;
                         break;
                     case 6:
-                        m_p6.FilterShape = value;
+                        m_ApdParameters.FilterShape = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -843,21 +843,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FixedSegmentLength;
+                        return m_IQPairsParameters.FixedSegmentLength;
                     case 1:
-                        return m_p1.FixedSegmentLength;
+                        return m_HardwareFFTParameters.FixedSegmentLength;
                     case 2:
-                        return m_p2.FixedSegmentLength;
+                        return m_IQPairsStreamParameters.FixedSegmentLength;
                     case 3:
-                        return m_p3.FixedSegmentLength;
+                        return m_RealTimeSAParameters.FixedSegmentLength;
                     case 4:
-                        return m_p4.FixedSegmentLength;
+                        return m_EMCTimeDomainParameters.FixedSegmentLength;
                     case 5:
-                        return m_p5.FixedSegmentLength;
+                        return m_EMCMonitorSpectrumParameters.FixedSegmentLength;
                     case 6:
-                        return m_p6.FixedSegmentLength;
+                        return m_ApdParameters.FixedSegmentLength;
                     case 7:
-                        return m_p7.FixedSegmentLength;
+                        return m_PowerParameters.FixedSegmentLength;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -869,28 +869,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FixedSegmentLength = value;
+                        m_IQPairsParameters.FixedSegmentLength = value;
                         break;
                     case 1:
-                        m_p1.FixedSegmentLength = value;
+                        m_HardwareFFTParameters.FixedSegmentLength = value;
                         break;
                     case 2:
-                        m_p2.FixedSegmentLength = value;
+                        m_IQPairsStreamParameters.FixedSegmentLength = value;
                         break;
                     case 3:
-                        m_p3.FixedSegmentLength = value;
+                        m_RealTimeSAParameters.FixedSegmentLength = value;
                         break;
                     case 4:
-                        m_p4.FixedSegmentLength = value;
+                        m_EMCTimeDomainParameters.FixedSegmentLength = value;
                         break;
                     case 5:
-                        m_p5.FixedSegmentLength = value;
+                        m_EMCMonitorSpectrumParameters.FixedSegmentLength = value;
                         break;
                     case 6:
-                        m_p6.FixedSegmentLength = value;
+                        m_ApdParameters.FixedSegmentLength = value;
                         break;
                     case 7:
-                        m_p7.FixedSegmentLength = value;
+                        m_PowerParameters.FixedSegmentLength = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -911,19 +911,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.ForceFrameTrigSync;
+                        return m_IQPairsParameters.ForceFrameTrigSync;
                     case 1:
-                        return m_p1.ForceFrameTrigSync;
+                        return m_HardwareFFTParameters.ForceFrameTrigSync;
                     case 2:
-                        return m_p2.ForceFrameTrigSync;
+                        return m_IQPairsStreamParameters.ForceFrameTrigSync;
                     case 3:
-                        return m_p3.ForceFrameTrigSync;
+                        return m_RealTimeSAParameters.ForceFrameTrigSync;
                     case 4:
-                        return m_p4.ForceFrameTrigSync;
+                        return m_EMCTimeDomainParameters.ForceFrameTrigSync;
                     case 5:
-                        return m_p5.ForceFrameTrigSync;
+                        return m_EMCMonitorSpectrumParameters.ForceFrameTrigSync;
                     case 6:
-                        return m_p6.ForceFrameTrigSync;
+                        return m_ApdParameters.ForceFrameTrigSync;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -935,25 +935,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.ForceFrameTrigSync = value;
+                        m_IQPairsParameters.ForceFrameTrigSync = value;
                         break;
                     case 1:
-                        m_p1.ForceFrameTrigSync = value;
+                        m_HardwareFFTParameters.ForceFrameTrigSync = value;
                         break;
                     case 2:
-                        m_p2.ForceFrameTrigSync = value;
+                        m_IQPairsStreamParameters.ForceFrameTrigSync = value;
                         break;
                     case 3:
-                        m_p3.ForceFrameTrigSync = value;
+                        m_RealTimeSAParameters.ForceFrameTrigSync = value;
                         break;
                     case 4:
-                        m_p4.ForceFrameTrigSync = value;
+                        m_EMCTimeDomainParameters.ForceFrameTrigSync = value;
                         break;
                     case 5:
-                        m_p5.ForceFrameTrigSync = value;
+                        m_EMCMonitorSpectrumParameters.ForceFrameTrigSync = value;
                         break;
                     case 6:
-                        m_p6.ForceFrameTrigSync = value;
+                        m_ApdParameters.ForceFrameTrigSync = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -974,19 +974,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FrameTriggerPeriod;
+                        return m_IQPairsParameters.FrameTriggerPeriod;
                     case 1:
-                        return m_p1.FrameTriggerPeriod;
+                        return m_HardwareFFTParameters.FrameTriggerPeriod;
                     case 2:
-                        return m_p2.FrameTriggerPeriod;
+                        return m_IQPairsStreamParameters.FrameTriggerPeriod;
                     case 3:
-                        return m_p3.FrameTriggerPeriod;
+                        return m_RealTimeSAParameters.FrameTriggerPeriod;
                     case 4:
-                        return m_p4.FrameTriggerPeriod;
+                        return m_EMCTimeDomainParameters.FrameTriggerPeriod;
                     case 5:
-                        return m_p5.FrameTriggerPeriod;
+                        return m_EMCMonitorSpectrumParameters.FrameTriggerPeriod;
                     case 6:
-                        return m_p6.FrameTriggerPeriod;
+                        return m_ApdParameters.FrameTriggerPeriod;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -997,25 +997,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FrameTriggerPeriod = value;
+                        m_IQPairsParameters.FrameTriggerPeriod = value;
                         break;
                     case 1:
-                        m_p1.FrameTriggerPeriod = value;
+                        m_HardwareFFTParameters.FrameTriggerPeriod = value;
                         break;
                     case 2:
-                        m_p2.FrameTriggerPeriod = value;
+                        m_IQPairsStreamParameters.FrameTriggerPeriod = value;
                         break;
                     case 3:
-                        m_p3.FrameTriggerPeriod = value;
+                        m_RealTimeSAParameters.FrameTriggerPeriod = value;
                         break;
                     case 4:
-                        m_p4.FrameTriggerPeriod = value;
+                        m_EMCTimeDomainParameters.FrameTriggerPeriod = value;
                         break;
                     case 5:
-                        m_p5.FrameTriggerPeriod = value;
+                        m_EMCMonitorSpectrumParameters.FrameTriggerPeriod = value;
                         break;
                     case 6:
-                        m_p6.FrameTriggerPeriod = value;
+                        m_ApdParameters.FrameTriggerPeriod = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1034,19 +1034,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FrameTriggerSync;
+                        return m_IQPairsParameters.FrameTriggerSync;
                     case 1:
-                        return m_p1.FrameTriggerSync;
+                        return m_HardwareFFTParameters.FrameTriggerSync;
                     case 2:
-                        return m_p2.FrameTriggerSync;
+                        return m_IQPairsStreamParameters.FrameTriggerSync;
                     case 3:
-                        return m_p3.FrameTriggerSync;
+                        return m_RealTimeSAParameters.FrameTriggerSync;
                     case 4:
-                        return m_p4.FrameTriggerSync;
+                        return m_EMCTimeDomainParameters.FrameTriggerSync;
                     case 5:
-                        return m_p5.FrameTriggerSync;
+                        return m_EMCMonitorSpectrumParameters.FrameTriggerSync;
                     case 6:
-                        return m_p6.FrameTriggerSync;
+                        return m_ApdParameters.FrameTriggerSync;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -1058,25 +1058,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FrameTriggerSync = value;
+                        m_IQPairsParameters.FrameTriggerSync = value;
                         break;
                     case 1:
-                        m_p1.FrameTriggerSync = value;
+                        m_HardwareFFTParameters.FrameTriggerSync = value;
                         break;
                     case 2:
-                        m_p2.FrameTriggerSync = value;
+                        m_IQPairsStreamParameters.FrameTriggerSync = value;
                         break;
                     case 3:
-                        m_p3.FrameTriggerSync = value;
+                        m_RealTimeSAParameters.FrameTriggerSync = value;
                         break;
                     case 4:
-                        m_p4.FrameTriggerSync = value;
+                        m_EMCTimeDomainParameters.FrameTriggerSync = value;
                         break;
                     case 5:
-                        m_p5.FrameTriggerSync = value;
+                        m_EMCMonitorSpectrumParameters.FrameTriggerSync = value;
                         break;
                     case 6:
-                        m_p6.FrameTriggerSync = value;
+                        m_ApdParameters.FrameTriggerSync = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1096,19 +1096,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FrameTrigOffsetOnce;
+                        return m_IQPairsParameters.FrameTrigOffsetOnce;
                     case 1:
-                        return m_p1.FrameTrigOffsetOnce;
+                        return m_HardwareFFTParameters.FrameTrigOffsetOnce;
                     case 2:
-                        return m_p2.FrameTrigOffsetOnce;
+                        return m_IQPairsStreamParameters.FrameTrigOffsetOnce;
                     case 3:
-                        return m_p3.FrameTrigOffsetOnce;
+                        return m_RealTimeSAParameters.FrameTrigOffsetOnce;
                     case 4:
-                        return m_p4.FrameTrigOffsetOnce;
+                        return m_EMCTimeDomainParameters.FrameTrigOffsetOnce;
                     case 5:
-                        return m_p5.FrameTrigOffsetOnce;
+                        return m_EMCMonitorSpectrumParameters.FrameTrigOffsetOnce;
                     case 6:
-                        return m_p6.FrameTrigOffsetOnce;
+                        return m_ApdParameters.FrameTrigOffsetOnce;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -1120,25 +1120,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FrameTrigOffsetOnce = value;
+                        m_IQPairsParameters.FrameTrigOffsetOnce = value;
                         break;
                     case 1:
-                        m_p1.FrameTrigOffsetOnce = value;
+                        m_HardwareFFTParameters.FrameTrigOffsetOnce = value;
                         break;
                     case 2:
-                        m_p2.FrameTrigOffsetOnce = value;
+                        m_IQPairsStreamParameters.FrameTrigOffsetOnce = value;
                         break;
                     case 3:
-                        m_p3.FrameTrigOffsetOnce = value;
+                        m_RealTimeSAParameters.FrameTrigOffsetOnce = value;
                         break;
                     case 4:
-                        m_p4.FrameTrigOffsetOnce = value;
+                        m_EMCTimeDomainParameters.FrameTrigOffsetOnce = value;
                         break;
                     case 5:
-                        m_p5.FrameTrigOffsetOnce = value;
+                        m_EMCMonitorSpectrumParameters.FrameTrigOffsetOnce = value;
                         break;
                     case 6:
-                        m_p6.FrameTrigOffsetOnce = value;
+                        m_ApdParameters.FrameTrigOffsetOnce = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1159,19 +1159,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FrameTrigSyncGlitchMaskHigh;
+                        return m_IQPairsParameters.FrameTrigSyncGlitchMaskHigh;
                     case 1:
-                        return m_p1.FrameTrigSyncGlitchMaskHigh;
+                        return m_HardwareFFTParameters.FrameTrigSyncGlitchMaskHigh;
                     case 2:
-                        return m_p2.FrameTrigSyncGlitchMaskHigh;
+                        return m_IQPairsStreamParameters.FrameTrigSyncGlitchMaskHigh;
                     case 3:
-                        return m_p3.FrameTrigSyncGlitchMaskHigh;
+                        return m_RealTimeSAParameters.FrameTrigSyncGlitchMaskHigh;
                     case 4:
-                        return m_p4.FrameTrigSyncGlitchMaskHigh;
+                        return m_EMCTimeDomainParameters.FrameTrigSyncGlitchMaskHigh;
                     case 5:
-                        return m_p5.FrameTrigSyncGlitchMaskHigh;
+                        return m_EMCMonitorSpectrumParameters.FrameTrigSyncGlitchMaskHigh;
                     case 6:
-                        return m_p6.FrameTrigSyncGlitchMaskHigh;
+                        return m_ApdParameters.FrameTrigSyncGlitchMaskHigh;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -1183,25 +1183,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FrameTrigSyncGlitchMaskHigh = value;
+                        m_IQPairsParameters.FrameTrigSyncGlitchMaskHigh = value;
                         break;
                     case 1:
-                        m_p1.FrameTrigSyncGlitchMaskHigh = value;
+                        m_HardwareFFTParameters.FrameTrigSyncGlitchMaskHigh = value;
                         break;
                     case 2:
-                        m_p2.FrameTrigSyncGlitchMaskHigh = value;
+                        m_IQPairsStreamParameters.FrameTrigSyncGlitchMaskHigh = value;
                         break;
                     case 3:
-                        m_p3.FrameTrigSyncGlitchMaskHigh = value;
+                        m_RealTimeSAParameters.FrameTrigSyncGlitchMaskHigh = value;
                         break;
                     case 4:
-                        m_p4.FrameTrigSyncGlitchMaskHigh = value;
+                        m_EMCTimeDomainParameters.FrameTrigSyncGlitchMaskHigh = value;
                         break;
                     case 5:
-                        m_p5.FrameTrigSyncGlitchMaskHigh = value;
+                        m_EMCMonitorSpectrumParameters.FrameTrigSyncGlitchMaskHigh = value;
                         break;
                     case 6:
-                        m_p6.FrameTrigSyncGlitchMaskHigh = value;
+                        m_ApdParameters.FrameTrigSyncGlitchMaskHigh = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1221,19 +1221,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FrameTrigSyncGlitchMaskLow;
+                        return m_IQPairsParameters.FrameTrigSyncGlitchMaskLow;
                     case 1:
-                        return m_p1.FrameTrigSyncGlitchMaskLow;
+                        return m_HardwareFFTParameters.FrameTrigSyncGlitchMaskLow;
                     case 2:
-                        return m_p2.FrameTrigSyncGlitchMaskLow;
+                        return m_IQPairsStreamParameters.FrameTrigSyncGlitchMaskLow;
                     case 3:
-                        return m_p3.FrameTrigSyncGlitchMaskLow;
+                        return m_RealTimeSAParameters.FrameTrigSyncGlitchMaskLow;
                     case 4:
-                        return m_p4.FrameTrigSyncGlitchMaskLow;
+                        return m_EMCTimeDomainParameters.FrameTrigSyncGlitchMaskLow;
                     case 5:
-                        return m_p5.FrameTrigSyncGlitchMaskLow;
+                        return m_EMCMonitorSpectrumParameters.FrameTrigSyncGlitchMaskLow;
                     case 6:
-                        return m_p6.FrameTrigSyncGlitchMaskLow;
+                        return m_ApdParameters.FrameTrigSyncGlitchMaskLow;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -1245,25 +1245,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FrameTrigSyncGlitchMaskLow = value;
+                        m_IQPairsParameters.FrameTrigSyncGlitchMaskLow = value;
                         break;
                     case 1:
-                        m_p1.FrameTrigSyncGlitchMaskLow = value;
+                        m_HardwareFFTParameters.FrameTrigSyncGlitchMaskLow = value;
                         break;
                     case 2:
-                        m_p2.FrameTrigSyncGlitchMaskLow = value;
+                        m_IQPairsStreamParameters.FrameTrigSyncGlitchMaskLow = value;
                         break;
                     case 3:
-                        m_p3.FrameTrigSyncGlitchMaskLow = value;
+                        m_RealTimeSAParameters.FrameTrigSyncGlitchMaskLow = value;
                         break;
                     case 4:
-                        m_p4.FrameTrigSyncGlitchMaskLow = value;
+                        m_EMCTimeDomainParameters.FrameTrigSyncGlitchMaskLow = value;
                         break;
                     case 5:
-                        m_p5.FrameTrigSyncGlitchMaskLow = value;
+                        m_EMCMonitorSpectrumParameters.FrameTrigSyncGlitchMaskLow = value;
                         break;
                     case 6:
-                        m_p6.FrameTrigSyncGlitchMaskLow = value;
+                        m_ApdParameters.FrameTrigSyncGlitchMaskLow = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1284,19 +1284,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FrequencyMaskTriggerSetup;
+                        return m_IQPairsParameters.FrequencyMaskTriggerSetup;
                     case 1:
-                        return m_p1.FrequencyMaskTriggerSetup;
+                        return m_HardwareFFTParameters.FrequencyMaskTriggerSetup;
                     case 2:
-                        return m_p2.FrequencyMaskTriggerSetup;
+                        return m_IQPairsStreamParameters.FrequencyMaskTriggerSetup;
                     case 3:
-                        return m_p3.FrequencyMaskTriggerSetup;
+                        return m_RealTimeSAParameters.FrequencyMaskTriggerSetup;
                     case 4:
-                        return m_p4.FrequencyMaskTriggerSetup;
+                        return m_EMCTimeDomainParameters.FrequencyMaskTriggerSetup;
                     case 5:
-                        return m_p5.FrequencyMaskTriggerSetup;
+                        return m_EMCMonitorSpectrumParameters.FrequencyMaskTriggerSetup;
                     case 6:
-                        return m_p6.FrequencyMaskTriggerSetup;
+                        return m_ApdParameters.FrequencyMaskTriggerSetup;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -1307,25 +1307,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FrequencyMaskTriggerSetup = value;
+                        m_IQPairsParameters.FrequencyMaskTriggerSetup = value;
                         break;
                     case 1:
-                        m_p1.FrequencyMaskTriggerSetup = value;
+                        m_HardwareFFTParameters.FrequencyMaskTriggerSetup = value;
                         break;
                     case 2:
-                        m_p2.FrequencyMaskTriggerSetup = value;
+                        m_IQPairsStreamParameters.FrequencyMaskTriggerSetup = value;
                         break;
                     case 3:
-                        m_p3.FrequencyMaskTriggerSetup = value;
+                        m_RealTimeSAParameters.FrequencyMaskTriggerSetup = value;
                         break;
                     case 4:
-                        m_p4.FrequencyMaskTriggerSetup = value;
+                        m_EMCTimeDomainParameters.FrequencyMaskTriggerSetup = value;
                         break;
                     case 5:
-                        m_p5.FrequencyMaskTriggerSetup = value;
+                        m_EMCMonitorSpectrumParameters.FrequencyMaskTriggerSetup = value;
                         break;
                     case 6:
-                        m_p6.FrequencyMaskTriggerSetup = value;
+                        m_ApdParameters.FrequencyMaskTriggerSetup = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1345,21 +1345,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FrequencyReferenceSource;
+                        return m_IQPairsParameters.FrequencyReferenceSource;
                     case 1:
-                        return m_p1.FrequencyReferenceSource;
+                        return m_HardwareFFTParameters.FrequencyReferenceSource;
                     case 2:
-                        return m_p2.FrequencyReferenceSource;
+                        return m_IQPairsStreamParameters.FrequencyReferenceSource;
                     case 3:
-                        return m_p3.FrequencyReferenceSource;
+                        return m_RealTimeSAParameters.FrequencyReferenceSource;
                     case 4:
-                        return m_p4.FrequencyReferenceSource;
+                        return m_EMCTimeDomainParameters.FrequencyReferenceSource;
                     case 5:
-                        return m_p5.FrequencyReferenceSource;
+                        return m_EMCMonitorSpectrumParameters.FrequencyReferenceSource;
                     case 6:
-                        return m_p6.FrequencyReferenceSource;
+                        return m_ApdParameters.FrequencyReferenceSource;
                     case 7:
-                        return m_p7.FrequencyReferenceSource;
+                        return m_PowerParameters.FrequencyReferenceSource;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -1370,28 +1370,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FrequencyReferenceSource = value;
+                        m_IQPairsParameters.FrequencyReferenceSource = value;
                         break;
                     case 1:
-                        m_p1.FrequencyReferenceSource = value;
+                        m_HardwareFFTParameters.FrequencyReferenceSource = value;
                         break;
                     case 2:
-                        m_p2.FrequencyReferenceSource = value;
+                        m_IQPairsStreamParameters.FrequencyReferenceSource = value;
                         break;
                     case 3:
-                        m_p3.FrequencyReferenceSource = value;
+                        m_RealTimeSAParameters.FrequencyReferenceSource = value;
                         break;
                     case 4:
-                        m_p4.FrequencyReferenceSource = value;
+                        m_EMCTimeDomainParameters.FrequencyReferenceSource = value;
                         break;
                     case 5:
-                        m_p5.FrequencyReferenceSource = value;
+                        m_EMCMonitorSpectrumParameters.FrequencyReferenceSource = value;
                         break;
                     case 6:
-                        m_p6.FrequencyReferenceSource = value;
+                        m_ApdParameters.FrequencyReferenceSource = value;
                         break;
                     case 7:
-                        m_p7.FrequencyReferenceSource = value;
+                        m_PowerParameters.FrequencyReferenceSource = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1411,21 +1411,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.FrontEndSetup;
+                        return m_IQPairsParameters.FrontEndSetup;
                     case 1:
-                        return m_p1.FrontEndSetup;
+                        return m_HardwareFFTParameters.FrontEndSetup;
                     case 2:
-                        return m_p2.FrontEndSetup;
+                        return m_IQPairsStreamParameters.FrontEndSetup;
                     case 3:
-                        return m_p3.FrontEndSetup;
+                        return m_RealTimeSAParameters.FrontEndSetup;
                     case 4:
-                        return m_p4.FrontEndSetup;
+                        return m_EMCTimeDomainParameters.FrontEndSetup;
                     case 5:
-                        return m_p5.FrontEndSetup;
+                        return m_EMCMonitorSpectrumParameters.FrontEndSetup;
                     case 6:
-                        return m_p6.FrontEndSetup;
+                        return m_ApdParameters.FrontEndSetup;
                     case 7:
-                        return m_p7.FrontEndSetup;
+                        return m_PowerParameters.FrontEndSetup;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -1437,28 +1437,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.FrontEndSetup = value;
+                        m_IQPairsParameters.FrontEndSetup = value;
                         break;
                     case 1:
-                        m_p1.FrontEndSetup = value;
+                        m_HardwareFFTParameters.FrontEndSetup = value;
                         break;
                     case 2:
-                        m_p2.FrontEndSetup = value;
+                        m_IQPairsStreamParameters.FrontEndSetup = value;
                         break;
                     case 3:
-                        m_p3.FrontEndSetup = value;
+                        m_RealTimeSAParameters.FrontEndSetup = value;
                         break;
                     case 4:
-                        m_p4.FrontEndSetup = value;
+                        m_EMCTimeDomainParameters.FrontEndSetup = value;
                         break;
                     case 5:
-                        m_p5.FrontEndSetup = value;
+                        m_EMCMonitorSpectrumParameters.FrontEndSetup = value;
                         break;
                     case 6:
-                        m_p6.FrontEndSetup = value;
+                        m_ApdParameters.FrontEndSetup = value;
                         break;
                     case 7:
-                        m_p7.FrontEndSetup = value;
+                        m_PowerParameters.FrontEndSetup = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1479,19 +1479,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.GateDelay;
+                        return m_IQPairsParameters.GateDelay;
                     case 1:
-                        return m_p1.GateDelay;
+                        return m_HardwareFFTParameters.GateDelay;
                     case 2:
-                        return m_p2.GateDelay;
+                        return m_IQPairsStreamParameters.GateDelay;
                     case 3:
-                        return m_p3.GateDelay;
+                        return m_RealTimeSAParameters.GateDelay;
                     case 4:
-                        return m_p4.GateDelay;
+                        return m_EMCTimeDomainParameters.GateDelay;
                     case 5:
-                        return m_p5.GateDelay;
+                        return m_EMCMonitorSpectrumParameters.GateDelay;
                     case 6:
-                        return m_p6.GateDelay;
+                        return m_ApdParameters.GateDelay;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
 
@@ -1503,25 +1503,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.GateDelay = value;
+                        m_IQPairsParameters.GateDelay = value;
                         break;
                     case 1:
-                        m_p1.GateDelay = value;
+                        m_HardwareFFTParameters.GateDelay = value;
                         break;
                     case 2:
-                        m_p2.GateDelay = value;
+                        m_IQPairsStreamParameters.GateDelay = value;
                         break;
                     case 3:
-                        m_p3.GateDelay = value;
+                        m_RealTimeSAParameters.GateDelay = value;
                         break;
                     case 4:
-                        m_p4.GateDelay = value;
+                        m_EMCTimeDomainParameters.GateDelay = value;
                         break;
                     case 5:
-                        m_p5.GateDelay = value;
+                        m_EMCMonitorSpectrumParameters.GateDelay = value;
                         break;
                     case 6:
-                        m_p6.GateDelay = value;
+                        m_ApdParameters.GateDelay = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");

@@ -18,19 +18,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.PxiTriggerOutputPolarity;
+                        return m_IQPairsParameters.PxiTriggerOutputPolarity;
                     case 1:
-                        return m_p1.PxiTriggerOutputPolarity;
+                        return m_HardwareFFTParameters.PxiTriggerOutputPolarity;
                     case 2:
-                        return m_p2.PxiTriggerOutputPolarity;
+                        return m_IQPairsStreamParameters.PxiTriggerOutputPolarity;
                     case 3:
-                        return m_p3.PxiTriggerOutputPolarity;
+                        return m_RealTimeSAParameters.PxiTriggerOutputPolarity;
                     case 4:
-                        return m_p4.PxiTriggerOutputPolarity;
+                        return m_EMCTimeDomainParameters.PxiTriggerOutputPolarity;
                     case 5:
-                        return m_p5.PxiTriggerOutputPolarity;
+                        return m_EMCMonitorSpectrumParameters.PxiTriggerOutputPolarity;
                     case 6:
-                        return m_p6.PxiTriggerOutputPolarity;
+                        return m_ApdParameters.PxiTriggerOutputPolarity;
                     // The default branch covers both a selector whose parameter set lacks this
                     // setting and a selector outside the known range. The message is the same in
                     // both cases, so the exception alone does not say which one happened.
@@ -46,25 +46,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.PxiTriggerOutputPolarity = value;
+                        m_IQPairsParameters.PxiTriggerOutputPolarity = value;
                         break;
                     case 1:
-                        m_p1.PxiTriggerOutputPolarity = value;
+                        m_HardwareFFTParameters.PxiTriggerOutputPolarity = value;
                         break;
                     case 2:
-                        m_p2.PxiTriggerOutputPolarity = value;
+                        m_IQPairsStreamParameters.PxiTriggerOutputPolarity = value;
                         break;
                     case 3:
-                        m_p3.PxiTriggerOutputPolarity = value;
+                        m_RealTimeSAParameters.PxiTriggerOutputPolarity = value;
                         break;
                     case 4:
-                        m_p4.PxiTriggerOutputPolarity = value;
+                        m_EMCTimeDomainParameters.PxiTriggerOutputPolarity = value;
                         break;
                     case 5:
-                        m_p5.PxiTriggerOutputPolarity = value;
+                        m_EMCMonitorSpectrumParameters.PxiTriggerOutputPolarity = value;
                         break;
                     case 6:
-                        m_p6.PxiTriggerOutputPolarity = value;
+                        m_ApdParameters.PxiTriggerOutputPolarity = value;
                         break;
                     // An unsupported selector throws before anything is assigned. A refused write
                     // leaves every parameter set unchanged.
@@ -84,9 +84,9 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                     // including 7, reaches the default branch and throws. Callers must check the
                     // active selector before reading this, or catch the exception.
                     case 4:
-                        return m_p4.RBW;
+                        return m_EMCTimeDomainParameters.RBW;
                     case 5:
-                        return m_p5.RBW;
+                        return m_EMCMonitorSpectrumParameters.RBW;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -96,10 +96,10 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 4:
-                        m_p4.RBW = value;
+                        m_EMCTimeDomainParameters.RBW = value;
                         break;
                     case 5:
-                        m_p5.RBW = value;
+                        m_EMCMonitorSpectrumParameters.RBW = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -117,19 +117,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.RecycleData;
+                        return m_IQPairsParameters.RecycleData;
                     case 1:
-                        return m_p1.RecycleData;
+                        return m_HardwareFFTParameters.RecycleData;
                     case 2:
-                        return m_p2.RecycleData;
+                        return m_IQPairsStreamParameters.RecycleData;
                     case 3:
-                        return m_p3.RecycleData;
+                        return m_RealTimeSAParameters.RecycleData;
                     case 4:
-                        return m_p4.RecycleData;
+                        return m_EMCTimeDomainParameters.RecycleData;
                     case 5:
-                        return m_p5.RecycleData;
+                        return m_EMCMonitorSpectrumParameters.RecycleData;
                     case 6:
-                        return m_p6.RecycleData;
+                        return m_ApdParameters.RecycleData;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -139,25 +139,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.RecycleData = value;
+                        m_IQPairsParameters.RecycleData = value;
                         break;
                     case 1:
-                        m_p1.RecycleData = value;
+                        m_HardwareFFTParameters.RecycleData = value;
                         break;
                     case 2:
-                        m_p2.RecycleData = value;
+                        m_IQPairsStreamParameters.RecycleData = value;
                         break;
                     case 3:
-                        m_p3.RecycleData = value;
+                        m_RealTimeSAParameters.RecycleData = value;
                         break;
                     case 4:
-                        m_p4.RecycleData = value;
+                        m_EMCTimeDomainParameters.RecycleData = value;
                         break;
                     case 5:
-                        m_p5.RecycleData = value;
+                        m_EMCMonitorSpectrumParameters.RecycleData = value;
                         break;
                     case 6:
-                        m_p6.RecycleData = value;
+                        m_ApdParameters.RecycleData = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -177,19 +177,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.RelativeWBBurstTrigger;
+                        return m_IQPairsParameters.RelativeWBBurstTrigger;
                     case 1:
-                        return m_p1.RelativeWBBurstTrigger;
+                        return m_HardwareFFTParameters.RelativeWBBurstTrigger;
                     case 2:
-                        return m_p2.RelativeWBBurstTrigger;
+                        return m_IQPairsStreamParameters.RelativeWBBurstTrigger;
                     case 3:
-                        return m_p3.RelativeWBBurstTrigger;
+                        return m_RealTimeSAParameters.RelativeWBBurstTrigger;
                     case 4:
-                        return m_p4.RelativeWBBurstTrigger;
+                        return m_EMCTimeDomainParameters.RelativeWBBurstTrigger;
                     case 5:
-                        return m_p5.RelativeWBBurstTrigger;
+                        return m_EMCMonitorSpectrumParameters.RelativeWBBurstTrigger;
                     case 6:
-                        return m_p6.RelativeWBBurstTrigger;
+                        return m_ApdParameters.RelativeWBBurstTrigger;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -199,25 +199,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.RelativeWBBurstTrigger = value;
+                        m_IQPairsParameters.RelativeWBBurstTrigger = value;
                         break;
                     case 1:
-                        m_p1.RelativeWBBurstTrigger = value;
+                        m_HardwareFFTParameters.RelativeWBBurstTrigger = value;
                         break;
                     case 2:
-                        m_p2.RelativeWBBurstTrigger = value;
+                        m_IQPairsStreamParameters.RelativeWBBurstTrigger = value;
                         break;
                     case 3:
-                        m_p3.RelativeWBBurstTrigger = value;
+                        m_RealTimeSAParameters.RelativeWBBurstTrigger = value;
                         break;
                     case 4:
-                        m_p4.RelativeWBBurstTrigger = value;
+                        m_EMCTimeDomainParameters.RelativeWBBurstTrigger = value;
                         break;
                     case 5:
-                        m_p5.RelativeWBBurstTrigger = value;
+                        m_EMCMonitorSpectrumParameters.RelativeWBBurstTrigger = value;
                         break;
                     case 6:
-                        m_p6.RelativeWBBurstTrigger = value;
+                        m_ApdParameters.RelativeWBBurstTrigger = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -236,19 +236,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.RelativeWBBurstTriggerPeakHoldTime;
+                        return m_IQPairsParameters.RelativeWBBurstTriggerPeakHoldTime;
                     case 1:
-                        return m_p1.RelativeWBBurstTriggerPeakHoldTime;
+                        return m_HardwareFFTParameters.RelativeWBBurstTriggerPeakHoldTime;
                     case 2:
-                        return m_p2.RelativeWBBurstTriggerPeakHoldTime;
+                        return m_IQPairsStreamParameters.RelativeWBBurstTriggerPeakHoldTime;
                     case 3:
-                        return m_p3.RelativeWBBurstTriggerPeakHoldTime;
+                        return m_RealTimeSAParameters.RelativeWBBurstTriggerPeakHoldTime;
                     case 4:
-                        return m_p4.RelativeWBBurstTriggerPeakHoldTime;
+                        return m_EMCTimeDomainParameters.RelativeWBBurstTriggerPeakHoldTime;
                     case 5:
-                        return m_p5.RelativeWBBurstTriggerPeakHoldTime;
+                        return m_EMCMonitorSpectrumParameters.RelativeWBBurstTriggerPeakHoldTime;
                     case 6:
-                        return m_p6.RelativeWBBurstTriggerPeakHoldTime;
+                        return m_ApdParameters.RelativeWBBurstTriggerPeakHoldTime;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -258,25 +258,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.RelativeWBBurstTriggerPeakHoldTime = value;
+                        m_IQPairsParameters.RelativeWBBurstTriggerPeakHoldTime = value;
                         break;
                     case 1:
-                        m_p1.RelativeWBBurstTriggerPeakHoldTime = value;
+                        m_HardwareFFTParameters.RelativeWBBurstTriggerPeakHoldTime = value;
                         break;
                     case 2:
-                        m_p2.RelativeWBBurstTriggerPeakHoldTime = value;
+                        m_IQPairsStreamParameters.RelativeWBBurstTriggerPeakHoldTime = value;
                         break;
                     case 3:
-                        m_p3.RelativeWBBurstTriggerPeakHoldTime = value;
+                        m_RealTimeSAParameters.RelativeWBBurstTriggerPeakHoldTime = value;
                         break;
                     case 4:
-                        m_p4.RelativeWBBurstTriggerPeakHoldTime = value;
+                        m_EMCTimeDomainParameters.RelativeWBBurstTriggerPeakHoldTime = value;
                         break;
                     case 5:
-                        m_p5.RelativeWBBurstTriggerPeakHoldTime = value;
+                        m_EMCMonitorSpectrumParameters.RelativeWBBurstTriggerPeakHoldTime = value;
                         break;
                     case 6:
-                        m_p6.RelativeWBBurstTriggerPeakHoldTime = value;
+                        m_ApdParameters.RelativeWBBurstTriggerPeakHoldTime = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -291,7 +291,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 7:
-                        return m_p7.ResolutionBW;
+                        return m_PowerParameters.ResolutionBW;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -301,7 +301,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 7:
-                        m_p7.ResolutionBW = value;
+                        m_PowerParameters.ResolutionBW = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -316,7 +316,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 7:
-                        return m_p7.ResolutionBWMode;
+                        return m_PowerParameters.ResolutionBWMode;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -326,7 +326,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 7:
-                        m_p7.ResolutionBWMode = value;
+                        m_PowerParameters.ResolutionBWMode = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -346,21 +346,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.ResourceHandle;
+                        return m_IQPairsParameters.ResourceHandle;
                     case 1:
-                        return m_p1.ResourceHandle;
+                        return m_HardwareFFTParameters.ResourceHandle;
                     case 2:
-                        return m_p2.ResourceHandle;
+                        return m_IQPairsStreamParameters.ResourceHandle;
                     case 3:
-                        return m_p3.ResourceHandle;
+                        return m_RealTimeSAParameters.ResourceHandle;
                     case 4:
-                        return m_p4.ResourceHandle;
+                        return m_EMCTimeDomainParameters.ResourceHandle;
                     case 5:
-                        return m_p5.ResourceHandle;
+                        return m_EMCMonitorSpectrumParameters.ResourceHandle;
                     case 6:
-                        return m_p6.ResourceHandle;
+                        return m_ApdParameters.ResourceHandle;
                     case 7:
-                        return m_p7.ResourceHandle;
+                        return m_PowerParameters.ResourceHandle;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -370,28 +370,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.ResourceHandle = value;
+                        m_IQPairsParameters.ResourceHandle = value;
                         break;
                     case 1:
-                        m_p1.ResourceHandle = value;
+                        m_HardwareFFTParameters.ResourceHandle = value;
                         break;
                     case 2:
-                        m_p2.ResourceHandle = value;
+                        m_IQPairsStreamParameters.ResourceHandle = value;
                         break;
                     case 3:
-                        m_p3.ResourceHandle = value;
+                        m_RealTimeSAParameters.ResourceHandle = value;
                         break;
                     case 4:
-                        m_p4.ResourceHandle = value;
+                        m_EMCTimeDomainParameters.ResourceHandle = value;
                         break;
                     case 5:
-                        m_p5.ResourceHandle = value;
+                        m_EMCMonitorSpectrumParameters.ResourceHandle = value;
                         break;
                     case 6:
-                        m_p6.ResourceHandle = value;
+                        m_ApdParameters.ResourceHandle = value;
                         break;
                     case 7:
-                        m_p7.ResourceHandle = value;
+                        m_PowerParameters.ResourceHandle = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -406,10 +406,10 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     // ResultsUpdateRate is served only when m_selector is 3. The getter hands back
-                    // the array that m_p3 returns, and the setter passes the caller's array
+                    // the array that m_RealTimeSAParameters returns, and the setter passes the caller's array
                     // straight through.
                     case 3:
-                        return m_p3.ResultsUpdateRate;
+                        return m_RealTimeSAParameters.ResultsUpdateRate;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -419,7 +419,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 3:
-                        m_p3.ResultsUpdateRate = value;
+                        m_RealTimeSAParameters.ResultsUpdateRate = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -438,19 +438,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.RFGain;
+                        return m_IQPairsParameters.RFGain;
                     case 1:
-                        return m_p1.RFGain;
+                        return m_HardwareFFTParameters.RFGain;
                     case 2:
-                        return m_p2.RFGain;
+                        return m_IQPairsStreamParameters.RFGain;
                     case 3:
-                        return m_p3.RFGain;
+                        return m_RealTimeSAParameters.RFGain;
                     case 4:
-                        return m_p4.RFGain;
+                        return m_EMCTimeDomainParameters.RFGain;
                     case 5:
-                        return m_p5.RFGain;
+                        return m_EMCMonitorSpectrumParameters.RFGain;
                     case 6:
-                        return m_p6.RFGain;
+                        return m_ApdParameters.RFGain;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -460,25 +460,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.RFGain = value;
+                        m_IQPairsParameters.RFGain = value;
                         break;
                     case 1:
-                        m_p1.RFGain = value;
+                        m_HardwareFFTParameters.RFGain = value;
                         break;
                     case 2:
-                        m_p2.RFGain = value;
+                        m_IQPairsStreamParameters.RFGain = value;
                         break;
                     case 3:
-                        m_p3.RFGain = value;
+                        m_RealTimeSAParameters.RFGain = value;
                         break;
                     case 4:
-                        m_p4.RFGain = value;
+                        m_EMCTimeDomainParameters.RFGain = value;
                         break;
                     case 5:
-                        m_p5.RFGain = value;
+                        m_EMCMonitorSpectrumParameters.RFGain = value;
                         break;
                     case 6:
-                        m_p6.RFGain = value;
+                        m_ApdParameters.RFGain = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -498,19 +498,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.RFPresel_BandLock;
+                        return m_IQPairsParameters.RFPresel_BandLock;
                     case 1:
-                        return m_p1.RFPresel_BandLock;
+                        return m_HardwareFFTParameters.RFPresel_BandLock;
                     case 2:
-                        return m_p2.RFPresel_BandLock;
+                        return m_IQPairsStreamParameters.RFPresel_BandLock;
                     case 3:
-                        return m_p3.RFPresel_BandLock;
+                        return m_RealTimeSAParameters.RFPresel_BandLock;
                     case 4:
-                        return m_p4.RFPresel_BandLock;
+                        return m_EMCTimeDomainParameters.RFPresel_BandLock;
                     case 5:
-                        return m_p5.RFPresel_BandLock;
+                        return m_EMCMonitorSpectrumParameters.RFPresel_BandLock;
                     case 6:
-                        return m_p6.RFPresel_BandLock;
+                        return m_ApdParameters.RFPresel_BandLock;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -520,25 +520,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.RFPresel_BandLock = value;
+                        m_IQPairsParameters.RFPresel_BandLock = value;
                         break;
                     case 1:
-                        m_p1.RFPresel_BandLock = value;
+                        m_HardwareFFTParameters.RFPresel_BandLock = value;
                         break;
                     case 2:
-                        m_p2.RFPresel_BandLock = value;
+                        m_IQPairsStreamParameters.RFPresel_BandLock = value;
                         break;
                     case 3:
-                        m_p3.RFPresel_BandLock = value;
+                        m_RealTimeSAParameters.RFPresel_BandLock = value;
                         break;
                     case 4:
-                        m_p4.RFPresel_BandLock = value;
+                        m_EMCTimeDomainParameters.RFPresel_BandLock = value;
                         break;
                     case 5:
-                        m_p5.RFPresel_BandLock = value;
+                        m_EMCMonitorSpectrumParameters.RFPresel_BandLock = value;
                         break;
                     case 6:
-                        m_p6.RFPresel_BandLock = value;
+                        m_ApdParameters.RFPresel_BandLock = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -553,19 +553,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.RFPresel_CalPath;
+                        return m_IQPairsParameters.RFPresel_CalPath;
                     case 1:
-                        return m_p1.RFPresel_CalPath;
+                        return m_HardwareFFTParameters.RFPresel_CalPath;
                     case 2:
-                        return m_p2.RFPresel_CalPath;
+                        return m_IQPairsStreamParameters.RFPresel_CalPath;
                     case 3:
-                        return m_p3.RFPresel_CalPath;
+                        return m_RealTimeSAParameters.RFPresel_CalPath;
                     case 4:
-                        return m_p4.RFPresel_CalPath;
+                        return m_EMCTimeDomainParameters.RFPresel_CalPath;
                     case 5:
-                        return m_p5.RFPresel_CalPath;
+                        return m_EMCMonitorSpectrumParameters.RFPresel_CalPath;
                     case 6:
-                        return m_p6.RFPresel_CalPath;
+                        return m_ApdParameters.RFPresel_CalPath;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -575,25 +575,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.RFPresel_CalPath = value;
+                        m_IQPairsParameters.RFPresel_CalPath = value;
                         break;
                     case 1:
-                        m_p1.RFPresel_CalPath = value;
+                        m_HardwareFFTParameters.RFPresel_CalPath = value;
                         break;
                     case 2:
-                        m_p2.RFPresel_CalPath = value;
+                        m_IQPairsStreamParameters.RFPresel_CalPath = value;
                         break;
                     case 3:
-                        m_p3.RFPresel_CalPath = value;
+                        m_RealTimeSAParameters.RFPresel_CalPath = value;
                         break;
                     case 4:
-                        m_p4.RFPresel_CalPath = value;
+                        m_EMCTimeDomainParameters.RFPresel_CalPath = value;
                         break;
                     case 5:
-                        m_p5.RFPresel_CalPath = value;
+                        m_EMCMonitorSpectrumParameters.RFPresel_CalPath = value;
                         break;
                     case 6:
-                        m_p6.RFPresel_CalPath = value;
+                        m_ApdParameters.RFPresel_CalPath = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -608,19 +608,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.RFPresel_DDSFrequency;
+                        return m_IQPairsParameters.RFPresel_DDSFrequency;
                     case 1:
-                        return m_p1.RFPresel_DDSFrequency;
+                        return m_HardwareFFTParameters.RFPresel_DDSFrequency;
                     case 2:
-                        return m_p2.RFPresel_DDSFrequency;
+                        return m_IQPairsStreamParameters.RFPresel_DDSFrequency;
                     case 3:
-                        return m_p3.RFPresel_DDSFrequency;
+                        return m_RealTimeSAParameters.RFPresel_DDSFrequency;
                     case 4:
-                        return m_p4.RFPresel_DDSFrequency;
+                        return m_EMCTimeDomainParameters.RFPresel_DDSFrequency;
                     case 5:
-                        return m_p5.RFPresel_DDSFrequency;
+                        return m_EMCMonitorSpectrumParameters.RFPresel_DDSFrequency;
                     case 6:
-                        return m_p6.RFPresel_DDSFrequency;
+                        return m_ApdParameters.RFPresel_DDSFrequency;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -630,25 +630,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.RFPresel_DDSFrequency = value;
+                        m_IQPairsParameters.RFPresel_DDSFrequency = value;
                         break;
                     case 1:
-                        m_p1.RFPresel_DDSFrequency = value;
+                        m_HardwareFFTParameters.RFPresel_DDSFrequency = value;
                         break;
                     case 2:
-                        m_p2.RFPresel_DDSFrequency = value;
+                        m_IQPairsStreamParameters.RFPresel_DDSFrequency = value;
                         break;
                     case 3:
-                        m_p3.RFPresel_DDSFrequency = value;
+                        m_RealTimeSAParameters.RFPresel_DDSFrequency = value;
                         break;
                     case 4:
-                        m_p4.RFPresel_DDSFrequency = value;
+                        m_EMCTimeDomainParameters.RFPresel_DDSFrequency = value;
                         break;
                     case 5:
-                        m_p5.RFPresel_DDSFrequency = value;
+                        m_EMCMonitorSpectrumParameters.RFPresel_DDSFrequency = value;
                         break;
                     case 6:
-                        m_p6.RFPresel_DDSFrequency = value;
+                        m_ApdParameters.RFPresel_DDSFrequency = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -663,19 +663,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.RFPresel_Filter_Selection;
+                        return m_IQPairsParameters.RFPresel_Filter_Selection;
                     case 1:
-                        return m_p1.RFPresel_Filter_Selection;
+                        return m_HardwareFFTParameters.RFPresel_Filter_Selection;
                     case 2:
-                        return m_p2.RFPresel_Filter_Selection;
+                        return m_IQPairsStreamParameters.RFPresel_Filter_Selection;
                     case 3:
-                        return m_p3.RFPresel_Filter_Selection;
+                        return m_RealTimeSAParameters.RFPresel_Filter_Selection;
                     case 4:
-                        return m_p4.RFPresel_Filter_Selection;
+                        return m_EMCTimeDomainParameters.RFPresel_Filter_Selection;
                     case 5:
-                        return m_p5.RFPresel_Filter_Selection;
+                        return m_EMCMonitorSpectrumParameters.RFPresel_Filter_Selection;
                     case 6:
-                        return m_p6.RFPresel_Filter_Selection;
+                        return m_ApdParameters.RFPresel_Filter_Selection;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -685,25 +685,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.RFPresel_Filter_Selection = value;
+                        m_IQPairsParameters.RFPresel_Filter_Selection = value;
                         break;
                     case 1:
-                        m_p1.RFPresel_Filter_Selection = value;
+                        m_HardwareFFTParameters.RFPresel_Filter_Selection = value;
                         break;
                     case 2:
-                        m_p2.RFPresel_Filter_Selection = value;
+                        m_IQPairsStreamParameters.RFPresel_Filter_Selection = value;
                         break;
                     case 3:
-                        m_p3.RFPresel_Filter_Selection = value;
+                        m_RealTimeSAParameters.RFPresel_Filter_Selection = value;
                         break;
                     case 4:
-                        m_p4.RFPresel_Filter_Selection = value;
+                        m_EMCTimeDomainParameters.RFPresel_Filter_Selection = value;
                         break;
                     case 5:
-                        m_p5.RFPresel_Filter_Selection = value;
+                        m_EMCMonitorSpectrumParameters.RFPresel_Filter_Selection = value;
                         break;
                     case 6:
-                        m_p6.RFPresel_Filter_Selection = value;
+                        m_ApdParameters.RFPresel_Filter_Selection = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -718,19 +718,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.RFPresel_FilterTuningFrequency;
+                        return m_IQPairsParameters.RFPresel_FilterTuningFrequency;
                     case 1:
-                        return m_p1.RFPresel_FilterTuningFrequency;
+                        return m_HardwareFFTParameters.RFPresel_FilterTuningFrequency;
                     case 2:
-                        return m_p2.RFPresel_FilterTuningFrequency;
+                        return m_IQPairsStreamParameters.RFPresel_FilterTuningFrequency;
                     case 3:
-                        return m_p3.RFPresel_FilterTuningFrequency;
+                        return m_RealTimeSAParameters.RFPresel_FilterTuningFrequency;
                     case 4:
-                        return m_p4.RFPresel_FilterTuningFrequency;
+                        return m_EMCTimeDomainParameters.RFPresel_FilterTuningFrequency;
                     case 5:
-                        return m_p5.RFPresel_FilterTuningFrequency;
+                        return m_EMCMonitorSpectrumParameters.RFPresel_FilterTuningFrequency;
                     case 6:
-                        return m_p6.RFPresel_FilterTuningFrequency;
+                        return m_ApdParameters.RFPresel_FilterTuningFrequency;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -740,25 +740,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.RFPresel_FilterTuningFrequency = value;
+                        m_IQPairsParameters.RFPresel_FilterTuningFrequency = value;
                         break;
                     case 1:
-                        m_p1.RFPresel_FilterTuningFrequency = value;
+                        m_HardwareFFTParameters.RFPresel_FilterTuningFrequency = value;
                         break;
                     case 2:
-                        m_p2.RFPresel_FilterTuningFrequency = value;
+                        m_IQPairsStreamParameters.RFPresel_FilterTuningFrequency = value;
                         break;
                     case 3:
-                        m_p3.RFPresel_FilterTuningFrequency = value;
+                        m_RealTimeSAParameters.RFPresel_FilterTuningFrequency = value;
                         break;
                     case 4:
-                        m_p4.RFPresel_FilterTuningFrequency = value;
+                        m_EMCTimeDomainParameters.RFPresel_FilterTuningFrequency = value;
                         break;
                     case 5:
-                        m_p5.RFPresel_FilterTuningFrequency = value;
+                        m_EMCMonitorSpectrumParameters.RFPresel_FilterTuningFrequency = value;
                         break;
                     case 6:
-                        m_p6.RFPresel_FilterTuningFrequency = value;
+                        m_ApdParameters.RFPresel_FilterTuningFrequency = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -776,7 +776,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                     // InvalidOperationException, so a generic caller cannot treat this as a common
                     // setting.
                     case 6:
-                        return m_p6.SampleRate;
+                        return m_ApdParameters.SampleRate;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -786,7 +786,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 6:
-                        m_p6.SampleRate = value;
+                        m_ApdParameters.SampleRate = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -805,19 +805,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.SampleTime;
+                        return m_IQPairsParameters.SampleTime;
                     case 1:
-                        return m_p1.SampleTime;
+                        return m_HardwareFFTParameters.SampleTime;
                     case 2:
-                        return m_p2.SampleTime;
+                        return m_IQPairsStreamParameters.SampleTime;
                     case 3:
-                        return m_p3.SampleTime;
+                        return m_RealTimeSAParameters.SampleTime;
                     case 4:
-                        return m_p4.SampleTime;
+                        return m_EMCTimeDomainParameters.SampleTime;
                     case 5:
-                        return m_p5.SampleTime;
+                        return m_EMCMonitorSpectrumParameters.SampleTime;
                     case 6:
-                        return m_p6.SampleTime;
+                        return m_ApdParameters.SampleTime;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -827,25 +827,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.SampleTime = value;
+                        m_IQPairsParameters.SampleTime = value;
                         break;
                     case 1:
-                        m_p1.SampleTime = value;
+                        m_HardwareFFTParameters.SampleTime = value;
                         break;
                     case 2:
-                        m_p2.SampleTime = value;
+                        m_IQPairsStreamParameters.SampleTime = value;
                         break;
                     case 3:
-                        m_p3.SampleTime = value;
+                        m_RealTimeSAParameters.SampleTime = value;
                         break;
                     case 4:
-                        m_p4.SampleTime = value;
+                        m_EMCTimeDomainParameters.SampleTime = value;
                         break;
                     case 5:
-                        m_p5.SampleTime = value;
+                        m_EMCMonitorSpectrumParameters.SampleTime = value;
                         break;
                     case 6:
-                        m_p6.SampleTime = value;
+                        m_ApdParameters.SampleTime = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -865,21 +865,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.SecondInputAttenuation;
+                        return m_IQPairsParameters.SecondInputAttenuation;
                     case 1:
-                        return m_p1.SecondInputAttenuation;
+                        return m_HardwareFFTParameters.SecondInputAttenuation;
                     case 2:
-                        return m_p2.SecondInputAttenuation;
+                        return m_IQPairsStreamParameters.SecondInputAttenuation;
                     case 3:
-                        return m_p3.SecondInputAttenuation;
+                        return m_RealTimeSAParameters.SecondInputAttenuation;
                     case 4:
-                        return m_p4.SecondInputAttenuation;
+                        return m_EMCTimeDomainParameters.SecondInputAttenuation;
                     case 5:
-                        return m_p5.SecondInputAttenuation;
+                        return m_EMCMonitorSpectrumParameters.SecondInputAttenuation;
                     case 6:
-                        return m_p6.SecondInputAttenuation;
+                        return m_ApdParameters.SecondInputAttenuation;
                     case 7:
-                        return m_p7.SecondInputAttenuation;
+                        return m_PowerParameters.SecondInputAttenuation;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -889,28 +889,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.SecondInputAttenuation = value;
+                        m_IQPairsParameters.SecondInputAttenuation = value;
                         break;
                     case 1:
-                        m_p1.SecondInputAttenuation = value;
+                        m_HardwareFFTParameters.SecondInputAttenuation = value;
                         break;
                     case 2:
-                        m_p2.SecondInputAttenuation = value;
+                        m_IQPairsStreamParameters.SecondInputAttenuation = value;
                         break;
                     case 3:
-                        m_p3.SecondInputAttenuation = value;
+                        m_RealTimeSAParameters.SecondInputAttenuation = value;
                         break;
                     case 4:
-                        m_p4.SecondInputAttenuation = value;
+                        m_EMCTimeDomainParameters.SecondInputAttenuation = value;
                         break;
                     case 5:
-                        m_p5.SecondInputAttenuation = value;
+                        m_EMCMonitorSpectrumParameters.SecondInputAttenuation = value;
                         break;
                     case 6:
-                        m_p6.SecondInputAttenuation = value;
+                        m_ApdParameters.SecondInputAttenuation = value;
                         break;
                     case 7:
-                        m_p7.SecondInputAttenuation = value;
+                        m_PowerParameters.SecondInputAttenuation = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -929,21 +929,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.SegmentCount;
+                        return m_IQPairsParameters.SegmentCount;
                     case 1:
-                        return m_p1.SegmentCount;
+                        return m_HardwareFFTParameters.SegmentCount;
                     case 2:
-                        return m_p2.SegmentCount;
+                        return m_IQPairsStreamParameters.SegmentCount;
                     case 3:
-                        return m_p3.SegmentCount;
+                        return m_RealTimeSAParameters.SegmentCount;
                     case 4:
-                        return m_p4.SegmentCount;
+                        return m_EMCTimeDomainParameters.SegmentCount;
                     case 5:
-                        return m_p5.SegmentCount;
+                        return m_EMCMonitorSpectrumParameters.SegmentCount;
                     case 6:
-                        return m_p6.SegmentCount;
+                        return m_ApdParameters.SegmentCount;
                     case 7:
-                        return m_p7.SegmentCount;
+                        return m_PowerParameters.SegmentCount;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -953,28 +953,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.SegmentCount = value;
+                        m_IQPairsParameters.SegmentCount = value;
                         break;
                     case 1:
-                        m_p1.SegmentCount = value;
+                        m_HardwareFFTParameters.SegmentCount = value;
                         break;
                     case 2:
-                        m_p2.SegmentCount = value;
+                        m_IQPairsStreamParameters.SegmentCount = value;
                         break;
                     case 3:
-                        m_p3.SegmentCount = value;
+                        m_RealTimeSAParameters.SegmentCount = value;
                         break;
                     case 4:
-                        m_p4.SegmentCount = value;
+                        m_EMCTimeDomainParameters.SegmentCount = value;
                         break;
                     case 5:
-                        m_p5.SegmentCount = value;
+                        m_EMCMonitorSpectrumParameters.SegmentCount = value;
                         break;
                     case 6:
-                        m_p6.SegmentCount = value;
+                        m_ApdParameters.SegmentCount = value;
                         break;
                     case 7:
-                        m_p7.SegmentCount = value;
+                        m_PowerParameters.SegmentCount = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -989,21 +989,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.SegmentedCapture;
+                        return m_IQPairsParameters.SegmentedCapture;
                     case 1:
-                        return m_p1.SegmentedCapture;
+                        return m_HardwareFFTParameters.SegmentedCapture;
                     case 2:
-                        return m_p2.SegmentedCapture;
+                        return m_IQPairsStreamParameters.SegmentedCapture;
                     case 3:
-                        return m_p3.SegmentedCapture;
+                        return m_RealTimeSAParameters.SegmentedCapture;
                     case 4:
-                        return m_p4.SegmentedCapture;
+                        return m_EMCTimeDomainParameters.SegmentedCapture;
                     case 5:
-                        return m_p5.SegmentedCapture;
+                        return m_EMCMonitorSpectrumParameters.SegmentedCapture;
                     case 6:
-                        return m_p6.SegmentedCapture;
+                        return m_ApdParameters.SegmentedCapture;
                     case 7:
-                        return m_p7.SegmentedCapture;
+                        return m_PowerParameters.SegmentedCapture;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -1013,28 +1013,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.SegmentedCapture = value;
+                        m_IQPairsParameters.SegmentedCapture = value;
                         break;
                     case 1:
-                        m_p1.SegmentedCapture = value;
+                        m_HardwareFFTParameters.SegmentedCapture = value;
                         break;
                     case 2:
-                        m_p2.SegmentedCapture = value;
+                        m_IQPairsStreamParameters.SegmentedCapture = value;
                         break;
                     case 3:
-                        m_p3.SegmentedCapture = value;
+                        m_RealTimeSAParameters.SegmentedCapture = value;
                         break;
                     case 4:
-                        m_p4.SegmentedCapture = value;
+                        m_EMCTimeDomainParameters.SegmentedCapture = value;
                         break;
                     case 5:
-                        m_p5.SegmentedCapture = value;
+                        m_EMCMonitorSpectrumParameters.SegmentedCapture = value;
                         break;
                     case 6:
-                        m_p6.SegmentedCapture = value;
+                        m_ApdParameters.SegmentedCapture = value;
                         break;
                     case 7:
-                        m_p7.SegmentedCapture = value;
+                        m_PowerParameters.SegmentedCapture = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -1054,21 +1054,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.SegmentLength;
+                        return m_IQPairsParameters.SegmentLength;
                     case 1:
-                        return m_p1.SegmentLength;
+                        return m_HardwareFFTParameters.SegmentLength;
                     case 2:
-                        return m_p2.SegmentLength;
+                        return m_IQPairsStreamParameters.SegmentLength;
                     case 3:
-                        return m_p3.SegmentLength;
+                        return m_RealTimeSAParameters.SegmentLength;
                     case 4:
-                        return m_p4.SegmentLength;
+                        return m_EMCTimeDomainParameters.SegmentLength;
                     case 5:
-                        return m_p5.SegmentLength;
+                        return m_EMCMonitorSpectrumParameters.SegmentLength;
                     case 6:
-                        return m_p6.SegmentLength;
+                        return m_ApdParameters.SegmentLength;
                     case 7:
-                        return m_p7.SegmentLength;
+                        return m_PowerParameters.SegmentLength;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -1078,28 +1078,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.SegmentLength = value;
+                        m_IQPairsParameters.SegmentLength = value;
                         break;
                     case 1:
-                        m_p1.SegmentLength = value;
+                        m_HardwareFFTParameters.SegmentLength = value;
                         break;
                     case 2:
-                        m_p2.SegmentLength = value;
+                        m_IQPairsStreamParameters.SegmentLength = value;
                         break;
                     case 3:
-                        m_p3.SegmentLength = value;
+                        m_RealTimeSAParameters.SegmentLength = value;
                         break;
                     case 4:
-                        m_p4.SegmentLength = value;
+                        m_EMCTimeDomainParameters.SegmentLength = value;
                         break;
                     case 5:
-                        m_p5.SegmentLength = value;
+                        m_EMCMonitorSpectrumParameters.SegmentLength = value;
                         break;
                     case 6:
-                        m_p6.SegmentLength = value;
+                        m_ApdParameters.SegmentLength = value;
                         break;
                     case 7:
-                        m_p7.SegmentLength = value;
+                        m_PowerParameters.SegmentLength = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -1117,21 +1117,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.SegmentLengthPoints;
+                        return m_IQPairsParameters.SegmentLengthPoints;
                     case 1:
-                        return m_p1.SegmentLengthPoints;
+                        return m_HardwareFFTParameters.SegmentLengthPoints;
                     case 2:
-                        return m_p2.SegmentLengthPoints;
+                        return m_IQPairsStreamParameters.SegmentLengthPoints;
                     case 3:
-                        return m_p3.SegmentLengthPoints;
+                        return m_RealTimeSAParameters.SegmentLengthPoints;
                     case 4:
-                        return m_p4.SegmentLengthPoints;
+                        return m_EMCTimeDomainParameters.SegmentLengthPoints;
                     case 5:
-                        return m_p5.SegmentLengthPoints;
+                        return m_EMCMonitorSpectrumParameters.SegmentLengthPoints;
                     case 6:
-                        return m_p6.SegmentLengthPoints;
+                        return m_ApdParameters.SegmentLengthPoints;
                     case 7:
-                        return m_p7.SegmentLengthPoints;
+                        return m_PowerParameters.SegmentLengthPoints;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -1141,28 +1141,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.SegmentLengthPoints = value;
+                        m_IQPairsParameters.SegmentLengthPoints = value;
                         break;
                     case 1:
-                        m_p1.SegmentLengthPoints = value;
+                        m_HardwareFFTParameters.SegmentLengthPoints = value;
                         break;
                     case 2:
-                        m_p2.SegmentLengthPoints = value;
+                        m_IQPairsStreamParameters.SegmentLengthPoints = value;
                         break;
                     case 3:
-                        m_p3.SegmentLengthPoints = value;
+                        m_RealTimeSAParameters.SegmentLengthPoints = value;
                         break;
                     case 4:
-                        m_p4.SegmentLengthPoints = value;
+                        m_EMCTimeDomainParameters.SegmentLengthPoints = value;
                         break;
                     case 5:
-                        m_p5.SegmentLengthPoints = value;
+                        m_EMCMonitorSpectrumParameters.SegmentLengthPoints = value;
                         break;
                     case 6:
-                        m_p6.SegmentLengthPoints = value;
+                        m_ApdParameters.SegmentLengthPoints = value;
                         break;
                     case 7:
-                        m_p7.SegmentLengthPoints = value;
+                        m_PowerParameters.SegmentLengthPoints = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -1180,21 +1180,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.SegmentPostTrigger;
+                        return m_IQPairsParameters.SegmentPostTrigger;
                     case 1:
-                        return m_p1.SegmentPostTrigger;
+                        return m_HardwareFFTParameters.SegmentPostTrigger;
                     case 2:
-                        return m_p2.SegmentPostTrigger;
+                        return m_IQPairsStreamParameters.SegmentPostTrigger;
                     case 3:
-                        return m_p3.SegmentPostTrigger;
+                        return m_RealTimeSAParameters.SegmentPostTrigger;
                     case 4:
-                        return m_p4.SegmentPostTrigger;
+                        return m_EMCTimeDomainParameters.SegmentPostTrigger;
                     case 5:
-                        return m_p5.SegmentPostTrigger;
+                        return m_EMCMonitorSpectrumParameters.SegmentPostTrigger;
                     case 6:
-                        return m_p6.SegmentPostTrigger;
+                        return m_ApdParameters.SegmentPostTrigger;
                     case 7:
-                        return m_p7.SegmentPostTrigger;
+                        return m_PowerParameters.SegmentPostTrigger;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -1204,28 +1204,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.SegmentPostTrigger = value;
+                        m_IQPairsParameters.SegmentPostTrigger = value;
                         break;
                     case 1:
-                        m_p1.SegmentPostTrigger = value;
+                        m_HardwareFFTParameters.SegmentPostTrigger = value;
                         break;
                     case 2:
-                        m_p2.SegmentPostTrigger = value;
+                        m_IQPairsStreamParameters.SegmentPostTrigger = value;
                         break;
                     case 3:
-                        m_p3.SegmentPostTrigger = value;
+                        m_RealTimeSAParameters.SegmentPostTrigger = value;
                         break;
                     case 4:
-                        m_p4.SegmentPostTrigger = value;
+                        m_EMCTimeDomainParameters.SegmentPostTrigger = value;
                         break;
                     case 5:
-                        m_p5.SegmentPostTrigger = value;
+                        m_EMCMonitorSpectrumParameters.SegmentPostTrigger = value;
                         break;
                     case 6:
-                        m_p6.SegmentPostTrigger = value;
+                        m_ApdParameters.SegmentPostTrigger = value;
                         break;
                     case 7:
-                        m_p7.SegmentPostTrigger = value;
+                        m_PowerParameters.SegmentPostTrigger = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -1243,21 +1243,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.SegmentPostTriggerPoints;
+                        return m_IQPairsParameters.SegmentPostTriggerPoints;
                     case 1:
-                        return m_p1.SegmentPostTriggerPoints;
+                        return m_HardwareFFTParameters.SegmentPostTriggerPoints;
                     case 2:
-                        return m_p2.SegmentPostTriggerPoints;
+                        return m_IQPairsStreamParameters.SegmentPostTriggerPoints;
                     case 3:
-                        return m_p3.SegmentPostTriggerPoints;
+                        return m_RealTimeSAParameters.SegmentPostTriggerPoints;
                     case 4:
-                        return m_p4.SegmentPostTriggerPoints;
+                        return m_EMCTimeDomainParameters.SegmentPostTriggerPoints;
                     case 5:
-                        return m_p5.SegmentPostTriggerPoints;
+                        return m_EMCMonitorSpectrumParameters.SegmentPostTriggerPoints;
                     case 6:
-                        return m_p6.SegmentPostTriggerPoints;
+                        return m_ApdParameters.SegmentPostTriggerPoints;
                     case 7:
-                        return m_p7.SegmentPostTriggerPoints;
+                        return m_PowerParameters.SegmentPostTriggerPoints;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -1267,28 +1267,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.SegmentPostTriggerPoints = value;
+                        m_IQPairsParameters.SegmentPostTriggerPoints = value;
                         break;
                     case 1:
-                        m_p1.SegmentPostTriggerPoints = value;
+                        m_HardwareFFTParameters.SegmentPostTriggerPoints = value;
                         break;
                     case 2:
-                        m_p2.SegmentPostTriggerPoints = value;
+                        m_IQPairsStreamParameters.SegmentPostTriggerPoints = value;
                         break;
                     case 3:
-                        m_p3.SegmentPostTriggerPoints = value;
+                        m_RealTimeSAParameters.SegmentPostTriggerPoints = value;
                         break;
                     case 4:
-                        m_p4.SegmentPostTriggerPoints = value;
+                        m_EMCTimeDomainParameters.SegmentPostTriggerPoints = value;
                         break;
                     case 5:
-                        m_p5.SegmentPostTriggerPoints = value;
+                        m_EMCMonitorSpectrumParameters.SegmentPostTriggerPoints = value;
                         break;
                     case 6:
-                        m_p6.SegmentPostTriggerPoints = value;
+                        m_ApdParameters.SegmentPostTriggerPoints = value;
                         break;
                     case 7:
-                        m_p7.SegmentPostTriggerPoints = value;
+                        m_PowerParameters.SegmentPostTriggerPoints = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -1306,21 +1306,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.SegmentPreTrigger;
+                        return m_IQPairsParameters.SegmentPreTrigger;
                     case 1:
-                        return m_p1.SegmentPreTrigger;
+                        return m_HardwareFFTParameters.SegmentPreTrigger;
                     case 2:
-                        return m_p2.SegmentPreTrigger;
+                        return m_IQPairsStreamParameters.SegmentPreTrigger;
                     case 3:
-                        return m_p3.SegmentPreTrigger;
+                        return m_RealTimeSAParameters.SegmentPreTrigger;
                     case 4:
-                        return m_p4.SegmentPreTrigger;
+                        return m_EMCTimeDomainParameters.SegmentPreTrigger;
                     case 5:
-                        return m_p5.SegmentPreTrigger;
+                        return m_EMCMonitorSpectrumParameters.SegmentPreTrigger;
                     case 6:
-                        return m_p6.SegmentPreTrigger;
+                        return m_ApdParameters.SegmentPreTrigger;
                     case 7:
-                        return m_p7.SegmentPreTrigger;
+                        return m_PowerParameters.SegmentPreTrigger;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -1330,28 +1330,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.SegmentPreTrigger = value;
+                        m_IQPairsParameters.SegmentPreTrigger = value;
                         break;
                     case 1:
-                        m_p1.SegmentPreTrigger = value;
+                        m_HardwareFFTParameters.SegmentPreTrigger = value;
                         break;
                     case 2:
-                        m_p2.SegmentPreTrigger = value;
+                        m_IQPairsStreamParameters.SegmentPreTrigger = value;
                         break;
                     case 3:
-                        m_p3.SegmentPreTrigger = value;
+                        m_RealTimeSAParameters.SegmentPreTrigger = value;
                         break;
                     case 4:
-                        m_p4.SegmentPreTrigger = value;
+                        m_EMCTimeDomainParameters.SegmentPreTrigger = value;
                         break;
                     case 5:
-                        m_p5.SegmentPreTrigger = value;
+                        m_EMCMonitorSpectrumParameters.SegmentPreTrigger = value;
                         break;
                     case 6:
-                        m_p6.SegmentPreTrigger = value;
+                        m_ApdParameters.SegmentPreTrigger = value;
                         break;
                     case 7:
-                        m_p7.SegmentPreTrigger = value;
+                        m_PowerParameters.SegmentPreTrigger = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
@@ -1369,21 +1369,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.SegmentPreTriggerPoints;
+                        return m_IQPairsParameters.SegmentPreTriggerPoints;
                     case 1:
-                        return m_p1.SegmentPreTriggerPoints;
+                        return m_HardwareFFTParameters.SegmentPreTriggerPoints;
                     case 2:
-                        return m_p2.SegmentPreTriggerPoints;
+                        return m_IQPairsStreamParameters.SegmentPreTriggerPoints;
                     case 3:
-                        return m_p3.SegmentPreTriggerPoints;
+                        return m_RealTimeSAParameters.SegmentPreTriggerPoints;
                     case 4:
-                        return m_p4.SegmentPreTriggerPoints;
+                        return m_EMCTimeDomainParameters.SegmentPreTriggerPoints;
                     case 5:
-                        return m_p5.SegmentPreTriggerPoints;
+                        return m_EMCMonitorSpectrumParameters.SegmentPreTriggerPoints;
                     case 6:
-                        return m_p6.SegmentPreTriggerPoints;
+                        return m_ApdParameters.SegmentPreTriggerPoints;
                     case 7:
-                        return m_p7.SegmentPreTriggerPoints;
+                        return m_PowerParameters.SegmentPreTriggerPoints;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");
                 }
@@ -1393,28 +1393,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.SegmentPreTriggerPoints = value;
+                        m_IQPairsParameters.SegmentPreTriggerPoints = value;
                         break;
                     case 1:
-                        m_p1.SegmentPreTriggerPoints = value;
+                        m_HardwareFFTParameters.SegmentPreTriggerPoints = value;
                         break;
                     case 2:
-                        m_p2.SegmentPreTriggerPoints = value;
+                        m_IQPairsStreamParameters.SegmentPreTriggerPoints = value;
                         break;
                     case 3:
-                        m_p3.SegmentPreTriggerPoints = value;
+                        m_RealTimeSAParameters.SegmentPreTriggerPoints = value;
                         break;
                     case 4:
-                        m_p4.SegmentPreTriggerPoints = value;
+                        m_EMCTimeDomainParameters.SegmentPreTriggerPoints = value;
                         break;
                     case 5:
-                        m_p5.SegmentPreTriggerPoints = value;
+                        m_EMCMonitorSpectrumParameters.SegmentPreTriggerPoints = value;
                         break;
                     case 6:
-                        m_p6.SegmentPreTriggerPoints = value;
+                        m_ApdParameters.SegmentPreTriggerPoints = value;
                         break;
                     case 7:
-                        m_p7.SegmentPreTriggerPoints = value;
+                        m_PowerParameters.SegmentPreTriggerPoints = value;
                         break;
                     default:
                         throw new System.InvalidOperationException("Contained type does not implement");

@@ -27,19 +27,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SegmentTimeout;
+                          return this.m_IQPairsParameters.SegmentTimeout;
                       case 1:
-                          return this.m_p1.SegmentTimeout;
+                          return this.m_HardwareFFTParameters.SegmentTimeout;
                       case 2:
-                          return this.m_p2.SegmentTimeout;
+                          return this.m_IQPairsStreamParameters.SegmentTimeout;
                       case 3:
-                          return this.m_p3.SegmentTimeout;
+                          return this.m_RealTimeSAParameters.SegmentTimeout;
                       case 4:
-                          return this.m_p4.SegmentTimeout;
+                          return this.m_EMCTimeDomainParameters.SegmentTimeout;
                       case 5:
-                          return this.m_p5.SegmentTimeout;
+                          return this.m_EMCMonitorSpectrumParameters.SegmentTimeout;
                       case 6:
-                          return this.m_p6.SegmentTimeout;
+                          return this.m_ApdParameters.SegmentTimeout;
                   }
                   // This is reached for selector 7 and for any value outside 0 to 7.
                   throw new InvalidOperationException("Contained type does not implement");
@@ -51,25 +51,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SegmentTimeout = value;
+                          this.m_IQPairsParameters.SegmentTimeout = value;
                           break;
                       case 1:
-                          this.m_p1.SegmentTimeout = value;
+                          this.m_HardwareFFTParameters.SegmentTimeout = value;
                           break;
                       case 2:
-                          this.m_p2.SegmentTimeout = value;
+                          this.m_IQPairsStreamParameters.SegmentTimeout = value;
                           break;
                       case 3:
-                          this.m_p3.SegmentTimeout = value;
+                          this.m_RealTimeSAParameters.SegmentTimeout = value;
                           break;
                       case 4:
-                          this.m_p4.SegmentTimeout = value;
+                          this.m_EMCTimeDomainParameters.SegmentTimeout = value;
                           break;
                       case 5:
-                          this.m_p5.SegmentTimeout = value;
+                          this.m_EMCMonitorSpectrumParameters.SegmentTimeout = value;
                           break;
                       case 6:
-                          this.m_p6.SegmentTimeout = value;
+                          this.m_ApdParameters.SegmentTimeout = value;
                           break;
                       // The default branch also catches out-of-range selectors, so an invalid
                       // selector never writes silently.
@@ -92,21 +92,21 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SegmentTrigger;
+                          return this.m_IQPairsParameters.SegmentTrigger;
                       case 1:
-                          return this.m_p1.SegmentTrigger;
+                          return this.m_HardwareFFTParameters.SegmentTrigger;
                       case 2:
-                          return this.m_p2.SegmentTrigger;
+                          return this.m_IQPairsStreamParameters.SegmentTrigger;
                       case 3:
-                          return this.m_p3.SegmentTrigger;
+                          return this.m_RealTimeSAParameters.SegmentTrigger;
                       case 4:
-                          return this.m_p4.SegmentTrigger;
+                          return this.m_EMCTimeDomainParameters.SegmentTrigger;
                       case 5:
-                          return this.m_p5.SegmentTrigger;
+                          return this.m_EMCMonitorSpectrumParameters.SegmentTrigger;
                       case 6:
-                          return this.m_p6.SegmentTrigger;
+                          return this.m_ApdParameters.SegmentTrigger;
                       case 7:
-                          return this.m_p7.SegmentTrigger;
+                          return this.m_PowerParameters.SegmentTrigger;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -117,28 +117,28 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SegmentTrigger = value;
+                          this.m_IQPairsParameters.SegmentTrigger = value;
                           break;
                       case 1:
-                          this.m_p1.SegmentTrigger = value;
+                          this.m_HardwareFFTParameters.SegmentTrigger = value;
                           break;
                       case 2:
-                          this.m_p2.SegmentTrigger = value;
+                          this.m_IQPairsStreamParameters.SegmentTrigger = value;
                           break;
                       case 3:
-                          this.m_p3.SegmentTrigger = value;
+                          this.m_RealTimeSAParameters.SegmentTrigger = value;
                           break;
                       case 4:
-                          this.m_p4.SegmentTrigger = value;
+                          this.m_EMCTimeDomainParameters.SegmentTrigger = value;
                           break;
                       case 5:
-                          this.m_p5.SegmentTrigger = value;
+                          this.m_EMCMonitorSpectrumParameters.SegmentTrigger = value;
                           break;
                       case 6:
-                          this.m_p6.SegmentTrigger = value;
+                          this.m_ApdParameters.SegmentTrigger = value;
                           break;
                       case 7:
-                          this.m_p7.SegmentTrigger = value;
+                          this.m_PowerParameters.SegmentTrigger = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -157,19 +157,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SegmentTriggerHysteresis;
+                          return this.m_IQPairsParameters.SegmentTriggerHysteresis;
                       case 1:
-                          return this.m_p1.SegmentTriggerHysteresis;
+                          return this.m_HardwareFFTParameters.SegmentTriggerHysteresis;
                       case 2:
-                          return this.m_p2.SegmentTriggerHysteresis;
+                          return this.m_IQPairsStreamParameters.SegmentTriggerHysteresis;
                       case 3:
-                          return this.m_p3.SegmentTriggerHysteresis;
+                          return this.m_RealTimeSAParameters.SegmentTriggerHysteresis;
                       case 4:
-                          return this.m_p4.SegmentTriggerHysteresis;
+                          return this.m_EMCTimeDomainParameters.SegmentTriggerHysteresis;
                       case 5:
-                          return this.m_p5.SegmentTriggerHysteresis;
+                          return this.m_EMCMonitorSpectrumParameters.SegmentTriggerHysteresis;
                       case 6:
-                          return this.m_p6.SegmentTriggerHysteresis;
+                          return this.m_ApdParameters.SegmentTriggerHysteresis;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -180,25 +180,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SegmentTriggerHysteresis = value;
+                          this.m_IQPairsParameters.SegmentTriggerHysteresis = value;
                           break;
                       case 1:
-                          this.m_p1.SegmentTriggerHysteresis = value;
+                          this.m_HardwareFFTParameters.SegmentTriggerHysteresis = value;
                           break;
                       case 2:
-                          this.m_p2.SegmentTriggerHysteresis = value;
+                          this.m_IQPairsStreamParameters.SegmentTriggerHysteresis = value;
                           break;
                       case 3:
-                          this.m_p3.SegmentTriggerHysteresis = value;
+                          this.m_RealTimeSAParameters.SegmentTriggerHysteresis = value;
                           break;
                       case 4:
-                          this.m_p4.SegmentTriggerHysteresis = value;
+                          this.m_EMCTimeDomainParameters.SegmentTriggerHysteresis = value;
                           break;
                       case 5:
-                          this.m_p5.SegmentTriggerHysteresis = value;
+                          this.m_EMCMonitorSpectrumParameters.SegmentTriggerHysteresis = value;
                           break;
                       case 6:
-                          this.m_p6.SegmentTriggerHysteresis = value;
+                          this.m_ApdParameters.SegmentTriggerHysteresis = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -217,19 +217,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SegmentTriggerLevel;
+                          return this.m_IQPairsParameters.SegmentTriggerLevel;
                       case 1:
-                          return this.m_p1.SegmentTriggerLevel;
+                          return this.m_HardwareFFTParameters.SegmentTriggerLevel;
                       case 2:
-                          return this.m_p2.SegmentTriggerLevel;
+                          return this.m_IQPairsStreamParameters.SegmentTriggerLevel;
                       case 3:
-                          return this.m_p3.SegmentTriggerLevel;
+                          return this.m_RealTimeSAParameters.SegmentTriggerLevel;
                       case 4:
-                          return this.m_p4.SegmentTriggerLevel;
+                          return this.m_EMCTimeDomainParameters.SegmentTriggerLevel;
                       case 5:
-                          return this.m_p5.SegmentTriggerLevel;
+                          return this.m_EMCMonitorSpectrumParameters.SegmentTriggerLevel;
                       case 6:
-                          return this.m_p6.SegmentTriggerLevel;
+                          return this.m_ApdParameters.SegmentTriggerLevel;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -240,25 +240,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SegmentTriggerLevel = value;
+                          this.m_IQPairsParameters.SegmentTriggerLevel = value;
                           break;
                       case 1:
-                          this.m_p1.SegmentTriggerLevel = value;
+                          this.m_HardwareFFTParameters.SegmentTriggerLevel = value;
                           break;
                       case 2:
-                          this.m_p2.SegmentTriggerLevel = value;
+                          this.m_IQPairsStreamParameters.SegmentTriggerLevel = value;
                           break;
                       case 3:
-                          this.m_p3.SegmentTriggerLevel = value;
+                          this.m_RealTimeSAParameters.SegmentTriggerLevel = value;
                           break;
                       case 4:
-                          this.m_p4.SegmentTriggerLevel = value;
+                          this.m_EMCTimeDomainParameters.SegmentTriggerLevel = value;
                           break;
                       case 5:
-                          this.m_p5.SegmentTriggerLevel = value;
+                          this.m_EMCMonitorSpectrumParameters.SegmentTriggerLevel = value;
                           break;
                       case 6:
-                          this.m_p6.SegmentTriggerLevel = value;
+                          this.m_ApdParameters.SegmentTriggerLevel = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -276,19 +276,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SegmentTriggerSlope;
+                          return this.m_IQPairsParameters.SegmentTriggerSlope;
                       case 1:
-                          return this.m_p1.SegmentTriggerSlope;
+                          return this.m_HardwareFFTParameters.SegmentTriggerSlope;
                       case 2:
-                          return this.m_p2.SegmentTriggerSlope;
+                          return this.m_IQPairsStreamParameters.SegmentTriggerSlope;
                       case 3:
-                          return this.m_p3.SegmentTriggerSlope;
+                          return this.m_RealTimeSAParameters.SegmentTriggerSlope;
                       case 4:
-                          return this.m_p4.SegmentTriggerSlope;
+                          return this.m_EMCTimeDomainParameters.SegmentTriggerSlope;
                       case 5:
-                          return this.m_p5.SegmentTriggerSlope;
+                          return this.m_EMCMonitorSpectrumParameters.SegmentTriggerSlope;
                       case 6:
-                          return this.m_p6.SegmentTriggerSlope;
+                          return this.m_ApdParameters.SegmentTriggerSlope;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -298,25 +298,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SegmentTriggerSlope = value;
+                          this.m_IQPairsParameters.SegmentTriggerSlope = value;
                           break;
                       case 1:
-                          this.m_p1.SegmentTriggerSlope = value;
+                          this.m_HardwareFFTParameters.SegmentTriggerSlope = value;
                           break;
                       case 2:
-                          this.m_p2.SegmentTriggerSlope = value;
+                          this.m_IQPairsStreamParameters.SegmentTriggerSlope = value;
                           break;
                       case 3:
-                          this.m_p3.SegmentTriggerSlope = value;
+                          this.m_RealTimeSAParameters.SegmentTriggerSlope = value;
                           break;
                       case 4:
-                          this.m_p4.SegmentTriggerSlope = value;
+                          this.m_EMCTimeDomainParameters.SegmentTriggerSlope = value;
                           break;
                       case 5:
-                          this.m_p5.SegmentTriggerSlope = value;
+                          this.m_EMCMonitorSpectrumParameters.SegmentTriggerSlope = value;
                           break;
                       case 6:
-                          this.m_p6.SegmentTriggerSlope = value;
+                          this.m_ApdParameters.SegmentTriggerSlope = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -334,21 +334,21 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SetupOnly;
+                          return this.m_IQPairsParameters.SetupOnly;
                       case 1:
-                          return this.m_p1.SetupOnly;
+                          return this.m_HardwareFFTParameters.SetupOnly;
                       case 2:
-                          return this.m_p2.SetupOnly;
+                          return this.m_IQPairsStreamParameters.SetupOnly;
                       case 3:
-                          return this.m_p3.SetupOnly;
+                          return this.m_RealTimeSAParameters.SetupOnly;
                       case 4:
-                          return this.m_p4.SetupOnly;
+                          return this.m_EMCTimeDomainParameters.SetupOnly;
                       case 5:
-                          return this.m_p5.SetupOnly;
+                          return this.m_EMCMonitorSpectrumParameters.SetupOnly;
                       case 6:
-                          return this.m_p6.SetupOnly;
+                          return this.m_ApdParameters.SetupOnly;
                       case 7:
-                          return this.m_p7.SetupOnly;
+                          return this.m_PowerParameters.SetupOnly;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -359,28 +359,28 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SetupOnly = value;
+                          this.m_IQPairsParameters.SetupOnly = value;
                           break;
                       case 1:
-                          this.m_p1.SetupOnly = value;
+                          this.m_HardwareFFTParameters.SetupOnly = value;
                           break;
                       case 2:
-                          this.m_p2.SetupOnly = value;
+                          this.m_IQPairsStreamParameters.SetupOnly = value;
                           break;
                       case 3:
-                          this.m_p3.SetupOnly = value;
+                          this.m_RealTimeSAParameters.SetupOnly = value;
                           break;
                       case 4:
-                          this.m_p4.SetupOnly = value;
+                          this.m_EMCTimeDomainParameters.SetupOnly = value;
                           break;
                       case 5:
-                          this.m_p5.SetupOnly = value;
+                          this.m_EMCMonitorSpectrumParameters.SetupOnly = value;
                           break;
                       case 6:
-                          this.m_p6.SetupOnly = value;
+                          this.m_ApdParameters.SetupOnly = value;
                           break;
                       case 7:
-                          this.m_p7.SetupOnly = value;
+                          this.m_PowerParameters.SetupOnly = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -399,7 +399,7 @@
                   switch (m_selector)
                   {
                       case 6:
-                          return this.m_p6.Shift;
+                          return this.m_ApdParameters.Shift;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -410,7 +410,7 @@
                   switch (m_selector)
                   {
                       case 6:
-                          this.m_p6.Shift = value;
+                          this.m_ApdParameters.Shift = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -428,21 +428,21 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SignalInput;
+                          return this.m_IQPairsParameters.SignalInput;
                       case 1:
-                          return this.m_p1.SignalInput;
+                          return this.m_HardwareFFTParameters.SignalInput;
                       case 2:
-                          return this.m_p2.SignalInput;
+                          return this.m_IQPairsStreamParameters.SignalInput;
                       case 3:
-                          return this.m_p3.SignalInput;
+                          return this.m_RealTimeSAParameters.SignalInput;
                       case 4:
-                          return this.m_p4.SignalInput;
+                          return this.m_EMCTimeDomainParameters.SignalInput;
                       case 5:
-                          return this.m_p5.SignalInput;
+                          return this.m_EMCMonitorSpectrumParameters.SignalInput;
                       case 6:
-                          return this.m_p6.SignalInput;
+                          return this.m_ApdParameters.SignalInput;
                       case 7:
-                          return this.m_p7.SignalInput;
+                          return this.m_PowerParameters.SignalInput;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -453,28 +453,28 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SignalInput = value;
+                          this.m_IQPairsParameters.SignalInput = value;
                           break;
                       case 1:
-                          this.m_p1.SignalInput = value;
+                          this.m_HardwareFFTParameters.SignalInput = value;
                           break;
                       case 2:
-                          this.m_p2.SignalInput = value;
+                          this.m_IQPairsStreamParameters.SignalInput = value;
                           break;
                       case 3:
-                          this.m_p3.SignalInput = value;
+                          this.m_RealTimeSAParameters.SignalInput = value;
                           break;
                       case 4:
-                          this.m_p4.SignalInput = value;
+                          this.m_EMCTimeDomainParameters.SignalInput = value;
                           break;
                       case 5:
-                          this.m_p5.SignalInput = value;
+                          this.m_EMCMonitorSpectrumParameters.SignalInput = value;
                           break;
                       case 6:
-                          this.m_p6.SignalInput = value;
+                          this.m_ApdParameters.SignalInput = value;
                           break;
                       case 7:
-                          this.m_p7.SignalInput = value;
+                          this.m_PowerParameters.SignalInput = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -492,19 +492,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SignalPathOptimization;
+                          return this.m_IQPairsParameters.SignalPathOptimization;
                       case 1:
-                          return this.m_p1.SignalPathOptimization;
+                          return this.m_HardwareFFTParameters.SignalPathOptimization;
                       case 2:
-                          return this.m_p2.SignalPathOptimization;
+                          return this.m_IQPairsStreamParameters.SignalPathOptimization;
                       case 3:
-                          return this.m_p3.SignalPathOptimization;
+                          return this.m_RealTimeSAParameters.SignalPathOptimization;
                       case 4:
-                          return this.m_p4.SignalPathOptimization;
+                          return this.m_EMCTimeDomainParameters.SignalPathOptimization;
                       case 5:
-                          return this.m_p5.SignalPathOptimization;
+                          return this.m_EMCMonitorSpectrumParameters.SignalPathOptimization;
                       case 6:
-                          return this.m_p6.SignalPathOptimization;
+                          return this.m_ApdParameters.SignalPathOptimization;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -513,25 +513,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SignalPathOptimization = value;
+                          this.m_IQPairsParameters.SignalPathOptimization = value;
                           break;
                       case 1:
-                          this.m_p1.SignalPathOptimization = value;
+                          this.m_HardwareFFTParameters.SignalPathOptimization = value;
                           break;
                       case 2:
-                          this.m_p2.SignalPathOptimization = value;
+                          this.m_IQPairsStreamParameters.SignalPathOptimization = value;
                           break;
                       case 3:
-                          this.m_p3.SignalPathOptimization = value;
+                          this.m_RealTimeSAParameters.SignalPathOptimization = value;
                           break;
                       case 4:
-                          this.m_p4.SignalPathOptimization = value;
+                          this.m_EMCTimeDomainParameters.SignalPathOptimization = value;
                           break;
                       case 5:
-                          this.m_p5.SignalPathOptimization = value;
+                          this.m_EMCMonitorSpectrumParameters.SignalPathOptimization = value;
                           break;
                       case 6:
-                          this.m_p6.SignalPathOptimization = value;
+                          this.m_ApdParameters.SignalPathOptimization = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -550,7 +550,7 @@
                   switch (m_selector)
                   {
                       case 6:
-                          return this.m_p6.SingleCapture;
+                          return this.m_ApdParameters.SingleCapture;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -561,7 +561,7 @@
                   switch (m_selector)
                   {
                       case 6:
-                          this.m_p6.SingleCapture = value;
+                          this.m_ApdParameters.SingleCapture = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -580,19 +580,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SoftwareFilterSelect;
+                          return this.m_IQPairsParameters.SoftwareFilterSelect;
                       case 1:
-                          return this.m_p1.SoftwareFilterSelect;
+                          return this.m_HardwareFFTParameters.SoftwareFilterSelect;
                       case 2:
-                          return this.m_p2.SoftwareFilterSelect;
+                          return this.m_IQPairsStreamParameters.SoftwareFilterSelect;
                       case 3:
-                          return this.m_p3.SoftwareFilterSelect;
+                          return this.m_RealTimeSAParameters.SoftwareFilterSelect;
                       case 4:
-                          return this.m_p4.SoftwareFilterSelect;
+                          return this.m_EMCTimeDomainParameters.SoftwareFilterSelect;
                       case 5:
-                          return this.m_p5.SoftwareFilterSelect;
+                          return this.m_EMCMonitorSpectrumParameters.SoftwareFilterSelect;
                       case 6:
-                          return this.m_p6.SoftwareFilterSelect;
+                          return this.m_ApdParameters.SoftwareFilterSelect;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -601,25 +601,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SoftwareFilterSelect = value;
+                          this.m_IQPairsParameters.SoftwareFilterSelect = value;
                           break;
                       case 1:
-                          this.m_p1.SoftwareFilterSelect = value;
+                          this.m_HardwareFFTParameters.SoftwareFilterSelect = value;
                           break;
                       case 2:
-                          this.m_p2.SoftwareFilterSelect = value;
+                          this.m_IQPairsStreamParameters.SoftwareFilterSelect = value;
                           break;
                       case 3:
-                          this.m_p3.SoftwareFilterSelect = value;
+                          this.m_RealTimeSAParameters.SoftwareFilterSelect = value;
                           break;
                       case 4:
-                          this.m_p4.SoftwareFilterSelect = value;
+                          this.m_EMCTimeDomainParameters.SoftwareFilterSelect = value;
                           break;
                       case 5:
-                          this.m_p5.SoftwareFilterSelect = value;
+                          this.m_EMCMonitorSpectrumParameters.SoftwareFilterSelect = value;
                           break;
                       case 6:
-                          this.m_p6.SoftwareFilterSelect = value;
+                          this.m_ApdParameters.SoftwareFilterSelect = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -638,7 +638,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          return this.m_p3.SpectrogramOffset;
+                          return this.m_RealTimeSAParameters.SpectrogramOffset;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -649,7 +649,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          this.m_p3.SpectrogramOffset = value;
+                          this.m_RealTimeSAParameters.SpectrogramOffset = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -668,7 +668,7 @@
                   switch (m_selector)
                   {
                       case 7:
-                          return this.m_p7.SpurSuppressionShiftFrequency;
+                          return this.m_PowerParameters.SpurSuppressionShiftFrequency;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -679,7 +679,7 @@
                   switch (m_selector)
                   {
                       case 7:
-                          this.m_p7.SpurSuppressionShiftFrequency = value;
+                          this.m_PowerParameters.SpurSuppressionShiftFrequency = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -699,7 +699,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          return this.m_p3.StreamingMark1;
+                          return this.m_RealTimeSAParameters.StreamingMark1;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -710,7 +710,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          this.m_p3.StreamingMark1 = value;
+                          this.m_RealTimeSAParameters.StreamingMark1 = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -729,7 +729,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          return this.m_p3.StreamingMark2;
+                          return this.m_RealTimeSAParameters.StreamingMark2;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -740,7 +740,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          this.m_p3.StreamingMark2 = value;
+                          this.m_RealTimeSAParameters.StreamingMark2 = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -759,7 +759,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          return this.m_p3.StreamingMarkLevel1;
+                          return this.m_RealTimeSAParameters.StreamingMarkLevel1;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -770,7 +770,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          this.m_p3.StreamingMarkLevel1 = value;
+                          this.m_RealTimeSAParameters.StreamingMarkLevel1 = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -788,7 +788,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          return this.m_p3.StreamingMarkLevel2;
+                          return this.m_RealTimeSAParameters.StreamingMarkLevel2;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -799,7 +799,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          this.m_p3.StreamingMarkLevel2 = value;
+                          this.m_RealTimeSAParameters.StreamingMarkLevel2 = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -817,7 +817,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          return this.m_p3.StreamingMarkSlope1;
+                          return this.m_RealTimeSAParameters.StreamingMarkSlope1;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -828,7 +828,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          this.m_p3.StreamingMarkSlope1 = value;
+                          this.m_RealTimeSAParameters.StreamingMarkSlope1 = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -846,7 +846,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          return this.m_p3.StreamingMarkSlope2;
+                          return this.m_RealTimeSAParameters.StreamingMarkSlope2;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -856,7 +856,7 @@
                   switch (m_selector)
                   {
                       case 3:
-                          this.m_p3.StreamingMarkSlope2 = value;
+                          this.m_RealTimeSAParameters.StreamingMarkSlope2 = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -875,7 +875,7 @@
                   switch (m_selector)
                   {
                       case 2:
-                          return this.m_p2.StreamingPort;
+                          return this.m_IQPairsStreamParameters.StreamingPort;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -886,7 +886,7 @@
                   switch (m_selector)
                   {
                       case 2:
-                          this.m_p2.StreamingPort = value;
+                          this.m_IQPairsStreamParameters.StreamingPort = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -905,7 +905,7 @@
                   switch (m_selector)
                   {
                       case 2:
-                          return this.m_p2.StreamLength;
+                          return this.m_IQPairsStreamParameters.StreamLength;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -916,7 +916,7 @@
                   switch (m_selector)
                   {
                       case 2:
-                          this.m_p2.StreamLength = value;
+                          this.m_IQPairsStreamParameters.StreamLength = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -934,19 +934,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SyncRoute;
+                          return this.m_IQPairsParameters.SyncRoute;
                       case 1:
-                          return this.m_p1.SyncRoute;
+                          return this.m_HardwareFFTParameters.SyncRoute;
                       case 2:
-                          return this.m_p2.SyncRoute;
+                          return this.m_IQPairsStreamParameters.SyncRoute;
                       case 3:
-                          return this.m_p3.SyncRoute;
+                          return this.m_RealTimeSAParameters.SyncRoute;
                       case 4:
-                          return this.m_p4.SyncRoute;
+                          return this.m_EMCTimeDomainParameters.SyncRoute;
                       case 5:
-                          return this.m_p5.SyncRoute;
+                          return this.m_EMCMonitorSpectrumParameters.SyncRoute;
                       case 6:
-                          return this.m_p6.SyncRoute;
+                          return this.m_ApdParameters.SyncRoute;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -955,25 +955,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SyncRoute = value;
+                          this.m_IQPairsParameters.SyncRoute = value;
                           break;
                       case 1:
-                          this.m_p1.SyncRoute = value;
+                          this.m_HardwareFFTParameters.SyncRoute = value;
                           break;
                       case 2:
-                          this.m_p2.SyncRoute = value;
+                          this.m_IQPairsStreamParameters.SyncRoute = value;
                           break;
                       case 3:
-                          this.m_p3.SyncRoute = value;
+                          this.m_RealTimeSAParameters.SyncRoute = value;
                           break;
                       case 4:
-                          this.m_p4.SyncRoute = value;
+                          this.m_EMCTimeDomainParameters.SyncRoute = value;
                           break;
                       case 5:
-                          this.m_p5.SyncRoute = value;
+                          this.m_EMCMonitorSpectrumParameters.SyncRoute = value;
                           break;
                       case 6:
-                          this.m_p6.SyncRoute = value;
+                          this.m_ApdParameters.SyncRoute = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -993,19 +993,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SyncRouteConnectedModules;
+                          return this.m_IQPairsParameters.SyncRouteConnectedModules;
                       case 1:
-                          return this.m_p1.SyncRouteConnectedModules;
+                          return this.m_HardwareFFTParameters.SyncRouteConnectedModules;
                       case 2:
-                          return this.m_p2.SyncRouteConnectedModules;
+                          return this.m_IQPairsStreamParameters.SyncRouteConnectedModules;
                       case 3:
-                          return this.m_p3.SyncRouteConnectedModules;
+                          return this.m_RealTimeSAParameters.SyncRouteConnectedModules;
                       case 4:
-                          return this.m_p4.SyncRouteConnectedModules;
+                          return this.m_EMCTimeDomainParameters.SyncRouteConnectedModules;
                       case 5:
-                          return this.m_p5.SyncRouteConnectedModules;
+                          return this.m_EMCMonitorSpectrumParameters.SyncRouteConnectedModules;
                       case 6:
-                          return this.m_p6.SyncRouteConnectedModules;
+                          return this.m_ApdParameters.SyncRouteConnectedModules;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -1016,25 +1016,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SyncRouteConnectedModules = value;
+                          this.m_IQPairsParameters.SyncRouteConnectedModules = value;
                           break;
                       case 1:
-                          this.m_p1.SyncRouteConnectedModules = value;
+                          this.m_HardwareFFTParameters.SyncRouteConnectedModules = value;
                           break;
                       case 2:
-                          this.m_p2.SyncRouteConnectedModules = value;
+                          this.m_IQPairsStreamParameters.SyncRouteConnectedModules = value;
                           break;
                       case 3:
-                          this.m_p3.SyncRouteConnectedModules = value;
+                          this.m_RealTimeSAParameters.SyncRouteConnectedModules = value;
                           break;
                       case 4:
-                          this.m_p4.SyncRouteConnectedModules = value;
+                          this.m_EMCTimeDomainParameters.SyncRouteConnectedModules = value;
                           break;
                       case 5:
-                          this.m_p5.SyncRouteConnectedModules = value;
+                          this.m_EMCMonitorSpectrumParameters.SyncRouteConnectedModules = value;
                           break;
                       case 6:
-                          this.m_p6.SyncRouteConnectedModules = value;
+                          this.m_ApdParameters.SyncRouteConnectedModules = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -1053,19 +1053,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.SyncRouteGroup;
+                          return this.m_IQPairsParameters.SyncRouteGroup;
                       case 1:
-                          return this.m_p1.SyncRouteGroup;
+                          return this.m_HardwareFFTParameters.SyncRouteGroup;
                       case 2:
-                          return this.m_p2.SyncRouteGroup;
+                          return this.m_IQPairsStreamParameters.SyncRouteGroup;
                       case 3:
-                          return this.m_p3.SyncRouteGroup;
+                          return this.m_RealTimeSAParameters.SyncRouteGroup;
                       case 4:
-                          return this.m_p4.SyncRouteGroup;
+                          return this.m_EMCTimeDomainParameters.SyncRouteGroup;
                       case 5:
-                          return this.m_p5.SyncRouteGroup;
+                          return this.m_EMCMonitorSpectrumParameters.SyncRouteGroup;
                       case 6:
-                          return this.m_p6.SyncRouteGroup;
+                          return this.m_ApdParameters.SyncRouteGroup;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -1074,25 +1074,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.SyncRouteGroup = value;
+                          this.m_IQPairsParameters.SyncRouteGroup = value;
                           break;
                       case 1:
-                          this.m_p1.SyncRouteGroup = value;
+                          this.m_HardwareFFTParameters.SyncRouteGroup = value;
                           break;
                       case 2:
-                          this.m_p2.SyncRouteGroup = value;
+                          this.m_IQPairsStreamParameters.SyncRouteGroup = value;
                           break;
                       case 3:
-                          this.m_p3.SyncRouteGroup = value;
+                          this.m_RealTimeSAParameters.SyncRouteGroup = value;
                           break;
                       case 4:
-                          this.m_p4.SyncRouteGroup = value;
+                          this.m_EMCTimeDomainParameters.SyncRouteGroup = value;
                           break;
                       case 5:
-                          this.m_p5.SyncRouteGroup = value;
+                          this.m_EMCMonitorSpectrumParameters.SyncRouteGroup = value;
                           break;
                       case 6:
-                          this.m_p6.SyncRouteGroup = value;
+                          this.m_ApdParameters.SyncRouteGroup = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -1110,19 +1110,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.TimeCorrections;
+                          return this.m_IQPairsParameters.TimeCorrections;
                       case 1:
-                          return this.m_p1.TimeCorrections;
+                          return this.m_HardwareFFTParameters.TimeCorrections;
                       case 2:
-                          return this.m_p2.TimeCorrections;
+                          return this.m_IQPairsStreamParameters.TimeCorrections;
                       case 3:
-                          return this.m_p3.TimeCorrections;
+                          return this.m_RealTimeSAParameters.TimeCorrections;
                       case 4:
-                          return this.m_p4.TimeCorrections;
+                          return this.m_EMCTimeDomainParameters.TimeCorrections;
                       case 5:
-                          return this.m_p5.TimeCorrections;
+                          return this.m_EMCMonitorSpectrumParameters.TimeCorrections;
                       case 6:
-                          return this.m_p6.TimeCorrections;
+                          return this.m_ApdParameters.TimeCorrections;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -1131,25 +1131,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.TimeCorrections = value;
+                          this.m_IQPairsParameters.TimeCorrections = value;
                           break;
                       case 1:
-                          this.m_p1.TimeCorrections = value;
+                          this.m_HardwareFFTParameters.TimeCorrections = value;
                           break;
                       case 2:
-                          this.m_p2.TimeCorrections = value;
+                          this.m_IQPairsStreamParameters.TimeCorrections = value;
                           break;
                       case 3:
-                          this.m_p3.TimeCorrections = value;
+                          this.m_RealTimeSAParameters.TimeCorrections = value;
                           break;
                       case 4:
-                          this.m_p4.TimeCorrections = value;
+                          this.m_EMCTimeDomainParameters.TimeCorrections = value;
                           break;
                       case 5:
-                          this.m_p5.TimeCorrections = value;
+                          this.m_EMCMonitorSpectrumParameters.TimeCorrections = value;
                           break;
                       case 6:
-                          this.m_p6.TimeCorrections = value;
+                          this.m_ApdParameters.TimeCorrections = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -1167,19 +1167,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.Transceiver1Mode;
+                          return this.m_IQPairsParameters.Transceiver1Mode;
                       case 1:
-                          return this.m_p1.Transceiver1Mode;
+                          return this.m_HardwareFFTParameters.Transceiver1Mode;
                       case 2:
-                          return this.m_p2.Transceiver1Mode;
+                          return this.m_IQPairsStreamParameters.Transceiver1Mode;
                       case 3:
-                          return this.m_p3.Transceiver1Mode;
+                          return this.m_RealTimeSAParameters.Transceiver1Mode;
                       case 4:
-                          return this.m_p4.Transceiver1Mode;
+                          return this.m_EMCTimeDomainParameters.Transceiver1Mode;
                       case 5:
-                          return this.m_p5.Transceiver1Mode;
+                          return this.m_EMCMonitorSpectrumParameters.Transceiver1Mode;
                       case 6:
-                          return this.m_p6.Transceiver1Mode;
+                          return this.m_ApdParameters.Transceiver1Mode;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -1188,25 +1188,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.Transceiver1Mode = value;
+                          this.m_IQPairsParameters.Transceiver1Mode = value;
                           break;
                       case 1:
-                          this.m_p1.Transceiver1Mode = value;
+                          this.m_HardwareFFTParameters.Transceiver1Mode = value;
                           break;
                       case 2:
-                          this.m_p2.Transceiver1Mode = value;
+                          this.m_IQPairsStreamParameters.Transceiver1Mode = value;
                           break;
                       case 3:
-                          this.m_p3.Transceiver1Mode = value;
+                          this.m_RealTimeSAParameters.Transceiver1Mode = value;
                           break;
                       case 4:
-                          this.m_p4.Transceiver1Mode = value;
+                          this.m_EMCTimeDomainParameters.Transceiver1Mode = value;
                           break;
                       case 5:
-                          this.m_p5.Transceiver1Mode = value;
+                          this.m_EMCMonitorSpectrumParameters.Transceiver1Mode = value;
                           break;
                       case 6:
-                          this.m_p6.Transceiver1Mode = value;
+                          this.m_ApdParameters.Transceiver1Mode = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -1225,19 +1225,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.Transceiver2Mode;
+                          return this.m_IQPairsParameters.Transceiver2Mode;
                       case 1:
-                          return this.m_p1.Transceiver2Mode;
+                          return this.m_HardwareFFTParameters.Transceiver2Mode;
                       case 2:
-                          return this.m_p2.Transceiver2Mode;
+                          return this.m_IQPairsStreamParameters.Transceiver2Mode;
                       case 3:
-                          return this.m_p3.Transceiver2Mode;
+                          return this.m_RealTimeSAParameters.Transceiver2Mode;
                       case 4:
-                          return this.m_p4.Transceiver2Mode;
+                          return this.m_EMCTimeDomainParameters.Transceiver2Mode;
                       case 5:
-                          return this.m_p5.Transceiver2Mode;
+                          return this.m_EMCMonitorSpectrumParameters.Transceiver2Mode;
                       case 6:
-                          return this.m_p6.Transceiver2Mode;
+                          return this.m_ApdParameters.Transceiver2Mode;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -1246,25 +1246,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.Transceiver2Mode = value;
+                          this.m_IQPairsParameters.Transceiver2Mode = value;
                           break;
                       case 1:
-                          this.m_p1.Transceiver2Mode = value;
+                          this.m_HardwareFFTParameters.Transceiver2Mode = value;
                           break;
                       case 2:
-                          this.m_p2.Transceiver2Mode = value;
+                          this.m_IQPairsStreamParameters.Transceiver2Mode = value;
                           break;
                       case 3:
-                          this.m_p3.Transceiver2Mode = value;
+                          this.m_RealTimeSAParameters.Transceiver2Mode = value;
                           break;
                       case 4:
-                          this.m_p4.Transceiver2Mode = value;
+                          this.m_EMCTimeDomainParameters.Transceiver2Mode = value;
                           break;
                       case 5:
-                          this.m_p5.Transceiver2Mode = value;
+                          this.m_EMCMonitorSpectrumParameters.Transceiver2Mode = value;
                           break;
                       case 6:
-                          this.m_p6.Transceiver2Mode = value;
+                          this.m_ApdParameters.Transceiver2Mode = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -1283,19 +1283,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.Trigger1Output;
+                          return this.m_IQPairsParameters.Trigger1Output;
                       case 1:
-                          return this.m_p1.Trigger1Output;
+                          return this.m_HardwareFFTParameters.Trigger1Output;
                       case 2:
-                          return this.m_p2.Trigger1Output;
+                          return this.m_IQPairsStreamParameters.Trigger1Output;
                       case 3:
-                          return this.m_p3.Trigger1Output;
+                          return this.m_RealTimeSAParameters.Trigger1Output;
                       case 4:
-                          return this.m_p4.Trigger1Output;
+                          return this.m_EMCTimeDomainParameters.Trigger1Output;
                       case 5:
-                          return this.m_p5.Trigger1Output;
+                          return this.m_EMCMonitorSpectrumParameters.Trigger1Output;
                       case 6:
-                          return this.m_p6.Trigger1Output;
+                          return this.m_ApdParameters.Trigger1Output;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -1304,25 +1304,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.Trigger1Output = value;
+                          this.m_IQPairsParameters.Trigger1Output = value;
                           break;
                       case 1:
-                          this.m_p1.Trigger1Output = value;
+                          this.m_HardwareFFTParameters.Trigger1Output = value;
                           break;
                       case 2:
-                          this.m_p2.Trigger1Output = value;
+                          this.m_IQPairsStreamParameters.Trigger1Output = value;
                           break;
                       case 3:
-                          this.m_p3.Trigger1Output = value;
+                          this.m_RealTimeSAParameters.Trigger1Output = value;
                           break;
                       case 4:
-                          this.m_p4.Trigger1Output = value;
+                          this.m_EMCTimeDomainParameters.Trigger1Output = value;
                           break;
                       case 5:
-                          this.m_p5.Trigger1Output = value;
+                          this.m_EMCMonitorSpectrumParameters.Trigger1Output = value;
                           break;
                       case 6:
-                          this.m_p6.Trigger1Output = value;
+                          this.m_ApdParameters.Trigger1Output = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -1340,19 +1340,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.Trigger1OutputPolarity;
+                          return this.m_IQPairsParameters.Trigger1OutputPolarity;
                       case 1:
-                          return this.m_p1.Trigger1OutputPolarity;
+                          return this.m_HardwareFFTParameters.Trigger1OutputPolarity;
                       case 2:
-                          return this.m_p2.Trigger1OutputPolarity;
+                          return this.m_IQPairsStreamParameters.Trigger1OutputPolarity;
                       case 3:
-                          return this.m_p3.Trigger1OutputPolarity;
+                          return this.m_RealTimeSAParameters.Trigger1OutputPolarity;
                       case 4:
-                          return this.m_p4.Trigger1OutputPolarity;
+                          return this.m_EMCTimeDomainParameters.Trigger1OutputPolarity;
                       case 5:
-                          return this.m_p5.Trigger1OutputPolarity;
+                          return this.m_EMCMonitorSpectrumParameters.Trigger1OutputPolarity;
                       case 6:
-                          return this.m_p6.Trigger1OutputPolarity;
+                          return this.m_ApdParameters.Trigger1OutputPolarity;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -1361,25 +1361,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.Trigger1OutputPolarity = value;
+                          this.m_IQPairsParameters.Trigger1OutputPolarity = value;
                           break;
                       case 1:
-                          this.m_p1.Trigger1OutputPolarity = value;
+                          this.m_HardwareFFTParameters.Trigger1OutputPolarity = value;
                           break;
                       case 2:
-                          this.m_p2.Trigger1OutputPolarity = value;
+                          this.m_IQPairsStreamParameters.Trigger1OutputPolarity = value;
                           break;
                       case 3:
-                          this.m_p3.Trigger1OutputPolarity = value;
+                          this.m_RealTimeSAParameters.Trigger1OutputPolarity = value;
                           break;
                       case 4:
-                          this.m_p4.Trigger1OutputPolarity = value;
+                          this.m_EMCTimeDomainParameters.Trigger1OutputPolarity = value;
                           break;
                       case 5:
-                          this.m_p5.Trigger1OutputPolarity = value;
+                          this.m_EMCMonitorSpectrumParameters.Trigger1OutputPolarity = value;
                           break;
                       case 6:
-                          this.m_p6.Trigger1OutputPolarity = value;
+                          this.m_ApdParameters.Trigger1OutputPolarity = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -1397,19 +1397,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.Trigger2Output;
+                          return this.m_IQPairsParameters.Trigger2Output;
                       case 1:
-                          return this.m_p1.Trigger2Output;
+                          return this.m_HardwareFFTParameters.Trigger2Output;
                       case 2:
-                          return this.m_p2.Trigger2Output;
+                          return this.m_IQPairsStreamParameters.Trigger2Output;
                       case 3:
-                          return this.m_p3.Trigger2Output;
+                          return this.m_RealTimeSAParameters.Trigger2Output;
                       case 4:
-                          return this.m_p4.Trigger2Output;
+                          return this.m_EMCTimeDomainParameters.Trigger2Output;
                       case 5:
-                          return this.m_p5.Trigger2Output;
+                          return this.m_EMCMonitorSpectrumParameters.Trigger2Output;
                       case 6:
-                          return this.m_p6.Trigger2Output;
+                          return this.m_ApdParameters.Trigger2Output;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -1418,25 +1418,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.Trigger2Output = value;
+                          this.m_IQPairsParameters.Trigger2Output = value;
                           break;
                       case 1:
-                          this.m_p1.Trigger2Output = value;
+                          this.m_HardwareFFTParameters.Trigger2Output = value;
                           break;
                       case 2:
-                          this.m_p2.Trigger2Output = value;
+                          this.m_IQPairsStreamParameters.Trigger2Output = value;
                           break;
                       case 3:
-                          this.m_p3.Trigger2Output = value;
+                          this.m_RealTimeSAParameters.Trigger2Output = value;
                           break;
                       case 4:
-                          this.m_p4.Trigger2Output = value;
+                          this.m_EMCTimeDomainParameters.Trigger2Output = value;
                           break;
                       case 5:
-                          this.m_p5.Trigger2Output = value;
+                          this.m_EMCMonitorSpectrumParameters.Trigger2Output = value;
                           break;
                       case 6:
-                          this.m_p6.Trigger2Output = value;
+                          this.m_ApdParameters.Trigger2Output = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -1454,19 +1454,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.Trigger2OutputPolarity;
+                          return this.m_IQPairsParameters.Trigger2OutputPolarity;
                       case 1:
-                          return this.m_p1.Trigger2OutputPolarity;
+                          return this.m_HardwareFFTParameters.Trigger2OutputPolarity;
                       case 2:
-                          return this.m_p2.Trigger2OutputPolarity;
+                          return this.m_IQPairsStreamParameters.Trigger2OutputPolarity;
                       case 3:
-                          return this.m_p3.Trigger2OutputPolarity;
+                          return this.m_RealTimeSAParameters.Trigger2OutputPolarity;
                       case 4:
-                          return this.m_p4.Trigger2OutputPolarity;
+                          return this.m_EMCTimeDomainParameters.Trigger2OutputPolarity;
                       case 5:
-                          return this.m_p5.Trigger2OutputPolarity;
+                          return this.m_EMCMonitorSpectrumParameters.Trigger2OutputPolarity;
                       case 6:
-                          return this.m_p6.Trigger2OutputPolarity;
+                          return this.m_ApdParameters.Trigger2OutputPolarity;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -1475,25 +1475,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.Trigger2OutputPolarity = value;
+                          this.m_IQPairsParameters.Trigger2OutputPolarity = value;
                           break;
                       case 1:
-                          this.m_p1.Trigger2OutputPolarity = value;
+                          this.m_HardwareFFTParameters.Trigger2OutputPolarity = value;
                           break;
                       case 2:
-                          this.m_p2.Trigger2OutputPolarity = value;
+                          this.m_IQPairsStreamParameters.Trigger2OutputPolarity = value;
                           break;
                       case 3:
-                          this.m_p3.Trigger2OutputPolarity = value;
+                          this.m_RealTimeSAParameters.Trigger2OutputPolarity = value;
                           break;
                       case 4:
-                          this.m_p4.Trigger2OutputPolarity = value;
+                          this.m_EMCTimeDomainParameters.Trigger2OutputPolarity = value;
                           break;
                       case 5:
-                          this.m_p5.Trigger2OutputPolarity = value;
+                          this.m_EMCMonitorSpectrumParameters.Trigger2OutputPolarity = value;
                           break;
                       case 6:
-                          this.m_p6.Trigger2OutputPolarity = value;
+                          this.m_ApdParameters.Trigger2OutputPolarity = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");
@@ -1511,19 +1511,19 @@
                   switch (m_selector)
                   {
                       case 0:
-                          return this.m_p0.Trigger3Output;
+                          return this.m_IQPairsParameters.Trigger3Output;
                       case 1:
-                          return this.m_p1.Trigger3Output;
+                          return this.m_HardwareFFTParameters.Trigger3Output;
                       case 2:
-                          return this.m_p2.Trigger3Output;
+                          return this.m_IQPairsStreamParameters.Trigger3Output;
                       case 3:
-                          return this.m_p3.Trigger3Output;
+                          return this.m_RealTimeSAParameters.Trigger3Output;
                       case 4:
-                          return this.m_p4.Trigger3Output;
+                          return this.m_EMCTimeDomainParameters.Trigger3Output;
                       case 5:
-                          return this.m_p5.Trigger3Output;
+                          return this.m_EMCMonitorSpectrumParameters.Trigger3Output;
                       case 6:
-                          return this.m_p6.Trigger3Output;
+                          return this.m_ApdParameters.Trigger3Output;
                   }
                   throw new InvalidOperationException("Contained type does not implement");
               }
@@ -1532,25 +1532,25 @@
                   switch (m_selector)
                   {
                       case 0:
-                          this.m_p0.Trigger3Output = value;
+                          this.m_IQPairsParameters.Trigger3Output = value;
                           break;
                       case 1:
-                          this.m_p1.Trigger3Output = value;
+                          this.m_HardwareFFTParameters.Trigger3Output = value;
                           break;
                       case 2:
-                          this.m_p2.Trigger3Output = value;
+                          this.m_IQPairsStreamParameters.Trigger3Output = value;
                           break;
                       case 3:
-                          this.m_p3.Trigger3Output = value;
+                          this.m_RealTimeSAParameters.Trigger3Output = value;
                           break;
                       case 4:
-                          this.m_p4.Trigger3Output = value;
+                          this.m_EMCTimeDomainParameters.Trigger3Output = value;
                           break;
                       case 5:
-                          this.m_p5.Trigger3Output = value;
+                          this.m_EMCMonitorSpectrumParameters.Trigger3Output = value;
                           break;
                       case 6:
-                          this.m_p6.Trigger3Output = value;
+                          this.m_ApdParameters.Trigger3Output = value;
                           break;
                       default:
                           throw new InvalidOperationException("Contained type does not implement");

@@ -24,7 +24,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         {
             get
             {
-                // Reads go only to the parameter object picked by m_selector. The other m_pN
+                // Reads go only to the parameter object picked by m_selector. The other parameter
                 // objects keep their own values, so switching modes brings back that mode's last
                 // setting instead of carrying this value over.
                 switch (m_selector)
@@ -33,19 +33,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                     // property throws, even though TriggerDelay, TriggerLevel and others do accept
                     // 7.
                     case 0:
-                        return m_p0.Trigger3OutputPolarity;
+                        return m_IQPairsParameters.Trigger3OutputPolarity;
                     case 1:
-                        return m_p1.Trigger3OutputPolarity;
+                        return m_HardwareFFTParameters.Trigger3OutputPolarity;
                     case 2:
-                        return m_p2.Trigger3OutputPolarity;
+                        return m_IQPairsStreamParameters.Trigger3OutputPolarity;
                     case 3:
-                        return m_p3.Trigger3OutputPolarity;
+                        return m_RealTimeSAParameters.Trigger3OutputPolarity;
                     case 4:
-                        return m_p4.Trigger3OutputPolarity;
+                        return m_EMCTimeDomainParameters.Trigger3OutputPolarity;
                     case 5:
-                        return m_p5.Trigger3OutputPolarity;
+                        return m_EMCMonitorSpectrumParameters.Trigger3OutputPolarity;
                     case 6:
-                        return m_p6.Trigger3OutputPolarity;
+                        return m_ApdParameters.Trigger3OutputPolarity;
                     // This catches selector 7 as well as any value outside 0 to 7. A caller
                     // therefore cannot tell "this mode lacks the setting" apart from "the selector
                     // is out of range".
@@ -60,25 +60,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.Trigger3OutputPolarity = value;
+                        m_IQPairsParameters.Trigger3OutputPolarity = value;
                         break;
                     case 1:
-                        m_p1.Trigger3OutputPolarity = value;
+                        m_HardwareFFTParameters.Trigger3OutputPolarity = value;
                         break;
                     case 2:
-                        m_p2.Trigger3OutputPolarity = value;
+                        m_IQPairsStreamParameters.Trigger3OutputPolarity = value;
                         break;
                     case 3:
-                        m_p3.Trigger3OutputPolarity = value;
+                        m_RealTimeSAParameters.Trigger3OutputPolarity = value;
                         break;
                     case 4:
-                        m_p4.Trigger3OutputPolarity = value;
+                        m_EMCTimeDomainParameters.Trigger3OutputPolarity = value;
                         break;
                     case 5:
-                        m_p5.Trigger3OutputPolarity = value;
+                        m_EMCMonitorSpectrumParameters.Trigger3OutputPolarity = value;
                         break;
                     case 6:
-                        m_p6.Trigger3OutputPolarity = value;
+                        m_ApdParameters.Trigger3OutputPolarity = value;
                         break;
                     // The throw happens before anything is assigned, so a rejected write leaves
                     // every contained parameter object unchanged.
@@ -100,19 +100,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.Trigger4Output;
+                        return m_IQPairsParameters.Trigger4Output;
                     case 1:
-                        return m_p1.Trigger4Output;
+                        return m_HardwareFFTParameters.Trigger4Output;
                     case 2:
-                        return m_p2.Trigger4Output;
+                        return m_IQPairsStreamParameters.Trigger4Output;
                     case 3:
-                        return m_p3.Trigger4Output;
+                        return m_RealTimeSAParameters.Trigger4Output;
                     case 4:
-                        return m_p4.Trigger4Output;
+                        return m_EMCTimeDomainParameters.Trigger4Output;
                     case 5:
-                        return m_p5.Trigger4Output;
+                        return m_EMCMonitorSpectrumParameters.Trigger4Output;
                     case 6:
-                        return m_p6.Trigger4Output;
+                        return m_ApdParameters.Trigger4Output;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -123,25 +123,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.Trigger4Output = value;
+                        m_IQPairsParameters.Trigger4Output = value;
                         break;
                     case 1:
-                        m_p1.Trigger4Output = value;
+                        m_HardwareFFTParameters.Trigger4Output = value;
                         break;
                     case 2:
-                        m_p2.Trigger4Output = value;
+                        m_IQPairsStreamParameters.Trigger4Output = value;
                         break;
                     case 3:
-                        m_p3.Trigger4Output = value;
+                        m_RealTimeSAParameters.Trigger4Output = value;
                         break;
                     case 4:
-                        m_p4.Trigger4Output = value;
+                        m_EMCTimeDomainParameters.Trigger4Output = value;
                         break;
                     case 5:
-                        m_p5.Trigger4Output = value;
+                        m_EMCMonitorSpectrumParameters.Trigger4Output = value;
                         break;
                     case 6:
-                        m_p6.Trigger4Output = value;
+                        m_ApdParameters.Trigger4Output = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -160,19 +160,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.Trigger4OutputPolarity;
+                        return m_IQPairsParameters.Trigger4OutputPolarity;
                     case 1:
-                        return m_p1.Trigger4OutputPolarity;
+                        return m_HardwareFFTParameters.Trigger4OutputPolarity;
                     case 2:
-                        return m_p2.Trigger4OutputPolarity;
+                        return m_IQPairsStreamParameters.Trigger4OutputPolarity;
                     case 3:
-                        return m_p3.Trigger4OutputPolarity;
+                        return m_RealTimeSAParameters.Trigger4OutputPolarity;
                     case 4:
-                        return m_p4.Trigger4OutputPolarity;
+                        return m_EMCTimeDomainParameters.Trigger4OutputPolarity;
                     case 5:
-                        return m_p5.Trigger4OutputPolarity;
+                        return m_EMCMonitorSpectrumParameters.Trigger4OutputPolarity;
                     case 6:
-                        return m_p6.Trigger4OutputPolarity;
+                        return m_ApdParameters.Trigger4OutputPolarity;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -182,25 +182,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.Trigger4OutputPolarity = value;
+                        m_IQPairsParameters.Trigger4OutputPolarity = value;
                         break;
                     case 1:
-                        m_p1.Trigger4OutputPolarity = value;
+                        m_HardwareFFTParameters.Trigger4OutputPolarity = value;
                         break;
                     case 2:
-                        m_p2.Trigger4OutputPolarity = value;
+                        m_IQPairsStreamParameters.Trigger4OutputPolarity = value;
                         break;
                     case 3:
-                        m_p3.Trigger4OutputPolarity = value;
+                        m_RealTimeSAParameters.Trigger4OutputPolarity = value;
                         break;
                     case 4:
-                        m_p4.Trigger4OutputPolarity = value;
+                        m_EMCTimeDomainParameters.Trigger4OutputPolarity = value;
                         break;
                     case 5:
-                        m_p5.Trigger4OutputPolarity = value;
+                        m_EMCMonitorSpectrumParameters.Trigger4OutputPolarity = value;
                         break;
                     case 6:
-                        m_p6.Trigger4OutputPolarity = value;
+                        m_ApdParameters.Trigger4OutputPolarity = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -213,31 +213,31 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         /// </summary>
         public Double TriggerDelay
         {
-            // TriggerDelay is one of the settings that also forwards to m_p7, so selectors 0 to 7
+            // TriggerDelay is one of the settings that also forwards to m_PowerParameters, so selectors 0 to 7
             // are all valid here.
             get
             {
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerDelay;
+                        return m_IQPairsParameters.TriggerDelay;
                     case 1:
-                        return m_p1.TriggerDelay;
+                        return m_HardwareFFTParameters.TriggerDelay;
                     case 2:
-                        return m_p2.TriggerDelay;
+                        return m_IQPairsStreamParameters.TriggerDelay;
                     case 3:
-                        return m_p3.TriggerDelay;
+                        return m_RealTimeSAParameters.TriggerDelay;
                     case 4:
-                        return m_p4.TriggerDelay;
+                        return m_EMCTimeDomainParameters.TriggerDelay;
                     case 5:
-                        return m_p5.TriggerDelay;
+                        return m_EMCMonitorSpectrumParameters.TriggerDelay;
                     case 6:
-                        return m_p6.TriggerDelay;
+                        return m_ApdParameters.TriggerDelay;
                     // Case 7 appears only in TriggerDelay, TriggerLevel, TriggerSlope,
                     // TriggerSource, TriggerTimeout and UsePreSelector. Any other property throws
                     // when m_selector is 7.
                     case 7:
-                        return m_p7.TriggerDelay;
+                        return m_PowerParameters.TriggerDelay;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -249,29 +249,29 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerDelay = value;
+                        m_IQPairsParameters.TriggerDelay = value;
                         break;
                     case 1:
-                        m_p1.TriggerDelay = value;
+                        m_HardwareFFTParameters.TriggerDelay = value;
                         break;
                     case 2:
-                        m_p2.TriggerDelay = value;
+                        m_IQPairsStreamParameters.TriggerDelay = value;
                         break;
                     case 3:
-                        m_p3.TriggerDelay = value;
+                        m_RealTimeSAParameters.TriggerDelay = value;
                         break;
                     case 4:
-                        m_p4.TriggerDelay = value;
+                        m_EMCTimeDomainParameters.TriggerDelay = value;
                         break;
                     case 5:
-                        m_p5.TriggerDelay = value;
+                        m_EMCMonitorSpectrumParameters.TriggerDelay = value;
                         break;
                     case 6:
-                        m_p6.TriggerDelay = value;
+                        m_ApdParameters.TriggerDelay = value;
                         break;
-                    // This case keeps writes to m_p7 symmetric with the read in the getter.
+                    // This case keeps writes to m_PowerParameters symmetric with the read in the getter.
                     case 7:
-                        m_p7.TriggerDelay = value;
+                        m_PowerParameters.TriggerDelay = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -291,19 +291,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerDelayPoints;
+                        return m_IQPairsParameters.TriggerDelayPoints;
                     case 1:
-                        return m_p1.TriggerDelayPoints;
+                        return m_HardwareFFTParameters.TriggerDelayPoints;
                     case 2:
-                        return m_p2.TriggerDelayPoints;
+                        return m_IQPairsStreamParameters.TriggerDelayPoints;
                     case 3:
-                        return m_p3.TriggerDelayPoints;
+                        return m_RealTimeSAParameters.TriggerDelayPoints;
                     case 4:
-                        return m_p4.TriggerDelayPoints;
+                        return m_EMCTimeDomainParameters.TriggerDelayPoints;
                     case 5:
-                        return m_p5.TriggerDelayPoints;
+                        return m_EMCMonitorSpectrumParameters.TriggerDelayPoints;
                     case 6:
-                        return m_p6.TriggerDelayPoints;
+                        return m_ApdParameters.TriggerDelayPoints;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -314,25 +314,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerDelayPoints = value;
+                        m_IQPairsParameters.TriggerDelayPoints = value;
                         break;
                     case 1:
-                        m_p1.TriggerDelayPoints = value;
+                        m_HardwareFFTParameters.TriggerDelayPoints = value;
                         break;
                     case 2:
-                        m_p2.TriggerDelayPoints = value;
+                        m_IQPairsStreamParameters.TriggerDelayPoints = value;
                         break;
                     case 3:
-                        m_p3.TriggerDelayPoints = value;
+                        m_RealTimeSAParameters.TriggerDelayPoints = value;
                         break;
                     case 4:
-                        m_p4.TriggerDelayPoints = value;
+                        m_EMCTimeDomainParameters.TriggerDelayPoints = value;
                         break;
                     case 5:
-                        m_p5.TriggerDelayPoints = value;
+                        m_EMCMonitorSpectrumParameters.TriggerDelayPoints = value;
                         break;
                     case 6:
-                        m_p6.TriggerDelayPoints = value;
+                        m_ApdParameters.TriggerDelayPoints = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -351,19 +351,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerGlitchMaskHigh;
+                        return m_IQPairsParameters.TriggerGlitchMaskHigh;
                     case 1:
-                        return m_p1.TriggerGlitchMaskHigh;
+                        return m_HardwareFFTParameters.TriggerGlitchMaskHigh;
                     case 2:
-                        return m_p2.TriggerGlitchMaskHigh;
+                        return m_IQPairsStreamParameters.TriggerGlitchMaskHigh;
                     case 3:
-                        return m_p3.TriggerGlitchMaskHigh;
+                        return m_RealTimeSAParameters.TriggerGlitchMaskHigh;
                     case 4:
-                        return m_p4.TriggerGlitchMaskHigh;
+                        return m_EMCTimeDomainParameters.TriggerGlitchMaskHigh;
                     case 5:
-                        return m_p5.TriggerGlitchMaskHigh;
+                        return m_EMCMonitorSpectrumParameters.TriggerGlitchMaskHigh;
                     case 6:
-                        return m_p6.TriggerGlitchMaskHigh;
+                        return m_ApdParameters.TriggerGlitchMaskHigh;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -376,25 +376,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerGlitchMaskHigh = value;
+                        m_IQPairsParameters.TriggerGlitchMaskHigh = value;
                         break;
                     case 1:
-                        m_p1.TriggerGlitchMaskHigh = value;
+                        m_HardwareFFTParameters.TriggerGlitchMaskHigh = value;
                         break;
                     case 2:
-                        m_p2.TriggerGlitchMaskHigh = value;
+                        m_IQPairsStreamParameters.TriggerGlitchMaskHigh = value;
                         break;
                     case 3:
-                        m_p3.TriggerGlitchMaskHigh = value;
+                        m_RealTimeSAParameters.TriggerGlitchMaskHigh = value;
                         break;
                     case 4:
-                        m_p4.TriggerGlitchMaskHigh = value;
+                        m_EMCTimeDomainParameters.TriggerGlitchMaskHigh = value;
                         break;
                     case 5:
-                        m_p5.TriggerGlitchMaskHigh = value;
+                        m_EMCMonitorSpectrumParameters.TriggerGlitchMaskHigh = value;
                         break;
                     case 6:
-                        m_p6.TriggerGlitchMaskHigh = value;
+                        m_ApdParameters.TriggerGlitchMaskHigh = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -413,19 +413,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerGlitchMaskLow;
+                        return m_IQPairsParameters.TriggerGlitchMaskLow;
                     case 1:
-                        return m_p1.TriggerGlitchMaskLow;
+                        return m_HardwareFFTParameters.TriggerGlitchMaskLow;
                     case 2:
-                        return m_p2.TriggerGlitchMaskLow;
+                        return m_IQPairsStreamParameters.TriggerGlitchMaskLow;
                     case 3:
-                        return m_p3.TriggerGlitchMaskLow;
+                        return m_RealTimeSAParameters.TriggerGlitchMaskLow;
                     case 4:
-                        return m_p4.TriggerGlitchMaskLow;
+                        return m_EMCTimeDomainParameters.TriggerGlitchMaskLow;
                     case 5:
-                        return m_p5.TriggerGlitchMaskLow;
+                        return m_EMCMonitorSpectrumParameters.TriggerGlitchMaskLow;
                     case 6:
-                        return m_p6.TriggerGlitchMaskLow;
+                        return m_ApdParameters.TriggerGlitchMaskLow;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -436,25 +436,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerGlitchMaskLow = value;
+                        m_IQPairsParameters.TriggerGlitchMaskLow = value;
                         break;
                     case 1:
-                        m_p1.TriggerGlitchMaskLow = value;
+                        m_HardwareFFTParameters.TriggerGlitchMaskLow = value;
                         break;
                     case 2:
-                        m_p2.TriggerGlitchMaskLow = value;
+                        m_IQPairsStreamParameters.TriggerGlitchMaskLow = value;
                         break;
                     case 3:
-                        m_p3.TriggerGlitchMaskLow = value;
+                        m_RealTimeSAParameters.TriggerGlitchMaskLow = value;
                         break;
                     case 4:
-                        m_p4.TriggerGlitchMaskLow = value;
+                        m_EMCTimeDomainParameters.TriggerGlitchMaskLow = value;
                         break;
                     case 5:
-                        m_p5.TriggerGlitchMaskLow = value;
+                        m_EMCMonitorSpectrumParameters.TriggerGlitchMaskLow = value;
                         break;
                     case 6:
-                        m_p6.TriggerGlitchMaskLow = value;
+                        m_ApdParameters.TriggerGlitchMaskLow = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -473,19 +473,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerHoldoff;
+                        return m_IQPairsParameters.TriggerHoldoff;
                     case 1:
-                        return m_p1.TriggerHoldoff;
+                        return m_HardwareFFTParameters.TriggerHoldoff;
                     case 2:
-                        return m_p2.TriggerHoldoff;
+                        return m_IQPairsStreamParameters.TriggerHoldoff;
                     case 3:
-                        return m_p3.TriggerHoldoff;
+                        return m_RealTimeSAParameters.TriggerHoldoff;
                     case 4:
-                        return m_p4.TriggerHoldoff;
+                        return m_EMCTimeDomainParameters.TriggerHoldoff;
                     case 5:
-                        return m_p5.TriggerHoldoff;
+                        return m_EMCMonitorSpectrumParameters.TriggerHoldoff;
                     case 6:
-                        return m_p6.TriggerHoldoff;
+                        return m_ApdParameters.TriggerHoldoff;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -496,25 +496,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerHoldoff = value;
+                        m_IQPairsParameters.TriggerHoldoff = value;
                         break;
                     case 1:
-                        m_p1.TriggerHoldoff = value;
+                        m_HardwareFFTParameters.TriggerHoldoff = value;
                         break;
                     case 2:
-                        m_p2.TriggerHoldoff = value;
+                        m_IQPairsStreamParameters.TriggerHoldoff = value;
                         break;
                     case 3:
-                        m_p3.TriggerHoldoff = value;
+                        m_RealTimeSAParameters.TriggerHoldoff = value;
                         break;
                     case 4:
-                        m_p4.TriggerHoldoff = value;
+                        m_EMCTimeDomainParameters.TriggerHoldoff = value;
                         break;
                     case 5:
-                        m_p5.TriggerHoldoff = value;
+                        m_EMCMonitorSpectrumParameters.TriggerHoldoff = value;
                         break;
                     case 6:
-                        m_p6.TriggerHoldoff = value;
+                        m_ApdParameters.TriggerHoldoff = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -533,23 +533,23 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerLevel;
+                        return m_IQPairsParameters.TriggerLevel;
                     case 1:
-                        return m_p1.TriggerLevel;
+                        return m_HardwareFFTParameters.TriggerLevel;
                     case 2:
-                        return m_p2.TriggerLevel;
+                        return m_IQPairsStreamParameters.TriggerLevel;
                     case 3:
-                        return m_p3.TriggerLevel;
+                        return m_RealTimeSAParameters.TriggerLevel;
                     case 4:
-                        return m_p4.TriggerLevel;
+                        return m_EMCTimeDomainParameters.TriggerLevel;
                     case 5:
-                        return m_p5.TriggerLevel;
+                        return m_EMCMonitorSpectrumParameters.TriggerLevel;
                     case 6:
-                        return m_p6.TriggerLevel;
-                    // This case forwards to m_p7, as in the other trigger settings that accept
+                        return m_ApdParameters.TriggerLevel;
+                    // This case forwards to m_PowerParameters, as in the other trigger settings that accept
                     // selector 7.
                     case 7:
-                        return m_p7.TriggerLevel;
+                        return m_PowerParameters.TriggerLevel;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -560,28 +560,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerLevel = value;
+                        m_IQPairsParameters.TriggerLevel = value;
                         break;
                     case 1:
-                        m_p1.TriggerLevel = value;
+                        m_HardwareFFTParameters.TriggerLevel = value;
                         break;
                     case 2:
-                        m_p2.TriggerLevel = value;
+                        m_IQPairsStreamParameters.TriggerLevel = value;
                         break;
                     case 3:
-                        m_p3.TriggerLevel = value;
+                        m_RealTimeSAParameters.TriggerLevel = value;
                         break;
                     case 4:
-                        m_p4.TriggerLevel = value;
+                        m_EMCTimeDomainParameters.TriggerLevel = value;
                         break;
                     case 5:
-                        m_p5.TriggerLevel = value;
+                        m_EMCMonitorSpectrumParameters.TriggerLevel = value;
                         break;
                     case 6:
-                        m_p6.TriggerLevel = value;
+                        m_ApdParameters.TriggerLevel = value;
                         break;
                     case 7:
-                        m_p7.TriggerLevel = value;
+                        m_PowerParameters.TriggerLevel = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -600,21 +600,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerSlope;
+                        return m_IQPairsParameters.TriggerSlope;
                     case 1:
-                        return m_p1.TriggerSlope;
+                        return m_HardwareFFTParameters.TriggerSlope;
                     case 2:
-                        return m_p2.TriggerSlope;
+                        return m_IQPairsStreamParameters.TriggerSlope;
                     case 3:
-                        return m_p3.TriggerSlope;
+                        return m_RealTimeSAParameters.TriggerSlope;
                     case 4:
-                        return m_p4.TriggerSlope;
+                        return m_EMCTimeDomainParameters.TriggerSlope;
                     case 5:
-                        return m_p5.TriggerSlope;
+                        return m_EMCMonitorSpectrumParameters.TriggerSlope;
                     case 6:
-                        return m_p6.TriggerSlope;
+                        return m_ApdParameters.TriggerSlope;
                     case 7:
-                        return m_p7.TriggerSlope;
+                        return m_PowerParameters.TriggerSlope;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -625,28 +625,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerSlope = value;
+                        m_IQPairsParameters.TriggerSlope = value;
                         break;
                     case 1:
-                        m_p1.TriggerSlope = value;
+                        m_HardwareFFTParameters.TriggerSlope = value;
                         break;
                     case 2:
-                        m_p2.TriggerSlope = value;
+                        m_IQPairsStreamParameters.TriggerSlope = value;
                         break;
                     case 3:
-                        m_p3.TriggerSlope = value;
+                        m_RealTimeSAParameters.TriggerSlope = value;
                         break;
                     case 4:
-                        m_p4.TriggerSlope = value;
+                        m_EMCTimeDomainParameters.TriggerSlope = value;
                         break;
                     case 5:
-                        m_p5.TriggerSlope = value;
+                        m_EMCMonitorSpectrumParameters.TriggerSlope = value;
                         break;
                     case 6:
-                        m_p6.TriggerSlope = value;
+                        m_ApdParameters.TriggerSlope = value;
                         break;
                     case 7:
-                        m_p7.TriggerSlope = value;
+                        m_PowerParameters.TriggerSlope = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -665,21 +665,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerSource;
+                        return m_IQPairsParameters.TriggerSource;
                     case 1:
-                        return m_p1.TriggerSource;
+                        return m_HardwareFFTParameters.TriggerSource;
                     case 2:
-                        return m_p2.TriggerSource;
+                        return m_IQPairsStreamParameters.TriggerSource;
                     case 3:
-                        return m_p3.TriggerSource;
+                        return m_RealTimeSAParameters.TriggerSource;
                     case 4:
-                        return m_p4.TriggerSource;
+                        return m_EMCTimeDomainParameters.TriggerSource;
                     case 5:
-                        return m_p5.TriggerSource;
+                        return m_EMCMonitorSpectrumParameters.TriggerSource;
                     case 6:
-                        return m_p6.TriggerSource;
+                        return m_ApdParameters.TriggerSource;
                     case 7:
-                        return m_p7.TriggerSource;
+                        return m_PowerParameters.TriggerSource;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -690,28 +690,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerSource = value;
+                        m_IQPairsParameters.TriggerSource = value;
                         break;
                     case 1:
-                        m_p1.TriggerSource = value;
+                        m_HardwareFFTParameters.TriggerSource = value;
                         break;
                     case 2:
-                        m_p2.TriggerSource = value;
+                        m_IQPairsStreamParameters.TriggerSource = value;
                         break;
                     case 3:
-                        m_p3.TriggerSource = value;
+                        m_RealTimeSAParameters.TriggerSource = value;
                         break;
                     case 4:
-                        m_p4.TriggerSource = value;
+                        m_EMCTimeDomainParameters.TriggerSource = value;
                         break;
                     case 5:
-                        m_p5.TriggerSource = value;
+                        m_EMCMonitorSpectrumParameters.TriggerSource = value;
                         break;
                     case 6:
-                        m_p6.TriggerSource = value;
+                        m_ApdParameters.TriggerSource = value;
                         break;
                     case 7:
-                        m_p7.TriggerSource = value;
+                        m_PowerParameters.TriggerSource = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -730,21 +730,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerTimeout;
+                        return m_IQPairsParameters.TriggerTimeout;
                     case 1:
-                        return m_p1.TriggerTimeout;
+                        return m_HardwareFFTParameters.TriggerTimeout;
                     case 2:
-                        return m_p2.TriggerTimeout;
+                        return m_IQPairsStreamParameters.TriggerTimeout;
                     case 3:
-                        return m_p3.TriggerTimeout;
+                        return m_RealTimeSAParameters.TriggerTimeout;
                     case 4:
-                        return m_p4.TriggerTimeout;
+                        return m_EMCTimeDomainParameters.TriggerTimeout;
                     case 5:
-                        return m_p5.TriggerTimeout;
+                        return m_EMCMonitorSpectrumParameters.TriggerTimeout;
                     case 6:
-                        return m_p6.TriggerTimeout;
+                        return m_ApdParameters.TriggerTimeout;
                     case 7:
-                        return m_p7.TriggerTimeout;
+                        return m_PowerParameters.TriggerTimeout;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -755,28 +755,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerTimeout = value;
+                        m_IQPairsParameters.TriggerTimeout = value;
                         break;
                     case 1:
-                        m_p1.TriggerTimeout = value;
+                        m_HardwareFFTParameters.TriggerTimeout = value;
                         break;
                     case 2:
-                        m_p2.TriggerTimeout = value;
+                        m_IQPairsStreamParameters.TriggerTimeout = value;
                         break;
                     case 3:
-                        m_p3.TriggerTimeout = value;
+                        m_RealTimeSAParameters.TriggerTimeout = value;
                         break;
                     case 4:
-                        m_p4.TriggerTimeout = value;
+                        m_EMCTimeDomainParameters.TriggerTimeout = value;
                         break;
                     case 5:
-                        m_p5.TriggerTimeout = value;
+                        m_EMCMonitorSpectrumParameters.TriggerTimeout = value;
                         break;
                     case 6:
-                        m_p6.TriggerTimeout = value;
+                        m_ApdParameters.TriggerTimeout = value;
                         break;
                     case 7:
-                        m_p7.TriggerTimeout = value;
+                        m_PowerParameters.TriggerTimeout = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -796,19 +796,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerTimeQualificationCriterion;
+                        return m_IQPairsParameters.TriggerTimeQualificationCriterion;
                     case 1:
-                        return m_p1.TriggerTimeQualificationCriterion;
+                        return m_HardwareFFTParameters.TriggerTimeQualificationCriterion;
                     case 2:
-                        return m_p2.TriggerTimeQualificationCriterion;
+                        return m_IQPairsStreamParameters.TriggerTimeQualificationCriterion;
                     case 3:
-                        return m_p3.TriggerTimeQualificationCriterion;
+                        return m_RealTimeSAParameters.TriggerTimeQualificationCriterion;
                     case 4:
-                        return m_p4.TriggerTimeQualificationCriterion;
+                        return m_EMCTimeDomainParameters.TriggerTimeQualificationCriterion;
                     case 5:
-                        return m_p5.TriggerTimeQualificationCriterion;
+                        return m_EMCMonitorSpectrumParameters.TriggerTimeQualificationCriterion;
                     case 6:
-                        return m_p6.TriggerTimeQualificationCriterion;
+                        return m_ApdParameters.TriggerTimeQualificationCriterion;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -819,25 +819,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerTimeQualificationCriterion = value;
+                        m_IQPairsParameters.TriggerTimeQualificationCriterion = value;
                         break;
                     case 1:
-                        m_p1.TriggerTimeQualificationCriterion = value;
+                        m_HardwareFFTParameters.TriggerTimeQualificationCriterion = value;
                         break;
                     case 2:
-                        m_p2.TriggerTimeQualificationCriterion = value;
+                        m_IQPairsStreamParameters.TriggerTimeQualificationCriterion = value;
                         break;
                     case 3:
-                        m_p3.TriggerTimeQualificationCriterion = value;
+                        m_RealTimeSAParameters.TriggerTimeQualificationCriterion = value;
                         break;
                     case 4:
-                        m_p4.TriggerTimeQualificationCriterion = value;
+                        m_EMCTimeDomainParameters.TriggerTimeQualificationCriterion = value;
                         break;
                     case 5:
-                        m_p5.TriggerTimeQualificationCriterion = value;
+                        m_EMCMonitorSpectrumParameters.TriggerTimeQualificationCriterion = value;
                         break;
                     case 6:
-                        m_p6.TriggerTimeQualificationCriterion = value;
+                        m_ApdParameters.TriggerTimeQualificationCriterion = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -856,19 +856,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerTimeQualifyDuration1;
+                        return m_IQPairsParameters.TriggerTimeQualifyDuration1;
                     case 1:
-                        return m_p1.TriggerTimeQualifyDuration1;
+                        return m_HardwareFFTParameters.TriggerTimeQualifyDuration1;
                     case 2:
-                        return m_p2.TriggerTimeQualifyDuration1;
+                        return m_IQPairsStreamParameters.TriggerTimeQualifyDuration1;
                     case 3:
-                        return m_p3.TriggerTimeQualifyDuration1;
+                        return m_RealTimeSAParameters.TriggerTimeQualifyDuration1;
                     case 4:
-                        return m_p4.TriggerTimeQualifyDuration1;
+                        return m_EMCTimeDomainParameters.TriggerTimeQualifyDuration1;
                     case 5:
-                        return m_p5.TriggerTimeQualifyDuration1;
+                        return m_EMCMonitorSpectrumParameters.TriggerTimeQualifyDuration1;
                     case 6:
-                        return m_p6.TriggerTimeQualifyDuration1;
+                        return m_ApdParameters.TriggerTimeQualifyDuration1;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -879,25 +879,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerTimeQualifyDuration1 = value;
+                        m_IQPairsParameters.TriggerTimeQualifyDuration1 = value;
                         break;
                     case 1:
-                        m_p1.TriggerTimeQualifyDuration1 = value;
+                        m_HardwareFFTParameters.TriggerTimeQualifyDuration1 = value;
                         break;
                     case 2:
-                        m_p2.TriggerTimeQualifyDuration1 = value;
+                        m_IQPairsStreamParameters.TriggerTimeQualifyDuration1 = value;
                         break;
                     case 3:
-                        m_p3.TriggerTimeQualifyDuration1 = value;
+                        m_RealTimeSAParameters.TriggerTimeQualifyDuration1 = value;
                         break;
                     case 4:
-                        m_p4.TriggerTimeQualifyDuration1 = value;
+                        m_EMCTimeDomainParameters.TriggerTimeQualifyDuration1 = value;
                         break;
                     case 5:
-                        m_p5.TriggerTimeQualifyDuration1 = value;
+                        m_EMCMonitorSpectrumParameters.TriggerTimeQualifyDuration1 = value;
                         break;
                     case 6:
-                        m_p6.TriggerTimeQualifyDuration1 = value;
+                        m_ApdParameters.TriggerTimeQualifyDuration1 = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -916,19 +916,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TriggerTimeQualifyDuration2;
+                        return m_IQPairsParameters.TriggerTimeQualifyDuration2;
                     case 1:
-                        return m_p1.TriggerTimeQualifyDuration2;
+                        return m_HardwareFFTParameters.TriggerTimeQualifyDuration2;
                     case 2:
-                        return m_p2.TriggerTimeQualifyDuration2;
+                        return m_IQPairsStreamParameters.TriggerTimeQualifyDuration2;
                     case 3:
-                        return m_p3.TriggerTimeQualifyDuration2;
+                        return m_RealTimeSAParameters.TriggerTimeQualifyDuration2;
                     case 4:
-                        return m_p4.TriggerTimeQualifyDuration2;
+                        return m_EMCTimeDomainParameters.TriggerTimeQualifyDuration2;
                     case 5:
-                        return m_p5.TriggerTimeQualifyDuration2;
+                        return m_EMCMonitorSpectrumParameters.TriggerTimeQualifyDuration2;
                     case 6:
-                        return m_p6.TriggerTimeQualifyDuration2;
+                        return m_ApdParameters.TriggerTimeQualifyDuration2;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -939,25 +939,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TriggerTimeQualifyDuration2 = value;
+                        m_IQPairsParameters.TriggerTimeQualifyDuration2 = value;
                         break;
                     case 1:
-                        m_p1.TriggerTimeQualifyDuration2 = value;
+                        m_HardwareFFTParameters.TriggerTimeQualifyDuration2 = value;
                         break;
                     case 2:
-                        m_p2.TriggerTimeQualifyDuration2 = value;
+                        m_IQPairsStreamParameters.TriggerTimeQualifyDuration2 = value;
                         break;
                     case 3:
-                        m_p3.TriggerTimeQualifyDuration2 = value;
+                        m_RealTimeSAParameters.TriggerTimeQualifyDuration2 = value;
                         break;
                     case 4:
-                        m_p4.TriggerTimeQualifyDuration2 = value;
+                        m_EMCTimeDomainParameters.TriggerTimeQualifyDuration2 = value;
                         break;
                     case 5:
-                        m_p5.TriggerTimeQualifyDuration2 = value;
+                        m_EMCMonitorSpectrumParameters.TriggerTimeQualifyDuration2 = value;
                         break;
                     case 6:
-                        m_p6.TriggerTimeQualifyDuration2 = value;
+                        m_ApdParameters.TriggerTimeQualifyDuration2 = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -976,19 +976,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.TRPortPathSelect;
+                        return m_IQPairsParameters.TRPortPathSelect;
                     case 1:
-                        return m_p1.TRPortPathSelect;
+                        return m_HardwareFFTParameters.TRPortPathSelect;
                     case 2:
-                        return m_p2.TRPortPathSelect;
+                        return m_IQPairsStreamParameters.TRPortPathSelect;
                     case 3:
-                        return m_p3.TRPortPathSelect;
+                        return m_RealTimeSAParameters.TRPortPathSelect;
                     case 4:
-                        return m_p4.TRPortPathSelect;
+                        return m_EMCTimeDomainParameters.TRPortPathSelect;
                     case 5:
-                        return m_p5.TRPortPathSelect;
+                        return m_EMCMonitorSpectrumParameters.TRPortPathSelect;
                     case 6:
-                        return m_p6.TRPortPathSelect;
+                        return m_ApdParameters.TRPortPathSelect;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -999,25 +999,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.TRPortPathSelect = value;
+                        m_IQPairsParameters.TRPortPathSelect = value;
                         break;
                     case 1:
-                        m_p1.TRPortPathSelect = value;
+                        m_HardwareFFTParameters.TRPortPathSelect = value;
                         break;
                     case 2:
-                        m_p2.TRPortPathSelect = value;
+                        m_IQPairsStreamParameters.TRPortPathSelect = value;
                         break;
                     case 3:
-                        m_p3.TRPortPathSelect = value;
+                        m_RealTimeSAParameters.TRPortPathSelect = value;
                         break;
                     case 4:
-                        m_p4.TRPortPathSelect = value;
+                        m_EMCTimeDomainParameters.TRPortPathSelect = value;
                         break;
                     case 5:
-                        m_p5.TRPortPathSelect = value;
+                        m_EMCMonitorSpectrumParameters.TRPortPathSelect = value;
                         break;
                     case 6:
-                        m_p6.TRPortPathSelect = value;
+                        m_ApdParameters.TRPortPathSelect = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1037,7 +1037,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 2:
-                        return m_p2.UpdateRate;
+                        return m_IQPairsStreamParameters.UpdateRate;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1049,7 +1049,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 2:
-                        m_p2.UpdateRate = value;
+                        m_IQPairsStreamParameters.UpdateRate = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1068,19 +1068,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 3:
-                        return m_p3.UpdatesPerTrigger;
+                        return m_RealTimeSAParameters.UpdatesPerTrigger;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
             }
             // Writes are accepted only when m_selector is 3. The value is unsigned, so negative
-            // counts cannot reach m_p3.
+            // counts cannot reach m_RealTimeSAParameters.
             set
             {
                 switch (m_selector)
                 {
                     case 3:
-                        m_p3.UpdatesPerTrigger = value;
+                        m_RealTimeSAParameters.UpdatesPerTrigger = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1099,19 +1099,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.UseExternalSwitchBox;
+                        return m_IQPairsParameters.UseExternalSwitchBox;
                     case 1:
-                        return m_p1.UseExternalSwitchBox;
+                        return m_HardwareFFTParameters.UseExternalSwitchBox;
                     case 2:
-                        return m_p2.UseExternalSwitchBox;
+                        return m_IQPairsStreamParameters.UseExternalSwitchBox;
                     case 3:
-                        return m_p3.UseExternalSwitchBox;
+                        return m_RealTimeSAParameters.UseExternalSwitchBox;
                     case 4:
-                        return m_p4.UseExternalSwitchBox;
+                        return m_EMCTimeDomainParameters.UseExternalSwitchBox;
                     case 5:
-                        return m_p5.UseExternalSwitchBox;
+                        return m_EMCMonitorSpectrumParameters.UseExternalSwitchBox;
                     case 6:
-                        return m_p6.UseExternalSwitchBox;
+                        return m_ApdParameters.UseExternalSwitchBox;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1122,25 +1122,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.UseExternalSwitchBox = value;
+                        m_IQPairsParameters.UseExternalSwitchBox = value;
                         break;
                     case 1:
-                        m_p1.UseExternalSwitchBox = value;
+                        m_HardwareFFTParameters.UseExternalSwitchBox = value;
                         break;
                     case 2:
-                        m_p2.UseExternalSwitchBox = value;
+                        m_IQPairsStreamParameters.UseExternalSwitchBox = value;
                         break;
                     case 3:
-                        m_p3.UseExternalSwitchBox = value;
+                        m_RealTimeSAParameters.UseExternalSwitchBox = value;
                         break;
                     case 4:
-                        m_p4.UseExternalSwitchBox = value;
+                        m_EMCTimeDomainParameters.UseExternalSwitchBox = value;
                         break;
                     case 5:
-                        m_p5.UseExternalSwitchBox = value;
+                        m_EMCMonitorSpectrumParameters.UseExternalSwitchBox = value;
                         break;
                     case 6:
-                        m_p6.UseExternalSwitchBox = value;
+                        m_ApdParameters.UseExternalSwitchBox = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1159,7 +1159,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 5:
-                        return m_p5.UseMeterBinIndex;
+                        return m_EMCMonitorSpectrumParameters.UseMeterBinIndex;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1170,7 +1170,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 5:
-                        m_p5.UseMeterBinIndex = value;
+                        m_EMCMonitorSpectrumParameters.UseMeterBinIndex = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1189,19 +1189,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.UsePortInSharedMemoryMap;
+                        return m_IQPairsParameters.UsePortInSharedMemoryMap;
                     case 1:
-                        return m_p1.UsePortInSharedMemoryMap;
+                        return m_HardwareFFTParameters.UsePortInSharedMemoryMap;
                     case 2:
-                        return m_p2.UsePortInSharedMemoryMap;
+                        return m_IQPairsStreamParameters.UsePortInSharedMemoryMap;
                     case 3:
-                        return m_p3.UsePortInSharedMemoryMap;
+                        return m_RealTimeSAParameters.UsePortInSharedMemoryMap;
                     case 4:
-                        return m_p4.UsePortInSharedMemoryMap;
+                        return m_EMCTimeDomainParameters.UsePortInSharedMemoryMap;
                     case 5:
-                        return m_p5.UsePortInSharedMemoryMap;
+                        return m_EMCMonitorSpectrumParameters.UsePortInSharedMemoryMap;
                     case 6:
-                        return m_p6.UsePortInSharedMemoryMap;
+                        return m_ApdParameters.UsePortInSharedMemoryMap;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1212,25 +1212,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.UsePortInSharedMemoryMap = value;
+                        m_IQPairsParameters.UsePortInSharedMemoryMap = value;
                         break;
                     case 1:
-                        m_p1.UsePortInSharedMemoryMap = value;
+                        m_HardwareFFTParameters.UsePortInSharedMemoryMap = value;
                         break;
                     case 2:
-                        m_p2.UsePortInSharedMemoryMap = value;
+                        m_IQPairsStreamParameters.UsePortInSharedMemoryMap = value;
                         break;
                     case 3:
-                        m_p3.UsePortInSharedMemoryMap = value;
+                        m_RealTimeSAParameters.UsePortInSharedMemoryMap = value;
                         break;
                     case 4:
-                        m_p4.UsePortInSharedMemoryMap = value;
+                        m_EMCTimeDomainParameters.UsePortInSharedMemoryMap = value;
                         break;
                     case 5:
-                        m_p5.UsePortInSharedMemoryMap = value;
+                        m_EMCMonitorSpectrumParameters.UsePortInSharedMemoryMap = value;
                         break;
                     case 6:
-                        m_p6.UsePortInSharedMemoryMap = value;
+                        m_ApdParameters.UsePortInSharedMemoryMap = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1251,23 +1251,23 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.UsePreSelector;
+                        return m_IQPairsParameters.UsePreSelector;
                     case 1:
-                        return m_p1.UsePreSelector;
+                        return m_HardwareFFTParameters.UsePreSelector;
                     case 2:
-                        return m_p2.UsePreSelector;
+                        return m_IQPairsStreamParameters.UsePreSelector;
                     case 3:
-                        return m_p3.UsePreSelector;
+                        return m_RealTimeSAParameters.UsePreSelector;
                     case 4:
-                        return m_p4.UsePreSelector;
+                        return m_EMCTimeDomainParameters.UsePreSelector;
                     case 5:
-                        return m_p5.UsePreSelector;
+                        return m_EMCMonitorSpectrumParameters.UsePreSelector;
                     case 6:
-                        return m_p6.UsePreSelector;
-                    // This case forwards to m_p7. It is the only port or preselector setting in
+                        return m_ApdParameters.UsePreSelector;
+                    // This case forwards to m_PowerParameters. It is the only port or preselector setting in
                     // this file that does.
                     case 7:
-                        return m_p7.UsePreSelector;
+                        return m_PowerParameters.UsePreSelector;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1278,28 +1278,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.UsePreSelector = value;
+                        m_IQPairsParameters.UsePreSelector = value;
                         break;
                     case 1:
-                        m_p1.UsePreSelector = value;
+                        m_HardwareFFTParameters.UsePreSelector = value;
                         break;
                     case 2:
-                        m_p2.UsePreSelector = value;
+                        m_IQPairsStreamParameters.UsePreSelector = value;
                         break;
                     case 3:
-                        m_p3.UsePreSelector = value;
+                        m_RealTimeSAParameters.UsePreSelector = value;
                         break;
                     case 4:
-                        m_p4.UsePreSelector = value;
+                        m_EMCTimeDomainParameters.UsePreSelector = value;
                         break;
                     case 5:
-                        m_p5.UsePreSelector = value;
+                        m_EMCMonitorSpectrumParameters.UsePreSelector = value;
                         break;
                     case 6:
-                        m_p6.UsePreSelector = value;
+                        m_ApdParameters.UsePreSelector = value;
                         break;
                     case 7:
-                        m_p7.UsePreSelector = value;
+                        m_PowerParameters.UsePreSelector = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1319,19 +1319,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.UseRFPreselector;
+                        return m_IQPairsParameters.UseRFPreselector;
                     case 1:
-                        return m_p1.UseRFPreselector;
+                        return m_HardwareFFTParameters.UseRFPreselector;
                     case 2:
-                        return m_p2.UseRFPreselector;
+                        return m_IQPairsStreamParameters.UseRFPreselector;
                     case 3:
-                        return m_p3.UseRFPreselector;
+                        return m_RealTimeSAParameters.UseRFPreselector;
                     case 4:
-                        return m_p4.UseRFPreselector;
+                        return m_EMCTimeDomainParameters.UseRFPreselector;
                     case 5:
-                        return m_p5.UseRFPreselector;
+                        return m_EMCMonitorSpectrumParameters.UseRFPreselector;
                     case 6:
-                        return m_p6.UseRFPreselector;
+                        return m_ApdParameters.UseRFPreselector;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1342,25 +1342,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.UseRFPreselector = value;
+                        m_IQPairsParameters.UseRFPreselector = value;
                         break;
                     case 1:
-                        m_p1.UseRFPreselector = value;
+                        m_HardwareFFTParameters.UseRFPreselector = value;
                         break;
                     case 2:
-                        m_p2.UseRFPreselector = value;
+                        m_IQPairsStreamParameters.UseRFPreselector = value;
                         break;
                     case 3:
-                        m_p3.UseRFPreselector = value;
+                        m_RealTimeSAParameters.UseRFPreselector = value;
                         break;
                     case 4:
-                        m_p4.UseRFPreselector = value;
+                        m_EMCTimeDomainParameters.UseRFPreselector = value;
                         break;
                     case 5:
-                        m_p5.UseRFPreselector = value;
+                        m_EMCMonitorSpectrumParameters.UseRFPreselector = value;
                         break;
                     case 6:
-                        m_p6.UseRFPreselector = value;
+                        m_ApdParameters.UseRFPreselector = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1380,19 +1380,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.UserPort1Direction;
+                        return m_IQPairsParameters.UserPort1Direction;
                     case 1:
-                        return m_p1.UserPort1Direction;
+                        return m_HardwareFFTParameters.UserPort1Direction;
                     case 2:
-                        return m_p2.UserPort1Direction;
+                        return m_IQPairsStreamParameters.UserPort1Direction;
                     case 3:
-                        return m_p3.UserPort1Direction;
+                        return m_RealTimeSAParameters.UserPort1Direction;
                     case 4:
-                        return m_p4.UserPort1Direction;
+                        return m_EMCTimeDomainParameters.UserPort1Direction;
                     case 5:
-                        return m_p5.UserPort1Direction;
+                        return m_EMCMonitorSpectrumParameters.UserPort1Direction;
                     case 6:
-                        return m_p6.UserPort1Direction;
+                        return m_ApdParameters.UserPort1Direction;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1403,25 +1403,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.UserPort1Direction = value;
+                        m_IQPairsParameters.UserPort1Direction = value;
                         break;
                     case 1:
-                        m_p1.UserPort1Direction = value;
+                        m_HardwareFFTParameters.UserPort1Direction = value;
                         break;
                     case 2:
-                        m_p2.UserPort1Direction = value;
+                        m_IQPairsStreamParameters.UserPort1Direction = value;
                         break;
                     case 3:
-                        m_p3.UserPort1Direction = value;
+                        m_RealTimeSAParameters.UserPort1Direction = value;
                         break;
                     case 4:
-                        m_p4.UserPort1Direction = value;
+                        m_EMCTimeDomainParameters.UserPort1Direction = value;
                         break;
                     case 5:
-                        m_p5.UserPort1Direction = value;
+                        m_EMCMonitorSpectrumParameters.UserPort1Direction = value;
                         break;
                     case 6:
-                        m_p6.UserPort1Direction = value;
+                        m_ApdParameters.UserPort1Direction = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1441,19 +1441,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.UserPort2Direction;
+                        return m_IQPairsParameters.UserPort2Direction;
                     case 1:
-                        return m_p1.UserPort2Direction;
+                        return m_HardwareFFTParameters.UserPort2Direction;
                     case 2:
-                        return m_p2.UserPort2Direction;
+                        return m_IQPairsStreamParameters.UserPort2Direction;
                     case 3:
-                        return m_p3.UserPort2Direction;
+                        return m_RealTimeSAParameters.UserPort2Direction;
                     case 4:
-                        return m_p4.UserPort2Direction;
+                        return m_EMCTimeDomainParameters.UserPort2Direction;
                     case 5:
-                        return m_p5.UserPort2Direction;
+                        return m_EMCMonitorSpectrumParameters.UserPort2Direction;
                     case 6:
-                        return m_p6.UserPort2Direction;
+                        return m_ApdParameters.UserPort2Direction;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1464,25 +1464,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.UserPort2Direction = value;
+                        m_IQPairsParameters.UserPort2Direction = value;
                         break;
                     case 1:
-                        m_p1.UserPort2Direction = value;
+                        m_HardwareFFTParameters.UserPort2Direction = value;
                         break;
                     case 2:
-                        m_p2.UserPort2Direction = value;
+                        m_IQPairsStreamParameters.UserPort2Direction = value;
                         break;
                     case 3:
-                        m_p3.UserPort2Direction = value;
+                        m_RealTimeSAParameters.UserPort2Direction = value;
                         break;
                     case 4:
-                        m_p4.UserPort2Direction = value;
+                        m_EMCTimeDomainParameters.UserPort2Direction = value;
                         break;
                     case 5:
-                        m_p5.UserPort2Direction = value;
+                        m_EMCMonitorSpectrumParameters.UserPort2Direction = value;
                         break;
                     case 6:
-                        m_p6.UserPort2Direction = value;
+                        m_ApdParameters.UserPort2Direction = value;
                         break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");

@@ -28,13 +28,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.UserPortLine;
-                case 1:   return m_p1.UserPortLine;
-                case 2:   return m_p2.UserPortLine;
-                case 3:   return m_p3.UserPortLine;
-                case 4:   return m_p4.UserPortLine;
-                case 5:   return m_p5.UserPortLine;
-                case 6:   return m_p6.UserPortLine;
+                case 0:   return m_IQPairsParameters.UserPortLine;
+                case 1:   return m_HardwareFFTParameters.UserPortLine;
+                case 2:   return m_IQPairsStreamParameters.UserPortLine;
+                case 3:   return m_RealTimeSAParameters.UserPortLine;
+                case 4:   return m_EMCTimeDomainParameters.UserPortLine;
+                case 5:   return m_EMCMonitorSpectrumParameters.UserPortLine;
+                case 6:   return m_ApdParameters.UserPortLine;
                 // Any selector outside 0 to 6, including 7, lands here.
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -44,13 +44,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.UserPortLine = value;   break;
-                case 1:   m_p1.UserPortLine = value;   break;
-                case 2:   m_p2.UserPortLine = value;   break;
-                case 3:   m_p3.UserPortLine = value;   break;
-                case 4:   m_p4.UserPortLine = value;   break;
-                case 5:   m_p5.UserPortLine = value;   break;
-                case 6:   m_p6.UserPortLine = value;   break;
+                case 0:   m_IQPairsParameters.UserPortLine = value;   break;
+                case 1:   m_HardwareFFTParameters.UserPortLine = value;   break;
+                case 2:   m_IQPairsStreamParameters.UserPortLine = value;   break;
+                case 3:   m_RealTimeSAParameters.UserPortLine = value;   break;
+                case 4:   m_EMCTimeDomainParameters.UserPortLine = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.UserPortLine = value;   break;
+                case 6:   m_ApdParameters.UserPortLine = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -62,13 +62,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.VarPreampGain;
-                case 1:   return m_p1.VarPreampGain;
-                case 2:   return m_p2.VarPreampGain;
-                case 3:   return m_p3.VarPreampGain;
-                case 4:   return m_p4.VarPreampGain;
-                case 5:   return m_p5.VarPreampGain;
-                case 6:   return m_p6.VarPreampGain;
+                case 0:   return m_IQPairsParameters.VarPreampGain;
+                case 1:   return m_HardwareFFTParameters.VarPreampGain;
+                case 2:   return m_IQPairsStreamParameters.VarPreampGain;
+                case 3:   return m_RealTimeSAParameters.VarPreampGain;
+                case 4:   return m_EMCTimeDomainParameters.VarPreampGain;
+                case 5:   return m_EMCMonitorSpectrumParameters.VarPreampGain;
+                case 6:   return m_ApdParameters.VarPreampGain;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -77,13 +77,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.VarPreampGain = value;   break;
-                case 1:   m_p1.VarPreampGain = value;   break;
-                case 2:   m_p2.VarPreampGain = value;   break;
-                case 3:   m_p3.VarPreampGain = value;   break;
-                case 4:   m_p4.VarPreampGain = value;   break;
-                case 5:   m_p5.VarPreampGain = value;   break;
-                case 6:   m_p6.VarPreampGain = value;   break;
+                case 0:   m_IQPairsParameters.VarPreampGain = value;   break;
+                case 1:   m_HardwareFFTParameters.VarPreampGain = value;   break;
+                case 2:   m_IQPairsStreamParameters.VarPreampGain = value;   break;
+                case 3:   m_RealTimeSAParameters.VarPreampGain = value;   break;
+                case 4:   m_EMCTimeDomainParameters.VarPreampGain = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.VarPreampGain = value;   break;
+                case 6:   m_ApdParameters.VarPreampGain = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -95,13 +95,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.VideoDecimation;
-                case 1:   return m_p1.VideoDecimation;
-                case 2:   return m_p2.VideoDecimation;
-                case 3:   return m_p3.VideoDecimation;
-                case 4:   return m_p4.VideoDecimation;
-                case 5:   return m_p5.VideoDecimation;
-                case 6:   return m_p6.VideoDecimation;
+                case 0:   return m_IQPairsParameters.VideoDecimation;
+                case 1:   return m_HardwareFFTParameters.VideoDecimation;
+                case 2:   return m_IQPairsStreamParameters.VideoDecimation;
+                case 3:   return m_RealTimeSAParameters.VideoDecimation;
+                case 4:   return m_EMCTimeDomainParameters.VideoDecimation;
+                case 5:   return m_EMCMonitorSpectrumParameters.VideoDecimation;
+                case 6:   return m_ApdParameters.VideoDecimation;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -110,13 +110,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.VideoDecimation = value;   break;
-                case 1:   m_p1.VideoDecimation = value;   break;
-                case 2:   m_p2.VideoDecimation = value;   break;
-                case 3:   m_p3.VideoDecimation = value;   break;
-                case 4:   m_p4.VideoDecimation = value;   break;
-                case 5:   m_p5.VideoDecimation = value;   break;
-                case 6:   m_p6.VideoDecimation = value;   break;
+                case 0:   m_IQPairsParameters.VideoDecimation = value;   break;
+                case 1:   m_HardwareFFTParameters.VideoDecimation = value;   break;
+                case 2:   m_IQPairsStreamParameters.VideoDecimation = value;   break;
+                case 3:   m_RealTimeSAParameters.VideoDecimation = value;   break;
+                case 4:   m_EMCTimeDomainParameters.VideoDecimation = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.VideoDecimation = value;   break;
+                case 6:   m_ApdParameters.VideoDecimation = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -128,13 +128,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.VideoDecimationMode;
-                case 1:   return m_p1.VideoDecimationMode;
-                case 2:   return m_p2.VideoDecimationMode;
-                case 3:   return m_p3.VideoDecimationMode;
-                case 4:   return m_p4.VideoDecimationMode;
-                case 5:   return m_p5.VideoDecimationMode;
-                case 6:   return m_p6.VideoDecimationMode;
+                case 0:   return m_IQPairsParameters.VideoDecimationMode;
+                case 1:   return m_HardwareFFTParameters.VideoDecimationMode;
+                case 2:   return m_IQPairsStreamParameters.VideoDecimationMode;
+                case 3:   return m_RealTimeSAParameters.VideoDecimationMode;
+                case 4:   return m_EMCTimeDomainParameters.VideoDecimationMode;
+                case 5:   return m_EMCMonitorSpectrumParameters.VideoDecimationMode;
+                case 6:   return m_ApdParameters.VideoDecimationMode;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -143,13 +143,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.VideoDecimationMode = value;   break;
-                case 1:   m_p1.VideoDecimationMode = value;   break;
-                case 2:   m_p2.VideoDecimationMode = value;   break;
-                case 3:   m_p3.VideoDecimationMode = value;   break;
-                case 4:   m_p4.VideoDecimationMode = value;   break;
-                case 5:   m_p5.VideoDecimationMode = value;   break;
-                case 6:   m_p6.VideoDecimationMode = value;   break;
+                case 0:   m_IQPairsParameters.VideoDecimationMode = value;   break;
+                case 1:   m_HardwareFFTParameters.VideoDecimationMode = value;   break;
+                case 2:   m_IQPairsStreamParameters.VideoDecimationMode = value;   break;
+                case 3:   m_RealTimeSAParameters.VideoDecimationMode = value;   break;
+                case 4:   m_EMCTimeDomainParameters.VideoDecimationMode = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.VideoDecimationMode = value;   break;
+                case 6:   m_ApdParameters.VideoDecimationMode = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -161,13 +161,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.YtfLowNoise;
-                case 1:   return m_p1.YtfLowNoise;
-                case 2:   return m_p2.YtfLowNoise;
-                case 3:   return m_p3.YtfLowNoise;
-                case 4:   return m_p4.YtfLowNoise;
-                case 5:   return m_p5.YtfLowNoise;
-                case 6:   return m_p6.YtfLowNoise;
+                case 0:   return m_IQPairsParameters.YtfLowNoise;
+                case 1:   return m_HardwareFFTParameters.YtfLowNoise;
+                case 2:   return m_IQPairsStreamParameters.YtfLowNoise;
+                case 3:   return m_RealTimeSAParameters.YtfLowNoise;
+                case 4:   return m_EMCTimeDomainParameters.YtfLowNoise;
+                case 5:   return m_EMCMonitorSpectrumParameters.YtfLowNoise;
+                case 6:   return m_ApdParameters.YtfLowNoise;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -176,13 +176,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.YtfLowNoise = value;   break;
-                case 1:   m_p1.YtfLowNoise = value;   break;
-                case 2:   m_p2.YtfLowNoise = value;   break;
-                case 3:   m_p3.YtfLowNoise = value;   break;
-                case 4:   m_p4.YtfLowNoise = value;   break;
-                case 5:   m_p5.YtfLowNoise = value;   break;
-                case 6:   m_p6.YtfLowNoise = value;   break;
+                case 0:   m_IQPairsParameters.YtfLowNoise = value;   break;
+                case 1:   m_HardwareFFTParameters.YtfLowNoise = value;   break;
+                case 2:   m_IQPairsStreamParameters.YtfLowNoise = value;   break;
+                case 3:   m_RealTimeSAParameters.YtfLowNoise = value;   break;
+                case 4:   m_EMCTimeDomainParameters.YtfLowNoise = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.YtfLowNoise = value;   break;
+                case 6:   m_ApdParameters.YtfLowNoise = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -198,14 +198,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.ClientName;
-                case 1:   return m_p1.ClientName;
-                case 2:   return m_p2.ClientName;
-                case 3:   return m_p3.ClientName;
-                case 4:   return m_p4.ClientName;
-                case 5:   return m_p5.ClientName;
-                case 6:   return m_p6.ClientName;
-                case 7:   return m_p7.ClientName;
+                case 0:   return m_IQPairsParameters.ClientName;
+                case 1:   return m_HardwareFFTParameters.ClientName;
+                case 2:   return m_IQPairsStreamParameters.ClientName;
+                case 3:   return m_RealTimeSAParameters.ClientName;
+                case 4:   return m_EMCTimeDomainParameters.ClientName;
+                case 5:   return m_EMCMonitorSpectrumParameters.ClientName;
+                case 6:   return m_ApdParameters.ClientName;
+                case 7:   return m_PowerParameters.ClientName;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -214,14 +214,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.ClientName = value;   break;
-                case 1:   m_p1.ClientName = value;   break;
-                case 2:   m_p2.ClientName = value;   break;
-                case 3:   m_p3.ClientName = value;   break;
-                case 4:   m_p4.ClientName = value;   break;
-                case 5:   m_p5.ClientName = value;   break;
-                case 6:   m_p6.ClientName = value;   break;
-                case 7:   m_p7.ClientName = value;   break;
+                case 0:   m_IQPairsParameters.ClientName = value;   break;
+                case 1:   m_HardwareFFTParameters.ClientName = value;   break;
+                case 2:   m_IQPairsStreamParameters.ClientName = value;   break;
+                case 3:   m_RealTimeSAParameters.ClientName = value;   break;
+                case 4:   m_EMCTimeDomainParameters.ClientName = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.ClientName = value;   break;
+                case 6:   m_ApdParameters.ClientName = value;   break;
+                case 7:   m_PowerParameters.ClientName = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -233,14 +233,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.RequestID;
-                case 1:   return m_p1.RequestID;
-                case 2:   return m_p2.RequestID;
-                case 3:   return m_p3.RequestID;
-                case 4:   return m_p4.RequestID;
-                case 5:   return m_p5.RequestID;
-                case 6:   return m_p6.RequestID;
-                case 7:   return m_p7.RequestID;
+                case 0:   return m_IQPairsParameters.RequestID;
+                case 1:   return m_HardwareFFTParameters.RequestID;
+                case 2:   return m_IQPairsStreamParameters.RequestID;
+                case 3:   return m_RealTimeSAParameters.RequestID;
+                case 4:   return m_EMCTimeDomainParameters.RequestID;
+                case 5:   return m_EMCMonitorSpectrumParameters.RequestID;
+                case 6:   return m_ApdParameters.RequestID;
+                case 7:   return m_PowerParameters.RequestID;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -249,14 +249,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.RequestID = value;   break;
-                case 1:   m_p1.RequestID = value;   break;
-                case 2:   m_p2.RequestID = value;   break;
-                case 3:   m_p3.RequestID = value;   break;
-                case 4:   m_p4.RequestID = value;   break;
-                case 5:   m_p5.RequestID = value;   break;
-                case 6:   m_p6.RequestID = value;   break;
-                case 7:   m_p7.RequestID = value;   break;
+                case 0:   m_IQPairsParameters.RequestID = value;   break;
+                case 1:   m_HardwareFFTParameters.RequestID = value;   break;
+                case 2:   m_IQPairsStreamParameters.RequestID = value;   break;
+                case 3:   m_RealTimeSAParameters.RequestID = value;   break;
+                case 4:   m_EMCTimeDomainParameters.RequestID = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.RequestID = value;   break;
+                case 6:   m_ApdParameters.RequestID = value;   break;
+                case 7:   m_PowerParameters.RequestID = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -268,14 +268,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.Guid;
-                case 1:   return m_p1.Guid;
-                case 2:   return m_p2.Guid;
-                case 3:   return m_p3.Guid;
-                case 4:   return m_p4.Guid;
-                case 5:   return m_p5.Guid;
-                case 6:   return m_p6.Guid;
-                case 7:   return m_p7.Guid;
+                case 0:   return m_IQPairsParameters.Guid;
+                case 1:   return m_HardwareFFTParameters.Guid;
+                case 2:   return m_IQPairsStreamParameters.Guid;
+                case 3:   return m_RealTimeSAParameters.Guid;
+                case 4:   return m_EMCTimeDomainParameters.Guid;
+                case 5:   return m_EMCMonitorSpectrumParameters.Guid;
+                case 6:   return m_ApdParameters.Guid;
+                case 7:   return m_PowerParameters.Guid;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -284,14 +284,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.Guid = value;   break;
-                case 1:   m_p1.Guid = value;   break;
-                case 2:   m_p2.Guid = value;   break;
-                case 3:   m_p3.Guid = value;   break;
-                case 4:   m_p4.Guid = value;   break;
-                case 5:   m_p5.Guid = value;   break;
-                case 6:   m_p6.Guid = value;   break;
-                case 7:   m_p7.Guid = value;   break;
+                case 0:   m_IQPairsParameters.Guid = value;   break;
+                case 1:   m_HardwareFFTParameters.Guid = value;   break;
+                case 2:   m_IQPairsStreamParameters.Guid = value;   break;
+                case 3:   m_RealTimeSAParameters.Guid = value;   break;
+                case 4:   m_EMCTimeDomainParameters.Guid = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.Guid = value;   break;
+                case 6:   m_ApdParameters.Guid = value;   break;
+                case 7:   m_PowerParameters.Guid = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -303,14 +303,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.AbortRequested;
-                case 1:   return m_p1.AbortRequested;
-                case 2:   return m_p2.AbortRequested;
-                case 3:   return m_p3.AbortRequested;
-                case 4:   return m_p4.AbortRequested;
-                case 5:   return m_p5.AbortRequested;
-                case 6:   return m_p6.AbortRequested;
-                case 7:   return m_p7.AbortRequested;
+                case 0:   return m_IQPairsParameters.AbortRequested;
+                case 1:   return m_HardwareFFTParameters.AbortRequested;
+                case 2:   return m_IQPairsStreamParameters.AbortRequested;
+                case 3:   return m_RealTimeSAParameters.AbortRequested;
+                case 4:   return m_EMCTimeDomainParameters.AbortRequested;
+                case 5:   return m_EMCMonitorSpectrumParameters.AbortRequested;
+                case 6:   return m_ApdParameters.AbortRequested;
+                case 7:   return m_PowerParameters.AbortRequested;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -319,14 +319,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.AbortRequested = value;   break;
-                case 1:   m_p1.AbortRequested = value;   break;
-                case 2:   m_p2.AbortRequested = value;   break;
-                case 3:   m_p3.AbortRequested = value;   break;
-                case 4:   m_p4.AbortRequested = value;   break;
-                case 5:   m_p5.AbortRequested = value;   break;
-                case 6:   m_p6.AbortRequested = value;   break;
-                case 7:   m_p7.AbortRequested = value;   break;
+                case 0:   m_IQPairsParameters.AbortRequested = value;   break;
+                case 1:   m_HardwareFFTParameters.AbortRequested = value;   break;
+                case 2:   m_IQPairsStreamParameters.AbortRequested = value;   break;
+                case 3:   m_RealTimeSAParameters.AbortRequested = value;   break;
+                case 4:   m_EMCTimeDomainParameters.AbortRequested = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.AbortRequested = value;   break;
+                case 6:   m_ApdParameters.AbortRequested = value;   break;
+                case 7:   m_PowerParameters.AbortRequested = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -338,14 +338,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.Algorithm;
-                case 1:   return m_p1.Algorithm;
-                case 2:   return m_p2.Algorithm;
-                case 3:   return m_p3.Algorithm;
-                case 4:   return m_p4.Algorithm;
-                case 5:   return m_p5.Algorithm;
-                case 6:   return m_p6.Algorithm;
-                case 7:   return m_p7.Algorithm;
+                case 0:   return m_IQPairsParameters.Algorithm;
+                case 1:   return m_HardwareFFTParameters.Algorithm;
+                case 2:   return m_IQPairsStreamParameters.Algorithm;
+                case 3:   return m_RealTimeSAParameters.Algorithm;
+                case 4:   return m_EMCTimeDomainParameters.Algorithm;
+                case 5:   return m_EMCMonitorSpectrumParameters.Algorithm;
+                case 6:   return m_ApdParameters.Algorithm;
+                case 7:   return m_PowerParameters.Algorithm;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -354,14 +354,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.Algorithm = value;   break;
-                case 1:   m_p1.Algorithm = value;   break;
-                case 2:   m_p2.Algorithm = value;   break;
-                case 3:   m_p3.Algorithm = value;   break;
-                case 4:   m_p4.Algorithm = value;   break;
-                case 5:   m_p5.Algorithm = value;   break;
-                case 6:   m_p6.Algorithm = value;   break;
-                case 7:   m_p7.Algorithm = value;   break;
+                case 0:   m_IQPairsParameters.Algorithm = value;   break;
+                case 1:   m_HardwareFFTParameters.Algorithm = value;   break;
+                case 2:   m_IQPairsStreamParameters.Algorithm = value;   break;
+                case 3:   m_RealTimeSAParameters.Algorithm = value;   break;
+                case 4:   m_EMCTimeDomainParameters.Algorithm = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.Algorithm = value;   break;
+                case 6:   m_ApdParameters.Algorithm = value;   break;
+                case 7:   m_PowerParameters.Algorithm = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -377,14 +377,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.ClientVersion;
-                case 1:   return m_p1.ClientVersion;
-                case 2:   return m_p2.ClientVersion;
-                case 3:   return m_p3.ClientVersion;
-                case 4:   return m_p4.ClientVersion;
-                case 5:   return m_p5.ClientVersion;
-                case 6:   return m_p6.ClientVersion;
-                case 7:   return m_p7.ClientVersion;
+                case 0:   return m_IQPairsParameters.ClientVersion;
+                case 1:   return m_HardwareFFTParameters.ClientVersion;
+                case 2:   return m_IQPairsStreamParameters.ClientVersion;
+                case 3:   return m_RealTimeSAParameters.ClientVersion;
+                case 4:   return m_EMCTimeDomainParameters.ClientVersion;
+                case 5:   return m_EMCMonitorSpectrumParameters.ClientVersion;
+                case 6:   return m_ApdParameters.ClientVersion;
+                case 7:   return m_PowerParameters.ClientVersion;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -400,14 +400,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.CurrentIndex;
-                case 1:   return m_p1.CurrentIndex;
-                case 2:   return m_p2.CurrentIndex;
-                case 3:   return m_p3.CurrentIndex;
-                case 4:   return m_p4.CurrentIndex;
-                case 5:   return m_p5.CurrentIndex;
-                case 6:   return m_p6.CurrentIndex;
-                case 7:   return m_p7.CurrentIndex;
+                case 0:   return m_IQPairsParameters.CurrentIndex;
+                case 1:   return m_HardwareFFTParameters.CurrentIndex;
+                case 2:   return m_IQPairsStreamParameters.CurrentIndex;
+                case 3:   return m_RealTimeSAParameters.CurrentIndex;
+                case 4:   return m_EMCTimeDomainParameters.CurrentIndex;
+                case 5:   return m_EMCMonitorSpectrumParameters.CurrentIndex;
+                case 6:   return m_ApdParameters.CurrentIndex;
+                case 7:   return m_PowerParameters.CurrentIndex;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -416,14 +416,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.CurrentIndex = value;   break;
-                case 1:   m_p1.CurrentIndex = value;   break;
-                case 2:   m_p2.CurrentIndex = value;   break;
-                case 3:   m_p3.CurrentIndex = value;   break;
-                case 4:   m_p4.CurrentIndex = value;   break;
-                case 5:   m_p5.CurrentIndex = value;   break;
-                case 6:   m_p6.CurrentIndex = value;   break;
-                case 7:   m_p7.CurrentIndex = value;   break;
+                case 0:   m_IQPairsParameters.CurrentIndex = value;   break;
+                case 1:   m_HardwareFFTParameters.CurrentIndex = value;   break;
+                case 2:   m_IQPairsStreamParameters.CurrentIndex = value;   break;
+                case 3:   m_RealTimeSAParameters.CurrentIndex = value;   break;
+                case 4:   m_EMCTimeDomainParameters.CurrentIndex = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.CurrentIndex = value;   break;
+                case 6:   m_ApdParameters.CurrentIndex = value;   break;
+                case 7:   m_PowerParameters.CurrentIndex = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -435,14 +435,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   return m_p0.TotalCount;
-                case 1:   return m_p1.TotalCount;
-                case 2:   return m_p2.TotalCount;
-                case 3:   return m_p3.TotalCount;
-                case 4:   return m_p4.TotalCount;
-                case 5:   return m_p5.TotalCount;
-                case 6:   return m_p6.TotalCount;
-                case 7:   return m_p7.TotalCount;
+                case 0:   return m_IQPairsParameters.TotalCount;
+                case 1:   return m_HardwareFFTParameters.TotalCount;
+                case 2:   return m_IQPairsStreamParameters.TotalCount;
+                case 3:   return m_RealTimeSAParameters.TotalCount;
+                case 4:   return m_EMCTimeDomainParameters.TotalCount;
+                case 5:   return m_EMCMonitorSpectrumParameters.TotalCount;
+                case 6:   return m_ApdParameters.TotalCount;
+                case 7:   return m_PowerParameters.TotalCount;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -451,14 +451,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0:   m_p0.TotalCount = value;   break;
-                case 1:   m_p1.TotalCount = value;   break;
-                case 2:   m_p2.TotalCount = value;   break;
-                case 3:   m_p3.TotalCount = value;   break;
-                case 4:   m_p4.TotalCount = value;   break;
-                case 5:   m_p5.TotalCount = value;   break;
-                case 6:   m_p6.TotalCount = value;   break;
-                case 7:   m_p7.TotalCount = value;   break;
+                case 0:   m_IQPairsParameters.TotalCount = value;   break;
+                case 1:   m_HardwareFFTParameters.TotalCount = value;   break;
+                case 2:   m_IQPairsStreamParameters.TotalCount = value;   break;
+                case 3:   m_RealTimeSAParameters.TotalCount = value;   break;
+                case 4:   m_EMCTimeDomainParameters.TotalCount = value;   break;
+                case 5:   m_EMCMonitorSpectrumParameters.TotalCount = value;   break;
+                case 6:   m_ApdParameters.TotalCount = value;   break;
+                case 7:   m_PowerParameters.TotalCount = value;   break;
                 default:  throw new InvalidOperationException("Contained type does not implement");
                 }
             }
@@ -470,38 +470,38 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 
         /// <summary>
         /// AnalogMuxControl and RfLNA ignore m_selector and always read or write the IQ capture
-        /// settings in m_p0. When m_p0 is null the getter returns 0 and the setter silently drops
+        /// settings in m_IQPairsParameters. When m_IQPairsParameters is null the getter returns 0 and the setter silently drops
         /// the value, so a write here never reaches the selected kind unless that kind is 0.
         /// </summary>
         public byte    AnalogMuxControl
         {
             get
             {
-                if (m_p0 != null)  return m_p0.AnalogMuxControl;
+                if (m_IQPairsParameters != null)  return m_IQPairsParameters.AnalogMuxControl;
                 else               return 0;
             }
 
             set
             {
-                if (m_p0 != null)  m_p0.AnalogMuxControl = value;
+                if (m_IQPairsParameters != null)  m_IQPairsParameters.AnalogMuxControl = value;
             }
         }
 
         /// <summary>
-        /// Same rule as AnalogMuxControl: always m_p0, returns false when m_p0 is null, and a set
-        /// with no m_p0 is lost without error.
+        /// Same rule as AnalogMuxControl: always m_IQPairsParameters, returns false when m_IQPairsParameters is null, and a set
+        /// with no m_IQPairsParameters is lost without error.
         /// </summary>
         public bool    RfLNA
         {
             get
             {
-                if (m_p0 != null)  return m_p0.RfLNA;
+                if (m_IQPairsParameters != null)  return m_IQPairsParameters.RfLNA;
                 else               return false;
             }
 
             set
             {
-                if (m_p0 != null)  m_p0.RfLNA = value;
+                if (m_IQPairsParameters != null)  m_IQPairsParameters.RfLNA = value;
             }
         }
 
@@ -521,14 +521,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 
             switch (m_selector)
             {
-            case 0:   tempType = m_p0.GetType();   break;
-            case 1:   tempType = m_p1.GetType();   break;
-            case 2:   tempType = m_p2.GetType();   break;
-            case 3:   tempType = m_p3.GetType();   break;
-            case 4:   tempType = m_p4.GetType();   break;
-            case 5:   tempType = m_p5.GetType();   break;
-            case 6:   tempType = m_p6.GetType();   break;
-            case 7:   tempType = m_p7.GetType();   break;
+            case 0:   tempType = m_IQPairsParameters.GetType();   break;
+            case 1:   tempType = m_HardwareFFTParameters.GetType();   break;
+            case 2:   tempType = m_IQPairsStreamParameters.GetType();   break;
+            case 3:   tempType = m_RealTimeSAParameters.GetType();   break;
+            case 4:   tempType = m_EMCTimeDomainParameters.GetType();   break;
+            case 5:   tempType = m_EMCMonitorSpectrumParameters.GetType();   break;
+            case 6:   tempType = m_ApdParameters.GetType();   break;
+            case 7:   tempType = m_PowerParameters.GetType();   break;
             default:  return false;
             }
 
@@ -545,21 +545,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         /// </summary>
         public Object Clone()
         {
-            FixedTunedAcquisitionParameters   temp = new FixedTunedAcquisitionParameters();
+            FixedTunedAcquisitionParameters   copy = new FixedTunedAcquisitionParameters();
 
             // The selector is copied first so the clone forwards to the same kind as this object.
-            temp.m_selector = m_selector;
+            copy.m_selector = m_selector;
 
-            if (m_p0 != null)  {  temp.m_p0 = m_p0.Clone() as IQPairsParameters;                    }
-            if (m_p1 != null)  {  temp.m_p1 = m_p1.Clone() as HardwareFFTParameters;                }
-            if (m_p2 != null)  {  temp.m_p2 = m_p2.Clone() as IQPairsStreamParameters;              }
-            if (m_p3 != null)  {  temp.m_p3 = m_p3.Clone() as RealTimeSAParameters;                 }
-            if (m_p4 != null)  {  temp.m_p4 = m_p4.Clone() as EMCTimeDomainParameters;              }
-            if (m_p5 != null)  {  temp.m_p5 = m_p5.Clone() as EMCMonitorSpectrumParameters;         }
-            if (m_p6 != null)  {  temp.m_p6 = m_p6.Clone() as ApdParameters;                        }
-            if (m_p7 != null)  {  temp.m_p7 = m_p7.Clone() as PowerParameters;                      }
+            if (m_IQPairsParameters != null)  {  copy.m_IQPairsParameters = m_IQPairsParameters.Clone() as IQPairsParameters;                    }
+            if (m_HardwareFFTParameters != null)  {  copy.m_HardwareFFTParameters = m_HardwareFFTParameters.Clone() as HardwareFFTParameters;                }
+            if (m_IQPairsStreamParameters != null)  {  copy.m_IQPairsStreamParameters = m_IQPairsStreamParameters.Clone() as IQPairsStreamParameters;              }
+            if (m_RealTimeSAParameters != null)  {  copy.m_RealTimeSAParameters = m_RealTimeSAParameters.Clone() as RealTimeSAParameters;                 }
+            if (m_EMCTimeDomainParameters != null)  {  copy.m_EMCTimeDomainParameters = m_EMCTimeDomainParameters.Clone() as EMCTimeDomainParameters;              }
+            if (m_EMCMonitorSpectrumParameters != null)  {  copy.m_EMCMonitorSpectrumParameters = m_EMCMonitorSpectrumParameters.Clone() as EMCMonitorSpectrumParameters;         }
+            if (m_ApdParameters != null)  {  copy.m_ApdParameters = m_ApdParameters.Clone() as ApdParameters;                        }
+            if (m_PowerParameters != null)  {  copy.m_PowerParameters = m_PowerParameters.Clone() as PowerParameters;                      }
 
-            return temp;
+            return copy;
         }
 
         /// <summary>
@@ -570,14 +570,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         {
             switch (m_selector)
             {
-            case 0:   m_p0.Recall(filename);   break;
-            case 1:   m_p1.Recall(filename);   break;
-            case 2:   m_p2.Recall(filename);   break;
-            case 3:   m_p3.Recall(filename);   break;
-            case 4:   m_p4.Recall(filename);   break;
-            case 5:   m_p5.Recall(filename);   break;
-            case 6:   m_p6.Recall(filename);   break;
-            case 7:   m_p7.Recall(filename);   break;
+            case 0:   m_IQPairsParameters.Recall(filename);   break;
+            case 1:   m_HardwareFFTParameters.Recall(filename);   break;
+            case 2:   m_IQPairsStreamParameters.Recall(filename);   break;
+            case 3:   m_RealTimeSAParameters.Recall(filename);   break;
+            case 4:   m_EMCTimeDomainParameters.Recall(filename);   break;
+            case 5:   m_EMCMonitorSpectrumParameters.Recall(filename);   break;
+            case 6:   m_ApdParameters.Recall(filename);   break;
+            case 7:   m_PowerParameters.Recall(filename);   break;
             default:  throw new InvalidOperationException("Contained type does not implement");
             }
         }
@@ -594,14 +594,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         {
             switch (m_selector)
             {
-            case 0:   return m_p0.ToString();
-            case 1:   return m_p1.ToString();
-            case 2:   return m_p2.ToString();
-            case 3:   return m_p3.ToString();
-            case 4:   return m_p4.ToString();
-            case 5:   return m_p5.ToString();
-            case 6:   return m_p6.ToString();
-            case 7:   return m_p7.ToString();
+            case 0:   return m_IQPairsParameters.ToString();
+            case 1:   return m_HardwareFFTParameters.ToString();
+            case 2:   return m_IQPairsStreamParameters.ToString();
+            case 3:   return m_RealTimeSAParameters.ToString();
+            case 4:   return m_EMCTimeDomainParameters.ToString();
+            case 5:   return m_EMCMonitorSpectrumParameters.ToString();
+            case 6:   return m_ApdParameters.ToString();
+            case 7:   return m_PowerParameters.ToString();
             default:  throw new InvalidOperationException("Contained type does not implement");
             }
         }
@@ -614,14 +614,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         {
             switch (m_selector)
             {
-            case 0:   return m_p0;
-            case 1:   return m_p1;
-            case 2:   return m_p2;
-            case 3:   return m_p3;
-            case 4:   return m_p4;
-            case 5:   return m_p5;
-            case 6:   return m_p6;
-            case 7:   return m_p7;
+            case 0:   return m_IQPairsParameters;
+            case 1:   return m_HardwareFFTParameters;
+            case 2:   return m_IQPairsStreamParameters;
+            case 3:   return m_RealTimeSAParameters;
+            case 4:   return m_EMCTimeDomainParameters;
+            case 5:   return m_EMCMonitorSpectrumParameters;
+            case 6:   return m_ApdParameters;
+            case 7:   return m_PowerParameters;
             default:  throw new InvalidOperationException("Contained type does not implement");
             }
         }

@@ -24,18 +24,18 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         /// Exactly one of these eight fields is set, by the constructor that takes its type. The
         /// others stay null for the life of the object.
         /// </summary>
-        private IQPairsParameters m_p0;
-        private HardwareFFTParameters m_p1;
-        private IQPairsStreamParameters m_p2;
-        private RealTimeSAParameters m_p3;
-        private EMCTimeDomainParameters m_p4;
-        private EMCMonitorSpectrumParameters m_p5;
-        private ApdParameters m_p6;
-        private PowerParameters m_p7;
+        private IQPairsParameters m_IQPairsParameters;
+        private HardwareFFTParameters m_HardwareFFTParameters;
+        private IQPairsStreamParameters m_IQPairsStreamParameters;
+        private RealTimeSAParameters m_RealTimeSAParameters;
+        private EMCTimeDomainParameters m_EMCTimeDomainParameters;
+        private EMCMonitorSpectrumParameters m_EMCMonitorSpectrumParameters;
+        private ApdParameters m_ApdParameters;
+        private PowerParameters m_PowerParameters;
 
         /// <summary>
         /// Says which field is live. 0 to 7 match the constructors below, in field order, and every
-        /// property switches on it. 0 means m_p0, and so on up to 7 for m_p7. -1 means nothing is
+        /// property switches on it. 0 means m_IQPairsParameters, and so on up to 7 for m_PowerParameters. -1 means nothing is
         /// held. Any new capture kind needs its own number here, a constructor that sets it, and a
         /// case in each property it supports.
         /// </summary>
@@ -61,45 +61,45 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         /// </summary>
         public FixedTunedAcquisitionParameters(IQPairsParameters pIn)
         {
-            m_p0 = pIn;
-            // Must stay paired with m_p0. A mismatched number would make every case 0 read a null
+            m_IQPairsParameters = pIn;
+            // Must stay paired with m_IQPairsParameters. A mismatched number would make every case 0 read a null
             // field.
             m_selector = 0;
         }
         
         public FixedTunedAcquisitionParameters(HardwareFFTParameters pIn)
         {
-            m_p1 = pIn;
+            m_HardwareFFTParameters = pIn;
             m_selector = 1;
         }
         
         public FixedTunedAcquisitionParameters(IQPairsStreamParameters pIn)
         {
-            m_p2 = pIn;
+            m_IQPairsStreamParameters = pIn;
             m_selector = 2;
         }
         
         public FixedTunedAcquisitionParameters(RealTimeSAParameters pIn)
         {
-            m_p3 = pIn;
+            m_RealTimeSAParameters = pIn;
             m_selector = 3;
         }
         
         public FixedTunedAcquisitionParameters(EMCTimeDomainParameters pIn)
         {
-            m_p4 = pIn;
+            m_EMCTimeDomainParameters = pIn;
             m_selector = 4;
         }
         
         public FixedTunedAcquisitionParameters(EMCMonitorSpectrumParameters pIn)
         {
-            m_p5 = pIn;
+            m_EMCMonitorSpectrumParameters = pIn;
             m_selector = 5;
         }
         
         public FixedTunedAcquisitionParameters(ApdParameters pIn)
         {
-            m_p6 = pIn;
+            m_ApdParameters = pIn;
             m_selector = 6;
         }
         
@@ -110,7 +110,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
         /// </summary>
         public FixedTunedAcquisitionParameters(PowerParameters pIn)
         {
-            m_p7 = pIn;
+            m_PowerParameters = pIn;
             // Kind 7 is left out of most switches below. Only the four properties that list case 7
             // work for it.
             m_selector = 7;
@@ -128,13 +128,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.AccumulationCount;
-                    case 1: return m_p1.AccumulationCount;
-                    case 2: return m_p2.AccumulationCount;
-                    case 3: return m_p3.AccumulationCount;
-                    case 4: return m_p4.AccumulationCount;
-                    case 5: return m_p5.AccumulationCount;
-                    case 6: return m_p6.AccumulationCount;
+                    case 0: return m_IQPairsParameters.AccumulationCount;
+                    case 1: return m_HardwareFFTParameters.AccumulationCount;
+                    case 2: return m_IQPairsStreamParameters.AccumulationCount;
+                    case 3: return m_RealTimeSAParameters.AccumulationCount;
+                    case 4: return m_EMCTimeDomainParameters.AccumulationCount;
+                    case 5: return m_EMCMonitorSpectrumParameters.AccumulationCount;
+                    case 6: return m_ApdParameters.AccumulationCount;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -146,19 +146,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.AccumulationCount = value;
+                case 0: m_IQPairsParameters.AccumulationCount = value;
                     break;
-                case 1: m_p1.AccumulationCount = value;
+                case 1: m_HardwareFFTParameters.AccumulationCount = value;
                     break;
-                case 2: m_p2.AccumulationCount = value;
+                case 2: m_IQPairsStreamParameters.AccumulationCount = value;
                     break;
-                case 3: m_p3.AccumulationCount = value;
+                case 3: m_RealTimeSAParameters.AccumulationCount = value;
                     break;
-                case 4: m_p4.AccumulationCount = value;
+                case 4: m_EMCTimeDomainParameters.AccumulationCount = value;
                     break;
-                case 5: m_p5.AccumulationCount = value;
+                case 5: m_EMCMonitorSpectrumParameters.AccumulationCount = value;
                     break;
-                case 6: m_p6.AccumulationCount = value;
+                case 6: m_ApdParameters.AccumulationCount = value;
                     break;
                     // Reached for kind 7 and for -1. The value is not stored anywhere.
                     default:
@@ -176,13 +176,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.AccumulationMode;
-                    case 1: return m_p1.AccumulationMode;
-                    case 2: return m_p2.AccumulationMode;
-                    case 3: return m_p3.AccumulationMode;
-                    case 4: return m_p4.AccumulationMode;
-                    case 5: return m_p5.AccumulationMode;
-                    case 6: return m_p6.AccumulationMode;
+                    case 0: return m_IQPairsParameters.AccumulationMode;
+                    case 1: return m_HardwareFFTParameters.AccumulationMode;
+                    case 2: return m_IQPairsStreamParameters.AccumulationMode;
+                    case 3: return m_RealTimeSAParameters.AccumulationMode;
+                    case 4: return m_EMCTimeDomainParameters.AccumulationMode;
+                    case 5: return m_EMCMonitorSpectrumParameters.AccumulationMode;
+                    case 6: return m_ApdParameters.AccumulationMode;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -192,19 +192,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.AccumulationMode = value;
+                case 0: m_IQPairsParameters.AccumulationMode = value;
                     break;
-                case 1: m_p1.AccumulationMode = value;
+                case 1: m_HardwareFFTParameters.AccumulationMode = value;
                     break;
-                case 2: m_p2.AccumulationMode = value;
+                case 2: m_IQPairsStreamParameters.AccumulationMode = value;
                     break;
-                case 3: m_p3.AccumulationMode = value;
+                case 3: m_RealTimeSAParameters.AccumulationMode = value;
                     break;
-                case 4: m_p4.AccumulationMode = value;
+                case 4: m_EMCTimeDomainParameters.AccumulationMode = value;
                     break;
-                case 5: m_p5.AccumulationMode = value;
+                case 5: m_EMCMonitorSpectrumParameters.AccumulationMode = value;
                     break;
-                case 6: m_p6.AccumulationMode = value;
+                case 6: m_ApdParameters.AccumulationMode = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -221,13 +221,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.AccumulationPeriod;
-                    case 1: return m_p1.AccumulationPeriod;
-                    case 2: return m_p2.AccumulationPeriod;
-                    case 3: return m_p3.AccumulationPeriod;
-                    case 4: return m_p4.AccumulationPeriod;
-                    case 5: return m_p5.AccumulationPeriod;
-                    case 6: return m_p6.AccumulationPeriod;
+                    case 0: return m_IQPairsParameters.AccumulationPeriod;
+                    case 1: return m_HardwareFFTParameters.AccumulationPeriod;
+                    case 2: return m_IQPairsStreamParameters.AccumulationPeriod;
+                    case 3: return m_RealTimeSAParameters.AccumulationPeriod;
+                    case 4: return m_EMCTimeDomainParameters.AccumulationPeriod;
+                    case 5: return m_EMCMonitorSpectrumParameters.AccumulationPeriod;
+                    case 6: return m_ApdParameters.AccumulationPeriod;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -237,19 +237,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.AccumulationPeriod = value;
+                case 0: m_IQPairsParameters.AccumulationPeriod = value;
                     break;
-                case 1: m_p1.AccumulationPeriod = value;
+                case 1: m_HardwareFFTParameters.AccumulationPeriod = value;
                     break;
-                case 2: m_p2.AccumulationPeriod = value;
+                case 2: m_IQPairsStreamParameters.AccumulationPeriod = value;
                     break;
-                case 3: m_p3.AccumulationPeriod = value;
+                case 3: m_RealTimeSAParameters.AccumulationPeriod = value;
                     break;
-                case 4: m_p4.AccumulationPeriod = value;
+                case 4: m_EMCTimeDomainParameters.AccumulationPeriod = value;
                     break;
-                case 5: m_p5.AccumulationPeriod = value;
+                case 5: m_EMCMonitorSpectrumParameters.AccumulationPeriod = value;
                     break;
-                case 6: m_p6.AccumulationPeriod = value;
+                case 6: m_ApdParameters.AccumulationPeriod = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -268,13 +268,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.AcquisitionPoints;
-                    case 1: return m_p1.AcquisitionPoints;
-                    case 2: return m_p2.AcquisitionPoints;
-                    case 3: return m_p3.AcquisitionPoints;
-                    case 4: return m_p4.AcquisitionPoints;
-                    case 5: return m_p5.AcquisitionPoints;
-                    case 6: return m_p6.AcquisitionPoints;
+                    case 0: return m_IQPairsParameters.AcquisitionPoints;
+                    case 1: return m_HardwareFFTParameters.AcquisitionPoints;
+                    case 2: return m_IQPairsStreamParameters.AcquisitionPoints;
+                    case 3: return m_RealTimeSAParameters.AcquisitionPoints;
+                    case 4: return m_EMCTimeDomainParameters.AcquisitionPoints;
+                    case 5: return m_EMCMonitorSpectrumParameters.AcquisitionPoints;
+                    case 6: return m_ApdParameters.AcquisitionPoints;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -284,19 +284,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.AcquisitionPoints = value;
+                case 0: m_IQPairsParameters.AcquisitionPoints = value;
                     break;
-                case 1: m_p1.AcquisitionPoints = value;
+                case 1: m_HardwareFFTParameters.AcquisitionPoints = value;
                     break;
-                case 2: m_p2.AcquisitionPoints = value;
+                case 2: m_IQPairsStreamParameters.AcquisitionPoints = value;
                     break;
-                case 3: m_p3.AcquisitionPoints = value;
+                case 3: m_RealTimeSAParameters.AcquisitionPoints = value;
                     break;
-                case 4: m_p4.AcquisitionPoints = value;
+                case 4: m_EMCTimeDomainParameters.AcquisitionPoints = value;
                     break;
-                case 5: m_p5.AcquisitionPoints = value;
+                case 5: m_EMCMonitorSpectrumParameters.AcquisitionPoints = value;
                     break;
-                case 6: m_p6.AcquisitionPoints = value;
+                case 6: m_ApdParameters.AcquisitionPoints = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -314,13 +314,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.AcquisitionPoints64;
-                    case 1: return m_p1.AcquisitionPoints64;
-                    case 2: return m_p2.AcquisitionPoints64;
-                    case 3: return m_p3.AcquisitionPoints64;
-                    case 4: return m_p4.AcquisitionPoints64;
-                    case 5: return m_p5.AcquisitionPoints64;
-                    case 6: return m_p6.AcquisitionPoints64;
+                    case 0: return m_IQPairsParameters.AcquisitionPoints64;
+                    case 1: return m_HardwareFFTParameters.AcquisitionPoints64;
+                    case 2: return m_IQPairsStreamParameters.AcquisitionPoints64;
+                    case 3: return m_RealTimeSAParameters.AcquisitionPoints64;
+                    case 4: return m_EMCTimeDomainParameters.AcquisitionPoints64;
+                    case 5: return m_EMCMonitorSpectrumParameters.AcquisitionPoints64;
+                    case 6: return m_ApdParameters.AcquisitionPoints64;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -330,19 +330,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.AcquisitionPoints64 = value;
+                case 0: m_IQPairsParameters.AcquisitionPoints64 = value;
                     break;
-                case 1: m_p1.AcquisitionPoints64 = value;
+                case 1: m_HardwareFFTParameters.AcquisitionPoints64 = value;
                     break;
-                case 2: m_p2.AcquisitionPoints64 = value;
+                case 2: m_IQPairsStreamParameters.AcquisitionPoints64 = value;
                     break;
-                case 3: m_p3.AcquisitionPoints64 = value;
+                case 3: m_RealTimeSAParameters.AcquisitionPoints64 = value;
                     break;
-                case 4: m_p4.AcquisitionPoints64 = value;
+                case 4: m_EMCTimeDomainParameters.AcquisitionPoints64 = value;
                     break;
-                case 5: m_p5.AcquisitionPoints64 = value;
+                case 5: m_EMCMonitorSpectrumParameters.AcquisitionPoints64 = value;
                     break;
-                case 6: m_p6.AcquisitionPoints64 = value;
+                case 6: m_ApdParameters.AcquisitionPoints64 = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -359,15 +359,15 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.AcquisitionTime;
-                    case 1: return m_p1.AcquisitionTime;
-                    case 2: return m_p2.AcquisitionTime;
-                    case 3: return m_p3.AcquisitionTime;
-                    case 4: return m_p4.AcquisitionTime;
-                    case 5: return m_p5.AcquisitionTime;
-                    case 6: return m_p6.AcquisitionTime;
+                    case 0: return m_IQPairsParameters.AcquisitionTime;
+                    case 1: return m_HardwareFFTParameters.AcquisitionTime;
+                    case 2: return m_IQPairsStreamParameters.AcquisitionTime;
+                    case 3: return m_RealTimeSAParameters.AcquisitionTime;
+                    case 4: return m_EMCTimeDomainParameters.AcquisitionTime;
+                    case 5: return m_EMCMonitorSpectrumParameters.AcquisitionTime;
+                    case 6: return m_ApdParameters.AcquisitionTime;
                     // Power is included here, unlike in most properties.
-                    case 7: return m_p7.AcquisitionTime;
+                    case 7: return m_PowerParameters.AcquisitionTime;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -377,21 +377,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.AcquisitionTime = value;
+                case 0: m_IQPairsParameters.AcquisitionTime = value;
                     break;
-                case 1: m_p1.AcquisitionTime = value;
+                case 1: m_HardwareFFTParameters.AcquisitionTime = value;
                     break;
-                case 2: m_p2.AcquisitionTime = value;
+                case 2: m_IQPairsStreamParameters.AcquisitionTime = value;
                     break;
-                case 3: m_p3.AcquisitionTime = value;
+                case 3: m_RealTimeSAParameters.AcquisitionTime = value;
                     break;
-                case 4: m_p4.AcquisitionTime = value;
+                case 4: m_EMCTimeDomainParameters.AcquisitionTime = value;
                     break;
-                case 5: m_p5.AcquisitionTime = value;
+                case 5: m_EMCMonitorSpectrumParameters.AcquisitionTime = value;
                     break;
-                case 6: m_p6.AcquisitionTime = value;
+                case 6: m_ApdParameters.AcquisitionTime = value;
                     break;
-                case 7: m_p7.AcquisitionTime = value;
+                case 7: m_PowerParameters.AcquisitionTime = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -409,7 +409,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 3: return m_p3.ActiveResults;
+                    case 3: return m_RealTimeSAParameters.ActiveResults;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -419,7 +419,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 3: m_p3.ActiveResults = value;
+                case 3: m_RealTimeSAParameters.ActiveResults = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -436,13 +436,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ADCDirect;
-                    case 1: return m_p1.ADCDirect;
-                    case 2: return m_p2.ADCDirect;
-                    case 3: return m_p3.ADCDirect;
-                    case 4: return m_p4.ADCDirect;
-                    case 5: return m_p5.ADCDirect;
-                    case 6: return m_p6.ADCDirect;
+                    case 0: return m_IQPairsParameters.ADCDirect;
+                    case 1: return m_HardwareFFTParameters.ADCDirect;
+                    case 2: return m_IQPairsStreamParameters.ADCDirect;
+                    case 3: return m_RealTimeSAParameters.ADCDirect;
+                    case 4: return m_EMCTimeDomainParameters.ADCDirect;
+                    case 5: return m_EMCMonitorSpectrumParameters.ADCDirect;
+                    case 6: return m_ApdParameters.ADCDirect;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -452,19 +452,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.ADCDirect = value;
+                case 0: m_IQPairsParameters.ADCDirect = value;
                     break;
-                case 1: m_p1.ADCDirect = value;
+                case 1: m_HardwareFFTParameters.ADCDirect = value;
                     break;
-                case 2: m_p2.ADCDirect = value;
+                case 2: m_IQPairsStreamParameters.ADCDirect = value;
                     break;
-                case 3: m_p3.ADCDirect = value;
+                case 3: m_RealTimeSAParameters.ADCDirect = value;
                     break;
-                case 4: m_p4.ADCDirect = value;
+                case 4: m_EMCTimeDomainParameters.ADCDirect = value;
                     break;
-                case 5: m_p5.ADCDirect = value;
+                case 5: m_EMCMonitorSpectrumParameters.ADCDirect = value;
                     break;
-                case 6: m_p6.ADCDirect = value;
+                case 6: m_ApdParameters.ADCDirect = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -481,13 +481,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ADCDither;
-                    case 1: return m_p1.ADCDither;
-                    case 2: return m_p2.ADCDither;
-                    case 3: return m_p3.ADCDither;
-                    case 4: return m_p4.ADCDither;
-                    case 5: return m_p5.ADCDither;
-                    case 6: return m_p6.ADCDither;
+                    case 0: return m_IQPairsParameters.ADCDither;
+                    case 1: return m_HardwareFFTParameters.ADCDither;
+                    case 2: return m_IQPairsStreamParameters.ADCDither;
+                    case 3: return m_RealTimeSAParameters.ADCDither;
+                    case 4: return m_EMCTimeDomainParameters.ADCDither;
+                    case 5: return m_EMCMonitorSpectrumParameters.ADCDither;
+                    case 6: return m_ApdParameters.ADCDither;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -497,19 +497,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.ADCDither = value;
+                case 0: m_IQPairsParameters.ADCDither = value;
                     break;
-                case 1: m_p1.ADCDither = value;
+                case 1: m_HardwareFFTParameters.ADCDither = value;
                     break;
-                case 2: m_p2.ADCDither = value;
+                case 2: m_IQPairsStreamParameters.ADCDither = value;
                     break;
-                case 3: m_p3.ADCDither = value;
+                case 3: m_RealTimeSAParameters.ADCDither = value;
                     break;
-                case 4: m_p4.ADCDither = value;
+                case 4: m_EMCTimeDomainParameters.ADCDither = value;
                     break;
-                case 5: m_p5.ADCDither = value;
+                case 5: m_EMCMonitorSpectrumParameters.ADCDither = value;
                     break;
-                case 6: m_p6.ADCDither = value;
+                case 6: m_ApdParameters.ADCDither = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -526,7 +526,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 3: return m_p3.AmplitudeOffset;
+                    case 3: return m_RealTimeSAParameters.AmplitudeOffset;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -536,7 +536,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 3: m_p3.AmplitudeOffset = value;
+                case 3: m_RealTimeSAParameters.AmplitudeOffset = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -553,7 +553,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 3: return m_p3.AmplitudeScale;
+                    case 3: return m_RealTimeSAParameters.AmplitudeScale;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -563,7 +563,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 3: m_p3.AmplitudeScale = value;
+                case 3: m_RealTimeSAParameters.AmplitudeScale = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -580,7 +580,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 6: return m_p6.AmptdBinRes;
+                    case 6: return m_ApdParameters.AmptdBinRes;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -590,7 +590,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 6: m_p6.AmptdBinRes = value;
+                case 6: m_ApdParameters.AmptdBinRes = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -607,14 +607,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ArbIFOutFreq;
-                    case 1: return m_p1.ArbIFOutFreq;
-                    case 2: return m_p2.ArbIFOutFreq;
-                    case 3: return m_p3.ArbIFOutFreq;
-                    case 4: return m_p4.ArbIFOutFreq;
-                    case 5: return m_p5.ArbIFOutFreq;
-                    case 6: return m_p6.ArbIFOutFreq;
-                    case 7: return m_p7.ArbIFOutFreq;
+                    case 0: return m_IQPairsParameters.ArbIFOutFreq;
+                    case 1: return m_HardwareFFTParameters.ArbIFOutFreq;
+                    case 2: return m_IQPairsStreamParameters.ArbIFOutFreq;
+                    case 3: return m_RealTimeSAParameters.ArbIFOutFreq;
+                    case 4: return m_EMCTimeDomainParameters.ArbIFOutFreq;
+                    case 5: return m_EMCMonitorSpectrumParameters.ArbIFOutFreq;
+                    case 6: return m_ApdParameters.ArbIFOutFreq;
+                    case 7: return m_PowerParameters.ArbIFOutFreq;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -624,21 +624,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.ArbIFOutFreq = value;
+                case 0: m_IQPairsParameters.ArbIFOutFreq = value;
                     break;
-                case 1: m_p1.ArbIFOutFreq = value;
+                case 1: m_HardwareFFTParameters.ArbIFOutFreq = value;
                     break;
-                case 2: m_p2.ArbIFOutFreq = value;
+                case 2: m_IQPairsStreamParameters.ArbIFOutFreq = value;
                     break;
-                case 3: m_p3.ArbIFOutFreq = value;
+                case 3: m_RealTimeSAParameters.ArbIFOutFreq = value;
                     break;
-                case 4: m_p4.ArbIFOutFreq = value;
+                case 4: m_EMCTimeDomainParameters.ArbIFOutFreq = value;
                     break;
-                case 5: m_p5.ArbIFOutFreq = value;
+                case 5: m_EMCMonitorSpectrumParameters.ArbIFOutFreq = value;
                     break;
-                case 6: m_p6.ArbIFOutFreq = value;
+                case 6: m_ApdParameters.ArbIFOutFreq = value;
                     break;
-                case 7: m_p7.ArbIFOutFreq = value;
+                case 7: m_PowerParameters.ArbIFOutFreq = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -655,13 +655,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ArbitrarySampleRate;
-                    case 1: return m_p1.ArbitrarySampleRate;
-                    case 2: return m_p2.ArbitrarySampleRate;
-                    case 3: return m_p3.ArbitrarySampleRate;
-                    case 4: return m_p4.ArbitrarySampleRate;
-                    case 5: return m_p5.ArbitrarySampleRate;
-                    case 6: return m_p6.ArbitrarySampleRate;
+                    case 0: return m_IQPairsParameters.ArbitrarySampleRate;
+                    case 1: return m_HardwareFFTParameters.ArbitrarySampleRate;
+                    case 2: return m_IQPairsStreamParameters.ArbitrarySampleRate;
+                    case 3: return m_RealTimeSAParameters.ArbitrarySampleRate;
+                    case 4: return m_EMCTimeDomainParameters.ArbitrarySampleRate;
+                    case 5: return m_EMCMonitorSpectrumParameters.ArbitrarySampleRate;
+                    case 6: return m_ApdParameters.ArbitrarySampleRate;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -671,19 +671,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.ArbitrarySampleRate = value;
+                case 0: m_IQPairsParameters.ArbitrarySampleRate = value;
                     break;
-                case 1: m_p1.ArbitrarySampleRate = value;
+                case 1: m_HardwareFFTParameters.ArbitrarySampleRate = value;
                     break;
-                case 2: m_p2.ArbitrarySampleRate = value;
+                case 2: m_IQPairsStreamParameters.ArbitrarySampleRate = value;
                     break;
-                case 3: m_p3.ArbitrarySampleRate = value;
+                case 3: m_RealTimeSAParameters.ArbitrarySampleRate = value;
                     break;
-                case 4: m_p4.ArbitrarySampleRate = value;
+                case 4: m_EMCTimeDomainParameters.ArbitrarySampleRate = value;
                     break;
-                case 5: m_p5.ArbitrarySampleRate = value;
+                case 5: m_EMCMonitorSpectrumParameters.ArbitrarySampleRate = value;
                     break;
-                case 6: m_p6.ArbitrarySampleRate = value;
+                case 6: m_ApdParameters.ArbitrarySampleRate = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -700,13 +700,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.AutoAttenuator;
-                    case 1: return m_p1.AutoAttenuator;
-                    case 2: return m_p2.AutoAttenuator;
-                    case 3: return m_p3.AutoAttenuator;
-                    case 4: return m_p4.AutoAttenuator;
-                    case 5: return m_p5.AutoAttenuator;
-                    case 6: return m_p6.AutoAttenuator;
+                    case 0: return m_IQPairsParameters.AutoAttenuator;
+                    case 1: return m_HardwareFFTParameters.AutoAttenuator;
+                    case 2: return m_IQPairsStreamParameters.AutoAttenuator;
+                    case 3: return m_RealTimeSAParameters.AutoAttenuator;
+                    case 4: return m_EMCTimeDomainParameters.AutoAttenuator;
+                    case 5: return m_EMCMonitorSpectrumParameters.AutoAttenuator;
+                    case 6: return m_ApdParameters.AutoAttenuator;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -716,19 +716,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.AutoAttenuator = value;
+                case 0: m_IQPairsParameters.AutoAttenuator = value;
                     break;
-                case 1: m_p1.AutoAttenuator = value;
+                case 1: m_HardwareFFTParameters.AutoAttenuator = value;
                     break;
-                case 2: m_p2.AutoAttenuator = value;
+                case 2: m_IQPairsStreamParameters.AutoAttenuator = value;
                     break;
-                case 3: m_p3.AutoAttenuator = value;
+                case 3: m_RealTimeSAParameters.AutoAttenuator = value;
                     break;
-                case 4: m_p4.AutoAttenuator = value;
+                case 4: m_EMCTimeDomainParameters.AutoAttenuator = value;
                     break;
-                case 5: m_p5.AutoAttenuator = value;
+                case 5: m_EMCMonitorSpectrumParameters.AutoAttenuator = value;
                     break;
-                case 6: m_p6.AutoAttenuator = value;
+                case 6: m_ApdParameters.AutoAttenuator = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -747,13 +747,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.AutoFeGain;
-                    case 1: return m_p1.AutoFeGain;
-                    case 2: return m_p2.AutoFeGain;
-                    case 3: return m_p3.AutoFeGain;
-                    case 4: return m_p4.AutoFeGain;
-                    case 5: return m_p5.AutoFeGain;
-                    case 6: return m_p6.AutoFeGain;
+                    case 0: return m_IQPairsParameters.AutoFeGain;
+                    case 1: return m_HardwareFFTParameters.AutoFeGain;
+                    case 2: return m_IQPairsStreamParameters.AutoFeGain;
+                    case 3: return m_RealTimeSAParameters.AutoFeGain;
+                    case 4: return m_EMCTimeDomainParameters.AutoFeGain;
+                    case 5: return m_EMCMonitorSpectrumParameters.AutoFeGain;
+                    case 6: return m_ApdParameters.AutoFeGain;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -763,19 +763,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.AutoFeGain = value;
+                case 0: m_IQPairsParameters.AutoFeGain = value;
                     break;
-                case 1: m_p1.AutoFeGain = value;
+                case 1: m_HardwareFFTParameters.AutoFeGain = value;
                     break;
-                case 2: m_p2.AutoFeGain = value;
+                case 2: m_IQPairsStreamParameters.AutoFeGain = value;
                     break;
-                case 3: m_p3.AutoFeGain = value;
+                case 3: m_RealTimeSAParameters.AutoFeGain = value;
                     break;
-                case 4: m_p4.AutoFeGain = value;
+                case 4: m_EMCTimeDomainParameters.AutoFeGain = value;
                     break;
-                case 5: m_p5.AutoFeGain = value;
+                case 5: m_EMCMonitorSpectrumParameters.AutoFeGain = value;
                     break;
-                case 6: m_p6.AutoFeGain = value;
+                case 6: m_ApdParameters.AutoFeGain = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -792,13 +792,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.AutoFeGainMode;
-                    case 1: return m_p1.AutoFeGainMode;
-                    case 2: return m_p2.AutoFeGainMode;
-                    case 3: return m_p3.AutoFeGainMode;
-                    case 4: return m_p4.AutoFeGainMode;
-                    case 5: return m_p5.AutoFeGainMode;
-                    case 6: return m_p6.AutoFeGainMode;
+                    case 0: return m_IQPairsParameters.AutoFeGainMode;
+                    case 1: return m_HardwareFFTParameters.AutoFeGainMode;
+                    case 2: return m_IQPairsStreamParameters.AutoFeGainMode;
+                    case 3: return m_RealTimeSAParameters.AutoFeGainMode;
+                    case 4: return m_EMCTimeDomainParameters.AutoFeGainMode;
+                    case 5: return m_EMCMonitorSpectrumParameters.AutoFeGainMode;
+                    case 6: return m_ApdParameters.AutoFeGainMode;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -808,19 +808,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.AutoFeGainMode = value;
+                case 0: m_IQPairsParameters.AutoFeGainMode = value;
                     break;
-                case 1: m_p1.AutoFeGainMode = value;
+                case 1: m_HardwareFFTParameters.AutoFeGainMode = value;
                     break;
-                case 2: m_p2.AutoFeGainMode = value;
+                case 2: m_IQPairsStreamParameters.AutoFeGainMode = value;
                     break;
-                case 3: m_p3.AutoFeGainMode = value;
+                case 3: m_RealTimeSAParameters.AutoFeGainMode = value;
                     break;
-                case 4: m_p4.AutoFeGainMode = value;
+                case 4: m_EMCTimeDomainParameters.AutoFeGainMode = value;
                     break;
-                case 5: m_p5.AutoFeGainMode = value;
+                case 5: m_EMCMonitorSpectrumParameters.AutoFeGainMode = value;
                     break;
-                case 6: m_p6.AutoFeGainMode = value;
+                case 6: m_ApdParameters.AutoFeGainMode = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -837,14 +837,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.AuxIFOutType;
-                    case 1: return m_p1.AuxIFOutType;
-                    case 2: return m_p2.AuxIFOutType;
-                    case 3: return m_p3.AuxIFOutType;
-                    case 4: return m_p4.AuxIFOutType;
-                    case 5: return m_p5.AuxIFOutType;
-                    case 6: return m_p6.AuxIFOutType;
-                    case 7: return m_p7.AuxIFOutType;
+                    case 0: return m_IQPairsParameters.AuxIFOutType;
+                    case 1: return m_HardwareFFTParameters.AuxIFOutType;
+                    case 2: return m_IQPairsStreamParameters.AuxIFOutType;
+                    case 3: return m_RealTimeSAParameters.AuxIFOutType;
+                    case 4: return m_EMCTimeDomainParameters.AuxIFOutType;
+                    case 5: return m_EMCMonitorSpectrumParameters.AuxIFOutType;
+                    case 6: return m_ApdParameters.AuxIFOutType;
+                    case 7: return m_PowerParameters.AuxIFOutType;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -854,21 +854,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.AuxIFOutType = value;
+                case 0: m_IQPairsParameters.AuxIFOutType = value;
                     break;
-                case 1: m_p1.AuxIFOutType = value;
+                case 1: m_HardwareFFTParameters.AuxIFOutType = value;
                     break;
-                case 2: m_p2.AuxIFOutType = value;
+                case 2: m_IQPairsStreamParameters.AuxIFOutType = value;
                     break;
-                case 3: m_p3.AuxIFOutType = value;
+                case 3: m_RealTimeSAParameters.AuxIFOutType = value;
                     break;
-                case 4: m_p4.AuxIFOutType = value;
+                case 4: m_EMCTimeDomainParameters.AuxIFOutType = value;
                     break;
-                case 5: m_p5.AuxIFOutType = value;
+                case 5: m_EMCMonitorSpectrumParameters.AuxIFOutType = value;
                     break;
-                case 6: m_p6.AuxIFOutType = value;
+                case 6: m_ApdParameters.AuxIFOutType = value;
                     break;
-                case 7: m_p7.AuxIFOutType = value;
+                case 7: m_PowerParameters.AuxIFOutType = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -885,7 +885,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 3: return m_p3.AuxiliaryRealTimeSA;
+                    case 3: return m_RealTimeSAParameters.AuxiliaryRealTimeSA;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -895,7 +895,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 3: m_p3.AuxiliaryRealTimeSA = value;
+                case 3: m_RealTimeSAParameters.AuxiliaryRealTimeSA = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -912,8 +912,8 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 4: return m_p4.AvailableIFBW;
-                    case 5: return m_p5.AvailableIFBW;
+                    case 4: return m_EMCTimeDomainParameters.AvailableIFBW;
+                    case 5: return m_EMCMonitorSpectrumParameters.AvailableIFBW;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -923,9 +923,9 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 4: m_p4.AvailableIFBW = value;
+                case 4: m_EMCTimeDomainParameters.AvailableIFBW = value;
                     break;
-                case 5: m_p5.AvailableIFBW = value;
+                case 5: m_EMCMonitorSpectrumParameters.AvailableIFBW = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -942,7 +942,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 6: return m_p6.BlockSize;
+                    case 6: return m_ApdParameters.BlockSize;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -952,7 +952,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 6: m_p6.BlockSize = value;
+                case 6: m_ApdParameters.BlockSize = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -969,7 +969,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 6: return m_p6.BlocksPerCapture;
+                    case 6: return m_ApdParameters.BlocksPerCapture;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -979,7 +979,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 6: m_p6.BlocksPerCapture = value;
+                case 6: m_ApdParameters.BlocksPerCapture = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -996,13 +996,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.CaptureBitPacking;
-                    case 1: return m_p1.CaptureBitPacking;
-                    case 2: return m_p2.CaptureBitPacking;
-                    case 3: return m_p3.CaptureBitPacking;
-                    case 4: return m_p4.CaptureBitPacking;
-                    case 5: return m_p5.CaptureBitPacking;
-                    case 6: return m_p6.CaptureBitPacking;
+                    case 0: return m_IQPairsParameters.CaptureBitPacking;
+                    case 1: return m_HardwareFFTParameters.CaptureBitPacking;
+                    case 2: return m_IQPairsStreamParameters.CaptureBitPacking;
+                    case 3: return m_RealTimeSAParameters.CaptureBitPacking;
+                    case 4: return m_EMCTimeDomainParameters.CaptureBitPacking;
+                    case 5: return m_EMCMonitorSpectrumParameters.CaptureBitPacking;
+                    case 6: return m_ApdParameters.CaptureBitPacking;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1012,19 +1012,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.CaptureBitPacking = value;
+                case 0: m_IQPairsParameters.CaptureBitPacking = value;
                     break;
-                case 1: m_p1.CaptureBitPacking = value;
+                case 1: m_HardwareFFTParameters.CaptureBitPacking = value;
                     break;
-                case 2: m_p2.CaptureBitPacking = value;
+                case 2: m_IQPairsStreamParameters.CaptureBitPacking = value;
                     break;
-                case 3: m_p3.CaptureBitPacking = value;
+                case 3: m_RealTimeSAParameters.CaptureBitPacking = value;
                     break;
-                case 4: m_p4.CaptureBitPacking = value;
+                case 4: m_EMCTimeDomainParameters.CaptureBitPacking = value;
                     break;
-                case 5: m_p5.CaptureBitPacking = value;
+                case 5: m_EMCMonitorSpectrumParameters.CaptureBitPacking = value;
                     break;
-                case 6: m_p6.CaptureBitPacking = value;
+                case 6: m_ApdParameters.CaptureBitPacking = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1042,13 +1042,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.CaptureID;
-                    case 1: return m_p1.CaptureID;
-                    case 2: return m_p2.CaptureID;
-                    case 3: return m_p3.CaptureID;
-                    case 4: return m_p4.CaptureID;
-                    case 5: return m_p5.CaptureID;
-                    case 6: return m_p6.CaptureID;
+                    case 0: return m_IQPairsParameters.CaptureID;
+                    case 1: return m_HardwareFFTParameters.CaptureID;
+                    case 2: return m_IQPairsStreamParameters.CaptureID;
+                    case 3: return m_RealTimeSAParameters.CaptureID;
+                    case 4: return m_EMCTimeDomainParameters.CaptureID;
+                    case 5: return m_EMCMonitorSpectrumParameters.CaptureID;
+                    case 6: return m_ApdParameters.CaptureID;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1058,19 +1058,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.CaptureID = value;
+                case 0: m_IQPairsParameters.CaptureID = value;
                     break;
-                case 1: m_p1.CaptureID = value;
+                case 1: m_HardwareFFTParameters.CaptureID = value;
                     break;
-                case 2: m_p2.CaptureID = value;
+                case 2: m_IQPairsStreamParameters.CaptureID = value;
                     break;
-                case 3: m_p3.CaptureID = value;
+                case 3: m_RealTimeSAParameters.CaptureID = value;
                     break;
-                case 4: m_p4.CaptureID = value;
+                case 4: m_EMCTimeDomainParameters.CaptureID = value;
                     break;
-                case 5: m_p5.CaptureID = value;
+                case 5: m_EMCMonitorSpectrumParameters.CaptureID = value;
                     break;
-                case 6: m_p6.CaptureID = value;
+                case 6: m_ApdParameters.CaptureID = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1088,13 +1088,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.CaptureName;
-                    case 1: return m_p1.CaptureName;
-                    case 2: return m_p2.CaptureName;
-                    case 3: return m_p3.CaptureName;
-                    case 4: return m_p4.CaptureName;
-                    case 5: return m_p5.CaptureName;
-                    case 6: return m_p6.CaptureName;
+                    case 0: return m_IQPairsParameters.CaptureName;
+                    case 1: return m_HardwareFFTParameters.CaptureName;
+                    case 2: return m_IQPairsStreamParameters.CaptureName;
+                    case 3: return m_RealTimeSAParameters.CaptureName;
+                    case 4: return m_EMCTimeDomainParameters.CaptureName;
+                    case 5: return m_EMCMonitorSpectrumParameters.CaptureName;
+                    case 6: return m_ApdParameters.CaptureName;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1104,19 +1104,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.CaptureName = value;
+                case 0: m_IQPairsParameters.CaptureName = value;
                     break;
-                case 1: m_p1.CaptureName = value;
+                case 1: m_HardwareFFTParameters.CaptureName = value;
                     break;
-                case 2: m_p2.CaptureName = value;
+                case 2: m_IQPairsStreamParameters.CaptureName = value;
                     break;
-                case 3: m_p3.CaptureName = value;
+                case 3: m_RealTimeSAParameters.CaptureName = value;
                     break;
-                case 4: m_p4.CaptureName = value;
+                case 4: m_EMCTimeDomainParameters.CaptureName = value;
                     break;
-                case 5: m_p5.CaptureName = value;
+                case 5: m_EMCMonitorSpectrumParameters.CaptureName = value;
                     break;
-                case 6: m_p6.CaptureName = value;
+                case 6: m_ApdParameters.CaptureName = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1133,7 +1133,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 6: return m_p6.CenterAmptd;
+                    case 6: return m_ApdParameters.CenterAmptd;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1143,7 +1143,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 6: m_p6.CenterAmptd = value;
+                case 6: m_ApdParameters.CenterAmptd = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1160,14 +1160,14 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.CenterFrequency;
-                    case 1: return m_p1.CenterFrequency;
-                    case 2: return m_p2.CenterFrequency;
-                    case 3: return m_p3.CenterFrequency;
-                    case 4: return m_p4.CenterFrequency;
-                    case 5: return m_p5.CenterFrequency;
-                    case 6: return m_p6.CenterFrequency;
-                    case 7: return m_p7.CenterFrequency;
+                    case 0: return m_IQPairsParameters.CenterFrequency;
+                    case 1: return m_HardwareFFTParameters.CenterFrequency;
+                    case 2: return m_IQPairsStreamParameters.CenterFrequency;
+                    case 3: return m_RealTimeSAParameters.CenterFrequency;
+                    case 4: return m_EMCTimeDomainParameters.CenterFrequency;
+                    case 5: return m_EMCMonitorSpectrumParameters.CenterFrequency;
+                    case 6: return m_ApdParameters.CenterFrequency;
+                    case 7: return m_PowerParameters.CenterFrequency;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1177,21 +1177,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.CenterFrequency = value;
+                case 0: m_IQPairsParameters.CenterFrequency = value;
                     break;
-                case 1: m_p1.CenterFrequency = value;
+                case 1: m_HardwareFFTParameters.CenterFrequency = value;
                     break;
-                case 2: m_p2.CenterFrequency = value;
+                case 2: m_IQPairsStreamParameters.CenterFrequency = value;
                     break;
-                case 3: m_p3.CenterFrequency = value;
+                case 3: m_RealTimeSAParameters.CenterFrequency = value;
                     break;
-                case 4: m_p4.CenterFrequency = value;
+                case 4: m_EMCTimeDomainParameters.CenterFrequency = value;
                     break;
-                case 5: m_p5.CenterFrequency = value;
+                case 5: m_EMCMonitorSpectrumParameters.CenterFrequency = value;
                     break;
-                case 6: m_p6.CenterFrequency = value;
+                case 6: m_ApdParameters.CenterFrequency = value;
                     break;
-                case 7: m_p7.CenterFrequency = value;
+                case 7: m_PowerParameters.CenterFrequency = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1208,13 +1208,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ChannelFilterAlpha;
-                    case 1: return m_p1.ChannelFilterAlpha;
-                    case 2: return m_p2.ChannelFilterAlpha;
-                    case 3: return m_p3.ChannelFilterAlpha;
-                    case 4: return m_p4.ChannelFilterAlpha;
-                    case 5: return m_p5.ChannelFilterAlpha;
-                    case 6: return m_p6.ChannelFilterAlpha;
+                    case 0: return m_IQPairsParameters.ChannelFilterAlpha;
+                    case 1: return m_HardwareFFTParameters.ChannelFilterAlpha;
+                    case 2: return m_IQPairsStreamParameters.ChannelFilterAlpha;
+                    case 3: return m_RealTimeSAParameters.ChannelFilterAlpha;
+                    case 4: return m_EMCTimeDomainParameters.ChannelFilterAlpha;
+                    case 5: return m_EMCMonitorSpectrumParameters.ChannelFilterAlpha;
+                    case 6: return m_ApdParameters.ChannelFilterAlpha;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1224,19 +1224,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.ChannelFilterAlpha = value;
+                case 0: m_IQPairsParameters.ChannelFilterAlpha = value;
                     break;
-                case 1: m_p1.ChannelFilterAlpha = value;
+                case 1: m_HardwareFFTParameters.ChannelFilterAlpha = value;
                     break;
-                case 2: m_p2.ChannelFilterAlpha = value;
+                case 2: m_IQPairsStreamParameters.ChannelFilterAlpha = value;
                     break;
-                case 3: m_p3.ChannelFilterAlpha = value;
+                case 3: m_RealTimeSAParameters.ChannelFilterAlpha = value;
                     break;
-                case 4: m_p4.ChannelFilterAlpha = value;
+                case 4: m_EMCTimeDomainParameters.ChannelFilterAlpha = value;
                     break;
-                case 5: m_p5.ChannelFilterAlpha = value;
+                case 5: m_EMCMonitorSpectrumParameters.ChannelFilterAlpha = value;
                     break;
-                case 6: m_p6.ChannelFilterAlpha = value;
+                case 6: m_ApdParameters.ChannelFilterAlpha = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1253,13 +1253,13 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                    case 0: return m_p0.ChannelFilterBandwidth;
-                    case 1: return m_p1.ChannelFilterBandwidth;
-                    case 2: return m_p2.ChannelFilterBandwidth;
-                    case 3: return m_p3.ChannelFilterBandwidth;
-                    case 4: return m_p4.ChannelFilterBandwidth;
-                    case 5: return m_p5.ChannelFilterBandwidth;
-                    case 6: return m_p6.ChannelFilterBandwidth;
+                    case 0: return m_IQPairsParameters.ChannelFilterBandwidth;
+                    case 1: return m_HardwareFFTParameters.ChannelFilterBandwidth;
+                    case 2: return m_IQPairsStreamParameters.ChannelFilterBandwidth;
+                    case 3: return m_RealTimeSAParameters.ChannelFilterBandwidth;
+                    case 4: return m_EMCTimeDomainParameters.ChannelFilterBandwidth;
+                    case 5: return m_EMCMonitorSpectrumParameters.ChannelFilterBandwidth;
+                    case 6: return m_ApdParameters.ChannelFilterBandwidth;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");
                 }
@@ -1269,19 +1269,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
             {
                 switch (m_selector)
                 {
-                case 0: m_p0.ChannelFilterBandwidth = value;
+                case 0: m_IQPairsParameters.ChannelFilterBandwidth = value;
                     break;
-                case 1: m_p1.ChannelFilterBandwidth = value;
+                case 1: m_HardwareFFTParameters.ChannelFilterBandwidth = value;
                     break;
-                case 2: m_p2.ChannelFilterBandwidth = value;
+                case 2: m_IQPairsStreamParameters.ChannelFilterBandwidth = value;
                     break;
-                case 3: m_p3.ChannelFilterBandwidth = value;
+                case 3: m_RealTimeSAParameters.ChannelFilterBandwidth = value;
                     break;
-                case 4: m_p4.ChannelFilterBandwidth = value;
+                case 4: m_EMCTimeDomainParameters.ChannelFilterBandwidth = value;
                     break;
-                case 5: m_p5.ChannelFilterBandwidth = value;
+                case 5: m_EMCMonitorSpectrumParameters.ChannelFilterBandwidth = value;
                     break;
-                case 6: m_p6.ChannelFilterBandwidth = value;
+                case 6: m_ApdParameters.ChannelFilterBandwidth = value;
                     break;
                     default:
                         throw new InvalidOperationException("Contained type does not implement");

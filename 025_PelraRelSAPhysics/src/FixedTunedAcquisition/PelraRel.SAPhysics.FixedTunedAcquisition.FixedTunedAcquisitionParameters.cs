@@ -46,21 +46,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.ImageShiftType;
+                        return m_IQPairsParameters.ImageShiftType;
                     case 1:
-                        return m_p1.ImageShiftType;
+                        return m_HardwareFFTParameters.ImageShiftType;
                     case 2:
-                        return m_p2.ImageShiftType;
+                        return m_IQPairsStreamParameters.ImageShiftType;
                     case 3:
-                        return m_p3.ImageShiftType;
+                        return m_RealTimeSAParameters.ImageShiftType;
                     case 4:
-                        return m_p4.ImageShiftType;
+                        return m_EMCTimeDomainParameters.ImageShiftType;
                     case 5:
-                        return m_p5.ImageShiftType;
+                        return m_EMCMonitorSpectrumParameters.ImageShiftType;
                     case 6:
-                        return m_p6.ImageShiftType;
+                        return m_ApdParameters.ImageShiftType;
                     case 7:
-                        return m_p7.ImageShiftType;
+                        return m_PowerParameters.ImageShiftType;
                     default:
                         // Reached only when the selector is outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -74,28 +74,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.ImageShiftType = value;
+                        m_IQPairsParameters.ImageShiftType = value;
                         break;
                     case 1:
-                        m_p1.ImageShiftType = value;
+                        m_HardwareFFTParameters.ImageShiftType = value;
                         break;
                     case 2:
-                        m_p2.ImageShiftType = value;
+                        m_IQPairsStreamParameters.ImageShiftType = value;
                         break;
                     case 3:
-                        m_p3.ImageShiftType = value;
+                        m_RealTimeSAParameters.ImageShiftType = value;
                         break;
                     case 4:
-                        m_p4.ImageShiftType = value;
+                        m_EMCTimeDomainParameters.ImageShiftType = value;
                         break;
                     case 5:
-                        m_p5.ImageShiftType = value;
+                        m_EMCMonitorSpectrumParameters.ImageShiftType = value;
                         break;
                     case 6:
-                        m_p6.ImageShiftType = value;
+                        m_ApdParameters.ImageShiftType = value;
                         break;
                     case 7:
-                        m_p7.ImageShiftType = value;
+                        m_PowerParameters.ImageShiftType = value;
                         break;
                     default:
                         // Nothing is stored when the selector is outside 0 to 7.
@@ -127,12 +127,12 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				int i = m_selector;
 				d = i;
 				// The empty branch is intentional: a selector other than 7 skips the return and
-				// reaches the exception, so the only way out without an error is through m_p7.
+				// reaches the exception, so the only way out without an error is through m_PowerParameters.
 				if (d != 7)
 				{
 				}
                 else
-				return m_p7.IncludePowerSpectrum;
+				return m_PowerParameters.IncludePowerSpectrum;
 				// Reached for every selector except 7, so callers must check or catch before
 				// reading this setting on any other capture kind.
 				throw new InvalidOperationException("Contained type does not implement");
@@ -149,9 +149,9 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					// The value goes only into m_p7; no other contained parameter set sees it, so
+					// The value goes only into m_PowerParameters; no other contained parameter set sees it, so
 					// switching the selector later does not carry it across.
-					m_p7.IncludePowerSpectrum = value;
+					m_PowerParameters.IncludePowerSpectrum = value;
 					// This return is what keeps a successful write from reaching the throw below;
 					// removing it would make every valid write raise an error.
 					return;
@@ -187,7 +187,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p3.InputImpendance;
+				return m_RealTimeSAParameters.InputImpendance;
 				// Reached whenever the selector is not 3, including out-of-range values.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -202,7 +202,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p3.InputImpendance = value;
+					m_RealTimeSAParameters.InputImpendance = value;
 					// Without this return a successful write would fall through and throw.
 					return;
 				}
@@ -233,19 +233,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.IOBCustomOutput;
+                        return m_IQPairsParameters.IOBCustomOutput;
                     case 1:
-                        return m_p1.IOBCustomOutput;
+                        return m_HardwareFFTParameters.IOBCustomOutput;
                     case 2:
-                        return m_p2.IOBCustomOutput;
+                        return m_IQPairsStreamParameters.IOBCustomOutput;
                     case 3:
-                        return m_p3.IOBCustomOutput;
+                        return m_RealTimeSAParameters.IOBCustomOutput;
                     case 4:
-                        return m_p4.IOBCustomOutput;
+                        return m_EMCTimeDomainParameters.IOBCustomOutput;
                     case 5:
-                        return m_p5.IOBCustomOutput;
+                        return m_EMCMonitorSpectrumParameters.IOBCustomOutput;
                     case 6:
-                        return m_p6.IOBCustomOutput;
+                        return m_ApdParameters.IOBCustomOutput;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -257,25 +257,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.IOBCustomOutput = value;
+                        m_IQPairsParameters.IOBCustomOutput = value;
                         break;
                     case 1:
-                        m_p1.IOBCustomOutput = value;
+                        m_HardwareFFTParameters.IOBCustomOutput = value;
                         break;
                     case 2:
-                        m_p2.IOBCustomOutput = value;
+                        m_IQPairsStreamParameters.IOBCustomOutput = value;
                         break;
                     case 3:
-                        m_p3.IOBCustomOutput = value;
+                        m_RealTimeSAParameters.IOBCustomOutput = value;
                         break;
                     case 4:
-                        m_p4.IOBCustomOutput = value;
+                        m_EMCTimeDomainParameters.IOBCustomOutput = value;
                         break;
                     case 5:
-                        m_p5.IOBCustomOutput = value;
+                        m_EMCMonitorSpectrumParameters.IOBCustomOutput = value;
                         break;
                     case 6:
-                        m_p6.IOBCustomOutput = value;
+                        m_ApdParameters.IOBCustomOutput = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.
@@ -304,19 +304,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.IQAccuracyMode;
+                        return m_IQPairsParameters.IQAccuracyMode;
                     case 1:
-                        return m_p1.IQAccuracyMode;
+                        return m_HardwareFFTParameters.IQAccuracyMode;
                     case 2:
-                        return m_p2.IQAccuracyMode;
+                        return m_IQPairsStreamParameters.IQAccuracyMode;
                     case 3:
-                        return m_p3.IQAccuracyMode;
+                        return m_RealTimeSAParameters.IQAccuracyMode;
                     case 4:
-                        return m_p4.IQAccuracyMode;
+                        return m_EMCTimeDomainParameters.IQAccuracyMode;
                     case 5:
-                        return m_p5.IQAccuracyMode;
+                        return m_EMCMonitorSpectrumParameters.IQAccuracyMode;
                     case 6:
-                        return m_p6.IQAccuracyMode;
+                        return m_ApdParameters.IQAccuracyMode;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -328,25 +328,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.IQAccuracyMode = value;
+                        m_IQPairsParameters.IQAccuracyMode = value;
                         break;
                     case 1:
-                        m_p1.IQAccuracyMode = value;
+                        m_HardwareFFTParameters.IQAccuracyMode = value;
                         break;
                     case 2:
-                        m_p2.IQAccuracyMode = value;
+                        m_IQPairsStreamParameters.IQAccuracyMode = value;
                         break;
                     case 3:
-                        m_p3.IQAccuracyMode = value;
+                        m_RealTimeSAParameters.IQAccuracyMode = value;
                         break;
                     case 4:
-                        m_p4.IQAccuracyMode = value;
+                        m_EMCTimeDomainParameters.IQAccuracyMode = value;
                         break;
                     case 5:
-                        m_p5.IQAccuracyMode = value;
+                        m_EMCMonitorSpectrumParameters.IQAccuracyMode = value;
                         break;
                     case 6:
-                        m_p6.IQAccuracyMode = value;
+                        m_ApdParameters.IQAccuracyMode = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.
@@ -381,7 +381,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p3.IQStreaming;
+				return m_RealTimeSAParameters.IQStreaming;
 				// Reached for every selector except 3.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -396,7 +396,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p3.IQStreaming = value;
+					m_RealTimeSAParameters.IQStreaming = value;
 					// This return keeps a successful write from reaching the throw.
 					return;
 				}
@@ -426,19 +426,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.LISNType;
+                        return m_IQPairsParameters.LISNType;
                     case 1:
-                        return m_p1.LISNType;
+                        return m_HardwareFFTParameters.LISNType;
                     case 2:
-                        return m_p2.LISNType;
+                        return m_IQPairsStreamParameters.LISNType;
                     case 3:
-                        return m_p3.LISNType;
+                        return m_RealTimeSAParameters.LISNType;
                     case 4:
-                        return m_p4.LISNType;
+                        return m_EMCTimeDomainParameters.LISNType;
                     case 5:
-                        return m_p5.LISNType;
+                        return m_EMCMonitorSpectrumParameters.LISNType;
                     case 6:
-                        return m_p6.LISNType;
+                        return m_ApdParameters.LISNType;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -450,25 +450,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.LISNType = value;
+                        m_IQPairsParameters.LISNType = value;
                         break;
                     case 1:
-                        m_p1.LISNType = value;
+                        m_HardwareFFTParameters.LISNType = value;
                         break;
                     case 2:
-                        m_p2.LISNType = value;
+                        m_IQPairsStreamParameters.LISNType = value;
                         break;
                     case 3:
-                        m_p3.LISNType = value;
+                        m_RealTimeSAParameters.LISNType = value;
                         break;
                     case 4:
-                        m_p4.LISNType = value;
+                        m_EMCTimeDomainParameters.LISNType = value;
                         break;
                     case 5:
-                        m_p5.LISNType = value;
+                        m_EMCMonitorSpectrumParameters.LISNType = value;
                         break;
                     case 6:
-                        m_p6.LISNType = value;
+                        m_ApdParameters.LISNType = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.
@@ -498,19 +498,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.LoDithering;
+                        return m_IQPairsParameters.LoDithering;
                     case 1:
-                        return m_p1.LoDithering;
+                        return m_HardwareFFTParameters.LoDithering;
                     case 2:
-                        return m_p2.LoDithering;
+                        return m_IQPairsStreamParameters.LoDithering;
                     case 3:
-                        return m_p3.LoDithering;
+                        return m_RealTimeSAParameters.LoDithering;
                     case 4:
-                        return m_p4.LoDithering;
+                        return m_EMCTimeDomainParameters.LoDithering;
                     case 5:
-                        return m_p5.LoDithering;
+                        return m_EMCMonitorSpectrumParameters.LoDithering;
                     case 6:
-                        return m_p6.LoDithering;
+                        return m_ApdParameters.LoDithering;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -522,25 +522,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.LoDithering = value;
+                        m_IQPairsParameters.LoDithering = value;
                         break;
                     case 1:
-                        m_p1.LoDithering = value;
+                        m_HardwareFFTParameters.LoDithering = value;
                         break;
                     case 2:
-                        m_p2.LoDithering = value;
+                        m_IQPairsStreamParameters.LoDithering = value;
                         break;
                     case 3:
-                        m_p3.LoDithering = value;
+                        m_RealTimeSAParameters.LoDithering = value;
                         break;
                     case 4:
-                        m_p4.LoDithering = value;
+                        m_EMCTimeDomainParameters.LoDithering = value;
                         break;
                     case 5:
-                        m_p5.LoDithering = value;
+                        m_EMCMonitorSpectrumParameters.LoDithering = value;
                         break;
                     case 6:
-                        m_p6.LoDithering = value;
+                        m_ApdParameters.LoDithering = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.
@@ -569,21 +569,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.LOMode;
+                        return m_IQPairsParameters.LOMode;
                     case 1:
-                        return m_p1.LOMode;
+                        return m_HardwareFFTParameters.LOMode;
                     case 2:
-                        return m_p2.LOMode;
+                        return m_IQPairsStreamParameters.LOMode;
                     case 3:
-                        return m_p3.LOMode;
+                        return m_RealTimeSAParameters.LOMode;
                     case 4:
-                        return m_p4.LOMode;
+                        return m_EMCTimeDomainParameters.LOMode;
                     case 5:
-                        return m_p5.LOMode;
+                        return m_EMCMonitorSpectrumParameters.LOMode;
                     case 6:
-                        return m_p6.LOMode;
+                        return m_ApdParameters.LOMode;
                     case 7:
-                        return m_p7.LOMode;
+                        return m_PowerParameters.LOMode;
                     default:
                         // Reached only when the selector is outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -595,28 +595,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.LOMode = value;
+                        m_IQPairsParameters.LOMode = value;
                         break;
                     case 1:
-                        m_p1.LOMode = value;
+                        m_HardwareFFTParameters.LOMode = value;
                         break;
                     case 2:
-                        m_p2.LOMode = value;
+                        m_IQPairsStreamParameters.LOMode = value;
                         break;
                     case 3:
-                        m_p3.LOMode = value;
+                        m_RealTimeSAParameters.LOMode = value;
                         break;
                     case 4:
-                        m_p4.LOMode = value;
+                        m_EMCTimeDomainParameters.LOMode = value;
                         break;
                     case 5:
-                        m_p5.LOMode = value;
+                        m_EMCMonitorSpectrumParameters.LOMode = value;
                         break;
                     case 6:
-                        m_p6.LOMode = value;
+                        m_ApdParameters.LOMode = value;
                         break;
                     case 7:
-                        m_p7.LOMode = value;
+                        m_PowerParameters.LOMode = value;
                         break;
                     default:
                         // Nothing is stored when the selector is outside 0 to 7.
@@ -645,19 +645,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.LowBandSwitchBypass;
+                        return m_IQPairsParameters.LowBandSwitchBypass;
                     case 1:
-                        return m_p1.LowBandSwitchBypass;
+                        return m_HardwareFFTParameters.LowBandSwitchBypass;
                     case 2:
-                        return m_p2.LowBandSwitchBypass;
+                        return m_IQPairsStreamParameters.LowBandSwitchBypass;
                     case 3:
-                        return m_p3.LowBandSwitchBypass;
+                        return m_RealTimeSAParameters.LowBandSwitchBypass;
                     case 4:
-                        return m_p4.LowBandSwitchBypass;
+                        return m_EMCTimeDomainParameters.LowBandSwitchBypass;
                     case 5:
-                        return m_p5.LowBandSwitchBypass;
+                        return m_EMCMonitorSpectrumParameters.LowBandSwitchBypass;
                     case 6:
-                        return m_p6.LowBandSwitchBypass;
+                        return m_ApdParameters.LowBandSwitchBypass;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -669,25 +669,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.LowBandSwitchBypass = value;
+                        m_IQPairsParameters.LowBandSwitchBypass = value;
                         break;
                     case 1:
-                        m_p1.LowBandSwitchBypass = value;
+                        m_HardwareFFTParameters.LowBandSwitchBypass = value;
                         break;
                     case 2:
-                        m_p2.LowBandSwitchBypass = value;
+                        m_IQPairsStreamParameters.LowBandSwitchBypass = value;
                         break;
                     case 3:
-                        m_p3.LowBandSwitchBypass = value;
+                        m_RealTimeSAParameters.LowBandSwitchBypass = value;
                         break;
                     case 4:
-                        m_p4.LowBandSwitchBypass = value;
+                        m_EMCTimeDomainParameters.LowBandSwitchBypass = value;
                         break;
                     case 5:
-                        m_p5.LowBandSwitchBypass = value;
+                        m_EMCMonitorSpectrumParameters.LowBandSwitchBypass = value;
                         break;
                     case 6:
-                        m_p6.LowBandSwitchBypass = value;
+                        m_ApdParameters.LowBandSwitchBypass = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.
@@ -723,7 +723,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p6.MeasTime;
+				return m_ApdParameters.MeasTime;
 				// Reached for every selector except 6.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -738,7 +738,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p6.MeasTime = value;
+					m_ApdParameters.MeasTime = value;
 					// This return keeps a successful write from reaching the throw.
 					return;
 				}
@@ -775,7 +775,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p7.MeasurementMethod;
+				return m_PowerParameters.MeasurementMethod;
 				// Reached for every selector except 7.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -790,7 +790,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p7.MeasurementMethod = value;
+					m_PowerParameters.MeasurementMethod = value;
 					// This return keeps a successful write from reaching the throw.
 					return;
 				}
@@ -821,19 +821,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.MechanicalAttenuatorBypass;
+                        return m_IQPairsParameters.MechanicalAttenuatorBypass;
                     case 1:
-                        return m_p1.MechanicalAttenuatorBypass;
+                        return m_HardwareFFTParameters.MechanicalAttenuatorBypass;
                     case 2:
-                        return m_p2.MechanicalAttenuatorBypass;
+                        return m_IQPairsStreamParameters.MechanicalAttenuatorBypass;
                     case 3:
-                        return m_p3.MechanicalAttenuatorBypass;
+                        return m_RealTimeSAParameters.MechanicalAttenuatorBypass;
                     case 4:
-                        return m_p4.MechanicalAttenuatorBypass;
+                        return m_EMCTimeDomainParameters.MechanicalAttenuatorBypass;
                     case 5:
-                        return m_p5.MechanicalAttenuatorBypass;
+                        return m_EMCMonitorSpectrumParameters.MechanicalAttenuatorBypass;
                     case 6:
-                        return m_p6.MechanicalAttenuatorBypass;
+                        return m_ApdParameters.MechanicalAttenuatorBypass;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -845,25 +845,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.MechanicalAttenuatorBypass = value;
+                        m_IQPairsParameters.MechanicalAttenuatorBypass = value;
                         break;
                     case 1:
-                        m_p1.MechanicalAttenuatorBypass = value;
+                        m_HardwareFFTParameters.MechanicalAttenuatorBypass = value;
                         break;
                     case 2:
-                        m_p2.MechanicalAttenuatorBypass = value;
+                        m_IQPairsStreamParameters.MechanicalAttenuatorBypass = value;
                         break;
                     case 3:
-                        m_p3.MechanicalAttenuatorBypass = value;
+                        m_RealTimeSAParameters.MechanicalAttenuatorBypass = value;
                         break;
                     case 4:
-                        m_p4.MechanicalAttenuatorBypass = value;
+                        m_EMCTimeDomainParameters.MechanicalAttenuatorBypass = value;
                         break;
                     case 5:
-                        m_p5.MechanicalAttenuatorBypass = value;
+                        m_EMCMonitorSpectrumParameters.MechanicalAttenuatorBypass = value;
                         break;
                     case 6:
-                        m_p6.MechanicalAttenuatorBypass = value;
+                        m_ApdParameters.MechanicalAttenuatorBypass = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.
@@ -892,21 +892,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.MechAttenuation;
+                        return m_IQPairsParameters.MechAttenuation;
                     case 1:
-                        return m_p1.MechAttenuation;
+                        return m_HardwareFFTParameters.MechAttenuation;
                     case 2:
-                        return m_p2.MechAttenuation;
+                        return m_IQPairsStreamParameters.MechAttenuation;
                     case 3:
-                        return m_p3.MechAttenuation;
+                        return m_RealTimeSAParameters.MechAttenuation;
                     case 4:
-                        return m_p4.MechAttenuation;
+                        return m_EMCTimeDomainParameters.MechAttenuation;
                     case 5:
-                        return m_p5.MechAttenuation;
+                        return m_EMCMonitorSpectrumParameters.MechAttenuation;
                     case 6:
-                        return m_p6.MechAttenuation;
+                        return m_ApdParameters.MechAttenuation;
                     case 7:
-                        return m_p7.MechAttenuation;
+                        return m_PowerParameters.MechAttenuation;
                     default:
                         // Reached only when the selector is outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -918,28 +918,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.MechAttenuation = value;
+                        m_IQPairsParameters.MechAttenuation = value;
                         break;
                     case 1:
-                        m_p1.MechAttenuation = value;
+                        m_HardwareFFTParameters.MechAttenuation = value;
                         break;
                     case 2:
-                        m_p2.MechAttenuation = value;
+                        m_IQPairsStreamParameters.MechAttenuation = value;
                         break;
                     case 3:
-                        m_p3.MechAttenuation = value;
+                        m_RealTimeSAParameters.MechAttenuation = value;
                         break;
                     case 4:
-                        m_p4.MechAttenuation = value;
+                        m_EMCTimeDomainParameters.MechAttenuation = value;
                         break;
                     case 5:
-                        m_p5.MechAttenuation = value;
+                        m_EMCMonitorSpectrumParameters.MechAttenuation = value;
                         break;
                     case 6:
-                        m_p6.MechAttenuation = value;
+                        m_ApdParameters.MechAttenuation = value;
                         break;
                     case 7:
-                        m_p7.MechAttenuation = value;
+                        m_PowerParameters.MechAttenuation = value;
                         break;
                     default:
                         // Nothing is stored when the selector is outside 0 to 7.
@@ -973,7 +973,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p5.MeterBinIndex;
+				return m_EMCMonitorSpectrumParameters.MeterBinIndex;
 				// Reached for every selector except 5.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -988,7 +988,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p5.MeterBinIndex = value;
+					m_EMCMonitorSpectrumParameters.MeterBinIndex = value;
 					// This return keeps a successful write from reaching the throw.
 					return;
 				}
@@ -1023,7 +1023,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p5.MeterMeasCount;
+				return m_EMCMonitorSpectrumParameters.MeterMeasCount;
 				// Reached for every selector except 5.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -1038,7 +1038,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p5.MeterMeasCount = value;
+					m_EMCMonitorSpectrumParameters.MeterMeasCount = value;
 					// This return keeps a successful write from reaching the throw.
 					return;
 				}
@@ -1068,19 +1068,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.MixerSetup;
+                        return m_IQPairsParameters.MixerSetup;
                     case 1:
-                        return m_p1.MixerSetup;
+                        return m_HardwareFFTParameters.MixerSetup;
                     case 2:
-                        return m_p2.MixerSetup;
+                        return m_IQPairsStreamParameters.MixerSetup;
                     case 3:
-                        return m_p3.MixerSetup;
+                        return m_RealTimeSAParameters.MixerSetup;
                     case 4:
-                        return m_p4.MixerSetup;
+                        return m_EMCTimeDomainParameters.MixerSetup;
                     case 5:
-                        return m_p5.MixerSetup;
+                        return m_EMCMonitorSpectrumParameters.MixerSetup;
                     case 6:
-                        return m_p6.MixerSetup;
+                        return m_ApdParameters.MixerSetup;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1093,25 +1093,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.MixerSetup = value;
+                        m_IQPairsParameters.MixerSetup = value;
                         break;
                     case 1:
-                        m_p1.MixerSetup = value;
+                        m_HardwareFFTParameters.MixerSetup = value;
                         break;
                     case 2:
-                        m_p2.MixerSetup = value;
+                        m_IQPairsStreamParameters.MixerSetup = value;
                         break;
                     case 3:
-                        m_p3.MixerSetup = value;
+                        m_RealTimeSAParameters.MixerSetup = value;
                         break;
                     case 4:
-                        m_p4.MixerSetup = value;
+                        m_EMCTimeDomainParameters.MixerSetup = value;
                         break;
                     case 5:
-                        m_p5.MixerSetup = value;
+                        m_EMCMonitorSpectrumParameters.MixerSetup = value;
                         break;
                     case 6:
-                        m_p6.MixerSetup = value;
+                        m_ApdParameters.MixerSetup = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.
@@ -1142,9 +1142,9 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 4:
-                        return m_p4.NoiseCorrectionOn;
+                        return m_EMCTimeDomainParameters.NoiseCorrectionOn;
                     case 5:
-                        return m_p5.NoiseCorrectionOn;
+                        return m_EMCMonitorSpectrumParameters.NoiseCorrectionOn;
                     default:
                         // Selectors 0 to 3, 6, 7 and any out-of-range value throw here.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1157,10 +1157,10 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 4:
-                        m_p4.NoiseCorrectionOn = value;
+                        m_EMCTimeDomainParameters.NoiseCorrectionOn = value;
                         break;
                     case 5:
-                        m_p5.NoiseCorrectionOn = value;
+                        m_EMCMonitorSpectrumParameters.NoiseCorrectionOn = value;
                         break;
                     default:
                         // Nothing is stored for selectors other than 4 and 5.
@@ -1191,9 +1191,9 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 4:
-                        return m_p4.NumberOfBinsPerRBW;
+                        return m_EMCTimeDomainParameters.NumberOfBinsPerRBW;
                     case 5:
-                        return m_p5.NumberOfBinsPerRBW;
+                        return m_EMCMonitorSpectrumParameters.NumberOfBinsPerRBW;
                     default:
                         // Every other selector throws.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1206,10 +1206,10 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 4:
-                        m_p4.NumberOfBinsPerRBW = value;
+                        m_EMCTimeDomainParameters.NumberOfBinsPerRBW = value;
                         break;
                     case 5:
-                        m_p5.NumberOfBinsPerRBW = value;
+                        m_EMCMonitorSpectrumParameters.NumberOfBinsPerRBW = value;
                         break;
                     default:
                         // Nothing is stored for selectors other than 4 and 5.
@@ -1239,9 +1239,9 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 4:
-                        return m_p4.NumDetectors;
+                        return m_EMCTimeDomainParameters.NumDetectors;
                     case 5:
-                        return m_p5.NumDetectors;
+                        return m_EMCMonitorSpectrumParameters.NumDetectors;
                     default:
                         // Every other selector throws.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1253,10 +1253,10 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 4:
-                        m_p4.NumDetectors = value;
+                        m_EMCTimeDomainParameters.NumDetectors = value;
                         break;
                     case 5:
-                        m_p5.NumDetectors = value;
+                        m_EMCMonitorSpectrumParameters.NumDetectors = value;
                         break;
                     default:
                         // Nothing is stored for selectors other than 4 and 5.
@@ -1287,9 +1287,9 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 4:
-                        return m_p4.NumIterations;
+                        return m_EMCTimeDomainParameters.NumIterations;
                     case 5:
-                        return m_p5.NumIterations;
+                        return m_EMCMonitorSpectrumParameters.NumIterations;
                     default:
                         // Every other selector throws.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1301,10 +1301,10 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 4:
-                        m_p4.NumIterations = value;
+                        m_EMCTimeDomainParameters.NumIterations = value;
                         break;
                     case 5:
-                        m_p5.NumIterations = value;
+                        m_EMCMonitorSpectrumParameters.NumIterations = value;
                         break;
                     default:
                         // Nothing is stored for selectors other than 4 and 5.
@@ -1339,7 +1339,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p6.Offset;
+				return m_ApdParameters.Offset;
 				// Reached for every selector except 6.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -1354,7 +1354,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p6.Offset = value;
+					m_ApdParameters.Offset = value;
 					// This return keeps a successful write from reaching the throw.
 					return;
 				}
@@ -1389,7 +1389,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p2.OverloadStatusPollingRate;
+				return m_IQPairsStreamParameters.OverloadStatusPollingRate;
 				// Reached for every selector except 2.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -1404,7 +1404,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p2.OverloadStatusPollingRate = value;
+					m_IQPairsStreamParameters.OverloadStatusPollingRate = value;
 					// This return keeps a successful write from reaching the throw.
 					return;
 				}
@@ -1434,9 +1434,9 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 4:
-                        return m_p4.PercentOverlap;
+                        return m_EMCTimeDomainParameters.PercentOverlap;
                     case 5:
-                        return m_p5.PercentOverlap;
+                        return m_EMCMonitorSpectrumParameters.PercentOverlap;
                     default:
                         // Every other selector throws.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1448,10 +1448,10 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 4:
-                        m_p4.PercentOverlap = value;
+                        m_EMCTimeDomainParameters.PercentOverlap = value;
                         break;
                     case 5:
-                        m_p5.PercentOverlap = value;
+                        m_EMCMonitorSpectrumParameters.PercentOverlap = value;
                         break;
                     default:
                         // Nothing is stored for selectors other than 4 and 5.
@@ -1487,7 +1487,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p3.PersistenceDecayConstant;
+				return m_RealTimeSAParameters.PersistenceDecayConstant;
 				// Reached for every selector except 3.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -1502,7 +1502,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p3.PersistenceDecayConstant = value;
+					m_RealTimeSAParameters.PersistenceDecayConstant = value;
 					// This return keeps a successful write from reaching the throw.
 					return;
 				}
@@ -1537,7 +1537,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p7.PointsPerChannel;
+				return m_PowerParameters.PointsPerChannel;
 				// Reached for every selector except 7.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -1552,7 +1552,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p7.PointsPerChannel = value;
+					m_PowerParameters.PointsPerChannel = value;
 					// This return keeps a successful write from reaching the throw.
 					return;
 				}
@@ -1586,7 +1586,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p3.PowerTraceDetectorMode;
+				return m_RealTimeSAParameters.PowerTraceDetectorMode;
 				// Reached for every selector except 3.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -1601,7 +1601,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p3.PowerTraceDetectorMode = value;
+					m_RealTimeSAParameters.PowerTraceDetectorMode = value;
 					// This return keeps a successful write from reaching the throw.
 					return;
 				}
@@ -1637,7 +1637,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				{
 				}
                 else
-				return m_p3.PowerVsTimeOffset;
+				return m_RealTimeSAParameters.PowerVsTimeOffset;
 				// Reached for every selector except 3.
 				throw new InvalidOperationException("Contained type does not implement");
             }
@@ -1652,7 +1652,7 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
 				}
                 else
 				{
-					m_p3.PowerVsTimeOffset = value;
+					m_RealTimeSAParameters.PowerVsTimeOffset = value;
 					// This return keeps a successful write from reaching the throw.
 					return;
 				}
@@ -1682,21 +1682,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.PreAmpMode;
+                        return m_IQPairsParameters.PreAmpMode;
                     case 1:
-                        return m_p1.PreAmpMode;
+                        return m_HardwareFFTParameters.PreAmpMode;
                     case 2:
-                        return m_p2.PreAmpMode;
+                        return m_IQPairsStreamParameters.PreAmpMode;
                     case 3:
-                        return m_p3.PreAmpMode;
+                        return m_RealTimeSAParameters.PreAmpMode;
                     case 4:
-                        return m_p4.PreAmpMode;
+                        return m_EMCTimeDomainParameters.PreAmpMode;
                     case 5:
-                        return m_p5.PreAmpMode;
+                        return m_EMCMonitorSpectrumParameters.PreAmpMode;
                     case 6:
-                        return m_p6.PreAmpMode;
+                        return m_ApdParameters.PreAmpMode;
                     case 7:
-                        return m_p7.PreAmpMode;
+                        return m_PowerParameters.PreAmpMode;
                     default:
                         // Reached only when the selector is outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1708,28 +1708,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.PreAmpMode = value;
+                        m_IQPairsParameters.PreAmpMode = value;
                         break;
                     case 1:
-                        m_p1.PreAmpMode = value;
+                        m_HardwareFFTParameters.PreAmpMode = value;
                         break;
                     case 2:
-                        m_p2.PreAmpMode = value;
+                        m_IQPairsStreamParameters.PreAmpMode = value;
                         break;
                     case 3:
-                        m_p3.PreAmpMode = value;
+                        m_RealTimeSAParameters.PreAmpMode = value;
                         break;
                     case 4:
-                        m_p4.PreAmpMode = value;
+                        m_EMCTimeDomainParameters.PreAmpMode = value;
                         break;
                     case 5:
-                        m_p5.PreAmpMode = value;
+                        m_EMCMonitorSpectrumParameters.PreAmpMode = value;
                         break;
                     case 6:
-                        m_p6.PreAmpMode = value;
+                        m_ApdParameters.PreAmpMode = value;
                         break;
                     case 7:
-                        m_p7.PreAmpMode = value;
+                        m_PowerParameters.PreAmpMode = value;
                         break;
                     default:
                         // Nothing is stored when the selector is outside 0 to 7.
@@ -1760,19 +1760,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.PreFilterBW;
+                        return m_IQPairsParameters.PreFilterBW;
                     case 1:
-                        return m_p1.PreFilterBW;
+                        return m_HardwareFFTParameters.PreFilterBW;
                     case 2:
-                        return m_p2.PreFilterBW;
+                        return m_IQPairsStreamParameters.PreFilterBW;
                     case 3:
-                        return m_p3.PreFilterBW;
+                        return m_RealTimeSAParameters.PreFilterBW;
                     case 4:
-                        return m_p4.PreFilterBW;
+                        return m_EMCTimeDomainParameters.PreFilterBW;
                     case 5:
-                        return m_p5.PreFilterBW;
+                        return m_EMCMonitorSpectrumParameters.PreFilterBW;
                     case 6:
-                        return m_p6.PreFilterBW;
+                        return m_ApdParameters.PreFilterBW;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1784,25 +1784,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.PreFilterBW = value;
+                        m_IQPairsParameters.PreFilterBW = value;
                         break;
                     case 1:
-                        m_p1.PreFilterBW = value;
+                        m_HardwareFFTParameters.PreFilterBW = value;
                         break;
                     case 2:
-                        m_p2.PreFilterBW = value;
+                        m_IQPairsStreamParameters.PreFilterBW = value;
                         break;
                     case 3:
-                        m_p3.PreFilterBW = value;
+                        m_RealTimeSAParameters.PreFilterBW = value;
                         break;
                     case 4:
-                        m_p4.PreFilterBW = value;
+                        m_EMCTimeDomainParameters.PreFilterBW = value;
                         break;
                     case 5:
-                        m_p5.PreFilterBW = value;
+                        m_EMCMonitorSpectrumParameters.PreFilterBW = value;
                         break;
                     case 6:
-                        m_p6.PreFilterBW = value;
+                        m_ApdParameters.PreFilterBW = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.
@@ -1832,19 +1832,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.PreFilterEnable;
+                        return m_IQPairsParameters.PreFilterEnable;
                     case 1:
-                        return m_p1.PreFilterEnable;
+                        return m_HardwareFFTParameters.PreFilterEnable;
                     case 2:
-                        return m_p2.PreFilterEnable;
+                        return m_IQPairsStreamParameters.PreFilterEnable;
                     case 3:
-                        return m_p3.PreFilterEnable;
+                        return m_RealTimeSAParameters.PreFilterEnable;
                     case 4:
-                        return m_p4.PreFilterEnable;
+                        return m_EMCTimeDomainParameters.PreFilterEnable;
                     case 5:
-                        return m_p5.PreFilterEnable;
+                        return m_EMCMonitorSpectrumParameters.PreFilterEnable;
                     case 6:
-                        return m_p6.PreFilterEnable;
+                        return m_ApdParameters.PreFilterEnable;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1856,25 +1856,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.PreFilterEnable = value;
+                        m_IQPairsParameters.PreFilterEnable = value;
                         break;
                     case 1:
-                        m_p1.PreFilterEnable = value;
+                        m_HardwareFFTParameters.PreFilterEnable = value;
                         break;
                     case 2:
-                        m_p2.PreFilterEnable = value;
+                        m_IQPairsStreamParameters.PreFilterEnable = value;
                         break;
                     case 3:
-                        m_p3.PreFilterEnable = value;
+                        m_RealTimeSAParameters.PreFilterEnable = value;
                         break;
                     case 4:
-                        m_p4.PreFilterEnable = value;
+                        m_EMCTimeDomainParameters.PreFilterEnable = value;
                         break;
                     case 5:
-                        m_p5.PreFilterEnable = value;
+                        m_EMCMonitorSpectrumParameters.PreFilterEnable = value;
                         break;
                     case 6:
-                        m_p6.PreFilterEnable = value;
+                        m_ApdParameters.PreFilterEnable = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.
@@ -1905,21 +1905,21 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.PreSelectorOffset;
+                        return m_IQPairsParameters.PreSelectorOffset;
                     case 1:
-                        return m_p1.PreSelectorOffset;
+                        return m_HardwareFFTParameters.PreSelectorOffset;
                     case 2:
-                        return m_p2.PreSelectorOffset;
+                        return m_IQPairsStreamParameters.PreSelectorOffset;
                     case 3:
-                        return m_p3.PreSelectorOffset;
+                        return m_RealTimeSAParameters.PreSelectorOffset;
                     case 4:
-                        return m_p4.PreSelectorOffset;
+                        return m_EMCTimeDomainParameters.PreSelectorOffset;
                     case 5:
-                        return m_p5.PreSelectorOffset;
+                        return m_EMCMonitorSpectrumParameters.PreSelectorOffset;
                     case 6:
-                        return m_p6.PreSelectorOffset;
+                        return m_ApdParameters.PreSelectorOffset;
                     case 7:
-                        return m_p7.PreSelectorOffset;
+                        return m_PowerParameters.PreSelectorOffset;
                     default:
                         // Reached only when the selector is outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -1931,28 +1931,28 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.PreSelectorOffset = value;
+                        m_IQPairsParameters.PreSelectorOffset = value;
                         break;
                     case 1:
-                        m_p1.PreSelectorOffset = value;
+                        m_HardwareFFTParameters.PreSelectorOffset = value;
                         break;
                     case 2:
-                        m_p2.PreSelectorOffset = value;
+                        m_IQPairsStreamParameters.PreSelectorOffset = value;
                         break;
                     case 3:
-                        m_p3.PreSelectorOffset = value;
+                        m_RealTimeSAParameters.PreSelectorOffset = value;
                         break;
                     case 4:
-                        m_p4.PreSelectorOffset = value;
+                        m_EMCTimeDomainParameters.PreSelectorOffset = value;
                         break;
                     case 5:
-                        m_p5.PreSelectorOffset = value;
+                        m_EMCMonitorSpectrumParameters.PreSelectorOffset = value;
                         break;
                     case 6:
-                        m_p6.PreSelectorOffset = value;
+                        m_ApdParameters.PreSelectorOffset = value;
                         break;
                     case 7:
-                        m_p7.PreSelectorOffset = value;
+                        m_PowerParameters.PreSelectorOffset = value;
                         break;
                     default:
                         // Nothing is stored when the selector is outside 0 to 7.
@@ -1982,19 +1982,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.ProtectiveEarthMode;
+                        return m_IQPairsParameters.ProtectiveEarthMode;
                     case 1:
-                        return m_p1.ProtectiveEarthMode;
+                        return m_HardwareFFTParameters.ProtectiveEarthMode;
                     case 2:
-                        return m_p2.ProtectiveEarthMode;
+                        return m_IQPairsStreamParameters.ProtectiveEarthMode;
                     case 3:
-                        return m_p3.ProtectiveEarthMode;
+                        return m_RealTimeSAParameters.ProtectiveEarthMode;
                     case 4:
-                        return m_p4.ProtectiveEarthMode;
+                        return m_EMCTimeDomainParameters.ProtectiveEarthMode;
                     case 5:
-                        return m_p5.ProtectiveEarthMode;
+                        return m_EMCMonitorSpectrumParameters.ProtectiveEarthMode;
                     case 6:
-                        return m_p6.ProtectiveEarthMode;
+                        return m_ApdParameters.ProtectiveEarthMode;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -2006,25 +2006,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.ProtectiveEarthMode = value;
+                        m_IQPairsParameters.ProtectiveEarthMode = value;
                         break;
                     case 1:
-                        m_p1.ProtectiveEarthMode = value;
+                        m_HardwareFFTParameters.ProtectiveEarthMode = value;
                         break;
                     case 2:
-                        m_p2.ProtectiveEarthMode = value;
+                        m_IQPairsStreamParameters.ProtectiveEarthMode = value;
                         break;
                     case 3:
-                        m_p3.ProtectiveEarthMode = value;
+                        m_RealTimeSAParameters.ProtectiveEarthMode = value;
                         break;
                     case 4:
-                        m_p4.ProtectiveEarthMode = value;
+                        m_EMCTimeDomainParameters.ProtectiveEarthMode = value;
                         break;
                     case 5:
-                        m_p5.ProtectiveEarthMode = value;
+                        m_EMCMonitorSpectrumParameters.ProtectiveEarthMode = value;
                         break;
                     case 6:
-                        m_p6.ProtectiveEarthMode = value;
+                        m_ApdParameters.ProtectiveEarthMode = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.
@@ -2054,19 +2054,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.PxiTriggerOutput;
+                        return m_IQPairsParameters.PxiTriggerOutput;
                     case 1:
-                        return m_p1.PxiTriggerOutput;
+                        return m_HardwareFFTParameters.PxiTriggerOutput;
                     case 2:
-                        return m_p2.PxiTriggerOutput;
+                        return m_IQPairsStreamParameters.PxiTriggerOutput;
                     case 3:
-                        return m_p3.PxiTriggerOutput;
+                        return m_RealTimeSAParameters.PxiTriggerOutput;
                     case 4:
-                        return m_p4.PxiTriggerOutput;
+                        return m_EMCTimeDomainParameters.PxiTriggerOutput;
                     case 5:
-                        return m_p5.PxiTriggerOutput;
+                        return m_EMCMonitorSpectrumParameters.PxiTriggerOutput;
                     case 6:
-                        return m_p6.PxiTriggerOutput;
+                        return m_ApdParameters.PxiTriggerOutput;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -2079,25 +2079,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.PxiTriggerOutput = value;
+                        m_IQPairsParameters.PxiTriggerOutput = value;
                         break;
                     case 1:
-                        m_p1.PxiTriggerOutput = value;
+                        m_HardwareFFTParameters.PxiTriggerOutput = value;
                         break;
                     case 2:
-                        m_p2.PxiTriggerOutput = value;
+                        m_IQPairsStreamParameters.PxiTriggerOutput = value;
                         break;
                     case 3:
-                        m_p3.PxiTriggerOutput = value;
+                        m_RealTimeSAParameters.PxiTriggerOutput = value;
                         break;
                     case 4:
-                        m_p4.PxiTriggerOutput = value;
+                        m_EMCTimeDomainParameters.PxiTriggerOutput = value;
                         break;
                     case 5:
-                        m_p5.PxiTriggerOutput = value;
+                        m_EMCMonitorSpectrumParameters.PxiTriggerOutput = value;
                         break;
                     case 6:
-                        m_p6.PxiTriggerOutput = value;
+                        m_ApdParameters.PxiTriggerOutput = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.
@@ -2128,19 +2128,19 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        return m_p0.PxiTriggerOutputIndex;
+                        return m_IQPairsParameters.PxiTriggerOutputIndex;
                     case 1:
-                        return m_p1.PxiTriggerOutputIndex;
+                        return m_HardwareFFTParameters.PxiTriggerOutputIndex;
                     case 2:
-                        return m_p2.PxiTriggerOutputIndex;
+                        return m_IQPairsStreamParameters.PxiTriggerOutputIndex;
                     case 3:
-                        return m_p3.PxiTriggerOutputIndex;
+                        return m_RealTimeSAParameters.PxiTriggerOutputIndex;
                     case 4:
-                        return m_p4.PxiTriggerOutputIndex;
+                        return m_EMCTimeDomainParameters.PxiTriggerOutputIndex;
                     case 5:
-                        return m_p5.PxiTriggerOutputIndex;
+                        return m_EMCMonitorSpectrumParameters.PxiTriggerOutputIndex;
                     case 6:
-                        return m_p6.PxiTriggerOutputIndex;
+                        return m_ApdParameters.PxiTriggerOutputIndex;
                     default:
                         // Reached for selector 7 and for any value outside 0 to 7.
                         throw new InvalidOperationException("Contained type does not implement");
@@ -2153,25 +2153,25 @@ namespace PelraRel.SAPhysics.FixedTunedAcquisition
                 switch (m_selector)
                 {
                     case 0:
-                        m_p0.PxiTriggerOutputIndex = value;
+                        m_IQPairsParameters.PxiTriggerOutputIndex = value;
                         break;
                     case 1:
-                        m_p1.PxiTriggerOutputIndex = value;
+                        m_HardwareFFTParameters.PxiTriggerOutputIndex = value;
                         break;
                     case 2:
-                        m_p2.PxiTriggerOutputIndex = value;
+                        m_IQPairsStreamParameters.PxiTriggerOutputIndex = value;
                         break;
                     case 3:
-                        m_p3.PxiTriggerOutputIndex = value;
+                        m_RealTimeSAParameters.PxiTriggerOutputIndex = value;
                         break;
                     case 4:
-                        m_p4.PxiTriggerOutputIndex = value;
+                        m_EMCTimeDomainParameters.PxiTriggerOutputIndex = value;
                         break;
                     case 5:
-                        m_p5.PxiTriggerOutputIndex = value;
+                        m_EMCMonitorSpectrumParameters.PxiTriggerOutputIndex = value;
                         break;
                     case 6:
-                        m_p6.PxiTriggerOutputIndex = value;
+                        m_ApdParameters.PxiTriggerOutputIndex = value;
                         break;
                     default:
                         // Nothing is stored for selector 7 or out-of-range selectors.

@@ -981,7 +981,7 @@ namespace PelraRel.SAPhysics.IQPairsStream
          // compare equal, and a null compared with a non-null compares unequal.
          if (o == null)
             return o2 == null;
-         // The is tests also accept derived types. The (object) cast forces the Equals(object)
+         // The is tests also accept derived types. o2 stays typed object, which selects the Equals(object)
          // overload, so the instance comparison of the two settings objects decides the result.
          if ((o is IQPairsStreamParameters) && (o2 is IQPairsStreamParameters))
             return ((IQPairsStreamParameters)o).Equals(o2);

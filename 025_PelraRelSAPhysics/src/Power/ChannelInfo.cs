@@ -102,8 +102,7 @@ namespace PelraRel.SAPhysics.Power
 
         public object Clone()
         {
-            ChannelInfo copy = (ChannelInfo)MemberwiseClone();
-            return copy;
+            return MemberwiseClone();
         }
 
         public override bool Equals(object obj)

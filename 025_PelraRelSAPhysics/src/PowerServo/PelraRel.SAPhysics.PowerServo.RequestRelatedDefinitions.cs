@@ -715,8 +715,7 @@ namespace PelraRel.SAPhysics.PowerServo
 
         public object Clone()
         {
-            TriggerOutputInfo ai = this.MemberwiseClone() as TriggerOutputInfo;
-            return ai;
+            return this.MemberwiseClone();
         }
 
 
@@ -919,8 +918,7 @@ namespace PelraRel.SAPhysics.PowerServo
 
         public object Clone()
         {
-            PeerToPeerPort pai = this.MemberwiseClone() as PeerToPeerPort;
-            return pai;
+            return this.MemberwiseClone();
         }
 
         #region ToString and Parse

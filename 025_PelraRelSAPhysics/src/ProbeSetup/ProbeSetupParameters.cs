@@ -205,13 +205,13 @@ namespace PelraRel.SAPhysics.ProbeSetup
 				else
 				{
 					// For example, "10,1" gives two entries and sets Attenuation to {10, 1}.
-					string[]		tmp = val.Split(new char[]{','});
+					string[]		items = val.Split(new char[]{','});
 					// An existing array is reused when the count matches, so anyone holding the
 					// old reference sees the new values.
-					if (Attenuation == null || !(Attenuation.Length == tmp.Length))
-					{    Attenuation = new double[tmp.Length];    }
+					if (Attenuation == null || !(Attenuation.Length == items.Length))
+					{    Attenuation = new double[items.Length];    }
 					for (int i0=0; i0<Attenuation.Length; i0++)
-					{    Attenuation[i0] = double.Parse(tmp[i0], CultureInfo.InvariantCulture);    }
+					{    Attenuation[i0] = double.Parse(items[i0], CultureInfo.InvariantCulture);    }
 				}
 			}
 			else if (string.Compare(name, "Coupling") == 0)
@@ -220,11 +220,11 @@ namespace PelraRel.SAPhysics.ProbeSetup
 				{    Coupling = null;    }
 				else
 				{
-					string[]		tmp = val.Split(new char[]{','});
-					if (Coupling == null || !(Coupling.Length == tmp.Length))
-					{    Coupling = new ProbeCouplingEnum[tmp.Length];    }
+					string[]		items = val.Split(new char[]{','});
+					if (Coupling == null || !(Coupling.Length == items.Length))
+					{    Coupling = new ProbeCouplingEnum[items.Length];    }
 					for (int i0=0; i0<Coupling.Length; i0++)
-					{    Coupling[i0] = (ProbeCouplingEnum) Enum.Parse(typeof(ProbeCouplingEnum), tmp[i0]);    }
+					{    Coupling[i0] = (ProbeCouplingEnum) Enum.Parse(typeof(ProbeCouplingEnum), items[i0]);    }
 				}
 			}
 			else if (string.Compare(name, "Offset") == 0)
@@ -233,11 +233,11 @@ namespace PelraRel.SAPhysics.ProbeSetup
 				{    Offset = null;    }
 				else
 				{
-					string[]		tmp = val.Split(new char[]{','});
-					if (Offset == null || !(Offset.Length == tmp.Length))
-					{    Offset = new double[tmp.Length];    }
+					string[]		items = val.Split(new char[]{','});
+					if (Offset == null || !(Offset.Length == items.Length))
+					{    Offset = new double[items.Length];    }
 					for (int i0=0; i0<Offset.Length; i0++)
-					{    Offset[i0] = double.Parse(tmp[i0], CultureInfo.InvariantCulture);    }
+					{    Offset[i0] = double.Parse(items[i0], CultureInfo.InvariantCulture);    }
 				}
 			}
 			else if (string.Compare(name, "SetupProbe") == 0)
@@ -246,11 +246,11 @@ namespace PelraRel.SAPhysics.ProbeSetup
 				{    SetupProbe = null;    }
 				else
 				{
-					string[]		tmp = val.Split(new char[]{','});
-					if (SetupProbe == null || !(SetupProbe.Length == tmp.Length))
-					{    SetupProbe = new bool[tmp.Length];    }
+					string[]		items = val.Split(new char[]{','});
+					if (SetupProbe == null || !(SetupProbe.Length == items.Length))
+					{    SetupProbe = new bool[items.Length];    }
 					for (int i0=0; i0<SetupProbe.Length; i0++)
-					{    SetupProbe[i0] = bool.Parse(tmp[i0]);    }
+					{    SetupProbe[i0] = bool.Parse(items[i0]);    }
 				}
 			}
 			else if (string.Compare(name, "ClearCalibratioData") == 0)
@@ -259,11 +259,11 @@ namespace PelraRel.SAPhysics.ProbeSetup
 				{    ClearCalibratioData = null;    }
 				else
 				{
-					string[]		tmp = val.Split(new char[]{','});
-					if (ClearCalibratioData == null || !(ClearCalibratioData.Length == tmp.Length))
-					{    ClearCalibratioData = new bool[tmp.Length];    }
+					string[]		items = val.Split(new char[]{','});
+					if (ClearCalibratioData == null || !(ClearCalibratioData.Length == items.Length))
+					{    ClearCalibratioData = new bool[items.Length];    }
 					for (int i0=0; i0<ClearCalibratioData.Length; i0++)
-					{    ClearCalibratioData[i0] = bool.Parse(tmp[i0]);    }
+					{    ClearCalibratioData[i0] = bool.Parse(items[i0]);    }
 				}
 			}
 			else if (string.Compare(name, "ResourceHandle") == 0)

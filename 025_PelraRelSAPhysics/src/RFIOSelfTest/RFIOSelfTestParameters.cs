@@ -112,8 +112,8 @@ namespace PelraRel.SAPhysics.RFIOSelfTest
                 return false;
             // Two instances are equal only when TestType matches and the Parameters are either
             // both null or the same length with equal values at each index.
-            bool a = true;
-            a &= (this.TestType == parameters.TestType);
+            bool equal = true;
+            equal &= (this.TestType == parameters.TestType);
 
             if (((this.Parameters == null) && (parameters.Parameters != null)) ||
                 ((this.Parameters != null) && (parameters.Parameters == null)))
@@ -127,10 +127,10 @@ namespace PelraRel.SAPhysics.RFIOSelfTest
             {
                 for (int i=0; i<this.Parameters.Length;i++)
                 {
-                    a &= this.Parameters[i] == parameters.Parameters[i];
+                    equal &= this.Parameters[i] == parameters.Parameters[i];
                 }
             }
-            return a;
+            return equal;
         }
 
         /// <summary>

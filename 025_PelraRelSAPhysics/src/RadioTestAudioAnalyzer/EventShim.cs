@@ -21,8 +21,8 @@ namespace PelraRel.SAPhysics.RadioTestAudioAnalyzer
 		
 		public static CompleteEventHandler Create( CompleteEventHandler target )
 		{
-			EventShim temp = new EventShim( target );
-			return new CompleteEventHandler( temp.CompleteEventShim );
+			EventShim shim = new EventShim( target );
+			return new CompleteEventHandler( shim.CompleteEventShim );
 		}
 	}
 }

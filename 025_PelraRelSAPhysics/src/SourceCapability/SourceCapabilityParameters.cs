@@ -93,12 +93,12 @@ namespace PelraRel.SAPhysics.SourceCapability
                 return false;
             if (!(obj is SourceCapabilityParameters))
                 return false;
-            bool a = true;
+            bool equal = true;
             if (this.SelectedSource != null)
-                a &= (this.SelectedSource == parameters.SelectedSource);
+                equal &= (this.SelectedSource == parameters.SelectedSource);
             else
-                a &= ((object)parameters.SelectedSource == null);
-            return a;
+                equal &= ((object)parameters.SelectedSource == null);
+            return equal;
         }
 
         /// <summary>

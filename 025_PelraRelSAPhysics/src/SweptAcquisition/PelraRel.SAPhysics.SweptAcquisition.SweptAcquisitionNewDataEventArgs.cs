@@ -9,11 +9,11 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 {
     /// <summary>
     /// Wraps one result object and forwards every member to it. The m_selector value picks the held
-    /// type: -1 means nothing is held, and 0 means m_p0 is the target.
+    /// type: -1 means nothing is held, and 0 means m_SweptBucketsNewData is the target.
     /// </summary>
     public class SweptAcquisitionNewDataEventArgs : ISweptAcquisitionNewDataEventArgs
 	{
-	    private PelraRel.SAPhysics.SweptBuckets.NewDataEventArgs m_p0;
+	    private PelraRel.SAPhysics.SweptBuckets.NewDataEventArgs m_SweptBucketsNewData;
 	    private int m_selector;
 	    
 	    /// <summary>
@@ -32,7 +32,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	    /// </summary>
 	    public SweptAcquisitionNewDataEventArgs(PelraRel.SAPhysics.SweptBuckets.NewDataEventArgs pIn)
 		{
-	        m_p0 = pIn;
+	        m_SweptBucketsNewData = pIn;
 	        m_selector = 0;
 		}
 
@@ -45,7 +45,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 		
 				        /// <summary>
 				        /// Each getter and setter pair below follows the same pattern. Case 0
-				        /// forwards to m_p0, and any other selector throws.
+				        /// forwards to m_SweptBucketsNewData, and any other selector throws.
 				        /// </summary>
 				        public int[] AcquisitionPoints
 		{
@@ -56,7 +56,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                     case 0:
 		                // Returns the held object's own array reference. Changes to its elements
 		                // are seen by the held object.
-		                return m_p0.AcquisitionPoints;
+		                return m_SweptBucketsNewData.AcquisitionPoints;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -69,7 +69,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	            case 0:
 		            // The array is passed straight through to the held object, so it owns the
 		            // reference afterwards.
-		            m_p0.SetAcquisitionPoints(arg);
+		            m_SweptBucketsNewData.SetAcquisitionPoints(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -83,7 +83,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.ActualSweepTime;
+		                return m_SweptBucketsNewData.ActualSweepTime;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -94,7 +94,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetActualSweepTime(arg);
+		            m_SweptBucketsNewData.SetActualSweepTime(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -108,7 +108,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.ADCOverRange;
+		                return m_SweptBucketsNewData.ADCOverRange;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -119,7 +119,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetADCOverRange(arg);
+		            m_SweptBucketsNewData.SetADCOverRange(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -133,7 +133,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.ChunkCount;
+		                return m_SweptBucketsNewData.ChunkCount;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -144,7 +144,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetChunkCount(arg);
+		            m_SweptBucketsNewData.SetChunkCount(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -158,7 +158,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.ChunkIndex;
+		                return m_SweptBucketsNewData.ChunkIndex;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -169,7 +169,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetChunkIndex(arg);
+		            m_SweptBucketsNewData.SetChunkIndex(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -183,7 +183,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.Data1;
+		                return m_SweptBucketsNewData.Data1;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -194,7 +194,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetData1(arg);
+		            m_SweptBucketsNewData.SetData1(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -208,7 +208,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.Data1Float;
+		                return m_SweptBucketsNewData.Data1Float;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -219,7 +219,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetData1Float(arg);
+		            m_SweptBucketsNewData.SetData1Float(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -233,7 +233,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.Data2;
+		                return m_SweptBucketsNewData.Data2;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -244,7 +244,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetData2(arg);
+		            m_SweptBucketsNewData.SetData2(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -258,7 +258,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.Data2Float;
+		                return m_SweptBucketsNewData.Data2Float;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -269,7 +269,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetData2Float(arg);
+		            m_SweptBucketsNewData.SetData2Float(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -283,7 +283,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.Data3;
+		                return m_SweptBucketsNewData.Data3;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -294,7 +294,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetData3(arg);
+		            m_SweptBucketsNewData.SetData3(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -308,7 +308,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.Data3Float;
+		                return m_SweptBucketsNewData.Data3Float;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -319,7 +319,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetData3Float(arg);
+		            m_SweptBucketsNewData.SetData3Float(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -333,7 +333,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.DataTrace;
+		                return m_SweptBucketsNewData.DataTrace;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -344,7 +344,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetDataTrace(arg);
+		            m_SweptBucketsNewData.SetDataTrace(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -358,7 +358,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.ExtSwitchBoxUsed;
+		                return m_SweptBucketsNewData.ExtSwitchBoxUsed;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -369,7 +369,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetExtSwitchBoxUsed(arg);
+		            m_SweptBucketsNewData.SetExtSwitchBoxUsed(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -383,7 +383,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.MaximumSweepRateInHzPerSec;
+		                return m_SweptBucketsNewData.MaximumSweepRateInHzPerSec;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -394,7 +394,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetMaximumSweepRateInHzPerSec(arg);
+		            m_SweptBucketsNewData.SetMaximumSweepRateInHzPerSec(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -408,7 +408,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.NoiseFactorBuckets;
+		                return m_SweptBucketsNewData.NoiseFactorBuckets;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -419,7 +419,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetNoiseFactorBuckets(arg);
+		            m_SweptBucketsNewData.SetNoiseFactorBuckets(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -433,7 +433,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.NoiseFactorBucketsReturned;
+		                return m_SweptBucketsNewData.NoiseFactorBucketsReturned;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -444,7 +444,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetNoiseFactorBucketsReturned(arg);
+		            m_SweptBucketsNewData.SetNoiseFactorBucketsReturned(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -458,7 +458,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.NumberOfBackgroundBuckets;
+		                return m_SweptBucketsNewData.NumberOfBackgroundBuckets;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -469,7 +469,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetNumberOfBackgroundBuckets(arg);
+		            m_SweptBucketsNewData.SetNumberOfBackgroundBuckets(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -483,7 +483,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.NumberOfBuckets;
+		                return m_SweptBucketsNewData.NumberOfBuckets;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -494,7 +494,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetNumberOfBuckets(arg);
+		            m_SweptBucketsNewData.SetNumberOfBuckets(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -508,7 +508,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.RBWNoiseBandwidth;
+		                return m_SweptBucketsNewData.RBWNoiseBandwidth;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -519,7 +519,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetRBWNoiseBandwidth(arg);
+		            m_SweptBucketsNewData.SetRBWNoiseBandwidth(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -533,7 +533,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.RemotedData1;
+		                return m_SweptBucketsNewData.RemotedData1;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -544,7 +544,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetRemotedData1(arg);
+		            m_SweptBucketsNewData.SetRemotedData1(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -558,7 +558,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.RemotedData1Float;
+		                return m_SweptBucketsNewData.RemotedData1Float;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -569,7 +569,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetRemotedData1Float(arg);
+		            m_SweptBucketsNewData.SetRemotedData1Float(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -583,7 +583,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.RemotedData2;
+		                return m_SweptBucketsNewData.RemotedData2;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -594,7 +594,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetRemotedData2(arg);
+		            m_SweptBucketsNewData.SetRemotedData2(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -608,7 +608,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.RemotedData2Float;
+		                return m_SweptBucketsNewData.RemotedData2Float;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -619,7 +619,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetRemotedData2Float(arg);
+		            m_SweptBucketsNewData.SetRemotedData2Float(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -633,7 +633,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.RemotedData3;
+		                return m_SweptBucketsNewData.RemotedData3;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -644,7 +644,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetRemotedData3(arg);
+		            m_SweptBucketsNewData.SetRemotedData3(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -658,7 +658,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.RemotedData3Float;
+		                return m_SweptBucketsNewData.RemotedData3Float;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -669,7 +669,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetRemotedData3Float(arg);
+		            m_SweptBucketsNewData.SetRemotedData3Float(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -683,7 +683,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.RFPreselectorOverloaded;
+		                return m_SweptBucketsNewData.RFPreselectorOverloaded;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -694,7 +694,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetRFPreselectorOverloaded(arg);
+		            m_SweptBucketsNewData.SetRFPreselectorOverloaded(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -708,7 +708,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.SelectedAutorangeMode;
+		                return m_SweptBucketsNewData.SelectedAutorangeMode;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -719,7 +719,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetSelectedAutorangeMode(arg);
+		            m_SweptBucketsNewData.SetSelectedAutorangeMode(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -733,7 +733,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.SelectedDitherState;
+		                return m_SweptBucketsNewData.SelectedDitherState;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -744,7 +744,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetSelectedDitherState(arg);
+		            m_SweptBucketsNewData.SetSelectedDitherState(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -762,7 +762,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.SweepIdentifier;
+		                return m_SweptBucketsNewData.SweepIdentifier;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -773,7 +773,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetSweepIdentifier(arg);
+		            m_SweptBucketsNewData.SetSweepIdentifier(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -787,7 +787,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.TriggerInterpolatorTime;
+		                return m_SweptBucketsNewData.TriggerInterpolatorTime;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -798,7 +798,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetTriggerInterpolatorTime(arg);
+		            m_SweptBucketsNewData.SetTriggerInterpolatorTime(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -812,7 +812,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
                 switch (m_selector)
                 {
                     case 0:
-		                return m_p0.TriggerTime;
+		                return m_SweptBucketsNewData.TriggerTime;
                     default:
 		                throw new InvalidOperationException("Contained type does not implement"); 
 			    }
@@ -823,7 +823,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetTriggerTime(arg);
+		            m_SweptBucketsNewData.SetTriggerTime(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -843,7 +843,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 		            // GetProperty throws ArgumentNullException for a null name. It throws
 		            // AmbiguousMatchException if more than one property matches, for example
 		            // through a hiding "new" property.
-		            return (m_p0.GetType().GetProperty(propertyName) != null);
+		            return (m_SweptBucketsNewData.GetType().GetProperty(propertyName) != null);
 	        }
             // Reached when no object is held, so a default-built wrapper reports no properties.
             return false;
@@ -859,7 +859,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
             switch (m_selector)
             {
 		        case 0:
-		            return m_p0;
+		            return m_SweptBucketsNewData;
             }
 	    throw new InvalidOperationException("Contained type does not implement"); 
         }
@@ -874,7 +874,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.setInformation(info);
+		            m_SweptBucketsNewData.setInformation(info);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 
@@ -887,7 +887,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 	        switch (m_selector)
 	        {
 	            case 0:
-		            m_p0.SetRequestID(arg);
+		            m_SweptBucketsNewData.SetRequestID(arg);
 	                break;
 	            default:
 		            throw new InvalidOperationException("Contained type does not implement"); 

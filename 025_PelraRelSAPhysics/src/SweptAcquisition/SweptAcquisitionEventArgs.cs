@@ -18,22 +18,22 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 
 	/// <summary>
-	/// The same CompleteEventArgs reaches both the base constructor and m_p0; the base call runs
+	/// The same CompleteEventArgs reaches both the base constructor and m_SweptBucketsComplete; the base call runs
 	/// before these two assignments.
 	/// </summary>
 	public SweptAcquisitionEventArgs(CompleteEventArgs pIn): base(pIn) {
-		this.m_p0 = pIn ;
+		this.m_SweptBucketsComplete = pIn ;
 		// Selector 0 unlocks every member; pIn is not inspected here beyond being stored and
 		// passed on.
 		this.m_selector = 0 ;
 	}
 	public Double AutoCoupledRBWVBWSweepTimeFactor { 
 		get {
-			// Every getter has this shape: read straight from m_p0 when wrapped, otherwise throw.
+			// Every getter has this shape: read straight from m_SweptBucketsComplete when wrapped, otherwise throw.
 			// Nothing is cached, so each read reflects the wrapped object at the moment of the
 			// call.
 			if (this.m_selector == 0) {
-				return m_p0.AutoCoupledRBWVBWSweepTimeFactor ;
+				return m_SweptBucketsComplete.AutoCoupledRBWVBWSweepTimeFactor ;
 			}
 			else {
 				// The message is identical in every member, so the stack trace, not the text,
@@ -43,12 +43,12 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 		}
 	}
 	/// <summary>
-	/// Setters run no range, sign or unit check; the argument reaches m_p0 unchanged, including NaN
+	/// Setters run no range, sign or unit check; the argument reaches m_SweptBucketsComplete unchanged, including NaN
 	/// or negative durations.
 	/// </summary>
 	public void SetAutoCoupledRBWVBWSweepTimeFactor(Double arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetAutoCoupledRBWVBWSweepTimeFactor(arg);
+			m_SweptBucketsComplete.SetAutoCoupledRBWVBWSweepTimeFactor(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -57,7 +57,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Double AutoGateHoldOffValueSec { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.AutoGateHoldOffValueSec ;
+				return m_SweptBucketsComplete.AutoGateHoldOffValueSec ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -66,7 +66,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetAutoGateHoldOffValueSec(Double arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetAutoGateHoldOffValueSec(arg);
+			m_SweptBucketsComplete.SetAutoGateHoldOffValueSec(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -75,7 +75,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Double AutoSweepTimeSec { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.AutoSweepTimeSec ;
+				return m_SweptBucketsComplete.AutoSweepTimeSec ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -84,7 +84,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetAutoSweepTimeSec(Double arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetAutoSweepTimeSec(arg);
+			m_SweptBucketsComplete.SetAutoSweepTimeSec(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -93,7 +93,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public BandLimitInfo BandBreakLimitsWhenLocked { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.BandBreakLimitsWhenLocked ;
+				return m_SweptBucketsComplete.BandBreakLimitsWhenLocked ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -102,7 +102,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetBandBreakLimitsWhenLocked(BandLimitInfo arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetBandBreakLimitsWhenLocked(arg);
+			m_SweptBucketsComplete.SetBandBreakLimitsWhenLocked(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -111,7 +111,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Boolean ClippedCompensatedGateDuration { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.ClippedCompensatedGateDuration ;
+				return m_SweptBucketsComplete.ClippedCompensatedGateDuration ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -120,7 +120,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetClippedCompensatedGateDuration(Boolean arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetClippedCompensatedGateDuration(arg);
+			m_SweptBucketsComplete.SetClippedCompensatedGateDuration(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -129,7 +129,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Double CompensatedGateDelaySec { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.CompensatedGateDelaySec ;
+				return m_SweptBucketsComplete.CompensatedGateDelaySec ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -138,7 +138,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetCompensatedGateDelaySec(Double arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetCompensatedGateDelaySec(arg);
+			m_SweptBucketsComplete.SetCompensatedGateDelaySec(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -147,7 +147,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Double CompensatedGateDurationSec { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.CompensatedGateDurationSec ;
+				return m_SweptBucketsComplete.CompensatedGateDurationSec ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -156,7 +156,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetCompensatedGateDurationSec(Double arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetCompensatedGateDurationSec(arg);
+			m_SweptBucketsComplete.SetCompensatedGateDurationSec(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -165,7 +165,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Double EstimatedTotalSweepTime { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.EstimatedTotalSweepTime ;
+				return m_SweptBucketsComplete.EstimatedTotalSweepTime ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -174,7 +174,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetEstimatedTotalSweepTime(Double arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetEstimatedTotalSweepTime(arg);
+			m_SweptBucketsComplete.SetEstimatedTotalSweepTime(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -183,7 +183,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Double ExecutionTimeSec { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.ExecutionTimeSec ;
+				return m_SweptBucketsComplete.ExecutionTimeSec ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -192,7 +192,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetExecutionTimeSec(Double arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetExecutionTimeSec(arg);
+			m_SweptBucketsComplete.SetExecutionTimeSec(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -201,7 +201,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Boolean ExternalSwitchBoxUsed { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.ExternalSwitchBoxUsed ;
+				return m_SweptBucketsComplete.ExternalSwitchBoxUsed ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -210,7 +210,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetExternalSwitchBoxUsed(Boolean arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetExternalSwitchBoxUsed(arg);
+			m_SweptBucketsComplete.SetExternalSwitchBoxUsed(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -219,7 +219,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Boolean LowBandSwitchBypassUsed { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.LowBandSwitchBypassUsed ;
+				return m_SweptBucketsComplete.LowBandSwitchBypassUsed ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -228,7 +228,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetLowBandSwitchBypassUsed(Boolean arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetLowBandSwitchBypassUsed(arg);
+			m_SweptBucketsComplete.SetLowBandSwitchBypassUsed(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -237,7 +237,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Boolean MechanicalAttenuatorBypassUsed { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.MechanicalAttenuatorBypassUsed ;
+				return m_SweptBucketsComplete.MechanicalAttenuatorBypassUsed ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -246,7 +246,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetMechanicalAttenuatorBypassUsed(Boolean arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetMechanicalAttenuatorBypassUsed(arg);
+			m_SweptBucketsComplete.SetMechanicalAttenuatorBypassUsed(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -255,7 +255,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Double MinFastGatedLOSec { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.MinFastGatedLOSec ;
+				return m_SweptBucketsComplete.MinFastGatedLOSec ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -264,7 +264,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetMinFastGatedLOSec(Double arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetMinFastGatedLOSec(arg);
+			m_SweptBucketsComplete.SetMinFastGatedLOSec(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -273,7 +273,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Boolean MultiSegmentSweep { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.MultiSegmentSweep ;
+				return m_SweptBucketsComplete.MultiSegmentSweep ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -282,7 +282,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetMultiSegmentSweep(Boolean arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetMultiSegmentSweep(arg);
+			m_SweptBucketsComplete.SetMultiSegmentSweep(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -291,7 +291,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Double ReferenceOfGateDelaySec { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.ReferenceOfGateDelaySec ;
+				return m_SweptBucketsComplete.ReferenceOfGateDelaySec ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -300,7 +300,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetReferenceOfGateDelaySec(Double arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetReferenceOfGateDelaySec(arg);
+			m_SweptBucketsComplete.SetReferenceOfGateDelaySec(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -309,7 +309,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Int32 RFPreselIOBInput { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.RFPreselIOBInput ;
+				return m_SweptBucketsComplete.RFPreselIOBInput ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -318,7 +318,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetRFPreselIOBInput(Int32 arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetRFPreselIOBInput(arg);
+			m_SweptBucketsComplete.SetRFPreselIOBInput(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -327,7 +327,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Boolean RFPreselOverloaded { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.RFPreselOverloaded ;
+				return m_SweptBucketsComplete.RFPreselOverloaded ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -336,7 +336,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetRFPreselOverloaded(Boolean arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetRFPreselOverloaded(arg);
+			m_SweptBucketsComplete.SetRFPreselOverloaded(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -345,7 +345,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Boolean SoftwarePreselected { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.SoftwarePreselected ;
+				return m_SweptBucketsComplete.SoftwarePreselected ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -354,7 +354,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetSoftwarePreselected(Boolean arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetSoftwarePreselected(arg);
+			m_SweptBucketsComplete.SetSoftwarePreselected(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -363,7 +363,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	public Double TGMinSweepTimeSec { 
 		get {
 			if (this.m_selector == 0) {
-				return m_p0.TGMinSweepTimeSec ;
+				return m_SweptBucketsComplete.TGMinSweepTimeSec ;
 			}
 			else {
 				throw new InvalidOperationException("Contained type does not implement") ;
@@ -372,7 +372,7 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	}
 	public void SetTGMinSweepTimeSec(Double arg) {
 		if (this.m_selector == 0) {
-			m_p0.SetTGMinSweepTimeSec(arg);
+			m_SweptBucketsComplete.SetTGMinSweepTimeSec(arg);
 		}
 		else {
 			throw new InvalidOperationException("Contained type does not implement") ;
@@ -382,9 +382,9 @@ public class SweptAcquisitionEventArgs : SweptAcquisitionNewDataEventArgs, ISwep
 	/// Stays null when the parameterless constructor was used; it is only read after the selector
 	/// check confirms it was assigned.
 	/// </summary>
-	private CompleteEventArgs m_p0 ;
+	private CompleteEventArgs m_SweptBucketsComplete ;
 	/// <summary>
-	/// Only the constructors write this field: -1 means nothing is wrapped, 0 means m_p0 holds the
+	/// Only the constructors write this field: -1 means nothing is wrapped, 0 means m_SweptBucketsComplete holds the
 	/// CompleteEventArgs. Every member tests for exactly 0, so any other value would be treated as
 	/// empty.
 	/// </summary>

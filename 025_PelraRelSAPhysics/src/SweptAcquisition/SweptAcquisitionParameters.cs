@@ -7,10 +7,10 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 {
 	/// <summary>
 	/// Wraps at most one SweptBucketsParameters and forwards each setting to it. m_selector decides
-	/// the mode: 0 forwards to m_p0, and any other value, in practice the -1 set by the void
+	/// the mode: 0 forwards to m_SweptBucketsParameters, and any other value, in practice the -1 set by the void
 	/// constructor, makes every property, Recall, ToString and ContainedObject throw
 	/// InvalidOperationException. Implements answers false when nothing is held, and Clone copies
-	/// the mode. No member changes m_selector or m_p0 after construction except Clone filling in
+	/// the mode. No member changes m_selector or m_SweptBucketsParameters after construction except Clone filling in
 	/// its new copy, so one wrapper stays in one mode for its whole life. Every forwarding member
 	/// has the same switch shape, so a member added later needs its own case 0 to forward at all.
 	/// </summary>
@@ -21,7 +21,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 		/// even while m_selector is 0, when the constructor was given null or a clone's cast
 		/// failed.
 		/// </summary>
-		private SweptBuckets.SweptBucketsParameters m_p0;
+		private SweptBuckets.SweptBucketsParameters m_SweptBucketsParameters;
 		/// <summary>
 		/// Only -1 and 0 are ever assigned, either directly or by copying in Clone. Every switch
 		/// tests for 0 alone, so any other value sends every member into its refusing branch.
@@ -34,7 +34,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 		{
 			// -1 marks the wrapper as empty. Every property getter and setter then throws
 			// InvalidOperationException, Implements answers false, and Clone returns another empty
-			// wrapper. m_p0 keeps its default of null.
+			// wrapper. m_SweptBucketsParameters keeps its default of null.
 			m_selector = -1;
 		}
 
@@ -44,7 +44,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 			// pIn is stored as given, not copied, so the caller and this wrapper share one
 			// settings object. A setter called on either side changes what the other reads. A null
 			// pIn is not checked.
-			m_p0 = pIn;
+			m_SweptBucketsParameters = pIn;
 			// 0 makes every member forward to pIn. With a null pIn this still holds, so the first
 			// access throws NullReferenceException rather than the InvalidOperationException an
 			// empty wrapper gives.
@@ -67,7 +67,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 						// Every getter returns the held object's value as it comes. The wrapper
 						// adds no caching, default or conversion, so reading twice costs two calls
 						// to the held object.
-						return m_p0.ADCAutoRangeMode;
+						return m_SweptBucketsParameters.ADCAutoRangeMode;
 					default:
 						// The message is the same text in every member and also appears when
 						// nothing is held at all. It does not name the setting that was refused,
@@ -83,7 +83,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ADCAutoRangeMode = value;
+						m_SweptBucketsParameters.ADCAutoRangeMode = value;
 						// C# does not allow control to fall through from one case to the next, so
 						// each setter case needs this break to leave the switch.
 						break;
@@ -102,7 +102,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ADCDither;
+						return m_SweptBucketsParameters.ADCDither;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -112,7 +112,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ADCDither = value;
+						m_SweptBucketsParameters.ADCDither = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -129,7 +129,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.AnalogOutType;
+						return m_SweptBucketsParameters.AnalogOutType;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -139,7 +139,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.AnalogOutType = value;
+						m_SweptBucketsParameters.AnalogOutType = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -156,7 +156,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ArbIFOutFreq;
+						return m_SweptBucketsParameters.ArbIFOutFreq;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -166,7 +166,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ArbIFOutFreq = value;
+						m_SweptBucketsParameters.ArbIFOutFreq = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -183,7 +183,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.AutoFeGain;
+						return m_SweptBucketsParameters.AutoFeGain;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -195,7 +195,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The gain value is passed on regardless of AutoFeGainMode. This wrapper
 						// does not switch the mode when a gain is set.
-						m_p0.AutoFeGain = value;
+						m_SweptBucketsParameters.AutoFeGain = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -212,7 +212,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.AutoFeGainMode;
+						return m_SweptBucketsParameters.AutoFeGainMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -222,7 +222,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.AutoFeGainMode = value;
+						m_SweptBucketsParameters.AutoFeGainMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -239,7 +239,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.AutoSweepTime;
+						return m_SweptBucketsParameters.AutoSweepTime;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -249,7 +249,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.AutoSweepTime = value;
+						m_SweptBucketsParameters.AutoSweepTime = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -266,7 +266,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.AutoTriggerMode;
+						return m_SweptBucketsParameters.AutoTriggerMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -276,7 +276,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.AutoTriggerMode = value;
+						m_SweptBucketsParameters.AutoTriggerMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -293,7 +293,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.AutoTriggerTime;
+						return m_SweptBucketsParameters.AutoTriggerTime;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -305,7 +305,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The time is stored whether or not AutoTriggerMode is on. The two
 						// settings are forwarded independently.
-						m_p0.AutoTriggerTime = value;
+						m_SweptBucketsParameters.AutoTriggerTime = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -322,7 +322,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.AuxIFOutType;
+						return m_SweptBucketsParameters.AuxIFOutType;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -332,7 +332,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.AuxIFOutType = value;
+						m_SweptBucketsParameters.AuxIFOutType = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -348,7 +348,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.BandLock;
+						return m_SweptBucketsParameters.BandLock;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -358,7 +358,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.BandLock = value;
+						m_SweptBucketsParameters.BandLock = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -375,7 +375,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.CenterFrequency;
+						return m_SweptBucketsParameters.CenterFrequency;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -388,7 +388,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.CenterFrequency = value;
+						m_SweptBucketsParameters.CenterFrequency = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -405,7 +405,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.CompensateZeroSpanTriggerDelay;
+						return m_SweptBucketsParameters.CompensateZeroSpanTriggerDelay;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -415,7 +415,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.CompensateZeroSpanTriggerDelay = value;
+						m_SweptBucketsParameters.CompensateZeroSpanTriggerDelay = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -432,7 +432,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.CustomUserPortEnabled;
+						return m_SweptBucketsParameters.CustomUserPortEnabled;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -442,7 +442,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.CustomUserPortEnabled = value;
+						m_SweptBucketsParameters.CustomUserPortEnabled = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -458,7 +458,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.CustomUserPortLine;
+						return m_SweptBucketsParameters.CustomUserPortLine;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -468,7 +468,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.CustomUserPortLine = value;
+						m_SweptBucketsParameters.CustomUserPortLine = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -484,7 +484,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DataAmount;
+						return m_SweptBucketsParameters.DataAmount;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -496,7 +496,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// Data amount and DataOffset are separate ints with no bound or overflow
 						// check here. Their sum is never formed or checked by this wrapper.
-						m_p0.DataAmount = value;
+						m_SweptBucketsParameters.DataAmount = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -513,7 +513,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DataFormat;
+						return m_SweptBucketsParameters.DataFormat;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -523,7 +523,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.DataFormat = value;
+						m_SweptBucketsParameters.DataFormat = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -542,7 +542,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DataMarshallingObject;
+						return m_SweptBucketsParameters.DataMarshallingObject;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -552,7 +552,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.DataMarshallingObject = value;
+						m_SweptBucketsParameters.DataMarshallingObject = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -568,7 +568,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DataOffset;
+						return m_SweptBucketsParameters.DataOffset;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -580,7 +580,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// A negative or oversized offset reaches the held object as given. No
 						// check against DataAmount is made here.
-						m_p0.DataOffset = value;
+						m_SweptBucketsParameters.DataOffset = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -599,7 +599,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DataSourceLocation;
+						return m_SweptBucketsParameters.DataSourceLocation;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -609,7 +609,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.DataSourceLocation = value;
+						m_SweptBucketsParameters.DataSourceLocation = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -628,7 +628,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DataSourceLocationType;
+						return m_SweptBucketsParameters.DataSourceLocationType;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -638,7 +638,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.DataSourceLocationType = value;
+						m_SweptBucketsParameters.DataSourceLocationType = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -655,7 +655,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DataSourceSimulationType;
+						return m_SweptBucketsParameters.DataSourceSimulationType;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -665,7 +665,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.DataSourceSimulationType = value;
+						m_SweptBucketsParameters.DataSourceSimulationType = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -682,7 +682,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DCCoupled;
+						return m_SweptBucketsParameters.DCCoupled;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -692,7 +692,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.DCCoupled = value;
+						m_SweptBucketsParameters.DCCoupled = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -708,7 +708,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DetectorMode1;
+						return m_SweptBucketsParameters.DetectorMode1;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -718,7 +718,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.DetectorMode1 = value;
+						m_SweptBucketsParameters.DetectorMode1 = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -735,7 +735,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DetectorMode2;
+						return m_SweptBucketsParameters.DetectorMode2;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -745,7 +745,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.DetectorMode2 = value;
+						m_SweptBucketsParameters.DetectorMode2 = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -762,7 +762,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DetectorMode3;
+						return m_SweptBucketsParameters.DetectorMode3;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -772,7 +772,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.DetectorMode3 = value;
+						m_SweptBucketsParameters.DetectorMode3 = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -789,7 +789,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.DiagnosticMode;
+						return m_SweptBucketsParameters.DiagnosticMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -799,7 +799,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.DiagnosticMode = value;
+						m_SweptBucketsParameters.DiagnosticMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -816,7 +816,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ElecAttBypass;
+						return m_SweptBucketsParameters.ElecAttBypass;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -826,7 +826,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ElecAttBypass = value;
+						m_SweptBucketsParameters.ElecAttBypass = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -843,7 +843,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ElecAttenuation;
+						return m_SweptBucketsParameters.ElecAttenuation;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -855,7 +855,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// ElecAttenuation and ElecAttBypass are forwarded separately. Setting a
 						// value here does not clear the bypass.
-						m_p0.ElecAttenuation = value;
+						m_SweptBucketsParameters.ElecAttenuation = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -872,7 +872,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.EMIDetInitialSettlingMode;
+						return m_SweptBucketsParameters.EMIDetInitialSettlingMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -882,7 +882,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.EMIDetInitialSettlingMode = value;
+						m_SweptBucketsParameters.EMIDetInitialSettlingMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -899,7 +899,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ExternalReferenceFrequency;
+						return m_SweptBucketsParameters.ExternalReferenceFrequency;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -909,7 +909,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ExternalReferenceFrequency = value;
+						m_SweptBucketsParameters.ExternalReferenceFrequency = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -926,7 +926,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ExternalReferenceLockBWType;
+						return m_SweptBucketsParameters.ExternalReferenceLockBWType;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -936,7 +936,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ExternalReferenceLockBWType = value;
+						m_SweptBucketsParameters.ExternalReferenceLockBWType = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -953,7 +953,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ExternalRxInSwitch;
+						return m_SweptBucketsParameters.ExternalRxInSwitch;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -963,7 +963,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ExternalRxInSwitch = value;
+						m_SweptBucketsParameters.ExternalRxInSwitch = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -980,7 +980,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ExternalRxPreampOn;
+						return m_SweptBucketsParameters.ExternalRxPreampOn;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -990,7 +990,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ExternalRxPreampOn = value;
+						m_SweptBucketsParameters.ExternalRxPreampOn = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1007,7 +1007,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.FeElectAttenuation;
+						return m_SweptBucketsParameters.FeElectAttenuation;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1017,7 +1017,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.FeElectAttenuation = value;
+						m_SweptBucketsParameters.FeElectAttenuation = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1034,7 +1034,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ForceFrameTrigSync;
+						return m_SweptBucketsParameters.ForceFrameTrigSync;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1044,7 +1044,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ForceFrameTrigSync = value;
+						m_SweptBucketsParameters.ForceFrameTrigSync = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1061,7 +1061,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.FrameTrigOffsetOnce;
+						return m_SweptBucketsParameters.FrameTrigOffsetOnce;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1071,7 +1071,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.FrameTrigOffsetOnce = value;
+						m_SweptBucketsParameters.FrameTrigOffsetOnce = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1088,7 +1088,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.FrameTrigPeriod;
+						return m_SweptBucketsParameters.FrameTrigPeriod;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1100,7 +1100,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The period is forwarded with no check for zero or negative values, and
 						// no link to FrameTrigOffsetOnce is enforced here.
-						m_p0.FrameTrigPeriod = value;
+						m_SweptBucketsParameters.FrameTrigPeriod = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1117,7 +1117,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.FrameTrigSync;
+						return m_SweptBucketsParameters.FrameTrigSync;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1127,7 +1127,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.FrameTrigSync = value;
+						m_SweptBucketsParameters.FrameTrigSync = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1144,7 +1144,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.FrameTrigSyncGlitchMaskHigh;
+						return m_SweptBucketsParameters.FrameTrigSyncGlitchMaskHigh;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1156,7 +1156,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The glitch mask high and low values are forwarded independently. Nothing
 						// here checks that low and high form a valid pair.
-						m_p0.FrameTrigSyncGlitchMaskHigh = value;
+						m_SweptBucketsParameters.FrameTrigSyncGlitchMaskHigh = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1173,7 +1173,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.FrameTrigSyncGlitchMaskLow;
+						return m_SweptBucketsParameters.FrameTrigSyncGlitchMaskLow;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1183,7 +1183,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.FrameTrigSyncGlitchMaskLow = value;
+						m_SweptBucketsParameters.FrameTrigSyncGlitchMaskLow = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1200,7 +1200,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.FrequencyReferenceSource;
+						return m_SweptBucketsParameters.FrequencyReferenceSource;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1210,7 +1210,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.FrequencyReferenceSource = value;
+						m_SweptBucketsParameters.FrequencyReferenceSource = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1229,7 +1229,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.FrontEndSetup;
+						return m_SweptBucketsParameters.FrontEndSetup;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1239,7 +1239,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.FrontEndSetup = value;
+						m_SweptBucketsParameters.FrontEndSetup = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1258,7 +1258,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GainBalanceMode;
+						return m_SweptBucketsParameters.GainBalanceMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1268,7 +1268,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GainBalanceMode = value;
+						m_SweptBucketsParameters.GainBalanceMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1285,7 +1285,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateCompensationMode;
+						return m_SweptBucketsParameters.GateCompensationMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1295,7 +1295,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateCompensationMode = value;
+						m_SweptBucketsParameters.GateCompensationMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1312,7 +1312,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateDelay;
+						return m_SweptBucketsParameters.GateDelay;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1324,7 +1324,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// Gate delay, GateDuration and GateHoldOff are forwarded separately.
 						// Nothing here keeps them consistent with each other or with SweepTime.
-						m_p0.GateDelay = value;
+						m_SweptBucketsParameters.GateDelay = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1341,7 +1341,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateDuration;
+						return m_SweptBucketsParameters.GateDuration;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1351,7 +1351,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateDuration = value;
+						m_SweptBucketsParameters.GateDuration = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1368,7 +1368,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateGlitchMaskHigh;
+						return m_SweptBucketsParameters.GateGlitchMaskHigh;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1380,7 +1380,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The gate glitch masks, like the frame trigger masks, are separate values
 						// with no pairwise check in this wrapper.
-						m_p0.GateGlitchMaskHigh = value;
+						m_SweptBucketsParameters.GateGlitchMaskHigh = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1397,7 +1397,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateGlitchMaskLow;
+						return m_SweptBucketsParameters.GateGlitchMaskLow;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1407,7 +1407,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateGlitchMaskLow = value;
+						m_SweptBucketsParameters.GateGlitchMaskLow = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1423,7 +1423,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateHoldOff;
+						return m_SweptBucketsParameters.GateHoldOff;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1433,7 +1433,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateHoldOff = value;
+						m_SweptBucketsParameters.GateHoldOff = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1450,7 +1450,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateHoldOffMode;
+						return m_SweptBucketsParameters.GateHoldOffMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1460,7 +1460,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateHoldOffMode = value;
+						m_SweptBucketsParameters.GateHoldOffMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1477,7 +1477,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateLevel;
+						return m_SweptBucketsParameters.GateLevel;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1487,7 +1487,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateLevel = value;
+						m_SweptBucketsParameters.GateLevel = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1504,7 +1504,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateMethod;
+						return m_SweptBucketsParameters.GateMethod;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1514,7 +1514,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateMethod = value;
+						m_SweptBucketsParameters.GateMethod = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1531,7 +1531,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateRecovery;
+						return m_SweptBucketsParameters.GateRecovery;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1541,7 +1541,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateRecovery = value;
+						m_SweptBucketsParameters.GateRecovery = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1558,7 +1558,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateRecoveryMode;
+						return m_SweptBucketsParameters.GateRecoveryMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1568,7 +1568,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateRecoveryMode = value;
+						m_SweptBucketsParameters.GateRecoveryMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1585,7 +1585,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateSlope;
+						return m_SweptBucketsParameters.GateSlope;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1595,7 +1595,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateSlope = value;
+						m_SweptBucketsParameters.GateSlope = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1612,7 +1612,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateSource;
+						return m_SweptBucketsParameters.GateSource;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1622,7 +1622,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateSource = value;
+						m_SweptBucketsParameters.GateSource = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1639,7 +1639,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.GateType;
+						return m_SweptBucketsParameters.GateType;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1649,7 +1649,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.GateType = value;
+						m_SweptBucketsParameters.GateType = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1665,7 +1665,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.HighPassFilterMode;
+						return m_SweptBucketsParameters.HighPassFilterMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1675,7 +1675,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.HighPassFilterMode = value;
+						m_SweptBucketsParameters.HighPassFilterMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1694,7 +1694,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.HWAccListSweepConfig;
+						return m_SweptBucketsParameters.HWAccListSweepConfig;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1706,7 +1706,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.HWAccListSweepConfig = value;
+						m_SweptBucketsParameters.HWAccListSweepConfig = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1723,7 +1723,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.IFGain;
+						return m_SweptBucketsParameters.IFGain;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1733,7 +1733,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.IFGain = value;
+						m_SweptBucketsParameters.IFGain = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1750,7 +1750,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.IFGainOffset;
+						return m_SweptBucketsParameters.IFGainOffset;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1760,7 +1760,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.IFGainOffset = value;
+						m_SweptBucketsParameters.IFGainOffset = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1777,7 +1777,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.IFMixACPFilter;
+						return m_SweptBucketsParameters.IFMixACPFilter;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1787,7 +1787,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.IFMixACPFilter = value;
+						m_SweptBucketsParameters.IFMixACPFilter = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1804,7 +1804,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.IFWideMax;
+						return m_SweptBucketsParameters.IFWideMax;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1814,7 +1814,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.IFWideMax = value;
+						m_SweptBucketsParameters.IFWideMax = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1831,7 +1831,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ImageProtect;
+						return m_SweptBucketsParameters.ImageProtect;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1841,7 +1841,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ImageProtect = value;
+						m_SweptBucketsParameters.ImageProtect = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1858,7 +1858,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ImageShiftMixing;
+						return m_SweptBucketsParameters.ImageShiftMixing;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1868,7 +1868,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ImageShiftMixing = value;
+						m_SweptBucketsParameters.ImageShiftMixing = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1885,7 +1885,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ImageShiftType;
+						return m_SweptBucketsParameters.ImageShiftType;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1895,7 +1895,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ImageShiftType = value;
+						m_SweptBucketsParameters.ImageShiftType = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1912,7 +1912,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.InternalTGAttenuatorValue;
+						return m_SweptBucketsParameters.InternalTGAttenuatorValue;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1922,7 +1922,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.InternalTGAttenuatorValue = value;
+						m_SweptBucketsParameters.InternalTGAttenuatorValue = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1939,7 +1939,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.InternalTGBandLock;
+						return m_SweptBucketsParameters.InternalTGBandLock;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1949,7 +1949,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.InternalTGBandLock = value;
+						m_SweptBucketsParameters.InternalTGBandLock = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1966,7 +1966,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.InternalTGBridgeChannel;
+						return m_SweptBucketsParameters.InternalTGBridgeChannel;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -1976,7 +1976,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.InternalTGBridgeChannel = value;
+						m_SweptBucketsParameters.InternalTGBridgeChannel = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -1993,7 +1993,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.InternalTGDACValue;
+						return m_SweptBucketsParameters.InternalTGDACValue;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2005,7 +2005,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The value is passed on as a raw int, with no range check against any DAC
 						// width.
-						m_p0.InternalTGDACValue = value;
+						m_SweptBucketsParameters.InternalTGDACValue = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2022,7 +2022,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.InternalTGState;
+						return m_SweptBucketsParameters.InternalTGState;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2032,7 +2032,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.InternalTGState = value;
+						m_SweptBucketsParameters.InternalTGState = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2049,7 +2049,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.InternalTGTemperatureGainSwitch;
+						return m_SweptBucketsParameters.InternalTGTemperatureGainSwitch;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2059,7 +2059,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.InternalTGTemperatureGainSwitch = value;
+						m_SweptBucketsParameters.InternalTGTemperatureGainSwitch = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2076,7 +2076,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.IOBCustomOutput;
+						return m_SweptBucketsParameters.IOBCustomOutput;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2086,7 +2086,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.IOBCustomOutput = value;
+						m_SweptBucketsParameters.IOBCustomOutput = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2103,7 +2103,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.LISNType;
+						return m_SweptBucketsParameters.LISNType;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2113,7 +2113,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.LISNType = value;
+						m_SweptBucketsParameters.LISNType = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2130,7 +2130,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.LOBandLock;
+						return m_SweptBucketsParameters.LOBandLock;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2140,7 +2140,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.LOBandLock = value;
+						m_SweptBucketsParameters.LOBandLock = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2157,7 +2157,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.LOMode;
+						return m_SweptBucketsParameters.LOMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2167,7 +2167,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.LOMode = value;
+						m_SweptBucketsParameters.LOMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2184,7 +2184,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.LowBandSwitchBypass;
+						return m_SweptBucketsParameters.LowBandSwitchBypass;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2194,7 +2194,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.LowBandSwitchBypass = value;
+						m_SweptBucketsParameters.LowBandSwitchBypass = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2211,7 +2211,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ManualTrackDelayTime;
+						return m_SweptBucketsParameters.ManualTrackDelayTime;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2221,7 +2221,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ManualTrackDelayTime = value;
+						m_SweptBucketsParameters.ManualTrackDelayTime = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2238,7 +2238,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.MechanicalAttenuatorBypass;
+						return m_SweptBucketsParameters.MechanicalAttenuatorBypass;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2248,7 +2248,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.MechanicalAttenuatorBypass = value;
+						m_SweptBucketsParameters.MechanicalAttenuatorBypass = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2265,7 +2265,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.MechAttenuation;
+						return m_SweptBucketsParameters.MechAttenuation;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2277,7 +2277,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The mechanical attenuation is stored regardless of
 						// MechanicalAttenuatorBypass. No step size or range check is applied here.
-						m_p0.MechAttenuation = value;
+						m_SweptBucketsParameters.MechAttenuation = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2296,7 +2296,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.MixerSetup;
+						return m_SweptBucketsParameters.MixerSetup;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2306,7 +2306,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.MixerSetup = value;
+						m_SweptBucketsParameters.MixerSetup = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2323,7 +2323,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.NarrowBurstTrigger;
+						return m_SweptBucketsParameters.NarrowBurstTrigger;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2333,7 +2333,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.NarrowBurstTrigger = value;
+						m_SweptBucketsParameters.NarrowBurstTrigger = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2350,7 +2350,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.NoiseCorrectionLimit;
+						return m_SweptBucketsParameters.NoiseCorrectionLimit;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2362,7 +2362,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The limit is stored whether NoiseCorrectionOn is set or not, and no
 						// range check is applied.
-						m_p0.NoiseCorrectionLimit = value;
+						m_SweptBucketsParameters.NoiseCorrectionLimit = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2379,7 +2379,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.NoiseCorrectionOn;
+						return m_SweptBucketsParameters.NoiseCorrectionOn;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2389,7 +2389,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.NoiseCorrectionOn = value;
+						m_SweptBucketsParameters.NoiseCorrectionOn = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2406,7 +2406,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.NoiseFactorBucketsRequested;
+						return m_SweptBucketsParameters.NoiseFactorBucketsRequested;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2416,7 +2416,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.NoiseFactorBucketsRequested = value;
+						m_SweptBucketsParameters.NoiseFactorBucketsRequested = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2433,7 +2433,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.NumDetectors;
+						return m_SweptBucketsParameters.NumDetectors;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2445,7 +2445,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The detector count is forwarded without limits. Nothing here ties it to
 						// how many of DetectorMode1, DetectorMode2 and DetectorMode3 are in use.
-						m_p0.NumDetectors = value;
+						m_SweptBucketsParameters.NumDetectors = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2462,7 +2462,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ParkLO;
+						return m_SweptBucketsParameters.ParkLO;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2472,7 +2472,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ParkLO = value;
+						m_SweptBucketsParameters.ParkLO = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2489,7 +2489,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ParkLOFrequency;
+						return m_SweptBucketsParameters.ParkLOFrequency;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2501,7 +2501,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The park frequency is forwarded regardless of ParkLO. Setting it does
 						// not change the park mode.
-						m_p0.ParkLOFrequency = value;
+						m_SweptBucketsParameters.ParkLOFrequency = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2518,7 +2518,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ParkPreselector;
+						return m_SweptBucketsParameters.ParkPreselector;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2528,7 +2528,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ParkPreselector = value;
+						m_SweptBucketsParameters.ParkPreselector = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2545,7 +2545,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.PreAmpMode;
+						return m_SweptBucketsParameters.PreAmpMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2555,7 +2555,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.PreAmpMode = value;
+						m_SweptBucketsParameters.PreAmpMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2572,7 +2572,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.PreSelectorOffset;
+						return m_SweptBucketsParameters.PreSelectorOffset;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2584,7 +2584,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The offset reaches the held object even when UsePreSelector is false,
 						// since nothing here links the two.
-						m_p0.PreSelectorOffset = value;
+						m_SweptBucketsParameters.PreSelectorOffset = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2601,7 +2601,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ProtectiveEarthMode;
+						return m_SweptBucketsParameters.ProtectiveEarthMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2611,7 +2611,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ProtectiveEarthMode = value;
+						m_SweptBucketsParameters.ProtectiveEarthMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2628,7 +2628,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.PxiTriggerOutput;
+						return m_SweptBucketsParameters.PxiTriggerOutput;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2638,7 +2638,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.PxiTriggerOutput = value;
+						m_SweptBucketsParameters.PxiTriggerOutput = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2655,7 +2655,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.PxiTriggerOutputIndex;
+						return m_SweptBucketsParameters.PxiTriggerOutputIndex;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2667,7 +2667,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The index is forwarded without a bound check, so a negative index also
 						// reaches the held object.
-						m_p0.PxiTriggerOutputIndex = value;
+						m_SweptBucketsParameters.PxiTriggerOutputIndex = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2684,7 +2684,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.PxiTriggerOutputPolarity;
+						return m_SweptBucketsParameters.PxiTriggerOutputPolarity;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2694,7 +2694,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.PxiTriggerOutputPolarity = value;
+						m_SweptBucketsParameters.PxiTriggerOutputPolarity = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2710,7 +2710,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.RBWType;
+						return m_SweptBucketsParameters.RBWType;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2720,7 +2720,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.RBWType = value;
+						m_SweptBucketsParameters.RBWType = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2737,7 +2737,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.RefLevel;
+						return m_SweptBucketsParameters.RefLevel;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2749,7 +2749,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The reference level is forwarded as given. ScalePerDiv and ScaleType are
 						// separate settings, and nothing here keeps them consistent.
-						m_p0.RefLevel = value;
+						m_SweptBucketsParameters.RefLevel = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2766,7 +2766,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.RelativeWBBurstTrigger;
+						return m_SweptBucketsParameters.RelativeWBBurstTrigger;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2776,7 +2776,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.RelativeWBBurstTrigger = value;
+						m_SweptBucketsParameters.RelativeWBBurstTrigger = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2793,7 +2793,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.RelativeWBBurstTriggerPeakHoldTime;
+						return m_SweptBucketsParameters.RelativeWBBurstTriggerPeakHoldTime;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2803,7 +2803,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.RelativeWBBurstTriggerPeakHoldTime = value;
+						m_SweptBucketsParameters.RelativeWBBurstTriggerPeakHoldTime = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2820,7 +2820,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.Repeat;
+						return m_SweptBucketsParameters.Repeat;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2830,7 +2830,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.Repeat = value;
+						m_SweptBucketsParameters.Repeat = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2847,7 +2847,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ResolutionBW;
+						return m_SweptBucketsParameters.ResolutionBW;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2859,7 +2859,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ResolutionBW = value;
+						m_SweptBucketsParameters.ResolutionBW = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2878,7 +2878,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ResourceHandle;
+						return m_SweptBucketsParameters.ResourceHandle;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2888,7 +2888,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ResourceHandle = value;
+						m_SweptBucketsParameters.ResourceHandle = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2905,7 +2905,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.RFPresel_BandLock;
+						return m_SweptBucketsParameters.RFPresel_BandLock;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2915,7 +2915,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.RFPresel_BandLock = value;
+						m_SweptBucketsParameters.RFPresel_BandLock = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2932,7 +2932,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.RFPresel_CalPath;
+						return m_SweptBucketsParameters.RFPresel_CalPath;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2942,7 +2942,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.RFPresel_CalPath = value;
+						m_SweptBucketsParameters.RFPresel_CalPath = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2959,7 +2959,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.RFPresel_DDSFrequency;
+						return m_SweptBucketsParameters.RFPresel_DDSFrequency;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2969,7 +2969,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.RFPresel_DDSFrequency = value;
+						m_SweptBucketsParameters.RFPresel_DDSFrequency = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -2986,7 +2986,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.RFPresel_Filter_Selection;
+						return m_SweptBucketsParameters.RFPresel_Filter_Selection;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -2996,7 +2996,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.RFPresel_Filter_Selection = value;
+						m_SweptBucketsParameters.RFPresel_Filter_Selection = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3013,7 +3013,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.RFPresel_FilterTuningFrequency;
+						return m_SweptBucketsParameters.RFPresel_FilterTuningFrequency;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3023,7 +3023,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.RFPresel_FilterTuningFrequency = value;
+						m_SweptBucketsParameters.RFPresel_FilterTuningFrequency = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3040,7 +3040,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.RFPreselStepMode;
+						return m_SweptBucketsParameters.RFPreselStepMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3050,7 +3050,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.RFPreselStepMode = value;
+						m_SweptBucketsParameters.RFPreselStepMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3067,7 +3067,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ScalePerDiv;
+						return m_SweptBucketsParameters.ScalePerDiv;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3077,7 +3077,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ScalePerDiv = value;
+						m_SweptBucketsParameters.ScalePerDiv = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3094,7 +3094,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ScaleType;
+						return m_SweptBucketsParameters.ScaleType;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3104,7 +3104,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ScaleType = value;
+						m_SweptBucketsParameters.ScaleType = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3121,7 +3121,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.SecondInputAttenuation;
+						return m_SweptBucketsParameters.SecondInputAttenuation;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3131,7 +3131,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.SecondInputAttenuation = value;
+						m_SweptBucketsParameters.SecondInputAttenuation = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3148,7 +3148,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.SetupOnly;
+						return m_SweptBucketsParameters.SetupOnly;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3158,7 +3158,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.SetupOnly = value;
+						m_SweptBucketsParameters.SetupOnly = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3175,7 +3175,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.SignalInput;
+						return m_SweptBucketsParameters.SignalInput;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3185,7 +3185,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.SignalInput = value;
+						m_SweptBucketsParameters.SignalInput = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3204,7 +3204,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.SoftwareImageSuppressionInfo;
+						return m_SweptBucketsParameters.SoftwareImageSuppressionInfo;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3216,7 +3216,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.SoftwareImageSuppressionInfo = value;
+						m_SweptBucketsParameters.SoftwareImageSuppressionInfo = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3233,7 +3233,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.SoftwarePreselectedBandwidth;
+						return m_SweptBucketsParameters.SoftwarePreselectedBandwidth;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3243,7 +3243,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.SoftwarePreselectedBandwidth = value;
+						m_SweptBucketsParameters.SoftwarePreselectedBandwidth = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3260,7 +3260,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.Span;
+						return m_SweptBucketsParameters.Span;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3272,7 +3272,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.Span = value;
+						m_SweptBucketsParameters.Span = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3289,7 +3289,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.StimulusResponse;
+						return m_SweptBucketsParameters.StimulusResponse;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3299,7 +3299,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.StimulusResponse = value;
+						m_SweptBucketsParameters.StimulusResponse = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3316,7 +3316,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.StripChartMode;
+						return m_SweptBucketsParameters.StripChartMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3326,7 +3326,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.StripChartMode = value;
+						m_SweptBucketsParameters.StripChartMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3343,7 +3343,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.SweepAccuracyMode;
+						return m_SweptBucketsParameters.SweepAccuracyMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3353,7 +3353,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.SweepAccuracyMode = value;
+						m_SweptBucketsParameters.SweepAccuracyMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3369,7 +3369,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.SweepIdentifier;
+						return m_SweptBucketsParameters.SweepIdentifier;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3381,7 +3381,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.SweepIdentifier = value;
+						m_SweptBucketsParameters.SweepIdentifier = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3398,7 +3398,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.SweepTime;
+						return m_SweptBucketsParameters.SweepTime;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3410,7 +3410,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The sweep time is forwarded even when AutoSweepTime is set. Any rule
 						// that makes one override the other lives in the held object.
-						m_p0.SweepTime = value;
+						m_SweptBucketsParameters.SweepTime = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3427,7 +3427,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TGAmplitudeStart;
+						return m_SweptBucketsParameters.TGAmplitudeStart;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3439,7 +3439,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// Amplitude start and TGAmplitudeStop are forwarded separately, with no
 						// ordering or range check here.
-						m_p0.TGAmplitudeStart = value;
+						m_SweptBucketsParameters.TGAmplitudeStart = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3456,7 +3456,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TGAmplitudeStop;
+						return m_SweptBucketsParameters.TGAmplitudeStop;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3466,7 +3466,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TGAmplitudeStop = value;
+						m_SweptBucketsParameters.TGAmplitudeStop = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3483,7 +3483,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TGFrequencyStart;
+						return m_SweptBucketsParameters.TGFrequencyStart;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3495,7 +3495,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// Start and stop are written independently. A start above the stop is not
 						// detected here, and the order of the two writes is up to the caller.
-						m_p0.TGFrequencyStart = value;
+						m_SweptBucketsParameters.TGFrequencyStart = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3512,7 +3512,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TGFrequencyStop;
+						return m_SweptBucketsParameters.TGFrequencyStop;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3524,7 +3524,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// No check against TGFrequencyStart is made here. Any relation between the
 						// two values is kept, if at all, by the held object.
-						m_p0.TGFrequencyStop = value;
+						m_SweptBucketsParameters.TGFrequencyStop = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3541,7 +3541,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TGOffset;
+						return m_SweptBucketsParameters.TGOffset;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3551,7 +3551,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TGOffset = value;
+						m_SweptBucketsParameters.TGOffset = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3568,7 +3568,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TGRFOn;
+						return m_SweptBucketsParameters.TGRFOn;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3578,7 +3578,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TGRFOn = value;
+						m_SweptBucketsParameters.TGRFOn = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3595,7 +3595,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TGSelectedSource;
+						return m_SweptBucketsParameters.TGSelectedSource;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3605,7 +3605,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TGSelectedSource = value;
+						m_SweptBucketsParameters.TGSelectedSource = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3622,7 +3622,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TGState;
+						return m_SweptBucketsParameters.TGState;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3632,7 +3632,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TGState = value;
+						m_SweptBucketsParameters.TGState = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3649,7 +3649,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TGTriggerSource;
+						return m_SweptBucketsParameters.TGTriggerSource;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3659,7 +3659,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TGTriggerSource = value;
+						m_SweptBucketsParameters.TGTriggerSource = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3676,7 +3676,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.Transceiver1Mode;
+						return m_SweptBucketsParameters.Transceiver1Mode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3686,7 +3686,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.Transceiver1Mode = value;
+						m_SweptBucketsParameters.Transceiver1Mode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3703,7 +3703,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.Transceiver2Mode;
+						return m_SweptBucketsParameters.Transceiver2Mode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3713,7 +3713,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.Transceiver2Mode = value;
+						m_SweptBucketsParameters.Transceiver2Mode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3730,7 +3730,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TransceiverMode;
+						return m_SweptBucketsParameters.TransceiverMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3740,7 +3740,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TransceiverMode = value;
+						m_SweptBucketsParameters.TransceiverMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3757,7 +3757,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.Trigger1Output;
+						return m_SweptBucketsParameters.Trigger1Output;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3767,7 +3767,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.Trigger1Output = value;
+						m_SweptBucketsParameters.Trigger1Output = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3784,7 +3784,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.Trigger1OutputPolarity;
+						return m_SweptBucketsParameters.Trigger1OutputPolarity;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3794,7 +3794,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.Trigger1OutputPolarity = value;
+						m_SweptBucketsParameters.Trigger1OutputPolarity = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3811,7 +3811,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.Trigger2Output;
+						return m_SweptBucketsParameters.Trigger2Output;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3821,7 +3821,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.Trigger2Output = value;
+						m_SweptBucketsParameters.Trigger2Output = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3838,7 +3838,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.Trigger2OutputPolarity;
+						return m_SweptBucketsParameters.Trigger2OutputPolarity;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3848,7 +3848,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.Trigger2OutputPolarity = value;
+						m_SweptBucketsParameters.Trigger2OutputPolarity = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3865,7 +3865,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TriggerDelay;
+						return m_SweptBucketsParameters.TriggerDelay;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3877,7 +3877,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The delay reaches the held object whatever the state of
 						// TriggerDelayMode, since each property is forwarded on its own.
-						m_p0.TriggerDelay = value;
+						m_SweptBucketsParameters.TriggerDelay = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3894,7 +3894,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TriggerDelayMode;
+						return m_SweptBucketsParameters.TriggerDelayMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3904,7 +3904,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TriggerDelayMode = value;
+						m_SweptBucketsParameters.TriggerDelayMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3921,7 +3921,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TriggerGlitchMaskHigh;
+						return m_SweptBucketsParameters.TriggerGlitchMaskHigh;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3933,7 +3933,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The trigger glitch masks are written one at a time. A caller setting
 						// both sees the first value on the held object before the second arrives.
-						m_p0.TriggerGlitchMaskHigh = value;
+						m_SweptBucketsParameters.TriggerGlitchMaskHigh = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3950,7 +3950,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TriggerGlitchMaskLow;
+						return m_SweptBucketsParameters.TriggerGlitchMaskLow;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3960,7 +3960,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TriggerGlitchMaskLow = value;
+						m_SweptBucketsParameters.TriggerGlitchMaskLow = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -3977,7 +3977,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TriggerHoldoff;
+						return m_SweptBucketsParameters.TriggerHoldoff;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -3987,7 +3987,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TriggerHoldoff = value;
+						m_SweptBucketsParameters.TriggerHoldoff = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4004,7 +4004,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TriggerHoldoffMode;
+						return m_SweptBucketsParameters.TriggerHoldoffMode;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4014,7 +4014,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TriggerHoldoffMode = value;
+						m_SweptBucketsParameters.TriggerHoldoffMode = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4031,7 +4031,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TriggerLevel;
+						return m_SweptBucketsParameters.TriggerLevel;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4041,7 +4041,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TriggerLevel = value;
+						m_SweptBucketsParameters.TriggerLevel = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4058,7 +4058,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TriggerSlope;
+						return m_SweptBucketsParameters.TriggerSlope;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4068,7 +4068,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TriggerSlope = value;
+						m_SweptBucketsParameters.TriggerSlope = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4085,7 +4085,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TriggerSource;
+						return m_SweptBucketsParameters.TriggerSource;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4095,7 +4095,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TriggerSource = value;
+						m_SweptBucketsParameters.TriggerSource = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4112,7 +4112,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TVTriggerField;
+						return m_SweptBucketsParameters.TVTriggerField;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4122,7 +4122,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TVTriggerField = value;
+						m_SweptBucketsParameters.TVTriggerField = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4139,7 +4139,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TVTriggerLine;
+						return m_SweptBucketsParameters.TVTriggerLine;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4151,7 +4151,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The line number is passed on as an int with no range check against
 						// TVTriggerStandard.
-						m_p0.TVTriggerLine = value;
+						m_SweptBucketsParameters.TVTriggerLine = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4168,7 +4168,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TVTriggerSource;
+						return m_SweptBucketsParameters.TVTriggerSource;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4178,7 +4178,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TVTriggerSource = value;
+						m_SweptBucketsParameters.TVTriggerSource = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4195,7 +4195,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TVTriggerStandard;
+						return m_SweptBucketsParameters.TVTriggerStandard;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4205,7 +4205,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TVTriggerStandard = value;
+						m_SweptBucketsParameters.TVTriggerStandard = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4222,7 +4222,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.UpdateInterval;
+						return m_SweptBucketsParameters.UpdateInterval;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4232,7 +4232,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.UpdateInterval = value;
+						m_SweptBucketsParameters.UpdateInterval = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4249,7 +4249,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.UseACP;
+						return m_SweptBucketsParameters.UseACP;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4259,7 +4259,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.UseACP = value;
+						m_SweptBucketsParameters.UseACP = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4276,7 +4276,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.UseExternalSwitchBox;
+						return m_SweptBucketsParameters.UseExternalSwitchBox;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4286,7 +4286,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.UseExternalSwitchBox = value;
+						m_SweptBucketsParameters.UseExternalSwitchBox = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4303,7 +4303,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.UsePreSelector;
+						return m_SweptBucketsParameters.UsePreSelector;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4313,7 +4313,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.UsePreSelector = value;
+						m_SweptBucketsParameters.UsePreSelector = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4330,7 +4330,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.UseRFPreselector;
+						return m_SweptBucketsParameters.UseRFPreselector;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4340,7 +4340,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.UseRFPreselector = value;
+						m_SweptBucketsParameters.UseRFPreselector = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4357,7 +4357,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.UserPort1Direction;
+						return m_SweptBucketsParameters.UserPort1Direction;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4367,7 +4367,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.UserPort1Direction = value;
+						m_SweptBucketsParameters.UserPort1Direction = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4384,7 +4384,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.UserPort2Direction;
+						return m_SweptBucketsParameters.UserPort2Direction;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4394,7 +4394,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.UserPort2Direction = value;
+						m_SweptBucketsParameters.UserPort2Direction = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4411,7 +4411,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.UserPortDirection;
+						return m_SweptBucketsParameters.UserPortDirection;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4421,7 +4421,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.UserPortDirection = value;
+						m_SweptBucketsParameters.UserPortDirection = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4438,7 +4438,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.UserPortLine;
+						return m_SweptBucketsParameters.UserPortLine;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4448,7 +4448,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.UserPortLine = value;
+						m_SweptBucketsParameters.UserPortLine = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4465,7 +4465,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.VarPreampGain;
+						return m_SweptBucketsParameters.VarPreampGain;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4475,7 +4475,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.VarPreampGain = value;
+						m_SweptBucketsParameters.VarPreampGain = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4492,7 +4492,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.VBWAverageType1;
+						return m_SweptBucketsParameters.VBWAverageType1;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4502,7 +4502,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.VBWAverageType1 = value;
+						m_SweptBucketsParameters.VBWAverageType1 = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4519,7 +4519,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.VBWAverageType2;
+						return m_SweptBucketsParameters.VBWAverageType2;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4529,7 +4529,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.VBWAverageType2 = value;
+						m_SweptBucketsParameters.VBWAverageType2 = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4545,7 +4545,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.VBWAverageType3;
+						return m_SweptBucketsParameters.VBWAverageType3;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4555,7 +4555,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.VBWAverageType3 = value;
+						m_SweptBucketsParameters.VBWAverageType3 = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4571,7 +4571,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.VideoBW1;
+						return m_SweptBucketsParameters.VideoBW1;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4583,7 +4583,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// Each of the three video bandwidths is forwarded on its own. None is
 						// checked against ResolutionBW or against its matching VBWAverageType.
-						m_p0.VideoBW1 = value;
+						m_SweptBucketsParameters.VideoBW1 = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4600,7 +4600,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.VideoBW2;
+						return m_SweptBucketsParameters.VideoBW2;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4610,7 +4610,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.VideoBW2 = value;
+						m_SweptBucketsParameters.VideoBW2 = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4626,7 +4626,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.VideoBW3;
+						return m_SweptBucketsParameters.VideoBW3;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4636,7 +4636,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.VideoBW3 = value;
+						m_SweptBucketsParameters.VideoBW3 = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4653,7 +4653,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.YtfLowNoise;
+						return m_SweptBucketsParameters.YtfLowNoise;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4663,7 +4663,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.YtfLowNoise = value;
+						m_SweptBucketsParameters.YtfLowNoise = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4681,7 +4681,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.ClientName;
+						return m_SweptBucketsParameters.ClientName;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4691,7 +4691,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.ClientName = value;
+						m_SweptBucketsParameters.ClientName = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4708,7 +4708,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.RequestID;
+						return m_SweptBucketsParameters.RequestID;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4721,7 +4721,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.RequestID = value;
+						m_SweptBucketsParameters.RequestID = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4737,7 +4737,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.Guid;
+						return m_SweptBucketsParameters.Guid;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4749,7 +4749,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.Guid = value;
+						m_SweptBucketsParameters.Guid = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4766,7 +4766,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.AbortRequested;
+						return m_SweptBucketsParameters.AbortRequested;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4778,7 +4778,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.AbortRequested = value;
+						m_SweptBucketsParameters.AbortRequested = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4797,7 +4797,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.Algorithm;
+						return m_SweptBucketsParameters.Algorithm;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4807,7 +4807,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.Algorithm = value;
+						m_SweptBucketsParameters.Algorithm = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4828,7 +4828,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					case 0:
 						// The reference comes back as the held object returns it, null included.
 						// This wrapper has no setter or fallback of its own.
-						return m_p0.ClientVersion;
+						return m_SweptBucketsParameters.ClientVersion;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4844,7 +4844,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.CurrentIndex;
+						return m_SweptBucketsParameters.CurrentIndex;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4856,7 +4856,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.CurrentIndex = value;
+						m_SweptBucketsParameters.CurrentIndex = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4873,7 +4873,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						return m_p0.TotalCount;
+						return m_SweptBucketsParameters.TotalCount;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
 				}
@@ -4885,7 +4885,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 				switch (m_selector)
 				{
 					case 0:
-						m_p0.TotalCount = value;
+						m_SweptBucketsParameters.TotalCount = value;
 						break;
 					default:
 						throw new InvalidOperationException("Contained type does not implement");
@@ -4902,14 +4902,14 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 			switch ( m_selector )
 			{
 				case 0:
-					// If the wrapper was built with a null argument, the selector is 0 but m_p0 is
+					// If the wrapper was built with a null argument, the selector is 0 but m_SweptBucketsParameters is
 					// null, and GetType here throws NullReferenceException.
-					System.Type t = m_p0.GetType();
+					System.Type t = m_SweptBucketsParameters.GetType();
 					// GetProperty(string) searches the public instance and static properties of
 					// the runtime type, matching the name case-sensitively. It throws
 					// ArgumentNullException for a null name, and AmbiguousMatchException when that
 					// type has more than one property of that name, for example one hidden with
-					// new in a derived class. Because it looks at the runtime type of m_p0, a
+					// new in a derived class. Because it looks at the runtime type of m_SweptBucketsParameters, a
 					// subclass of SweptBucketsParameters can report properties this wrapper does
 					// not forward. A true answer says only that the held object has the property,
 					// not that this wrapper has it.
@@ -4933,17 +4933,17 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 			// the copy keeps that mode for its lifetime.
 			newObj.m_selector = this.m_selector;
 			// Only a held object is cloned. A wrapper built with the void constructor gives a copy
-			// that is empty in the same way: selector -1, m_p0 null, every access refused. A
-			// wrapper built with a null argument gives a copy with selector 0 and m_p0 null.
-			if (this.m_p0 != null)
+			// that is empty in the same way: selector -1, m_SweptBucketsParameters null, every access refused. A
+			// wrapper built with a null argument gives a copy with selector 0 and m_SweptBucketsParameters null.
+			if (this.m_SweptBucketsParameters != null)
 			{
-				// The as cast leaves m_p0 of the copy null when Clone returns an object that is
+				// The as cast leaves m_SweptBucketsParameters of the copy null when Clone returns an object that is
 				// not a SweptBucketsParameters. The selector copied above stays 0 in that case, so
 				// the copy's members then reach through a null reference and throw
 				// NullReferenceException rather than InvalidOperationException.
-				newObj.m_p0 = m_p0.Clone() as PelraRel.SAPhysics.SweptBuckets.SweptBucketsParameters;
+				newObj.m_SweptBucketsParameters = m_SweptBucketsParameters.Clone() as PelraRel.SAPhysics.SweptBuckets.SweptBucketsParameters;
 			}
-			// The result is always a new wrapper, never this one. Whether its m_p0 shares any
+			// The result is always a new wrapper, never this one. Whether its m_SweptBucketsParameters shares any
 			// state with the source depends entirely on SweptBucketsParameters.Clone, not on this
 			// method.
 			return newObj;
@@ -4956,10 +4956,10 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 			{
 				case 0:
 					// The file name is passed on without any check. Any exception thrown while
-					// reading propagates to the caller unchanged. m_p0 is not replaced here, so
+					// reading propagates to the caller unchanged. m_SweptBucketsParameters is not replaced here, so
 					// every change comes from Recall acting on the object already held, and
 					// anything sharing that object sees the recalled values too.
-					m_p0.Recall( filename );
+					m_SweptBucketsParameters.Recall( filename );
 					break;
 				default:
 					// An empty wrapper has no object to read the file into, so the recall is
@@ -4978,7 +4978,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					// else that formats this wrapper gets the held object's text. On an empty
 					// wrapper those calls throw InvalidOperationException along with ToString
 					// itself.
-					return m_p0.ToString();
+					return m_SweptBucketsParameters.ToString();
 				default:
 					// An empty wrapper has no text of its own to give, so ToString throws here
 					// rather than falling back to the type name.
@@ -4995,7 +4995,7 @@ namespace PelraRel.SAPhysics.SweptAcquisition
 					// The held reference itself is returned, not a copy. Changes made through it
 					// show in this wrapper's properties, and changes made through this wrapper's
 					// setters show through it.
-					return m_p0;	
+					return m_SweptBucketsParameters;	
 				default:
 					// An empty wrapper throws instead of returning null. A null result can
 					// therefore only come from a wrapper built with a null argument.

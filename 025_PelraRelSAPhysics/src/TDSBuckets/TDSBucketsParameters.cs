@@ -1085,11 +1085,11 @@ namespace PelraRel.SAPhysics.TDSBuckets
             // ParsePropertyFromString to act on.
             if (this.TDSDetectorInfoConfig != null)
             {
-                bool b = true;
+                bool first = true;
                 sb.Append("TDSDetectorInfoConfig=");
                 foreach (TDSDetectorInfo dtw in TDSDetectorInfoConfig)
                 {
-                    if (!b)
+                    if (!first)
                     {
                         // The separator goes before every element but the first, including null
                         // elements. This keeps the element count: [a, null, b] is written as
@@ -1098,7 +1098,7 @@ namespace PelraRel.SAPhysics.TDSBuckets
                     }
                     else
                     {
-                        b = false;
+                        first = false;
                     }
 
                     if (dtw != null)
@@ -1173,17 +1173,17 @@ namespace PelraRel.SAPhysics.TDSBuckets
             // empty line when the array is null.
             if (this.TDSChunkInfoConfig != null)
             {
-                bool b = true;
+                bool first = true;
                 sb.Append("TDSChunkInfoConfig=");
                 foreach (TDSChunkInfo dtw in TDSChunkInfoConfig)
                 {
-                    if (!b)
+                    if (!first)
                     {
                         sb.Append(",");
                     }
                     else
                     {
-                        b = false;
+                        first = false;
                     }
 
                     if (dtw != null)
