@@ -22,15 +22,15 @@ public class CISPRRules
 	/// </summary>
 	public static double GetCISPRBandwidth(double frequency, DetectorMode det)
 	{
-		if(frequency < 150e3)
+		if(frequency < CISPRBand.BandBStart)
 		{
 			return 150;						// Section 10.9.2 b
 		}
-		else if (frequency <= 30.0e6)
+		else if (frequency <= CISPRBand.BandBStop)
 		{
 			return 6.2e3;					// Section 10.9.2 c
 		}
-		else if(frequency <= 1.0e9)
+		else if(frequency <= CISPRBand.BandDStop)
 		{
 			if(det == DetectorMode.Detector_RMS)
 			{
@@ -50,8 +50,8 @@ public class CISPRRules
 	{
 		// Limits are inclusive. For example, 30e6 gives 3.18, and any frequency just above it
 		// gives 31.8.
-		if(frequency <= 30.0e6)		return 3.18;
-		if(frequency <= 1.0e9)		return 31.8;
+		if(frequency <= CISPRBand.BandBStop)		return 3.18;
+		if(frequency <= CISPRBand.BandDStop)		return 31.8;
 		else					return 318.0;
 	}
 }

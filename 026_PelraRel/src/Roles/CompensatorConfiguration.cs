@@ -624,8 +624,7 @@ namespace Roles
                 for (int i = 0; i < m_FlatnessBands.Count; i++)
                 {
                     HADS.FreqRespBand freqRespBand = m_FlatnessBands[i];
-                    /* DTS38409
-                     * The branch expansion to be +/- 25 MHz made sense when atennuator usage was predictable and there
+                    /* The branch expansion to be +/- 25 MHz made sense when atennuator usage was predictable and there
                      * were only two options minimum or special, so the sweep advanced to get the flatness correction over 
                      * the atenuator boundary.  As TEM switches, Atenuators, and Prese;ector Filters band limits moved frequency
                      * the flatness correction had to advance twice to get the values of attenuation.  This dual advancte 

@@ -4568,9 +4568,7 @@ namespace Roles
 
         private SignalPathReturnCode SetupBbiqFrontEnd(SignalPathConfiguration config)
         {
-            SignalPathReturnCode retCode = SignalPathReturnCode.Success;
-
-            return retCode;
+            return SignalPathReturnCode.Success;
         }
 
         private SignalPathReturnCode SetupIf(SignalPathConfiguration config)

@@ -428,8 +428,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
             {
                 // Rounds 200 ns to a whole number of samples. For example, at a 150 MHz clock this
                 // gives 30.
-                int factor = (int)(200e-9 * SampleClockRate + 0.5);
-                return factor;
+                return (int)(200e-9 * SampleClockRate + 0.5);
             }
         }
 
@@ -551,7 +550,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
                 if (inputs.SweepTime >= compSweepTime) // Sweep Rate Unconstrained
                 {
-                    double araw;
+                    double rawVbw;
                     // Reduce VBW if possible
                     double rbw_vbw_factor = inputs.SweepTime / (span / (rbw * rbw));
                     // Inverts the sweep-time equation for the VBW term. With t = SweepTime /
@@ -559,14 +558,14 @@ namespace PelraRel.SAPhysics.SweptBuckets
                     // result means no VBW change can meet the time, so VBW is left alone.
                     rbw_vbw_factor = (errordB * rbw_vbw_factor * rbw_vbw_factor - 0.429) / 0.304;
                     if (rbw_vbw_factor < 0)
-                        araw = inputs.VideoBW1;
+                        rawVbw = inputs.VideoBW1;
                     else
-                        araw = inputs.ResolutionBW / Math.Sqrt(rbw_vbw_factor);
+                        rawVbw = inputs.ResolutionBW / Math.Sqrt(rbw_vbw_factor);
 
 
-                    if (araw > inputs.VideoBW1)
+                    if (rawVbw > inputs.VideoBW1)
                     {
-                        inputs.VideoBW1 = inputs.VideoBW2 = inputs.VideoBW3 = araw;
+                        inputs.VideoBW1 = inputs.VideoBW2 = inputs.VideoBW3 = rawVbw;
                     }
                 }
                 else // Sweep Rate Constrained
@@ -685,7 +684,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
                         }
                         else
                         {
-                            inputs.UpdateInterval = 0.1; // default pump rate as specified by SPR-4167
+                            inputs.UpdateInterval = 0.1; // default pump rate
                         }
                     }
                     else
@@ -1307,7 +1306,6 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
                 if (preselSegment.SteppedSegment == false && preselSegment.PreselectorActive == true && m_PolicyConfiguration.ParkPreselector == false && m_DecimatorConfiguration.Span > 0.0)
                 {
-                    /// AN-30095
                     preselSegment.StartFreq = preselSegment.DataAcqStartFreq - (preSweepTime * preselSegment.SweepRate);
                 }
 
@@ -1324,7 +1322,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
             long actualInputBuckets = segment.NBuckets +
                 DiscardBuckets + AutoDiscardBuckets * (segment.LOSegments.Count - 1);
 
-            // TN2716 - Account for trigger present bucket shift
+            // Account for trigger present bucket shift
             long currentTriggerFillBuckets = (long)Math.Floor((double)(-m_PolicyConfiguration.TriggerDelay / (m_SegmentBucketLengthCount / SampleClockRate)));
 
             if (m_PolicyConfiguration.TriggerDelayMode == true && m_PolicyConfiguration.TriggerDelay >= 0.0)
@@ -1424,9 +1422,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         /// <returns></returns>
         private int GetExtraBucketsForChirpDelay(double rbw)
         {
-            int extraBuckets = 0;
-
-            return extraBuckets;
+            return 0;
         }
 
         public ulong CalculateSweepLength(
@@ -1488,7 +1484,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
 
                    
-                    if (actualSweepTimeEstimate < 50e-6 && segmentSpanFrequency > 0) // SPR-7799 require time for the filter to settle
+                    if (actualSweepTimeEstimate < 50e-6 && segmentSpanFrequency > 0) // require time for the filter to settle
                     {
                         double offsetTime = 50e-6 - actualSweepTimeEstimate;
                         returnLength += (ulong)(offsetTime * SampleClockRate);
@@ -1718,18 +1714,18 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
                 /// "rbwDelay" represents when to discard before there is info representing the actual hit near the fft point location we want to discern
                 m_CompLagDelay = (int)rbwDelay + minDelayIF;
-                /// TN-5951 using TG amplitude sweep bleeds into primary measurement
+                /// A TG amplitude sweep bleeds into the primary measurement
                 {
                     if (m_PolicyConfiguration.InternalTGState && m_PolicyConfiguration.TGRFOn && m_PolicyConfiguration.TGAmplitudeStart != m_PolicyConfiguration.TGAmplitudeStop && m_PolicyConfiguration.TGFrequencyStart == m_PolicyConfiguration.TGFrequencyStop)
                     {
-                        double tislt = 1.2806 / rbw;
+                        double filterDelaySec = 1.2806 / rbw;
 
                         if (vbw > 0.0)
-                            tislt += 1.0 / (Math.PI * vbw);
+                            filterDelaySec += 1.0 / (Math.PI * vbw);
 
-                        double samples = tislt * SampleClockRate;
+                        double samples = filterDelaySec * SampleClockRate;
                         samples = samples >= 0.0 ? samples : 0.0;
-                        samples = samples <= 2147483647 ? samples : 2147483647;
+                        samples = samples <= int.MaxValue ? samples : int.MaxValue;
 
                         m_CompLeadDelay = (int)samples + (int)(1 + m_D_ZeroSpanDelay * m_SegmentBucketLengthCount);
 
@@ -1756,7 +1752,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
                 double lagDelay = (loYtfPreSweepTime + nonzeroSpanLagDelay) * SampleClockRate;
                 lagDelay = lagDelay >= 0.0 ? lagDelay : 0;
-                lagDelay = lagDelay <= 2147483647 ? lagDelay : 2147483647;
+                lagDelay = lagDelay <= int.MaxValue ? lagDelay : int.MaxValue;
 
                 // The lead is shortened by the detector's bucket shift. The ungated figure keeps
                 // the unshifted delay.
@@ -2431,9 +2427,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
             {
                 calibrationFactor = m_GateCoefficents[8];
             }
-            double returnReferTime = calibrationFactor / rbw + rbwReferenceTime_us;
-
-            return returnReferTime;
+            return calibrationFactor / rbw + rbwReferenceTime_us;
         }
         /// <summary>
         /// returns the total settling time considering source type and switching time.
@@ -2518,15 +2512,13 @@ namespace PelraRel.SAPhysics.SweptBuckets
             gateConfigurationTime += 5e-3 / inputs.DataAmount;
             // Takes the larger of RBW settling and gate setup time, rounded up to 10 us. Example:
             // 1 kHz RBW gives 2 ms.
-            double result = LimitGateDurationForTG(filterSetlingTime, gateConfigurationTime);
-            return result;
+            return LimitGateDurationForTG(filterSetlingTime, gateConfigurationTime);
         }
 
         public double PreviewGateDurationForTG(SweptAcquisitionParameters inputs, double minimumGateDuration)
         {
             double result = Math.Max(20.0 / inputs.ResolutionBW, minimumGateDuration);
-            result = LimitGateDurationForTG(result, minimumGateDuration);
-            return result;
+            return LimitGateDurationForTG(result, minimumGateDuration);
         }
 
         public double LimitGateDurationForTG(double gateDuration, double minGateDuration)
@@ -2534,8 +2526,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
             double result = Math.Max(gateDuration, minGateDuration);            
             double view_time_resolution = 10e-6;
             // Rounded up to the 10 us display resolution.
-            result = Math.Ceiling(result / view_time_resolution) * view_time_resolution;
-            return result;
+            return Math.Ceiling(result / view_time_resolution) * view_time_resolution;
         }
 
         public double GateDelayForTG(SweptAcquisitionParameters inputs, double inputGateDelay, string tgManufacturer)
@@ -3241,13 +3232,10 @@ namespace PelraRel.SAPhysics.SweptBuckets
             double candidate1 = span / sweepTime; // EMC
             if (candidate1 > maxSweepRate)
             {
-                double candidate2 = span / maxSweepRate; // EMC
-                sweepTime = candidate2;
+                sweepTime = span / maxSweepRate; // EMC
             }
 
-            sweepTime = CalcQuantizedSweepTime(sweepTime, decimatedBuckets, span);
-
-        return sweepTime;
+        return CalcQuantizedSweepTime(sweepTime, decimatedBuckets, span);
         }
 
 
@@ -3256,8 +3244,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
             // Unlike CalcSweptAcqSweepTime, this divides by the error outright rather than taking
             // sqrt(factor/error). Its results are compared only with each other and with the user
             // sweep time inside AdjustInputParameters.
-            double newSweepTime = span / (rbw * rbw) * Math.Sqrt(rbwvbwFactor) / maxErrdB;
-            return newSweepTime;
+            return span / (rbw * rbw) * Math.Sqrt(rbwvbwFactor) / maxErrdB;
         }
 
         public double CalcVbwSweepTimeLimit(double rbw_Hz, double vbw_Hz, double span_Hz, IfBwTypeSELECT ifbwTypeSelect)
@@ -3342,18 +3329,16 @@ namespace PelraRel.SAPhysics.SweptBuckets
             return TruncateSweepTime(sweepTime);
         }
 
-        private static double TruncateSweepTime(double i)
+        private static double TruncateSweepTime(double sweepTime)
         {
               // Rounded to 1 ps so repeated calculations compare equal.
-              return Math.Round(i * SweepTimeTruncation) / SweepTimeTruncation;
+              return Math.Round(sweepTime * SweepTimeTruncation) / SweepTimeTruncation;
         }
 
         public static double GetSTQM(int pts)
         {
             // One quantum per point interval at 15 MHz. For example, 1001 points gives 66.7 us.
-            double sweepTimeQuantum = Math.Max(1, pts - 1) / 15e6;
-
-            return sweepTimeQuantum;
+            return Math.Max(1, pts - 1) / 15e6;
 
         }
 

@@ -150,24 +150,24 @@ namespace PelraRel.SAPhysics.SweptBuckets
                             currValue = Double.Parse(val);
                             if (addNoise)
                             {
-                                double rondNoise = 0;
+                                double randomNoise = 0;
                                 double truncData = 0;
                                 double NsDbHzwith10MhzBw = 0.00000003;
-                                int cEDROC_ROC30671739_EDCO_EXPN_BLOC_Individual_IF_BW__mainly_Monitor_Noise_Contributor = 100;
+                                int noiseSteps = 100;
                                 double sqrtbw = Math.Sqrt(rbw);
 
                                 // The noise amplitude is a random integer from 0 to 99, times
                                 // 3e-10, times sqrt(rbw). With rbw at 1e6, that reaches about
                                 // 3e-5.
-                                NsDbHzwith10MhzBw = NsDbHzwith10MhzBw / cEDROC_ROC30671739_EDCO_EXPN_BLOC_Individual_IF_BW__mainly_Monitor_Noise_Contributor;
-                                rondNoise = m_RandomNumberGenerator.Next() % cEDROC_ROC30671739_EDCO_EXPN_BLOC_Individual_IF_BW__mainly_Monitor_Noise_Contributor * NsDbHzwith10MhzBw * sqrtbw;
+                                NsDbHzwith10MhzBw = NsDbHzwith10MhzBw / noiseSteps;
+                                randomNoise = m_RandomNumberGenerator.Next() % noiseSteps * NsDbHzwith10MhzBw * sqrtbw;
 
                                 // The noise is added in linear amplitude, not in dB, with the 10
                                 // dB offset removed first and restored afterward. Because the
                                 // added noise is never negative, the Log10 stays finite when
                                 // currValue is finite.
                                 truncData = Math.Pow(10, ((currValue - 10) / 20));
-                                truncData += rondNoise;
+                                truncData += randomNoise;
                                 currValue = 20 * Math.Log10(truncData) + 10;
                             }
 
