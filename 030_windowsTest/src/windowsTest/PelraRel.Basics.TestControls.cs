@@ -854,21 +854,19 @@ namespace windowsTest
         {
             EventInfo ev = m_Request.GetType().GetEvent(eventName);
             // Retrieve the delegate type for this event.  
-            Type mydelegatetype = ev.EventHandlerType;
-
-            ConstructorInfo[] ctorInfos = mydelegatetype.GetConstructors();
+            Type delegateType = ev.EventHandlerType;
 
             List<Type> list;
             
             // EventHandler lives in System, so shims for it are looked for in the request's
             // namespace instead.
-            if (mydelegatetype == typeof(EventHandler))
+            if (delegateType == typeof(EventHandler))
             {
                 list = GetShimClass(m_Request.GetType().Namespace);
             }
             else
             {
-                list = GetShimClass(mydelegatetype.Namespace);
+                list = GetShimClass(delegateType.Namespace);
                 if ((list == null) || (list.Count == 0))
                 {
                     list = GetShimClass(m_Request.GetType().Namespace);
@@ -877,21 +875,21 @@ namespace windowsTest
             // The callback must be a private instance method whose parameters the event's delegate
             // type can bind to. Otherwise CreateDelegate throws.
             MethodInfo methodInfo = GetType().GetMethod(handlerName, BindingFlags.NonPublic | BindingFlags.Instance );
-            Delegate dele = Delegate.CreateDelegate(mydelegatetype, this, methodInfo);
+            Delegate callback = Delegate.CreateDelegate(delegateType, this, methodInfo);
             
             foreach (Type shimType in list)
             {
-                MethodInfo minfo = shimType.GetMethod("Create",
+                MethodInfo createMethod = shimType.GetMethod("Create",
                                         BindingFlags.Static | BindingFlags.Public | BindingFlags.Instance |
-                                            BindingFlags.FlattenHierarchy, null, new[] { mydelegatetype },
+                                            BindingFlags.FlattenHierarchy, null, new[] { delegateType },
                                         null);
-                if (minfo != null)
+                if (createMethod != null)
                 {
                     // Create an event handler delegate.  
-                    Object del = minfo.Invoke(this, new object[] { dele });
+                    Object shimHandler = createMethod.Invoke(this, new object[] { callback });
                     MethodInfo eventAdd = ev.GetAddMethod();
-                    eventAdd.Invoke(m_Request, new object[] { del });
-                    return del;
+                    eventAdd.Invoke(m_Request, new object[] { shimHandler });
+                    return shimHandler;
                 }
             }
             return null;

@@ -351,11 +351,10 @@ namespace windowsTest
             Double[] YArray = new Double[2];
 
             int sourceDataLength = eventData.FrequencyBins * eventData.EventArgs.AmplitudeBins;
-            // Despite their names, width and height are the lowest and highest absolute
-            // frequencies. With a center of 100 MHz and a span of 20 MHz they are 90 MHz and 110
-            // MHz.
-            double width = -eventData.Span / 2.0 + CenterFrequency;
-            double height = eventData.Span / 2.0 + CenterFrequency;
+            // The lowest and highest absolute frequencies. With a center of 100 MHz and a span of
+            // 20 MHz they are 90 MHz and 110 MHz.
+            double lowFrequency = -eventData.Span / 2.0 + CenterFrequency;
+            double highFrequency = eventData.Span / 2.0 + CenterFrequency;
             double YMax = AmplitudeOffset;            //Ymax and Ymin have to be reversed so that 0 appears at the top of the plot - this is by design
             // The plot spans ten vertical divisions below the reference level. With an offset of 0
             // and a scale of 10 per division, YMin is -100.
@@ -426,12 +425,12 @@ namespace windowsTest
             pMap.SumScaleMax = eventData.EventArgs.FFTCount;
             pMap.SumScaleMin = 1;
 
-            pMap.SumCountScale = new RectangleDouble(width, YMax, height, YMin);
+            pMap.SumCountScale = new RectangleDouble(lowFrequency, YMax, highFrequency, YMin);
 
             // Set axis parameters
 
-            PersistenceDisplay.CScale.XDataMin = width;
-            PersistenceDisplay.CScale.XDataMax = height;
+            PersistenceDisplay.CScale.XDataMin = lowFrequency;
+            PersistenceDisplay.CScale.XDataMax = highFrequency;
             PersistenceDisplay.CScale.XStyle = XAxisType.XAxisTypeFromMinMax;
             // The Y limits are deliberately crossed, as the YMax comment above explains. Both the
             // persistence and white trace displays must keep the same crossing or their traces
@@ -442,19 +441,19 @@ namespace windowsTest
 
             // Each bin is Span / FrequencyBins wide, so 20 MHz over 1000 bins is 20 kHz per bin.
             PersistenceDisplay.CData.XDelta = eventData.Span / eventData.FrequencyBins;
-            PersistenceDisplay.CData.XFirst = width;
+            PersistenceDisplay.CData.XFirst = lowFrequency;
 
             if (UpdateWhiteTrace && WhiteTraceDisplay != null)
             {
-                WhiteTraceDisplay.CScale.XDataMin = width;
-                WhiteTraceDisplay.CScale.XDataMax = height;
+                WhiteTraceDisplay.CScale.XDataMin = lowFrequency;
+                WhiteTraceDisplay.CScale.XDataMax = highFrequency;
                 WhiteTraceDisplay.CScale.XStyle = XAxisType.XAxisTypeFromMinMax;
                 WhiteTraceDisplay.CScale.YMax = YMin;
                 WhiteTraceDisplay.CScale.YMin = YMax;
                 WhiteTraceDisplay.CScale.YStyle = YAxisType.YAxisTypeFromMaxMin;
 
                 WhiteTraceDisplay.CData.XDelta = eventData.Span / eventData.FrequencyBins;
-                WhiteTraceDisplay.CData.XFirst = width;
+                WhiteTraceDisplay.CData.XFirst = lowFrequency;
             }
             else
             {

@@ -176,22 +176,22 @@ namespace windowsTest
             }
             else
             {
-                Color reset = ErrorTextBox.ForeColor;
+                Color lineColor = ErrorTextBox.ForeColor;
                 if (errorType == InformationType.Error)
                 {
                     m_ErrorList.Add(ErrorTextBox.TextLength);
-                    reset = Color.Red;
+                    lineColor = Color.Red;
                 }
                 else if (errorType == InformationType.Warning)
                 {
-                    reset = Color.PaleVioletRed;
+                    lineColor = Color.PaleVioletRed;
                 }
 
-                if (reset != ErrorTextBox.ForeColor)
+                if (lineColor != ErrorTextBox.ForeColor)
                 {
                     ErrorTextBox.SelectionStart = ErrorTextBox.TextLength;
                     ErrorTextBox.SelectionLength = 0;
-                    ErrorTextBox.SelectionColor = reset;
+                    ErrorTextBox.SelectionColor = lineColor;
                 }
 
                 ErrorTextBox.AppendText(arg + Environment.NewLine);

@@ -230,17 +230,17 @@ namespace windowsTest
             // hue 270 gives sector 4 and f = 0.5, then tan(30 deg) / sqrt(3) = 0.333, so mid = 255
             // * (1 - 0.333) = 170 and the result is (170, 0, 255).
             double min;
-            int type;
-            var index = Math.DivRem((int)Math.Floor(hue / 60.0), 6, out type);
-            var f = hue / 60.0 - (index * 6) - type;
-            if (type % 2 != 0) f = 1 - f;
+            int sector;
+            var cycle = Math.DivRem((int)Math.Floor(hue / 60.0), 6, out sector);
+            var f = hue / 60.0 - (cycle * 6) - sector;
+            if (sector % 2 != 0) f = 1 - f;
             f = Math.Tan(Math.PI / 3 * (1 - f)) / Math.Sqrt(3);
             min = (int)((255 * brightness) * (1 - saturation));
 
             var v = (int)(255 * brightness);
             var mid = (int)((255 * brightness) * (1 - (f * saturation)));
 
-            switch (type)
+            switch (sector)
             {
                 case 0:
                     return Color.FromArgb(v, mid, (int)min);
@@ -506,27 +506,27 @@ namespace windowsTest
                 return;
             }
             m_RTSADrawer.PlotSpectrogram(new RealTimeSADrawer.SpectrogramDrawerData(eventArgs));
-            long nextScan = eventArgs.MaxScanNumber - (eventArgs.ScanNumber + eventArgs.NumberOfScanLines);
+            long lineCount = eventArgs.MaxScanNumber - (eventArgs.ScanNumber + eventArgs.NumberOfScanLines);
             // The minSliceSize floor is applied before the positive check, so a zero or negative
             // minSliceSize still ends up as 1.
-            if (nextScan < minSliceSize)
+            if (lineCount < minSliceSize)
             {
-                nextScan = minSliceSize;
+                lineCount = minSliceSize;
             }
-            if (nextScan <= 0)
+            if (lineCount <= 0)
             {
-                nextScan = 1;
+                lineCount = 1;
             }
-            if (nextScan > m_RTSADrawer.SpectrogramDisplay.ScanLines)
+            if (lineCount > m_RTSADrawer.SpectrogramDisplay.ScanLines)
             {
-                nextScan = m_RTSADrawer.SpectrogramDisplay.ScanLines;
-                eventArgs.setNextScanNumber(eventArgs.MaxScanNumber - nextScan);
+                lineCount = m_RTSADrawer.SpectrogramDisplay.ScanLines;
+                eventArgs.setNextScanNumber(eventArgs.MaxScanNumber - lineCount);
             }
             else
             {
                 eventArgs.setNextScanNumber(eventArgs.ScanNumber + eventArgs.NumberOfScanLines);
             }
-            eventArgs.setNumberOfScanLines((int)nextScan);
+            eventArgs.setNumberOfScanLines((int)lineCount);
             // Stored for UpdateCaptureInfo, which places the scroll bar at this scan.
             m_LastSpectrogramScan = eventArgs.ScanNumber;
         }
@@ -543,25 +543,25 @@ namespace windowsTest
             }
             m_RTSADrawer.RealTimePowerVsTimeDisplay = PowerVsTimeDrawEngine;
             m_RTSADrawer.PlotPowergram(new RealTimeSADrawer.NewPowergramDrawerData(eventArgs));
-            long nextScan = eventArgs.MaxScanNumber - (eventArgs.ScanNumber + eventArgs.NumberOfScanLines);
-            if (nextScan < minSliceSize)
+            long lineCount = eventArgs.MaxScanNumber - (eventArgs.ScanNumber + eventArgs.NumberOfScanLines);
+            if (lineCount < minSliceSize)
             {
-                nextScan = minSliceSize;
+                lineCount = minSliceSize;
             }
-            if (nextScan <= 0)
+            if (lineCount <= 0)
             {
-                nextScan = 1;
+                lineCount = 1;
             }
-            if (nextScan > m_RTSADrawer.PowergramDisplay.ScanLines)
+            if (lineCount > m_RTSADrawer.PowergramDisplay.ScanLines)
             {
-                nextScan = m_RTSADrawer.PowergramDisplay.ScanLines;
-                eventArgs.setNextScanNumber(eventArgs.MaxScanNumber - nextScan);
+                lineCount = m_RTSADrawer.PowergramDisplay.ScanLines;
+                eventArgs.setNextScanNumber(eventArgs.MaxScanNumber - lineCount);
             }
             else
             {
                 eventArgs.setNextScanNumber(eventArgs.ScanNumber + eventArgs.NumberOfScanLines);
             }
-            eventArgs.setNumberOfScanLines((int)nextScan);
+            eventArgs.setNumberOfScanLines((int)lineCount);
             m_LastPowergramScan = eventArgs.ScanNumber;
         }
 
@@ -614,14 +614,14 @@ namespace windowsTest
             {
                 channel = 1;
             }
-            using (var _ = new ExposeScanHandler(m_ExposeScanPlayback, args.ScreenPosition, args.NumberOfScans)
+            using (var handler = new ExposeScanHandler(m_ExposeScanPlayback, args.ScreenPosition, args.NumberOfScans)
             {
                 OnExpose = ExposeScanPlaybackUI
             })
             {
                     m_PlaybackQueue.EnQueue(m_ExposeScanPlayback, channel, (int)args.ScanNumber, (int)args.NumberOfScans);
 
-                    _.WaitForScan();
+                    handler.WaitForScan();
 
             }
         }
@@ -646,10 +646,9 @@ namespace windowsTest
             }
             else if (eventArgs.DataFormat == DataFormatEnum.StructuredDataSet)
             {
-                var channel = eventArgs.DataMarshallingObject.GetBuffer(0).ClientBuffer as SpectrogramPlaybackBuffer;
-                RealTimeSpectrumDrawEngine.CData.DataSet(channel.SliceData, false, false, numPoints, 0);
-                var sliceTime = new DateTime((long)channel.SliceTimes[0]);
-                m_RTSADrawer.SetSpectrogramMarkerTime = sliceTime;
+                var playbackBuffer = eventArgs.DataMarshallingObject.GetBuffer(0).ClientBuffer as SpectrogramPlaybackBuffer;
+                RealTimeSpectrumDrawEngine.CData.DataSet(playbackBuffer.SliceData, false, false, numPoints, 0);
+                m_RTSADrawer.SetSpectrogramMarkerTime = new DateTime((long)playbackBuffer.SliceTimes[0]);
             }
             RealTimeSpectrumDrawEngine.Refresh();
         }
@@ -673,10 +672,9 @@ namespace windowsTest
             }
             else 
             {
-                var channel = eventArgs.DataMarshallingObject.GetBuffer(0).ClientBuffer as SpectrogramPlaybackBuffer;
-                PowerVsTimeDrawEngine.CData.DataSet(channel.SliceData, false, false, numPoints, 0);
-                var sliceTime = new DateTime((long)channel.SliceTimes[0]);
-                m_RTSADrawer.SetPowergramMarkerTime = sliceTime;
+                var playbackBuffer = eventArgs.DataMarshallingObject.GetBuffer(0).ClientBuffer as SpectrogramPlaybackBuffer;
+                PowerVsTimeDrawEngine.CData.DataSet(playbackBuffer.SliceData, false, false, numPoints, 0);
+                m_RTSADrawer.SetPowergramMarkerTime = new DateTime((long)playbackBuffer.SliceTimes[0]);
             }
             PowerVsTimeDrawEngine.Refresh();
         }
@@ -701,7 +699,7 @@ namespace windowsTest
             }
             else if (eventArgs.DataFormat == DataFormatEnum.StructuredDataSet)
             {
-                var channel = eventArgs.DataMarshallingObject.GetBuffer(0).ClientBuffer as SpectrogramPlaybackBuffer;
+                var playbackBuffer = eventArgs.DataMarshallingObject.GetBuffer(0).ClientBuffer as SpectrogramPlaybackBuffer;
                 var graph = Spectrogram;
                 if (eventArgs.DataMarshallingObject.GetBuffer(0).Channel == 1)
                 {
@@ -709,7 +707,7 @@ namespace windowsTest
                 }
                 for (var index = 0; index < numberOfScans; ++index)
                 {
-                    graph.FillInScan(screenPosition + (uint)index, channel.SliceData, (int)(index * graph.FrequencyBins), (int)graph.FrequencyBins);
+                    graph.FillInScan(screenPosition + (uint)index, playbackBuffer.SliceData, (int)(index * graph.FrequencyBins), (int)graph.FrequencyBins);
                 }
             }
         }

@@ -56,10 +56,10 @@ namespace windowsTest
             m_FileName = title + ".xml";
             if (File.Exists(m_FileName))
             {
-                FileStream fsrf = new FileStream(m_FileName, FileMode.Open, FileAccess.Read);
-                StreamReader srf = new StreamReader(fsrf);
-                ds.ReadXml(srf);
-                fsrf.Close();
+                FileStream stream = new FileStream(m_FileName, FileMode.Open, FileAccess.Read);
+                StreamReader reader = new StreamReader(stream);
+                ds.ReadXml(reader);
+                stream.Close();
             }
             fileComboBox.DataSource = ds.Tables[title];
             fileComboBox.ValueMember = "Code";
@@ -213,11 +213,11 @@ namespace windowsTest
             {
                 if (UseBinarySerializer)
                 {
-                    FileStream fsrf = new FileStream(filename, FileMode.Create);
+                    FileStream stream = new FileStream(filename, FileMode.Create);
                     // Construct a BinaryFormatter and use it to serialize the data to the stream.
                     BinaryFormatter formatter = new BinaryFormatter();
-                    formatter.Serialize(fsrf, m_Request.PhysicsParameters);
-                    fsrf.Close();
+                    formatter.Serialize(stream, m_Request.PhysicsParameters);
+                    stream.Close();
                 }
                 else
                 {
@@ -255,12 +255,12 @@ namespace windowsTest
                 {
                     if (UseBinarySerializer)
                     {
-                        FileStream fsrf = new FileStream(filename, FileMode.Open);
+                        FileStream stream = new FileStream(filename, FileMode.Open);
                         BinaryFormatter formatter = new BinaryFormatter();
                         try
                         {
-                            PhysicsParameters pp = formatter.Deserialize(fsrf) as PhysicsParameters;
-                            Type t = pp.GetType();
+                            PhysicsParameters recalled = formatter.Deserialize(stream) as PhysicsParameters;
+                            Type t = recalled.GetType();
                             Type t2  =  m_Request.PhysicsParameters.GetType();
                             foreach ( System.Reflection.PropertyInfo pi in t.GetProperties() )
                             {
@@ -270,7 +270,7 @@ namespace windowsTest
                                         continue;
                                     if (pi.CanRead && pi.CanWrite)
                                     {
-                                        pi.SetValue(m_Request.PhysicsParameters, pi.GetValue(pp));
+                                        pi.SetValue(m_Request.PhysicsParameters, pi.GetValue(recalled));
                                     }
                                 }
                                 catch
@@ -285,7 +285,7 @@ namespace windowsTest
                         }
                         finally
                         {
-                            fsrf.Close();
+                            stream.Close();
                         }
                     }
                     else

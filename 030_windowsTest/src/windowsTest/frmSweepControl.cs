@@ -272,8 +272,7 @@ namespace windowsTest
 
         private string ToString(double d)
         {
-            double val = d * m_unitsMultiplier;
-            return val.ToString();
+            return (d * m_unitsMultiplier).ToString();
         }
 
 		public double CF
@@ -399,13 +398,13 @@ namespace windowsTest
             m_coupling = false;
         }
 
-        private void CoupleSweepTime(double st)
+        private void CoupleSweepTime(double sweepTime)
         {
             m_coupling = true;
 
-            if (st != SweepTime)
+            if (sweepTime != SweepTime)
             {
-                SweepTime = st;
+                SweepTime = sweepTime;
                 FireSweepChanged();
             }
             m_coupling = false;
@@ -574,8 +573,8 @@ namespace windowsTest
 
         private void SweepTimeTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            double st;
-            if (double.TryParse(SweepTimeTextBox.Text, out st)) CoupleSweepTime(st);
+            double sweepTime;
+            if (double.TryParse(SweepTimeTextBox.Text, out sweepTime)) CoupleSweepTime(sweepTime);
         }
 
         private void SweepTimeTextBox_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -583,8 +582,8 @@ namespace windowsTest
             if (e.KeyChar == 13)
             {
                 e.Handled = true;
-                double st;
-                if (double.TryParse(SweepTimeTextBox.Text, out st)) CoupleSweepTime(st);
+                double sweepTime;
+                if (double.TryParse(SweepTimeTextBox.Text, out sweepTime)) CoupleSweepTime(sweepTime);
             }
         }
 	}

@@ -20,7 +20,7 @@ namespace windowsTest
 		public delegate void SourceSelected(object sender, SourceSelectedEventArgs args);
 		public event SourceSelected OnSourceSelected;
 
-		private delegate void UpdateUiDelegate(PhysicsResultEventArgs msvc);
+		private delegate void UpdateUiDelegate(PhysicsResultEventArgs result);
 
 		private CompatibleSourcesRequest	m_CompatibleSourcesRequest;
 		private PhysicsRequestFactory		m_requestFactory;
@@ -46,7 +46,7 @@ namespace windowsTest
 		/// <summary>
 		/// A value of -1 means no row is highlighted.
 		/// </summary>
-		private int	m_slvsIndex							= -1;
+		private int	m_HighlightedIndex							= -1;
 
 		/// <summary> 
 		/// Required designer variable.
@@ -389,7 +389,7 @@ namespace windowsTest
 			}
 		}
 
-		private void Completed( object sender, object msvc )
+		private void Completed( object sender, object result )
 		{
 			try
 			{
@@ -397,7 +397,7 @@ namespace windowsTest
 				// This always queues the update instead of checking InvokeRequired. Any exception
 				// from BeginInvoke is swallowed, including the one raised when the control's
 				// window handle does not exist.
-				this.BeginInvoke( uiDelegate, new object[] {msvc} );
+				this.BeginInvoke( uiDelegate, new object[] {result} );
 			}
 			catch
 			{
@@ -408,17 +408,17 @@ namespace windowsTest
 		/// source, in the order of m_CompatibleSources), shows its information entries and turns
 		/// the button back on; a base completion only adds its information entries.
 		/// </summary>
-		private void UpdateUi(PhysicsResultEventArgs msvc)
+		private void UpdateUi(PhysicsResultEventArgs result)
 		{
-			CompleteEventArgs args = msvc as CompleteEventArgs;
+			CompleteEventArgs args = result as CompleteEventArgs;
 			if (args == null)
 			{
-				AppendErrors(msvc.ResultInformation);
+				AppendErrors(result.ResultInformation);
 				return;
 			}
 			m_CompatibleSources = args.CompatibleSources;
 			FillSourcesList(CompatibleSourcesListView, m_CompatibleSources);
-			UpdateErrors(msvc.ResultInformation);
+			UpdateErrors(result.ResultInformation);
 			GetSourcesButton.Enabled = true;
 		}
 
@@ -457,25 +457,25 @@ namespace windowsTest
 		private void CompatibleSourcesListView_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			// This restores the normal colours of the previously highlighted row. The bounds check
-			// matters because Items.Clear on a new request can leave m_slvsIndex past the end of
+			// matters because Items.Clear on a new request can leave m_HighlightedIndex past the end of
 			// the list.
-			if(m_slvsIndex >= 0 && m_slvsIndex < this.CompatibleSourcesListView.Items.Count )
+			if(m_HighlightedIndex >= 0 && m_HighlightedIndex < this.CompatibleSourcesListView.Items.Count )
 			{
-				CompatibleSourcesListView.Items[m_slvsIndex].BackColor = System.Drawing.SystemColors.Window;
-				CompatibleSourcesListView.Items[m_slvsIndex].ForeColor = System.Drawing.SystemColors.WindowText;
+				CompatibleSourcesListView.Items[m_HighlightedIndex].BackColor = System.Drawing.SystemColors.Window;
+				CompatibleSourcesListView.Items[m_HighlightedIndex].ForeColor = System.Drawing.SystemColors.WindowText;
 			}
 
 			// FocusedItem can be null or can belong to a cleared list. IndexOf then returns -1,
 			// which takes the "nothing selected" branch.
 			ListViewItem selectedItem = this.CompatibleSourcesListView.FocusedItem;
-			m_slvsIndex = CompatibleSourcesListView.Items.IndexOf(selectedItem);
-			if (m_slvsIndex > -1)
+			m_HighlightedIndex = CompatibleSourcesListView.Items.IndexOf(selectedItem);
+			if (m_HighlightedIndex > -1)
 			{
-				CompatibleSourcesListView.Items[m_slvsIndex].BackColor = System.Drawing.SystemColors.Highlight;
-				CompatibleSourcesListView.Items[m_slvsIndex].ForeColor = System.Drawing.SystemColors.HighlightText;
+				CompatibleSourcesListView.Items[m_HighlightedIndex].BackColor = System.Drawing.SystemColors.Highlight;
+				CompatibleSourcesListView.Items[m_HighlightedIndex].ForeColor = System.Drawing.SystemColors.HighlightText;
 				// The row index is used directly as an index into m_CompatibleSources, so the rows
 				// must stay in the same order and count as that array.
-				m_SelectedSource = m_CompatibleSources[m_slvsIndex];
+				m_SelectedSource = m_CompatibleSources[m_HighlightedIndex];
 				if (OnSourceSelected != null)
 					OnSourceSelected (this, new SourceSelectedEventArgs(true));
 
@@ -571,7 +571,7 @@ namespace windowsTest
 		public delegate void SourceSelected(object sender, SourceSelectedEventArgs args);
 		public event SourceSelected OnSourceSelected;
 
-		private delegate void UpdateUiDelegate(PhysicsResultEventArgs msvc);
+		private delegate void UpdateUiDelegate(PhysicsResultEventArgs result);
 
 		private CompatibleSourcesRequest	m_CompatibleSourcesRequest;
 		private PhysicsRequestFactory		m_requestFactory;
@@ -592,7 +592,7 @@ namespace windowsTest
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		private int	m_slvsIndex							= -1;
+		private int	m_HighlightedIndex							= -1;
 
 		public frmCompatibleSourcesControlSmall()
 		{
@@ -785,12 +785,12 @@ namespace windowsTest
 			}
 		}
 
-		private void Completed( object sender, object msvc )
+		private void Completed( object sender, object result )
 		{
 			try
 			{
 				UpdateUiDelegate uiDelegate = new UpdateUiDelegate(UpdateUi);
-				this.BeginInvoke( uiDelegate, new object[] {msvc} );
+				this.BeginInvoke( uiDelegate, new object[] {result} );
 			}
 			catch
 			{
@@ -799,16 +799,16 @@ namespace windowsTest
 		/// <summary>
 		/// As in the larger control, but the information entries go to Errors.
 		/// </summary>
-		private void UpdateUi(PhysicsResultEventArgs msvc)
+		private void UpdateUi(PhysicsResultEventArgs result)
 		{
-			CompleteEventArgs args = msvc as CompleteEventArgs;
+			CompleteEventArgs args = result as CompleteEventArgs;
 			if (args != null)
 			{
 				m_CompatibleSources = args.CompatibleSources;
 				frmCompatibleSourcesControl.FillSourcesList(CompatibleSourcesListView, m_CompatibleSources);
 				GetSourcesButton.Enabled = true;
 			}
-			UpdateErrors(msvc.ResultInformation);
+			UpdateErrors(result.ResultInformation);
 		}
 
 		private void GetSourcesButton_Click(object sender, System.EventArgs e)
@@ -828,20 +828,20 @@ namespace windowsTest
 		private void CompatibleSourcesListView_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			// The previous row is restored only if it still exists after a clear.
-			if(m_slvsIndex > -1 && m_slvsIndex < this.CompatibleSourcesListView.Items.Count )
+			if(m_HighlightedIndex > -1 && m_HighlightedIndex < this.CompatibleSourcesListView.Items.Count )
 			{
-				CompatibleSourcesListView.Items[m_slvsIndex].BackColor = System.Drawing.SystemColors.Window;
-				CompatibleSourcesListView.Items[m_slvsIndex].ForeColor = System.Drawing.SystemColors.WindowText;
+				CompatibleSourcesListView.Items[m_HighlightedIndex].BackColor = System.Drawing.SystemColors.Window;
+				CompatibleSourcesListView.Items[m_HighlightedIndex].ForeColor = System.Drawing.SystemColors.WindowText;
 			}
 
 			ListViewItem selectedItem = this.CompatibleSourcesListView.FocusedItem;
-			m_slvsIndex = CompatibleSourcesListView.Items.IndexOf(selectedItem);
-			if (m_slvsIndex > -1)
+			m_HighlightedIndex = CompatibleSourcesListView.Items.IndexOf(selectedItem);
+			if (m_HighlightedIndex > -1)
 			{
-				CompatibleSourcesListView.Items[m_slvsIndex].BackColor = System.Drawing.SystemColors.Highlight;
-				CompatibleSourcesListView.Items[m_slvsIndex].ForeColor = System.Drawing.SystemColors.HighlightText;
+				CompatibleSourcesListView.Items[m_HighlightedIndex].BackColor = System.Drawing.SystemColors.Highlight;
+				CompatibleSourcesListView.Items[m_HighlightedIndex].ForeColor = System.Drawing.SystemColors.HighlightText;
 				// This relies on the rows matching m_CompatibleSources one-to-one by position.
-				m_SelectedSource = m_CompatibleSources[m_slvsIndex];
+				m_SelectedSource = m_CompatibleSources[m_HighlightedIndex];
 				if (OnSourceSelected != null)
 					OnSourceSelected (this, new SourceSelectedEventArgs(true));
 

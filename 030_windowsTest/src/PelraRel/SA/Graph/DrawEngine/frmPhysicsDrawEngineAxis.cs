@@ -43,12 +43,12 @@ namespace PelraRel.SA.Graph.DrawEngine
         private void ChangeDisplay(System.Windows.Forms.TextBox textBox, double value)
         {
             {
-                double tempValue;
+                double shownValue;
                 // Text is rewritten only when it doesn't already parse to the value. Writing Text
                 // raises TextChanged and re-enters ValueTextChanged, so this check ends that loop
                 // once the boxes agree.
-                if ((double.TryParse(textBox.Text, out tempValue) == false) ||
-                    (tempValue != value))
+                if ((double.TryParse(textBox.Text, out shownValue) == false) ||
+                    (shownValue != value))
                 {
                     int exponent;
                     // Magnitudes below 1e-300, zero included, show as 0, so Log10 never sees zero.
