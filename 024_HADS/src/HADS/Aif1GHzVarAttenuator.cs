@@ -84,8 +84,7 @@ namespace HADS
         protected override int ConvertToLatchValue(double valueInDB)
         {
             // 0.5dB/lsb. Casting to integer
-            int latchValue = (int)(valueInDB * 2);
-            return latchValue;
+            return (int)(valueInDB * 2);
 
         }
 

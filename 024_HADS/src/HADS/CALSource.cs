@@ -219,8 +219,7 @@ namespace HADS
     /// </returns>
     public virtual ArrayList GetCalDataFromFile(int calFileNumber, BasicCalFile file)
     {
-      ArrayList dataList = new ArrayList();
-      return dataList;
+      return new ArrayList();
     }
 
     /// <summary>
@@ -234,8 +233,7 @@ namespace HADS
     {
       // The base version ignores its arguments and returns a fixed R2 value with the other
       // PllRegister defaults.
-      PllRegister register = new PllRegister(0x0F430002);
-      return register;
+      return new PllRegister(0x0F430002);
     }
 
     /// <summary>
@@ -253,8 +251,7 @@ namespace HADS
     {
       // The base version always returns InvalidSetting, so callers must use a derived source for
       // real values.
-      CurrentSettingEnum setting = CurrentSettingEnum.InvalidSetting;
-      return setting;
+      return CurrentSettingEnum.InvalidSetting;
     }
 
     /// <summary>
@@ -272,8 +269,7 @@ namespace HADS
     {
       // The base version always returns Invalid; the mode value is used as a power-of-two exponent
       // in ConfigurationPoint.GetVCOFrequency.
-      DividerModeEnum mode = DividerModeEnum.Invalid;
-      return mode;
+      return DividerModeEnum.Invalid;
     }
 
 		#endregion  // Member functions

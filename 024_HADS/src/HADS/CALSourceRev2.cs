@@ -41,15 +41,11 @@ namespace HADS
 
 				if (doCheckFlag)
 				{
-					string checkSum = System.Text.Encoding.Default.GetString(checkSumByte);
-
-					return checkSum;
+					return System.Text.Encoding.Default.GetString(checkSumByte);
 				}
 				else
 				{
-					string checkSum = "";
-
-					return checkSum;
+					return "";
 				}
 			}
 			set
@@ -71,15 +67,11 @@ namespace HADS
 
 				if (doCheckFlag)
 				{
-					int vtgDataLength = BitConverter.ToInt32(vtgDataLengthByte, 0);
-
-					return vtgDataLength;
+					return BitConverter.ToInt32(vtgDataLengthByte, 0);
 				}
 				else
 				{
-					int vtgDataLength = 0;
-
-					return vtgDataLength;
+					return 0;
 				}
 			}
 			set
@@ -226,9 +218,7 @@ namespace HADS
 			// The caller's Icp argument is replaced, so the value 4 is always passed to the base
 			// calculation.
 			Icp = 4;
-			PllRegister pllRegTmp = base.GetPllRegisterData(Icp, vcoFrequency, pllReg);
-
-			return pllRegTmp;
+			return base.GetPllRegisterData(Icp, vcoFrequency, pllReg);
 		}
 
 		public override CALSourceEnums.CurrentSettingEnum GetCurrentSetting(double vcoFrequency)
@@ -669,9 +659,7 @@ namespace HADS
 			}
 
 			double[] temp = (double[])data.ToArray(typeof(double));
-			byte[] vtgCalData = DoubleArrayToByteArray(temp, 8);
-
-			return vtgCalData;
+			return DoubleArrayToByteArray(temp, 8);
 		}
 
 		private ArrayList ByteArrayToVTGCalDataList(byte[] calDataByte)

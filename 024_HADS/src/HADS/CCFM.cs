@@ -818,7 +818,7 @@ namespace HADS
                 return false;
             }
 
-            bool eqVal = (m_EAtten == peer.m_EAtten
+            return (m_EAtten == peer.m_EAtten
                 && m_EAttenValue == peer.m_EAttenValue
                 && m_MAttenValue == peer.m_MAttenValue
                 && m_Coupling == peer.m_Coupling
@@ -850,8 +850,6 @@ namespace HADS
                && m_SMixingMode == peer.m_SMixingMode
                && m_SIFFrequency == peer.m_SIFFrequency
                );
-
-            return eqVal;
         }
     }
 }

@@ -225,8 +225,7 @@ namespace HADS
       // Example: refDivider 1, no doubler and no halving gives 100 MHz. A refDivider of 0 gives
       // infinity, which breaks the division at 1120.
       double rCounter = (1.0+clockDoubler)/(refDivider * (1.0+clockDivider));
-      double pfdFrequency = refFrequency * rCounter;
-      return pfdFrequency;
+      return refFrequency * rCounter;
     }
 
     #endregion

@@ -673,8 +673,7 @@ namespace HADS
 
         private double FindParabolaValue(ref Parabola para, double xvalue)
         {
-            double value = para.a * xvalue * xvalue + para.b * xvalue + para.c;
-            return value;
+            return para.a * xvalue * xvalue + para.b * xvalue + para.c;
         }
 
     }

@@ -77,7 +77,7 @@ namespace HADS
 				get
 				{
 					// Bits 1-3 and 5-7 are never set, and PretuneLPF values up to 8 fit its field.
-					UInt32 lv = LOBand
+					return LOBand
 						| (UInt32)PretuneLPF << 4
 						| (UInt32)WBW << 8
 						| (UInt32)PLLShortN << 9
@@ -88,7 +88,6 @@ namespace HADS
 						| (UInt32)NBW << 14
 						| (UInt32)IgnoreCycleSlip << 15
 						| (UInt32)UpdatePretuneDACAtEndOfGates << 16;
-					return lv;
 				}
 			}
 		}
@@ -1567,9 +1566,7 @@ namespace HADS
 
 			double pdac = c0 + c1 * (nf) + c2 * (nf2) + c3 * (nf3);
 			// Truncates toward zero rather than rounding, so 12.9 gives 12 and -12.9 gives -12.
-			int ret = (int)pdac;
-
-			return ret;
+			return (int)pdac;
 		}
 
 		#region ILOHW Members
@@ -2018,8 +2015,7 @@ namespace HADS
 
 		protected override FracNSweepInfo[] FracNSweepInfoArr(int count)
 		{
-			FracNSweepInfo[] info = new DualLoopLOFracNSweepInfo[count];
-			return info;
+			return new DualLoopLOFracNSweepInfo[count];
 		}
 
 		protected override FracNSweepInfo FracNSweepInfoHelper(double refFreq)

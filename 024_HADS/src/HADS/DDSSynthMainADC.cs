@@ -111,8 +111,7 @@ namespace HADS
             // With the default 14.75 V offset, Io is about 1.3409 mA.
             double Io = Vo_adc / 11000;  // Io = Vo_adc/ (1+10)K
 
-            double Vo_sig = ComputeSignalVoltage(v_LoopIntgOutVolt, Req, Ro, Io);
-            return Vo_sig;
+            return ComputeSignalVoltage(v_LoopIntgOutVolt, Req, Ro, Io);
         }
 
         /// <summary>
@@ -198,9 +197,7 @@ namespace HADS
         /// </summary>
         private double ComputeSignalVoltage(double adcVolt, double Req, double Ri, double Io)
         {
-            double Vo = (((adcVolt / Req) - Io) * Ri);
-
-            return Vo;
+            return (((adcVolt / Req) - Io) * Ri);
         }
     }
 }

@@ -164,8 +164,7 @@ namespace HADS
         {
 			// The incoming value is already in db,
 			// This method is just a place holder for GetLatchValue.
-			int latchValue = (int)(valueInDB * 2);
-			return latchValue;
+			return (int)(valueInDB * 2);
 		}
 
 		// Split the two attenuators to minimize crossing over

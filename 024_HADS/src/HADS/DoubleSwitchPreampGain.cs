@@ -162,9 +162,7 @@ namespace HADS
             LowSwitchLatch.Get(ref LowLatchValue);
             HighSwitchLatch.Get(ref HighLatchValue);
             
-            int RetVal = (HighLatchValue << (int)LatchBits.HighLatchShift) | LowLatchValue;
-
-            return RetVal;
+            return (HighLatchValue << (int)LatchBits.HighLatchShift) | LowLatchValue;
         }
 
         /// <summary>

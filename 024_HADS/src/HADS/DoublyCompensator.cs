@@ -192,9 +192,9 @@ namespace HADS
 						// If we do not already have the data cached for part of the range, get it
 						if (!m_DoublyCompensations.ContainsKey(new Tuple<double, int>(temp, bands[0])))
 						{
-							DoublyFlatnessCalRow temp2 = m_MeasurementCalFile[FindAlignTableIndex(currentFreq, bands[0])];
-							m_DoublyCompensations.Add(new Tuple<double, int>(temp2.CenterFreq, bands[0]), temp2);
-							corrections.Add(temp2);
+							DoublyFlatnessCalRow calRow = m_MeasurementCalFile[FindAlignTableIndex(currentFreq, bands[0])];
+							m_DoublyCompensations.Add(new Tuple<double, int>(calRow.CenterFreq, bands[0]), calRow);
+							corrections.Add(calRow);
 						}
 						else
 							corrections.Add(m_DoublyCompensations[new Tuple<double, int>(temp, bands[0])]);
@@ -205,9 +205,9 @@ namespace HADS
 					{
 						if (!m_DoublyCompensations.ContainsKey(new Tuple<double, int>(temp, bands[1])))
 						{
-							DoublyFlatnessCalRow temp2 = m_MeasurementCalFile[FindAlignTableIndex(currentFreq, bands[1])];
-							m_DoublyCompensations.Add(new Tuple<double, int>(temp2.CenterFreq, bands[1]), temp2);
-							corrections.Add(temp2);
+							DoublyFlatnessCalRow calRow = m_MeasurementCalFile[FindAlignTableIndex(currentFreq, bands[1])];
+							m_DoublyCompensations.Add(new Tuple<double, int>(calRow.CenterFreq, bands[1]), calRow);
+							corrections.Add(calRow);
 						}
 						else
 							corrections.Add(m_DoublyCompensations[new Tuple<double, int>(temp, bands[1])]);
@@ -636,9 +636,7 @@ namespace HADS
 			// temperature delta times the tuning factor, scaled by curFreq / max preselector
 			// frequency.
 			double corrFactor = 3.0 / Math.Pow(m_Ytf3dbFactor * spanInMHz / 2.0, 2.0);
-			double totalUncert = tempUncertProp * tempUncertProp * corrFactor;
-			
-			return totalUncert;
+			return tempUncertProp * tempUncertProp * corrFactor;
 		}
 
 		/// <summary>
@@ -651,9 +649,7 @@ namespace HADS
 			double corrFactor = 3.0 / Math.Pow(m_Ytf3dbFactor * spanInMHz / 2.0, 2.0);
 			double tempUncertProp = Math.Sqrt(m_AmpUncertaintyLimit / corrFactor); // MHz
 			double tempUncert = tempUncertProp / (curFreq / m_PreselMaxFreq);
-			double tDelta = tempUncert / m_TuningUncertaintyFactor;
-
-			return tDelta;
+			return tempUncert / m_TuningUncertaintyFactor;
 		}
 
 		bool CalculateMinMaxBuffer(double lowerFreq, double upperFreq)

@@ -55,8 +55,7 @@ namespace HADS
                 if (m_InternalLatch.IsHeader == HwMgr.Latches.EepromLatch.Header.True)
                 {
                     HwMgr.Devices.EeHeaderAccessInfo admin = HwMgr.HardwareManager.ParseEeHeader(m_InternalLatch);
-                    HwMgr.Devices.ManagedEepromHeader header = new HwMgr.Devices.ManagedEepromHeader(admin);
-                    return header;
+                    return new HwMgr.Devices.ManagedEepromHeader(admin);
                 }
 
                 return null;

@@ -99,8 +99,7 @@ namespace HADS
 			get
 			{
 				UInt64 val = m_ExtLOStartFreqLatch.Value;
-				double freq = adjustFreqForPath(val);
-				return freq;
+				return adjustFreqForPath(val);
 			}
 			set
 			{
@@ -117,8 +116,7 @@ namespace HADS
             get 
 			{
 				UInt64 val = m_ExtLOStopFreqLatch.Value;
-				double freq = adjustFreqForPath(val);
-				return freq;
+				return adjustFreqForPath(val);
 			}
             set 
 			{
@@ -132,8 +130,7 @@ namespace HADS
 			get
 			{
 				UInt64 val = m_ExtLONextStartFreqLatch.Value;
-				double freq = adjustFreqForPath(val);
-				return freq;
+				return adjustFreqForPath(val);
 			}
 			set
 			{
@@ -169,8 +166,7 @@ namespace HADS
             get 
 			{ 
 				UInt64 val = m_ExtLOCurrentFreqLatch.Value;
-				double freq = adjustFreqForPath(val);
-				return freq;
+				return adjustFreqForPath(val);
 			}
         }
 

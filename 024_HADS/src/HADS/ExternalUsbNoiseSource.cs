@@ -108,7 +108,7 @@ namespace HADS
 
                 // The offsets must match the constructor exactly so that a written row reads back
                 // unchanged.
-                var data = new byte[44];
+                var data = new byte[RAW_BYTES_PER_FREQ_POINT];
                 Buffer.BlockCopy(HandleEndianness(BitConverter.GetBytes(Freq_kHz)), 0, data, 0, 4);
                 Buffer.BlockCopy(HandleEndianness(BitConverter.GetBytes(Enr)), 0, data, 4, 4);
                 Buffer.BlockCopy(HandleEndianness(BitConverter.GetBytes(EnrUncertainty)), 0, data, 8, 4);

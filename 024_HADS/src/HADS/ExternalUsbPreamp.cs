@@ -404,9 +404,7 @@ namespace HADS
 
             // Apply temperature correction to Cal Offset & Gain
 
-            double gainTemperatureCorrection = Tempcomp0 + Tempcomp1 + Tempcomp2 + Tempcomp3; 
-
-            return gainTemperatureCorrection;
+            return Tempcomp0 + Tempcomp1 + Tempcomp2 + Tempcomp3;
         }
 
         public double GetNFTempCorrection(double argRF)
@@ -420,9 +418,7 @@ namespace HADS
             double tempDelta = m_LatestPreampTemperature - m_CalibrationTemperature;
 
             // Gain = NoiseFigureTempcomp0 +  NoiseFigureTempcomp1*f +  NoiseFigureTempcomp2*f^2 
-            double nfTemperatureCorrection = (m_PreampNfN0 + m_PreampNfN1 * argRF + m_PreampNfN2 * argRF * argRF ) * tempDelta;
-
-            return nfTemperatureCorrection;
+            return (m_PreampNfN0 + m_PreampNfN1 * argRF + m_PreampNfN2 * argRF * argRF ) * tempDelta;
         }
 
         // This function takes the level at the analyzer's input and converts it to a current needed in the 
@@ -480,8 +476,7 @@ namespace HADS
 
                    double logTrfcn = loga + dbmFraction * (logb - loga);
 
-                   double transferFunctionValue = Math.Pow(10, logTrfcn);
-                   return transferFunctionValue;
+                   return Math.Pow(10, logTrfcn);
                }
                else
                {

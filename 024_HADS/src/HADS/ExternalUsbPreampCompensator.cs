@@ -247,9 +247,7 @@ namespace HADS
             // Undoing the negation of both correction terms gives the gain in dB. Example: 20 dB
             // gives 10^(20/10) = 100.
             Double GainInDB = -(GetRFCorAtFreq(freq) + GetRFTempCompAtFreq(freq));
-            Double GainInPwr = Math.Pow(10.0, GainInDB / 10.0);
-
-            return GainInPwr;
+            return Math.Pow(10.0, GainInDB / 10.0);
         }
 
         /// <summary>
@@ -290,10 +288,7 @@ namespace HADS
             Double NoiseFigure_dB = NoiseFigure + Kboltzman;
             // Adding 150 dB before converting from dB to a linear power ratio sets the NPRU scale.
             // Example: NF 5 dB gives -168.98 + 150 = -18.98, which is about 0.0126.
-            Double NoiseFigure_NPRU = Math.Pow(10.0, (NoiseFigure_dB + 150.0) / 10.0);   
-            
-
-            return NoiseFigure_NPRU;
+            return Math.Pow(10.0, (NoiseFigure_dB + 150.0) / 10.0);
         }
 
         /// <summary>

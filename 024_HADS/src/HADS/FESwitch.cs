@@ -197,8 +197,7 @@ namespace HADS
             latch.GetShiftAndMask(out mask_2, out temp);
             UInt32 mask = (UInt32)mask_2;
             mask_3 = ((uint)setValue & mask) << (byte)temp;
-            UInt32 nVlaue1 = (nVlaue | mask_3);
-            return nVlaue1;
+            return (nVlaue | mask_3);
         }
 
         /// <summary>

@@ -15,9 +15,7 @@ namespace HADS
             MixFreqBandRouteSelectEnum curBand, string key, MixFreqBandRouteSelectEnum refBandRoute,
             bool Preamp, bool preselectorState, bool preselectorAbsentState)
         {
-            double idealSysGainTemp =
-                m_GainComp.GetTemperatureOfSystemGain(flatnessSignalPathConfig, curBand, Preamp, preselectorState, preselectorAbsentState);
-            return idealSysGainTemp;
+            return m_GainComp.GetTemperatureOfSystemGain(flatnessSignalPathConfig, curBand, Preamp, preselectorState, preselectorAbsentState);
         }
     }
 }

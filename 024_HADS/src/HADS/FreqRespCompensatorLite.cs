@@ -147,8 +147,7 @@ namespace HADS
                                                          bool preselectorState,
                                                          bool preselectorAbsentState)
         {
-            double RefSystemGainTemp = m_GainComp.GetTemperatureOfSystemGain(flatnessSignalPathConfig, refBandRoute, Preamp, preselectorState, preselectorAbsentState);
-            return RefSystemGainTemp;
+            return m_GainComp.GetTemperatureOfSystemGain(flatnessSignalPathConfig, refBandRoute, Preamp, preselectorState, preselectorAbsentState);
         }
 
         /// <summary>

@@ -492,8 +492,7 @@ namespace HADS
 	        double Diff_1 = f1 - f2;
             if(Diff_1 != 0)
                 Diff_1 = Diff_2 / Diff_1;
-	        double retVal = LinearInterpolate(a2, a1, Diff_1);
-            return retVal;
+	        return LinearInterpolate(a2, a1, Diff_1);
         }
 
         //Private utility routines..

@@ -761,9 +761,7 @@ namespace HADS
             {
             get
                 {
-                double dValue = ReadDiagADC(DiagMuxSyncAlignPhaseDetectorMuxValue, 1.0);
-
-                return dValue;
+                return ReadDiagADC(DiagMuxSyncAlignPhaseDetectorMuxValue, 1.0);
 
                 }
             } // property

@@ -118,8 +118,7 @@ namespace HADS
 		{
 			get 
 			{ 
-	    		ushort ccVersion = 0;
-	    		return ccVersion;
+	    		return 0;
 			}
 		}
 
@@ -212,9 +211,7 @@ namespace HADS
         {
             get
             {
-                int retVal = 0;
-
-                return retVal;
+                return 0;
             }
 
             set

@@ -37,9 +37,7 @@ namespace HADS
         {
             get
             {
-                int attenuation = (int)TimebaseAttenuatorLatch.Value;
-
-                return attenuation;
+                return (int)TimebaseAttenuatorLatch.Value;
             }
         }
 
@@ -298,23 +296,19 @@ namespace HADS
             // ExternalRefVoltage.
             DiagMuxLatch.Set(DiagMuxIntTimebaseVoltageLatchValue);
 
-            double equivInputPower_db = cc3 * fx2 * fx2 * fx2 + cc2 * fx2 * fx2 + cc1 * fx2 + cc0;
-
-            return equivInputPower_db;
+            return cc3 * fx2 * fx2 * fx2 + cc2 * fx2 * fx2 + cc1 * fx2 + cc0;
         }
 
         double CalculateEquivalentInputPower(double voltage)
         {
             // This fifth-order fit converts doubler detector volts to equivalent input power in
             // dB. The result is compared against ExtRefAmpTargetPower.
-            double equivInputPower_db =
-                1382.81 * MathFunctions.FastPow(voltage, 5) -
+            return 1382.81 * MathFunctions.FastPow(voltage, 5) -
                 2491.26 * MathFunctions.FastPow(voltage, 4) +
                 1767.81 * MathFunctions.FastPow(voltage, 3) -
                 635.736 * MathFunctions.FastPow(voltage, 2) +
                 139.872 * voltage -
                 18.6153;
-            return equivInputPower_db;
         }
     }
 }

@@ -713,9 +713,7 @@ namespace HADS
 		{
 			get // returns true if the hardware has mechanical attenuator bypass switch option 
 			{
-				bool returnvalue = false;
-
-				return returnvalue;
+				return false;
 			}
 		}
 

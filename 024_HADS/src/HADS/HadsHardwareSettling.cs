@@ -286,9 +286,7 @@ namespace HADS
         private Double ConvertCountToSec(UInt64 count)
         {
             long tbFreq = TimeBase.TimeBaseFreq;
-            Double timeSec = count / (Double)tbFreq;
-
-            return timeSec;
+            return count / (Double)tbFreq;
         }
     }
 }

@@ -410,8 +410,7 @@ namespace HADS
         /// <returns></returns>
         public LogicalMeasHW GetHardware( string name )
         {
-            LogicalMeasHW logicalHardware = m_LogicalHardwareObjects.Get(name, m_DefaultSuffix);
-            return logicalHardware;
+            return m_LogicalHardwareObjects.Get(name, m_DefaultSuffix);
         }   // GetHardware
 
 

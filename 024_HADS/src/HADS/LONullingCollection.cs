@@ -385,9 +385,7 @@ namespace HADS
 				stateValues.Where(val => aboveAtten(val) && aboveFreq(val)).OrderBy(val => val.Attenuation).ThenBy(val => val.Frequency)
 			};
 
-			var values = comparisons.Select(Enumerable.FirstOrDefault).ToArray();
-
-			return values;
+			return comparisons.Select(Enumerable.FirstOrDefault).ToArray();
 		}
 
 		private static LONullingValue InterpolateFrequency(double frequency, int attenValue, LONullingValue pointA, LONullingValue pointB)
@@ -409,13 +407,11 @@ namespace HADS
 			double phase = ((frequency - pointA.Frequency) * phaseDiff / freqDiff) + pointA.Phase;
 
 			// Frequency is truncated to whole MHz by this constructor.
-			LONullingValue result = new LONullingValue(frequency, attenValue, pointA)
+			return new LONullingValue(frequency, attenValue, pointA)
 			                        {
 				                        Mag = mag,
 				                        Phase = phase
 			                        };
-
-			return result;
 		}
 
 		private static LONullingValue InterpolateAttenuation(double frequency, int attenValue, LONullingValue pointA, LONullingValue pointB)
@@ -433,13 +429,11 @@ namespace HADS
 			double mag = (((attenValue - pointA.Attenuation) * magDiff) / attenDiff) + pointA.Mag;
 			double phase = ((attenValue - pointA.Attenuation) * phaseDiff / attenDiff) + pointA.Phase;
 
-			LONullingValue result = new LONullingValue(frequency, attenValue, pointA)
+			return new LONullingValue(frequency, attenValue, pointA)
 			                        {
 				                        Mag = mag,
 				                        Phase = phase
 			                        };
-
-			return result;
 		}
 
 		/// <summary>
@@ -487,9 +481,7 @@ namespace HADS
 			Func<double, double, Complex> vector = Complex.FromPolarCoordinates;
 			double sum = corners.Zip(weights, (corner, weight) => new{Weight=weight,Phase=corner.Phase}).Select(value => vector(value.Weight, value.Phase)).Aggregate((a, b) => a + b).Phase;
 
-			Complex phase = vector(magnitude, sum);
-
-			return phase;
+			return vector(magnitude, sum);
 		}
 
 		public void Persist()

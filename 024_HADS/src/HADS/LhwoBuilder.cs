@@ -534,9 +534,7 @@ namespace HADS
                 TypeConverter converter = TypeDescriptor.GetConverter(type);
                 if (converter != null && converter.CanConvertFrom(typeof(string)))
                 {
-                    object val = converter.ConvertFrom(memberXml.Value);
-
-                    return val;
+                    return converter.ConvertFrom(memberXml.Value);
                 }
 
                 // Check for a type attribute that will describe a built-in logical hardware object
@@ -545,8 +543,7 @@ namespace HADS
                 {
                     // The type may be any listed, non-abstract class, not only logical hardware.
                     // The object is not populated, because the element has no children.
-                    object entry = CreateObject(typeAtt.Value, true);
-                    return entry;
+                    return CreateObject(typeAtt.Value, true);
                 }
                 else
                 {

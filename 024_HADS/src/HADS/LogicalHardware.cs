@@ -972,9 +972,9 @@ namespace HADS
                 // 104 bytes matches the 104 ASCII indices 3..106, so index - FirstASCIIIndex stays
                 // within 0..103.
                 m_AsciiData = new Byte[104];
-                m_FailAssy = new Byte[80];
-                m_DutModel = new Byte[12];
-                m_DutSnum = new Byte[12];
+                m_FailAssy = new Byte[ASSYBYTELEN];
+                m_DutModel = new Byte[MODELBYTELEN];
+                m_DutSnum = new Byte[SNUMBYTELEN];
             }
             #endregion
 
@@ -1115,8 +1115,7 @@ namespace HADS
                 {
                     // Uses the host byte order, which is little-endian on x86. Bytes {0x34, 0x12}
                     // read as 0x1234.
-                    short value = BitConverter.ToInt16(m_Bytes, 0);
-                    return value;
+                    return BitConverter.ToInt16(m_Bytes, 0);
                 }
                 set
                 {
@@ -1152,8 +1151,7 @@ namespace HADS
             {
                 get
                 {
-                    Int32 value = BitConverter.ToInt32(m_Bytes, 0);
-                    return value;
+                    return BitConverter.ToInt32(m_Bytes, 0);
                 }
                 set
                 {

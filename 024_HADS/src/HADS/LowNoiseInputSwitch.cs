@@ -417,8 +417,7 @@ namespace HADS
         protected FESignalRoute.PreampRouteSelectEnum GetHBPreampRoute()
         {
             // Always returns PreampBypass.
-            FESignalRoute.PreampRouteSelectEnum hBPreampRouteSelect = FESignalRoute.PreampRouteSelectEnum.PreampBypass;
-            return hBPreampRouteSelect;
+            return FESignalRoute.PreampRouteSelectEnum.PreampBypass;
         }
         public void SetWBFrontFilterBypassSwitch(bool route500MHzFilter)
         {

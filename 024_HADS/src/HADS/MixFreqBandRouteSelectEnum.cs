@@ -113,7 +113,7 @@ namespace HADS
         /// </summary>
         RFBand11 = 11,
         /// <summary>
-        /// Indicates mixer band for external low-noise downconverting preselector. CMTP#2941
+        /// Indicates mixer band for external low-noise downconverting preselector.
         /// </summary>
         ExMxBandX1 = 22,
         /// <summary>

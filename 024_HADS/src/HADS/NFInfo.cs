@@ -261,7 +261,7 @@ namespace HADS
 
         public override void SetNF(decimal value)
         {
-            NF = (double) (double)value;
+            NF = (double)value;
         }
         
         public static bool operator !=(NFDeltaInfo left, NFDeltaInfo rite)
@@ -704,8 +704,7 @@ namespace HADS
             {
                 // Falls back through double when the decimal is too large for Int64. An
                 // overflowing double cast then gives an unspecified result instead of throwing.
-                double temp1 = (double)(double)temp;
-                m_NfIntVal = (Int64)temp1;
+                m_NfIntVal = (Int64)(double)temp;
             }
         }
 

@@ -751,7 +751,7 @@ namespace HADS
             uint readIDcode;
             // This DR has one bypass bit per other device plus the 32-bit IDCODE register, with no
             // RnW or select bits.
-            int arrayLen = m_UpstreamDevices + m_DownstreamDevices + 32;        // 32 = ID Code register size
+            int arrayLen = m_UpstreamDevices + m_DownstreamDevices + PSoC3_IDCODEbitLen;        // 32 = ID Code register size
             int arrayBytes = (arrayLen + 7) / 8;
             byte[] iRbuf = new byte[m_IRbytes];
             byte[] arrayBuf = new byte[arrayBytes];
@@ -802,7 +802,7 @@ namespace HADS
             // The IDCODE bits start after the downstream bypass bits, least significant bit first,
             // counting back from the last byte.
             bitPtr = (uint)m_DownstreamDevices;
-            for (int i = 0; i < 32; i++)
+            for (int i = 0; i < PSoC3_IDCODEbitLen; i++)
             {
                 while (bitPtr > 7)
                 {
@@ -960,7 +960,7 @@ namespace HADS
             {
                 // 0x03 is the read-byte opcode. Its parameters are the array ID and then the byte
                 // index.
-                writeSPC_CPU_DATAcmd(0x03);
+                writeSPC_CPU_DATAcmd(ReadByteOpCode);
 
                 encodeDPAPaccess(
                     UserNVLarrayID,
@@ -1028,7 +1028,7 @@ namespace HADS
                 {
                     // 0x00 is the load-byte opcode: array ID, index, then value. Each byte is
                     // staged like this before the single write-NVL (0x06) command.
-                    writeSPC_CPU_DATAcmd(0x00);
+                    writeSPC_CPU_DATAcmd(LoadByteOpCode);
 
                     encodeDPAPaccess(
                         UserNVLarrayID,
@@ -1071,7 +1071,7 @@ namespace HADS
                     }
                 }
 
-                writeSPC_CPU_DATAcmd(0x06);
+                writeSPC_CPU_DATAcmd(WriteNVLOpCode);
 
                 encodeDPAPaccess(
                     UserNVLarrayID,
@@ -1463,7 +1463,7 @@ namespace HADS
 
             for (uint cnt = 0; cnt < 4; cnt++)
             {
-                writeSPC_CPU_DATAcmd(0x03);
+                writeSPC_CPU_DATAcmd(ReadByteOpCode);
 
                 encodeDPAPaccess(
                     WriteOnceNVLarrayID,
@@ -1520,7 +1520,7 @@ namespace HADS
             {
                 for (uint cnt = 0; cnt < 4; cnt++)
                 {
-                    writeSPC_CPU_DATAcmd(0x00);
+                    writeSPC_CPU_DATAcmd(LoadByteOpCode);
 
                     encodeDPAPaccess(
                         WriteOnceNVLarrayID,

@@ -87,10 +87,9 @@ namespace HADS
 		public virtual bool Equals(Probe input)
 		{
 			// input, input.Key, Coupling and Description must be non-null, or this throws.
-			bool output = input.Key.Equals(Key) && input.NominalAttenuation == NominalAttenuation && input.Attenuation == Attenuation && input.Coupling.Equals(Coupling)
+			return input.Key.Equals(Key) && input.NominalAttenuation == NominalAttenuation && input.Attenuation == Attenuation && input.Coupling.Equals(Coupling)
 				&& input.Differential == Differential && input.Impedance == Impedance && input.OffsetEnabled == OffsetEnabled && input.Offset == Offset && input.Calibrated == Calibrated 
 				&& input.Description.Equals(Description);
-			return output;
 		}
 	}
 

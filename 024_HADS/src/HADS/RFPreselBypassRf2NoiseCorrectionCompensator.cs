@@ -51,66 +51,66 @@ namespace HADS
         {
             base.Bind(hwMgr);
 
-            PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile temp1 = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2InputNoiseDensity") as
+            PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile calFile = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2InputNoiseDensity") as
                 PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
-            if (temp1 != null)
+            if (calFile != null)
             {
-                temp1.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2InputNoiseDensityRowChanged);
+                calFile.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2InputNoiseDensityRowChanged);
             }
-            temp1 = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2BackEndNoiseDensity") as
+            calFile = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2BackEndNoiseDensity") as
                 PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
-            if (temp1 != null)
+            if (calFile != null)
             {
-                temp1.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2BackEndNoiseDensityRowChanged);
-            }
-
-            temp1 = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2FlatInputNoise") as
-                PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
-            if (temp1 != null)
-            {
-                temp1.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2FlatInputNoiseRowChanged);
+                calFile.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2BackEndNoiseDensityRowChanged);
             }
 
-            temp1 = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2InputNoiseSlope") as
+            calFile = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2FlatInputNoise") as
                 PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
-            if (temp1 != null)
+            if (calFile != null)
             {
-                temp1.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2InputNoiseSlopeRowChanged);
+                calFile.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2FlatInputNoiseRowChanged);
             }
 
-            temp1 = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2ExcessADCNoiseDensity") as
+            calFile = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2InputNoiseSlope") as
                 PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
-            if (temp1 != null)
+            if (calFile != null)
             {
-                temp1.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2ExcessADCNoiseDensityRowChanged);
+                calFile.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2InputNoiseSlopeRowChanged);
             }
 
-            temp1 = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselSecondRfGainOffset") as
+            calFile = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2ExcessADCNoiseDensity") as
                 PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
-            if (temp1 != null)
+            if (calFile != null)
             {
-                temp1.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselSecondRfGainOffsetRowChanged);
+                calFile.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2ExcessADCNoiseDensityRowChanged);
             }
 
-            temp1 = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2TempAtTimeOfDANL") as
+            calFile = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselSecondRfGainOffset") as
                 PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
-            if (temp1 != null)
+            if (calFile != null)
             {
-                temp1.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2TempAtTimeOfDANLRowChanged);
+                calFile.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselSecondRfGainOffsetRowChanged);
             }
 
-            temp1 = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2TempCoefficient") as
+            calFile = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2TempAtTimeOfDANL") as
                 PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
-            if (temp1 != null)
+            if (calFile != null)
             {
-                temp1.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2TempCoefficientRowChanged);
+                calFile.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2TempAtTimeOfDANLRowChanged);
             }
 
-            temp1 = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("MixingBandBreaks") as
+            calFile = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("RFPreselBypassRf2TempCoefficient") as
                 PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
-            if (temp1 != null)
+            if (calFile != null)
             {
-                temp1.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(MixingBandBreaksRowChanged);
+                calFile.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(RFPreselBypassRf2TempCoefficientRowChanged);
+            }
+
+            calFile = PelraRel.SAPhysics.AlignData.AlignDataFactory.Instance.GetCalFile("MixingBandBreaks") as
+                PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile;
+            if (calFile != null)
+            {
+                calFile.ItemChanged += new PelraRel.SAPhysics.AlignData.CalFiles.BasicCalFile.ItemChangedEventHandler(MixingBandBreaksRowChanged);
             }
 
         }

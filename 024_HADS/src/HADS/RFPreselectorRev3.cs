@@ -411,7 +411,7 @@ namespace HADS
         // setting to the hardware later.
         public override void PreviewFullSweep(IList<SweepSegmentInfo> segments, double startBucketFreq, double span, IFTypes ifType, double resBW, RFPresel_BandLockEnum rfPreselBandLock = RFPresel_BandLockEnum.NotActive)
         {
-            // Overload is now not calculated per segment but across the sweep (per mantis issue 13183)
+            // Overload is now not calculated per segment but across the sweep
             if (RfSignalInput2Selected == true)
             {
                 m_RFPreselOverloadRev3.GenerateOverloadDacValue(RFPreselOverload.InputPortSelectEnum.RFInput2);      
@@ -460,7 +460,6 @@ namespace HADS
                             rfpSegment.RFPreselectorActive = true;
                             rfpSegment.RFPreselPreampMode = uiRFPreselPreampEnabled;
 
-                            //Mantis 10017
                             if (IsTDSRunning == true)
                             {
                                 rfpSegment.Band = MapLOBandtoFilterBandForTDS(segment.DataAcqStart.Freq, segment.DataAcqStop.Freq);
@@ -469,7 +468,6 @@ namespace HADS
                             {
                                 int segmentBandIndex = sweepSegment.BandBreakIndex;
 
-                                //mantis 10071
                                 if (span == 0)
                                 {
                                     // In zero span, a segment that would land in Band 1 or Band 2
@@ -649,7 +647,6 @@ namespace HADS
                 // Double check preamp is off here to be consistent with tgrm and autorf
                 RFPreselPreampState = false;
             }
-            //HADS Mantis 990
             if (segment.MixFreqBandRoute == MixFreqBandRouteSelectEnum.DirectConversionBand)
             {
                 RFPreselectorRoute = RFPreselectorRouteSelectEnum.Preselected;
@@ -751,14 +748,11 @@ namespace HADS
             m_uiRFPreselEnabled = false;
             m_previousUiRFPreselEnabled = false;
 
-            //Mantis 10261
             m_HwCapabilities.RFPreselectorHWPresent = true;
             m_HwCapabilities.RFPreselectorFilterFreqRange = RFPreselFilterFreqRange();
 
-            //Mantis 10181
             m_rfPreselFilterControl.RFPreselVarStepAtt = 1.0; // Max attenuation
             m_rfPreselFilterControl.RFPreselVarStepAtt = 0.0;  // Min attenuation. 	
-            //Mantis 10243
             m_rfPreselFilterControl.RFPreselFilterHopRamMode = false; //Normal, not used in HADS
 
 
@@ -856,7 +850,6 @@ namespace HADS
                     }
                     else
                     {
-                        //Mantis 5138                   
                         m_RFPreselLONullingIndex = 4;  //put back in case this was reset
                         m_RFPreselLastBandBreakIndex = 17;
 
@@ -1291,7 +1284,7 @@ namespace HADS
                 CalSignalRoute = CalibrationSignalSetting;
                 SetupCalSignalRoute(CalSignalRoute, WBSynthesizerFrequency);
             }
-            else if (ifType == IFTypes.ZSPAN_0) //Mantis 12543 - We need to force filter on for ZSPAN_0 - Steepened the filter
+            else if (ifType == IFTypes.ZSPAN_0) //We need to force filter on for ZSPAN_0 - Steepened the filter
             {
                 RFPreselUIState = rfPreselEnabled;
                 RFPreselPreampState = rfPreselPreampEnabled.IsLegacyPreampEnabled;
@@ -1302,7 +1295,6 @@ namespace HADS
             }
             else
             {
-                //HADS Mantis 16969
                 RFPreselUIState = rfPreselEnabled;
                 RFPreselPreampState = false;
                 RFPreselectorRoute = RFPreselectorRouteSelectEnum.Bypassed;

@@ -42,8 +42,7 @@ namespace HADS {
     }
 
     private bool InternalMixing(MixFreqBandRouteSelectEnum mixingRoute) {
-      bool internalMixing = !ExternalMixLo.IsExtMixBand(mixingRoute);
-      return internalMixing;
+      return !ExternalMixLo.IsExtMixBand(mixingRoute);
     }
 
 

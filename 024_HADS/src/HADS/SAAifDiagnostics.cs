@@ -330,8 +330,7 @@ namespace HADS
             {
                 // The -5 V rail is read through a scaled and offset network. The scaled reading
                 // has 10 subtracted, so a scaled value of 5.0 reports -5.0 V.
-                double temp = ReadDiagADC(6, 4.14889845530514) - 10;
-                return temp;
+                return ReadDiagADC(6, 4.14889845530514) - 10;
             }
         }
 

@@ -1482,9 +1482,7 @@ namespace HADS
             // filter 1, prefilter 2, anti-alias 0 gives 100 + 20 + 0 = 122. The key stays unique
             // only while each enum value is below 10, and the cal handler builds its keys with
             // this same method.
-            int key = 100 * (int)ifFilterArg + 10 * (int)prefilterArg + (int)antiAliasFilterArg;
-
-            return key;
+            return 100 * (int)ifFilterArg + 10 * (int)prefilterArg + (int)antiAliasFilterArg;
         }
 
         /// <summary>

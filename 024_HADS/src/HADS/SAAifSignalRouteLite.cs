@@ -341,8 +341,7 @@ namespace HADS
         /// </summary>
         public override double GetPrefilterBWThreshold(double requestedPrefilterBW)
         {
-            double threshold = 0.0;
-            return threshold;
+            return 0.0;
         }
 
         public override void WriteCurrentSetupToFile(string filename)

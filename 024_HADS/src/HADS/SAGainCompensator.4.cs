@@ -1145,16 +1145,12 @@ namespace HADS
 
         public override double GetMeasuredAuxWBAifAttenValueInDB(double attenValue)
         {
-            double measuredAttenValueInDB = 0;
-
-            return measuredAttenValueInDB;
+            return 0;
         }
 
         public override double GetMeasuredWBAifAttenValueInDB(int attenValue, AIFSignalRouteConfig.DualIFConfiguration dualIFSetting)
         {
-            double measuredAttenValueInDB = 0;
-
-            return measuredAttenValueInDB;
+            return 0;
         }
 
         public override double GetMeasuredDif40AifAttenValueInDB(double attenValue)
@@ -1218,8 +1214,7 @@ namespace HADS
         /// </summary>
         protected virtual double GetPreampGain()
         {
-            double retVal = 0;
-            return retVal;
+            return 0;
         }
 
         protected void AifPathGainsRowChanged(object sender, PelraRel.SAPhysics.AlignData.CalFiles.CalFileChangedEventArgs e)

@@ -350,8 +350,7 @@ namespace HADS
         {
             get
             {
-                double refAttenValue = 0;
-                return refAttenValue;
+                return 0;
             }
         }
         /// <summary>

@@ -374,16 +374,12 @@ namespace HADS
         public virtual double GetMechAttenuatorValueIndBByPath(FESignalRoute.PreampRouteSelectEnum preampPath)
         {
             // The preamp path argument does not change this value in this class.
-            double attenuatorValue = ReferenceMechAttenValueInDB - MeasuredMechAttenACPathValueInDB;
-
-            return attenuatorValue;
+            return ReferenceMechAttenValueInDB - MeasuredMechAttenACPathValueInDB;
         }
 
         public virtual double GetMeasuredMechAttenValueInDBByPath(FESignalRoute.PreampRouteSelectEnum preampPath, int attenValue)
         {
-            double value = GetMeasuredMechAttenValueInDB(attenValue);
-
-            return value;
+            return GetMeasuredMechAttenValueInDB(attenValue);
         }
     }
 }

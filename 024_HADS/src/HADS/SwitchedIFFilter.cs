@@ -188,8 +188,7 @@ namespace HADS
         {
             get
             {
-                int returnVal = (int)m_FilterSelectLatch.Value;
-                return returnVal;
+                return (int)m_FilterSelectLatch.Value;
             }
         }
 
@@ -267,8 +266,7 @@ namespace HADS
             {
                 // Example: a register value of 1024 gives 1024 * 4096e6 / 2097152 = 2 MHz. Each
                 // count is 1953.125 Hz.
-                double currentFreq = m_CurrentFreqLatch.Value * MAX_START_FREQ / START_FREQ_REGSIZE;
-                return currentFreq;
+                return m_CurrentFreqLatch.Value * MAX_START_FREQ / START_FREQ_REGSIZE;
             }
         }
         public uint IDacReadBack { get { return (uint)m_IDacReadBackLatch.Value; } }
@@ -425,8 +423,7 @@ namespace HADS
             // start with a 160 MHz maximum sample rate tests 20 MHz against the margin.
             double startFreq = startFreqCenter - (MAXSAMPLERATE / 2);
 
-            bool isInRegion = (startFreq < LONullingRegionBWMargin);
-            return isInRegion;
+            return (startFreq < LONullingRegionBWMargin);
         }
 
         // This routine sets up the SwitchedIFFilter for sweeping by setting up the Latch

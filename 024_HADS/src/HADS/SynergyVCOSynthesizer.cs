@@ -498,7 +498,7 @@ namespace HADS
 				this.SegmentControlLatch.Set(scv.LatchValue, false);
 
 				// Program Load Timer.
-				LoadTimerCountLatch.Set((UInt16)Math.Ceiling(loSegment.LoadTimer * 50e6), false);
+				LoadTimerCountLatch.Set((UInt16)Math.Ceiling(loSegment.LoadTimer * LoadTimerClockRate), false);
 
 				// Apply sweep delay when SweepAccuracyMode is true.
 				if ((SweepAccuracyMode == true) && (loSegment.HwAccListSweep == false) &&

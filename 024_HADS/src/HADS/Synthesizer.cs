@@ -806,10 +806,7 @@ namespace HADS
       // object is not altered by the build.
       DerivedMixerSetup derivedMixerSetup = new DerivedMixerSetup(mixerSetup);
 
-      PelraRel.SAPhysics.ExternalMixing.MixerSetup newMixerSetup =
-        SetupExternalMixerLOBands(ifFreq, derivedMixerSetup, bandTables);
-
-      return newMixerSetup;
+      return SetupExternalMixerLOBands(ifFreq, derivedMixerSetup, bandTables);
     }
 
     /// <summary>
@@ -2689,9 +2686,7 @@ namespace HADS
 
     public virtual double GetFrequencyByBreakIndex(int breakIndex)
     {
-      double frequency = 0.0;
-
-      return frequency;
+      return 0.0;
     }
 
     #endregion ALTERNATIVE BANDS

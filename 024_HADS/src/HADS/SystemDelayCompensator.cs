@@ -378,9 +378,7 @@ namespace HADS
         {
             // Negated line in sample time, so a slope of 2, time of 1e-6 and offset of 1e-8 gives
             // -2.01e-6; with no rows loaded it is 0.
-            double value = -1 * (m_FMTTriggerDelayCompensationSlope * sampleTime + m_FMTTriggerDelayCompensationOffset);
-
-            return value;
+            return -1 * (m_FMTTriggerDelayCompensationSlope * sampleTime + m_FMTTriggerDelayCompensationOffset);
         }
 
         private void SystemDelayRowChanged(object sender, PelraRel.SAPhysics.AlignData.CalFiles.CalFileChangedEventArgs e)

@@ -560,8 +560,7 @@ namespace HADS
         {
             // This offset recentres the signal after the interpolator. A gain of 1 gives 0, and a
             // gain of 2 gives 16384.
-            double inputOffset = 16384 * (interpolatorGain - 1);
-            return inputOffset;
+            return 16384 * (interpolatorGain - 1);
         }
 
         /// <summary>
@@ -879,8 +878,7 @@ namespace HADS
             // InterpScale 4 give 16 / 16 = 1, so the downstream gains need no change.
             double sigmaDeltaIntSize = 1 << (int)m_toronadoDigitalIF.InterpScale;
             double sigmaDeltaCicInThousands = (m_toronadoDigitalIF.DecFine + 1) * (m_toronadoDigitalIF.DecFine + 1);
-            double interpolatorGain = (double)sigmaDeltaCicInThousands / sigmaDeltaIntSize;
-			return interpolatorGain;
+            return (double)sigmaDeltaCicInThousands / sigmaDeltaIntSize;
         }
 
 
@@ -1205,8 +1203,7 @@ namespace HADS
         private double convertLog10Tolog2(double arg)
         {
             // Multiplying by log2(10) turns a base-10 exponent into a base-2 exponent.
-            double tmp = arg * Math.Log(10, 2);
-            return tmp;
+            return arg * Math.Log(10, 2);
         }        
 
         /// <summary>
@@ -1360,11 +1357,11 @@ namespace HADS
             UInt32 dcmB = m_toronadoDigitalIF.DecFine;
             UInt32 dcmC = m_toronadoDigitalIF.DecVideo;
             m_phase_per_clock_in_cycles = 0;
-            double tmp1 = ((dcmA + 1) * (dcmB + 1) * (dcmC + 1));
+            double decimationProduct = ((dcmA + 1) * (dcmB + 1) * (dcmC + 1));
             // Frequency error is turned into a phase step per decimated clock in 2^19 units at a
             // 15 MHz reference. For example, 1000 Hz with a decimation product of 10 gives 1000 /
             // 15e6 × 524288 × 10 ≈ 349.5, which rounds to 350.
-            m_phase_per_clock_in_cycles = arg / 15e6 * (Math.Pow(2, 19)) * tmp1;
+            m_phase_per_clock_in_cycles = arg / 15e6 * (Math.Pow(2, 19)) * decimationProduct;
 
             // Math.Round rounds halves to even by default.
             m_phase_per_clock_in_cycles = Math.Round(m_phase_per_clock_in_cycles);
@@ -1383,9 +1380,9 @@ namespace HADS
             UInt32 dcmA = m_toronadoDigitalIF.DecCoarse;
             UInt32 dcmB = m_toronadoDigitalIF.DecFine;
             UInt32 dcmC = m_toronadoDigitalIF.DecVideo;
-            double tmp1;
+            double decimationProduct;
 
-            tmp1 = (dcmA + 1) * (dcmB + 1) * (dcmC + 1);
+            decimationProduct = (dcmA + 1) * (dcmB + 1) * (dcmC + 1);
 
             // This converts the stored phase error into a register correction: the negated error
             // in cycles, × 20 × the total decimation product × 2^19 / 15e6. For example, an error
@@ -1394,7 +1391,7 @@ namespace HADS
             double tmp2 = -1.0 * m_phaseOffsetInRadians / (2.0 * 3.141592653589793);
             tmp2 *= 20;
 
-            double tmp3 = tmp2 * tmp1 * (Math.Pow(2, 19));
+            double tmp3 = tmp2 * decimationProduct * (Math.Pow(2, 19));
 
             double tmp4 = tmp3 / 15e6;
 

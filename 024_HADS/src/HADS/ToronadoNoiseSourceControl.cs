@@ -515,7 +515,7 @@ namespace HADS
 				short lenCheckSum = IPAddress.NetworkToHostOrder(TwobyteConvert.Value);
 				// Each frequency record is 44 bytes, plus a 4-byte count and checksum. For
 				// example, 10 points must give 444.
-				if ( freqPointsNumber*44+4 != lenCheckSum )
+				if ( freqPointsNumber*SNSPERFREQPOINTSIZE+4 != lenCheckSum )
 				{
 					string strLog = string.Format("ToronadoNoiseSourceControl::ReadSNSCalData: {0}; Freq Data Block Size error", ml_SNSeepromIndex.Name);
 					throw new System.Exception(strLog); 
@@ -558,8 +558,8 @@ namespace HADS
 				m_EepromData.Add( "EepromIndex", tempEepromIndexBlk );
 
 				// last index block startup address and it's length
-				int tempLastDataAddr = tempEepromIndexBlk[26]*256+tempEepromIndexBlk[27]+
-					tempEepromIndexBlk[30]*256+tempEepromIndexBlk[31]-SNSEEPROMINDEXLEN;
+				int tempLastDataAddr = tempEepromIndexBlk[SNSLASTBLOCKADDR]*256+tempEepromIndexBlk[27]+
+					tempEepromIndexBlk[SNSLASTBLOCKSIZE]*256+tempEepromIndexBlk[31]-SNSEEPROMINDEXLEN;
 				m_EepromData.Add( "EepromDataLength", tempLastDataAddr ); // command length
 
 				byte[] tempEepromDataBlk = new byte[tempLastDataAddr];

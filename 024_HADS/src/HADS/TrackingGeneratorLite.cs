@@ -132,24 +132,21 @@ namespace HADS
         {
             get
             {
-                TemperatureCoefficient TGTemperatureCoefficientsOfLowTemperature = new TemperatureCoefficient();
-                return TGTemperatureCoefficientsOfLowTemperature;
+                return new TemperatureCoefficient();
             }
         }
         public virtual TemperatureCoefficient TGTemperatureCoefficientsOfNormalTemperature
         {
             get
             {
-                TemperatureCoefficient TGTemperatureCoefficientsOfNormalTemperature = new TemperatureCoefficient();
-                return TGTemperatureCoefficientsOfNormalTemperature;
+                return new TemperatureCoefficient();
             }
         }
         public virtual TemperatureCoefficient TGTemperatureCoefficientsOfHighTemperature
         {
             get
             {
-                TemperatureCoefficient TGTemperatureCoefficientsOfHighTemperature = new TemperatureCoefficient();
-                return TGTemperatureCoefficientsOfHighTemperature;
+                return new TemperatureCoefficient();
             }
         }
 
@@ -493,8 +490,7 @@ namespace HADS
         /// </summary>
         public virtual double[] CalculateAttenuatorCapability()
         {
-            double[] attenuatorCpapability = new double[1];
-            return attenuatorCpapability;
+            return new double[1];
         }
 
         /// <summary>
@@ -502,8 +498,7 @@ namespace HADS
         /// </summary>
         public virtual double[] CalculateFrequencyCapability()
         {
-            double[] trackFreqCpapability = new double[1];
-            return trackFreqCpapability;
+            return new double[1];
         }
 
         public virtual double GetSettlingTime(double startFreq, double stopFreq)

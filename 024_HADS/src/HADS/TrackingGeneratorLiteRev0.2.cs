@@ -355,25 +355,19 @@ namespace HADS {
         [AnalogDebugTestpoint("CheckTrackingGeneratorTemperature")]
         public virtual double CheckTemperature {
             get {
-                double val = ReadDiagADC((uint)TGDiagADCIDEnum.NTGPSMonitor);
-
-                return val;
+                return ReadDiagADC((uint)TGDiagADCIDEnum.NTGPSMonitor);
             }
         }
         [AnalogDebugTestpoint("CheckTrackingGeneratorSecondLoLevel")]
         public virtual double CheckNPINeed2LOLevel{
             get {
-                double val = ReadDiagADC((uint)TGDiagADCIDEnum.NIFPSMonitor);
-
-                return val;
+                return ReadDiagADC((uint)TGDiagADCIDEnum.NIFPSMonitor);
             }
         }
         [AnalogDebugTestpoint("CheckTrackingGeneratorALCLevel")]
         public virtual double CheckNPINeedALCLevel{
             get {
-                double val = ReadDiagADC((uint)TGDiagADCIDEnum.TGLevelMonitor);
-
-                return val;
+                return ReadDiagADC((uint)TGDiagADCIDEnum.TGLevelMonitor);
             }
         }
 

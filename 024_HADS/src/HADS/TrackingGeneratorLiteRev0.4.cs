@@ -84,8 +84,7 @@ namespace HADS
         public override double[] CalculateFrequencyCapability()
         {
             // This returns a single element that is always 0.
-            double[] FrequencyCapability = new double[1];
-            return FrequencyCapability;
+            return new double[1];
         }
 
         public override void SetupSweep(SweepSegmentInfo segment)

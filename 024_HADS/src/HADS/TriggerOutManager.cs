@@ -92,12 +92,11 @@ namespace HADS
             // wide for its slot overlaps the next one. The index also loses high bits: 16 << 28 is
             // 0 in 32 bits, so indexes 0 and 16 hash alike, and -1 << 28 sets the top four bits.
             // This only causes collisions, because Equals still decides.
-            int hash = (int)m_TriggerOutDataSetting |
+            return (int)m_TriggerOutDataSetting |
                 (int)m_TriggerSourceSetting << 4 |
                  (int)m_TriggerOutSetting << 12 |
                   (int)m_TriggerOutPolaritySetting << 20 |
                  m_PxiTriggerOutputIndex << 28;
-            return hash;
         }
         /// <summary>
         /// Values 0 to 5 fit the four-bit hash slot at bit 0.

@@ -411,8 +411,7 @@ namespace HADS
         /// <param name="data">Data value passed to and returned from the request</param>
         public int Ctrl(int function, ref ulong data)
         {
-            int retVal = m_InternalLatch.Ctrl(function, ref data);
-            return retVal;
+            return m_InternalLatch.Ctrl(function, ref data);
         }
 
 

@@ -172,8 +172,7 @@ namespace HADS
             {
                 // Ratio of the active reference to 50 MHz: 1.0 for the primary reference and about
                 // 0.9897 for the alternate.
-                double ratio = RefFreq / 50e6;
-                return ratio;
+                return RefFreq / 50e6;
             }
         }
 

@@ -341,7 +341,7 @@ namespace HADS
 				get
 				{
 					// compose control latch value
-					ulong x = (ulong)(this.Mode				
+					return (ulong)(this.Mode				
 							|(this.Sync << 3)						
 							|(this.SetSampleAndHold << 5)
 							|(this.ErrorMode << 6)
@@ -353,7 +353,6 @@ namespace HADS
 							|(PretuneEnable << 13)
 							|(DitherResetEnable << 14)
 							|(ExtendLOReady << 15));
-					return x;
 				}
 			}
 
@@ -623,11 +622,11 @@ namespace HADS
             set
             {
                 SRQ_EnableLatch.Set((ushort)0); // always disable the SRQ condition block
-                m_SRQnMask = (ushort)(value & ~0x0001); // zero unused bits
+                m_SRQnMask = (ushort)(value & ~LOInterrupts.SRQEnable); // zero unused bits
                 
                 InterruptClear = 0; // clear all interrupts
                 if (this.m_SRQnMask != 0)
-                    InterruptsEnableLatch.Set((ushort)(m_SRQnMask | 0x0001)); // the enable bits must always be 1 unless this is the main enable SRQ condition register
+                    InterruptsEnableLatch.Set((ushort)(m_SRQnMask | LOInterrupts.SRQEnable)); // the enable bits must always be 1 unless this is the main enable SRQ condition register
             }
         }
 
@@ -648,11 +647,11 @@ namespace HADS
                 // Bit 0 is never cleared. A value of 0 means "clear whatever is pending": the
                 // status register is read and exactly those bits are written back. Nothing is
                 // written when nothing is pending.
-                value = (ushort)(value & ~0x0001); // reserved for future use
+                value = (ushort)(value & ~LOInterrupts.SRQEnable); // reserved for future use
 
                 if (value == 0)
                 {
-                    value = (ushort)(InterruptRegister & ~0x0001);
+                    value = (ushort)(InterruptRegister & ~LOInterrupts.SRQEnable);
                     if (value != 0)
                         InterruptsClearLatch.Set(value);    // read the register and then clear what we read
                 }
@@ -1177,14 +1176,14 @@ namespace HADS
 			if (this.m_SRQnMask != 0 && !AbortPending())
 			{			
 				ushort x = this.InterruptRegister; // get the interrupt register
-				if ((x & 0x0001) != 0)	// the alarm condition is true
+				if ((x & LOInterrupts.SRQEnable) != 0)	// the alarm condition is true
 				{
 					// SRQ stays off until the InterruptEnableMask setter turns it on again, which
 					// every branch below does.
 					this.SRQ_EnableLatch.Set((ushort)0); // disable further interrupts of this type
                     x &= this.m_SRQnMask; // mask off the bits that we don't need to know about					
 
-					if ((x & 0x0004) != 0) // lock error condition
+					if ((x & LOInterrupts.LockErrorTrue) != 0) // lock error condition
 					{								
 						this.ReportUnlock ();
 
@@ -1205,8 +1204,8 @@ namespace HADS
 
                             // the reload flag is not asserted,
                             // so the current sweep is canceled
-							this.InterruptClear = 4; // clear register
-							this.InterruptEnableMask = (ushort)(this.InterruptEnableMask & ~(0x0004)); // turn off the lock error int
+							this.InterruptClear = LOInterrupts.LockErrorTrue; // clear register
+							this.InterruptEnableMask = (ushort)(this.InterruptEnableMask & ~(LOInterrupts.LockErrorTrue)); // turn off the lock error int
 						}
 						else
 						{
@@ -1215,7 +1214,7 @@ namespace HADS
 							// The loop recovered. Relock is cleared, lock error, relock and
 							// fail-to-lock are re-armed, and the unlock report is withdrawn.
 							this.InterruptClear = (ushort)LOInterrupts.RelockTrue;
-                            this.InterruptEnableMask = (ushort)(this.InterruptEnableMask | 0x0004 | LOInterrupts.RelockTrue | 0x0040);
+                            this.InterruptEnableMask = (ushort)(this.InterruptEnableMask | LOInterrupts.LockErrorTrue | LOInterrupts.RelockTrue | LOInterrupts.FailToLockErrorTrue);
 							this.ReportClearUnlock ();	
 						}
 
@@ -1225,10 +1224,10 @@ namespace HADS
                         PhysicsTrace.Trace(System.Diagnostics.TraceEventType.Resume, "Relock only");
 
                         this.InterruptClear = (ushort)LOInterrupts.RelockTrue;
-						this.InterruptEnableMask = (ushort)(this.InterruptEnableMask | 0x0004 | LOInterrupts.RelockTrue | 0x0040);
+						this.InterruptEnableMask = (ushort)(this.InterruptEnableMask | LOInterrupts.LockErrorTrue | LOInterrupts.RelockTrue | LOInterrupts.FailToLockErrorTrue);
 						this.ReportClearUnlock ();						
                     }
-                    else if ((x & 0x0040) != 0)	// failure to lock condition
+                    else if ((x & LOInterrupts.FailToLockErrorTrue) != 0)	// failure to lock condition
                     {
                         StringBuilder s = new StringBuilder();
 						s.Append( DateTime.Now.ToString() ).Append(", FailToLockErrorTrue");
@@ -1250,7 +1249,7 @@ namespace HADS
 
 						PhysicsTrace.Trace(System.Diagnostics.TraceEventType.Resume, "Fail to lock");
 						
-						this.InterruptClear = 0x40; // clear register
+						this.InterruptClear = LOInterrupts.FailToLockErrorTrue; // clear register
 						// An unlock is reported only if the cycle-slip status is still set and the
 						// segment does not ask to ignore cycle slips.
 						if ((StatusCycleSlip.Value != 0) && !ignoreCycleSlip)
@@ -1259,10 +1258,10 @@ namespace HADS
 						// later relock then restores the full mask.
 						this.InterruptEnableMask = 1024;
                     }
-                    else if ((x & 0x0010) != 0)
+                    else if ((x & LOInterrupts.LOReadyTrue) != 0)
                     {
-						this.InterruptClear = 0x0010; // clear register
-						this.InterruptEnableMask = (ushort)(this.InterruptEnableMask | 0x0004 | LOInterrupts.RelockTrue | 0x0040);
+						this.InterruptClear = LOInterrupts.LOReadyTrue; // clear register
+						this.InterruptEnableMask = (ushort)(this.InterruptEnableMask | LOInterrupts.LockErrorTrue | LOInterrupts.RelockTrue | LOInterrupts.FailToLockErrorTrue);
 						this.ReportClearUnlock (); 
                     }
 					else
@@ -4037,9 +4036,9 @@ namespace HADS
 			else
 				internalTable.RfFilter = -1; 
 
-			string str3 = e.Value.IfAntiAliasFilter;
-			if (str3 != null)
-				internalTable.IfAntiAliasFilter = str3;
+			string antiAliasFilter = e.Value.IfAntiAliasFilter;
+			if (antiAliasFilter != null)
+				internalTable.IfAntiAliasFilter = antiAliasFilter;
 
 			double? val2 = e.Value.IfFrequency;
 			if (val2 != null)
@@ -4298,8 +4297,7 @@ namespace HADS
 		/// </summary>
 		protected virtual FracNSweepInfo[] FracNSweepInfoArr(int count)
 		{
-			FracNSweepInfo[] fracNSweepInfoArr = new WallabyLOFracNSweepInfo[count];
-			return fracNSweepInfoArr;
+			return new WallabyLOFracNSweepInfo[count];
 		}
 
         protected virtual FracNSweepInfo FracNSweepInfoHelper(double refFreq)
@@ -4309,8 +4307,7 @@ namespace HADS
 
 		protected virtual VCOSynthLODataAcqSegment DataAcqSegmentHelper (int nBuckets, double ifFreq, int loHarmonic, int vcoHarmonic, LOMode loMode)
 		{
-			VCOSynthLODataAcqSegment dataAcqSegment = new VCOSynthLODataAcqSegment (nBuckets, ifFreq, loHarmonic, vcoHarmonic, loMode);
-			return dataAcqSegment;
+			return new VCOSynthLODataAcqSegment (nBuckets, ifFreq, loHarmonic, vcoHarmonic, loMode);
 		}
         
 		/// <summary>
@@ -4543,13 +4540,11 @@ namespace HADS
 
             LODataAcqSegment segment1 = loSegments1[0];
             LODataAcqSegment segment2 = loSegments2[0];
-            bool retVal = ((segment1.SweepMode & LOSweepMode.ZeroSpan) != 0 &&
+            return ((segment1.SweepMode & LOSweepMode.ZeroSpan) != 0 &&
                 (segment2.SweepMode & LOSweepMode.ZeroSpan) != 0 &&
                 segment1.Start.Freq == segment2.Start.Freq &&
                 segment1.LOMode == segment2.LOMode &&
                 segment1.LoopControlBandWidth == segment2.LoopControlBandWidth);
-
-            return retVal;
         }
 
 		#endregion Private Methods

@@ -220,8 +220,7 @@ namespace HADS
                     tmpBreaks.Add(VTGFrequencyBreaks[index] - FreqOffset);
                 }
             }
-            double[] ret = (double[])tmpBreaks.ToArray(typeof(double));
-            return ret;
+            return (double[])tmpBreaks.ToArray(typeof(double));
         }
 
         public override double[] CalculateAttenuatorCapability()
@@ -682,9 +681,7 @@ namespace HADS
         {
             BasicCalFile calFile = AlignDataFactory.Instance.GetCalFile(calFileName) as BasicCalFile;
             // The 2019 is passed through unchanged as the size expected by the CAL source reader.
-            ArrayList calDataFromFile = m_CALSource.GetCalDataFromFile(2019, calFile);
-
-            return calDataFromFile;
+            return m_CALSource.GetCalDataFromFile(2019, calFile);
         }
 
         private DelayClock GetDelayClcokFromFile(string calFileName)

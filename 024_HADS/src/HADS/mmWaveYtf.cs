@@ -1052,14 +1052,12 @@ namespace HADS
 		{
 			// Rounded 19-bit count over a 54 GHz span, for example 13.5 GHz gives 131072. The
 			// result is not clamped here, and 54 GHz or more needs LimitFreq.
-			uint count = (uint) (Math.Round(freqInHz / 54E9 * Math.Pow(2, 19)));
-			return count;
+			return (uint) (Math.Round(freqInHz / 54E9 * Math.Pow(2, 19)));
 		}
 
 		protected uint ComputeScanRate4Register(double scanRateInMHzPerMilliSec)
 		{
-			uint reg = (uint) (scanRateInMHzPerMilliSec / 2.3981e-7);
-			return reg;
+			return (uint) (scanRateInMHzPerMilliSec / 2.3981e-7);
 		}
 		#endregion
 

@@ -766,9 +766,7 @@ namespace HADS
     {
       // For example, amplitude 10 MHz, tau 2 and 4 ms give 10 * exp(-sqrt(4) / 2) = 10 * e^-1 ≈
       // 3.68 MHz. The decay follows the square root of time, not linear time.
-      double freq_MHz = ampl_MHz * Math.Exp(-Math.Sqrt(time_ms) / tau) + offset_MHz;
-
-      return freq_MHz;
+      return ampl_MHz * Math.Exp(-Math.Sqrt(time_ms) / tau) + offset_MHz;
     }
     public override void UpdateTwoPointCoilTemp()
     {
@@ -786,8 +784,7 @@ namespace HADS
     public override UInt32 ComputeFreqCount4Register(Double freqInHz)
     {
       // 27 GHz spans the full 18-bit count. For example, 13.5 GHz gives 0.5 * 262144 = 131072.
-      UInt32 currentFrequencyCount = (UInt32)Math.Round((freqInHz / 2.7e10) * (Math.Pow(2, 18)));
-      return currentFrequencyCount;
+      return (UInt32)Math.Round((freqInHz / 2.7e10) * (Math.Pow(2, 18)));
     }
 
     protected override void LimitFreq(ref UInt32 freq)

@@ -380,8 +380,7 @@ namespace HADS
 
                 if (isCorrectData)
                 {
-                    int length = BitConverter.ToInt32(calDataLength, 0);
-                    return length;
+                    return BitConverter.ToInt32(calDataLength, 0);
                 }
                 else
                 {
@@ -457,13 +456,11 @@ namespace HADS
 
                 if (isCorrectData)
                 {
-                    string paaCheckSumString = Encoding.Default.GetString(paaCheckSum);
-                    return paaCheckSumString;
+                    return Encoding.Default.GetString(paaCheckSum);
                 }
                 else
                 {
-                    string paaCheckSumString = "";
-                    return paaCheckSumString;
+                    return "";
                 }
             }
             set
@@ -588,7 +585,7 @@ namespace HADS
             {
                 SRQ_EnableLatch.Set((ushort)0, false);
                 m_SRQnMask = (ushort)((uint)value & 0xfffe);
-                InterruptClear = 0x06;
+                InterruptClear = CALSourceInterrupts.PLLStatus;
 
                 if (m_SRQnMask != 0)
                 {
@@ -858,15 +855,12 @@ namespace HADS
         {
             PllRegister register = new PllRegister(0x0F430002);
 
-            PllRegister result = GetPllRegisterData(Icp, vcoFrequency, register);
-
-            return result;
+            return GetPllRegisterData(Icp, vcoFrequency, register);
         }
 
         public override DividerModeEnum GetDividerMode(double outFrequency)
         {
-            DividerModeEnum result = (DividerModeEnum) GetPriority(outFrequency, m_CALSourceFrequencyBreaks, m_CALSourceDividerBreaks);
-            return result;
+            return (DividerModeEnum) GetPriority(outFrequency, m_CALSourceFrequencyBreaks, m_CALSourceDividerBreaks);
         }
 
         /// <summary>
@@ -891,8 +885,7 @@ namespace HADS
 
         public override CurrentSettingEnum GetCurrentSetting(double vcoFrequency)
         {
-            CurrentSettingEnum result = (CurrentSettingEnum) GetPriority(vcoFrequency, m_CALSourceICPFrequencyBreaks, m_CALSourceCurrentSettingBreaks);
-            return result;
+            return (CurrentSettingEnum) GetPriority(vcoFrequency, m_CALSourceICPFrequencyBreaks, m_CALSourceCurrentSettingBreaks);
         }
 
         /// <summary>
@@ -1960,9 +1953,7 @@ namespace HADS
             uint R0 = (register & 0x00001F000) >> 12;
             uint R2 = (register & 0x000040000) >> 18;
             double median = (1 + R1) / ((double)R0 * (1 + R2));
-            double result = refFrequency * median;
-
-            return result;
+            return refFrequency * median;
         }
 
         private byte[] PAACalDataListToByteArray(ArrayList calDataList)
@@ -2099,9 +2090,7 @@ namespace HADS
                 }
             }
             double[] paaDataListArray = (double[])paaData.ToArray(typeof(double));
-            byte[] paaCalDataByte = DoubleArrayToByteArray(paaDataListArray, 8);
-            
-            return paaCalDataByte;
+            return DoubleArrayToByteArray(paaDataListArray, 8);
         }
 
         private ArrayList ByteArrayToPAACalDataList(byte[] calDataByte)

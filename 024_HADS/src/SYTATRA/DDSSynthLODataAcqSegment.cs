@@ -23,7 +23,7 @@ namespace HADS {
             public const int MaxStepRateCount = 16777215;           // WCB Pathway max SweepRate DAC
         }
 
-        // STDIQ-552 Update Maximum Sweep Rate - Dual DDS
+        // Reduced maximum sweep rate - Dual DDS
         private const double SweepRateReductionFactor = 0.90;
 
         protected bool m_LoDitherOn;
@@ -595,12 +595,12 @@ namespace HADS {
             // or higher DDS spur harmonic replaces an earlier one.
             for (int rVal = DDSSynthesizer.MinRValue; rVal <= DDSSynthesizer.MaxRValue; rVal++)
             {
-                // STDQT-1150 R value is always odd when staring frquency is high.
+                // R value is always odd when staring frquency is high.
                 // Divider setting should be even when odd dividers are rejected by Divider limit above.
                 // Fixed from 3 to 31
                 if (rVal > 31 && rVal % 2 > 0)
                 {
-                    continue;                             //  Bug 580 - limit reduce
+                    continue;                             //  limit reduce
                 }
 
                 for (int iRCount = -1; iRCount <= 1; iRCount += 2)
@@ -695,12 +695,12 @@ namespace HADS {
 
             for (int rVal = DDSSynthesizer.MinRValue; rVal <= DDSSynthesizer.MaxRValue; rVal++)
             {
-                // STDQT-1150 R value is always odd when staring frquency is high.
+                // R value is always odd when staring frquency is high.
                 // Divider setting should be even when odd dividers are rejected by Divider limit above.
                 // Fixed from 3 to 31
                 if (rVal > 31 && rVal % 2 > 0)
                 {
-                    continue;                             //  Bug 580 - limit reduce
+                    continue;                             //  limit reduce
                 }
 
                 for (int count = -1; count <= 1; count += 2)

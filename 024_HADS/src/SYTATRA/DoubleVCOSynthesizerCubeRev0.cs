@@ -338,7 +338,7 @@ namespace HADS
                 // two steps, control and then counters, so each segment's settings are latched
                 // before the next segment overwrites them.
                 SegmentControlLatch.Set(segCtrl.LatchValue);
-                LoadTimerCountLatch.Set((ushort)Math.Ceiling(loSegment.LoadTimer * 50000000.0));
+                LoadTimerCountLatch.Set((ushort)Math.Ceiling(loSegment.LoadTimer * LoadTimerClockRate));
 
                 if (SweepAccuracyMode &&
                     !loSegment.HwAccListSweep &&

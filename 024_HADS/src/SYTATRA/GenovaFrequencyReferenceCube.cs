@@ -195,9 +195,7 @@ namespace HADS
                 // The count is scaled to 0–5 V over 4096 codes and then by 100 per volt. For
                 // example, 819 counts give 0.99976 V, which reads as 99.98.
                 value1 = (value1 * 5) / 4096;
-                double value2 = value1*100;
-
-                 return value2;
+                return value1*100;
             }
 			
 		}

@@ -80,8 +80,7 @@ namespace HADS
             get
             {
                 // The latch counts in -0.1 dB steps, so 100 reads back as -10.0.
-                double val = (-0.1) * m_RelBctTriggerLevel.Value;
-                return val;
+                return (-0.1) * m_RelBctTriggerLevel.Value;
             }
             set
             {

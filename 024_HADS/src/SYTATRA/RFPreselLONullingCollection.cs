@@ -489,8 +489,7 @@ namespace HADS
                 .ThenBy(val => val.Frequency),
             };
             
-            var sortedSets = sampleSets.Select(sets => sets.FirstOrDefault()).ToArray();
-            return sortedSets;
+            return sampleSets.Select(sets => sets.FirstOrDefault()).ToArray();
         }
 
         /// <summary>
@@ -523,9 +522,7 @@ namespace HADS
                 double phaseVal = (frequency - pointA.Frequency) * phase / freqRange + pointA.Phase;
 
                 // The new point takes its non-interpolated state from pointA.
-                var m_LONullingInterpolatedValue = new RFPreselLONullingValue(frequency, attenValue, pointA, RFPreselFilterBand) { Mag = magVal, Phase = phaseVal };
-
-                return m_LONullingInterpolatedValue;
+                return new RFPreselLONullingValue(frequency, attenValue, pointA, RFPreselFilterBand) { Mag = magVal, Phase = phaseVal };
             }
 
         }
@@ -555,9 +552,7 @@ namespace HADS
                 double magVal = (attenValue - pointA.Attenuation) * magDiff / attenRange + pointA.Mag;
                 double phaseVal = (attenValue - pointA.Attenuation) * phase / attenRange + pointA.Phase;
 
-                var m_LONullingInterpolatedValue = new RFPreselLONullingValue(frequency, attenValue, pointA, RFPreselFilterBand) { Mag = magVal, Phase = phaseVal };
-
-                return m_LONullingInterpolatedValue;
+                return new RFPreselLONullingValue(frequency, attenValue, pointA, RFPreselFilterBand) { Mag = magVal, Phase = phaseVal };
             }
         }
 
@@ -619,8 +614,7 @@ namespace HADS
             double phase = corners.Zip(weights, (corner, weight) => new { weight, corner.Phase })
                 .Select(value => vector(value.weight, value.Phase))
                 .Aggregate((a, b) => a + b).Phase;
-            var weightedAvg = vector(mag, phase);
-            return weightedAvg;
+            return vector(mag, phase);
         }
 
         /// <summary>

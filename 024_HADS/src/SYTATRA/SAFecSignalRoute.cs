@@ -105,7 +105,7 @@ namespace HADS
 
 
 		// Front end panel has two new LED lights, to indicate which RF connector 
-		// has the current signal input.  Bug 5623...The FPLed object has the SCPI
+		// has the current signal input.  The FPLed object has the SCPI
 		// code needed, now just need to evaluate the signal input(from ConsFSign)
 		private FrontPanelPortSelectionLed m_PortSelectionLeds;
 
@@ -1088,7 +1088,7 @@ namespace HADS
 				m_SecondLO.SetupSecondLOFreq( segment.VariableSecondLOFreq );
 			}
 
-			// MXA Bug 54 _ 2nd IF Image shift mode conflicts with swept spurious response
+			// 2nd IF Image shift mode conflicts with swept spurious response
             if (segment.ImageShiftType==ImageShiftFrequency.Shift300MHz || segment.SoftwarePreselectionState == SoftwarePreselectionType.Alternate3225Segment)
             {
                 m_firstIFRoute = VariableIFRoutingEnum.FirstIFEqual322pt5;

@@ -252,7 +252,7 @@ namespace HADS
         /// This is the band that was in effect when the latch was last written. It decides whether
         /// the longer compensator settling time applies.
         /// </summary>
-        private MixFreqBandRouteSelectEnum oldMixFreqBand;     //ARN #401 first band (RF0)
+        private MixFreqBandRouteSelectEnum oldMixFreqBand;     // first band (RF0)
 
         protected abstract uint GetFERouteLatchSetting();
 
@@ -504,7 +504,7 @@ namespace HADS
 
             // Setting InvalidBand makes the next latch write count as a band change, so the
             // compensator settling time applies to it.
-            oldMixFreqBand = MixFreqBandRouteSelectEnum.InvalidBand;    //ARN #401
+            oldMixFreqBand = MixFreqBandRouteSelectEnum.InvalidBand;
         }
 
         // Called within instrument at startup
@@ -555,8 +555,8 @@ namespace HADS
                 pmOptions.IsOption("P43")) ||
                 pmOptions.IsOption("P40"))
             {
-                FrontEnd.m_PreampEnabledBandList.Add(MixFreqBandRouteSelectEnum.UWBand6);//ARN-214
-                FrontEnd.m_PreampEnabledBandList.Add(MixFreqBandRouteSelectEnum.UWBand5);//ARN-214
+                FrontEnd.m_PreampEnabledBandList.Add(MixFreqBandRouteSelectEnum.UWBand6);
+                FrontEnd.m_PreampEnabledBandList.Add(MixFreqBandRouteSelectEnum.UWBand5);
                 FrontEnd.m_PreampEnabledBandList.Add(MixFreqBandRouteSelectEnum.UWBand4);
                 FrontEnd.m_PreampEnabledBandList.Add(MixFreqBandRouteSelectEnum.UWBand3);
                 FrontEnd.m_PreampEnabledBandList.Add(MixFreqBandRouteSelectEnum.UWBand2);
@@ -564,7 +564,7 @@ namespace HADS
             }
 
             // C-Band only
-            if (pmOptions.IsOption("P32"))//ARN-214, doubler cband
+            if (pmOptions.IsOption("P32"))// doubler cband
             {
                 FrontEnd.m_PreampEnabledBandList.Add(MixFreqBandRouteSelectEnum.UWBand5);
                 FrontEnd.m_PreampEnabledBandList.Add(MixFreqBandRouteSelectEnum.UWBand4);
@@ -888,7 +888,7 @@ namespace HADS
 
                 // This must be updated together with m_feRoute. A skipped write leaves both
                 // unchanged, so the band comparison stays relative to the last real write.
-                oldMixFreqBand = m_MixFreqBandRoute;  //ARN #401
+                oldMixFreqBand = m_MixFreqBandRoute;
 
                 m_feRoute = feRoute;
             }

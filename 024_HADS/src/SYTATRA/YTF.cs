@@ -1309,9 +1309,7 @@ namespace HADS
                 // This reads the latch directly and ignores ReadLatchValue.
                 byte regVal = 0;
                 m_YtfDelayCompensationRamSlopeAdjustLatch.Get(ref regVal);
-                DelayCompAdjustType retVal = (DelayCompAdjustType)regVal;
-
-                return retVal;
+                return (DelayCompAdjustType)regVal;
             }
             set
             {
@@ -1707,8 +1705,8 @@ namespace HADS
             }
 
             // Having an RF preselector present selects the slow scan-up settling time.
-            RFPreselector m_RFPreselector = hwMgr.GetHardware("RFPreselector") as RFPreselector;
-            if (m_RFPreselector != null)
+            RFPreselector rfPreselector = hwMgr.GetHardware("RFPreselector") as RFPreselector;
+            if (rfPreselector != null)
             {
                 m_SlowScanUpSettlingTime = true;
             }
@@ -2042,9 +2040,7 @@ namespace HADS
             // The band's additional step is scaled by the sweep-rate factor and by the GHz offset
             // from the band start. For example, an adjust of 4 with factor 1.5 at 2 GHz gives
             // round(12) = 12.
-            int retVal = (int)Math.Round(RetrieveAdditionalStepAdjust(preselectorSegment.Band) * preselectorSegment.SweepRateFactor * offset);
-
-            return retVal;
+            return (int)Math.Round(RetrieveAdditionalStepAdjust(preselectorSegment.Band) * preselectorSegment.SweepRateFactor * offset);
         }
 
         protected double GetSegmentOffsetFromBandEdge_GHz(PreselectorSegment preselectorSegment)

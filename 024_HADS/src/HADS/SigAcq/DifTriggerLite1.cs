@@ -51,8 +51,7 @@ namespace HADS.SigAcq
                 ml_TgExternalSwitch.Set(0, false);
                 ml_TgIntsweepLatch.Set(0, false);
 			}			
-            bool rv =  base.SetupTrigger(trigger);
-			return rv;
+            return base.SetupTrigger(trigger);
 		}
         
     }

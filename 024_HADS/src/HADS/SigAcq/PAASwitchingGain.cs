@@ -670,9 +670,7 @@ namespace HADS.SigAcq
         {
             BasicCalFile BasicCalFilePPoint = AlignDataFactory.Instance.GetCalFile(calFileName) as BasicCalFile;
 
-            ArrayList resultTable = m_CALSource.GetCalDataFromFile(2012, BasicCalFilePPoint);
-
-            return resultTable;
+            return m_CALSource.GetCalDataFromFile(2012, BasicCalFilePPoint);
         }
 
         private ArrayList GetAlignmentPoints(ArrayList calData, FESignalRoute.PreampRouteSelectEnum PreampRoute,
@@ -835,8 +833,7 @@ namespace HADS.SigAcq
 
         private int GetTemperatureFactor(double CurrentTemperature, double SystemTemperature, double TemperatureDelta)
         {
-            int difference = (int)((CurrentTemperature - SystemTemperature) / TemperatureDelta);
-            return difference;
+            return (int)((CurrentTemperature - SystemTemperature) / TemperatureDelta);
         }
 
         private int GetIndex(FESignalRoute.PreampRouteSelectEnum PreampRoute, double AttenuatorValue)

@@ -43,9 +43,7 @@ namespace HADS.SigAcq
 
         public override bool EarlyConfigure(SacqBaseConfig config, SacqBaseResult result)
         {
-            bool retval = base.EarlyConfigure(config, result);
-
-            return retval;
+            return base.EarlyConfigure(config, result);
         }
 
         #endregion

@@ -725,9 +725,7 @@ namespace HADS.SigAcq
 
         public override bool DoneWithHw()
         {
-            bool bret = true;
-
-            return bret;
+            return true;
         }
 
 

@@ -8,14 +8,14 @@ namespace HADS.SigAcq
     {
         protected enum DitherStates{Off = 0, On = 1}
         private enum CalFileIndex{DitherLevelFullScaleFractionIndex = 1,
-                                    MediumLevelIndex = 5                          // MCT-1652
+                                    MediumLevelIndex = 5
             }
 
 
         public Latch ml_DitherMode;
         public Latch ml_DitherGainDAC;
         private ADCDitherMode m_CurrentDitherMode = ADCDitherMode.Off;
-        private int m_MediumDACValue = 0;   // MCT-1652
+        private int m_MediumDACValue = 0;
         private double m_DitherLevelFullScaleFractionInDB = 0;
         private ToronadoDigitalIf m_ToronadoDigitalIf = null;
 

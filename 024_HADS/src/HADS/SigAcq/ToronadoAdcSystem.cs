@@ -78,7 +78,6 @@ namespace HADS.SigAcq
             ml_FaultDetLatch.Bind(hwMgr);
             ml_JTAGioPort.Bind(hwMgr);       // bind pointers to the latches
 
-            // MCT-1262
             m_BusCtrl = hwMgr.GetIlbController(Suffix) as ILBControl;
             if (null != m_BusCtrl)
             {
@@ -191,14 +190,14 @@ namespace HADS.SigAcq
 
         public virtual void HandleSRQ(UInt16 SRQstatus)
         {
-            // SPECAN-349: reduced delay timer delay from 3s to 0.5s since now debouncing
+            // reduced delay timer delay from 3s to 0.5s since now debouncing
             DelayTimer timer = new DelayTimer(0.5);
             do
             {
                 InterruptsClearLatch.Set(SRQstatus, false);
                 InterruptsStatusLatch.Get(ref SRQstatus);
 
-                // SPECAN-349: this is a workaround for the SNS disconnect glitch where Add-On pulls xxxn_SRQ_n low for a few ms after SNS is disconnected.
+                // this is a workaround for the SNS disconnect glitch where Add-On pulls xxxn_SRQ_n low for a few ms after SNS is disconnected.
                 //          The software debounce delays for 0.5 s after the SNS connection status changes in order to ignore the temporarily false disconnected condition.
                 bool connected = (SRQstatus == 0x02);       // only true if XXXN_SRQ_N.0 high, and XXXX_SRQ_N.1 low
                 if (m_PrevConnState != connected)
@@ -239,7 +238,6 @@ namespace HADS.SigAcq
             return "bin";
         }
 
-        // MCT-2065
         public override void WriteCalFile(int fileN, BasicCalFile file)
         {
             if ((int)CalFileNumbers.FaultDetectiveFileNum == fileN)

@@ -35,7 +35,7 @@ namespace HADS.SigAcq
 
         public override void HandleSRQ(UInt16 SRQstatus)
         {
-            // SPECAN-349: reduced delay timer delay from 3s to 0.5s since now debouncing
+            // reduced delay timer delay from 3s to 0.5s since now debouncing
             DelayTimer timer = new DelayTimer(0.5);
             do
             {
@@ -71,7 +71,7 @@ namespace HADS.SigAcq
                 InterruptsEnableLatch.Set(m_SRQnMask | 1, false);
         }
 
-        // SPECAN-349: do not use server read.. was the cause of the intermittent SNS connection status UI display
+        // do not use server read.. was the cause of the intermittent SNS connection status UI display
         private bool SNSisConnected()
         {
             UInt16 status = 0;

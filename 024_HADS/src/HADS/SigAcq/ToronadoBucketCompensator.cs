@@ -71,7 +71,7 @@ namespace HADS.SigAcq
             return true;
         }
 
-        // MCT-1727  -  // This function converts from bucket count format to dB.
+        // This function converts from bucket count format to dB.
         public bool ScaleAndCopy(ArraySegmentEx<Double> source, int firstSampleOffset, int sourceCount, BucketSignal destination, int destinationOffset, Double externalScaling)
         {
             Double slope = 0.0, offset = 0.0;

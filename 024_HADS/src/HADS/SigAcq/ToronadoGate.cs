@@ -297,7 +297,7 @@ namespace HADS.SigAcq
 			ml_GateNegInf.Bind(hwMgr);
 			ml_HoldSuppress.Bind(hwMgr);
 			ml_ClearDetBtwnGates.Bind(hwMgr);
-			//PR5.07FA-106012 :Add control bit for Avg Latch
+			//Control bit for Avg Latch
 			if (ml_AvgLatchBypass != null)
 			{
 				ml_AvgLatchBypass.Bind(hwMgr);
@@ -388,7 +388,7 @@ namespace HADS.SigAcq
 			ml_GateCpuStop.Set(1);
 			ml_GateCpuStop.Set(0);
             ml_ClearDetBtwnGates.Set(0);
-            //PR5.07FA-106012 :Add control bit for Avg Latch
+            //Control bit for Avg Latch
             if (ml_AvgLatchBypass != null)
             {
                 ml_AvgLatchBypass.Set(0);
@@ -421,7 +421,7 @@ namespace HADS.SigAcq
 				// A list length of 0, in the else branch, turns off the duration list so that
 				// ml_GateLength is used.
 				ml_GateListLength.Set(gate.GateDurationsCount.Length);
-				//PR 5.07FA - 104531: Changes done to have correct gate time
+				//Gives the correct gate time
 				if (gate.TGState || gate.RFPreselStepMode)
 				{
 					ml_GateListEndRepeat.Set(1);
@@ -559,27 +559,27 @@ namespace HADS.SigAcq
 							ml_bvwCtl_vbwGateEn0_2.Set(0);
 							ml_bvwCtl_vbwGateEn1_2.Set(0);
 
-							// PR 5.07FA - 106491: Changes done to have correct TG position jitter - START
+							// Gives the correct TG position jitter - START
 							if (gate.ClearDetectorsBetweenGates && ml_ClearDetBtwnGates != null && ml_ClearDetBtwnGates.Bound)
 							{
 								ml_ClearDetBtwnGates.Set(1);
 
-								//PR5.07FA - 106012 : Add control bit for Avg Latch
+								//Control bit for Avg Latch
 								if (ml_AvgLatchBypass != null && ml_AvgLatchBypass.Bound)
 								{
 									ml_AvgLatchBypass.Set(1);
 								}
 							}		
-							// PR 5.07FA - 106491: Changes done to have correct TG position jitter - END
+							// Gives the correct TG position jitter - END
 						}
 						else if (gate.RFPreselStepMode) // RF Preselector Step Mode - gate stop - external input - delayed trigger
 						{
-							// PR 5.07FA - 106219: Changes done to resolve BSS and SweptSA Amp Accuracy failure
-							// PR 5.07FA - 106219: Clear bucket per frame setting is 1
+							// Resolves the BSS and SweptSA Amp Accuracy failure
+							// Clear bucket per frame setting is 1
 							if (ml_ClearDetBtwnGates != null && ml_ClearDetBtwnGates.Bound)
 							{
 								ml_ClearDetBtwnGates.Set(1);
-								 //PR 5.07FA - 106012 : Add control bit for AVG Latch
+								 //Control bit for AVG Latch
 								if (ml_AvgLatchBypass != null && ml_AvgLatchBypass.Bound)
 								{
 									ml_AvgLatchBypass.Set(1);
@@ -776,7 +776,7 @@ namespace HADS.SigAcq
 					}
 					else
 					{
-						// PR5.07FA-106353: Resolved(Insignificant) Noisefloor failure
+						// Resolves an (insignificant) noise floor failure
 						if (m_ToronadoAnalogDemod != null && !m_ToronadoAnalogDemod.GetDemodStatus())
 						{
 							ml_HoldSuppress.Set(0);
@@ -1353,7 +1353,7 @@ namespace HADS.SigAcq
 									return false;
 								}
 							default:
-								//PR5.07FA - 119702: Aborted Tests state resolved
+								//Resolves the aborted tests state
 								{
 									bool ok = m_GateSession.CancelIO();
 									return false;

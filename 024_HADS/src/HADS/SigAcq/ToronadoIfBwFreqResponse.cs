@@ -462,8 +462,7 @@ namespace HADS.SigAcq
             real /= numTapsSum;
             imag /= numTapsSum;
 
-            double mag = Math.Sqrt(real * real + imag * imag);
-            return mag;
+            return Math.Sqrt(real * real + imag * imag);
         }
 
         /// <summary>

@@ -637,8 +637,7 @@ namespace HADS.SigAcq
         /// <returns>The digital decimation ratio of IQ</returns>
         private int PreviewIQDecRate(double ifbw, bool ifWideMax, int vDec)
         {
-            int iqDecRate = PreviewDecRate(ifbw, ifWideMax) * vDec;
-            return iqDecRate;
+            return PreviewDecRate(ifbw, ifWideMax) * vDec;
         }
 
         /// <summary>

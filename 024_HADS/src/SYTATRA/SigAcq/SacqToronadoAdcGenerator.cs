@@ -293,8 +293,7 @@ namespace HADS.SigAcq
         //
         public override Boolean PreAlign(AbortHandler abortHandler)
         {
-            Boolean retVal = true;
-            return retVal;
+            return true;
         }
         // 
         // these three functions serve a single client;
@@ -492,8 +491,7 @@ namespace HADS.SigAcq
         }
         public override Boolean FinalPostProcess()
         {
-            Boolean retVal = true;
-            return retVal;
+            return true;
         }
         public override Boolean PreviewSetupData(SacqBaseConfig config, SacqBaseResult result)
         {

@@ -362,9 +362,7 @@ namespace HADS.SigAcq
         /// <returns></returns>
         public override bool FinalPostProcess()
         {
-            bool success = true;
-
-            return success;
+            return true;
         }
 
         /// <summary>

@@ -575,7 +575,7 @@ namespace HADS.SigAcq
             // maxSize is SDRAMSize taken as megabytes. For example, an SDRAMSize of 64 gives
             // 67108864 bytes, and values of 4096 or more overflow uint. The shrink loop may change
             // config's counts, so every size derived from config below uses the adjusted values.
-            retVal = GetCaptureBufferEnd(ref captureEnd, m_BufferBase, requiredSize, 1048576 * m_ToronadoMemoryController.SDRAMSize, config);
+            retVal = GetCaptureBufferEnd(ref captureEnd, m_BufferBase, requiredSize, RAM_SIZE_BYTE_FACTOR * m_ToronadoMemoryController.SDRAMSize, config);
             ml_Cb0End.Set(captureEnd, false);
             // The count register holds post-trigger, discarded and offset points. Pre-trigger
             // points are added to it only through the offset.
