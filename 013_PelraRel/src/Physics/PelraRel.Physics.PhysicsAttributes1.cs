@@ -32,13 +32,13 @@ namespace PelraRel.Physics
             // for every type.
             if (completeEvent != null)
             {
-                Type[] temp = completeEvent.GetInterfaces();
-                m_Interfaces = new string[temp.Length];
+                Type[] interfaces = completeEvent.GetInterfaces();
+                m_Interfaces = new string[interfaces.Length];
                 for (int i = 0; i < m_Interfaces.Length; i++)
                 {
                     // Interfaces are stored as full names so the list can be serialized and
                     // compared on the other side without loading the types.
-                    m_Interfaces[i] = temp[i].FullName;
+                    m_Interfaces[i] = interfaces[i].FullName;
                 }
             }
         }

@@ -19,8 +19,8 @@ namespace PelraRel.Physics.AlignmentsList
 
         public static CompleteHandler Create(CompleteHandler target)
         {
-            AlignmentsListShim1 iss = new AlignmentsListShim1(target);
-            return new CompleteHandler(iss.CompleteEventShim);
+            AlignmentsListShim1 shim = new AlignmentsListShim1(target);
+            return new CompleteHandler(shim.CompleteEventShim);
         }
     }
 }
