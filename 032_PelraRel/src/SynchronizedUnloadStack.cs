@@ -17,13 +17,13 @@ internal class SynchronizedUnloadStack : Stack
 	[SecuritySafeCritical]
 	internal void PushHandler(EventHandler handler)
 	{
-		bool flag = false;
+		bool lockTaken = false;
 		// Taking the lock inside a constrained region, with the ref flag, lets finally release it
 		// only if it was actually acquired.
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			Monitor.Enter(syncRoot, ref flag);
+			Monitor.Enter(syncRoot, ref lockTaken);
 			// Prepares the handler ahead of time so it can run under the constrained conditions at
 			// unload.
 			RuntimeHelpers.PrepareDelegate(handler);
@@ -31,7 +31,7 @@ internal class SynchronizedUnloadStack : Stack
 		}
 		finally
 		{
-			if (flag)
+			if (lockTaken)
 			{
 				Monitor.Exit(syncRoot);
 			}
@@ -42,20 +42,20 @@ internal class SynchronizedUnloadStack : Stack
 	[PrePrepareMethod]
 	private void OnUnload(object sender, EventArgs e)
 	{
-		bool flag = false;
+		bool lockTaken = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			Monitor.Enter(syncRoot, ref flag);
+			Monitor.Enter(syncRoot, ref lockTaken);
 			// Stack enumeration is LIFO, so handlers run in the reverse order of their pushes.
-			foreach (EventHandler @value in this)
+			foreach (EventHandler handler in this)
 			{
-				@value(sender, e);
+				handler(sender, e);
 			}
 		}
 		finally
 		{
-			if (flag)
+			if (lockTaken)
 			{
 				Monitor.Exit(syncRoot);
 			}

@@ -38,9 +38,9 @@ namespace ca
 		{
 		    // A null inner or nested exception prints as an empty section, so ToString never
 		    // throws on a missing exception.
-		    string text = InnerException == null ? string.Empty :  InnerException.ToString();
-            string text2 = NestedException == null ? string.Empty :  NestedException.ToString();
-			return string.Format(formatString, new object[] { base.GetType(), (Message == null ? string.Empty :  Message), (text == null ?  string.Empty : text), (text2 == null ? "" : text2) });
+		    string innerText = InnerException == null ? string.Empty :  InnerException.ToString();
+            string nestedText = NestedException == null ? string.Empty :  NestedException.ToString();
+			return string.Format(formatString, new object[] { base.GetType(), (Message == null ? string.Empty :  Message), (innerText == null ?  string.Empty : innerText), (nestedText == null ? "" : nestedText) });
 		}
 
 		[System.Security.SecurityCritical]

@@ -70,8 +70,7 @@ namespace PelraRel.SA.BelneRel
             {
                 throw new ArgumentException("type must be double or float");
             }
-            bool flag = type == typeof(float[]) || type == typeof(float);
-            if (flag)
+            if (type == typeof(float[]) || type == typeof(float))
             {
                 this.elementType = typeof(float);
             }

@@ -58,11 +58,11 @@ namespace PelraRel.SA.BelneRel {
     /// Adds an object to the native object class list stored in member DspVectors.
     /// Returns the index of the element added.
     /// </summary>
-    /// <param name="DspVector">The DspVectors element to set.</param>
+    /// <param name="vector">The DspVectors element to set.</param>
     /// <returns>
     /// Returns index into DspVectors where this object was stored.
     /// </returns>
-    private static int DspVectorAdd(DspVector DspVector) {
+    private static int DspVectorAdd(DspVector vector) {
       int i;
 
       // The registry list object itself is the lock, so any other member touching DspVectors must
@@ -84,7 +84,7 @@ namespace PelraRel.SA.BelneRel {
         // stores into slot 2 and returns 2.
         while (i <= DspVectors.Count) { // Find first empty slot (counting from 1).
           if (DspVectors[i - 1] == null) { // Make note of the index.
-            DspVectors[i - 1] = DspVector; // Store the element.
+            DspVectors[i - 1] = vector; // Store the element.
             // Returning the 1-based position keeps it in line with the index - 1 arithmetic in
             // DspVectorClear and GetRegistered.
             return i; // Early out.
@@ -94,7 +94,7 @@ namespace PelraRel.SA.BelneRel {
 
         // With no free slot, the new element goes at the end, and its 1-based index equals the new
         // Count.
-        DspVectors.Add(DspVector); // Add a new element.
+        DspVectors.Add(vector); // Add a new element.
         return DspVectors.Count;
       }
       // Synch
@@ -164,9 +164,9 @@ namespace PelraRel.SA.BelneRel {
     /// </summary>
     /// <param name="isNewState">If true then any .NET array will be abandoned.</param>
     /// <param name="data">Array defining data to be stored in vector.</param>
-    /// <param name="isarray">True if vector is real and imaginary.  False if vector is real only.</param>
+    /// <param name="isComplex">True if vector is real and imaginary.  False if vector is real only.</param>
     /// <param name="dt">Normally 1.  floating point delta for points if any such relationship exists.  For example, the number of Hz in the points or the number of seconds.</param>
-    private void NewState([MarshalAs(UnmanagedType.U1)]bool isNewState, Array data, [MarshalAs(UnmanagedType.U1)]bool isarray, double dt) {
+    private void NewState([MarshalAs(UnmanagedType.U1)]bool isNewState, Array data, [MarshalAs(UnmanagedType.U1)]bool isComplex, double dt) {
 
       // A null array is treated as an empty one, with zero elements and zero points.
       int datacount;
@@ -181,7 +181,7 @@ namespace PelraRel.SA.BelneRel {
 
       // For complex data each point uses two elements, one real in the first half and one
       // imaginary in the second half.
-      if(!isarray){
+      if(!isComplex){
         n = 1;
       }else{
         n = 2;
@@ -189,7 +189,7 @@ namespace PelraRel.SA.BelneRel {
 
       // Points come from integer division, so an odd complex length drops its last element. For
       // example, 7 elements give 3 points.
-      this.NewState(isNewState, data, 0, datacount, isarray, datacount / n, dt);
+      this.NewState(isNewState, data, 0, datacount, isComplex, datacount / n, dt);
 
     }
 
@@ -353,8 +353,8 @@ namespace PelraRel.SA.BelneRel {
     /// <param name="vector1">Output vector 1.</param>
     /// <param name="vector2">Output vecotr 2.</param>
     private void FailIfBothOutputIdentical(DspVector vector1, DspVector vector2){
-      // Casting to object forces a reference comparison, so an overloaded == on DspVector cannot
-      // affect the result. Two null arguments also count as identical and throw.
+      // DspVector does not overload ==, so this is a reference comparison. Two null arguments also
+      // count as identical and throw.
       if(vector1 == vector2)
             {
         throw new ArgumentException("vector used for multiple outputs");
@@ -1030,12 +1030,10 @@ namespace PelraRel.SA.BelneRel {
         }
         int maxPointsInCount;
         int length;
-        int j;
 
-        int n1 = n;
         // This is the point capacity of the new size. For example, Count 9 on a complex vector
         // holds 4 points and leaves the last element unused.
-        maxPointsInCount = value / n1;
+        maxPointsInCount = value / n;
         length = maxPointsInCount;
 
         // Points is read here, before ElementCount changes, so it is clipped against the old
@@ -1054,12 +1052,11 @@ namespace PelraRel.SA.BelneRel {
             }else{
               size = 2;
             }
-            j = size;
             // The real points are copied as one run starting at the old offset, and for complex
             // data the imaginary half is copied separately into the new second half. For example,
             // a real vector at offset 3 with 8 points resized to 5 copies elements 3 through 7.
             Array.Copy(oldData, this.BufferOffset, data, 0, length);
-            if (j == 2) {
+            if (size == 2) {
               Array.Copy(oldData, this.BufferOffset + this.MaxPoints, data, maxPointsInCount, length);
             }
           }
@@ -1095,14 +1092,13 @@ namespace PelraRel.SA.BelneRel {
     /// </summary>
     public int MaxPoints {
       set {
-        int i;
+        int n;
         // One point takes one element when real and two when complex.
         if (!this.ComplexFlag) {
-          i = 1;
+          n = 1;
         } else {
-          i = 2;
+          n = 2;
         }
-        int n = i;
         // This goes through Count, so the same reallocation and copy apply. For example, MaxPoints
         // 100 on a complex vector sets Count to 200, and a negative value ends up as Count 0.
         this.Count = n * value;
@@ -1352,11 +1348,11 @@ namespace PelraRel.SA.BelneRel {
       // The delta survives the swap. The inner array is shared, not copied, and starts at the
       // segment's lower bound.
       double delta = this.DeltaValue;
-      int i = data.Length;
+      int count = data.Length;
       Array array = data.InnerArray();
-      int j = data.InnerLowerBound;
+      int offset = data.InnerLowerBound;
       // The whole segment length becomes both the element count and the real point count.
-      this.NewState(false, array, j, i, false, i, delta);
+      this.NewState(false, array, offset, count, false, count, delta);
       this.DoubleSegment = data;
 
     }
@@ -1374,7 +1370,7 @@ namespace PelraRel.SA.BelneRel {
 
       double delta = this.DeltaValue;
       int count = data.Length;
-      int j = data.InnerLowerBound;
+      int offset = data.InnerLowerBound;
       Array array = data.InnerArray();
       int n;
       if (!isComplex) {
@@ -1383,7 +1379,7 @@ namespace PelraRel.SA.BelneRel {
         n = 2;
       }
       // For example, a complex segment of 8 elements gives 4 points.
-      this.NewState(false, array, j, count, isComplex, count / n, delta);
+      this.NewState(false, array, offset, count, isComplex, count / n, delta);
       this.DoubleSegment = data;
 
     }
@@ -1418,12 +1414,12 @@ namespace PelraRel.SA.BelneRel {
       }
 
       double delta = this.DeltaValue;
-      int i = data.Length;
+      int count = data.Length;
       Array array = data.InnerArray();
-      int j = data.InnerLowerBound;
+      int offset = data.InnerLowerBound;
       // This is the float segment form. The same sharing and offset rules apply as for the double
       // segment form.
-      this.NewState(false, array, j, i, false, i, delta);
+      this.NewState(false, array, offset, count, false, count, delta);
       this.FloatSegment = data;
 
     }
@@ -1441,7 +1437,7 @@ namespace PelraRel.SA.BelneRel {
 
       double delta = this.DeltaValue;
       int count = data.Length;
-      int j = data.InnerLowerBound;
+      int offset = data.InnerLowerBound;
       Array array = data.InnerArray();
       int n;
       if (!isComplex) {
@@ -1451,7 +1447,7 @@ namespace PelraRel.SA.BelneRel {
       }
         // For example, a complex float segment of 13 elements gives 6 points, and the last element
         // is unused.
-        this.NewState(false, array, j, count, isComplex, count / n, delta);
+        this.NewState(false, array, offset, count, isComplex, count / n, delta);
       this.FloatSegment = data;
 
     }
