@@ -82,9 +82,9 @@ namespace ObreTra
             // exits with code 0.
             if (ProcessUtil.ProcessIsExist(GetAssemblyName()))
             {
-                string em = $"This software is already running!!! \r\nCheck Your Environment!!!";
-                Console.WriteLine(em);
-                LogHelper.Error(em);
+                string message = $"This software is already running!!! \r\nCheck Your Environment!!!";
+                Console.WriteLine(message);
+                LogHelper.Error(message);
                 Thread.Sleep(5000);
                 Environment.Exit(0);
             }
@@ -170,7 +170,7 @@ namespace ObreTra
             else
             {
                 double i = 0;
-                Random r = new Random();
+                Random random = new Random();
                 while (i <= DelayLaunchMainProgram)
                 {
                     // Each of the 50 marks stands for 2%. Example: delay 10, i = 3 gives 30% and
@@ -178,9 +178,9 @@ namespace ObreTra
                     var persent = Math.Round((i / DelayLaunchMainProgram) * 100);
                     var sb = new StringBuilder();
                     sb.Append("[");
-                    for (int ii = 1; ii <= 50; ii++)
+                    for (int mark = 1; mark <= 50; mark++)
                     {
-                        if (ii * 2 <= persent)
+                        if (mark * 2 <= persent)
                         {
                             sb.Append(">");
                         }
@@ -195,7 +195,7 @@ namespace ObreTra
 
                     // About half of the intermediate steps are randomly not redrawn; 0% and 100%
                     // are always drawn.
-                    if (!(r.Next(100) <= 50 && persent != 0) || persent == 100)
+                    if (!(random.Next(100) <= 50 && persent != 0) || persent == 100)
                     {
                         // Returning to column 0 overwrites the same console line instead of adding
                         // new ones.
@@ -231,12 +231,10 @@ namespace ObreTra
         /// </summary>
         private static void Excute()
         {
-            ServiceBase[] ServicesToRun;
-            ServicesToRun = new ServiceBase[]
+            ServiceBase.Run(new ServiceBase[]
             {
                  new Main()
-            };
-            ServiceBase.Run(ServicesToRun);
+            });
         }
 
         #region 清理日志文件

@@ -20,8 +20,8 @@ namespace ObreTra.HandleRecStrategy
 
         public override void DoStrategyWork(StrategyContext strategyContext)
         {
-            InterfaceCMDDataEntity ityTemp = Pollution.JsonDeserialize<InterfaceCMDDataEntity>(strategyContext.MJson);
-            ReqCMDData data = ityTemp.Data;
+            InterfaceCMDDataEntity request = Pollution.JsonDeserialize<InterfaceCMDDataEntity>(strategyContext.MJson);
+            ReqCMDData data = request.Data;
             if (data != null)
             {
                 // Only a request that carries a data body updates the timer stamp. The true flag

@@ -16,9 +16,9 @@ namespace ObreTra.HandleRecStrategy
 
         public override void DoStrategyWork(StrategyContext strategyContext)
         {
-            InterfaceFreqCountDataEntity ityTemp =
+            InterfaceFreqCountDataEntity request =
                 Pollution.JsonDeserialize<InterfaceFreqCountDataEntity>(strategyContext.MJson);
-            ReqFreqCountData freqCountData = ityTemp.Data;
+            ReqFreqCountData freqCountData = request.Data;
             // A missing data body is dropped without a reply to the client.
             if (freqCountData != null)
             {

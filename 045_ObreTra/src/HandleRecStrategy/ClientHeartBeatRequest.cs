@@ -15,7 +15,7 @@ namespace ObreTra.HandleRecStrategy
 
         public override void DoStrategyWork(StrategyContext strategyContext)
         {
-            strategyContext.MTcpServerInstance.SendMessage(strategyContext.MReceiveEvent, 200, null);
+            strategyContext.MTcpServerInstance.SendMessage(strategyContext.MReceiveEvent, (int)TcpInterfaceCodeEnum.ServerHeartBeatResponse, null);
         }
     }
 }

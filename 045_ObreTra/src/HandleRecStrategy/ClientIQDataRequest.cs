@@ -20,9 +20,9 @@ namespace ObreTra.HandleRecStrategy
 
         public override void DoStrategyWork(StrategyContext strategyContext)
         {
-            InterfaceCMDDataEntity ityTemp =
+            InterfaceCMDDataEntity request =
                  Pollution.JsonDeserialize<InterfaceCMDDataEntity>(strategyContext.MJson);//turn into IQCMD
-            ReqCMDData data = ityTemp.Data;
+            ReqCMDData data = request.Data;
             if (data != null)
             {
                 // The false flag marks this as an IQ stamp, against true for swept data requests.

@@ -35,12 +35,12 @@ namespace ObreTra.HandleRecStrategy
             strategyContext.MIQInstance.IsNewRequest = true;
             if (strategyContext.MDataInstance.IsSharedMemory == true)
             {
-                IqReqInMemory temStruct = new IqReqInMemory();
+                IqReqInMemory iqReq = new IqReqInMemory();
                 // Reads exactly the size of IqReqInMemory from the IQ request block. The struct
                 // layout must match what the client writes there.
-                byte[] bufferBytes = SharedMemoryManager.GetInstance().ReadFromMemory(strategyContext.MDataInstance.IQRequest, Marshal.SizeOf<IqReqInMemory>(temStruct));
-                temStruct = ByteUtil.BytesToStuct<IqReqInMemory>(bufferBytes);
-                strategyContext.MDataInstance.SetIQDataInMemory(temStruct);
+                byte[] bufferBytes = SharedMemoryManager.GetInstance().ReadFromMemory(strategyContext.MDataInstance.IQRequest, Marshal.SizeOf<IqReqInMemory>(iqReq));
+                iqReq = ByteUtil.BytesToStuct<IqReqInMemory>(bufferBytes);
+                strategyContext.MDataInstance.SetIQDataInMemory(iqReq);
 
                 CPAAnalyzerIQManager.GetInstance().TakeSweepInMemory(true);
                 // In shared-memory mode the preview is sent with no data.
@@ -48,9 +48,9 @@ namespace ObreTra.HandleRecStrategy
             }
             else
             {
-                InterfaceIQDataEntity ityTemp =
+                InterfaceIQDataEntity request =
                     Pollution.JsonDeserialize<InterfaceIQDataEntity>(strategyContext.MJson);
-                TcpServerRecIQData tcpServerRecIQData = ityTemp.Data;
+                TcpServerRecIQData tcpServerRecIQData = request.Data;
                 // With no data body, no preview is sent. The IQ command is still queued below.
                 if (tcpServerRecIQData != null)
                 {

@@ -38,25 +38,25 @@ namespace ObreTra.HandleRecStrategy
             strategyContext.MFrequencyCountInstance.Abort();
             if (strategyContext.MDataInstance.IsSharedMemory == true)
             {
-                SwParamInMemory temStruct = new SwParamInMemory();
+                SwParamInMemory swParam = new SwParamInMemory();
                 // Reads exactly the size of SwParamInMemory from the SA request block. The layout
                 // must match what the client writes there.
-                byte[] bufferBytes = SharedMemoryManager.GetInstance().ReadFromMemory(strategyContext.MDataInstance.SARequest, Marshal.SizeOf<SwParamInMemory>(temStruct));
-                temStruct = ByteUtil.BytesToStuct< SwParamInMemory>(bufferBytes);
+                byte[] bufferBytes = SharedMemoryManager.GetInstance().ReadFromMemory(strategyContext.MDataInstance.SARequest, Marshal.SizeOf<SwParamInMemory>(swParam));
+                swParam = ByteUtil.BytesToStuct< SwParamInMemory>(bufferBytes);
                 strategyContext.MSaInstance.IsNewRequest = true;
-                strategyContext.MDataInstance.SetSWDataInMemory(temStruct);
+                strategyContext.MDataInstance.SetSWDataInMemory(swParam);
                 LogHelper.Info("excute sweptbuckets request PreviewSettings");
                 // In this mode the settings were stored just above, so the preview is computed
                 // from them.
-                string total_req = CPAAnalyzerManager.GetInstance().PreviewSettings();
-                if (temStruct.SweepTimeAuto == 1)
+                string previewSweepTime = CPAAnalyzerManager.GetInstance().PreviewSettings();
+                if (swParam.SweepTimeAuto == 1)
                 {
-                    strategyContext.MDataInstance.SetAutoSweepTimeSecInMemory(System.Convert.ToDouble(total_req));
+                    strategyContext.MDataInstance.SetAutoSweepTimeSecInMemory(System.Convert.ToDouble(previewSweepTime));
                 }
-                LogHelper.Info("Get sweptbuckets request PreviewSettings: " + total_req);
+                LogHelper.Info("Get sweptbuckets request PreviewSettings: " + previewSweepTime);
                 // Unlike the JSON path, the preview value is not returned here. With automatic
                 // sweep time it goes into shared memory instead.
-                strategyContext.MTcpServerInstance.SendMessage(strategyContext.MReceiveEvent, 201, null);//防止swept超时5s
+                strategyContext.MTcpServerInstance.SendMessage(strategyContext.MReceiveEvent, (int)TcpInterfaceCodeEnum.ServerSetResponse, null);//防止swept超时5s
                 strategyContext.MTcpServerInstance.InsertControlCMD(strategyContext.MReceiveEvent, true);
             }
             else
@@ -66,24 +66,24 @@ namespace ObreTra.HandleRecStrategy
                     // Empty JSON ends the request with no reply and no queued command.
                     return;
                 }
-                InterfaceReceiveEntity ityTemp = Pollution.JsonDeserialize<InterfaceReceiveEntity>(strategyContext.MJson);
-                TcpServerReceiveData tcpServerReceiveData = ityTemp.Data;
+                InterfaceReceiveEntity request = Pollution.JsonDeserialize<InterfaceReceiveEntity>(strategyContext.MJson);
+                TcpServerReceiveData tcpServerReceiveData = request.Data;
                 // A missing data body also leaves the client with no reply.
                 if (tcpServerReceiveData != null)
                 {
                     CPAAnalyzerManager.GetInstance().IsNewRequest = true;
                     strategyContext.MDataInstance.SetData(tcpServerReceiveData);
                     LogHelper.Info("excute sweptbuckets request PreviewSettings");
-                    string total_req = CPAAnalyzerManager.GetInstance().PreviewSettings();
+                    string previewSweepTime = CPAAnalyzerManager.GetInstance().PreviewSettings();
                     // The automatic sweep time is stored only when the client asked for an
                     // automatic sweep. The preview string must then be numeric.
                     if (tcpServerReceiveData.Sweep.AutoSweep == 1)
                     {
-                        strategyContext.MDataInstance.SetAutoSweepTimeSec(System.Convert.ToDouble(total_req));
+                        strategyContext.MDataInstance.SetAutoSweepTimeSec(System.Convert.ToDouble(previewSweepTime));
                     }
-                    LogHelper.Info("Get sweptbuckets request PreviewSettings: "+ total_req);
+                    LogHelper.Info("Get sweptbuckets request PreviewSettings: "+ previewSweepTime);
                     // Code 201 carries the preview result back to the client.
-                    strategyContext.MTcpServerInstance.SendMessage(strategyContext.MReceiveEvent, 201, total_req);
+                    strategyContext.MTcpServerInstance.SendMessage(strategyContext.MReceiveEvent, (int)TcpInterfaceCodeEnum.ServerSetResponse, previewSweepTime);
                     strategyContext.MTcpServerInstance.InsertControlCMD(strategyContext.MReceiveEvent, true);
 
                 }

@@ -20,22 +20,22 @@ namespace ObreTra.HandleRecStrategy
         {
             if (strategyContext.MDataInstance.IsSharedMemory == true)
             {
-                StatusInMemory temStruct = new StatusInMemory
+                StatusInMemory status = new StatusInMemory
                 {
                     CpaStatusInMemory = (uint)strategyContext.MDataInstance.CpaStatus,
                     TempratureInMemory = strategyContext.MDataInstance.CPATemperature,
                 };
-                byte[] tempr = ByteUtil.StructToBytes<StatusInMemory>(temStruct);
+                byte[] statusBytes = ByteUtil.StructToBytes<StatusInMemory>(status);
                 // The status struct is written at the start of the status block. No TCP reply is
                 // sent on this path.
-                strategyContext.MSharedMemoryManager.WriteArrayToMemory(strategyContext.MDataInstance.Status, tempr, 0, 0);
+                strategyContext.MSharedMemoryManager.WriteArrayToMemory(strategyContext.MDataInstance.Status, statusBytes, 0, 0);
                 //copy data into memory
             }
             else
             {
                 InterfaceEntity infoTemp = new InterfaceEntity
                 {
-                    Code = 401,
+                    Code = (int)TcpInterfaceCodeEnum.ServerStatus,
                     Data = new SendStatusEntity
                     {
                         Status = DataManager.GetInstance().CpaStatus,

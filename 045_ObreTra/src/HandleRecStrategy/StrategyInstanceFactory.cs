@@ -32,12 +32,12 @@ namespace ObreTra.HandleRecStrategy
                     // The subclass's own name must be an exact member name of
                     // TcpInterfaceCodeEnum, or Enum.Parse throws. The code comes from the name,
                     // not from the CommandType value.
-                    TcpInterfaceCodeEnum tempCodeEnum = (TcpInterfaceCodeEnum)Enum.Parse(typeof(TcpInterfaceCodeEnum), item.GetProperty("CommandType").DeclaringType.Name);
+                    TcpInterfaceCodeEnum commandCode = (TcpInterfaceCodeEnum)Enum.Parse(typeof(TcpInterfaceCodeEnum), item.GetProperty("CommandType").DeclaringType.Name);
                     if (instance != null)
                     {
-                        if (!dicContextCommands.ContainsKey(tempCodeEnum))
+                        if (!dicContextCommands.ContainsKey(commandCode))
                         {
-                            dicContextCommands.Add(tempCodeEnum, instance); ;
+                            dicContextCommands.Add(commandCode, instance); ;
                         }
                     }
                 }

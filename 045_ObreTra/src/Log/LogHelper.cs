@@ -55,10 +55,10 @@ namespace ObreTra.Log
                 string FileName = System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\LOG\\" + LogFileName;
                 if (!CheckLogfileExist()) return;
                 FileStream fs = new FileStream(FileName, System.IO.FileMode.Append);
-                string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "\0\0\0\0" + str;
+                string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "\0\0\0\0" + str;
 
                 StreamWriter sw = new System.IO.StreamWriter(fs);
-                sw.WriteLine(time);
+                sw.WriteLine(line);
                 sw.Close();
                 sw.Dispose();
             }
@@ -107,8 +107,8 @@ namespace ObreTra.Log
         /// <param name="write"></param>
         public static void Info(string write)
         {
-            int LOG = Convert.ToInt32(LocalConfigManager.GetAppSettingValue("RecordLog"));
-            if (LOG == 1)
+            int recordLog = Convert.ToInt32(LocalConfigManager.GetAppSettingValue("RecordLog"));
+            if (recordLog == 1)
             {
                 Log.Info("日志记录:" + write);
             }

@@ -33,9 +33,9 @@ namespace ObreTra.MainThread
         }
         private void ShowVersion()
         {
-            string mes = $@"SignalAnalyzerPhysicsServer Version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString();
-            Console.WriteLine(mes);
-            LogHelper.Info(mes);
+            string message = $@"SignalAnalyzerPhysicsServer Version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            Console.WriteLine(message);
+            LogHelper.Info(message);
         }
         /// <summary>
         /// 启动本地数据库服务,
@@ -48,30 +48,30 @@ namespace ObreTra.MainThread
             {
                 Directory.CreateDirectory(myDBPath);
             }
-            string str = myDBPath + "\\bin\\mysqld.exe";
+            string mysqldPath = myDBPath + "\\bin\\mysqld.exe";
             string defaultsPath = @"..\my.ini";
-            Process process2 = new Process();
-            FileInfo fileInfo = new FileInfo(str);
-            process2.StartInfo.WorkingDirectory = fileInfo.Directory.FullName;
-            process2.StartInfo.FileName = fileInfo.FullName;
-            process2.StartInfo.CreateNoWindow = false;
-            process2.StartInfo.Arguments = "--defaults-file=\"" + defaultsPath + "\"";
-            process2.StartInfo.UseShellExecute = false;
-            process2.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            process2.StartInfo.RedirectStandardOutput = true;
+            Process process = new Process();
+            FileInfo fileInfo = new FileInfo(mysqldPath);
+            process.StartInfo.WorkingDirectory = fileInfo.Directory.FullName;
+            process.StartInfo.FileName = fileInfo.FullName;
+            process.StartInfo.CreateNoWindow = false;
+            process.StartInfo.Arguments = "--defaults-file=\"" + defaultsPath + "\"";
+            process.StartInfo.UseShellExecute = false;
+            process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            process.StartInfo.RedirectStandardOutput = true;
             if (File.Exists(fileInfo.FullName))
             {
-                process2.Start();
-                while (!process2.StandardOutput.EndOfStream)
+                process.Start();
+                while (!process.StandardOutput.EndOfStream)
                 {
-                    string t = process2.StandardOutput.ReadLine();
-                    Console.WriteLine(t);
-                    TcpServerManager.GetInstance().SendMessage(t);
+                    string line = process.StandardOutput.ReadLine();
+                    Console.WriteLine(line);
+                    TcpServerManager.GetInstance().SendMessage(line);
                 }
             }
             else
             {
-                LogHelper.Error("path:" + str + " 找不到文件！！！");
+                LogHelper.Error("path:" + mysqldPath + " 找不到文件！！！");
             }
             LogHelper.Info("Start MariaDB End");
         }
@@ -85,30 +85,30 @@ namespace ObreTra.MainThread
                 {
                     Directory.CreateDirectory(myDBPath);
                 }
-                string str = myDBPath + "\\start.bat";
+                string startBatPath = myDBPath + "\\start.bat";
 
-                Process process2 = new Process();
-                FileInfo fileInfo = new FileInfo(str);
-                process2.StartInfo.WorkingDirectory = fileInfo.Directory.FullName;
-                process2.StartInfo.FileName = fileInfo.FullName;
-                process2.StartInfo.CreateNoWindow = false;
-                process2.StartInfo.UseShellExecute = false;
-                process2.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                process2.StartInfo.RedirectStandardOutput = true;
+                Process process = new Process();
+                FileInfo fileInfo = new FileInfo(startBatPath);
+                process.StartInfo.WorkingDirectory = fileInfo.Directory.FullName;
+                process.StartInfo.FileName = fileInfo.FullName;
+                process.StartInfo.CreateNoWindow = false;
+                process.StartInfo.UseShellExecute = false;
+                process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                process.StartInfo.RedirectStandardOutput = true;
                 if (File.Exists(fileInfo.FullName))
                 {
-                    process2.Start();
+                    process.Start();
                     Thread.Sleep(1000);
-                    while (!process2.StandardOutput.EndOfStream)
+                    while (!process.StandardOutput.EndOfStream)
                     {
-                        string t = process2.StandardOutput.ReadLine();
-                        Console.WriteLine(t);
-                        TcpServerManager.GetInstance().SendMessage(t);
+                        string line = process.StandardOutput.ReadLine();
+                        Console.WriteLine(line);
+                        TcpServerManager.GetInstance().SendMessage(line);
                     }
                 }
                 else
                 {
-                    LogHelper.Error("path:" + str + " 找不到文件！！！");
+                    LogHelper.Error("path:" + startBatPath + " 找不到文件！！！");
                 }
             }
             catch (Exception ex)
@@ -185,20 +185,20 @@ namespace ObreTra.MainThread
             {
                 if (!isAuto)
                 {
-                    Microsoft.Win32.RegistryKey localmachine = Microsoft.Win32.Registry.CurrentUser;
-                    Microsoft.Win32.RegistryKey run = localmachine.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
+                    Microsoft.Win32.RegistryKey currentUser = Microsoft.Win32.Registry.CurrentUser;
+                    Microsoft.Win32.RegistryKey run = currentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
                     string startpath = Process.GetCurrentProcess().MainModule.FileName;
                     run.SetValue("频谱分析服务.exe", startpath);
                     run.Close();
-                    localmachine.Close();
+                    currentUser.Close();
                 }
                 else
                 {
-                    Microsoft.Win32.RegistryKey localmachine = Microsoft.Win32.Registry.CurrentUser;
-                    Microsoft.Win32.RegistryKey run = localmachine.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
+                    Microsoft.Win32.RegistryKey currentUser = Microsoft.Win32.Registry.CurrentUser;
+                    Microsoft.Win32.RegistryKey run = currentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
                     run.DeleteValue("频谱分析服务.exe", false);
                     run.Close();
-                    localmachine.Close();
+                    currentUser.Close();
                 }
             }
             catch (Exception)
@@ -230,8 +230,7 @@ namespace ObreTra.MainThread
         /// <returns></returns>
         private static string GetRelativeHadsPath()
         {
-            string hadsPath = System.IO.Path.GetFullPath(Environment.CurrentDirectory+@"\..\..\..\..\..\SAHardwareControl\etc\");
-            return hadsPath;
+            return System.IO.Path.GetFullPath(Environment.CurrentDirectory+@"\..\..\..\..\..\SAHardwareControl\etc\");
         }
     }
 }

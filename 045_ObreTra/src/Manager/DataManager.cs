@@ -1,5 +1,6 @@
 using System;
 using System.Timers;
+using ObreTra.Common;
 using ObreTra.Device.CPAAnalyzer;
 using ObreTra.Utils;
 
@@ -243,7 +244,7 @@ namespace ObreTra.Manager
             {
                 InterfaceEntity entity = new InterfaceEntity()
                 {
-                    Code = 401,
+                    Code = (int)TcpInterfaceCodeEnum.ServerStatus,
                     Data = new SendStatusEntity()
                     {
                         Status = CpaStatus,
@@ -314,7 +315,7 @@ namespace ObreTra.Manager
             {
                 InterfaceEntity entity = new InterfaceEntity()
                 {
-                    Code = 401,
+                    Code = (int)TcpInterfaceCodeEnum.ServerStatus,
                     Data = new SendStatusEntity()
                     {
                         Status = CpaStatus,

@@ -23,7 +23,7 @@ namespace ObreTra.Manager
 
         public List<Action> Actions { get; private set; }
 
-        private void ExecuteActions(object a)
+        private void ExecuteActions(object state)
         {
             Actions.ForEach(i =>
             {

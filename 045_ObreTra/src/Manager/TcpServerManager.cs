@@ -64,10 +64,9 @@ namespace ObreTra.Manager
                 if (dic.TryGetValue(e.Address, out byte[] bytes))
                 {
                     //字节集合
-                    var bytessum = bytes.Concat(e.Data);
-                    byte[] b = bytessum.ToArray();
-                    dic.TryUpdate(e.Address, b, bytes);
-                    bytes = b;
+                    byte[] merged = bytes.Concat(e.Data).ToArray();
+                    dic.TryUpdate(e.Address, merged, bytes);
+                    bytes = merged;
                 }
                 else
                 {
@@ -80,8 +79,8 @@ namespace ObreTra.Manager
                     byte[] head = new byte[headLength];//帧头所在内存空间
 
                     Buffer.BlockCopy(bytes, 0, head, 0, headLength);
-                    bool isTure = CompareHeaderData(head);
-                    if (isTure)
+                    bool isHeader = CompareHeaderData(head);
+                    if (isHeader)
                     {
                         byte[] jsonlength = new byte[9];
                         for (int i = 0; i < jsonlength.Length; i++)
@@ -127,17 +126,17 @@ namespace ObreTra.Manager
 
         private bool HandleRecJsonData(byte[] jsonData, ReceiveEvent e)
         {
-            string mdata = ByteUtil.GetStringByAscii(jsonData);
-            var data = mdata.JsonDeserialize<InterfaceEntity>();
+            string json = ByteUtil.GetStringByAscii(jsonData);
+            var data = json.JsonDeserialize<InterfaceEntity>();
             if (data != null)
             {
-                LogHelper.Info("Server Rec " + e.Address + " Json Deserialize Success " + mdata.TrimEnd());
+                LogHelper.Info("Server Rec " + e.Address + " Json Deserialize Success " + json.TrimEnd());
                 try
                 {
                     TcpInterfaceCodeEnum tcpCode = (TcpInterfaceCodeEnum)Enum.Parse(typeof(TcpInterfaceCodeEnum), System.Enum.GetName(typeof(TcpInterfaceCodeEnum), data.Code));
                     ///策略用户
-                    StrategyUser mstu = new StrategyUser(tcpCode, mdata, e);
-                    mstu.StartInvokingStrategy();
+                    StrategyUser strategyUser = new StrategyUser(tcpCode, json, e);
+                    strategyUser.StartInvokingStrategy();
                     return true;
                 }
                 catch
@@ -148,8 +147,8 @@ namespace ObreTra.Manager
             }
             else
             {
-                SendMessage(e, 504);
-                LogHelper.Info("Server Rec " + e.Address + " Json Deserialize Failed " + mdata.TrimEnd());
+                SendMessage(e, (int)TcpInterfaceCodeEnum.JsonException);
+                LogHelper.Info("Server Rec " + e.Address + " Json Deserialize Failed " + json.TrimEnd());
                 return false;
             }
         }
@@ -178,7 +177,7 @@ namespace ObreTra.Manager
                 DataManager.GetInstance().CpaStatus = BitUtil.SetBit(DataManager.GetInstance().CpaStatus, 5, true);
                 InterfaceEntity res = new InterfaceEntity
                 {
-                    Code = 402,
+                    Code = (int)TcpInterfaceCodeEnum.ServerMessage,
                     Data = new SendMessageEntity
                     {
                         Message = "The object reference is not set to the instance of the object",
@@ -202,7 +201,7 @@ namespace ObreTra.Manager
             {
                 InterfaceEntity res = new InterfaceEntity
                 {
-                    Code = 401,
+                    Code = (int)TcpInterfaceCodeEnum.ServerStatus,
                     Data = new SendStatusEntity
                     {
                         Status = DataManager.GetInstance().CpaStatus,
@@ -264,7 +263,7 @@ namespace ObreTra.Manager
         {
             InterfaceEntity res = new InterfaceEntity
             {
-                Code = 402,
+                Code = (int)TcpInterfaceCodeEnum.ServerMessage,
                 Data = new SendMessageEntity
                 {
                     Message = message,
@@ -276,7 +275,7 @@ namespace ObreTra.Manager
         {
             InterfaceEntity res = new InterfaceEntity
             {
-                Code = 205,
+                Code = (int)TcpInterfaceCodeEnum.ServerLimitResponse,
                 Data = data
             };
             Send(e.Address.Split(':')[0], Convert.ToInt32(e.Address.Split(':')[1]), res);
@@ -288,14 +287,14 @@ namespace ObreTra.Manager
             {
                 res = new InterfaceEntity
                 {
-                    Code = 203
+                    Code = (int)TcpInterfaceCodeEnum.ServerIQSetResponse
                 };
             }
             else
             {
                 res = new InterfaceEntity
                 {
-                    Code = 203,
+                    Code = (int)TcpInterfaceCodeEnum.ServerIQSetResponse,
                     Data = data
                 };
             }
@@ -319,7 +318,7 @@ namespace ObreTra.Manager
             {
                 CPAAnalyzerCMDEntity cmd = new CPAAnalyzerCMDEntity
                 {
-                    Source = (IsSet) ? 101 : 102,
+                    Source = (IsSet) ? (int)TcpInterfaceCodeEnum.ClientSetRequest : (int)TcpInterfaceCodeEnum.ClientDataRequest,
                     IPAddress = e.Address,
                     CMDCode = 102,
                     Executing = false
@@ -352,7 +351,7 @@ namespace ObreTra.Manager
                 {
                     CPAAnalyzerCMDEntity cmd = new CPAAnalyzerCMDEntity
                     {
-                        Source = (IsSet) ? 103 : 104,
+                        Source = (IsSet) ? (int)TcpInterfaceCodeEnum.ClientIQSetRequest : (int)TcpInterfaceCodeEnum.ClientIQDataRequest,
                         IPAddress = e.Address,
                         CMDCode = 103,
                         Executing = false
@@ -380,21 +379,21 @@ namespace ObreTra.Manager
         private void Send(string ip, int port, InterfaceEntity resp)
         {
             string jsonData = resp.JsonSerialize();
-            byte[] hd_data = "@CPA-FRAME#".GetBytesByAscii(); //字符输出共11位
-            byte[] jsondata = jsonData.GetBytesByAscii();
-            byte[] jsonSize = jsondata.Length.ToString().GetBytesByAscii();
+            byte[] header = "@CPA-FRAME#".GetBytesByAscii(); //字符输出共11位
+            byte[] jsonBytes = jsonData.GetBytesByAscii();
+            byte[] jsonSize = jsonBytes.Length.ToString().GetBytesByAscii();
             if (jsonSize.Count() < 9)
             {
-                byte[] nine = new byte[9 - jsonSize.Count()];
-                for (int i = 0; i < nine.Length; i++)
+                byte[] padding = new byte[9 - jsonSize.Count()];
+                for (int i = 0; i < padding.Length; i++)
                 {
-                    nine[i] = 48;
+                    padding[i] = 48;
                 }
-                tcpServer.Send(new IPEndPoint(IPAddress.Parse(ip), port), hd_data.Concat(nine).Concat(jsonSize).Concat(jsondata).ToArray());
+                tcpServer.Send(new IPEndPoint(IPAddress.Parse(ip), port), header.Concat(padding).Concat(jsonSize).Concat(jsonBytes).ToArray());
             }
             else
             {
-                tcpServer.Send(new IPEndPoint(IPAddress.Parse(ip), port), hd_data.Concat(jsonSize).Concat(jsondata).ToArray());
+                tcpServer.Send(new IPEndPoint(IPAddress.Parse(ip), port), header.Concat(jsonSize).Concat(jsonBytes).ToArray());
             }
 
         }

@@ -13,11 +13,11 @@ namespace ObreTra.Utils
             // so the result always has one entry per line. Parsing uses the current culture.
             if (!System.IO.File.Exists(filePath)) return null;
 
-            var ss = System.IO.File.ReadAllLines(filePath);
-            var res = new double[ss.Length];
-            for (int i = 0; i < ss.Length; i++)
+            var lines = System.IO.File.ReadAllLines(filePath);
+            var res = new double[lines.Length];
+            for (int i = 0; i < lines.Length; i++)
             {
-                if (double.TryParse(ss[i], out var val))
+                if (double.TryParse(lines[i], out var val))
                 {
                     res[i] = val;
                 }

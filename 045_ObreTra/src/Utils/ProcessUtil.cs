@@ -15,41 +15,41 @@ namespace ObreTra.Utils
         /// </summary>
         public static void StartProcess(string processPath, Action<string> onReceive)
         {
-            var Process = new Process();
-            var fi = new FileInfo(processPath);
-            Process.StartInfo.WorkingDirectory =fi.Directory.FullName;
-            Process.StartInfo.FileName = fi.FullName; 
-            Process.StartInfo.CreateNoWindow = false;
-            Process.StartInfo.UseShellExecute = false;
-            Process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            Process.StartInfo.RedirectStandardOutput = true;
-            if (System.IO.File.Exists(fi.FullName))
+            var process = new Process();
+            var fileInfo = new FileInfo(processPath);
+            process.StartInfo.WorkingDirectory =fileInfo.Directory.FullName;
+            process.StartInfo.FileName = fileInfo.FullName; 
+            process.StartInfo.CreateNoWindow = false;
+            process.StartInfo.UseShellExecute = false;
+            process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            process.StartInfo.RedirectStandardOutput = true;
+            if (System.IO.File.Exists(fileInfo.FullName))
             {
-                Process.Start();
-                while (!Process.StandardOutput.EndOfStream)
+                process.Start();
+                while (!process.StandardOutput.EndOfStream)
                 {
-                    var tmp = Process.StandardOutput.ReadLine();
-                    if (tmp == null) 
+                    var line = process.StandardOutput.ReadLine();
+                    if (line == null) 
                     {
                         continue;
                     }
 
                     // Output containing this .NET null-reference message marks startup as failed;
                     // nothing here sets the flag back to true.
-                    if (tmp.Contains("未将对象引用设置到对象的实例"))
+                    if (line.Contains("未将对象引用设置到对象的实例"))
                     {
                         ObreTra.Manager.DataManager.GetInstance().IsStartSuccess = false;
                     }
                     // Each output line goes to the console, to TCP clients, and to the log, in
                     // that order.
-                    Console.WriteLine(tmp);
-                    Manager.TcpServerManager.GetInstance().SendMessage(tmp);
-                    Log.LogHelper.Info("From UpdateCalibrationData: " + tmp);
+                    Console.WriteLine(line);
+                    Manager.TcpServerManager.GetInstance().SendMessage(line);
+                    Log.LogHelper.Info("From UpdateCalibrationData: " + line);
                 }
 
-                Process.WaitForExit();
+                process.WaitForExit();
 
-                onReceive(Process.ExitCode.ToString());
+                onReceive(process.ExitCode.ToString());
                 return;
             }
 
@@ -58,8 +58,7 @@ namespace ObreTra.Utils
 
         public static bool ProcessIsExist(string processName)
         {
-            var processList = Process.GetProcessesByName(processName);
-            return processList.Length > 0;
+            return Process.GetProcessesByName(processName).Length > 0;
         }
 
         /// <summary>

@@ -56,12 +56,12 @@ namespace ObreTra.Utils
             return res;
         }
 
-        public static void DoubToPow(double val, out double a, out long b)
+        public static void DoubToPow(double val, out double mantissa, out long exponent)
         {
-            // Example: 943396 gives a ≈ 9.434 and b = 5.
+            // Example: 943396 gives mantissa ≈ 9.434 and exponent = 5.
             double pow = Math.Floor(Math.Log10(Math.Abs(val)));
-            a = val / Math.Pow(10, pow);
-            b = (long)pow;
+            mantissa = val / Math.Pow(10, pow);
+            exponent = (long)pow;
         }
 
         /// <summary>

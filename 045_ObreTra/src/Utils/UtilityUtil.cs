@@ -41,24 +41,24 @@ namespace ObreTra.Utils
         /// </summary>
         public static void RecursionGetRegistryValue(Microsoft.Win32.RegistryKey parent, string keyName, string[] valueName, List<string> result)
         {
-            using (var c = parent.OpenSubKey(keyName, false))
+            using (var key = parent.OpenSubKey(keyName, false))
             {
-                if (c != null)
+                if (key != null)
                 {
-                    string[] valueNames = c.GetValueNames();
+                    string[] valueNames = key.GetValueNames();
                     foreach (var subvalueName in valueNames)
                     {
                         if (valueName.Any(item => item.Equals(subvalueName, StringComparison.CurrentCultureIgnoreCase)))
                         {
                             // A null value adds an empty string, so every matching value name adds
                             // exactly one entry.
-                            result.Add(c.GetValue(subvalueName) == null ? string.Empty : c.GetValue(subvalueName).ToString());
+                            result.Add(key.GetValue(subvalueName) == null ? string.Empty : key.GetValue(subvalueName).ToString());
                         }
                     }
-                    string[] subKeyNames = c.GetSubKeyNames();
+                    string[] subKeyNames = key.GetSubKeyNames();
                     foreach (var subitemKeyName in subKeyNames)
                     {
-                        RecursionGetRegistryValue(c, subitemKeyName, valueName, result);
+                        RecursionGetRegistryValue(key, subitemKeyName, valueName, result);
                     }
                 }
             }

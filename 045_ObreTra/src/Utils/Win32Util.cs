@@ -61,9 +61,9 @@ namespace ObreTra.Utils
                 }
             }
             ObjectQuery oQueryUSBHub = new SelectQuery("select * from Win32_USBHub");
-            using (var wQueryUSBController = new ManagementObjectSearcher(oQueryUSBHub))
+            using (var wQueryUSBHub = new ManagementObjectSearcher(oQueryUSBHub))
             {
-                foreach (ManagementObject item in wQueryUSBController.Get())
+                foreach (ManagementObject item in wQueryUSBHub.Get())
                 {
                     res.Add($"{item["Name"]},{item["Description"]}");
                 }

@@ -53,7 +53,7 @@ namespace ObreTra.Device.CPAAnalyzer
         private ArrayList m_AutoAlignments;
         private ArrayList m_alignmentBatchRequests;
         private AutoResetEvent m_autoResetEvent = new AutoResetEvent(false);
-        private BatchRequest m_AutoAlignmentBathRequest;
+        private BatchRequest m_AutoAlignmentBatchRequest;
         private BatchRequest m_powerUpAlignmentsBatchRequest;
         private BatchRequest m_requiredPowerUpAlignmentsBatchRequest;
         private BatchRequest m_alignAllNowAlignmentsBatchRequest;
@@ -811,7 +811,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 return;
             }
             m_AutoAlignments = new ArrayList();
-            List<AlignmentRequest> ends = new List<AlignmentRequest>(m_alignAllNowAlignments.Cast<AlignmentRequest>());
+            List<AlignmentRequest> alignAllNowRequests = new List<AlignmentRequest>(m_alignAllNowAlignments.Cast<AlignmentRequest>());
             // Bits 0 to 6 map to enum values 0 to 6. A bit whose name is not in the align-all-now
             // list is ignored.
             for (int i = 0; i < 7; i++)
@@ -819,7 +819,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 if (ObreTra.Utils.BitUtil.GetBit(value, i))
                 {
                     string name = AlignmentNameMethods.GetStringValue((AlignmentNameEnum)i);
-                    AlignmentRequest result = ends.Find(a => a.AlignmentName().Equals(name));
+                    AlignmentRequest result = alignAllNowRequests.Find(a => a.AlignmentName().Equals(name));
                     if (result != null)
                     {
                         m_AutoAlignments.Add(result);
@@ -830,16 +830,16 @@ namespace ObreTra.Device.CPAAnalyzer
             {
                 // A new batch object is built on every call, so the Contains check always adds it,
                 // and the abort list grows by one batch per auto run.
-                m_AutoAlignmentBathRequest = (BatchRequest)m_requestFactory.ConstructRequest("Batch");
-                m_AutoAlignmentBathRequest.Complete += PelraRel.Physics.Batch.EventShim.Create(this.BatchCompleted);
+                m_AutoAlignmentBatchRequest = (BatchRequest)m_requestFactory.ConstructRequest("Batch");
+                m_AutoAlignmentBatchRequest.Complete += PelraRel.Physics.Batch.EventShim.Create(this.BatchCompleted);
                 // The batch holds a reference to this call's m_AutoAlignments list; the next call
                 // builds a new list.
-                m_AutoAlignmentBathRequest.Requests = m_AutoAlignments;
-                if (!m_alignmentBatchRequests.Contains(m_AutoAlignmentBathRequest))
-                    m_alignmentBatchRequests.Add(m_AutoAlignmentBathRequest);
+                m_AutoAlignmentBatchRequest.Requests = m_AutoAlignments;
+                if (!m_alignmentBatchRequests.Contains(m_AutoAlignmentBatchRequest))
+                    m_alignmentBatchRequests.Add(m_AutoAlignmentBatchRequest);
                 WriteAlignHistoryHeader("AutoAlignment");
-                SetupAlignmentHeader(m_AutoAlignmentBathRequest, 0);
-                StartBatchRequestTask(m_AutoAlignmentBathRequest);
+                SetupAlignmentHeader(m_AutoAlignmentBatchRequest, 0);
+                StartBatchRequestTask(m_AutoAlignmentBatchRequest);
             }
         }
 
@@ -871,7 +871,7 @@ namespace ObreTra.Device.CPAAnalyzer
             // Code 402 marks an alignment progress message sent to connected clients.
             InterfaceEntity interfaceEntity = new InterfaceEntity()
             {
-                Code = 402,
+                Code = (int)TcpInterfaceCodeEnum.ServerMessage,
                 Data = new SendMessageEntity
                 {
                     Message = message

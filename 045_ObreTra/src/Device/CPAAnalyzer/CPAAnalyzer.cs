@@ -44,7 +44,7 @@ namespace ObreTra.Device.CPAAnalyzer
         private Thread thread;
         public SweptBucketsRequest sweptBucketsRequest;
         private ResourceLockRequest ResourceLockRequest;
-        private PelraRel.SAPhysics.ResourceLock.CompleteEventHandler m_ResourceLockCompeteEventHandler;
+        private PelraRel.SAPhysics.ResourceLock.CompleteEventHandler m_ResourceLockCompleteEventHandler;
         private int m_defaultPort = 3574;
         private object completeLock = new object();
         private AutoResetEvent m_IQWait = new AutoResetEvent(false);
@@ -190,18 +190,18 @@ namespace ObreTra.Device.CPAAnalyzer
                     if (configs.optCRW == true) opts.Add("CRW");
                     if (configs.opt107 == true) opts.Add("107");
                     StringBuilder builder = new StringBuilder(configs.ProductFamilyMember.GetModelName() + " ");
-                    foreach (string ia in opts) builder.Append(" " + ia);
+                    foreach (string option in opts) builder.Append(" " + option);
                     LogHelper.Info($"new ServerConstruction");
                     this.serverConstructor = new ServerConstruction();
-                    List<ConstructionSpecifier> iaa = new List<ConstructionSpecifier>();
+                    List<ConstructionSpecifier> specifiers = new List<ConstructionSpecifier>();
                     LogHelper.Info($"new ConstructionSpecifier");
-                    iaa.Add(new ConstructionSpecifier(configs.PciAddress, configs.DeviceAddress));
+                    specifiers.Add(new ConstructionSpecifier(configs.PciAddress, configs.DeviceAddress));
                     LogHelper.Info($"PhysicsServer m_server init Start");
                     server =
                         (PhysicsServer)
                         serverConstructor.Construct(m_hadshwpath, configs.ProductFamilyMember.GetModelNumber(), configs.Model,
                             (String[])opts.ToArray(typeof(string)), configs.SerialNumber,
-                            iaa, 0);
+                            specifiers, 0);
                     LogHelper.Info($"PhysicsServer m_server init Success");
                     this.server.Init();
                     this.server.Port = m_port;
@@ -243,9 +243,9 @@ namespace ObreTra.Device.CPAAnalyzer
                 string fullHadsPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Basicsconfig\HardwareInfo\");
                 string physicsFamily = "Genova";
                 string modelNumber = "N9020A";
-                List<string> s = new List<string>(options);
-                s.Sort();
-                options = s.ToArray();
+                List<string> sortedOptions = new List<string>(options);
+                sortedOptions.Sort();
+                options = sortedOptions.ToArray();
                 controlFactory = Task<SAHardwareControlFactory>.Factory.StartNew(() => SAHardwareControlFactory.Instance).Result;
 
                 Task.Factory.StartNew(() => controlFactory.Construct(fullHadsPath, modelNumber, physicsFamily, options, 0)).Wait();
@@ -289,16 +289,16 @@ namespace ObreTra.Device.CPAAnalyzer
                     sweptBucketsRequest.DataSourceLocationType = PelraRel.Physics.DataSource.LocationType.Local;
                     sweptBucketsRequest.DataSourceSimulationType = PelraRel.Physics.DataSource.SimulationType.Normal;
                     ResourceLockRequest = (ResourceLockRequest)requestFactory.ConstructRequest("ResourceLock");
-                    m_ResourceLockCompeteEventHandler = ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.CompleteEventHandler)ResourceLockComplete);
-                    ResourceLockRequest.Complete += m_ResourceLockCompeteEventHandler;
+                    m_ResourceLockCompleteEventHandler = ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.CompleteEventHandler)ResourceLockComplete);
+                    ResourceLockRequest.Complete += m_ResourceLockCompleteEventHandler;
                     sweptBucketsRequest.TGState = false;
                     sweptBucketsRequest.InternalTGState = false;
                     sweptBucketsRequest.TGTriggerSource = PelraRel.Physics.SourceTriggerSource.Video;
                     sweptBucketsRequest.TGAmplitudeStart = -10;
                     sweptBucketsRequest.TGAmplitudeStop = -10;
                 }
-                RequestTypesList sTempClass = new RequestTypesList(m_ConnectTo, json);
-                string[] names = sTempClass.List;
+                RequestTypesList requestTypesList = new RequestTypesList(m_ConnectTo, json);
+                string[] names = requestTypesList.List;
                 Array.Sort(names);
 
             }
@@ -309,11 +309,11 @@ namespace ObreTra.Device.CPAAnalyzer
 
         }
 
-        private void ResourceLockComplete(object sender, object msvc)
+        private void ResourceLockComplete(object sender, object outputs)
         {
             try
             {
-                PelraRel.SAPhysics.ResourceLock.CompleteEventArgs args = (PelraRel.SAPhysics.ResourceLock.CompleteEventArgs)msvc;
+                PelraRel.SAPhysics.ResourceLock.CompleteEventArgs args = (PelraRel.SAPhysics.ResourceLock.CompleteEventArgs)outputs;
                 if (args.SuccessfulAcquire)
                 {
                     sweptBucketsRequest.ResourceHandle = args.ResourcesAcquiredHandle;
@@ -341,8 +341,8 @@ namespace ObreTra.Device.CPAAnalyzer
                 sweptBucketsRequest.DataSourceLocationType = PelraRel.Physics.DataSource.LocationType.Local;
                 sweptBucketsRequest.DataSourceSimulationType = PelraRel.Physics.DataSource.SimulationType.Normal;
                 ResourceLockRequest = (ResourceLockRequest)requestFactory.ConstructRequest("ResourceLock");
-                m_ResourceLockCompeteEventHandler = ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.CompleteEventHandler)ResourceLockComplete);
-                ResourceLockRequest.Complete += m_ResourceLockCompeteEventHandler;
+                m_ResourceLockCompleteEventHandler = ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.CompleteEventHandler)ResourceLockComplete);
+                ResourceLockRequest.Complete += m_ResourceLockCompleteEventHandler;
                 sweptBucketsRequest.TGState = false;
                 sweptBucketsRequest.InternalTGState = false;
                 sweptBucketsRequest.TGTriggerSource = PelraRel.Physics.SourceTriggerSource.Video;
@@ -552,9 +552,9 @@ namespace ObreTra.Device.CPAAnalyzer
         {
 
             HWCapabilityRequest hwCapabilityRequest = (HWCapabilityRequest)requestFactory.ConstructRequest("HWCapability");
-            PelraRel.SAPhysics.HWCapability.CompleteEventArgs hWCapacity = hwCapabilityRequest.PreviewSettings();
+            PelraRel.SAPhysics.HWCapability.CompleteEventArgs hwCapability = hwCapabilityRequest.PreviewSettings();
             LimitData limitData = new LimitData();
-            limitData.MaxIQPoint = hWCapacity.MaxIQPoints;
+            limitData.MaxIQPoint = hwCapability.MaxIQPoints;
 
             return limitData;
         }

@@ -13,6 +13,7 @@ using System.Linq;
 using System.Runtime.Remoting;
 using System.Threading;
 using System.Threading.Tasks;
+using ObreTra.Common;
 using ObreTra.Log;
 using ObreTra.Manager;
 using ObreTra.Utils;
@@ -189,7 +190,7 @@ namespace ObreTra.Device.CPAAnalyzer
             PhysicsResultEventArgs physicsResultEventArgs = (PhysicsResultEventArgs)args;
             // The result is computed but not used. The wait in AbortRequest is released whatever
             // the outcome.
-            bool b = IsAbortSuccessful(physicsResultEventArgs);
+            bool successful = IsAbortSuccessful(physicsResultEventArgs);
             // Always signalled, so AbortRequest returns even when the abort was not reported as
             // successful.
             this.abortCompleted.Set();
@@ -198,22 +199,22 @@ namespace ObreTra.Device.CPAAnalyzer
         private bool IsAbortSuccessful(PhysicsResultEventArgs args)
         {
             PhysicsInformation[] physicsInformations = args.ResultInformation;
-            bool b = false;
-            foreach (PhysicsInformation pI in physicsInformations)
+            bool successful = false;
+            foreach (PhysicsInformation information in physicsInformations)
             {
                 // Only the first information entry with this number decides the result. It counts
                 // as success only if its severity is Informational. If no entry has the number,
                 // the result is false.
-                if (pI.Number == 100)
+                if (information.Number == 100)
                 {
-                    if (pI.Severity == InformationType.Informational)
+                    if (information.Severity == InformationType.Informational)
                     {
-                        b = true;
+                        successful = true;
                     }
                     break;
                 }
             }
-            return b;
+            return successful;
         }
 
         private void OnStartSend()
@@ -478,47 +479,47 @@ namespace ObreTra.Device.CPAAnalyzer
             }
 
             //从共享内存中获取请求参数
-            IqReqInMemory tciq = DataManager.GetInstance().IqReqData;
+            IqReqInMemory iqReq = DataManager.GetInstance().IqReqData;
             // Raw keeps the device format. The completion handler then takes
             // PhysicsResultEventArgs.Data and copies that buffer directly into shared memory.
             m_IQPairsRequest.DataFormat = DataFormat.Raw;
             //初始化Request参数
-            m_IQPairsRequest.CenterFrequency = tciq.CenterFrequency;
-            m_IQPairsRequest.IFBW = tciq.IFBW;
-            m_IQPairsRequest.AcquisitionTime = tciq.AcquisitionTime;
-            m_IQPairsRequest.AcquisitionPoints = tciq.AcquisitionPoints;
-            m_IQPairsRequest.DodgeSpurs = Convert.ToBoolean(tciq.DodgeSpurs);
-            m_IQPairsRequest.IFGain = tciq.IFGain;
-            m_IQPairsRequest.IFGainOffset = tciq.IFGainOffset;
-            m_IQPairsRequest.IFType = (IFTypes)tciq.IFType;
-            m_IQPairsRequest.IFWideMax = Convert.ToBoolean(tciq.IFWideMax);
-            m_IQPairsRequest.IQAccuracyMode = Convert.ToBoolean(tciq.IQAccuracyMode);
-            m_IQPairsRequest.MechAttenuation = tciq.MechAttenuation;
-            m_IQPairsRequest.PreAmpMode = (PreAmpMode)tciq.PreAmpMode;
-            m_IQPairsRequest.PreFilterBW = tciq.PreFilterBW;
-            m_IQPairsRequest.PreFilterEnable = (PreFilterEnable)tciq.PreFilterEnable;
-            m_IQPairsRequest.TimeCorrections = (OnOff)tciq.TimeCorrections;
-            m_IQPairsRequest.VideoDecimation = tciq.VideoDecimation;
-            m_IQPairsRequest.VideoDecimationMode = (AutoManual)tciq.VideoDecimationMode;
+            m_IQPairsRequest.CenterFrequency = iqReq.CenterFrequency;
+            m_IQPairsRequest.IFBW = iqReq.IFBW;
+            m_IQPairsRequest.AcquisitionTime = iqReq.AcquisitionTime;
+            m_IQPairsRequest.AcquisitionPoints = iqReq.AcquisitionPoints;
+            m_IQPairsRequest.DodgeSpurs = Convert.ToBoolean(iqReq.DodgeSpurs);
+            m_IQPairsRequest.IFGain = iqReq.IFGain;
+            m_IQPairsRequest.IFGainOffset = iqReq.IFGainOffset;
+            m_IQPairsRequest.IFType = (IFTypes)iqReq.IFType;
+            m_IQPairsRequest.IFWideMax = Convert.ToBoolean(iqReq.IFWideMax);
+            m_IQPairsRequest.IQAccuracyMode = Convert.ToBoolean(iqReq.IQAccuracyMode);
+            m_IQPairsRequest.MechAttenuation = iqReq.MechAttenuation;
+            m_IQPairsRequest.PreAmpMode = (PreAmpMode)iqReq.PreAmpMode;
+            m_IQPairsRequest.PreFilterBW = iqReq.PreFilterBW;
+            m_IQPairsRequest.PreFilterEnable = (PreFilterEnable)iqReq.PreFilterEnable;
+            m_IQPairsRequest.TimeCorrections = (OnOff)iqReq.TimeCorrections;
+            m_IQPairsRequest.VideoDecimation = iqReq.VideoDecimation;
+            m_IQPairsRequest.VideoDecimationMode = (AutoManual)iqReq.VideoDecimationMode;
 
-            m_IQPairsRequest.TriggerLevel = tciq.TriggerLevel;
-            m_IQPairsRequest.TriggerDelay = tciq.TriggerDelay;
-            m_IQPairsRequest.TriggerHoldoff = tciq.TriggerHoldoff;
+            m_IQPairsRequest.TriggerLevel = iqReq.TriggerLevel;
+            m_IQPairsRequest.TriggerDelay = iqReq.TriggerDelay;
+            m_IQPairsRequest.TriggerHoldoff = iqReq.TriggerHoldoff;
             // Later set to 0 again further down, so the shared-memory timeout has no lasting
             // effect.
-            m_IQPairsRequest.TriggerTimeout = tciq.TriggerTimeOut;
+            m_IQPairsRequest.TriggerTimeout = iqReq.TriggerTimeOut;
 
-            m_IQPairsRequest.FrameTrigOffsetOnce = tciq.FrameTrigOffsetOnce;
-            m_IQPairsRequest.FrameTriggerPeriod = tciq.FrameTriggerPeriod;
-            m_IQPairsRequest.FrameTriggerSync = (PeriodTrigSyncSource)tciq.FrameTriggerSync;
-            m_IQPairsRequest.TriggerSlope = (TriggerSlope)tciq.TriggerSlope;
-            m_IQPairsRequest.TriggerSource = (TriggerSource)tciq.TriggerSource;
+            m_IQPairsRequest.FrameTrigOffsetOnce = iqReq.FrameTrigOffsetOnce;
+            m_IQPairsRequest.FrameTriggerPeriod = iqReq.FrameTriggerPeriod;
+            m_IQPairsRequest.FrameTriggerSync = (PeriodTrigSyncSource)iqReq.FrameTriggerSync;
+            m_IQPairsRequest.TriggerSlope = (TriggerSlope)iqReq.TriggerSlope;
+            m_IQPairsRequest.TriggerSource = (TriggerSource)iqReq.TriggerSource;
 
             m_IQPairsRequest.Trigger1Output = TriggerOutType.None;
             m_IQPairsRequest.Trigger2Output = TriggerOutType.None;
 
             m_IQPairsRequest.FrequencyReferenceSource = DataManager.GetInstance().Detected;
-            m_IQPairsRequest.SignalInput = (SignalInput)tciq.SignalInput;
+            m_IQPairsRequest.SignalInput = (SignalInput)iqReq.SignalInput;
 
             m_IQPairsRequest.FrequencyMaskTriggerSetup = new FrequencyMaskTriggerSetup()
             {
@@ -536,9 +537,9 @@ namespace ObreTra.Device.CPAAnalyzer
 
             // Unlike the TCP path, dither and LO mode come straight from the shared-memory request
             // rather than from the swept-buckets request fetched above.
-            m_IQPairsRequest.ADCDirect = Convert.ToBoolean(tciq.ADCDirect);
-            m_IQPairsRequest.ADCDither = (ADCDitherMode)tciq.ADCDither;
-            m_IQPairsRequest.LOMode = (LOMode)tciq.LOMode;
+            m_IQPairsRequest.ADCDirect = Convert.ToBoolean(iqReq.ADCDirect);
+            m_IQPairsRequest.ADCDither = (ADCDitherMode)iqReq.ADCDither;
+            m_IQPairsRequest.LOMode = (LOMode)iqReq.LOMode;
             m_IQPairsRequest.TriggerTimeout = 0.0;
             m_IQPairsRequest.CustomUserPortEnabled = true;
 
@@ -732,9 +733,9 @@ namespace ObreTra.Device.CPAAnalyzer
 
         }
 
-        public void ResourceCompleted(object sender, object o)
+        public void ResourceCompleted(object sender, object outputs)
         {
-            PelraRel.SAPhysics.ResourceLock.CompleteEventArgs completeArgs = (PelraRel.SAPhysics.ResourceLock.CompleteEventArgs)o;
+            PelraRel.SAPhysics.ResourceLock.CompleteEventArgs completeArgs = (PelraRel.SAPhysics.ResourceLock.CompleteEventArgs)outputs;
 
             // The handle field is written under a lock because this runs on the callback thread
             // while a request thread may be reading it.
@@ -913,18 +914,18 @@ namespace ObreTra.Device.CPAAnalyzer
             InterfaceEntity obj = new InterfaceEntity();
 
             //构建参数
-            int num = this.m_iqPoints.NumberOfPoints;
+            int numPoints = this.m_iqPoints.NumberOfPoints;
 
-            double[] x = new double[num];
-            double[] iData = new double[num];
-            double[] qData = new double[num];
+            double[] x = new double[numPoints];
+            double[] iData = new double[numPoints];
+            double[] qData = new double[numPoints];
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < numPoints; i++)
             {
                 // Time axis in the unit of SampleInterval. With 0.5 µs, point 4 sits at 2 µs.
                 x[i] = i * this.m_sampleTime;
             }
-            TimeRecordSignal timeRecord = new TimeRecordSignal(num);
+            TimeRecordSignal timeRecord = new TimeRecordSignal(numPoints);
 
             double noiseFloor;
 
@@ -944,7 +945,7 @@ namespace ObreTra.Device.CPAAnalyzer
             DataBuffer<double> buffer = this.m_iqPoints.DefaultData;
 
             // Each index writes only its own slot, so the parallel loop needs no locking.
-            Parallel.For(0, num, (int i) =>
+            Parallel.For(0, numPoints, (int i) =>
             {
                 double I = buffer[i, IndexerType.I];
                 double Q = buffer[i, IndexerType.Q];
@@ -1004,17 +1005,17 @@ namespace ObreTra.Device.CPAAnalyzer
             InterfaceEntity obj = new InterfaceEntity();
 
             //构建参数
-            int num = this.m_iqPoints.NumberOfPoints;
+            int numPoints = this.m_iqPoints.NumberOfPoints;
 
-            double[] x = new double[num];
-            double[] iData = new double[num];
-            double[] qData = new double[num];
+            double[] x = new double[numPoints];
+            double[] iData = new double[numPoints];
+            double[] qData = new double[numPoints];
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < numPoints; i++)
             {
                 x[i] = i * this.m_sampleTime;
             }
-            TimeRecordSignal timeRecord = new TimeRecordSignal(num);
+            TimeRecordSignal timeRecord = new TimeRecordSignal(numPoints);
 
             double noiseFloor;
 
@@ -1048,7 +1049,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 }
 
                 //设置IQ数据返回参数
-                obj = BuildEntityForMemeory(num, completeEventArgs);
+                obj = BuildEntityForMemeory(numPoints, completeEventArgs);
 
                 LogHelper.Info("end BuildEntity WaitingSendData ForMemeory");
 
@@ -1104,11 +1105,10 @@ namespace ObreTra.Device.CPAAnalyzer
 
         private InterfaceEntity BuildEntity(double[] iData, double[] qData, PelraRel.SAPhysics.IQPairs.CompleteEventArgs iqOutputs)
         {
-            InterfaceEntity obj;
             // Code 204 carries one IQ result. IData and QData hold Length points each.
-            obj = new InterfaceEntity()
+            return new InterfaceEntity()
             {
-                Code = 204,
+                Code = (int)TcpInterfaceCodeEnum.ServerIQDataResponse,
                 Data = new SendIQData()
                 {
                     Length = iData.Length,
@@ -1119,7 +1119,6 @@ namespace ObreTra.Device.CPAAnalyzer
                     QData = qData,
                 }
             };
-            return obj;
         }
 
         /// <summary>
@@ -1132,7 +1131,7 @@ namespace ObreTra.Device.CPAAnalyzer
         {
             return new InterfaceEntity()
             {
-                Code = 204,
+                Code = (int)TcpInterfaceCodeEnum.ServerIQDataResponse,
                 Data = new SendIQData()
                 {
                     Length = length,

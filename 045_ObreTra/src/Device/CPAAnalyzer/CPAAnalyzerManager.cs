@@ -9,11 +9,12 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
+using ObreTra.Common;
 using ObreTra.Log;
 using ObreTra.Manager;
 using ObreTra.Utils;
-using MSG = PelraRel.SAPhysics.SweptBuckets.NewDataEventArgs;
-using MSS = PelraRel.SAPhysics.SweptBuckets.CompleteEventArgs;
+using NewDataEventArgs = PelraRel.SAPhysics.SweptBuckets.NewDataEventArgs;
+using CompleteEventArgs = PelraRel.SAPhysics.SweptBuckets.CompleteEventArgs;
 using PelraRel.SAPhysics.EMCMonitorSpectrum;
 using DataSource = PelraRel.Physics.DataSource;
 
@@ -52,7 +53,7 @@ namespace ObreTra.Device.CPAAnalyzer
 
         PelraRel.SAPhysics.SourceCapability.SourceCapabilityRequest sourceCapabilityRequest;
 
-        PelraRel.SAPhysics.ResourceLock.CompleteEventHandler resourcelockCompeteEventhandler;
+        PelraRel.SAPhysics.ResourceLock.CompleteEventHandler resourcelockCompleteEventhandler;
 
         AbortCompleteEventHandler abortCompleteEventhandler;
         DataMarshallingObject dataMarshallingObject;
@@ -201,9 +202,9 @@ namespace ObreTra.Device.CPAAnalyzer
             m_resourcelock_request = (ResourceLockRequest)requestfactory.ConstructRequest("ResourceLock");
             //构建资源锁用于传递成功构建资源锁的完成事件。// 为资源锁添加事件，锁定资源// 构建资源锁
 
-            resourcelockCompeteEventhandler = ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.CompleteEventHandler)ResourceLockComplete);
+            resourcelockCompleteEventhandler = ResourceLockShim.Create((PelraRel.SAPhysics.ResourceLock.CompleteEventHandler)ResourceLockComplete);
             // 为资源锁添加事件，锁定资源
-            m_resourcelock_request.Complete += resourcelockCompeteEventhandler;
+            m_resourcelock_request.Complete += resourcelockCompleteEventhandler;
 
             //跟踪生成器  
             m_sweptbuckets_request.TGState = false;
@@ -508,9 +509,9 @@ namespace ObreTra.Device.CPAAnalyzer
                 //一次性传输数据 其实就是读取扫描数据的格式 
                 m_sweptbuckets_request.DataFormat = PelraRel.SAPhysics.SweptBuckets.DataFormat.ClientSide;
                 // 扫描精度模式
-                m_sweptbuckets_request.SweepAccuracyMode = receiveData.Sweep.AutoSweepTimeRule == 1;
+                m_sweptbuckets_request.SweepAccuracyMode = receiveData.Sweep.AutoSweepTimeRule == (int)SwpTimeAutoRule.Acccuracy;
                 //扫描响应
-                m_sweptbuckets_request.StimulusResponse = receiveData.Sweep.AutoSweepTimeRule == 2;
+                m_sweptbuckets_request.StimulusResponse = receiveData.Sweep.AutoSweepTimeRule == (int)SwpTimeAutoRule.StimulusResponse;
                 //扫描时间  自动扫描 模式  
                 m_sweptbuckets_request.AutoSweepTime = AutoSweepTimeRule.Accuracy;
 
@@ -666,15 +667,15 @@ namespace ObreTra.Device.CPAAnalyzer
                 {
 
                     //获取 SweptBucketsRequest 的 autoSweepTimeSec 
-                    MSS sbRequest = m_sweptbuckets_request.PreviewSettings();
+                    CompleteEventArgs previewResult = m_sweptbuckets_request.PreviewSettings();
                     // Preview only computes the sweep time and noise bandwidth; it does not start
                     // a sweep. IsExecuting is cleared at once.
-                    autoSweepTime = sbRequest.AutoSweepTimeSec;
+                    autoSweepTime = previewResult.AutoSweepTimeSec;
                    
                     IsExecuting = false;
                     // The same preview result is read both as complete arguments and as new-data
                     // arguments.
-                    RBWNoiseBandwidth = sbRequest.RBWNoiseBandwidth;
+                    RBWNoiseBandwidth = previewResult.RBWNoiseBandwidth;
                 }
                 else
                 {
@@ -696,8 +697,8 @@ namespace ObreTra.Device.CPAAnalyzer
                         string spectrumFileName = AppDomain.CurrentDomain.BaseDirectory + "\\file\\" + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss.fff") + " m_sweptbuckets_request.state";
 
                         //保存频谱
-                        int FL = Convert.ToInt32(LocalConfigManager.GetAppSettingValue("RecordFile"));
-                        if(FL == 1)
+                        int recordFile = Convert.ToInt32(LocalConfigManager.GetAppSettingValue("RecordFile"));
+                        if(recordFile == 1)
                         {
                             m_sweptbuckets_request.Save(spectrumFileName);
                         }
@@ -769,16 +770,16 @@ namespace ObreTra.Device.CPAAnalyzer
                 //目前设置的值是150赫兹
                 //目前限制了 值，必须大于100。 因为我们是根据 测试的 值来的 
                 //我们认为小于100 的RBW就没有意义了。天线一般更新的慢。我们的切换也比较慢，小于100的话，就那么容易影响数值变化
-                double rbx;
+                double resolutionBW;
                 if(IsPreview)
                 {
-                    rbx = EffectiveRbwx((RBWType)swParam.RbwShape, IsFreqCount ? FrequencyCountManager.GetInstance().FreqCountRBW : swParam.ResolutionBW);
+                    resolutionBW = EffectiveRbwx((RBWType)swParam.RbwShape, IsFreqCount ? FrequencyCountManager.GetInstance().FreqCountRBW : swParam.ResolutionBW);
                 }
                 else
                 {
-                    rbx= IsFreqCount ? FrequencyCountManager.GetInstance().FreqCountRBW : swParam.ResolutionBW;
+                    resolutionBW= IsFreqCount ? FrequencyCountManager.GetInstance().FreqCountRBW : swParam.ResolutionBW;
                 }
-                m_sweptbuckets_request.ResolutionBW = rbx;
+                m_sweptbuckets_request.ResolutionBW = resolutionBW;
 
                 //视频带宽  视频滤波
                 m_sweptbuckets_request.VideoBW1 = swParam.VideoBW1;
@@ -832,9 +833,9 @@ namespace ObreTra.Device.CPAAnalyzer
                 //一次性传输数据 其实就是读取扫描数据的格式 
                 m_sweptbuckets_request.DataFormat = PelraRel.SAPhysics.SweptBuckets.DataFormat.ClientSide;
                 // 扫描精度模式
-                m_sweptbuckets_request.SweepAccuracyMode = swParam.SweepTimeRule == 1;
+                m_sweptbuckets_request.SweepAccuracyMode = swParam.SweepTimeRule == (int)SwpTimeAutoRule.Acccuracy;
                 //扫描响应
-                m_sweptbuckets_request.StimulusResponse = swParam.SweepTimeRule == 2;
+                m_sweptbuckets_request.StimulusResponse = swParam.SweepTimeRule == (int)SwpTimeAutoRule.StimulusResponse;
                 //扫描时间  自动扫描 模式  
                 m_sweptbuckets_request.AutoSweepTime = AutoSweepTimeRule.Accuracy;
 
@@ -949,17 +950,17 @@ namespace ObreTra.Device.CPAAnalyzer
                 {
 
                     //获取 SweptBucketsRequest 的 autoSweepTimeSec 
-                    MSS sbRequest = m_sweptbuckets_request.PreviewSettings();
-                    autoSweepTime = sbRequest.AutoSweepTimeSec;
-                    RBWNoiseBandwidth = sbRequest.RBWNoiseBandwidth;
+                    CompleteEventArgs previewResult = m_sweptbuckets_request.PreviewSettings();
+                    autoSweepTime = previewResult.AutoSweepTimeSec;
+                    RBWNoiseBandwidth = previewResult.RBWNoiseBandwidth;
                     // The preview result is tagged with the current sweep stamp, so shared-memory
                     // readers can match it to their request.
                     SAPreview sAPreview = new SAPreview
                     {
 
                         Id = DataManager.GetInstance().SATimerStamp, //当前扫描编号
-                        AutoSweepTimeSec = sbRequest.AutoSweepTimeSec,
-                        RBWNoiseBandwidth = sbRequest.RBWNoiseBandwidth,
+                        AutoSweepTimeSec = previewResult.AutoSweepTimeSec,
+                        RBWNoiseBandwidth = previewResult.RBWNoiseBandwidth,
 
                     };
                     byte[] data = ByteUtil.StructToBytes<SAPreview>(sAPreview);
@@ -982,8 +983,8 @@ namespace ObreTra.Device.CPAAnalyzer
                         string spectrumFileName = AppDomain.CurrentDomain.BaseDirectory + "\\file\\" + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss.fff") + " m_sweptbuckets_request.state";
 
                         //保存频谱
-                        int FL = Convert.ToInt32(LocalConfigManager.GetAppSettingValue("RecordFile"));
-                        if (FL == 1)
+                        int recordFile = Convert.ToInt32(LocalConfigManager.GetAppSettingValue("RecordFile"));
+                        if (recordFile == 1)
                         {
                             m_sweptbuckets_request.Save(spectrumFileName);
                         }
@@ -1059,13 +1060,13 @@ namespace ObreTra.Device.CPAAnalyzer
                 }
             }
            
-            double[] doubleList = new double[] { sweepTime1, sweepTime2, sweepTime3 };
+            double[] sweepTimes = new double[] { sweepTime1, sweepTime2, sweepTime3 };
             // Unused detector slots stay 0. Sorting ascending and then reversing puts the longest
             // preview sweep time first, and that value is the one returned. For example, {0.2,
             // 0.5, 0} gives "0.5".
-            Array.Sort(doubleList);
-            Array.Reverse(doubleList);
-            return doubleList[0].ToString();
+            Array.Sort(sweepTimes);
+            Array.Reverse(sweepTimes);
+            return sweepTimes[0].ToString();
         }
         #endregion
         #region 自动贴合对应机型的计算方法
@@ -1142,7 +1143,7 @@ namespace ObreTra.Device.CPAAnalyzer
         {
 
             //将结果保存到 PhysicsResultEventArgs
-            PelraRel.Physics.PhysicsResultEventArgs msvc = (PelraRel.Physics.PhysicsResultEventArgs)args;
+            PelraRel.Physics.PhysicsResultEventArgs result = (PelraRel.Physics.PhysicsResultEventArgs)args;
 
             try
             {
@@ -1156,7 +1157,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 //因为我们在中断当前扫描的时候，首先会添加结束事件，这个时候，我们去判断的时候。若请求已经结束了，那么m_closing = true
                 //所以我们就是要记录这个状态。当是closing状态的时候，我们舍弃掉扫描的传输。
   
-                    if ((msvc is MSS || (msvc is MSG)) && !m_closing&&!m_Aborted)
+                    if ((result is CompleteEventArgs || (result is NewDataEventArgs)) && !m_closing&&!m_Aborted)
                     {
                         List<InterfaceEntity> Datalist = new List<InterfaceEntity>();
 
@@ -1165,20 +1166,20 @@ namespace ObreTra.Device.CPAAnalyzer
                         if (m_sweptbuckets_request.DataFormat == PelraRel.SAPhysics.SweptBuckets.DataFormat.DoubleData)
                         {
 
-                            #region 根据是否含有MSS complete类的处理
-                            if (msvc is MSS)
+                            #region 根据是否含有CompleteEventArgs complete类的处理
+                            if (result is CompleteEventArgs)
                             {
                                 // In DoubleData format, a Complete event ends execution whether or
                                 // not the data is complete.
                                 IsExecuting = false;
                                 isComplete = true;
-                                autoNextRequest = HandleCompleteFromDoubleData(msvc, ref WaitingSendData);
+                                autoNextRequest = HandleCompleteFromDoubleData(result, ref WaitingSendData);
                             }
                             else
                             {
-                                if (msvc is MSG)
+                                if (result is NewDataEventArgs)
                                 {
-                                    MSG arg = (MSG)msvc;
+                                    NewDataEventArgs arg = (NewDataEventArgs)result;
 
                                     // An event whose SweepIdentifier differs belongs to an earlier
                                     // request. Every TakeSweep assigns a new Guid, so this filters
@@ -1192,7 +1193,7 @@ namespace ObreTra.Device.CPAAnalyzer
                                         // A new-data event with no data, or with no new aligned
                                         // points, returns before DataIndex advances or anything is
                                         // sent.
-                                        if (!HandleNewFromDoubleData(msvc, ref WaitingSendData))
+                                        if (!HandleNewFromDoubleData(result, ref WaitingSendData))
                                         {
                                             return;
                                         }
@@ -1204,9 +1205,9 @@ namespace ObreTra.Device.CPAAnalyzer
                         }
                         else if (m_sweptbuckets_request.DataFormat == PelraRel.SAPhysics.SweptBuckets.DataFormat.ClientSide)
                         {
-                            MSG arg = (MSG)msvc;
-                            // The ClientSide path casts to MSG without a type check. Complete
-                            // events are handled as MSG here as well.
+                            NewDataEventArgs arg = (NewDataEventArgs)result;
+                            // The ClientSide path casts to NewDataEventArgs without a type check. Complete
+                            // events are handled as NewDataEventArgs here as well.
                             if (m_sweptbuckets_request.SweepIdentifier != arg.SweepIdentifier)
                             {
                                 return;
@@ -1220,11 +1221,11 @@ namespace ObreTra.Device.CPAAnalyzer
                             }
                             if (DataManager.GetInstance().IsSharedMemory)
                             {
-                                isComplete = HandleClientSideBufferForMemory(msvc, ref WaitingSendData);
+                                isComplete = HandleClientSideBufferForMemory(result, ref WaitingSendData);
                             }
                             else
                             {
-                                isComplete = HandleClientSideBuffer(msvc, ref WaitingSendData);
+                                isComplete = HandleClientSideBuffer(result, ref WaitingSendData);
 
                             }
 
@@ -1259,7 +1260,7 @@ namespace ObreTra.Device.CPAAnalyzer
                     }
                 #endregion
                 // 扫描完成后移除执行中的命令，并执行下一条命令
-                if (msvc.ResultInformation.Length == 0 && msvc is MSS)
+                if (result.ResultInformation.Length == 0 && result is CompleteEventArgs)
                 {
                     // A Complete event with no result information counts as a clean finish. All
                     // executing commands are dropped, and the first waiting command is marked and
@@ -1306,9 +1307,9 @@ namespace ObreTra.Device.CPAAnalyzer
             }
         }
 
-        private bool HandleClientSideBuffer(PelraRel.Physics.PhysicsResultEventArgs msvc, ref InterfaceEntity WaitingSendData)
+        private bool HandleClientSideBuffer(PelraRel.Physics.PhysicsResultEventArgs result, ref InterfaceEntity WaitingSendData)
         {
-            MSG msg = (MSG)msvc;
+            NewDataEventArgs msg = (NewDataEventArgs)result;
             // Bit 1 of CpaStatus mirrors the ADC over-range flag of each chunk.
             DataManager.GetInstance().CpaStatus = BitUtil.SetBit(DataManager.GetInstance().CpaStatus, 1, msg.ADCOverRange);
 
@@ -1342,7 +1343,7 @@ namespace ObreTra.Device.CPAAnalyzer
             // sweep stamp.
             WaitingSendData = new InterfaceEntity
             {
-                Code = 0XCA,
+                Code = (int)TcpInterfaceCodeEnum.ServerDataResponse,
                 Data = new SendData
                 {
                     Index = DataIndex,
@@ -1377,9 +1378,9 @@ namespace ObreTra.Device.CPAAnalyzer
         }
 
 
-        private bool HandleClientSideBufferForMemory(PelraRel.Physics.PhysicsResultEventArgs msvc, ref InterfaceEntity WaitingSendData)
+        private bool HandleClientSideBufferForMemory(PelraRel.Physics.PhysicsResultEventArgs result, ref InterfaceEntity WaitingSendData)
         {
-            MSG msg = (MSG)msvc;
+            NewDataEventArgs msg = (NewDataEventArgs)result;
             DataManager.GetInstance().CpaStatus = BitUtil.SetBit(DataManager.GetInstance().CpaStatus, 1, msg.ADCOverRange);
 
             ReturnDataItemList = new List<ReturnDataItem>();
@@ -1406,17 +1407,17 @@ namespace ObreTra.Device.CPAAnalyzer
                 double[] arrayData = buffer.ClientBuffer as double[];
                 if (arrayData!= null)
                 {
-                    double[] tmpData= arrayData.Skip(DataIndex).Take(numberOfBuckets).ToArray();
+                    double[] chunk= arrayData.Skip(DataIndex).Take(numberOfBuckets).ToArray();
                     // Each point lands in its detector's slot, so the detectors can be written in
                     // any order.
-                    for (int i=0;i < tmpData.Length;i ++)
+                    for (int i=0;i < chunk.Length;i ++)
                     {
                         // Shared memory holds the trace interleaved, four doubles per point, with
                         // slot (detector - 1). For example, point 5 of detector 2 goes to index
                         // 5*4+1 = 21. Detector numbers come from SetupClientSideBuffers as Item1 +
                         // 1, so they run 1..NumDetectors (at most 3), and slot 3 of each group
                         // stays 0.
-                        data[i * 4 + (buffer.Detector - 1)] = tmpData[i];  
+                        data[i * 4 + (buffer.Detector - 1)] = chunk[i];  
                     }
                 }
 
@@ -1439,7 +1440,7 @@ namespace ObreTra.Device.CPAAnalyzer
 
             WaitingSendData = new InterfaceEntity
             {
-                Code = 0XCA,
+                Code = (int)TcpInterfaceCodeEnum.ServerDataResponse,
                 Data = new SendData
                 {
                     Index = DataIndex,
@@ -1474,12 +1475,12 @@ namespace ObreTra.Device.CPAAnalyzer
         /// <summary>
         /// 当处理的数据为双精度数据的时候
         /// </summary>
-        /// <param name="msvc"></param>
-        private bool HandleCompleteFromDoubleData(PelraRel.Physics.PhysicsResultEventArgs msvc, ref InterfaceEntity WaitingSendData)
+        /// <param name="result"></param>
+        private bool HandleCompleteFromDoubleData(PelraRel.Physics.PhysicsResultEventArgs result, ref InterfaceEntity WaitingSendData)
         {
             bool isComplete = true;
 
-            MSS complete = msvc as MSS;
+            CompleteEventArgs complete = result as CompleteEventArgs;
 
 
 
@@ -1516,13 +1517,11 @@ namespace ObreTra.Device.CPAAnalyzer
 
             DataManager.GetInstance().CpaStatus = BitUtil.SetBit(DataManager.GetInstance().CpaStatus, 1, complete.ADCOverRange);
 
-            MSS entity = ((MSS)msvc);
-
             // The sweep time in the completion result is zeroed before it is packaged for sending.
-            entity.SetAutoSweepTimeSec(0);
+            complete.SetAutoSweepTimeSec(0);
 
 
-            WaitingSendData = BuildEntity(entity);
+            WaitingSendData = BuildEntity(complete);
 
             return isComplete;
 
@@ -1531,11 +1530,11 @@ namespace ObreTra.Device.CPAAnalyzer
         /// <summary>
         /// 当扫描请求是DoubleData格式
         /// </summary>
-        /// <param name="msvc"></param>
+        /// <param name="result"></param>
         /// <returns></returns>
-        private bool HandleNewFromDoubleData(PelraRel.Physics.PhysicsResultEventArgs msvc, ref InterfaceEntity WaitingSendData)
+        private bool HandleNewFromDoubleData(PelraRel.Physics.PhysicsResultEventArgs result, ref InterfaceEntity WaitingSendData)
         {
-            MSG newData = msvc as MSG;
+            NewDataEventArgs newData = result as NewDataEventArgs;
 
             double[] variableArray = GetVariableArray(newData.Data1, newData.Data2, newData.Data3);
             if (variableArray == null)
@@ -1693,7 +1692,7 @@ namespace ObreTra.Device.CPAAnalyzer
             this.dataMarshallingObject = new DataMarshallingObject();
 
             //获取 SweptBucketsRequest 的 autoSweepTimeSec 
-            MSS sbRequest = m_sweptbuckets_request.PreviewSettings();
+            CompleteEventArgs previewResult = m_sweptbuckets_request.PreviewSettings();
             // traceDictionary KEY值为1的数据
             foreach (KeyValuePair<Tuple<int, PelraRel.Physics.ImageProtectedTraceMode, ClientSideBuffer.ImageTraceEnum>, String> pair in traceDictionary)
             {
@@ -1702,7 +1701,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 if ((pair.Key.Item1 < m_sweptbuckets_request.NumDetectors) && (pair.Key.Item3 == ClientSideBuffer.ImageTraceEnum.RawTrace) && (pair.Key.Item2 == PelraRel.Physics.ImageProtectedTraceMode.Normal))
                 {
                     //获取这条线的数量
-                    int numBuckets = sbRequest.NumberOfBuckets;
+                    int numBuckets = previewResult.NumberOfBuckets;
 
                     // 设置数组大小
                     double[] data = new double[numBuckets];
@@ -1758,15 +1757,15 @@ namespace ObreTra.Device.CPAAnalyzer
                     // example, "PositiveDistribution" becomes "Positive Distribution". Keys cover
                     // three detectors times every distinct trace mode times every distinct image
                     // trace (aliases share a value), so Add never sees a duplicate.
-                    string tetxeType = Regex.Replace(eType.ToString(), @"([a-z](?=[A-Z])|[A-Z](?=[A-Z][a-z]))", "$1 ");
+                    string typeText = Regex.Replace(eType.ToString(), @"([a-z](?=[A-Z])|[A-Z](?=[A-Z][a-z]))", "$1 ");
 
 
 
                     foreach (ClientSideBuffer.ImageTraceEnum eTrace in Enum.GetValues(typeof(ClientSideBuffer.ImageTraceEnum)).Cast<ClientSideBuffer.ImageTraceEnum>().Distinct())
                     {
                         Tuple<int, PelraRel.Physics.ImageProtectedTraceMode, ClientSideBuffer.ImageTraceEnum> key = new Tuple<int, PelraRel.Physics.ImageProtectedTraceMode, ClientSideBuffer.ImageTraceEnum>(i, eType, eTrace);
-                        string tetxeTrace = Regex.Replace(eTrace.ToString(), @"([a-z](?=[A-Z])|[A-Z](?=[A-Z][a-z]))", "$1 ");
-                        traceDictionary.Add(key, tetxeTrace);
+                        string traceText = Regex.Replace(eTrace.ToString(), @"([a-z](?=[A-Z])|[A-Z](?=[A-Z][a-z]))", "$1 ");
+                        traceDictionary.Add(key, traceText);
                     }
                 }
             }
@@ -1793,12 +1792,12 @@ namespace ObreTra.Device.CPAAnalyzer
 
         }
 
-        private InterfaceEntity BuildEntity(MSS eventArgs)
+        private InterfaceEntity BuildEntity(CompleteEventArgs eventArgs)
         {
 
             bool isBufferDicAdd = false;
 
-            int bufferDicFlag = GetMinLength(bufferDic);
+            int minLengthBefore = GetMinLength(bufferDic);
 
             int everyDataCount = DataManager.GetInstance().DataCount;
 
@@ -1816,14 +1815,14 @@ namespace ObreTra.Device.CPAAnalyzer
             //detected=2 
             if (!isBufferDicAdd)
             {
-                int flag = GetMinLength(bufferDic);
+                int minLengthAfter = GetMinLength(bufferDic);
 
                 // Only the growth of the shortest active trace is sent. This keeps the detectors
                 // aligned point for point. If nothing grew, the result is null, and the caller
                 // sends nothing.
-                if (flag - bufferDicFlag > 0)
+                if (minLengthAfter - minLengthBefore > 0)
                 {
-                    CalDataToAdd(flag - bufferDicFlag, ref returnDataItemList);
+                    CalDataToAdd(minLengthAfter - minLengthBefore, ref returnDataItemList);
 
                 }
                 else
@@ -1855,7 +1854,7 @@ namespace ObreTra.Device.CPAAnalyzer
 
             InterfaceEntity entity = new InterfaceEntity
             {
-                Code = 0XCA,
+                Code = (int)TcpInterfaceCodeEnum.ServerDataResponse,
                 Data = new SendData
                 {
                     Index = DataIndex,
@@ -1870,27 +1869,27 @@ namespace ObreTra.Device.CPAAnalyzer
 
         }
 
-        private InterfaceEntity BuildEntity(MSG eventArgs)
+        private InterfaceEntity BuildEntity(NewDataEventArgs eventArgs)
         {
 
             List<ReturnDataItem> returnDataItemList = new List<ReturnDataItem>();
 
-            int flag = GetMinLength(bufferDic);
+            int minLengthBefore = GetMinLength(bufferDic);
 
             BufferDicAddRange(eventArgs.Data1, eventArgs.Data2, eventArgs.Data3);
 
-            int flag1 = GetMinLength(bufferDic);
+            int minLengthAfter = GetMinLength(bufferDic);
 
             // New points are counted from the shortest trace before and after the append. The
             // slice starts at DataIndex, so DataIndex must equal the number of points already
             // sent.
-            if (flag1 - flag > 0)
+            if (minLengthAfter - minLengthBefore > 0)
             {
-                double[] buf1 = bufferDic[1].Skip(DataIndex).Take(flag1 - flag).ToArray();
+                double[] buf1 = bufferDic[1].Skip(DataIndex).Take(minLengthAfter - minLengthBefore).ToArray();
 
-                double[] buf2 = bufferDic[2].Skip(DataIndex).Take(flag1 - flag).ToArray();
+                double[] buf2 = bufferDic[2].Skip(DataIndex).Take(minLengthAfter - minLengthBefore).ToArray();
 
-                double[] buf3 = bufferDic[3].Skip(DataIndex).Take(flag1 - flag).ToArray();
+                double[] buf3 = bufferDic[3].Skip(DataIndex).Take(minLengthAfter - minLengthBefore).ToArray();
 
                 AddReturnDataItem(buf1, (int)m_sweptbuckets_request.DetectorMode1, ref returnDataItemList);
 
@@ -1905,7 +1904,7 @@ namespace ObreTra.Device.CPAAnalyzer
 
             InterfaceEntity entity = new InterfaceEntity
             {
-                Code = 0XCA,
+                Code = (int)TcpInterfaceCodeEnum.ServerDataResponse,
                 Data = new SendData
                 {
 
@@ -1942,13 +1941,13 @@ namespace ObreTra.Device.CPAAnalyzer
             }
             else
             {
-                float[] arratDataFloat = buffer.ClientBuffer as float[];
-                if (arratDataFloat != null)
+                float[] arrayDataFloat = buffer.ClientBuffer as float[];
+                if (arrayDataFloat != null)
                 {
-                    float[] tmpData = arratDataFloat.Skip(DataIndex).Take(numPoint).ToArray();
-                    for (int i=0;i < tmpData.Length;i ++ )
+                    float[] chunk = arrayDataFloat.Skip(DataIndex).Take(numPoint).ToArray();
+                    for (int i=0;i < chunk.Length;i ++ )
                     {
-                        data[i] = Convert.ToDouble(tmpData[i]);
+                        data[i] = Convert.ToDouble(chunk[i]);
                     }
                 }
             }

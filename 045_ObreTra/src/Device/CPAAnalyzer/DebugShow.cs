@@ -73,13 +73,13 @@ namespace ObreTra.Device.CPAAnalyzer
         {
             // Splitting on both CR and LF leaves empty entries between CRLF pairs, which the blank
             // check below skips.
-            string[] str = message.Split(Environment.NewLine.ToCharArray());
+            string[] lines = message.Split(Environment.NewLine.ToCharArray());
 
-            foreach (var test in str)
+            foreach (var line in lines)
             {
-                if (test.Trim() != "")
+                if (line.Trim() != "")
                 {
-                    DebugForm.WriteLine(test);
+                    DebugForm.WriteLine(line);
                 }
             }
         }

@@ -59,7 +59,7 @@ namespace ObreTra.Device.CPAAnalyzer
 
             InterfaceEntity interfaceEntity = new InterfaceEntity
             {
-                Code = 402,
+                Code = (int)TcpInterfaceCodeEnum.ServerMessage,
                 Data = new SendMessageEntity
                 {
                     Message = message,

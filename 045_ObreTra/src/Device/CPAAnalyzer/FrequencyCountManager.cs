@@ -161,7 +161,7 @@ namespace ObreTra.Device.CPAAnalyzer
             {
                 InterfaceEntity interfaceEntity = new InterfaceEntity
                 {
-                    Code = 207,
+                    Code = (int)TcpInterfaceCodeEnum.ServerFreqCountResponse,
                     Data = new SendFreqCountData
                     {
                         FreqCount = data.Freq,
@@ -190,11 +190,11 @@ namespace ObreTra.Device.CPAAnalyzer
             sweptBucketrequest = CPAAnalyzerManager.GetInstance().m_sweptbuckets_request;
             iqPairsRequest = CPAAnalyzerIQManager.GetInstance().m_IQPairsRequest;
             lastFrequency = data.Freq;
-            int num = CalcZoomTotal();
+            int zoomTotal = CalcZoomTotal();
             zoomResult = new List<double>();
-            if (num != 0)
+            if (zoomTotal != 0)
             {
-                for (int i = 1; i <= num; i++)
+                for (int i = 1; i <= zoomTotal; i++)
                 {
                     // All zoom levels are started back to back; each DoZoom starts its own sweep,
                     // which is answered through Callback.
@@ -340,16 +340,16 @@ namespace ObreTra.Device.CPAAnalyzer
 
         void Completed(object sender, object outputs)
         {   
-            CompleteEventArgs cs = outputs as CompleteEventArgs;
-            if (cs != null)
+            CompleteEventArgs result = outputs as CompleteEventArgs;
+            if (result != null)
             {
                 // Any result information means the count failed, and nothing is sent to the
                 // client.
-                if (cs.ResultInformation.Length > 0)
+                if (result.ResultInformation.Length > 0)
                 {
                     return;
                 }
-                double frequencyCount = cs.MeasuredFrequency;
+                double frequencyCount = result.MeasuredFrequency;
                 LogHelper.Info(string.Format("MeasuredFrequency:{0}", frequencyCount));               
                 SendFreqCountData sendData = new SendFreqCountData
                 {
@@ -358,7 +358,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 
                 InterfaceEntity interfaceEntity = new InterfaceEntity
                 {
-                    Code = 207,
+                    Code = (int)TcpInterfaceCodeEnum.ServerFreqCountResponse,
                     Data = sendData
                 };
                 TcpServerManager.GetInstance().Send(interfaceEntity);
@@ -369,14 +369,13 @@ namespace ObreTra.Device.CPAAnalyzer
         {
             // Ratio of span to RBW, scaled by the first zoom's reduction. For example, span 1e6,
             // RBW 10 and 1001 points give 1e5 × 2 × 0.006 ≈ 1199.
-            double num = FreqCountSpan / FreqCountRBW * 2.0 * (mfos + 1.0 / sweptBucketrequest.DataAmount);
-            if (!(num < 1.0) && num != double.PositiveInfinity && num != double.NegativeInfinity)
+            double zoomRatio = FreqCountSpan / FreqCountRBW * 2.0 * (mfos + 1.0 / sweptBucketrequest.DataAmount);
+            if (!(zoomRatio < 1.0) && zoomRatio != double.PositiveInfinity && zoomRatio != double.NegativeInfinity)
             {
                 // Reduction per later zoom is 1/(2·(0.005+0.5/4001)) ≈ 97.6, so the example above
                 // needs ceil(log 1199 / log 97.6) = 2 zooms.
-                double num2 = 1.0 / (2.0 * (mfos + 0.5 / zoomPoints));
-                int num3 = (int)Math.Ceiling(Math.Log(num) / Math.Log(num2));
-                return num3;
+                double reductionPerZoom = 1.0 / (2.0 * (mfos + 0.5 / zoomPoints));
+                return (int)Math.Ceiling(Math.Log(zoomRatio) / Math.Log(reductionPerZoom));
             }
             // A ratio below 1 or an infinite one, such as from RBW 0, means no zooming.
             return 0;

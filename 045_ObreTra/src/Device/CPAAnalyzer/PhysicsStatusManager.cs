@@ -98,8 +98,7 @@ namespace ObreTra.Device.CPAAnalyzer
         {
             if (CompleteEventArgs != null)
             {
-                var type = CompleteEventArgs.ExternalFrequencyReferenceDetected;
-                return type;
+                return CompleteEventArgs.ExternalFrequencyReferenceDetected;
             }
             // Without a cached status, the getters report an internal reference and lock status
             // None.

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using ObreTra.Common;
 using ObreTra.Log;
 using ObreTra.Manager;
 using ObreTra.Utils;
@@ -200,10 +201,10 @@ namespace ObreTra.Device.CPAAnalyzer
                 dataManager.VersionsInfoMemory.Versions[0].Serial = SerialNumber;
                 dataManager.VersionsInfoMemory.Versions[0].Part = PhysicsVersion;
 
-                string[] servers = Assembly.GetExecutingAssembly().GetName().Version.ToString().Split('.');
-                dataManager.VersionsInfoMemory.Versions[0].Major = Convert.ToUInt64(servers[0]);
-                dataManager.VersionsInfoMemory.Versions[0].Minor = Convert.ToUInt64(servers[1]);
-                dataManager.VersionsInfoMemory.Versions[0].Patch = Convert.ToUInt64(servers[3]);
+                string[] serverVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString().Split('.');
+                dataManager.VersionsInfoMemory.Versions[0].Major = Convert.ToUInt64(serverVersion[0]);
+                dataManager.VersionsInfoMemory.Versions[0].Minor = Convert.ToUInt64(serverVersion[1]);
+                dataManager.VersionsInfoMemory.Versions[0].Patch = Convert.ToUInt64(serverVersion[3]);
 
                 // The whole table is serialised and written at offset 0 each time, replacing all
                 // previous contents.
@@ -246,7 +247,7 @@ namespace ObreTra.Device.CPAAnalyzer
                 {
                     InterfaceEntity entity = new InterfaceEntity()
                     {
-                        Code = 206,
+                        Code = (int)TcpInterfaceCodeEnum.ServerVersionResponse,
                         Data = sendVersionData
                     };
                     TcpServerManager.GetInstance().Send(entity);
