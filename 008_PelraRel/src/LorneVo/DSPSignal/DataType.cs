@@ -10,6 +10,6 @@ namespace PelraRel.SAPhysics.DSPSignal
 		Float,
 		Int,
 		UInt64,
-		InOrderIQ // interleaved I,Q pairs (045 MeasOpsManager); nothing above means it
+		InOrderIQ // interleaved I,Q pairs, as MeasOpsManager reads them
 	}
 }

@@ -7,6 +7,6 @@ namespace PelraRel.SAPhysics.DSPSignal
 	{
 		ComplexReal,
 		ComplexImaginary,
-		I = ComplexReal, Q = ComplexImaginary, // the program's (045) names
+		I = ComplexReal, Q = ComplexImaginary, // the program's names for the same halves
 	}
 }

@@ -337,8 +337,7 @@ namespace PelraRel.SAPhysics.DSPSignal
 					{
 						// The order key is the point number relative to the reference. With
 						// reference 0, order 2 and index 6, the key is 3.
-						Int64 point = (m_Index - m_Ref) / m_Order;
-						return new KeyValuePair<Int64, IList<T>>(point, Current);
+						return new KeyValuePair<Int64, IList<T>>((m_Index - m_Ref) / m_Order, Current);
 					}
 				}
 

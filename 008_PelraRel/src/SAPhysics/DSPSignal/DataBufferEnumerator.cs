@@ -42,8 +42,7 @@ namespace PelraRel.SAPhysics.DSPSignal
 
                 m_Data = data;
 
-                int realStart;
-                realStart = start;
+                int realStart = start;
                 // Example: with Length 100, start -10 and stop -1 become 90 and 99, so 9 elements
                 // are enumerated.
                 if (start < 0)
@@ -51,8 +50,7 @@ namespace PelraRel.SAPhysics.DSPSignal
                     realStart += data.Length;
                 }
 
-                int realStop;
-                realStop = stop;
+                int realStop = stop;
                 if (stop < 0)
                 {
                     realStop += data.Length;

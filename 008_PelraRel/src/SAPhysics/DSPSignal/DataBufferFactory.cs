@@ -191,9 +191,9 @@ namespace PelraRel.SAPhysics.DSPSignal
                     size2 = sizes[2];
 
                     DataBuffer<int> intBuffer = new DataBuffer<int>(new int[size0], size0, 0, true);
-                    DataBuffer<int> intifBuffer1 = new DataBuffer<int>(new int[size1], size1, 0, true);
+                    DataBuffer<int> intDifBuffer1 = new DataBuffer<int>(new int[size1], size1, 0, true);
                     DataBuffer<int> intDifBuffer2 = new DataBuffer<int>(new int[size2], size2, 0, true);
-                    returnValue = new MergedDataBuffer<int>(intBuffer, intifBuffer1, intDifBuffer2);
+                    returnValue = new MergedDataBuffer<int>(intBuffer, intDifBuffer1, intDifBuffer2);
                     break;
 
             }

@@ -84,23 +84,23 @@ namespace PelraRel.SAPhysics.DSPSignal
         /// </summary>
         public override Signal Clone()
         {
-            IQSignal s = new IQSignal();
+            IQSignal signal = new IQSignal();
 
             // Copy vector
             if (m_Data != null)
             {
                 // Without data the clone has no buffer at all.
-                s.m_Data = m_Data.Clone();
+                signal.m_Data = m_Data.Clone();
             }
 
             // Copy other fields
 
 
-            s.m_NumberOfPoints = m_NumberOfPoints;
-            s.m_Xincrement = m_Xincrement;
+            signal.m_NumberOfPoints = m_NumberOfPoints;
+            signal.m_Xincrement = m_Xincrement;
 
 
-            return s;
+            return signal;
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace PelraRel.SAPhysics.DSPSignal
         public override bool CopyFrom(Signal source)
         {
             bool returnStatus = true;
-            // The object casts force a reference comparison, bypassing any overloaded equality.
+            // Copying onto itself is detected by reference and changes nothing.
             if (this == source)
             {
             }
@@ -120,21 +120,21 @@ namespace PelraRel.SAPhysics.DSPSignal
             }
             else if (source is ADCSignal)
             {
-                ADCSignal tempSource = source as ADCSignal;
-                if ((tempSource.Data is MergedDataBuffer<int>) && (m_Data is MergedDataBuffer<double> || m_Data is MergedDataBuffer<float>))
+                ADCSignal adcSource = source as ADCSignal;
+                if ((adcSource.Data is MergedDataBuffer<int>) && (m_Data is MergedDataBuffer<double> || m_Data is MergedDataBuffer<float>))
                 {
                     // Unpacked ADC data holds one value in every other slot, so N raw points give
                     // N/2 complex points. For example, 1024 unpacked points give 512, while packed
                     // data keeps 1024.
-                    int numPdata = tempSource.Packed ? tempSource.NumberOfPoints : tempSource.NumberOfPoints / 2;
+                    int numPdata = adcSource.Packed ? adcSource.NumberOfPoints : adcSource.NumberOfPoints / 2;
 
 
                     // Resize before writing so every sub-buffer can hold numPdata points.
                     Resize(numPdata);
                     NumberOfPoints = numPdata;
-                    SamplePeriod = tempSource.SamplePeriod;
+                    SamplePeriod = adcSource.SamplePeriod;
 
-                    MergedDataBuffer<int> tempSourceBuf = tempSource.Data as MergedDataBuffer<int>;
+                    MergedDataBuffer<int> adcSourceBuf = adcSource.Data as MergedDataBuffer<int>;
 
                     // The outer condition only admits merged double or float buffers, so no
                     // default case is needed.
@@ -150,12 +150,12 @@ namespace PelraRel.SAPhysics.DSPSignal
                             {
                                 // Source and destination switch to the same sub-buffer, first 1
                                 // and then 2. Sub-buffer 0 is filled later from these two.
-                                tempSourceBuf.ActiveBuffer = mergedDataInDouble.ActiveBuffer = bInd;
+                                adcSourceBuf.ActiveBuffer = mergedDataInDouble.ActiveBuffer = bInd;
                                 int[] src;
                                 double[] dst;
 
-                                src = (int[])(object)tempSourceBuf.Buffer;
-                                dst = (double[])(object)mergedDataInDouble.Buffer;
+                                src = (int[])adcSourceBuf.Buffer;
+                                dst = (double[])mergedDataInDouble.Buffer;
 
                                 // Each pass writes numPdata/2 + 512 complex points with a zero
                                 // imaginary part. For numPdata = 1024 that is 1024 points, or 2048
@@ -163,8 +163,8 @@ namespace PelraRel.SAPhysics.DSPSignal
                                 for (int i = 0; i < numPdataPad; i++)
                                 {
                                     // Unpacked input is read from even indices only.
-                                    int srcIndex = tempSource.Packed ? i : i * 2;
-                                    dst[2 * i + mergedDataInDouble.Offset] = src[srcIndex + tempSourceBuf.Offset] * tempSource.ScaleValue;
+                                    int srcIndex = adcSource.Packed ? i : i * 2;
+                                    dst[2 * i + mergedDataInDouble.Offset] = src[srcIndex + adcSourceBuf.Offset] * adcSource.ScaleValue;
                                     dst[2 * i + 1 + mergedDataInDouble.Offset] = 0.0;
                                 }
                             }
@@ -174,15 +174,15 @@ namespace PelraRel.SAPhysics.DSPSignal
                             // by those of sub-buffer 2. For numPdata = 1024, elements 0–1023 come
                             // from 1 and 1024–2047 from 2.
                             mergedDataInDouble.ActiveBuffer = 0;
-                            double[] dstReal = (double[])(object)mergedDataInDouble.Buffer;
+                            double[] dstReal = (double[])mergedDataInDouble.Buffer;
                             int dstRealOff = mergedDataInDouble.Offset;
                             
                             mergedDataInDouble.ActiveBuffer = 1;
-                            double[] FFTp = (double[])(object)mergedDataInDouble.Buffer;
+                            double[] FFTp = (double[])mergedDataInDouble.Buffer;
                             int FFTpOff = mergedDataInDouble.Offset;
 
                             mergedDataInDouble.ActiveBuffer = 2;
-                            double[] FFTn = (double[])(object)mergedDataInDouble.Buffer;
+                            double[] FFTn = (double[])mergedDataInDouble.Buffer;
                             int FFTnOff = mergedDataInDouble.Offset;
                            
 
@@ -202,32 +202,32 @@ namespace PelraRel.SAPhysics.DSPSignal
                             int numPdataPad2 = numPdata / 2 + 512;
                             // The scale is cast once, so the products are formed in single
                             // precision.
-                            float scaleVal = (float)tempSource.ScaleValue;
+                            float scaleVal = (float)adcSource.ScaleValue;
                             uint b;
                             for (b = 1; b < 3; b++)
                             {
-                                tempSourceBuf.ActiveBuffer = mergedDataInFloat.ActiveBuffer = b;
-                                int[] src = (int[])(object)tempSourceBuf.Buffer;
-                                float[] dst = (float[])(object)mergedDataInFloat.Buffer;
+                                adcSourceBuf.ActiveBuffer = mergedDataInFloat.ActiveBuffer = b;
+                                int[] src = (int[])adcSourceBuf.Buffer;
+                                float[] dst = (float[])mergedDataInFloat.Buffer;
 
                                 for (int i = 0; i < numPdataPad2; i++)
                                 {
-                                    int srcIndex = tempSource.Packed ? i : i * 2;
-                                    dst[2 * i + mergedDataInFloat.Offset] = src[srcIndex + tempSourceBuf.Offset] * scaleVal;
+                                    int srcIndex = adcSource.Packed ? i : i * 2;
+                                    dst[2 * i + mergedDataInFloat.Offset] = src[srcIndex + adcSourceBuf.Offset] * scaleVal;
                                     dst[2 * i + 1 + mergedDataInFloat.Offset] = 0.0f;
                                 }
                             }
 
                             mergedDataInFloat.ActiveBuffer = 0;
-                            float[] dstRealIn = (float[])(object)mergedDataInFloat.Buffer;
+                            float[] dstRealIn = (float[])mergedDataInFloat.Buffer;
                             int dstRealInOff = mergedDataInFloat.Offset;
 
                             mergedDataInFloat.ActiveBuffer = 1;
-                            float[] FFTpIn = (float[])(object)mergedDataInFloat.Buffer;
+                            float[] FFTpIn = (float[])mergedDataInFloat.Buffer;
                             int FFTpOffIn = mergedDataInFloat.Offset;
 
                             mergedDataInFloat.ActiveBuffer = 2;
-                            float[] FFTnIn = (float[])(object)mergedDataInFloat.Buffer;
+                            float[] FFTnIn = (float[])mergedDataInFloat.Buffer;
                             int FFTnOffIn = mergedDataInFloat.Offset;
 
                             for (int i = 0; i < numPdata; i++)
@@ -245,39 +245,39 @@ namespace PelraRel.SAPhysics.DSPSignal
                 {
 
                     // Same packed/unpacked point rule as the merged path.
-                    int numPointsToCopy = tempSource.Packed ? tempSource.NumberOfPoints : tempSource.NumberOfPoints / 2;
+                    int numPointsToCopy = adcSource.Packed ? adcSource.NumberOfPoints : adcSource.NumberOfPoints / 2;
 
                     Resize(numPointsToCopy);
                     NumberOfPoints = numPointsToCopy;
-                    SamplePeriod = tempSource.SamplePeriod;
+                    SamplePeriod = adcSource.SamplePeriod;
 
                     switch (m_Data.DataType)
                     {
                         case DataType.Double:
                             // The ADC buffer must be a DataBuffer<int>, otherwise the cast throws
                             // InvalidCastException.
-                            DataBuffer<int> tempSourceBuf = (DataBuffer<int>)tempSource.Data;
+                            DataBuffer<int> adcSourceBuf = (DataBuffer<int>)adcSource.Data;
 
                             DataBuffer<double> dataInDouble = (DataBuffer<double>)m_Data;
-                            double localScale = tempSource.ScaleValue;
+                            double localScale = adcSource.ScaleValue;
                             for (int i = 0; i < numPointsToCopy; i++)
                             {
-                                int srcIndex = tempSource.Packed ? i : i * 2;
-                                dataInDouble[i, IndexerType.ComplexReal] = tempSourceBuf[srcIndex] * localScale;
+                                int srcIndex = adcSource.Packed ? i : i * 2;
+                                dataInDouble[i, IndexerType.ComplexReal] = adcSourceBuf[srcIndex] * localScale;
                                 dataInDouble[i, IndexerType.ComplexImaginary] = 0.0;
                             }
                             break;
 
                         case DataType.Float:
-                            DataBuffer<int> tempSourceBuf2 = (DataBuffer<int>)tempSource.Data;
+                            DataBuffer<int> adcSourceBuf2 = (DataBuffer<int>)adcSource.Data;
 
                             DataBuffer<float> dataInFloat = (DataBuffer<float>)m_Data;
 
-                            float localScaleF = (float)tempSource.ScaleValue;
+                            float localScaleF = (float)adcSource.ScaleValue;
                             for (int i = 0; i < numPointsToCopy; i++)
                             {
-                                int srcIndex = tempSource.Packed ? i : i * 2;
-                                dataInFloat[i, IndexerType.ComplexReal] = tempSourceBuf2[srcIndex] * localScaleF;
+                                int srcIndex = adcSource.Packed ? i : i * 2;
+                                dataInFloat[i, IndexerType.ComplexReal] = adcSourceBuf2[srcIndex] * localScaleF;
                                 dataInFloat[i, IndexerType.ComplexImaginary] = 0.0f;
                             }
                             break;

@@ -46,9 +46,7 @@ namespace PelraRel.SAPhysics.DSPSignal
 		{
             // Every allocation is a new, separate array with the data starting at index 0. Nothing
             // is reused, so the offset returned is always 0.
-            T[] newBuffer = null;
-
-			newBuffer = new T[size];
+            T[] newBuffer = new T[size];
 			newBufferOffset = 0;
 
             return newBuffer;

@@ -81,9 +81,8 @@ namespace PelraRel.SAPhysics.DSPSignal
 
         public void Zero(int offset, int len)
         {
-            int buffer = CurrentBuffer();
             // Reaching this with a null current part throws.
-            m_Buffers[buffer].Zero(offset, len);
+            m_Buffers[CurrentBuffer()].Zero(offset, len);
         }
 
         public bool CopyFrom(IDataBuffer source, int numPoints)
@@ -104,10 +103,10 @@ namespace PelraRel.SAPhysics.DSPSignal
             // Handle the three different types of amplitude storage
             if (source.GetType() == typeof(MergedDataBuffer<T>))
             {
-                MergedDataBuffer<T> signalIn = source as MergedDataBuffer<T>;
+                MergedDataBuffer<T> mergedSource = source as MergedDataBuffer<T>;
                 for (int i = 0; i < 3; i++)
                 {
-                    if (signalIn.m_Buffers[i] == null)
+                    if (mergedSource.m_Buffers[i] == null)
                     {
                         m_Buffers[i] = null;
                         continue;
@@ -119,11 +118,11 @@ namespace PelraRel.SAPhysics.DSPSignal
                     {
                         // Here start moves the offset, but the source's full Length is kept and
                         // numPoints is not used.
-                        m_Buffers[i] = new DataBuffer<T>(signalIn.m_Buffers[i].TypedBuffer, signalIn.m_Buffers[i].Length, signalIn.m_Buffers[i].Offset + start, false);
+                        m_Buffers[i] = new DataBuffer<T>(mergedSource.m_Buffers[i].TypedBuffer, mergedSource.m_Buffers[i].Length, mergedSource.m_Buffers[i].Offset + start, false);
                     }
                     else
                     {
-                        m_Buffers[i].CopyFrom(signalIn.m_Buffers[i], start, numPoints);
+                        m_Buffers[i].CopyFrom(mergedSource.m_Buffers[i], start, numPoints);
                     }
                 }
             }
@@ -210,10 +209,10 @@ namespace PelraRel.SAPhysics.DSPSignal
             get 
             {
                 int returnValue = 0;
-                int buffer = CurrentBuffer();
-                if (m_Buffers[buffer] != null)
+                int bufferIndex = CurrentBuffer();
+                if (m_Buffers[bufferIndex] != null)
                 {
-                    returnValue = m_Buffers[buffer].Offset;
+                    returnValue = m_Buffers[bufferIndex].Offset;
                 }
                 return returnValue;
             }
@@ -224,10 +223,10 @@ namespace PelraRel.SAPhysics.DSPSignal
             get 
             {
                 int returnValue = 0;
-                int buffer = CurrentBuffer();
-                if (m_Buffers[buffer] != null)
+                int bufferIndex = CurrentBuffer();
+                if (m_Buffers[bufferIndex] != null)
                 {
-                    returnValue = m_Buffers[buffer].Length;
+                    returnValue = m_Buffers[bufferIndex].Length;
                 }
                 return returnValue;
             }
@@ -265,10 +264,10 @@ namespace PelraRel.SAPhysics.DSPSignal
             {
                 System.Array returnValue = null;
 
-                var buffer = CurrentBuffer();
-                if (m_Buffers[buffer] != null)
+                var bufferIndex = CurrentBuffer();
+                if (m_Buffers[bufferIndex] != null)
                 {
-                    returnValue = m_Buffers[buffer].Buffer;
+                    returnValue = m_Buffers[bufferIndex].Buffer;
                 }
 
                 return returnValue;
