@@ -401,19 +401,18 @@ namespace PelraRel.Physics
         }
 
         /// <summary>
-        /// Counts free elements, not bytes. The local's name notwithstanding, this is the remaining
-        /// length.
+        /// Counts free elements, not bytes.
         /// </summary>
         public static int RemainingLengthDouble
         {
             get
             {
-                int totalLength = 0;
+                int remainingLength = 0;
 
                 if (m_ArrayManagerDouble != null)
-                    totalLength = m_ArrayManagerDouble.RemainingLength;
+                    remainingLength = m_ArrayManagerDouble.RemainingLength;
 
-                return totalLength;
+                return remainingLength;
             }
         }
 
@@ -421,12 +420,12 @@ namespace PelraRel.Physics
         {
             get
             {
-                int totalLength = 0;
+                int remainingLength = 0;
 
                 if (m_ArrayManagerFloat != null)
-                    totalLength = m_ArrayManagerFloat.RemainingLength;
+                    remainingLength = m_ArrayManagerFloat.RemainingLength;
 
-                return totalLength;
+                return remainingLength;
             }
         }
 
@@ -434,12 +433,12 @@ namespace PelraRel.Physics
         {
             get
             {
-                int totalLength = 0;
+                int remainingLength = 0;
 
                 if (m_ArrayManagerInt != null)
-                    totalLength = m_ArrayManagerInt.RemainingLength;
+                    remainingLength = m_ArrayManagerInt.RemainingLength;
 
-                return totalLength;
+                return remainingLength;
             }
         }
 
@@ -447,12 +446,12 @@ namespace PelraRel.Physics
         {
             get
             {
-                int totalLength = 0;
+                int remainingLength = 0;
 
                 if (m_ArrayManagerULong != null)
-                    totalLength = m_ArrayManagerULong.RemainingLength;
+                    remainingLength = m_ArrayManagerULong.RemainingLength;
 
-                return totalLength;
+                return remainingLength;
             }
         }
 
@@ -460,12 +459,12 @@ namespace PelraRel.Physics
         {
             get
             {
-                int totalLength = 0;
+                int remainingLength = 0;
 
                 if (m_ArrayManagerByte != null)
-                    totalLength = m_ArrayManagerByte.RemainingLength;
+                    remainingLength = m_ArrayManagerByte.RemainingLength;
 
-                return totalLength;
+                return remainingLength;
             }
         }
 
@@ -473,12 +472,12 @@ namespace PelraRel.Physics
         {
             get
             {
-                int totalLength = 0;
+                int remainingLength = 0;
 
                 if (m_ArrayManagerIndividualBackingDouble != null)
-                    totalLength = m_ArrayManagerIndividualBackingDouble.RemainingLength;
+                    remainingLength = m_ArrayManagerIndividualBackingDouble.RemainingLength;
 
-                return totalLength;
+                return remainingLength;
             }
         }
 
@@ -486,12 +485,12 @@ namespace PelraRel.Physics
         {
             get
             {
-                int totalLength = 0;
+                int remainingLength = 0;
 
                 if (m_ArrayManagerIndividualBackingFloat != null)
-                    totalLength = m_ArrayManagerIndividualBackingFloat.RemainingLength;
+                    remainingLength = m_ArrayManagerIndividualBackingFloat.RemainingLength;
 
-                return totalLength;
+                return remainingLength;
             }
         }
 
@@ -499,12 +498,12 @@ namespace PelraRel.Physics
         {
             get
             {
-                int totalLength = 0;
+                int remainingLength = 0;
 
                 if (m_ArrayManagerIndividualBackingInt != null)
-                    totalLength = m_ArrayManagerIndividualBackingInt.RemainingLength;
+                    remainingLength = m_ArrayManagerIndividualBackingInt.RemainingLength;
 
-                return totalLength;
+                return remainingLength;
             }
         }
 

@@ -48,10 +48,10 @@ namespace PelraRel.Physics
 							// The default (unnamed) value has an empty name and is not cached.
 							if (key.Length > 0)
 							{
-								object o = access.GetValue(key);
-								if (o != null)
+								object value = access.GetValue(key);
+								if (value != null)
 								{
-									m_saPhysicsRegKeys.Add(key, o);
+									m_saPhysicsRegKeys.Add(key, value);
 								}
 							}
 						}

@@ -18,10 +18,10 @@ namespace PelraRel.Physics
                 // MarshallerStream are sent. All other buffers are skipped.
                 foreach (ClientSideBuffer buffer in marshaller.ClientBuffers)
                 {
-                    IRemotableClientSideBuffer1 rb = buffer as IRemotableClientSideBuffer1;
-                    if (rb != null)
+                    IRemotableClientSideBuffer1 remotableBuffer = buffer as IRemotableClientSideBuffer1;
+                    if (remotableBuffer != null)
                     {
-                        if (rb.MarshallerStream != null)
+                        if (remotableBuffer.MarshallerStream != null)
                         {
                             // Copy to socket stream or stream
                             string strHostIp = buffer.IPAddressValue;
@@ -95,20 +95,20 @@ namespace PelraRel.Physics
                             else
                             {
                                 // copy to stream based
-                                System.IO.Stream netStream = rb.MarshallerStream;
+                                System.IO.Stream marshallerStream = remotableBuffer.MarshallerStream;
                                 // The stream path sends only double[] and float[] and skips other
                                 // types. The stream is left open because the marshaller owns it.
                                 if (buffer.ClientBuffer.GetType().Equals(typeof(double[])))
                                 {
                                     double[] doubleBuffer = (double[])buffer.ClientBuffer;
                                     PhysicsBufferStream<double> bufferStream = new PhysicsBufferStream<double>(doubleBuffer, (int)buffer.ClientBufferOffset, doubleBuffer.Length - (int)buffer.ClientBufferOffset);
-                                    bufferStream.CopyTo(netStream);
+                                    bufferStream.CopyTo(marshallerStream);
                                 }
                                 else if (buffer.ClientBuffer.GetType().Equals(typeof(float[])))
                                 {
                                     float[] floatBuffer = (float[])buffer.ClientBuffer;
                                     PhysicsBufferStream<float> bufferStream = new PhysicsBufferStream<float>(floatBuffer, (int)buffer.ClientBufferOffset, floatBuffer.Length - (int)buffer.ClientBufferOffset);
-                                    bufferStream.CopyTo(netStream);
+                                    bufferStream.CopyTo(marshallerStream);
                                 }
                             }
                         }

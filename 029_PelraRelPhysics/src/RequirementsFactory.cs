@@ -18,9 +18,9 @@ namespace PelraRel.Physics
         private const string m_DeveloperDir = "..\\..\\..\\..\\..\\SAHardwareControl\\etc\\";
         private string m_ManagerFileName;
         private string m_Title;
-        List<GeneralRequirement> m_List = new List<GeneralRequirement>();
+        List<GeneralRequirement> m_Requirements = new List<GeneralRequirement>();
 
-        Dictionary<string, bool> m_HashTable = new Dictionary<string, bool>();
+        Dictionary<string, bool> m_AlgorithmValidity = new Dictionary<string, bool>();
 
         public RequirementsFactory(string title)
         {
@@ -181,8 +181,7 @@ namespace PelraRel.Physics
                         // collected; missing child elements leave null fields.
                         if (String.Compare(reqXMLReader.Name, m_Title) == 0)
                         {
-                            GeneralRequirement abr = NewGeneralRequirement(strAlgName, sRequirement, customRequires, strFamily, strOptions, typeMap);
-                            m_List.Add(abr);
+                            m_Requirements.Add(NewGeneralRequirement(strAlgName, sRequirement, customRequires, strFamily, strOptions, typeMap));
                         }
                         else if (String.Compare(reqXMLReader.Name, "Type") == 0)
                         {
@@ -209,26 +208,26 @@ namespace PelraRel.Physics
         /// </summary>
         public void Bind(string[] hardwareTypesAsStrings, string[] hwNames, string model, string[] options)
         {
-            m_HashTable.Clear();
+            m_AlgorithmValidity.Clear();
 
-            foreach (GeneralRequirement req in m_List)
+            foreach (GeneralRequirement req in m_Requirements)
             {
                 req.CheckRequirements(hardwareTypesAsStrings, hwNames, model, options, true);
 
                 // Add in the algorithms
-                bool found;
+                bool valid;
                 // Once a name is true it stays true; a later invalid entry with the same name does
                 // not reset it.
-                if (m_HashTable.TryGetValue(req.Name, out found))
+                if (m_AlgorithmValidity.TryGetValue(req.Name, out valid))
                 {
-                    if (!found && req.IsValid())
+                    if (!valid && req.IsValid())
                     {
-                        m_HashTable[req.Name] = true;
+                        m_AlgorithmValidity[req.Name] = true;
                     }
                 }
                 else
                 {
-                    m_HashTable.Add(req.Name, req.IsValid());
+                    m_AlgorithmValidity.Add(req.Name, req.IsValid());
                 }
             }
         }
@@ -237,7 +236,7 @@ namespace PelraRel.Physics
         public Dictionary<String, bool> GetAlgorithmList()
         {
             // Returns the live dictionary, which the next Bind clears and refills.
-            return m_HashTable;
+            return m_AlgorithmValidity;
         }
 
 
@@ -248,7 +247,7 @@ namespace PelraRel.Physics
             // same name can appear.
             ArrayList sList = new ArrayList();
 
-            foreach (GeneralRequirement req in m_List)
+            foreach (GeneralRequirement req in m_Requirements)
             {
                 if (req.IsValid())
                 {

@@ -12,7 +12,7 @@ namespace PelraRel.Physics.AdvancedMath
         /// 2 - phi = 1/phi^2 ≈ 0.382, the fraction of an interval to step in from an end; e.g.
         /// bounds 0..100 give a first interior point of floor(38.2) = 38.
         /// </summary>
-        private readonly double GoldenRatio = 2f -  (1f + System.Math.Sqrt(5f))/2f;
+        private readonly double GoldenSectionFraction = 2f -  (1f + System.Math.Sqrt(5f))/2f;
 
         /// <summary>
         /// Stays null when caching is off; IsSearchDone only considers a sweep when this is
@@ -87,10 +87,10 @@ namespace PelraRel.Physics.AdvancedMath
         {
             int numIterations = 0;
 
-            int right;
+            int midpoint;
              
             // Initial guess
-            right = (int)(System.Math.Floor((upperBound - lowerBound) * GoldenRatio + lowerBound));
+            midpoint = (int)(System.Math.Floor((upperBound - lowerBound) * GoldenSectionFraction + lowerBound));
 
             // Cleared at the start of each call, so an abort set before calling has no effect;
             // only one set while the loop runs stops it.
@@ -101,11 +101,11 @@ namespace PelraRel.Physics.AdvancedMath
                     return false;
 
                 // Update search point
-                int x = NextSearchPoint(lowerBound, right, upperBound);
+                int x = NextSearchPoint(lowerBound, midpoint, upperBound);
 
                 // Checked before any evaluation in this pass, so a range of width 3 or less ends
                 // without evaluating x or the current interior point.
-                var searchResult = IsSearchDone(lowerBound, right, upperBound, x);
+                var searchResult = IsSearchDone(lowerBound, midpoint, upperBound, x);
                 if(searchResult == SearchState.finishedSearch)
                 {
                     return true;
@@ -123,27 +123,27 @@ namespace PelraRel.Physics.AdvancedMath
                 
 
                 // Assume local minimum, then bracket in on the search point
-                if (IsMinimumInNewSearchBracket(objectiveFunction, right, x))
+                if (IsMinimumInNewSearchBracket(objectiveFunction, midpoint, x))
                 {
                     // take the larger subinterval for new search
-                    if (IsUpperBracketLarger(lowerBound, right, upperBound))
+                    if (IsUpperBracketLarger(lowerBound, midpoint, upperBound))
                     {
                         // The new point lies in the larger upper part and beat the old interior
                         // point, so the old interior point becomes the lower bound.
-                        lowerBound = right;
-                        right = x;
+                        lowerBound = midpoint;
+                        midpoint = x;
                     }
                     else
                     {
-                        upperBound = right;
-                        right = x;
+                        upperBound = midpoint;
+                        midpoint = x;
                     }
                 }
                 else
                 {
                     // The new point did not improve on the interior point, so the interval shrinks
                     // toward the interior point on the side x was taken from.
-                    if (IsUpperBracketLarger(lowerBound, right, upperBound))
+                    if (IsUpperBracketLarger(lowerBound, midpoint, upperBound))
                         upperBound = x;
                     else
                         lowerBound = x;
@@ -166,9 +166,9 @@ namespace PelraRel.Physics.AdvancedMath
         {
             // if upper subinterval is larger, search there.
             if (IsUpperBracketLarger(lower, midpoint, upper))
-                return (int)(System.Math.Floor(midpoint + GoldenRatio * (upper - midpoint)));
+                return (int)(System.Math.Floor(midpoint + GoldenSectionFraction * (upper - midpoint)));
             else // search lower 
-                return (int)(System.Math.Floor(midpoint - GoldenRatio * (midpoint - lower)));
+                return (int)(System.Math.Floor(midpoint - GoldenSectionFraction * (midpoint - lower)));
         }
 
         private bool IsUpperBracketLarger(double lower, double midpoint, double upper)
@@ -188,21 +188,21 @@ namespace PelraRel.Physics.AdvancedMath
             // The tree has been expanded below 6 items below
             if (diff <= 6 && m_ResultCache != null)
             {
-                int num = 0;
+                int untestedCount = 0;
                 // Counts the untested integers in [lower, upper], both ends included, so a width
                 // of 6 can leave up to 7 points.
                 for (int i = lower; i <= upper; i++)
                 {
                     if (!m_ResultCache.ContainsKey(i))
-                        ++num;
+                        ++untestedCount;
                 }
 
-                if (num == 0)
+                if (untestedCount == 0)
                     return SearchState.finishedSearch;
 
                 // With at most two untested points left, a full sweep costs little more than
                 // further bracketing and finds the exact minimum in the range.
-                if (num <= 2)
+                if (untestedCount <= 2)
                     return SearchState.sweepEnd; // Number or evaluations will not be much higher by sweep and function will quickly be covered.
             }
 

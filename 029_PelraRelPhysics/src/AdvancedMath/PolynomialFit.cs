@@ -16,13 +16,13 @@ namespace PelraRel.Physics.AdvancedMath
         /// <param name="length">How many cells to include yIn fit</param>
         public static void LinearFit(out double slope, out double offset, double[] yIn, int arrayOffset, int length)
         {
-            // The segment's indices are mapped onto a normalised axis from -1 to +1, and x is the
-            // step between cells. Because the axis is centred on zero, the mean of xp is zero and
+            // The segment's indices are mapped onto a normalised axis from -1 to +1, and step is the
+            // spacing between cells. Because the axis is centred on zero, the mean of xp is zero and
             // the slope and intercept can be solved separately.
-            double x = 2 / (double)(length - 1);
+            double step = 2 / (double)(length - 1);
             var xp = -1.0;
             double sum = 0, sxx = 0, sxy = 0;
-            for (int i = 0; i < length; i++, xp += x)
+            for (int i = 0; i < length; i++, xp += step)
             {
                 double p = yIn[i + arrayOffset];
                 sum += p;
@@ -36,8 +36,8 @@ namespace PelraRel.Physics.AdvancedMath
             // = 2, sxy = 4, slope = 2, offset = 5 - 2 = 3.
             offset = sum / length - slope;
             // Converts to change per cell, so that y ≈ offset + i * slope with i counted from
-            // arrayOffset. In the example x = 1, so the slope stays 2.
-            slope = slope * x;
+            // arrayOffset. In the example step = 1, so the slope stays 2.
+            slope = slope * step;
         }
 
         /// <summary>Remove the linear trend from an array segment of yIn</summary>
@@ -72,9 +72,8 @@ namespace PelraRel.Physics.AdvancedMath
                 y[i, 0] = yIn[i];
             }
             // With more rows than columns, Mapack's Inverse solves against the identity by QR, so
-            // xt * y is the least-squares solution rather than an exact inverse.
-            var xt = x.Inverse;
-            var answer = xt*y;
+            // x.Inverse * y is the least-squares solution rather than an exact inverse.
+            var answer = x.Inverse*y;
             slope = answer[0, 0];
             offset = answer[1, 0];
         }
@@ -95,8 +94,7 @@ namespace PelraRel.Physics.AdvancedMath
                 x[i, 1] = 1.0;
                 y[i, 0] = yIn.Array[i + yIn.Offset];
             }
-            var xt = x.Inverse;
-            var answer = xt*y;
+            var answer = x.Inverse*y;
             slope = answer[0, 0];
             offset = answer[1, 0];
         }
@@ -130,8 +128,7 @@ namespace PelraRel.Physics.AdvancedMath
             }
             // For a non-square matrix this is the QR least-squares pseudo-inverse, as in
             // LinearFit.
-            var xt = x.Inverse;
-            var answer = xt*y;
+            var answer = x.Inverse*y;
             var ans = new double[order + 1];
             for (int o=0; o <= order; o++ )
                 ans[o] = answer[o, 0];
@@ -176,8 +173,7 @@ namespace PelraRel.Physics.AdvancedMath
                 throw new DivideByZeroException("y0, y1, and y2 are colinear.");
             // For y0 = 1, y1 = 3, y2 = 2: b = 0.5, a = -1.5, so x = 0.5 / 3 ≈ 0.167, a little to
             // the right of y1. The result is not limited to the range -1 to 1.
-            var x = -b / (2.0*a);
-            return x;
+            return -b / (2.0*a);
         }
 
         /// <summary>
@@ -300,10 +296,9 @@ namespace PelraRel.Physics.AdvancedMath
             // Each bracket is a Lagrange basis polynomial that equals 1 at its own node and 0 at
             // the other two. Repeated x points make a denominator zero, which yields Infinity or
             // NaN rather than an exception.
-            double y = ((x - xPoints[1])*(x - xPoints[2])/((xPoints[0] - xPoints[1])*(xPoints[0] - xPoints[2])))*yPoints[0] +
+            return ((x - xPoints[1])*(x - xPoints[2])/((xPoints[0] - xPoints[1])*(xPoints[0] - xPoints[2])))*yPoints[0] +
                        ((x - xPoints[0])*(x - xPoints[2])/((xPoints[1] - xPoints[0])*(xPoints[1] - xPoints[2])))*yPoints[1] +
                        ((x - xPoints[0])*(x - xPoints[1])/((xPoints[2] - xPoints[0])*(xPoints[2] - xPoints[1])))*yPoints[2];
-            return y;
         }
     }
 }
