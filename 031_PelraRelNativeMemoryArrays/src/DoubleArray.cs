@@ -36,25 +36,21 @@ namespace PelraRel.NativeMemory.Arrays {
 			get {
 				// Pointer arithmetic counts elements, not bytes: index 3 reads 24 bytes past the
 				// start.
-				var ptr = (double*)_unmanagedArray + index;
-				return *ptr;
+				return *((double*)_unmanagedArray + index);
 			}
 			set {
-				var ptr = (double*)_unmanagedArray + index;
-				*ptr = value;
+				*((double*)_unmanagedArray + index) = value;
 			}
 		}
 
 		unsafe object System.Collections.IList.this[int index] {
 			get {
-				var ptr = (double*)_unmanagedArray + index;
-				return *ptr;
+				return *((double*)_unmanagedArray + index);
 			}
 			set {
 				// The cast unboxes, so only a boxed double works; a boxed int or float throws
 				// InvalidCastException.
-				var ptr = (double*)_unmanagedArray + index;
-				*ptr = (double)value;
+				*((double*)_unmanagedArray + index) = (double)value;
 			}
 		}
 

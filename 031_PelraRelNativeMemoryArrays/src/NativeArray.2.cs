@@ -356,9 +356,7 @@ namespace PelraRel.NativeMemory.Arrays
 			{
 				unsafe
 				{
-					ArrayType arrayType = TypeOfArray;
-
-					switch (arrayType)
+					switch (TypeOfArray)
 					{
 						// The primitive is returned boxed as read; no conversion is needed because
 						// T is that type.
@@ -380,11 +378,9 @@ namespace PelraRel.NativeMemory.Arrays
 			{
 				unsafe
 				{
-					ArrayType arrayType = TypeOfArray;
-
 					// value may be any convertible object. Convert.ToInt16 on 40000 throws
 					// OverflowException, and Convert.ToInt32 on 2.5 rounds to the even value 2.
-					switch (arrayType)
+					switch (TypeOfArray)
 					{
 						case ArrayType.DoubleType:
 							((double*)_unmanagedArray)[index] = Convert.ToDouble(value);

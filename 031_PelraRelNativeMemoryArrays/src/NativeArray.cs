@@ -952,8 +952,7 @@ namespace PelraRel.NativeMemory.Arrays
 			{
 				// The array is sized once to the sum of the row lengths, instead of growing per
 				// row.
-				int totalLen = GetTotalLength(sourceArray);
-				destArray.Resize(totalLen);
+				destArray.Resize(GetTotalLength(sourceArray));
 				int destinationIndex = 0;
 				foreach (double[] doubleArray in sourceArray)
 				{
@@ -975,8 +974,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			lock (destArray.SyncRoot)
 			{
-				int totalLen = GetTotalLength(sourceArray);
-				destArray.Resize(totalLen);
+				destArray.Resize(GetTotalLength(sourceArray));
 				int destinationIndex = 0;
 				foreach (float[] floatArray in sourceArray)
 				{
@@ -994,8 +992,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			lock (destArray.SyncRoot)
 			{
-				int totalLen = GetTotalLength(sourceArray);
-				destArray.Resize(totalLen);
+				destArray.Resize(GetTotalLength(sourceArray));
 				int destinationIndex = 0;
 				foreach (int[] intArray in sourceArray)
 				{
@@ -1013,8 +1010,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			lock (destArray.SyncRoot)
 			{
-				int totalLen = GetTotalLength(sourceArray);
-				destArray.Resize(totalLen);
+				destArray.Resize(GetTotalLength(sourceArray));
 				int destinationIndex = 0;
 				foreach (float[] floatArray in sourceArray)
 				{
@@ -1032,8 +1028,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			lock (destArray.SyncRoot)
 			{
-				int totalLen = GetTotalLength(sourceArray);
-				destArray.Resize(totalLen);
+				destArray.Resize(GetTotalLength(sourceArray));
 				int destinationIndex = 0;
 				foreach (int[] intArray in sourceArray)
 				{
@@ -1051,8 +1046,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			lock (destArray.SyncRoot)
 			{
-				int totalLen = GetTotalLength(sourceArray);
-				destArray.Resize(totalLen);
+				destArray.Resize(GetTotalLength(sourceArray));
 				int destinationIndex = 0;
 				foreach (double[] doubleArray in sourceArray)
 				{
@@ -1070,8 +1064,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			lock (destArray.SyncRoot)
 			{
-				int totalLen = GetTotalLength(sourceArray);
-				destArray.Resize(totalLen);
+				destArray.Resize(GetTotalLength(sourceArray));
 				int destinationIndex = 0;
 				foreach (int[] intArray in sourceArray)
 				{
@@ -1089,8 +1082,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			lock (destArray.SyncRoot)
 			{
-				int totalLen = GetTotalLength(sourceArray);
-				destArray.Resize(totalLen);
+				destArray.Resize(GetTotalLength(sourceArray));
 				int destinationIndex = 0;
 				foreach (double[] doubleArray in sourceArray)
 				{
@@ -1108,8 +1100,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			lock (destArray.SyncRoot)
 			{
-				int totalLen = GetTotalLength(sourceArray);
-				destArray.Resize(totalLen);
+				destArray.Resize(GetTotalLength(sourceArray));
 				int destinationIndex = 0;
 				foreach (float[] floatArray in sourceArray)
 				{
@@ -2072,16 +2063,13 @@ namespace PelraRel.NativeMemory.Arrays
 		public unsafe static double Mean(this NativeArray<double> data, int offset, int length)
 		{
 			double sum = 0.0;
-			double mean;
 			double* manArray = (double*)data.Handle.ToPointer();
 			for (int i = offset; i < offset + length; i++)
 			{
-				double val = manArray[i];
-				sum += val;
+				sum += manArray[i];
 			}
 			// A length of 0 returns 0 instead of NaN.
-			mean = length > 0 ? sum / length : 0;
-			return mean;
+			return length > 0 ? sum / length : 0;
 		}
 
 		//<summary>
@@ -2090,16 +2078,13 @@ namespace PelraRel.NativeMemory.Arrays
 		public unsafe static double Mean(this NativeArray<float> data, int offset, int length)
 		{
 			double sum = 0.0;
-			double mean;
 			float* manArray = (float*)data.Handle.ToPointer();
 			for (int i = offset; i < offset + length; i++)
 			{
 				// Float values are widened to double so the sum does not lose precision in float.
-				double val = manArray[i];
-				sum += val;
+				sum += manArray[i];
 			}
-			mean = length > 0 ? sum / length : 0;
-			return mean;
+			return length > 0 ? sum / length : 0;
 		}
 
 		#endregion
@@ -2213,7 +2198,6 @@ namespace PelraRel.NativeMemory.Arrays
 		public unsafe static double MagMean(this NativeArray<double> src, int offset, int length)
 		{
 			double sum = 0.0;
-			double mean;
 			double* manArray = src.AsPointer();
 			for (int i = offset; i < offset + length; i++)
 			{
@@ -2222,8 +2206,7 @@ namespace PelraRel.NativeMemory.Arrays
 				sum += mag;
 			}
 			// An empty or negative length gives 0 instead of dividing by zero.
-			mean = length > 0 ? sum / length : 0;
-			return mean;
+			return length > 0 ? sum / length : 0;
 		}
 
 		//<summary>
@@ -2232,15 +2215,13 @@ namespace PelraRel.NativeMemory.Arrays
 		public unsafe static double MagMean(this NativeArray<float> src, int offset, int length)
 		{
 			double sum = 0.0;
-			double mean;
 			float* manArray = src.AsPointer();
 			for (int i = offset; i < offset + length; i++)
 			{
 				double mag = Math.Sqrt(manArray[2 * i] * manArray[2 * i] + manArray[2 * i + 1] * manArray[2 * i + 1]);
 				sum += mag;
 			}
-			mean = length > 0 ? sum / length : 0;
-			return mean;
+			return length > 0 ? sum / length : 0;
 		}
 
 		//<summary>
@@ -2251,7 +2232,6 @@ namespace PelraRel.NativeMemory.Arrays
 		public unsafe static double Rms(this NativeArray<double> src, bool isComplex, int offset, int length)
 		{
 			double sum = 0.0;
-			double rms;
 			double* manArray = src.AsPointer();
 			if (isComplex)
 			{
@@ -2270,9 +2250,8 @@ namespace PelraRel.NativeMemory.Arrays
 			}
 			// The divisor is the number of elements in the range. For the real values {3,4} this
 			// gives sqrt(12.5), about 3.54.
-			rms = length <= 0 ? 0 :
+			return length <= 0 ? 0 :
 					Math.Sqrt(sum / length);
-			return rms;
 		}
 
 		//<summary>
@@ -2283,7 +2262,6 @@ namespace PelraRel.NativeMemory.Arrays
 		public unsafe static double Rms(this NativeArray<float> src, bool isComplex, int offset, int length)
 		{
 			double sum = 0.0;
-			double rms;
 			float* manArray = src.AsPointer();
 			if (isComplex)
 			{
@@ -2301,9 +2279,8 @@ namespace PelraRel.NativeMemory.Arrays
 					sum += manArray[i] * manArray[i];
 				}
 			}
-			rms = length <= 0 ? 0 :
+			return length <= 0 ? 0 :
 					Math.Sqrt(sum / length);
-			return rms;
 		}
 
 		//<summary>
@@ -2313,7 +2290,7 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			double mean;
 			double acc = 0.0;
-			double tmp;
+			double deviation;
 			double* manArray = src.AsPointer();
 			if (isComplex)
 			{
@@ -2322,8 +2299,8 @@ namespace PelraRel.NativeMemory.Arrays
 				mean = src.MagMean(offset, length);
 				for (int i = offset; i < offset + length; i++)
 				{
-					tmp = Math.Sqrt(manArray[2 * i] * manArray[2 * i] + manArray[2 * i + 1] * manArray[2 * i + 1]) - mean;
-					acc += tmp * tmp;
+					deviation = Math.Sqrt(manArray[2 * i] * manArray[2 * i] + manArray[2 * i + 1] * manArray[2 * i + 1]) - mean;
+					acc += deviation * deviation;
 				}
 			}
 			else
@@ -2331,8 +2308,8 @@ namespace PelraRel.NativeMemory.Arrays
 				mean = src.Mean(offset, length);
 				for (int i = offset; i < offset + length; i++)
 				{
-					tmp = manArray[i] - mean;
-					acc += tmp * tmp;
+					deviation = manArray[i] - mean;
+					acc += deviation * deviation;
 				}
 			}
 			if (length > 0)
@@ -2356,15 +2333,15 @@ namespace PelraRel.NativeMemory.Arrays
 		{
 			double mean;
 			double acc = 0.0;
-			double tmp;
+			double deviation;
 			float* manArray = src.AsPointer();
 			if (isComplex)
 			{
 				mean = src.MagMean(offset, length);
 				for (int i = offset; i < offset + length; i++)
 				{
-					tmp = Math.Sqrt(manArray[2 * i] * manArray[2 * i] + manArray[2 * i + 1] * manArray[2 * i + 1]) - mean;
-					acc += tmp * tmp;
+					deviation = Math.Sqrt(manArray[2 * i] * manArray[2 * i] + manArray[2 * i + 1] * manArray[2 * i + 1]) - mean;
+					acc += deviation * deviation;
 				}
 			}
 			else
@@ -2372,8 +2349,8 @@ namespace PelraRel.NativeMemory.Arrays
 				mean = src.Mean(offset, length);
 				for (int i = offset; i < offset + length; i++)
 				{
-					tmp = manArray[i] - mean;
-					acc += tmp * tmp;
+					deviation = manArray[i] - mean;
+					acc += deviation * deviation;
 				}
 			}
 			if (length > 0)
@@ -2468,7 +2445,7 @@ namespace PelraRel.NativeMemory.Arrays
 		public unsafe static void UnwrapVec(ref NativeArray<double> phaseVec)
 		{
 			double angle;
-			double firstphase = 0;
+			double previousPhase = 0;
 			double deltaphase;
 
 			// at last we do a phase unwrap on the phase to compute a continuous phase next to the waveform
@@ -2479,7 +2456,7 @@ namespace PelraRel.NativeMemory.Arrays
 			for (int i = 0; i < phaseVec.Length; i++)
 			{
 				angle = manVec[i];
-				deltaphase = angle - firstphase;
+				deltaphase = angle - previousPhase;
 
 				// this is phase unwrapping, make the phase go to the shortest path, wihtin -180 and +180
 				// this eliminate big jumps if a previous phase goes beyond 180
@@ -2501,12 +2478,12 @@ namespace PelraRel.NativeMemory.Arrays
 					}
 					// The corrected angle is written back, and it becomes the reference for the
 					// next element, so the corrections accumulate.
-					angle = firstphase + deltaphase;
+					angle = previousPhase + deltaphase;
 					manVec[i] = angle;
 				}
 				// Each element is compared with the previous unwrapped value, not with the raw
 				// input. The first element is compared with 0.
-				firstphase = angle;
+				previousPhase = angle;
 			}
 		}
 
@@ -2759,14 +2736,14 @@ namespace PelraRel.NativeMemory.Arrays
 			int i = begin;
 			int j = end;
 			// The pivot value is boxed once; each comparison boxes it through CompareTo(object).
-			IComparable m = x[(begin + end) / 2];
+			IComparable pivot = x[(begin + end) / 2];
 
 			// This is Hoare-style partitioning: after the loop, elements at or below j are at most
 			// the pivot and elements at or above i are at least it.
 			while (i <= j)
 			{
-				while (x[i].CompareTo(m) < 0) i++;
-				while (x[j].CompareTo(m) > 0) j--;
+				while (x[i].CompareTo(pivot) < 0) i++;
+				while (x[j].CompareTo(pivot) > 0) j--;
 
 				// Elements equal to the pivot are also swapped, which keeps both pointers moving
 				// on runs of equal values.
@@ -2810,12 +2787,12 @@ namespace PelraRel.NativeMemory.Arrays
 			int i = begin;
 			int j = end;
 			// The pivot is the middle element by index.
-			IComparable m = x[(begin + end) / 2];
+			IComparable pivot = x[(begin + end) / 2];
 
 			while (i <= j)
 			{
-				while (x[i].CompareTo(m) < 0) i++;
-				while (x[j].CompareTo(m) > 0) j--;
+				while (x[i].CompareTo(pivot) < 0) i++;
+				while (x[j].CompareTo(pivot) > 0) j--;
 
 				if (i <= j)
 				{
@@ -2857,12 +2834,12 @@ namespace PelraRel.NativeMemory.Arrays
 			int j = end;
 			// The pivot is the middle element by index. NaN values compare as smaller than all
 			// numbers under double.CompareTo.
-			IComparable m = x[(begin + end) / 2];
+			IComparable pivot = x[(begin + end) / 2];
 
 			while (i <= j)
 			{
-				while (x[i].CompareTo(m) < 0) i++;
-				while (x[j].CompareTo(m) > 0) j--;
+				while (x[i].CompareTo(pivot) < 0) i++;
+				while (x[j].CompareTo(pivot) > 0) j--;
 
 				if (i <= j)
 				{
