@@ -32,19 +32,19 @@ namespace PelraRel.Physics
                 // old order appended after it.
                 Queue queueBuffer = new Queue();
 
-                IEnumerator queueBufferEnumerator = GetEnumerator();
-                while (queueBufferEnumerator.MoveNext())
+                IEnumerator queueEnumerator = GetEnumerator();
+                while (queueEnumerator.MoveNext())
                 {
-                    queueBuffer.Enqueue(queueBufferEnumerator.Current);
+                    queueBuffer.Enqueue(queueEnumerator.Current);
                 }
 
                 base.Clear();
                 Enqueue(requestToProcess);
 
-                IEnumerator queueBufferEnumerator2 = queueBuffer.GetEnumerator();
-                while (queueBufferEnumerator2.MoveNext())
+                IEnumerator queueBufferEnumerator = queueBuffer.GetEnumerator();
+                while (queueBufferEnumerator.MoveNext())
                 {
-                    Enqueue(queueBufferEnumerator2.Current);
+                    Enqueue(queueBufferEnumerator.Current);
                 }
                 
                 // Signals under the lock so a waiting Receive wakes once the request is in place.
@@ -128,16 +128,16 @@ namespace PelraRel.Physics
                 {
                     Queue queueBuffer = new Queue();
 
-                    IEnumerator queueBufferEnumerator = GetEnumerator();
+                    IEnumerator queueEnumerator = GetEnumerator();
 
-                    while (queueBufferEnumerator.MoveNext())
+                    while (queueEnumerator.MoveNext())
                     {
-                        IPhysicsParameters param = queueBufferEnumerator.Current as IPhysicsParameters;
+                        IPhysicsParameters param = queueEnumerator.Current as IPhysicsParameters;
                         // Every queued item is cast to IPhysicsParameters; all duplicates with the
                         // same Guid are removed and flagged, and the last one is returned.
                         if (param.Guid != requestToRemove.Guid)
                         {
-                            queueBuffer.Enqueue(queueBufferEnumerator.Current);
+                            queueBuffer.Enqueue(queueEnumerator.Current);
                         }
                         else
                         {
@@ -149,11 +149,11 @@ namespace PelraRel.Physics
                     // The rebuilt queue keeps the remaining requests in their original order.
                     TrimToSize();
 
-                    IEnumerator queueBufferEnumeratorNew = queueBuffer.GetEnumerator();
+                    IEnumerator queueBufferEnumerator = queueBuffer.GetEnumerator();
 
-                    while (queueBufferEnumeratorNew.MoveNext())
+                    while (queueBufferEnumerator.MoveNext())
                     {
-                        Enqueue(queueBufferEnumeratorNew.Current);
+                        Enqueue(queueBufferEnumerator.Current);
                     }
                 }
             }

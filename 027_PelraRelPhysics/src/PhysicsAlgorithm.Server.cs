@@ -301,8 +301,7 @@ namespace PelraRel.Physics
 			}
 			catch (Exception e)
 			{
-				string sTraceMessage = this.ToString() + ".Abort()";
-				PhysicsTrace.TraceException(sTraceMessage, e);
+				PhysicsTrace.TraceException(this.ToString() + ".Abort()", e);
 			}
 		}
 
@@ -351,7 +350,7 @@ namespace PelraRel.Physics
 			// PhysicsParameters, or the casts below throw. The clone receives the handler's
 			// running Guid and the handler itself, so the caller's parameters object is left
 			// unchanged.
-			IPhysicsAbortHandler oldAbortHandler = m_currentAbortHandler;
+			AbortHandler oldAbortHandler = m_currentAbortHandler;
 			IPhysicsParameters clonedParameters = (IPhysicsParameters)arg.Parameters.Clone();
 
 			AbortHandler castHandler = newAbortHandler as AbortHandler;
@@ -369,7 +368,7 @@ namespace PelraRel.Physics
 			Execute (clonedParameters);
 			m_InternalExecuteArguments = null;
 			// restore the old handler
-			m_currentAbortHandler = (AbortHandler)oldAbortHandler;
+			m_currentAbortHandler = oldAbortHandler;
 			return GetReturnData ();
 		}
 
@@ -430,22 +429,19 @@ namespace PelraRel.Physics
 					switch (m_ExecutionStatus)
 					{
 						case ExecutionStatus.BUSY:
-                            PhysicsInformation newinfo = new PhysicsInformation(100, "Information",
+                            info = new PhysicsInformation[] { new PhysicsInformation(100, "Information",
                                                         "Execution cancelled due to an abort.",
-                                                        "BaseEvent", InformationType.VALUABLE);
-                            info = new PhysicsInformation[] { newinfo };
+                                                        "BaseEvent", InformationType.VALUABLE) };
 							break;
 						case ExecutionStatus.IDLE:
-							PhysicsInformation newinfo2 = new PhysicsInformation(100, "Information",
+							info = new PhysicsInformation[] { new PhysicsInformation(100, "Information",
                                                         "Abort Ignored, algorithm idle.",
-                                                        "BaseEvent", InformationType.VALUABLE);
-                            info = new PhysicsInformation[] { newinfo2 };
+                                                        "BaseEvent", InformationType.VALUABLE) };
                             break;
 						case ExecutionStatus.WAITING: // Server running but waiting for hardware event.
-                            PhysicsInformation newinfo3 = new PhysicsInformation(100, "Information",
+                            info = new PhysicsInformation[] { new PhysicsInformation(100, "Information",
                             "Execution cancelled due to an abort.",
-                            "BaseEvent", InformationType.VALUABLE);
-                            info = new PhysicsInformation[] { newinfo3 };
+                            "BaseEvent", InformationType.VALUABLE) };
                             break;
                         default:
                             // Unknown.
@@ -844,8 +840,7 @@ namespace PelraRel.Physics
                 }
                 else if (clientBuffer is System.Collections.Generic.List<ArraySegmentEx<float>>)
                 {
-					System.Collections.Generic.List<ArraySegmentEx<float>> temp = (System.Collections.Generic.List<ArraySegmentEx<float>>)clientBuffer;
-                    length = temp[0].Length;
+                    length = ((System.Collections.Generic.List<ArraySegmentEx<float>>)clientBuffer)[0].Length;
                 }
                 else
                 {
@@ -1172,8 +1167,7 @@ namespace PelraRel.Physics
 				// holds only when verbose tracing is on, not at Information or below.
 				if (PhysicsTrace.TraceLevel.HasFlag(SourceLevels.Verbose & ~SourceLevels.Information)) // Give us detailed trace data
 				{
-					string aType = this.GetType().Name;
-					PhysicsTrace.Trace(TraceEventType.Verbose, "--" + aType + " Parameters--");
+					PhysicsTrace.Trace(TraceEventType.Verbose, "--" + this.GetType().Name + " Parameters--");
 					PhysicsTrace.Trace(TraceEventType.Verbose, inputs.ToString());
 				}
 
@@ -1285,8 +1279,7 @@ namespace PelraRel.Physics
                     "Abort processed. Server has finished aborting request",
                     "AbortCompleteEvent", InformationType.VALUABLE);
             }
-            PhysicsInformation[] info1 = { info };
-			ev.setInformation(info1);
+			ev.setInformation(new PhysicsInformation[] { info });
 			ev.SetRequestID(requestGuid);
 
 			if (m_AbortCompleteHT != null)

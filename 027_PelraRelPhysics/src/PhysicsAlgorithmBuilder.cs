@@ -406,8 +406,7 @@ namespace PelraRel.Physics
 			{
 				// A new empty list is built on every read, so a caller may change what it gets
 				// without affecting later reads.
-				SortedList<int, string> empty_list = new SortedList<int, string>();
-				return empty_list;
+				return new SortedList<int, string>();
 			}
 		}
 
@@ -429,8 +428,7 @@ namespace PelraRel.Physics
 			{
 				// A new empty dictionary is built on every read, so a caller may change it without
 				// affecting later reads.
-				Dictionary<string, SortedList<int, Tuple<string, Type>>> AlignmentsDictionary_list = new Dictionary<string, SortedList<int, Tuple<string, Type>>>();
-				return AlignmentsDictionary_list;
+				return new Dictionary<string, SortedList<int, Tuple<string, Type>>>();
 			}
 		}
 
@@ -815,7 +813,7 @@ namespace PelraRel.Physics
             // Without multi-queue, or for an algorithm that is not a PhysicsAlgorithm, every
             // request goes to the main queue at index 0.
             int queueServerIndex = 0;
-            int queueID = 0;
+            int queueID = MainQueueId;
             if (sm_MultiQueueEnabled)
             {
                 PhysicsAlgorithm algorithm = parameters.Algorithm as PhysicsAlgorithm;
@@ -916,9 +914,7 @@ namespace PelraRel.Physics
         /// <returns>A fully populated PhysicsAlgorithm instance</returns>
         public IPhysicsAlgorithm InitializeAlgorithmForInternalUse(string algorithmType)
         {
-            IPhysicsAlgorithm PhysAlg = InitializeAlgorithmForInternalUse(algorithmType, null);
-
-            return PhysAlg;
+            return InitializeAlgorithmForInternalUse(algorithmType, null);
         }
 
         /// <summary>
@@ -987,9 +983,7 @@ namespace PelraRel.Physics
 		/// <returns></returns>
 		public IPhysicsAlgorithm InitializeAlignmentAlgorithmForInternalUse(string algorithmType)
 		{
-			IPhysicsAlgorithm PhysAlg = InitializeAlignmentAlgorithmForInternalUse(algorithmType, null);
-
-			return PhysAlg;
+			return InitializeAlignmentAlgorithmForInternalUse(algorithmType, null);
 		}
 
 		/// <summary>
@@ -1277,15 +1271,15 @@ namespace PelraRel.Physics
         /// <returns>Whether the parameters were successfully removed</returns>
         internal bool AbortParameter(IPhysicsParameters parameters)
         {
-            bool messageExecuted = false;
-            bool messageRemoved = false;
-            IPhysicsParameters param = m_RequestQueue.FindAndRemove(parameters, ref messageRemoved) as IPhysicsParameters;
+            bool requestRemoved = false;
+            bool requestExecuting = false;
+            IPhysicsParameters param = m_RequestQueue.FindAndRemove(parameters, ref requestExecuting) as IPhysicsParameters;
 
-            messageExecuted = param != null ? true : false;
+            requestRemoved = param != null ? true : false;
 
-            // The abort-complete event is fired only when the message was not removed from this
-            // queue.
-            if( !messageRemoved)
+            // The abort-complete event is fired here only when the request is not the one this
+            // queue is executing.
+            if( !requestExecuting)
             {
                 PhysicsAlgorithm algorithm = parameters.Algorithm as PhysicsAlgorithm;
                 if (algorithm != null)
@@ -1293,15 +1287,15 @@ namespace PelraRel.Physics
                     IPhysicsParameters3 parameters3 = parameters as IPhysicsParameters3;
                     if (parameters3 != null)
                     {
-                        algorithm.FireAbortComplete(parameters.Guid, messageExecuted, parameters3.RequestID);
+                        algorithm.FireAbortComplete(parameters.Guid, requestRemoved, parameters3.RequestID);
                     }
                     else
                     {
-                        algorithm.FireAbortComplete(parameters.Guid, messageExecuted, Guid.Empty);
+                        algorithm.FireAbortComplete(parameters.Guid, requestRemoved, Guid.Empty);
                     }
                 }                
             }
-            return messageExecuted;
+            return requestRemoved;
         }
 
         /// <summary>
@@ -1366,12 +1360,12 @@ namespace PelraRel.Physics
                         Thread.CurrentThread.Priority = ThreadPriority;
                     }
                     //Blocks on MessageQueue access
-                    object o = m_RequestQueue.Receive();
+                    object message = m_RequestQueue.Receive();
 
                     //Get the requested algorithm
-                    if (o is IPhysicsParameters) // service request
+                    if (message is IPhysicsParameters) // service request
                     {
-                        IPhysicsParameters parameters = o as IPhysicsParameters;
+                        IPhysicsParameters parameters = message as IPhysicsParameters;
                         // An algorithm that is not a PhysicsAlgorithm throws InvalidCastException
                         // here. The catch below logs it and moves on.
                         m_ActiveAlgorithm = (PhysicsAlgorithm)parameters.Algorithm;
@@ -1437,8 +1431,7 @@ namespace PelraRel.Physics
         {
             // If PreExecute returns true, the request is cleared without running. In that case no
             // NewRequest event fires and PostExecute is not called.
-            bool preExecuteResult = m_ActiveAlgorithm.PreExecute(parameters);
-            if (preExecuteResult)
+            if (m_ActiveAlgorithm.PreExecute(parameters))
             {
                 m_RequestQueue.ClearCurrent();
             }

@@ -40,7 +40,7 @@ namespace PelraRel.Physics.ParallelBatch
                 Inputs = parameters as ParallelBatchParams;
                 if (Inputs != null)
                 {
-                    Hashtable hashTable = new Hashtable();
+                    Hashtable setupTags = new Hashtable();
                     PhysicsAlgorithm curAlgorithm = null;
                     // First, go through and Setup all of the request,
                     foreach (PhysicsRequest request in Inputs.Requests)
@@ -56,9 +56,9 @@ namespace PelraRel.Physics.ParallelBatch
                                 int setupTag = curAlgorithm.Setup(p);
                                 // Keyed by the parameters object. The same parameters twice in one
                                 // batch make Add throw, and that is reported as an error. A
-                                // request whose setup failed has no tag, so (int)hashTable[p]
+                                // request whose setup failed has no tag, so (int)setupTags[p]
                                 // throws for it again in the arm and acquire passes.
-                                hashTable.Add(p, setupTag);
+                                setupTags.Add(p, setupTag);
                             }
                             catch(Exception e)
                             {
@@ -80,7 +80,7 @@ namespace PelraRel.Physics.ParallelBatch
                             {
                                 IPhysicsParameters p = request.PhysicsParameters;
                                 curAlgorithm = (PhysicsAlgorithm)p.Algorithm;
-                                curAlgorithm.Arm((int)hashTable[p]);
+                                curAlgorithm.Arm((int)setupTags[p]);
                             }
                             catch (Exception e)
                             {
@@ -101,7 +101,7 @@ namespace PelraRel.Physics.ParallelBatch
                             curAlgorithm = (PhysicsAlgorithm)p.Algorithm;
                             try
                             {
-                                curAlgorithm.CompleteAcquisition(p, (int)hashTable[p]);
+                                curAlgorithm.CompleteAcquisition(p, (int)setupTags[p]);
                                 curAlgorithm.PostExecute(p);
                                 // This is reached only when both acquisition and PostExecute
                                 // succeed. Otherwise the status stays Active.

@@ -8,7 +8,7 @@ namespace PelraRel.Physics.RequestTypesList
     /// </summary>
     public class RequestTypesListAlgorithm : PhysicsAlgorithm, IRequestTypesEvents
     {
-        private string[] m_strings;
+        private string[] m_requestStrings;
 
         /// <summary>
         /// The event that is used when filling the RequestTypesList
@@ -25,7 +25,7 @@ namespace PelraRel.Physics.RequestTypesList
         {
             // This is the builder's array reference, shared by every instance made from the same
             // builder.
-            m_strings = requestStrings;
+            m_requestStrings = requestStrings;
         }
 
         /// <summary>
@@ -37,11 +37,11 @@ namespace PelraRel.Physics.RequestTypesList
             // Nothing is sent once an abort has been requested.
             if (!m_currentAbortHandler.abortRequested())
             {
-                RequestTypesListEventArgs EventArgs = new RequestTypesListEventArgs();
-                EventArgs.setRequestsList(m_strings);
+                RequestTypesListEventArgs eventArgs = new RequestTypesListEventArgs();
+                eventArgs.setRequestsList(m_requestStrings);
                 // The sender is null. The array lists the builder keys the server had at
                 // construction.
-                Complete(null, EventArgs);
+                Complete(null, eventArgs);
             }
         }
     }
