@@ -8,6 +8,6 @@ namespace Antic
         LogPower,
         Power,
         Voltage,
-        ZERO = LogPower, FIVE = Voltage, TEN = Power, // names 026 AnticPhysicsPlatform maps to
+        ZERO = LogPower, FIVE = Voltage, TEN = Power, // names AnticPhysicsPlatform maps to
     }
 }

@@ -10,6 +10,6 @@ namespace Antic
         Sample,
         Rosenfell,
         Average,
-        NORMAL = Rosenfell, POSNEG = Peak, REAL = Sample, AUTO = Peak, // names 026 AnticPhysicsPlatform maps to
+        NORMAL = Rosenfell, POSNEG = Peak, REAL = Sample, AUTO = Peak, // names AnticPhysicsPlatform maps to
     }
 }

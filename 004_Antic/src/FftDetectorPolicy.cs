@@ -48,8 +48,7 @@ namespace Antic
 
 		public void Setup(UserConfig config, Detector detector, FftSweepSpec segment)
 		{
-            FftSweepSpec[] spans = { segment };
-            SetupSegmentDetector(config, detector, spans);
+            SetupSegmentDetector(config, detector, new[] { segment });
             FirstPeak = CalcFirstPeak(config.DataAmount);
             Buckets = config.DataAmount;
 		}

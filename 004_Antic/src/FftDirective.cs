@@ -415,9 +415,8 @@ namespace Antic
             // The chunk width adds one bin on each side of the chunk spacing. The output bin count
             // is that width in bins plus one, rounded up.
             _spec.chunkWidth = _spec.chunkSpacing + 2 * _spec.binWidth;
-            var denom = _spec.chunkWidth;
 
-            var requestedFFTbins = denom / _spec.binWidth;
+            var requestedFFTbins = _spec.chunkWidth / _spec.binWidth;
             var decimatedFFTbins = 1 + (int)Math.Ceiling(requestedFFTbins);
 
             // An IQ capture gives fftLength usable complex bins, a real one only half. The cap is
@@ -457,28 +456,28 @@ namespace Antic
             _spec.iupper = _spec.imid + halfSpanInBins;
             _spec.binsPerBucket = _spec.bucketWidth / _spec.binWidth;
 
-            double timeToRx2;
+            double forcedTime;
             if (_config.ForcedTimeActive)
-                timeToRx2 = _config.ForcedTime;
+                forcedTime = _config.ForcedTime;
             else
-                timeToRx2 = 0;
+                forcedTime = 0;
 
             _spec.numVbwAvgsBeforeDetector = (int)Util.CalcNavg(_config.ResolutionBW, _config.Vbw);
-            double periodos;
+            double vbwAveragingTime;
             if (_spec.numVbwAvgsBeforeDetector > 1)   //avoid zeros..
-                periodos = _spec.numVbwAvgsBeforeDetector * windowAcqTime;
+                vbwAveragingTime = _spec.numVbwAvgsBeforeDetector * windowAcqTime;
             else
-                periodos = 0;
+                vbwAveragingTime = 0;
 
-            double fsdos;
+            double manualSweepTime;
             if (FftManualSweepTimeEnabled)
-                fsdos = _config.ForcedTime * Math.Min(1.0, _config.ResolutionBW / _config.Span);
+                manualSweepTime = _config.ForcedTime * Math.Min(1.0, _config.ResolutionBW / _config.Span);
             else
-                fsdos = 0;
+                manualSweepTime = 0;
 
             // The time spent per chunk is the largest of the window time, the forced time, the VBW
             // averaging time and the manual sweep-time share.
-            var wasteTime = Math.Max(Math.Max(Math.Max(windowAcqTime, timeToRx2), periodos), fsdos);
+            var wasteTime = Math.Max(Math.Max(Math.Max(windowAcqTime, forcedTime), vbwAveragingTime), manualSweepTime);
 
             // Overlap is used only when a manual sweep time stretches the acquisition past a
             // single window, with one detector at most. For sample, average and pit detectors it
@@ -651,11 +650,11 @@ namespace Antic
 
         protected bool SetupIfBwDependents()
         {
-            var foo = _spec.ifBw;
+            var actualIfBw = _spec.ifBw;
             // The sample rate from this call sets inpLength = ceil(windowTime * sampleRate). With
             // shape factor 2 and RBW 1 kHz, windowTime is 2 ms, and at 10 MS/s that is 20,000
             // samples.
-            _spec.sampleRate = GetSampleRateFromPlatform(_spec.cf, 2048, ref foo);
+            _spec.sampleRate = GetSampleRateFromPlatform(_spec.cf, 2048, ref actualIfBw);
 
             _spec.windowTime = _spec.winShapeFactor3dB / _config.ResolutionBW;
 
@@ -695,26 +694,26 @@ namespace Antic
             // The chunk count is bounded by the maximum chunk spacing below and by MinChunkSpacing
             // above, with at least one chunk. The upper bound is applied last, so it wins over the
             // lower one.
-            var minCHunks = (int)Math.Ceiling(covspan / MaxChunkSpacing);
+            var minChunks = (int)Math.Ceiling(covspan / MaxChunkSpacing);
             var maxChunks = (int)Math.Floor(covspan / MinChunkSpacing);
             if (maxChunks < 1)
             {
                 maxChunks = 1;
             }
 
-            if (oldPerSpan < minCHunks)
+            if (oldPerSpan < minChunks)
             {
-                oldPerSpan = minCHunks;
+                oldPerSpan = minChunks;
                 limited = true;
             }
 
             if (!_spec.useNewMath)
                 if (!_spec.forceSingleChunk)
                 {
-                    var minCHunks2 = (int)Math.Ceiling(covspan / (resBw * 51000));
-                    if (oldPerSpan < minCHunks2)
+                    var minChunks2 = (int)Math.Ceiling(covspan / (resBw * 51000));
+                    if (oldPerSpan < minChunks2)
                     {
-                        oldPerSpan = minCHunks2;
+                        oldPerSpan = minChunks2;
                         limited = true;
                     }
                 }
@@ -772,9 +771,9 @@ namespace Antic
                 _dsp.Create_Line(0, (1.0));
 
                 _dsp.Inplace_WindowKaiser(_spec.windowAlphaGauss * Math.PI, WindowCorrType.CC_ONE_P_ZERO);
-                var huge = new DspVector();
-                huge.Stat_Mean(_dsp);
-                windowGauss.Gain = _spec.coherentGainGauss = (double)huge.Data.GetValue(0);
+                var mean = new DspVector();
+                mean.Stat_Mean(_dsp);
+                windowGauss.Gain = _spec.coherentGainGauss = (double)mean.Data.GetValue(0);
                 EstimateBwNdB(window, 3.0, out _spec.winShapeFactorGauss, windowGauss.Fdom);
                 windowGauss.WindowShapeFactor = _spec.winShapeFactorGauss;
                 windowGauss.Alpha = _spec.windowAlphaGauss;
@@ -793,12 +792,12 @@ namespace Antic
                     _dsp.Create_Line(0, (1.0));
 
                     _dsp.Inplace_Window(WindowType.FlatTop, WindowCorrType.CC_ONE_P_ZERO);
-                    huge.Stat_Mean(_dsp);
-                    _spec.coherentGainFlat = (double)huge.Data.GetValue(0);
+                    mean.Stat_Mean(_dsp);
+                    _spec.coherentGainFlat = (double)mean.Data.GetValue(0);
 
                     EstimateBwNdB(_windowFlat, 3.0, out _spec.winShapeFactorFlat, _fdomFlat);
                 }
-                huge.Dispose();
+                mean.Dispose();
             }
 
 
@@ -811,7 +810,7 @@ namespace Antic
             var magsquLev = Math.Pow(10.0,(ndB / -10.0));
             // Converts 16384-point zero-padded FFT bins into window-length bins. For a 256-point
             // window each bin is 1/64 of a window bin.
-            var y = len / 16384d; //bins to windowBins approximation
+            var windowBinsPerBin = len / 16384d; //bins to windowBins approximation
             _dsp.SetData(_estimateBuffer);
             _dsp.InPlaceData = null;
             _dsp.IsComplex = false;
@@ -855,7 +854,7 @@ namespace Antic
                 var lowerEdge = edge - 1.0;
                 var upperEdge = (double)edge;
                 var edgePoint = lowerEdge + (upperEdge - lowerEdge) * frac;
-                bwInWindowBins = y * (2 * edgePoint);
+                bwInWindowBins = windowBinsPerBin * (2 * edgePoint);
             }
             else
             {
@@ -867,15 +866,14 @@ namespace Antic
                 // The shape vector is stored normalised to the DC value.
                 if (_estimateBuffer[0] != 1.0)
                 {
-                    var scaleFactor = 1.0 / (_estimateBuffer[0]);
-                    _dsp.Inplace_Scale(scaleFactor);
+                    _dsp.Inplace_Scale(1.0 / (_estimateBuffer[0]));
                 }
 
-                var ab = shapeVec.Length;
+                var shapeLength = shapeVec.Length;
 
-                if (ab <= 16384)
+                if (shapeLength <= 16384)
                 {
-                    for (var i = 0; i < ab; i++)
+                    for (var i = 0; i < shapeLength; i++)
                     {
                         shapeVec[i] = _estimateBuffer[i];
                     }
@@ -929,8 +927,7 @@ namespace Antic
 
             if (max != 1.0)
             {
-                var invMax = 1.0 / max;
-                dsp.Inplace_Scale(invMax);
+                dsp.Inplace_Scale(1.0 / max);
             }
 
             temp.Dispose();

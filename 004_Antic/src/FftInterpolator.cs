@@ -180,20 +180,17 @@ namespace Antic
         /// <returns>Bin index value</returns>
         private double BucketCenterBinIndex(int N)
         {
-            double idx = _spec.imid + _spec.binsPerBucket * (N - _chunkCenterBucketIndex);
-            return idx;
+            return _spec.imid + _spec.binsPerBucket * (N - _chunkCenterBucketIndex);
         }
 
         private double BucketLeftEdgeBinIndex(int N)
         {
-            double idx = _spec.imid + _spec.binsPerBucket * (N - 0.5 - _chunkCenterBucketIndex);
-            return idx;
+            return _spec.imid + _spec.binsPerBucket * (N - 0.5 - _chunkCenterBucketIndex);
         }
 
         private double BucketRightEdgeBinIndex(int N)
         {
-            double idx = _spec.imid + _spec.binsPerBucket * (N + 0.5 - _chunkCenterBucketIndex);
-            return idx;
+            return _spec.imid + _spec.binsPerBucket * (N + 0.5 - _chunkCenterBucketIndex);
         }
 
         private void CalcIminImax(double nbegin, double nend, out int imin, out int imax)
@@ -449,17 +446,17 @@ namespace Antic
                     double left = GuardedGetValue(bins, ndim, i - 1);
                     double right = GuardedGetValue(bins, ndim, i + 1);
 
-                    bool b = posPeak ? (here > left && here > right) : (here < left && here < right);
-                    if (!b)
+                    bool isExtreme = posPeak ? (here > left && here > right) : (here < left && here < right);
+                    if (!isExtreme)
                     {
                         continue;  // not a peak observation
                     }
 
                     // bin finding zpeak is a local peak
                     // find the peak
-                    double ii;
-                    double z = FindZpeak(bins, i, out ii);
-                    double fdif = (ii - _spec.imid) / _spec.binsPerBucket;
+                    double peakBin;
+                    double z = FindZpeak(bins, i, out peakBin);
+                    double fdif = (peakBin - _spec.imid) / _spec.binsPerBucket;
                     int n = (int)(pnet + fdif);
 
                     // Peaks that map outside the sweep's buckets are ignored.
@@ -919,8 +916,7 @@ namespace Antic
             // The parabolic vertex correction is capped at +2 so an ill-conditioned fit cannot
             // overshoot the centre bin by more than 2 (dB on log data).
             double residue = Math.Min(0.25 * ((xmax - binNumber) * (yinc - ydec)), 2.0);
-            double z = yipk + residue;
-            return z;
+            return yipk + residue;
         }
 
         private static void Validate(bool expression, string failMessage)

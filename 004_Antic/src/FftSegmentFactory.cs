@@ -48,17 +48,17 @@ namespace Antic
 			}
 
 			/*
-			 * temp is used as a position holder to iterate through the allocation algo without having to use
+			 * position is the current frequency, used to iterate through the allocation algo without having to use
 			 * the start/stop values of the UserConfig, which will remain static.
 			 */
-			double temp;
+			double position;
 			int index = 0, i = 0;
 			// Any part of the sweep below the first band gets its own segment with unlimited
 			// width.
 			if (bot < hwBands[0].Start)
 			{
-				temp = Math.Min(hwBands[0].Start, top);
-				SetEntry(destList, 0, bot, temp, Double.MaxValue);
+				position = Math.Min(hwBands[0].Start, top);
+				SetEntry(destList, 0, bot, position, Double.MaxValue);
 				index++;
 			}
 			else
@@ -72,28 +72,28 @@ namespace Antic
 					if (hwBands[i].Contains(bot))
 						break;
 				}
-				temp = bot;
+				position = bot;
 			}
 
 			//	start determining segments
-			while (i < hwBands.Count && temp < top)
+			while (i < hwBands.Count && position < top)
 			{
 				var hwB = hwBands[i];
-				temp = Math.Min(top, hwB.Stop);
+				position = Math.Min(top, hwB.Stop);
 				var start = Math.Max(bot, hwB.Start);
-				var dist = temp - start;
+				var dist = position - start;
 				// Width is limited both by the band's MaxWidth and by how much of the band the
 				// sweep actually covers.
 				var bw = Math.Min(hwB.MaxWidth, dist);
-				SetEntry(destList, index, start, temp, bw);
+				SetEntry(destList, index, start, position, bw);
 				index++;
 				i++;
 			}
 
 			//	add on the end of the last band
-			if (temp < top)
+			if (position < top)
 			{
-				SetEntry(destList, index, temp, top, Double.MaxValue);
+				SetEntry(destList, index, position, top, Double.MaxValue);
 				index++;
 			}
 
@@ -121,36 +121,35 @@ namespace Antic
 			}
 		}
 
-		private static void SetEntry(List<FilterSegment> l, int indexToSet, double start, double stop, double bw)
+		private static void SetEntry(List<FilterSegment> segments, int indexToSet, double start, double stop, double bw)
 		{
 			if (m_debug.TraceVerbose)
 			{
 				// The width is logged multiplied by sqrt(2); the stored value is not scaled.
-				String msg = String.Format("Creating FFT Segment {0} - {1} : {2}", start, stop, bw * Math.Sqrt(2));
-				Debug.WriteLine(msg, m_name);
+				Debug.WriteLine(String.Format("Creating FFT Segment {0} - {1} : {2}", start, stop, bw * Math.Sqrt(2)), m_name);
 			}
 
 			// Grows the list as needed so existing entries are reused in place instead of
 			// replaced.
-			while (l.Count <= indexToSet)
+			while (segments.Count <= indexToSet)
 			{
-				l.Add(new FilterSegment());
+				segments.Add(new FilterSegment());
 			}
-			var seg = l[indexToSet];
+			var seg = segments[indexToSet];
 			seg.Start = start;
 			seg.Stop = stop;
 			seg.MaxWidth = bw;
 		}
 
-		private static void CompressList(List<FilterSegment> l, int lastUsedIndex)
+		private static void CompressList(List<FilterSegment> segments, int lastUsedIndex)
 		{
 			// Removes stale entries left from an earlier, longer result; a lastUsedIndex of -1
 			// clears the list.
-			var toRemove = l.Count - lastUsedIndex - 1;
+			var toRemove = segments.Count - lastUsedIndex - 1;
 			if (toRemove <= 0)
 				return;
 
-			l.RemoveRange(lastUsedIndex + 1, toRemove);
+			segments.RemoveRange(lastUsedIndex + 1, toRemove);
 		}
 	}
 }

@@ -363,8 +363,7 @@ namespace Antic
                 var peak = float.MinValue;
                 for (int i = 0; i < _spec.fftLength; i++)
                 {
-                    var value = binsToProcess[i];
-                    peak = Math.Max(peak, value);
+                    peak = Math.Max(peak, binsToProcess[i]);
                 }
                 if (peak < stopThreshold)
                     return false;
@@ -434,9 +433,9 @@ namespace Antic
                 _totalProcessed = numValid;
 
                 // Save siglocks for RE bleedthru next sweep
-                var fh = _lastSiglocks;
+                var oldSiglocks = _lastSiglocks;
                 _lastSiglocks = _siglocks;
-                _siglocks = fh;
+                _siglocks = oldSiglocks;
             }
 
             return true;
@@ -614,15 +613,15 @@ namespace Antic
                 int end = Math.Min((_NAvg + 1) / 2 + ((_spec.numVbwAvgsBeforeDetector - 1) / 2), _NAvg);
                 // One-based position of the current pass inside the window. Passes outside it
                 // leave _bins untouched, so only the middle passes shape the Sample result.
-                int _curAvgToUse = _curAvg - start + 1;
-                int _avgRange = end - start + 1;
+                int curAvgToUse = _curAvg - start + 1;
+                int avgRange = end - start + 1;
                 var avgType = _results[0].AverageType;
-                if (_curAvgToUse >= 1 && _curAvgToUse <= _avgRange)
-                    VbwAverageCore(_incBins, _bins, _spec.fftLength, _curAvgToUse, avgType);
+                if (curAvgToUse >= 1 && curAvgToUse <= avgRange)
+                    VbwAverageCore(_incBins, _bins, _spec.fftLength, curAvgToUse, avgType);
 
                 // The window is back in dB only once its last pass is averaged. After that, later
                 // passes fall outside the window and change nothing.
-                if (_curAvgToUse == _avgRange && avgType != AverageType.LogPower)
+                if (curAvgToUse == avgRange && avgType != AverageType.LogPower)
                 {
                     _dsp.SetData(_bins);
                     _dsp.InPlaceData = _bins;
@@ -696,8 +695,8 @@ namespace Antic
             // The ring holds as many whole FFTs as the shared buffer allows, up to 1000. The
             // spline path needs at least 4 points, hence the assert.
             _capacityNumFftsForTimeInterp = Math.Min(_maxNumFftsForTimeInterp, (_binsForFftTimeInterp.Length / _spec.fftLength));
-            Debug.Assert(_capacityNumFftsForTimeInterp >= 4,
-                $"_capacityNumFftsForTimeInterp({_capacityNumFftsForTimeInterp}) must be >= {4}");
+            Debug.Assert(_capacityNumFftsForTimeInterp >= FftSweepSpec.minNumFftsForTimeInterp,
+                $"_capacityNumFftsForTimeInterp({_capacityNumFftsForTimeInterp}) must be >= {FftSweepSpec.minNumFftsForTimeInterp}");
             _binsForFftTimeInterp.Resize(_capacityNumFftsForTimeInterp*_spec.fftLength);
             _numFftsSavedForTimeInterp = 0;
         }
@@ -719,42 +718,42 @@ namespace Antic
                 bool isPositivePeak = _results[0].DetectorMode != Detector.Pit;
                 // A clamped cubic spline needs at least 4 time samples. With fewer, plain max/min
                 // holding is used instead.
-                if (isPositivePeak && _numFftsSavedForTimeInterp >= 4)
+                if (isPositivePeak && _numFftsSavedForTimeInterp >= FftSweepSpec.minNumFftsForTimeInterp)
                 {
                     // Modeled upon VELDEDOR's advanced FFT specification.
 
                     ResizeTimeInterpX(_numFftsSavedForTimeInterp);
-                    using (var _x = new DspVector(_timeInterpX))
-                    using (var _yValue = new DspVector(new float[_numFftsSavedForTimeInterp]))
-                    using (var _yResult = new DspVector(new float[_numFftsSavedForTimeInterp]))
+                    using (var x = new DspVector(_timeInterpX))
+                    using (var yValue = new DspVector(new float[_numFftsSavedForTimeInterp]))
+                    using (var yResult = new DspVector(new float[_numFftsSavedForTimeInterp]))
                     {
                         // Upsampled x runs 0, 0.2, 0.4 … up to n-1. For n=4 that is (4-1)*5+1 = 16
                         // points, which lands exactly on every original sample.
                         ResizeTimeInterpXUpsampled((_numFftsSavedForTimeInterp - 1) * _interpUpsample + 1);
-                        using (var _xUpsampled = new DspVector(_timeInterpXUpsampled))
-                        using (var _yUpsampled = new DspVector(new float[(_numFftsSavedForTimeInterp - 1) * _interpUpsample + 1]))
-                        using (var _yUpsampledMax = new DspVector(new float[1]))
+                        using (var xUpsampled = new DspVector(_timeInterpXUpsampled))
+                        using (var yUpsampled = new DspVector(new float[(_numFftsSavedForTimeInterp - 1) * _interpUpsample + 1]))
+                        using (var yUpsampledMax = new DspVector(new float[1]))
                         {
                             for (int fftBin = 0; fftBin < _spec.fftLength; fftBin++)
                             {
                                 for (int timeIndex = 0; timeIndex < _numFftsSavedForTimeInterp; timeIndex++)
                                 {
-                                    ((float[]) _yValue.Data)[timeIndex] =
+                                    ((float[]) yValue.Data)[timeIndex] =
                                         _binsForFftTimeInterp[timeIndex*_spec.fftLength + fftBin];
                                 }
 
                                 // Second derivatives are taken per bin over time with zero end
                                 // slopes. Misc_Interpolate then uses them to evaluate the curve on
                                 // the fine grid.
-                                _yResult.Binary_CubicSpline2D(_x, _yValue, 0.0f, 0.0f, CubicSplineType.Clamped,
+                                yResult.Binary_CubicSpline2D(x, yValue, 0.0f, 0.0f, CubicSplineType.Clamped,
                                     CubicSplineType.Clamped);
-                                _yUpsampled.Misc_Interpolate(_xUpsampled, _x, _yValue, _yResult, InterpType.Cubic);
+                                yUpsampled.Misc_Interpolate(xUpsampled, x, yValue, yResult, InterpType.Cubic);
 
                                 // The spline can overshoot its samples, so the held value may sit
                                 // above any measured pass. InterpolationDebug flags cases where
                                 // the overshoot exceeds 5 dB.
-                                _yUpsampledMax.Stat_Max(_yUpsampled);
-                                var val = ((float[]) _yUpsampledMax.Data)[0];
+                                yUpsampledMax.Stat_Max(yUpsampled);
+                                var val = ((float[]) yUpsampledMax.Data)[0];
                                 // Only raises _bins, so the hold accumulates across every flush in
                                 // the sweep.
                                 if (_bins[fftBin] < val)

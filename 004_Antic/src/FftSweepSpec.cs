@@ -107,8 +107,7 @@ namespace Antic
 
 			// Chunks are centred half a spacing in from the low edge: with cf 100, coverageSpan 40
 			// and chunkSpacing 10, chunk 1 gives 85 and chunk 4 gives 115.
-			var chunkCf = cf - coverageSpan / 2.0 + (chunkNumber - 0.5) * chunkSpacing;
-			return chunkCf;
+			return cf - coverageSpan / 2.0 + (chunkNumber - 0.5) * chunkSpacing;
 		}
 
 		public double WindowGainAtOffset(double offset)
@@ -134,8 +133,7 @@ namespace Antic
 			var highVal = freqDomainWindow[ceilInt];
 			// Interpolation is linear in dB, not in power: halfway between 1.0 (0 dB) and 0.1 (-10
 			// dB) gives -5 dB.
-			var interpVal10log = 10*Math.Log10(lowVal) + (offset - floorInt) * (10*Math.Log10(highVal) - 10*Math.Log10(lowVal));
-			return interpVal10log;
+			return 10*Math.Log10(lowVal) + (offset - floorInt) * (10*Math.Log10(highVal) - 10*Math.Log10(lowVal));
 		}
 
 		public void ApplyRbwWindow(PelraRel.SA.BackusDsp.DspVector existingData, bool noswap)

@@ -49,7 +49,7 @@ namespace Antic
 		/// <summary>
 		/// Chunk that is expected to be executes next
 		/// </summary>
-		private int _currentSegment;
+		private int _currentChunk;
 
 		/// <summary>
 		/// The detector policies that are configured to use the FFT data being generated
@@ -117,7 +117,7 @@ namespace Antic
 		/// </summary>
 		public int CurrentChunk
 		{
-			get { return _currentSegment; }
+			get { return _currentChunk; }
 		}
 
 		#endregion
@@ -134,7 +134,7 @@ namespace Antic
 			_activeDirectives = 0;
 			// int.MaxValue marks that no chunk has been selected yet, until Setup calls
 			// SetChunk(1).
-			_currentSegment = int.MaxValue;
+			_currentChunk = int.MaxValue;
 
 			_directives = new List<FftDirective>();
 			_platforms = new List<ShimPlatform>();
@@ -157,18 +157,18 @@ namespace Antic
 		/// Method that will call the initial setups of all of the <see cref="FftDirective"/>s 
 		/// as well as setting everything that is needed for them.
 		/// </summary>
-		/// <param name="p">User config to use for this setup.</param>
+		/// <param name="config">User config to use for this setup.</param>
 		/// <param name="minAcqTime">Minimum acq time that needs to occur.</param>
 		/// <param name="minIfbw">Minimum IFBW that is allowed.</param>
-		public void Setup(UserConfig p, double minAcqTime, double minIfbw)
+		public void Setup(UserConfig config, double minAcqTime, double minIfbw)
 		{
 			//	initialize variables
 			int ffts = 0, avgs = -1;
 
-			_config = p;
+			_config = config;
 			// Each entry pairs a sub-configuration with the hardware band it must stay inside; a
 			// null band means no limit.
-			var bands = SegmentBuilder.Create(_platform, p);
+			var bands = SegmentBuilder.Create(_platform, config);
 
 			//	call setup on each directive object
 			for (int i = 0; i < bands.Length; i++)
@@ -264,11 +264,11 @@ namespace Antic
 			int chunkIndex, dirIndex;
 			var newDirective = GetDirective(chunk, out chunkIndex, out dirIndex);
 
-			_currentSegment = chunk;
+			_currentChunk = chunk;
 
 			//	if we are on the first chunk (after a setup always the first chunk), just set the processor to 
 			//	the first directive 
-			if (_currentSegment == 1)
+			if (_currentChunk == 1)
 			{
 				Directive = newDirective;
 				Processor.Setup(_config, Directive.Spec, Results, 0);
@@ -353,10 +353,10 @@ namespace Antic
 		/// <returns>The Directive object that represents the given virtual chunk.</returns>
 		private FftDirective GetDirective(int vchunk, out int chunkIndex)
 		{
-			int ignored;
+			int directiveIndex;
 			FftDirective directive;
-			if (VChunkToPChunk(vchunk, out chunkIndex, out ignored))
-				directive = _directives[ignored];
+			if (VChunkToPChunk(vchunk, out chunkIndex, out directiveIndex))
+				directive = _directives[directiveIndex];
 			else
 				directive = null; 
 			
@@ -424,8 +424,7 @@ namespace Antic
 		public FftSweepSpec GetChunkSpec(int chunk)
 		{
 			// Returns null for a chunk outside the active range, and this then throws on .Spec.
-			var d = GetDirective(chunk);
-			return d.Spec;
+			return GetDirective(chunk).Spec;
 		}
 
 		/// <summary>

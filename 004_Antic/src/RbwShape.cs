@@ -7,6 +7,6 @@ namespace Antic
     {
         Gaussian,
         Flattop,
-        GAUSSIAN = Gaussian, FLAT_TOP = Flattop, // names 026 AnticPhysicsPlatform maps to
+        GAUSSIAN = Gaussian, FLAT_TOP = Flattop, // names AnticPhysicsPlatform maps to
     }
 }

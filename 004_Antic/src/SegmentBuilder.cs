@@ -28,22 +28,22 @@ namespace Antic
 			//	build the list of bands from the frequency range of the platform that matches the 
 			//	filters within part of the Start/Stop frequency of the user
 			var plat2 = platform as IPlatform2;
-			List<FilterSegment> indices =  plat2?.GetFrequencyBands(u)?.Where(b => bot < b.Stop && top > b.Start).ToList();
+			List<FilterSegment> bands =  plat2?.GetFrequencyBands(u)?.Where(b => bot < b.Stop && top > b.Start).ToList();
 
 			//	if plat2 is null, or it returned null, or it was just empty then we have no info
 			//	about the band, so we just create a default tuple
-			if (indices == null || indices.Count == 0)
+			if (bands == null || bands.Count == 0)
 			{
 				rv.Add(new Tuple<UserConfig, FilterSegment>(u, null));
 			}
-			else if (indices.Count == 1 || u.DataAmount == 1)
+			else if (bands.Count == 1 || u.DataAmount == 1)
 			{
 				//	we only have one segment to make so elements can be created directly
-				rv.Add(new Tuple<UserConfig, FilterSegment>(u, indices.First()));
+				rv.Add(new Tuple<UserConfig, FilterSegment>(u, bands.First()));
 			}
 			else
 			{
-				SegmentBreaker(u, indices, rv);
+				SegmentBreaker(u, bands, rv);
 			}
 
 			return rv.ToArray();

@@ -223,8 +223,7 @@ namespace Antic
 		{
 			// Approximates a power of ten by scaling straight into the IEEE-754 bit pattern. Error
 			// grows between powers of two, which is acceptable for rejection thresholds.
-			var tmp = (long)((val / 10.0) * Pow10Presubtract) + PowApproxMagic;
-			return System.BitConverter.Int64BitsToDouble(tmp);
+			return System.BitConverter.Int64BitsToDouble((long)((val / 10.0) * Pow10Presubtract) + PowApproxMagic);
 		}
 
 		/// <summary>

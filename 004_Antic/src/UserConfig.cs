@@ -48,7 +48,7 @@ namespace Antic
 		/// </summary>
 		public object Clone()
 		{
-			var rv = new UserConfig
+			return new UserConfig
 			{
 				CenterFrequency = CenterFrequency,
 				Span = Span,
@@ -68,7 +68,6 @@ namespace Antic
 				DoBleedthrough = DoBleedthrough,
 				FftPeakFixes = FftPeakFixes
 			};
-			return rv;
 		}
 	}
 }

@@ -207,14 +207,14 @@ namespace PelraRel.SA.VeldedorMath
 
         private double m_lastAlpha = 999.999;
 
-        public void Inplace_WindowKaiser( double a, WindowCorrType scale_type )
+        public void Inplace_WindowKaiser( double beta, WindowCorrType scale_type )
         {
             // The interpolated window is used only for complex vectors of at least 4096 points
             // once SetArrays has supplied the buffers and InPlaceData is set. All other cases use
             // the base window.
             if (Points < 4096 || IsComplex == false || m_kaiser == null || InPlaceData == null)
             {
-                base.Inplace_WindowKaiser(a, scale_type);
+                base.Inplace_WindowKaiser(beta, scale_type);
                 return;
             }
 
@@ -223,7 +223,7 @@ namespace PelraRel.SA.VeldedorMath
             int deltaOffset = 0;
 
             // Recalculate windows only if alpha has changed 
-            if (m_lastAlpha != a)
+            if (m_lastAlpha != beta)
             {
                 // Create a Kaiser window of size InterpSize
                 Debug.Assert(m_kaiser.Length == InterpSize);
@@ -233,7 +233,7 @@ namespace PelraRel.SA.VeldedorMath
                     m_kaiser[i] = 1.0F;
 
                 m_kaiserVec.SetData(m_kaiser);
-                m_kaiserVec.Inplace_WindowKaiser(a, scale_type);
+                m_kaiserVec.Inplace_WindowKaiser(beta, scale_type);
 
                 // Copy values shifted by one sample and calculate the delta array)
                 for (int i = 0; i < InterpSize; i++)
@@ -245,7 +245,7 @@ namespace PelraRel.SA.VeldedorMath
                     m_deltaArray[i] = (second - first)/(InterpSize*4096); // both arrays are scaled, need to remove one of those scales 
                 }
 
-                m_lastAlpha = a; // Keep alpha so the process is not repeated if no need
+                m_lastAlpha = beta; // Keep alpha so the process is not repeated if no need
             }
 
             uint points = (uint)Points;
@@ -254,14 +254,13 @@ namespace PelraRel.SA.VeldedorMath
             double increment = 1.0/points;
             // The step is in 32.32 fixed point, giving a table phase increment of 2^32/points per
             // sample. For 8192 points that is 524288.
-            double incdouble = increment*0x100000000;
-            uint inc = (uint) incdouble;
+            uint inc = (uint) (increment*0x100000000);
 
 			const uint blockSize = 1024*8;
 
-			uint base_ = points/blockSize;
+			uint blockCount = points/blockSize;
 			Parallel.For(
-				0, base_,
+				0, blockCount,
 				i =>
 				{
 					uint offset = (uint) (i*blockSize);
@@ -280,10 +279,10 @@ namespace PelraRel.SA.VeldedorMath
 
 			// The points left after the whole 8192-point blocks are handled serially, up to the
 			// last point inclusive.
-			uint rem = points - base_*blockSize;
+			uint rem = points - blockCount*blockSize;
 			if (rem > 0)
 			{
-				uint offset = base_ * blockSize;
+				uint offset = blockCount * blockSize;
 				uint end = points - 1;
 
 				Dsp.Inplace_LinearlyInterpolatedWindow(
