@@ -9,7 +9,7 @@ namespace HADS
         IFInput,
         Inverter,
         DualConvPath,
-        AuxIF = Inverter, // the aux IF path, which inverts the sweep direction (024 ExternalMixLo)
-        IF_3_9GHZ = 3, // 026 SignalPathRole; nothing above means it
+        AuxIF = Inverter, // the aux IF path, which inverts the sweep direction (the name ExternalMixLo uses)
+        IF_3_9GHZ = 3, // used by SignalPathRole; nothing above means it
     }
 }

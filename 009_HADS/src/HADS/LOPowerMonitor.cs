@@ -131,7 +131,7 @@ namespace HADS
                 
                 // Bit 0 of the condition carries the LO power state, so loOn is 1 when on and 0
                 // when off, e.g. condition 5 gives 1.
-                uint loOn = (uint)condition & 1u;
+                uint loOn = (uint)condition & (uint)ExternalMixerUSB.MixerCondition.LOPowered;
                 // Both events fire on every wake-up, even when only another alarm bit changed.
                 OnLOPowerChange(handle, loOn);
                 OnConditionChange(handle, condition);

@@ -362,16 +362,16 @@ namespace HADS
         /* Obtains the FW version once we know the model number is at least B */
         public int getFWAlphaVersion(ref string version)
         {
-            byte[] ret = new byte[10];
+            byte[] buffer = new byte[10];
             // The buffer is pinned so the native call can write into it through a raw pointer. The
             // finally block always frees the pin.
-            GCHandle hnd = GCHandle.Alloc(ret, GCHandleType.Pinned);
+            GCHandle hnd = GCHandle.Alloc(buffer, GCHandleType.Pinned);
             try
             {
                 int response = m_getFWAlphaVersion(hnd.AddrOfPinnedObject(), DEV_INST);
                 // The native side writes at most 10 bytes. Trailing NULs are trimmed so a short
                 // version string compares correctly.
-                version = System.Text.Encoding.ASCII.GetString(ret).TrimEnd("\0".ToCharArray());
+                version = System.Text.Encoding.ASCII.GetString(buffer).TrimEnd("\0".ToCharArray());
                 return response;
             }
             finally
@@ -383,19 +383,19 @@ namespace HADS
 
         public int GetDescriptorModel(out string model)
         {
-            byte[] ret = new byte[255];
-            GCHandle hnd = GCHandle.Alloc(ret, GCHandleType.Pinned);
+            byte[] buffer = new byte[255];
+            GCHandle hnd = GCHandle.Alloc(buffer, GCHandleType.Pinned);
             try
             {
                 int response = m_getDescriptorModel(hnd.AddrOfPinnedObject(), DEV_INST);
 
                 //Found the string to be in Unicode, so I figured out what byte was the last character of the second half.
-                int counter = ret[0] - 0x02;
-                // ret[0] holds the descriptor length in bytes, and the string is UTF-16 starting
+                int counter = buffer[0] - 0x02;
+                // buffer[0] holds the descriptor length in bytes, and the string is UTF-16 starting
                 // at byte 2. Counting down in steps of 2 skips trailing 0x00 or 0xFF padding. For
-                // example, ret[0] = 10 starts the check at byte 8. The counter is an int, so the
+                // example, buffer[0] = 10 starts the check at byte 8. The counter is an int, so the
                 // loop stops once it reaches zero or below.
-                while (counter > 0 && (ret[counter] == 0x00 || ret[counter] == 0xFF))
+                while (counter > 0 && (buffer[counter] == 0x00 || buffer[counter] == 0xFF))
                 {
                     counter -= 0x02;
                 }
@@ -407,7 +407,7 @@ namespace HADS
                 }
 
                 //second half
-                model = System.Text.Encoding.Unicode.GetString(ret, 2, counter);
+                model = System.Text.Encoding.Unicode.GetString(buffer, 2, counter);
 
                 return response;
             }
@@ -587,8 +587,8 @@ namespace HADS
                 Match match = sm_PathRegex.Match(description);
                 if (!match.Success)
                     continue;
-                String somePath = match.Groups["ID"].Value;
-                String devicePath = @"\\?\" + somePath.Replace(@"\\", "#").ToLower() + @"#{a5dcbf10-6530-11d2-901f-00c04fb951ed}";
+                String deviceId = match.Groups["ID"].Value;
+                String devicePath = @"\\?\" + deviceId.Replace(@"\\", "#").ToLower() + @"#{a5dcbf10-6530-11d2-901f-00c04fb951ed}";
                 response = openMixerByPath(devicePath, ref DEV_INST);
                 // Only the first matching device is tried. Additional mixers are ignored.
                 break;
@@ -645,7 +645,7 @@ namespace HADS
                         }
                         else
                         {
-                            getAndParseTargetVoltges();
+                            getAndParseTargetVoltages();
                             getAndParseRfFrequencies();
                             getAndParseRfCorrections();
                             getAndParseIFCorrections();
@@ -685,7 +685,7 @@ namespace HADS
                         ledBusyOn();
 
                         readMixerTemperature();
-                        getAndParseTargetVoltges();
+                        getAndParseTargetVoltages();
                         getAndParseRfFrequencies();
                         getAndParseRfCorrections();
                         getAndParseHarmonics();
@@ -1104,8 +1104,7 @@ namespace HADS
         /// </summary>
         private static double GetRawIFCorrectionFromVector(List<Tuple<double, double>> vector, double if_MHz, bool interpIfNeeded = false)
         {
-            double retVal = SearchForIfCorrValue(vector, if_MHz, interpIfNeeded);
-            return retVal;
+            return SearchForIfCorrValue(vector, if_MHz, interpIfNeeded);
         }
 
         /// <summary>
@@ -1265,8 +1264,7 @@ namespace HADS
                                 // The value at the reference IF itself is interpolated from this
                                 // row's own raw list, so it is exact even when the reference IF is
                                 // not a tabulated point.
-                                double rawCorr = SearchForIfCorrValue(searchVector, value, true);
-                                interpValues[value] = rawCorr;
+                                interpValues[value] = SearchForIfCorrValue(searchVector, value, true);
 
                                 int uncorrectedIfOffset = value;  //Has nice units so named this way (+/-MHz)
                                 // ifIndex is where the walk over tabulated IF points starts, going
@@ -1315,7 +1313,7 @@ namespace HADS
             }
         }
 
-        private void FindDesignatedIfCorrections(int i, 
+        private void FindDesignatedIfCorrections(int rowIndex, 
             List<Phoenix3CorrectionVector> correctionVectors, 
             double targetMinIf, 
             double targetMaxIf, 
@@ -1330,7 +1328,7 @@ namespace HADS
             // Both walks start from the same IF index and row. The originals are kept so the
             // upward walk can be reset after the downward one.
             int origIfIndex = ifIndex;
-            int origRowIndex = i;
+            int currentRowIndex = rowIndex;
 
             bool stop = false;
 
@@ -1338,16 +1336,16 @@ namespace HADS
             if (!phaseCalculation)
             {
                 if (freqSign == 1)
-                    localRawCorrections = correctionVectors[i].RawCorrections;
+                    localRawCorrections = correctionVectors[rowIndex].RawCorrections;
                 else
-                    localRawCorrections = correctionVectors[i].RawPositiveMixCorrections;
+                    localRawCorrections = correctionVectors[rowIndex].RawPositiveMixCorrections;
             }
             else
             {
                 if (freqSign == 1)
-                    localRawCorrections = correctionVectors[i].PhaseCorrections;
+                    localRawCorrections = correctionVectors[rowIndex].PhaseCorrections;
                 else
-                    localRawCorrections = correctionVectors[i].PositiveMixPhaseCorrections;
+                    localRawCorrections = correctionVectors[rowIndex].PositiveMixPhaseCorrections;
             }
 
             // For IFs less than the target:
@@ -1360,7 +1358,7 @@ namespace HADS
 
                 int nextIf = (int)localRawCorrections[ifIndex].Item1;
 
-                bool success = CalcIfCorrPoint(interpValues, correctionVectors, freqSign, 1, loFrequency, minRowIndex, maxRowIndex, ref origRowIndex, nextIf, ifPath, phaseCalculation);
+                bool success = CalcIfCorrPoint(interpValues, correctionVectors, freqSign, 1, loFrequency, minRowIndex, maxRowIndex, ref currentRowIndex, nextIf, ifPath, phaseCalculation);
                 if (!success)
                 {
                     stop = true;
@@ -1374,7 +1372,7 @@ namespace HADS
 
             stop = false;
             ifIndex = origIfIndex;
-            origRowIndex = i;
+            currentRowIndex = rowIndex;
 
             // For IFs greater than the target:
             while (!stop)
@@ -1384,7 +1382,7 @@ namespace HADS
                 if (ifIndex > localRawCorrections.Count - 1) return; // we have reached the fully uncorrected point.
 
                 int nextIf = (int)localRawCorrections[ifIndex].Item1;
-                bool success = CalcIfCorrPoint(interpValues, correctionVectors, freqSign, -1, loFrequency, minRowIndex, maxRowIndex, ref origRowIndex, nextIf, ifPath, phaseCalculation);
+                bool success = CalcIfCorrPoint(interpValues, correctionVectors, freqSign, -1, loFrequency, minRowIndex, maxRowIndex, ref currentRowIndex, nextIf, ifPath, phaseCalculation);
 
                 if (!success)
                 {
@@ -1416,31 +1414,31 @@ namespace HADS
                     currentCorrectionVector.Corrections = new Dictionary<int, List<Tuple<double, double>>>();
                     currentCorrectionVector.PositiveMixCorrections = new Dictionary<int, List<Tuple<double, double>>>();
 
-                    int firstHarmonic = -1;
-                    int lastHarmonic = -1;
+                    int firstHarmonicRow = -1;
+                    int lastHarmonicRow = -1;
 
                     // Finds the first and last rows of this row's harmonic. The scan assumes each
                     // harmonic's rows are contiguous, which the sort in
                     // GetAndParseAuxIfCorrections provides.
                     for (int i = 0; i < m_RawAuxIfCorrectionList.Count; i++)
                     {
-                        if (firstHarmonic == -1 && m_RawAuxIfCorrectionList[i].Harmonic == currentCorrectionVector.Harmonic)
+                        if (firstHarmonicRow == -1 && m_RawAuxIfCorrectionList[i].Harmonic == currentCorrectionVector.Harmonic)
                         {
-                            firstHarmonic = i;
+                            firstHarmonicRow = i;
                         }
 
-                        if (lastHarmonic == -1 && firstHarmonic != -1 && m_RawAuxIfCorrectionList[i].Harmonic != currentCorrectionVector.Harmonic)
+                        if (lastHarmonicRow == -1 && firstHarmonicRow != -1 && m_RawAuxIfCorrectionList[i].Harmonic != currentCorrectionVector.Harmonic)
                         {
-                            lastHarmonic = i - 1;
+                            lastHarmonicRow = i - 1;
                             break;
                         }
                     }
 
-                    if (lastHarmonic == -1)
-                        lastHarmonic = m_RawAuxIfCorrectionList.Count - 1;
+                    if (lastHarmonicRow == -1)
+                        lastHarmonicRow = m_RawAuxIfCorrectionList.Count - 1;
 
                     // Skips a row whose RF is below the last row of the preceding block.
-                    if (firstHarmonic > 0 && currentCorrectionVector.RfFrequency < m_RawAuxIfCorrectionList[firstHarmonic - 1].RfFrequency)
+                    if (firstHarmonicRow > 0 && currentCorrectionVector.RfFrequency < m_RawAuxIfCorrectionList[firstHarmonicRow - 1].RfFrequency)
                         continue;
 
                     for (int rawCorrectionIndex = 0; rawCorrectionIndex < currentCorrectionVector.RawCorrections.Count; rawCorrectionIndex++)
@@ -1464,7 +1462,7 @@ namespace HADS
                         interpValues[uncorrectedIfOffset] = currentCorrectionVector.RawCorrections[rawCorrectionIndex].Item2;
 
                         FindDesignatedIfCorrections(rowIndex, m_RawAuxIfCorrectionList, minIF, maxIF,
-                            firstHarmonic, lastHarmonic,
+                            firstHarmonicRow, lastHarmonicRow,
                             interpValues, rawCorrectionIndex, freqSign, loFrequency, ExternalMixerIFPath.Inverter, false);
 
                         Phoenix3CorrectionVector vector = new Phoenix3CorrectionVector(currentCorrectionVector.Harmonic, loFrequency);
@@ -1486,8 +1484,8 @@ namespace HADS
                     m_AuxIfCorrectionList = new List<Phoenix3CorrectionVector>();
                     foreach (var vector in m_RawAuxIfCorrectionList)
                     {
-                        Phoenix3CorrectionVector rawCorrelationVector = new Phoenix3CorrectionVector(vector.Harmonic, vector.RfFrequency);
-                        rawCorrelationVector.AuxIfCorrections = vector.RawCorrections;
+                        Phoenix3CorrectionVector rawCorrectionVector = new Phoenix3CorrectionVector(vector.Harmonic, vector.RfFrequency);
+                        rawCorrectionVector.AuxIfCorrections = vector.RawCorrections;
                     }
                 }
                 catch
@@ -1651,43 +1649,43 @@ namespace HADS
                                 break;
                         }
 
-                        var retVal = searchVector.BinarySearch(new Tuple<double, double>(value, 0), Phoenix3CorrectionVector.TupleComparer);
+                        var index = searchVector.BinarySearch(new Tuple<double, double>(value, 0), Phoenix3CorrectionVector.TupleComparer);
 
-                        if (retVal < 0)
+                        if (index < 0)
                         {
-                            // ~retVal - 1 is the last entry below the reference IF. If none
+                            // ~index - 1 is the last entry below the reference IF. If none
                             // exists, the break leaves this curve, and also the positive-mix curve
                             // for this IF value, unset.
-                            retVal = ~retVal - 1;
+                            index = ~index - 1;
 
-                            if (retVal < 0)
+                            if (index < 0)
                                 break;
                         }
 
-                        int indexToLookAt = retVal;
-                        int actualInit = (int)searchVector[indexToLookAt].Item1;
-                        correctionValues.Add(actualInit, searchVector[retVal].Item2);
+                        int indexToLookAt = index;
+                        int entryIf = (int)searchVector[indexToLookAt].Item1;
+                        correctionValues.Add(entryIf, searchVector[index].Item2);
 
                         // Collects entries downward until one at or below value - 550 MHz is
                         // stored, then upward until one at or above value + 550 MHz is stored.
-                        while (actualInit > targetMinIf)
+                        while (entryIf > targetMinIf)
                         {
-                            retVal--;
-                            if (retVal < 0) break;
-                            actualInit = (int)searchVector[retVal].Item1;
-                            correctionValues.Add(actualInit, searchVector[retVal].Item2);
+                            index--;
+                            if (index < 0) break;
+                            entryIf = (int)searchVector[index].Item1;
+                            correctionValues.Add(entryIf, searchVector[index].Item2);
                         }
 
-                        retVal = indexToLookAt;
+                        index = indexToLookAt;
 
-                        actualInit = (int)searchVector[retVal].Item1;
+                        entryIf = (int)searchVector[index].Item1;
 
-                        while (actualInit < targetMaxIf)
+                        while (entryIf < targetMaxIf)
                         {
-                            retVal++;
-                            if (retVal > searchVector.Count - 1) break;
-                            actualInit = (int)searchVector[retVal].Item1;
-                            correctionValues.Add(actualInit, searchVector[retVal].Item2);
+                            index++;
+                            if (index > searchVector.Count - 1) break;
+                            entryIf = (int)searchVector[index].Item1;
+                            correctionValues.Add(entryIf, searchVector[index].Item2);
                         }
 
                         switch (negPosMix)
@@ -1763,7 +1761,7 @@ namespace HADS
                 {
                     double convertedIf = Math.Floor(ifFreq / 1000000.0);
 
-                    Phoenix3CorrectionVector lowerVector;
+                    Phoenix3CorrectionVector nearestVector;
 
                     Phoenix3CorrectionVector searchVector = new Phoenix3CorrectionVector(harmonic, rfFreq);
                     int searchResult = m_CorrectionList.BinarySearch(searchVector);
@@ -1772,11 +1770,11 @@ namespace HADS
                         int nextGreaterVector = ~searchResult;
                         if (nextGreaterVector == 0)
                         {
-                            lowerVector = m_CorrectionList[0];
+                            nearestVector = m_CorrectionList[0];
                         }
                         else if (nextGreaterVector == m_CorrectionList.Count)
                         {
-                            lowerVector = m_CorrectionList[nextGreaterVector - 1];
+                            nearestVector = m_CorrectionList[nextGreaterVector - 1];
                         }
                         else
                         {
@@ -1786,25 +1784,25 @@ namespace HADS
                             // correction uses the single nearest row. A tie goes to the lower row.
                             if ((rfFreq - lowerPreciseRfFrequency) <= (upperPreciseRfFrequency - rfFreq))
                             {
-                                lowerVector = m_CorrectionList[nextGreaterVector - 1];
+                                nearestVector = m_CorrectionList[nextGreaterVector - 1];
                             }
                             else
                             {
-                                lowerVector = m_CorrectionList[nextGreaterVector];
+                                nearestVector = m_CorrectionList[nextGreaterVector];
                             }
                         }
                     }
                     else
                     {
-                        lowerVector = m_CorrectionList[searchResult];
+                        nearestVector = m_CorrectionList[searchResult];
                     }
 
                     double refIf = Math.Floor(ifRefFreq / 1000000.0);
                     // Both lookups interpolate between IF table points, and both use the curve
                     // selected by refIf, so the reference term comes from the same curve as the
                     // measured term.
-                    double refIfCorr = GetIFCorrectionFromVector(lowerVector, refIf, refIf, negativeMixing, true);
-                    double ifCorrAtFreq = GetIFCorrectionFromVector(lowerVector, convertedIf, refIf, negativeMixing, true);
+                    double refIfCorr = GetIFCorrectionFromVector(nearestVector, refIf, refIf, negativeMixing, true);
+                    double ifCorrAtFreq = GetIFCorrectionFromVector(nearestVector, convertedIf, refIf, negativeMixing, true);
 
                     return ifCorrAtFreq - refIfCorr;
                 }
@@ -2181,7 +2179,7 @@ namespace HADS
         /// m_NumRFPoints, which sizes the RF frequency, RF correction and harmonic arrays that are
         /// read afterwards.
         /// </summary>
-        private void getAndParseTargetVoltges()
+        private void getAndParseTargetVoltages()
         {
             try
             {
@@ -2643,10 +2641,8 @@ namespace HADS
                             // The dual-conversion correction is a single value per row rather than
                             // a curve. A row missing PDIF0322 or NDIF0322 throws a
                             // NullReferenceException.
-                            XElement posElement = row.Element("PDIF0322");
-                            newVector.DualConvPathRfCorrection = Double.Parse(posElement.Value);
-                            XElement negElement = row.Element("NDIF0322");
-                            newVector.DualConvPathRfPosMixCorrection = Double.Parse(negElement.Value);
+                            newVector.DualConvPathRfCorrection = Double.Parse(row.Element("PDIF0322").Value);
+                            newVector.DualConvPathRfPosMixCorrection = Double.Parse(row.Element("NDIF0322").Value);
                             if (row.Element("LOVoltageTarget") != null)
                             {
                                 newVector.LOVoltageTarget = Double.Parse(row.Element("LOVoltageTarget").Value);
@@ -2851,10 +2847,10 @@ namespace HADS
             NotConnected = 1,
             Connected = 2,
             AlignedAndReady = 3,
-            UsbNotDetected = NotConnected, UsbNetworkDetected = Connected, UsbFpgaPresent = AlignedAndReady, // 024 ExternalMixLo names (present = Connected or AlignedAndReady, as AlignableState)
-            Active = AlignedAndReady, // 024 Synthesizer: mixer in use
-            DiagActive = 4, // 024 Synthesizer: mixer in use in diagnostic mode; nothing above means it, value chosen
-        IF_MODE = 4, RF_MODE = 5, // IF and RF modes of the USB mixer (026 SignalPathRole); nothing above means them
+            UsbNotDetected = NotConnected, UsbNetworkDetected = Connected, UsbFpgaPresent = AlignedAndReady, // names ExternalMixLo uses (present = Connected or AlignedAndReady, as AlignableState)
+            Active = AlignedAndReady, // Synthesizer: mixer in use
+            DiagActive = 4, // Synthesizer: mixer in use in diagnostic mode; nothing above means it
+        IF_MODE = 4, RF_MODE = 5, // IF and RF modes of the USB mixer (used by SignalPathRole); nothing above means them
     }
 
         [Flags]
@@ -2863,7 +2859,7 @@ namespace HADS
             LOPowered = 1,
             PLLLocked = 2,
             PLLEnabled = 4,
-            PllLocked = PLLLocked, PllUnlocked = PLLEnabled, // 024 ExternalMixLo: unlocked = PLL enabled and not locked
+            PllLocked = PLLLocked, PllUnlocked = PLLEnabled, // ExternalMixLo names: unlocked = PLL enabled and not locked
         }
     }
 }
