@@ -38,11 +38,11 @@ namespace PelraRel.SAPhysics.AttenuationMapping
         /// </summary>
         public static CompleteEventHandler Create(CompleteEventHandler target)
         {
-            EventShim1 phyObj = new EventShim1(target);
+            EventShim1 shim = new EventShim1(target);
 
             // The returned delegate is bound to a new shim, so each call to Create wraps a
             // separate handler.
-            return new CompleteEventHandler(phyObj.CompleteEventShim);
+            return new CompleteEventHandler(shim.CompleteEventShim);
         }
     }
 }

@@ -113,17 +113,16 @@ namespace PelraRel.SAPhysics.DataMarshalling
         {
             // A shallow copy: the clone shares the client buffer object and the marshaller stream
             // with the original.
-            RemotableClientSideBuffer clone = new RemotableClientSideBuffer(ClientBuffer,
-                                                                            DataLength,
-                                                                            DataOffset,
-                                                                            ClientBufferOffset,
-                                                                            Channel,
-                                                                            Detector,
-                                                                            CaptureID,
-                                                                            m_Marshaller,
-                                                                            IPAddressValue,
-                                                                            SocketNumber);
-            return clone;
+            return new RemotableClientSideBuffer(ClientBuffer,
+                                                 DataLength,
+                                                 DataOffset,
+                                                 ClientBufferOffset,
+                                                 Channel,
+                                                 Detector,
+                                                 CaptureID,
+                                                 m_Marshaller,
+                                                 IPAddressValue,
+                                                 SocketNumber);
         }
     }
 }

@@ -41,19 +41,19 @@ namespace PelraRel.SAPhysics.SteppedBuckets
         /// </summary>
         public static CompleteEventHandler Create(CompleteEventHandler target)
         {
-            EventShim1 phyObj = new EventShim1(target);
+            EventShim1 shim = new EventShim1(target);
 
             // Binds to CompleteEventShim, the method that matches the field this constructor
             // filled.
-            return new CompleteEventHandler(phyObj.CompleteEventShim);
+            return new CompleteEventHandler(shim.CompleteEventShim);
         }
 
         /// <summary>
         /// Constructor for the shim for shim creation as the event being added is added with a +=.
         /// </summary>
-        private EventShim1(NewDataEventHandler NewDataEventHandler)
+        private EventShim1(NewDataEventHandler newDataEvent)
         {
-            m_NewDataEvent += NewDataEventHandler;
+            m_NewDataEvent += newDataEvent;
         }
 
         /// <summary>
@@ -76,9 +76,9 @@ namespace PelraRel.SAPhysics.SteppedBuckets
         public static NewDataEventHandler Create(NewDataEventHandler target)
         {
             // The argument type decides which overload, and so which private constructor, runs.
-            EventShim1 phyObj = new EventShim1(target);
+            EventShim1 shim = new EventShim1(target);
 
-            return new NewDataEventHandler(phyObj.NewDataEventShim);
+            return new NewDataEventHandler(shim.NewDataEventShim);
         }      
 
     }

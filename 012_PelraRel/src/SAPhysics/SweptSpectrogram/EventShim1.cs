@@ -33,10 +33,10 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
         /// <summary>
         /// Constructor for the shim for shim creation as the event being added is added with a +=.
         /// </summary>
-        private EventShim1(CompleteEventHandler CompleteEventHandler)
+        private EventShim1(CompleteEventHandler completeEvent)
         {
             // The field starts null, so after this += it holds only this handler.
-            m_CompleteEvent += CompleteEventHandler;
+            m_CompleteEvent += completeEvent;
             // Shims made without an index all land on index 0 and share its counter array.
             m_OutputBufferIndex = 0;
             m_ReadyToSend = new bool[m_NumTraces];
@@ -75,11 +75,11 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
         /// </summary>
         public static CompleteEventHandler Create(CompleteEventHandler target)
         {
-            EventShim1 phyObj = new EventShim1(target);
+            EventShim1 shim = new EventShim1(target);
 
             // The returned delegate keeps the shim alive; the caller gets no reference to the shim
             // itself.
-            return new CompleteEventHandler(phyObj.CompleteEventShim);
+            return new CompleteEventHandler(shim.CompleteEventShim);
         }
 
         /// <summary>
@@ -90,9 +90,9 @@ namespace PelraRel.SAPhysics.SweptSpectrogram
         {
             // The index picks the counter array in the shared table; it never reaches the handler,
             // so it stays hidden from the caller.
-            EventShim1 phyObj = new EventShim1(target, index);
+            EventShim1 shim = new EventShim1(target, index);
 
-            return new CompleteEventHandler(phyObj.CompleteEventShim);
+            return new CompleteEventHandler(shim.CompleteEventShim);
         }
 
         /// <summary>
