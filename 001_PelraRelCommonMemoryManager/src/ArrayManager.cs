@@ -118,8 +118,7 @@ namespace PelraRel.Common.MemoryManager
 
         public ArraySegmentEx<T> GetSegment(int maxLength)
         {
-            ArraySegmentEx<T> newSegment = new ArraySegmentEx<T>();
-            return AllocSegment(newSegment, maxLength);
+            return AllocSegment(new ArraySegmentEx<T>(), maxLength);
         }
 
 

@@ -140,14 +140,14 @@ namespace PelraRel.Common.MemoryManager {
 		internal static void CopyInnerArray<SRC>(SpannedArray<SRC> src, int srcIndex, Array dst, int dstIndex, int length) {
 			int srcInnerArrayStartIndex = srcIndex / src._maxElementsInNode;
 			int srcInnerArrayOfstIndex = srcIndex % src._maxElementsInNode;
-			int lefts = length;
-			while (lefts > 0) {
+			int remaining = length;
+			while (remaining > 0) {
 				// Only the first block read starts at a nonzero offset; the offset is reset to
 				// zero at the end of each pass.
 				Array srcArray = src.ToArray()[srcInnerArrayStartIndex];
-				var lengthToCopy = Math.Min(lefts, srcArray.Length - srcInnerArrayOfstIndex);
+				var lengthToCopy = Math.Min(remaining, srcArray.Length - srcInnerArrayOfstIndex);
 				CopyInnerArray(srcArray, srcInnerArrayOfstIndex, dst, dstIndex, lengthToCopy);
-				lefts -= lengthToCopy;
+				remaining -= lengthToCopy;
 				dstIndex += lengthToCopy;
 				srcInnerArrayStartIndex++;
 				srcInnerArrayOfstIndex = 0;
@@ -161,12 +161,12 @@ namespace PelraRel.Common.MemoryManager {
 		internal static void CopyInnerArray<DST>(Array src, int srcIndex, SpannedArray<DST> dst, int dstIndex, int length) {
 			int dstInnerArrayStartIndex = dstIndex / dst._maxElementsInNode;
 			int dstInnerArrayOfstIndex = dstIndex % dst._maxElementsInNode;
-			int lefts = length;
-			while (lefts > 0) {
+			int remaining = length;
+			while (remaining > 0) {
 				Array dstArray = dst.ToArray()[dstInnerArrayStartIndex];
-				var lengthToCopy = Math.Min(lefts, dstArray.Length - dstInnerArrayOfstIndex);
+				var lengthToCopy = Math.Min(remaining, dstArray.Length - dstInnerArrayOfstIndex);
 				CopyInnerArray(src, srcIndex, dstArray, dstInnerArrayOfstIndex, lengthToCopy);
-				lefts -= lengthToCopy;
+				remaining -= lengthToCopy;
 				srcIndex += lengthToCopy;
 				dstInnerArrayStartIndex++;
 				dstInnerArrayOfstIndex = 0;
@@ -180,14 +180,14 @@ namespace PelraRel.Common.MemoryManager {
 		internal static void CopyInnerArray<SRC, DST>(SpannedArray<SRC> src, int srcIndex, SpannedArray<DST> dst, int dstIndex, int length) {
 			int srcInnerArrayStartIndex = srcIndex / src._maxElementsInNode;
 			int srcInnerArrayOfstIndex = srcIndex % src._maxElementsInNode;
-			int lefts = length;
-			while (lefts > 0) {
+			int remaining = length;
+			while (remaining > 0) {
 				SRC[] srcArray = src.ToArray()[srcInnerArrayStartIndex];
-				var lengthToCopy = Math.Min(lefts, srcArray.Length - srcInnerArrayOfstIndex);
+				var lengthToCopy = Math.Min(remaining, srcArray.Length - srcInnerArrayOfstIndex);
 				// This CopyFrom call does not resize, so the destination must already hold
 				// dstIndex + lengthToCopy elements.
 				dst.CopyFrom(srcArray, srcInnerArrayOfstIndex, dstIndex, lengthToCopy);
-				lefts -= lengthToCopy;
+				remaining -= lengthToCopy;
 				dstIndex += lengthToCopy;
 				srcInnerArrayStartIndex++;
 				srcInnerArrayOfstIndex = 0;

@@ -13,7 +13,7 @@ namespace PelraRel.Common.MemoryManager {
 		/// Every block except the last holds exactly _maxElementsInNode elements; the last holds
 		/// the rest. Indexing and the copy helpers depend on this.
 		/// </summary>
-		private T[][] _sa;
+		private T[][] _nodes;
 		private int _length;
 		/// <summary>
 		/// Internal so Common can work out block positions without going through the indexer.
@@ -44,7 +44,7 @@ namespace PelraRel.Common.MemoryManager {
 					nodeIndex = index / _maxElementsInNode;
 					indexWithin = index % _maxElementsInNode;
 				}
-				return _sa[nodeIndex][indexWithin];
+				return _nodes[nodeIndex][indexWithin];
 			}
 			set {
 				int nodeIndex = 0;
@@ -53,7 +53,7 @@ namespace PelraRel.Common.MemoryManager {
 					nodeIndex = index / _maxElementsInNode;
 					indexWithin = index % _maxElementsInNode;
 				}
-				_sa[nodeIndex][indexWithin] = value;
+				_nodes[nodeIndex][indexWithin] = value;
 			}
 		}
 		/// <summary>
@@ -87,20 +87,20 @@ namespace PelraRel.Common.MemoryManager {
 			// Round up so a partial tail gets its own block; 2500 doubles make 3 blocks.
 			_numNodes = (int)Math.Ceiling((size / (double)_maxElementsInNode));
 
-			_sa = new T[_numNodes][];
+			_nodes = new T[_numNodes][];
 			_length = size;
 
 			if (_length == 0)
 				return;
 
 			//	Allocate first _numNodes - 1 array.
-			int secondLastindex = _numNodes - 1;
-			for (int i = 0; i < secondLastindex; i++)
-				_sa[i] = new T[_maxElementsInNode];
+			int lastIndex = _numNodes - 1;
+			for (int i = 0; i < lastIndex; i++)
+				_nodes[i] = new T[_maxElementsInNode];
 
 			// Allocate last array
 			int lastArrayLength = _length - (_numNodes - 1) * _maxElementsInNode;
-			_sa[secondLastindex] = new T[lastArrayLength];
+			_nodes[lastIndex] = new T[lastArrayLength];
 
 		}
 
@@ -111,7 +111,7 @@ namespace PelraRel.Common.MemoryManager {
 		public T[][] ToArray() {
 			// Returns the live block table, not a copy, so writes through it change this array. A
 			// later Resize may replace the table.
-			return _sa;
+			return _nodes;
 		}
 
 		/// <summary>
@@ -132,7 +132,7 @@ namespace PelraRel.Common.MemoryManager {
 				// classify nodes 
 				//	Full - array's size is the same as the Max size(note: last index is exception).
 				int endOfFull = _numNodes;
-				if (_numNodes > 0 && _sa[_numNodes - 1].Length < _maxElementsInNode) {
+				if (_numNodes > 0 && _nodes[_numNodes - 1].Length < _maxElementsInNode) {
 					endOfFull--;
 				}
 				// Full blocks the new length can hold; blocks past this point must be rebuilt or
@@ -141,11 +141,11 @@ namespace PelraRel.Common.MemoryManager {
 				endOfFull = Math.Min(endOfFull, fullPossible);
 
 				var numNodesNeeded = (int)Math.Ceiling(count / (double)_maxElementsInNode);
-				var newSa = new T[numNodesNeeded][];
+				var newNodes = new T[numNodesNeeded][];
 
 				// Keep
 				for (var i = 0; i < endOfFull; i++) {
-					newSa[i] = _sa[i];
+					newNodes[i] = _nodes[i];
 				}
 
 				// Middle blocks and the new tail get new arrays, and old contents are copied up to
@@ -153,27 +153,27 @@ namespace PelraRel.Common.MemoryManager {
 				if (numNodesNeeded > endOfFull) {
 
 					// Allocate
-					var preLastIndex = numNodesNeeded - 1;
-					for (var i = endOfFull; i < preLastIndex; i++) {
-						newSa[i] = new T[_maxElementsInNode];
-						if (i < _sa.Length)
-							Array.Copy(_sa[i], newSa[i], Math.Min(_sa[i].Length, newSa[i].Length));
+					var lastIndex = numNodesNeeded - 1;
+					for (var i = endOfFull; i < lastIndex; i++) {
+						newNodes[i] = new T[_maxElementsInNode];
+						if (i < _nodes.Length)
+							Array.Copy(_nodes[i], newNodes[i], Math.Min(_nodes[i].Length, newNodes[i].Length));
 					}
 
 					// last one
 					var lastArrayLength = count - (numNodesNeeded - 1) * _maxElementsInNode;
-					newSa[(preLastIndex)] = new T[lastArrayLength];
-					if (preLastIndex < _sa.Length)
-						Array.Copy(_sa[preLastIndex], newSa[preLastIndex], Math.Min(_sa[preLastIndex].Length, newSa[preLastIndex].Length));
+					newNodes[(lastIndex)] = new T[lastArrayLength];
+					if (lastIndex < _nodes.Length)
+						Array.Copy(_nodes[lastIndex], newNodes[lastIndex], Math.Min(_nodes[lastIndex].Length, newNodes[lastIndex].Length));
 
 				}
 
 				// clear discarded nodes
-				for (var i = endOfFull; i < _sa.Length; i++)
-					_sa[i] = null;
+				for (var i = endOfFull; i < _nodes.Length; i++)
+					_nodes[i] = null;
 
 				// set the new array
-				_sa = newSa;
+				_nodes = newNodes;
 				// These fields change together while the lock is held, but the indexer and
 				// enumerator do not take the lock.
 				_numNodes = numNodesNeeded;
@@ -488,11 +488,11 @@ namespace PelraRel.Common.MemoryManager {
 			// enumeration are not detected.
 			for (int i = 0; i < _numNodes - 1; i++)
 				for (int j = 0; j < _maxElementsInNode; j++)
-					yield return _sa[i][j];
+					yield return _nodes[i][j];
 
 			int index = _numNodes - 1;
-			for (int j = 0; j < _sa[index].Length; j++)
-				yield return _sa[index][j];
+			for (int j = 0; j < _nodes[index].Length; j++)
+				yield return _nodes[index][j];
 		}
 
 		#region IList<> interface methods
@@ -537,7 +537,7 @@ namespace PelraRel.Common.MemoryManager {
 		/// </summary>
 		public void Clear() {
 			for (int i = 0; i < _numNodes; i++)
-				Array.Clear(_sa[i], 0, _sa[i].Length);
+				Array.Clear(_nodes[i], 0, _nodes[i].Length);
 		}
 
 		/// <summary>
@@ -555,21 +555,21 @@ namespace PelraRel.Common.MemoryManager {
 		/// <param name="t"></param>
 		/// <returns></returns>
 		private int GetSizeOf(Type t) {
-			int mask;
+			int size;
 			if (t == typeof(double))
-				mask = 8;
+				size = 8;
 			else if (t == typeof(float))
-				mask = 4;
+				size = 4;
 			else if (t == typeof(int))
-				mask = 4;
+				size = 4;
 			else if (t == typeof(char))
-				mask = 2;
+				size = 2;
 			else if (t == typeof(byte))
-				mask = 1;
+				size = 1;
 			else
 				throw new ArgumentException(t.Name + " is not supported.");
 
-			return mask;
+			return size;
 		}
 	}
 }
