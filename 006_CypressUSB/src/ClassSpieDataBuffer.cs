@@ -113,8 +113,7 @@ namespace Cypress_USB
                 {
                     throw new IndexOutOfRangeException();
                 }
-                IntPtr _ipPackBegin = IntPtr.Add(this.m_Buffer, 16 + index * this.m_Stride);
-                return new PackTypeSetter<PackType>(_ipPackBegin);
+                return new PackTypeSetter<PackType>(IntPtr.Add(this.m_Buffer, 16 + index * this.m_Stride));
             }
         }
     }

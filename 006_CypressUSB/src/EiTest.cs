@@ -44,14 +44,13 @@ namespace Cypress_USB
             string path = m_ZipPath + @"\Calibration.zip";
             ZipOperator.ZipFile(m_Path, path);
 
-            string path1 = path;
-            FileStream fs1 = new FileStream(path1, FileMode.Open);
-            BinaryReader r1 = new BinaryReader(fs1);
-            byte[] bt = r1.ReadBytes((int)fs1.Length);
+            FileStream zipStream = new FileStream(path, FileMode.Open);
+            BinaryReader zipReader = new BinaryReader(zipStream);
+            byte[] zipBytes = zipReader.ReadBytes((int)zipStream.Length);
 
             HeadTest head = new HeadTest();
             // The length records the archive size alone, excluding the header and the tail.
-            head.nLength = (UInt32)fs1.Length;
+            head.nLength = (UInt32)zipStream.Length;
             head.nVersion = 0x01;
             head.nTime = GetTimeStamp();
             head.sSn = "2323A1000005D";
@@ -61,16 +60,16 @@ namespace Cypress_USB
             Tail tail = new Tail();
             tail.crc = 0x00;
             // The checksum is a plain byte sum over the archive bytes only, not the header.
-            foreach (byte b in bt)
+            foreach (byte b in zipBytes)
             {
                 tail.crc += b;
             }
             byte[] srcTail = StructToBytes(tail);
 
-            byte[] byteSrc = new byte[srcHead.Length + bt.Length + srcTail.Length];
+            byte[] byteSrc = new byte[srcHead.Length + zipBytes.Length + srcTail.Length];
             Array.Copy(srcHead, 0, byteSrc, 0, srcHead.Length);
-            Array.Copy(bt, 0, byteSrc, srcHead.Length, bt.Length);
-            Array.Copy(srcTail, 0, byteSrc, srcHead.Length + bt.Length, srcTail.Length);
+            Array.Copy(zipBytes, 0, byteSrc, srcHead.Length, zipBytes.Length);
+            Array.Copy(srcTail, 0, byteSrc, srcHead.Length + zipBytes.Length, srcTail.Length);
 
             // Round up to whole 32-bit words so the last partial word is kept; e.g. 10 bytes gives
             // 3 words, and the 2 unused bytes stay zero.
@@ -79,39 +78,38 @@ namespace Cypress_USB
             {
                 fixed (void* ptr = uintData)
                 {
-                    IntPtr tmp = new IntPtr(ptr);
-                    Marshal.Copy(byteSrc, 0, tmp, byteSrc.Length);
+                    Marshal.Copy(byteSrc, 0, new IntPtr(ptr), byteSrc.Length);
                 }
             }
             // The reader must be closed before deleting, since Windows will not delete a file that
             // is still open.
-            r1.Close();
-            FileInfo file = new FileInfo(path1);
+            zipReader.Close();
+            FileInfo file = new FileInfo(path);
             file.Delete();//删除压缩包文件
-            uint m = 0;
-            uint wait_adress = 0x00;
-            while (m < uintData.Length)
+            uint wordsWritten = 0;
+            uint wordAddress = 0x00;
+            while (wordsWritten < uintData.Length)
             {
                 // Only the final chunk can be shorter than 1024 words; it is sent at its exact
                 // length.
-                if (uintData.Length - m < 1024)
+                if (uintData.Length - wordsWritten < 1024)
                 {
-                    uint[] tempBytes = new uint[uintData.Length - m];
-                    Array.Copy(uintData, m, tempBytes, 0, (uintData.Length - m));
-                    endPointManager.WriteDataToFlash(wait_adress * 4, tempBytes, (uint)tempBytes.Length);
-                    m += (uint)(uintData.Length - m);
+                    uint[] chunk = new uint[uintData.Length - wordsWritten];
+                    Array.Copy(uintData, wordsWritten, chunk, 0, (uintData.Length - wordsWritten));
+                    endPointManager.WriteDataToFlash(wordAddress * 4, chunk, (uint)chunk.Length);
+                    wordsWritten += (uint)(uintData.Length - wordsWritten);
                 }
                 else
                 {
-                    uint[] tempBytes = new uint[1024];
-                    Array.Copy(uintData, m, tempBytes, 0, 1024);
-                    endPointManager.WriteDataToFlash(wait_adress * 4, tempBytes, 1024);
-                    m += 1024;
+                    uint[] chunk = new uint[1024];
+                    Array.Copy(uintData, wordsWritten, chunk, 0, 1024);
+                    endPointManager.WriteDataToFlash(wordAddress * 4, chunk, 1024);
+                    wordsWritten += 1024;
                 }
 
                 // The address counts words and is multiplied by 4 when written, so each 1024-word
                 // chunk advances 4096 bytes.
-                wait_adress += 1024;
+                wordAddress += 1024;
             }
             return true;
         }

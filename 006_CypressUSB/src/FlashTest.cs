@@ -20,7 +20,7 @@ namespace Cypress_USB
         private uint[] m_sendBuffer = new uint[1024];
         private int[] m_readBuffer = new int[1024];
         public EndPointManager endPointManager;
-        delegate void delegateShowInfo(String strReadTime, String strWriteTime);
+        delegate void delegateShowInfo(String strWriteTime, String strReadTime);
         delegate void delegateShowProcessRead(int nProcess);
         delegate void delegateShowProcessWrite(int nProcess);
         delegate void delegateShowMsgBox(String str);
@@ -53,58 +53,58 @@ namespace Cypress_USB
             textBox_data_r.Text = m_readBuffer[0].ToString("X8");
         }
 
-        private void ShowInfo(String strReadTime, String strWriteTime)
+        private void ShowInfo(String strWriteTime, String strReadTime)
         {
             // Worker threads call these helpers. Invoke runs the update on the UI thread and
             // blocks the worker until it is done.
             if (InvokeRequired)
             {
                 delegateShowInfo showInfo = new delegateShowInfo(ShowInfo);
-                this.Invoke(showInfo, strReadTime, strWriteTime);
+                this.Invoke(showInfo, strWriteTime, strReadTime);
             }
             else
             {
-                textBox_WriteTime.Text = strReadTime;
-                textBox_ReadTime.Text = strWriteTime;
+                textBox_WriteTime.Text = strWriteTime;
+                textBox_ReadTime.Text = strReadTime;
             }
         }
 
-        private void ShowProcessRead(int fProcess)
+        private void ShowProcessRead(int percent)
         {
             if (InvokeRequired)
             {
                 delegateShowProcessRead showInfo = new delegateShowProcessRead(ShowProcessRead);
-                this.Invoke(showInfo, fProcess);
+                this.Invoke(showInfo, percent);
             }
             else
             {
-                progressBarRead.Value = fProcess;
+                progressBarRead.Value = percent;
             }
         }
 
-        private void ShowProcessWrite(int fProcess)
+        private void ShowProcessWrite(int percent)
         {
             if (InvokeRequired)
             {
                 delegateShowProcessWrite showInfo = new delegateShowProcessWrite(ShowProcessWrite);
-                this.Invoke(showInfo, fProcess);
+                this.Invoke(showInfo, percent);
             }
             else
             {
-                progressBarWrite.Value = fProcess;
+                progressBarWrite.Value = percent;
             }
         }
 
-        private void ShowMsgBox(String fProcess)
+        private void ShowMsgBox(String message)
         {
             if (InvokeRequired)
             {
                 delegateShowMsgBox showMsgBox = new delegateShowMsgBox(ShowMsgBox);
-                this.Invoke(showMsgBox, fProcess);
+                this.Invoke(showMsgBox, message);
             }
             else
             {
-                MessageBox.Show(fProcess);
+                MessageBox.Show(message);
             }
         }
 
@@ -115,8 +115,6 @@ namespace Cypress_USB
                 uint lenth = 0;
                 uint dvector = 0;
 
-                Stopwatch watchAlltime = new Stopwatch();
-                long timeAlltime = 0;
                 long timeAlltimeRead = 0;
                 long timeAlltimeWrite = 0;
 
@@ -189,8 +187,6 @@ namespace Cypress_USB
                 return;
             }
 
-            string Time = text_Time.Text;
-
             FolderBrowserDialog dialog = new FolderBrowserDialog();
             dialog.Description = "请选择校准文件所在文件夹";
             if (dialog.ShowDialog() == DialogResult.OK)
@@ -210,12 +206,11 @@ namespace Cypress_USB
             ZipOperator.ZipFile(strSourcePath, strPath);
 
             //打开Zip文件，序列化
-            string strFilePath = strPath;
-            FileStream fileStream = new FileStream(strFilePath, FileMode.Open);
-            BinaryReader binerReadTest = new BinaryReader(fileStream);
+            FileStream fileStream = new FileStream(strPath, FileMode.Open);
+            BinaryReader zipReader = new BinaryReader(fileStream);
 
             //获取Zip字节数组
-            byte[] writeBufferZip = binerReadTest.ReadBytes((int)fileStream.Length);
+            byte[] writeBufferZip = zipReader.ReadBytes((int)fileStream.Length);
 
             //构造固件头
             HeadTest header = new HeadTest();
@@ -235,8 +230,8 @@ namespace Cypress_USB
             // The checksum is the plain sum of every zip byte, so the order of the bytes does not
             // change it.
             tail.crc = 0;
-            foreach (byte a in writeBufferZip)
-                tail.crc += a;
+            foreach (byte zipByte in writeBufferZip)
+                tail.crc += zipByte;
 
             byte[] byteTailBuffer = StructToBytes(tail);
 
@@ -258,53 +253,48 @@ namespace Cypress_USB
 
 
             // Closing the reader also closes fileStream.
-            binerReadTest.Close();
+            zipReader.Close();
 
             //删除压缩文件
-            FileInfo fileInfoTest = new FileInfo(strFilePath);
+            FileInfo zipFileInfo = new FileInfo(strPath);
             // The zip bytes already live in allWriteBuffer, so the temporary file can be removed
             // before the write thread starts.
-            fileInfoTest.Delete();
+            zipFileInfo.Delete();
 
 
            
 
-            uint writed = 0;
+            uint wordsWritten = 0;
             // addr counts words, and the flash call takes a byte address, hence addr * 4. Each
             // block advances 1024 words, which is 4096 bytes.
             uint addr = 0;
             
             Thread writeThread = new Thread(() =>
 {
-    long timeAlltime = 0;
-    long timeAlltimeWrite = 0;
-
-    while (writed < allWriteBuffer.Length)
+    while (wordsWritten < allWriteBuffer.Length)
     {
-        uint coutSend = 0;
-
         // The last block is sized to the remainder, so 2500 words go out as 1024, 1024 and 452.
-        if (allWriteBuffer.Length - writed < 1024)
+        if (allWriteBuffer.Length - wordsWritten < 1024)
         {
-            uint[] writeBu = new uint[allWriteBuffer.Length - writed];
-            Array.Copy(allWriteBuffer, writed, writeBu, 0, allWriteBuffer.Length - writed);
+            uint[] block = new uint[allWriteBuffer.Length - wordsWritten];
+            Array.Copy(allWriteBuffer, wordsWritten, block, 0, allWriteBuffer.Length - wordsWritten);
 
-            endPointManager.WriteDataToFlash(addr * 4, writeBu, (uint)writeBu.Length);
+            endPointManager.WriteDataToFlash(addr * 4, block, (uint)block.Length);
 
-            writed += (uint)(allWriteBuffer.Length - writed);
+            wordsWritten += (uint)(allWriteBuffer.Length - wordsWritten);
         }
         else
         {
-            uint[] writeBu = new uint[1024];
+            uint[] block = new uint[1024];
             
-            Array.Copy(allWriteBuffer, writed, writeBu, 0, 1024);
+            Array.Copy(allWriteBuffer, wordsWritten, block, 0, 1024);
 
-            endPointManager.WriteDataToFlash(addr * 4, writeBu, 1024);
-            writed += 1024;
+            endPointManager.WriteDataToFlash(addr * 4, block, 1024);
+            wordsWritten += 1024;
         }
         // Percent of words written, from 0 to 100, which matches the progress bar's default range.
         // For 2500 words the steps are 40, 81 and 100.
-        ShowProcessWrite((int)(writed * 100 / (allWriteBuffer.Length)));
+        ShowProcessWrite((int)(wordsWritten * 100 / (allWriteBuffer.Length)));
 
 
         
@@ -355,29 +345,21 @@ namespace Cypress_USB
             // HeadTest must fit in 4096 bytes, or the copy below throws.
             byte[] buffHead = IntToBytes(readBuffer, 0); //组合头
 
-            byte[] b1 = new byte[Marshal.SizeOf(typeof(HeadTest))];
-            Array.Copy(buffHead, 0, b1, 0, b1.Length);
+            byte[] headBytes = new byte[Marshal.SizeOf(typeof(HeadTest))];
+            Array.Copy(buffHead, 0, headBytes, 0, headBytes.Length);
 
-            object ob1 = ByteToStruct(b1, typeof(HeadTest));
-            HeadTest tag = (HeadTest)ob1;
+            HeadTest header = (HeadTest)ByteToStruct(headBytes, typeof(HeadTest));
 
-
-            uint uLength = tag.nLength;
-            string uTime = tag.nTime;
-            uint uVersion = tag.nVersion;
-            string strSN = tag.sSn;
-            string strModel = tag.sModel;
-
-            text_SN_Read.Text = strSN;
-            text_Time_Read.Text = uTime;
-            text_Model_Read.Text = strModel;
+            text_SN_Read.Text = header.sSn;
+            text_Time_Read.Text = header.nTime;
+            text_Model_Read.Text = header.sModel;
 
 
 
 
 
             ////构造结构体序列化后的字节数组（头和尾）
-            byte[] byteHeadBuffer = StructToBytes(tag);
+            byte[] byteHeadBuffer = StructToBytes(header);
             // Header and tail lengths come from the marshalled layout, not the contents.
             // Re-marshalling the parsed header and an empty Tail therefore gives the same sizes
             // the writer used.
@@ -385,8 +367,8 @@ namespace Cypress_USB
 
 
             //构造读取数据总长度
-            nFileLen = (uint)(byteHeadBuffer.Length + tag.nLength + byteTailBuffer.Length);
-            nRealBufferLen = tag.nLength;
+            nFileLen = (uint)(byteHeadBuffer.Length + header.nLength + byteTailBuffer.Length);
+            nRealBufferLen = header.nLength;
             nHeadLen = (uint)byteHeadBuffer.Length;
             nTailLen = (uint)byteTailBuffer.Length;
 
@@ -428,17 +410,17 @@ namespace Cypress_USB
 
                 //得到字节数组
                 byte[] readBufferZip = new byte[nRealBufferLen];
-                byte[] buffTail = IntToBytes(allReadBuffer, 0); //组合头
+                byte[] allReadBytes = IntToBytes(allReadBuffer, 0); //组合头
                 // Flash holds the header, then the zip, then the tail, then padding. The zip
                 // starts right after the header and spans nLength bytes.
-                Array.Copy(buffTail, nHeadLen, readBufferZip, 0, nRealBufferLen);
+                Array.Copy(allReadBytes, nHeadLen, readBufferZip, 0, nRealBufferLen);
 
                 //写文件操作
                 FileStream fileStreamRead = new FileStream(strPath, FileMode.Create);
-                BinaryWriter binerWriteTest = new BinaryWriter(fileStreamRead);
+                BinaryWriter zipWriter = new BinaryWriter(fileStreamRead);
 
-                binerWriteTest.Write(readBufferZip, 0, (int)nRealBufferLen);
-                binerWriteTest.Close();
+                zipWriter.Write(readBufferZip, 0, (int)nRealBufferLen);
+                zipWriter.Close();
 
 
                 //解压缩操作
@@ -497,21 +479,21 @@ namespace Cypress_USB
                 sheet = workbook.GetSheetAt(0);
                 count = sheet.LastRowNum;
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
-                throw new Exception(e1.Message);
+                throw new Exception(ex.Message);
             }
 
             // Row 0 is skipped as a header. LastRowNum is the zero-based index of the last row,
             // hence <=.
             for (int i = 1; i <= count; i++)
             {
-                Flatness fig = new Flatness();
+                Flatness point = new Flatness();
 
                 // Column 0 holds the frequency and column 1 the calibration value. A missing row
                 // or cell throws.
-                fig.dFreq = Convert.ToDouble(sheet.GetRow(i).GetCell(0).ToString());
-                fig.dCalibration = Convert.ToDouble(sheet.GetRow(i).GetCell(1).ToString());
+                point.dFreq = Convert.ToDouble(sheet.GetRow(i).GetCell(0).ToString());
+                point.dCalibration = Convert.ToDouble(sheet.GetRow(i).GetCell(1).ToString());
             }
         }
 
@@ -534,8 +516,7 @@ namespace Cypress_USB
         public static string GetTimeStamp()
         {
             // Milliseconds since the Unix epoch in UTC, as a decimal string.
-            long ts = Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalMilliseconds);
-            return ts.ToString();
+            return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalMilliseconds).ToString();
         }
 
         /// <summary>
@@ -547,11 +528,10 @@ namespace Cypress_USB
             uint[] value = new uint[src.Length / 4];
             for (int i = 0; i < value.Length; i++)
             {
-                int vall = (src[offset] & 0xFF)
+                value[i] = (uint)((src[offset] & 0xFF)
                  | ((src[offset + 1] & 0xFF) << 8)
                  | ((src[offset + 2] & 0xFF) << 16)
-                 | ((src[offset + 3] & 0xFF) << 24);
-                value[i] = (uint)vall;
+                 | ((src[offset + 3] & 0xFF) << 24));
                 offset += 4;
             }
             return value;

@@ -16,7 +16,7 @@ namespace Cypress_USB
         private I2CbusLTC1840Address adLTC1840Address;
         private SerialDevice device;
         private SerialBusDevice busDevice;
-        private Sb2Address sb2Sb2Address;
+        private Sb2Address sb2Address;
         private I2CbusTmp102Address Tmp102Address;
         public I2CAccess()
         {
@@ -41,24 +41,24 @@ namespace Cypress_USB
             // chip set up.
             device = new SerialDevice("slot1", busDevice, cardAddr, "");
             device.SubAddress = subAddr;
-            sb2Sb2Address = new Sb2Address(device, null);
-            sb2Sb2Address.Init();
+            sb2Address = new Sb2Address(device, null);
+            sb2Address.Init();
         
             // The slave value is applied after Init, so it overrides whatever sub address Init
             // set.
-            sb2Sb2Address.SubAddress =(uint)slave;
+            sb2Address.SubAddress =(uint)slave;
           
         }
         //read
         public void readSb2Address(out byte value)
         {
             
-            sb2Sb2Address.read(out value);
+            sb2Address.read(out value);
         }
         //write
         public void writeSb2Address(byte value)
         {
-            sb2Sb2Address.write(value);
+            sb2Address.write(value);
         }
 
         //TMP102
@@ -130,9 +130,7 @@ namespace Cypress_USB
 
         public void readValue(out uint value)
         {
-            uint value1;
-            adADM1178Address.read(out value1);
-            value = value1;
+            adADM1178Address.read(out value);
         }
         public void read7788( out uint value)
         {

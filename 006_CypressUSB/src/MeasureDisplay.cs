@@ -41,58 +41,55 @@ namespace Cypress_USB
 
         public void AnalysisRet(out float fvTemp, out float fATemp, uint value)
         {
-            float vTemp = 0, aTemp = 0;
             // Packs two 12-bit codes. Voltage is bits 16 and up shifted left 4 plus bits 4–7;
             // current is bits 8–15 shifted left 4 plus bits 0–3. With value 0x808000 both codes
             // are 2048, giving 2048/4096*26.35 = 13.175 for voltage.
-            vTemp = (float)((value >> 16 << 4) + (value >> 4 & 0xf)) / 4096 * 26.35f;
+            fvTemp = (float)((value >> 16 << 4) + (value >> 4 & 0xf)) / 4096 * 26.35f;
             // 2048/4096*105.84/0.02 = 2646 for the example above.
-            aTemp = (float)(((value >> 8 & 0xff) << 4) + (value & 0xf)) / 4096 * 105.84f / (2e-2f);
-            fvTemp = vTemp;
-            fATemp = aTemp;
+            fATemp = (float)(((value >> 8 & 0xff) << 4) + (value & 0xf)) / 4096 * 105.84f / (2e-2f);
         }
         private void button_Power_Refrush_Click(object sender, EventArgs e)
         {
             uint readvalue = 0;
-            float vTemp = 0;
-            float fTemp = 0;
+            float voltage = 0;
+            float current = 0;
             //ADM1178_1_12V
             access.createADM1178Address(1, 0, 0, 0x14, 0x15);
             access.readValue(out readvalue);
-            AnalysisRet(out vTemp, out fTemp, readvalue);
-            textBox12V_dianya.Text = vTemp.ToString();
-            textBox12V_dianliu.Text = fTemp.ToString();
+            AnalysisRet(out voltage, out current, readvalue);
+            textBox12V_dianya.Text = voltage.ToString();
+            textBox12V_dianliu.Text = current.ToString();
             //ADM1178_4_5.5V
             access.createADM1178Address(1, 0, 3, 0x14, 0x15);
             access.readValue(out readvalue);
-            AnalysisRet(out vTemp, out fTemp, readvalue);
-            textBox55V_dianya.Text = vTemp.ToString();
-            textBox55V_dianliu.Text = fTemp.ToString();
+            AnalysisRet(out voltage, out current, readvalue);
+            textBox55V_dianya.Text = voltage.ToString();
+            textBox55V_dianliu.Text = current.ToString();
             //ADM1178_2_3.7v
             access.createADM1178Address(1, 0, 1, 0x14, 0x15);
             access.readValue(out readvalue);
-            AnalysisRet(out vTemp, out fTemp, readvalue);
-            textBox37V_dianya.Text = vTemp.ToString();
-            textBox37V_dianliu.Text = fTemp.ToString();
+            AnalysisRet(out voltage, out current, readvalue);
+            textBox37V_dianya.Text = voltage.ToString();
+            textBox37V_dianliu.Text = current.ToString();
             //ADM1178_3_8v
             access.createADM1178Address(1, 0, 2, 0x14, 0x15);
             access.readValue(out readvalue);
-            AnalysisRet(out vTemp, out fTemp, readvalue);
-            textBox80V_dianya.Text = vTemp.ToString();
-            textBox80V_dianliu.Text = fTemp.ToString();
+            AnalysisRet(out voltage, out current, readvalue);
+            textBox80V_dianya.Text = voltage.ToString();
+            textBox80V_dianliu.Text = current.ToString();
         }
 
         private void button_value_Refrush_click(object sender, EventArgs e)
         {
             uint readvalue = 0;
-            float vTemp = 0;
-            float fTemp = 0;
+            float voltage = 0;
+            float current = 0;
             //ADM1178_1
             access.createADM1178Address(1, 0, 0, 0x0a, 0x0b);
             access.readValue(out readvalue);
-            AnalysisRet(out vTemp, out fTemp, readvalue);
-            textBox_Value_12dianliu.Text = fTemp.ToString();
-            textBox_Value_12dianya.Text = vTemp.ToString();
+            AnalysisRet(out voltage, out current, readvalue);
+            textBox_Value_12dianliu.Text = current.ToString();
+            textBox_Value_12dianya.Text = voltage.ToString();
 
             //TLA2024
             for (int i = 0; i < 8; i++)
@@ -101,8 +98,7 @@ namespace Cypress_USB
                 uint value = 0;
                 serialAccess.readValue(out value);
                 // 12-bit code against a 3.3 V full scale; 2048 gives 1.65.
-                float fvalue = value * 3.3f / 4096;
-                lstTextBox.ElementAt(i).Text = Convert.ToString(fvalue);
+                lstTextBox.ElementAt(i).Text = Convert.ToString(value * 3.3f / 4096);
             }
         }
 
@@ -122,8 +118,7 @@ namespace Cypress_USB
         {
             //LTC1840_0,0x03
             access.createLTC1840Address(1, 0, 0, 0x14, 0x15, 0x03);
-            byte writevalue = (byte)this.numericUpDown_xiangdui_speed.Value;
-            access.writeLTC1840(writevalue);
+            access.writeLTC1840((byte)this.numericUpDown_xiangdui_speed.Value);
         }
 
         private void button_FS_SPEED_RD_Click(object sender, EventArgs e)
