@@ -124,8 +124,7 @@ namespace PelraRel.SAPhysics.IQPairs
 		{
 			get
 			{
-				FeldsparReceiverChannelIndexer feldsparReceiverChannelIndexer = new FeldsparReceiverChannelIndexer(m_feldsparHardbopContext);
-				return feldsparReceiverChannelIndexer;
+				return new FeldsparReceiverChannelIndexer(m_feldsparHardbopContext);
 			}
 		}
 		public bool MultiCaptureMode
