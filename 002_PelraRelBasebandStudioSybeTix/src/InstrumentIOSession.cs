@@ -116,8 +116,7 @@ namespace PelraRel.BasebandStudio.Visa
         public void ReadIEEEBlock(string command, out byte[] data)
         {
             WriteLine(command);
-            int b;
-            while ((b = ReadByte()) != '#')
+            while (ReadByte() != '#')
             {
             }
             int digits = ReadByte() - '0';

@@ -118,7 +118,7 @@ namespace PelraRel.BasebandStudio.SybeTix
         private byte[] _esgPsgBlock;
 
         private double _ads_clockRate;
-        private string _ads_requiredOpiton = "";
+        private string _ads_requiredOption = "";
         private byte[] _adsBlock;
 
         private byte _esg_highCrestMode = 0xFF;
@@ -162,24 +162,24 @@ namespace PelraRel.BasebandStudio.SybeTix
 
         // bytes go from high to low
         #region convert data to byte routines
-        private byte[] swapBytes(ref byte[] tmp)
+        private byte[] swapBytes(ref byte[] data)
         {
-            byte[] ret = new byte[tmp.Length];
+            byte[] ret = new byte[data.Length];
             int start = 0;
             for (int i = ret.Length - 1; i >= 0; i--)
-                ret[i] = tmp[start++];
+                ret[i] = data[start++];
             return ret;
         }
         /// <summary>
         /// Copies numBytes starting at index in reverse order, so a big-endian field can be passed
         /// to BitConverter on a little-endian host.
         /// </summary>
-        private byte[] swapBytes(ref byte[] tmp, int index, int numBytes)
+        private byte[] swapBytes(ref byte[] data, int index, int numBytes)
         {
             byte[] ret = new byte[numBytes];
             int start = index;
             for (int i = numBytes - 1; i >= 0; i--)
-                ret[i] = tmp[start++];
+                ret[i] = data[start++];
             return ret;
         }
         private byte[] uint2byte(uint inData)
@@ -237,36 +237,31 @@ namespace PelraRel.BasebandStudio.SybeTix
         {
             if (index + 4 > data.Length)
                 return 0;
-            byte[] tmp = swapBytes(ref data, index, 4);
-            return BitConverter.ToUInt32(tmp, 0);
+            return BitConverter.ToUInt32(swapBytes(ref data, index, 4), 0);
         }
         private ushort byte2ushort(byte[] data, int index)
         {
             if (index + 2 > data.Length)
                 return 0;
-            byte[] tmp = swapBytes(ref data, index, 2);
-            return BitConverter.ToUInt16(tmp, 0);
+            return BitConverter.ToUInt16(swapBytes(ref data, index, 2), 0);
         }
         private float byte2float(byte[] data, int index)
         {
             if (index + 4 > data.Length)
                 return 0;
-            byte[] tmp = swapBytes(ref data, index, 4);
-            return BitConverter.ToSingle(tmp, 0);
+            return BitConverter.ToSingle(swapBytes(ref data, index, 4), 0);
         }
         private ulong byte2ulong(byte[] data, int index)
         {
             if (index + 8 > data.Length)
                 return 0;
-            byte[] tmp = swapBytes(ref data, index, 8);
-            return BitConverter.ToUInt64(tmp, 0);
+            return BitConverter.ToUInt64(swapBytes(ref data, index, 8), 0);
         }
         private double byte2double(byte[] data, int index)
         {
             if (index + 8 > data.Length)
                 return 0;
-            byte[] tmp = swapBytes(ref data, index, 8);
-            return BitConverter.ToDouble(tmp, 0);
+            return BitConverter.ToDouble(swapBytes(ref data, index, 8), 0);
         }
         private string byte2string(byte[] data, int index, int length)
         {
@@ -385,11 +380,11 @@ namespace PelraRel.BasebandStudio.SybeTix
                 for (i = 0; i < BLOCK_1_LENGTH; i++)
                     _baseBlock[i] = value[j++];
                 SetBaseValues();
-                int s2 = value.Length - j;
+                int bytesLeft = value.Length - j;
                 bool endOfBlocks = false;
-                // Each pass reads a type byte and a length byte, then skips the block body; s2
+                // Each pass reads a type byte and a length byte, then skips the block body; bytesLeft
                 // drops by body length plus 2 for that tag/length pair.
-                while ((s2 > 0) && (!endOfBlocks))
+                while ((bytesLeft > 0) && (!endOfBlocks))
                 {
                     // Unknown tags and tag 13 stop parsing at once, so any block after them is
                     // ignored and keeps its current value.
@@ -500,7 +495,7 @@ namespace PelraRel.BasebandStudio.SybeTix
                                  return;
                          }
                     j += sizeBlock;
-                    s2 -= (sizeBlock + 2);
+                    bytesLeft -= (sizeBlock + 2);
                 }
             }
         }
@@ -549,8 +544,7 @@ namespace PelraRel.BasebandStudio.SybeTix
             // written over it.
             if (_baseBlock == null)
             {
-                int len = 16;
-                _baseBlock = new byte[len];
+                _baseBlock = new byte[BLOCK_1_LENGTH];
             }
 
             uint2byte(this.Base_FileId).CopyTo(_baseBlock, this._base_fileId_index); // fileID
@@ -1044,8 +1038,8 @@ namespace PelraRel.BasebandStudio.SybeTix
 
         public string ADS_RequiredOption
         {
-            get { return _ads_requiredOpiton; }
-            set { _ads_requiredOpiton = value; }
+            get { return _ads_requiredOption; }
+            set { _ads_requiredOption = value; }
         }
         #endregion
         #region thread methods
@@ -1067,7 +1061,7 @@ namespace PelraRel.BasebandStudio.SybeTix
         {
             // Body layout: clock rate in bytes 0..7, then the option text filling the rest. A body
             // of 8 bytes or fewer gives an empty option.
-            this._ads_requiredOpiton = byte2string(_adsBlock, 8, _adsBlock.Length - 8);
+            this._ads_requiredOption = byte2string(_adsBlock, 8, _adsBlock.Length - 8);
             this._ads_clockRate = byte2double(_adsBlock, 0);
         }
         #endregion

@@ -101,8 +101,7 @@ namespace PelraRel.BasebandStudio.SybeTix
             m_io = null;
             try
             {
-                VisaDeviceResource instrVisaDeviceResource = new VisaDeviceResource(visaDeviceResourceName);
-                m_io = instrVisaDeviceResource.CreateSession();
+                m_io = new VisaDeviceResource(visaDeviceResourceName).CreateSession();
                 m_io.Connect();
                 m_io.TimeoutInMs = 60000;
             }
@@ -183,8 +182,7 @@ namespace PelraRel.BasebandStudio.SybeTix
             byte[] buff = new byte[MAX_BLOCK_LENGTH];
             m_io.TimeoutInMs = 60000;
 
-            FileInfo fi = new FileInfo(instFilename);
-            string instFileNameExtension = fi.Name;
+            string instFileNameExtension = new FileInfo(instFilename).Name;
             // Only the file name part of instFilename is used, cut to at most 150 characters
             // before any extension is added.
             if (instFileNameExtension.Length > 150)
@@ -301,7 +299,7 @@ namespace PelraRel.BasebandStudio.SybeTix
 
             // *OPC? blocks until the instrument has finished the write. Its reply is not checked,
             // so this method returns true whenever it gets this far.
-            string errorStr = m_io.Query("*OPC?");
+            m_io.Query("*OPC?");
             binRead.Close();
             fstreamRead.Close();
             return true;
@@ -326,8 +324,7 @@ namespace PelraRel.BasebandStudio.SybeTix
             string scpiLoad, scpiAppend;
 
 
-            FileInfo fi = new FileInfo(instFilename);
-            string instFileNameExtension = fi.Name;
+            string instFileNameExtension = new FileInfo(instFilename).Name;
             if (instFileNameExtension.Length > 150)
                 instFileNameExtension = instFileNameExtension.Substring(0, 150);
 
@@ -409,7 +406,7 @@ namespace PelraRel.BasebandStudio.SybeTix
                     m_io.WriteManyBlocksEnd();
             }
 
-            string errorStr = m_io.Query("*OPC?");
+            m_io.Query("*OPC?");
             binRead.Close();
             fstreamRead.Close();
             return true;

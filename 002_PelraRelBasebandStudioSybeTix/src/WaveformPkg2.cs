@@ -425,8 +425,7 @@ namespace PelraRel.BasebandStudio.SybeTix
                 origDataResolution[i] = Convert.ToInt16(Math.Round(origData[i] * max_value));
 
             int size = 2;
-            int totalSize = size * origDataResolution.Length;
-            byte[] buff = new byte[totalSize];
+            byte[] buff = new byte[size * origDataResolution.Length];
 
             int buffIx = 0;
             for (int idataIx = 0; idataIx < origDataResolution.Length; idataIx++)
@@ -451,8 +450,7 @@ namespace PelraRel.BasebandStudio.SybeTix
                 origDataResolution[i] = Convert.ToInt16(Math.Round(origData[i] * max_value));
 
             int size = 2;
-            int totalSize = size * origDataResolution.Length;
-            byte[] buff = new byte[totalSize];
+            byte[] buff = new byte[size * origDataResolution.Length];
 
             int buffIx = 0;
             for (int idataIx = 0; idataIx < origDataResolution.Length; idataIx++)
@@ -471,8 +469,7 @@ namespace PelraRel.BasebandStudio.SybeTix
                 origDataResolution[i] = Convert.ToInt16(Math.Round(origData[i] / m_dataMaxValue * max_value));
 
             int size = 2;
-            int totalSize = size * origDataResolution.Length;
-            byte[] buff = new byte[totalSize];
+            byte[] buff = new byte[size * origDataResolution.Length];
 
             int buffIx = 0;
             for (int idataIx = 0; idataIx < origDataResolution.Length; idataIx++)
