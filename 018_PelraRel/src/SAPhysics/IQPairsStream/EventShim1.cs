@@ -145,11 +145,11 @@ namespace PelraRel.SAPhysics.IQPairsStream
 	        {
 	            // Only the remainder is taken from the last chunk: with 2000 values and 1500
 	            // already written, 500 are copied even if the last chunk is longer.
-	            int bytesToCopy = args.AcquisitionPoints * 2 - m_DestIndex;
+	            int count = args.AcquisitionPoints * 2 - m_DestIndex;
 
 	            double[] finalData = (double[])m_FinalDataArrays[m_FinalDataArrayIndex];
 
-	            Array.Copy(args.Data, 0, finalData, m_DestIndex, bytesToCopy);
+	            Array.Copy(args.Data, 0, finalData, m_DestIndex, count);
 
 	            // The args now carry the shared buffer, which the next acquisition with the same
 	            // index overwrites.
@@ -182,13 +182,13 @@ namespace PelraRel.SAPhysics.IQPairsStream
 
 	        if (args.ChunkIndex == (args.ChunkCount - 1)) // last chunk
 	        {
-	            int bytesToCopy = args.AcquisitionPoints * 2 - m_DestIndexFloat;
+	            int count = args.AcquisitionPoints * 2 - m_DestIndexFloat;
 
 	            float[] finalData = (float[])
 	                                m_FinalDataFloatArrays[
 	                                    m_FinalDataArrayIndex];
 
-	            Array.Copy(args.DataFloat, 0, finalData, m_DestIndexFloat, bytesToCopy);
+	            Array.Copy(args.DataFloat, 0, finalData, m_DestIndexFloat, count);
 
 	            args.setDataFloat(finalData);
 
