@@ -12,9 +12,9 @@ namespace PelraRel.SAPhysics.PowerAcquisition
 
         private NewDataEventHandler m_NewDataEvent;
 
-        private EventShim1(CompleteEventHandler CompleteEventHandler)
+        private EventShim1(CompleteEventHandler completeEvent)
         {
-            m_CompleteEvent += CompleteEventHandler;
+            m_CompleteEvent += completeEvent;
         }
 
         public void CompleteEventShim(object sender, object outputs)
@@ -35,9 +35,9 @@ namespace PelraRel.SAPhysics.PowerAcquisition
             return new CompleteEventHandler(es.CompleteEventShim);
         }
 
-        private EventShim1(NewDataEventHandler NewDataEventHandler)
+        private EventShim1(NewDataEventHandler newDataEvent)
         {
-            m_NewDataEvent += NewDataEventHandler;
+            m_NewDataEvent += newDataEvent;
         }
 
         public void NewDataEventShim(object sender, object outputs)

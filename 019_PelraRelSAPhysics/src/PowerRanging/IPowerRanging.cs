@@ -14,7 +14,7 @@ namespace PelraRel.SAPhysics.PowerRanging
         WcdmaAclr,
         MixerPowerTarget,
         Manual,
-        MinimizeNoise = NoiseFloor, MaximizeDynamicRange = MixerPowerTarget, // names 026 SweptBucketsPolicy/SignalPathRole use
+        MinimizeNoise = NoiseFloor, MaximizeDynamicRange = MixerPowerTarget, // names SweptBucketsPolicy/SignalPathRole use
     }
 
     public delegate void CompleteEventHandler(Object sender, Object outputs);

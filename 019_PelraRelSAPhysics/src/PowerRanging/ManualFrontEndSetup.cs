@@ -90,7 +90,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 			// The && chain stops at the first mismatch, so a null or different-type argument is
 			// rejected before any field is read. Doubles compare exactly, with no tolerance. A
 			// subclass instance passes the type test.
-			bool ret = (setup != null)
+			return (setup != null)
 				&& (this.Frequency == setup.Frequency)
 				&& (this.InputPower == setup.InputPower)
 				&& (this.MaxFrequency == setup.MaxFrequency)
@@ -100,7 +100,6 @@ namespace PelraRel.SAPhysics.PowerRanging
 				&& (this.NominalPower == setup.NominalPower)
 				&& (this.FrontEndGain == setup.FrontEndGain)
 				&& (this.RangingMode == setup.RangingMode);
-			return ret;
 		}
 
 		/// <summary> Hash code generator </summary>

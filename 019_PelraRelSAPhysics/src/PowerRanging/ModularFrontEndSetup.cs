@@ -145,7 +145,7 @@ namespace PelraRel.SAPhysics.PowerRanging
 		/// <summary> Hash code generator </summary>
 		public override int GetHashCode()
 		{
-			int i = this.Frequency.GetHashCode()
+			int hash = this.Frequency.GetHashCode()
 				^ this.InputPower.GetHashCode()
 				^ this.MaxFrequency.GetHashCode()
 				^ this.MinFrequency.GetHashCode()
@@ -160,8 +160,8 @@ namespace PelraRel.SAPhysics.PowerRanging
 			if(this.ExtAmpCorIDs != null)
 				for(int j=0; j<m_ExtAmpCorIDs.Length; ++j)
 					if(m_ExtAmpCorIDs[j] != null)
-						i ^= m_ExtAmpCorIDs[j].GetHashCode();
-			return i;
+						hash ^= m_ExtAmpCorIDs[j].GetHashCode();
+			return hash;
 		}
 
 		#endregion Overrides
