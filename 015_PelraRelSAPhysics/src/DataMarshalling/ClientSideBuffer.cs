@@ -12,9 +12,9 @@ namespace PelraRel.SAPhysics.DataMarshalling
     [Serializable()]
     public class ClientSideBuffer : ISerializable, ICloneable
     {
-        public enum ImageTraceEnum { Standard, HighSide, LowSide, Mix322_5, IFShift, Mix9922_5, RawTrace = Standard /* the program's (045) name for the plain trace */ };
+        public enum ImageTraceEnum { Standard, HighSide, LowSide, Mix322_5, IFShift, Mix9922_5, RawTrace = Standard /* the name ObreTra's CPAAnalyzerManager uses for the plain trace */ };
 
-        public enum DetectorTraceEnum { ClearWrite, Average, MaxHold, MinHold, NormalOrDistribution, PositiveDistribution, NegativeDistribution, RawIF /* detector traces the program (045) asks for; nothing above means them */ };
+        public enum DetectorTraceEnum { ClearWrite, Average, MaxHold, MinHold, NormalOrDistribution, PositiveDistribution, NegativeDistribution, RawIF /* detector traces ObreTra's CPAAnalyzerManager asks for; nothing above means them */ };
 
 
         /// <summary>
@@ -221,8 +221,7 @@ namespace PelraRel.SAPhysics.DataMarshalling
                             int totalLength = 0;
                             for (int i = 0; i < arraySegWiseList.Count; i++)
                             {
-                                ArraySegmentEx<Single> arraySegmentExObject = arraySegWiseList[i];
-                                totalLength += arraySegmentExObject.Length;
+                                totalLength += arraySegWiseList[i].Length;
                             }
                             if (arraySegWiseList.Count > 0)
                             {
@@ -235,8 +234,7 @@ namespace PelraRel.SAPhysics.DataMarshalling
                             int totalLength = 0;
                             for (int i = 0; i < arraySegWiseList.Count; i++)
                             {
-                                ArraySegmentEx<Double> arraySegmentExObject = arraySegWiseList[i];
-                                totalLength += arraySegmentExObject.Length;
+                                totalLength += arraySegWiseList[i].Length;
                             }
                             if (arraySegWiseList.Count > 0)
                             {

@@ -131,14 +131,14 @@ namespace PelraRel.SAPhysics.DataMarshalling
         public Object Clone()
         {
             // The clone starts with no DataConsumed subscribers; only the buffers are copied.
-            DataMarshallingObject rv = new DataMarshallingObject();
+            DataMarshallingObject clone = new DataMarshallingObject();
 
             List<ClientSideBuffer> clonedClientBuffers = new List<ClientSideBuffer>();
             for (int i = 0; i < m_ClientBuffers.Count; i++)
                 clonedClientBuffers.Add(m_ClientBuffers[i].Clone() as ClientSideBuffer);
-            rv.m_ClientBuffers = clonedClientBuffers;                
+            clone.m_ClientBuffers = clonedClientBuffers;                
 
-            return rv;
+            return clone;
         }
 
         //ToString

@@ -9,11 +9,11 @@ namespace PelraRel.SAPhysics.DataMarshalling
     {
         // DataMarshallingObject shim
         private DataConsumedEventHandler m_DataConsumedEvent;
-        private EventShim(DataConsumedEventHandler DataConsumedEventHandler)
+        private EventShim(DataConsumedEventHandler dataConsumedEvent)
         {
             // Holds the single target passed to Create; no public way exists to add or remove
             // further handlers afterwards.
-            m_DataConsumedEvent += DataConsumedEventHandler;
+            m_DataConsumedEvent += dataConsumedEvent;
         }
 
         //DataConsumedEvent listen - a DataConsumed event has arrived
@@ -27,9 +27,9 @@ namespace PelraRel.SAPhysics.DataMarshalling
         //create new instance
         public static DataConsumedEventHandler Create(DataConsumedEventHandler target)
         {
-            EventShim comp = new EventShim(target);
+            EventShim shim = new EventShim(target);
             // The returned delegate keeps the shim instance alive for as long as it is referenced.
-            return new DataConsumedEventHandler(comp.DataConsumedEventShim);
+            return new DataConsumedEventHandler(shim.DataConsumedEventShim);
         }
     }
 }

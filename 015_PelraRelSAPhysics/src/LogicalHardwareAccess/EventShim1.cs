@@ -30,10 +30,10 @@ namespace PelraRel.SAPhysics.LogicalHardwareAccess
         public static CompleteEventHandler Create(CompleteEventHandler target)
         {
             // The constructor is private, so Create is the only way to build a shim.
-            EventShim1 comp = new EventShim1(target);
+            EventShim1 shim = new EventShim1(target);
             // The caller receives a delegate bound to the shim instance rather than the target
             // itself, and the shim stays alive as long as that delegate does.
-            return new CompleteEventHandler(comp.CompleteEventShim);
+            return new CompleteEventHandler(shim.CompleteEventShim);
         }
     }
 }
