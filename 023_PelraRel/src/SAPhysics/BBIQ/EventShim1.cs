@@ -35,7 +35,7 @@ namespace PelraRel.SAPhysics.BBIQ
 
         // Data is not allowed to leave this object until we have all of the arrays (which can come in
         // any order)
-        private bool[] sm_ChannelReady = new bool[2];
+        private bool[] m_ChannelReady = new bool[2];
 
         /// <summary>
         /// Uses key 0, so all shims made through this constructor share one set of buffers.
@@ -82,7 +82,7 @@ namespace PelraRel.SAPhysics.BBIQ
                             // Copies AcquisitionPoints times two values, so the incoming array
                             // must hold at least that many.
                             System.Array.Copy(args.ReceiverDataChA, 0, finalDataArray, 0, args.AcquisitionPoints[0] * 2);
-                            sm_ChannelReady[0] = true;
+                            m_ChannelReady[0] = true;
                         }
                     }
                     if (args.ReceiverDataChB != null)
@@ -96,12 +96,12 @@ namespace PelraRel.SAPhysics.BBIQ
                         {
                             double[] finalDataArray = (double[])m_FinalDataChBArrays[m_FinalDataArrayIndex];
                             System.Array.Copy(args.ReceiverDataChB, 0, finalDataArray, 0, args.AcquisitionPoints[1] * 2);
-                            sm_ChannelReady[1] = true;
+                            m_ChannelReady[1] = true;
                         }
                     }
 
                     // Only fire complete event if we have all data from all remote chunks available
-                    if (sm_ChannelReady[0] && sm_ChannelReady[1])
+                    if (m_ChannelReady[0] && m_ChannelReady[1])
                     {
                         // Replaces the chunk arrays in args with the whole buffers, which may be
                         // longer than this acquisition because buffers are never shrunk.
@@ -126,7 +126,7 @@ namespace PelraRel.SAPhysics.BBIQ
                         {
                             float[] finalDataArray = (float[])m_FinalDataChAFloatArrays[m_FinalDataArrayIndex];
                             System.Array.Copy(args.ReceiverDataChAFloat, 0, finalDataArray, 0, args.AcquisitionPoints[0] * 2);
-                            sm_ChannelReady[0] = true;
+                            m_ChannelReady[0] = true;
                         }
                     }
                     if (args.ReceiverDataChBFloat != null)
@@ -140,12 +140,12 @@ namespace PelraRel.SAPhysics.BBIQ
                         {
                             float[] finalDataArray = (float[])m_FinalDataChBFloatArrays[m_FinalDataArrayIndex];
                             System.Array.Copy(args.ReceiverDataChBFloat, 0, finalDataArray, 0, args.AcquisitionPoints[1] * 2);
-                            sm_ChannelReady[1] = true;
+                            m_ChannelReady[1] = true;
                         }
                     }
 
                     // Only fire complete event if we have all data from all remote chunks available
-                    if (sm_ChannelReady[0] && sm_ChannelReady[1])
+                    if (m_ChannelReady[0] && m_ChannelReady[1])
                     {
                         args.SetReceiverDataChAFloat((float[])m_FinalDataChAFloatArrays[m_FinalDataArrayIndex]);
                         args.SetReceiverDataChBFloat((float[])m_FinalDataChBFloatArrays[m_FinalDataArrayIndex]);
@@ -157,8 +157,8 @@ namespace PelraRel.SAPhysics.BBIQ
                 {
                     // Releases the event at once when no data arrays are present, so the caller is
                     // never left waiting.
-                    sm_ChannelReady[0] = true;
-                    sm_ChannelReady[1] = true;
+                    m_ChannelReady[0] = true;
+                    m_ChannelReady[1] = true;
                 }
             }
             // local handler. Simply call the user callback. There are no chunks.
@@ -166,17 +166,17 @@ namespace PelraRel.SAPhysics.BBIQ
             {
                 // A local sender delivers complete data in one call, so both channels count as
                 // ready.
-                sm_ChannelReady[0] = true;
-                sm_ChannelReady[1] = true;
+                m_ChannelReady[0] = true;
+                m_ChannelReady[1] = true;
             }
 
             // Only fire complete event if we have all data from all remote chunks available
-            if (sm_ChannelReady[0] && sm_ChannelReady[1])
+            if (m_ChannelReady[0] && m_ChannelReady[1])
             {
                 // The flags are cleared before calling back so the next acquisition starts from
                 // empty, even if the handler throws.
-                sm_ChannelReady[0] = false;
-                sm_ChannelReady[1] = false;
+                m_ChannelReady[0] = false;
+                m_ChannelReady[1] = false;
                 m_CompleteEvent(sender, args);
             }
         }
@@ -213,7 +213,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     double[] finalDataArray = (double[])m_FinalDataChBArrays[m_FinalDataArrayIndex];
                     System.Array.Copy(args.ReceiverDataChB, 0, finalDataArray, m_DestIndexChB, remainingLength);
                 }
-                sm_ChannelReady[channel] = true;
+                m_ChannelReady[channel] = true;
             }
             else
             {
@@ -261,7 +261,7 @@ namespace PelraRel.SAPhysics.BBIQ
                     float[] finalDataArray = (float[])m_FinalDataChBFloatArrays[m_FinalDataArrayIndex];
                     System.Array.Copy(args.ReceiverDataChBFloat, 0, finalDataArray, m_DestIndexFloatChB, remainingLength);
                 }
-                sm_ChannelReady[channel] = true;
+                m_ChannelReady[channel] = true;
             }
             else
             {
@@ -300,35 +300,35 @@ namespace PelraRel.SAPhysics.BBIQ
         /// Buffers only grow: a larger length replaces the array, and a smaller one reuses the
         /// existing array.
         /// </summary>
-        private void AllocateFinalDataArrayIfNeeded(Hashtable arrayList, int length)
+        private void AllocateFinalDataArrayIfNeeded(Hashtable finalDataArrays, int length)
         {
-            if (!arrayList.ContainsKey(m_FinalDataArrayIndex))
+            if (!finalDataArrays.ContainsKey(m_FinalDataArrayIndex))
             {
-                arrayList.Add(m_FinalDataArrayIndex, new double[length]);
+                finalDataArrays.Add(m_FinalDataArrayIndex, new double[length]);
             }
             // Our length is larger, need a larger final data array for the correspondent index
-            else if (((double[])arrayList[m_FinalDataArrayIndex]).Length < length)
+            else if (((double[])finalDataArrays[m_FinalDataArrayIndex]).Length < length)
             {
                 // The old array is dropped, so a reference to it handed out earlier no longer
                 // receives new data.
-                arrayList.Remove(m_FinalDataArrayIndex);
-                arrayList.Add(m_FinalDataArrayIndex, new double[length]);
+                finalDataArrays.Remove(m_FinalDataArrayIndex);
+                finalDataArrays.Add(m_FinalDataArrayIndex, new double[length]);
             }
             // our length is smaller than an existing array for that index.
             // no need to allocate a larger array.
         }
 
-        private void AllocateFinalDataFloatArrayIfNeeded(Hashtable arrayList, int length)
+        private void AllocateFinalDataFloatArrayIfNeeded(Hashtable finalDataArrays, int length)
         {
-            if (!arrayList.ContainsKey(m_FinalDataArrayIndex))
+            if (!finalDataArrays.ContainsKey(m_FinalDataArrayIndex))
             {
-                arrayList.Add(m_FinalDataArrayIndex, new float[length]);
+                finalDataArrays.Add(m_FinalDataArrayIndex, new float[length]);
             }
             // Our length is larger, need a larger final data array for the correspondent index
-            else if (((float[])arrayList[m_FinalDataArrayIndex]).Length < length)
+            else if (((float[])finalDataArrays[m_FinalDataArrayIndex]).Length < length)
             {
-                arrayList.Remove(m_FinalDataArrayIndex);
-                arrayList.Add(m_FinalDataArrayIndex, new float[length]);
+                finalDataArrays.Remove(m_FinalDataArrayIndex);
+                finalDataArrays.Add(m_FinalDataArrayIndex, new float[length]);
             }
             // our length is smaller than an existing array for that index.
             // no need to allocate a larger array.
