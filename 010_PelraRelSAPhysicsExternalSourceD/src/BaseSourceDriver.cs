@@ -52,7 +52,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
         /// Each row is "Model, SetupRetraceOff, RetraceAbort, RetraceTSW, RetraceTSWError,
         /// UseStatusReg, EXT settle s, SW settle s, MechAttenHoldThreshold, SupportsSuppressStatus,
         /// SupportsNoPreset". GetSourceInfoFromTable and both Preview methods read the columns by
-        /// index, so the column order must not change. The model field has no space before its
+        /// SourceInfoParameterIndex, so the column order must not change. The model field has no space before its
         /// comma because it is compared for exact equality. The other fields may carry tabs, which
         /// bool.Parse and double.Parse accept.
         /// </summary>
@@ -178,7 +178,6 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
         {
             /*Selecting the gen type of the specific requested source, and store the gen instance handle internally for future access*/
             m_SourceInfo = sourceInfo;
-            string errorResult = "";
 
             try
             {
@@ -196,7 +195,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
             {
                 throw new Exception(m_SourceError + "driver initialization failed - " + ex.Message);	
             }
-            errorResult = CheckSourceErrors();
+            CheckSourceErrors();
             m_SourceCapability = GetSourceCapability();
 
             /*Initializing driver specific package internal variables*/
@@ -243,8 +242,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
                 // error queue. A code of 0 means the queue is empty.
                 m_SourceDIO.WriteString("SYST:ERR?", true);
                 string result = m_SourceDIO.ReadString();
-                string[] resultsPointer = result.Split(',');
-                if (int.Parse(resultsPointer[0]) == 0)
+                string[] resultFields = result.Split(',');
+                if (int.Parse(resultFields[0]) == 0)
                 {
                     errorCleared = true;
                 }
@@ -394,18 +393,18 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
                 string[] sourceInfo = SourceInfoParameterTable[index].Split(',');
                 // An unlisted model leaves every per-model field at its default: false, zero
                 // settle time, and zero threshold, so no attenuator warning is raised.
-                if (sourceInfo[0] == m_SourceInfo.Model)
+                if (sourceInfo[(int)SourceInfoParameterIndex.Model] == m_SourceInfo.Model)
                 {
-                    m_SetupRetraceOff = bool.Parse(sourceInfo[1]);
-                    m_RetraceAbort = bool.Parse(sourceInfo[2]);
-                    m_RetraceTSW = bool.Parse(sourceInfo[3]);
-                    m_RetraceTSWError = bool.Parse(sourceInfo[4]);
-                    m_UseStatusReg = bool.Parse(sourceInfo[5]);
-                    m_EXTSettleTimePerPointSecs = double.Parse(sourceInfo[6], CultureInfo.InvariantCulture);
-                    m_SWSettleTimePerPointSecs = double.Parse(sourceInfo[7], CultureInfo.InvariantCulture);
-                    m_MechAttenHoldThreshold = double.Parse(sourceInfo[8], CultureInfo.InvariantCulture);
-                    m_SupportsSuppressStatus = bool.Parse(sourceInfo[9]);
-                    m_SupportsNoPreset = bool.Parse(sourceInfo[10]);
+                    m_SetupRetraceOff = bool.Parse(sourceInfo[(int)SourceInfoParameterIndex.SetupRetraceOff]);
+                    m_RetraceAbort = bool.Parse(sourceInfo[(int)SourceInfoParameterIndex.RetraceAbort]);
+                    m_RetraceTSW = bool.Parse(sourceInfo[(int)SourceInfoParameterIndex.RetraceTSW]);
+                    m_RetraceTSWError = bool.Parse(sourceInfo[(int)SourceInfoParameterIndex.RetraceTSWError]);
+                    m_UseStatusReg = bool.Parse(sourceInfo[(int)SourceInfoParameterIndex.UseStatusReg]);
+                    m_EXTSettleTimePerPointSecs = double.Parse(sourceInfo[(int)SourceInfoParameterIndex.EXTSettleTimePerPointSecs], CultureInfo.InvariantCulture);
+                    m_SWSettleTimePerPointSecs = double.Parse(sourceInfo[(int)SourceInfoParameterIndex.SWSettleTimePerPointSecs], CultureInfo.InvariantCulture);
+                    m_MechAttenHoldThreshold = double.Parse(sourceInfo[(int)SourceInfoParameterIndex.MechAttenHoldThreshold], CultureInfo.InvariantCulture);
+                    m_SupportsSuppressStatus = bool.Parse(sourceInfo[(int)SourceInfoParameterIndex.SupportsSuppressStatus]);
+                    m_SupportsNoPreset = bool.Parse(sourceInfo[(int)SourceInfoParameterIndex.SupportsNoPreset]);
 
                     string sourceModelNoWithSuffix = m_SourceInfo.Model.Trim().ToUpper();
                     // Substring(0, 4) is safe here because only table models reach this line. For
@@ -431,22 +430,22 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
             for (int index = 0; index < SourceInfoParameterTable.Length; index++)
             {
                 string[] sourceInfoParameters = SourceInfoParameterTable[index].Split(',');
-                if (sourceInfoParameters[0] == sourceInfo.Model)
+                if (sourceInfoParameters[(int)SourceInfoParameterIndex.Model] == sourceInfo.Model)
                 {
                     if (triggerSource == PelraRel.Physics.SourceTriggerSource.Bus)
                     {
-                        settleTimePerPointSecs = double.Parse(sourceInfoParameters[7], CultureInfo.InvariantCulture);
+                        settleTimePerPointSecs = double.Parse(sourceInfoParameters[(int)SourceInfoParameterIndex.SWSettleTimePerPointSecs], CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        settleTimePerPointSecs = double.Parse(sourceInfoParameters[6], CultureInfo.InvariantCulture);
+                        settleTimePerPointSecs = double.Parse(sourceInfoParameters[(int)SourceInfoParameterIndex.EXTSettleTimePerPointSecs], CultureInfo.InvariantCulture);
                     }
 
                     // This follows the same rule as GetSettleTimePerPointSecs, so a preview
                     // matches what a connected driver reports. Null options add no extra time.
                     if (sourceInfo.Options != null)
                     {
-                        if (bool.Parse(sourceInfoParameters[9]) && !sourceInfo.Options.Contains("UNZ"))
+                        if (bool.Parse(sourceInfoParameters[(int)SourceInfoParameterIndex.SupportsSuppressStatus]) && !sourceInfo.Options.Contains("UNZ"))
                         {
                             settleTimePerPointSecs = settleTimePerPointSecs + sm_NonUNZExtraSettlingInSecs;
                         }
@@ -466,9 +465,9 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
             for (int index = 0; index < SourceInfoParameterTable.Length; index++)
             {
                 string[] sourceInfoParameters = SourceInfoParameterTable[index].Split(',');
-                if (sourceInfoParameters[0] == sourceInfo.Model)
+                if (sourceInfoParameters[(int)SourceInfoParameterIndex.Model] == sourceInfo.Model)
                 {
-                    mechAttenHoldThreshold = double.Parse(sourceInfoParameters[8], CultureInfo.InvariantCulture);
+                    mechAttenHoldThreshold = double.Parse(sourceInfoParameters[(int)SourceInfoParameterIndex.MechAttenHoldThreshold], CultureInfo.InvariantCulture);
                     break;
                 }
             }

@@ -5,7 +5,7 @@ using Ivi.Visa.Interop;
 namespace PelraRel.SAPhysics.ExternalSourceDriver
 {
 	/// <summary>
-	/// Stands in for a source that is controlled from outside this program. It sends no commands
+	/// Driver for a source that is controlled from outside this program. It sends no commands
 	/// and hands back copies of the setups it stores.
 	/// </summary>
 	public class CalSourceDriver : BaseSourceDriver
@@ -142,10 +142,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 		/// </summary>
 		protected override string CheckSourceErrors( bool triedModulationOff )
 		{
-			string result = string.Empty;
-
 			// no erors to check since there is no instrument
-			return result;
+			return string.Empty;
 		}
 
 		#endregion // Protected methods

@@ -242,8 +242,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 		/// </summary>
 		protected override string CheckSourceErrors( bool triedModulationOff )
 		{
-			string result = string.Empty;
-			return result;
+			return string.Empty;
 		}
 
 		#endregion // Protected methods

@@ -68,7 +68,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				visa32.viOpen(session, address, 0, 0, out vi);
 				try
 				{
-					visa32.viGpibControlREN(vi, 6); // REN False to go local, VI_GPIB_REN_ADDRESS_GTL
+					visa32.viGpibControlREN(vi, visa32.VI_GPIB_REN_ADDRESS_GTL); // REN False to go local
 				}
 				finally
 				{
@@ -682,8 +682,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			uint status = 0;
 			int loop_count = 0;
 			int sleep_ms = 1; //wait time in between mil secs reads
-			PelraRel.Physics.Timing.CodeTimer tw = new CodeTimer();
-			tw.Start();
+			PelraRel.Physics.Timing.CodeTimer timer = new CodeTimer();
+			timer.Start();
 			string debug = bits.ToString("x2") + ", " + bitsState.ToString("x2");
 			do
 			{
@@ -695,7 +695,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				if (status == bitsState) break;                    // desired oper cond bit state
 				// The timeout is checked only after at least one retry, so even a waittime of 0
 				// gives two register reads before giving up.
-				if ((tw.Stop() > waittime) && (loop_count > 0)) break;        // force do while entry, nominally 0.015s for first loop
+				if ((timer.Stop() > waittime) && (loop_count > 0)) break;        // force do while entry, nominally 0.015s for first loop
 				loop_count++;
 				System.Threading.Thread.Sleep(sleep_ms);
 			} while (true);
@@ -708,8 +708,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			uint status = 0;
 			int loop_count = 0;
 			int sleep_ms = 1; //wait time in between mil secs reads
-			PelraRel.Physics.Timing.CodeTimer tw = new CodeTimer();
-			tw.Start();
+			PelraRel.Physics.Timing.CodeTimer timer = new CodeTimer();
+			timer.Start();
 			string debug = bits.ToString("x2") + ", " + bitsState.ToString("x2");
 			do
 			{
@@ -729,7 +729,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				}                    // desired oper cond bit state
 				// Same retry rule as CheckStandOperReg: at least one retry before the timeout can
 				// end the loop.
-				if ((tw.Stop() > waittime) && (loop_count > 0)) break;        // force do while entry, nominally 0.015s for first loop
+				if ((timer.Stop() > waittime) && (loop_count > 0)) break;        // force do while entry, nominally 0.015s for first loop
 				loop_count++;
 				System.Threading.Thread.Sleep(sleep_ms);
 			} while (true);

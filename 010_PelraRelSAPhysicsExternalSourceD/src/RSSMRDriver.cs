@@ -77,7 +77,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				visa32.viOpen(defaultRM, address, 0, 0, out viSession);
 				try
 				{
-					visa32.viGpibControlREN(viSession, 6);	// VI_GPIB_REN_ADDRESS_GTL
+					visa32.viGpibControlREN(viSession, visa32.VI_GPIB_REN_ADDRESS_GTL);
 				}
 				finally
 				{
@@ -323,10 +323,10 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			m_SourceDIO.WriteString("POW:ATT:AUTO 1", true);		// Must turn off mechanical attenuation hold
 
 			double amplitudeSpan = m_SetupStepSweepData.AmplitudeStop - m_SetupStepSweepData.AmplitudeStart;
-			double amplitudeStep = Math.Abs(amplitudeSpan);
+			double amplitudeRange = Math.Abs(amplitudeSpan);
 
 			// Hold is used only with a positive threshold and a nonzero amplitude span.
-			if (m_MechAttenHoldThreshold > 0 && amplitudeStep != 0)
+			if (m_MechAttenHoldThreshold > 0 && amplitudeRange != 0)
 			{
 				if (!NeedMechAttenWarning(m_MechAttenHoldThreshold, m_SetupStepSweepData.AmplitudeStart, m_SetupStepSweepData.AmplitudeStop))
 				{
@@ -429,7 +429,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				WaitForSettled();
 
 				// Resume status reporting on the oper:event bits
-				if (m_SetupStepSweepData.TriggerSource != (int)SourceTriggerSource.Bus)
+				if (m_SetupStepSweepData.TriggerSource != SourceTriggerSource.Bus)
 				{
 					if (m_SupportsSuppressStatus)
 				    {

@@ -9,8 +9,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
     using System.Collections;
 	
 /// <summary>
-/// Only the declaration appears here, and no code in this file indexes with it. Reordering members
-/// changes their integer values.
+/// Column indices of BaseSourceDriver.SourceInfoParameterTable. Reordering members changes their
+/// integer values.
 /// </summary>
 public enum SourceInfoParameterIndex
 {
@@ -49,17 +49,17 @@ public enum SourceInfoParameterIndex
         {
             m_sourcesHt = null;
             string appFolder = PelraRel.Physics.PhysicsPath.Instance.Path;
-            StreamReader xmlDoc1 = new StreamReader(appFolder + @"ApprovedSources.xml");
-            // attrs1 and xRoot1 are never handed to the serializer. The XML root is whatever the
+            StreamReader approvedSourcesReader = new StreamReader(appFolder + @"ApprovedSources.xml");
+            // attrs and xRoot are never handed to the serializer. The XML root is whatever the
             // cached serializer for SourceInfo[] expects.
-            XmlAttributes attrs1 = new XmlAttributes();
-            XmlRootAttribute xRoot1 = new XmlRootAttribute();
-            attrs1.XmlRoot = xRoot1;
-            XmlSerializer xmlSer1 = XmlSerializerCache.Current.GetSerializer(typeof(SourceInfo[]));
-            m_sourcesInfo = (SourceInfo[])xmlSer1.Deserialize(xmlDoc1);
+            XmlAttributes attrs = new XmlAttributes();
+            XmlRootAttribute xRoot = new XmlRootAttribute();
+            attrs.XmlRoot = xRoot;
+            XmlSerializer serializer = XmlSerializerCache.Current.GetSerializer(typeof(SourceInfo[]));
+            m_sourcesInfo = (SourceInfo[])serializer.Deserialize(approvedSourcesReader);
             // Close is not in a finally block, so a deserialization exception leaves the reader
             // open.
-            xmlDoc1.Close();
+            approvedSourcesReader.Close();
             m_simulatedHardware = RegistryAccess.Instance.GetBoolSAPhysicsRegistryValue("SimulatedHardware");
             m_CompatibleSources = GetCompatibleSources(false);
             m_AllCompatibleSources = GetCompatibleSources(true);
@@ -185,7 +185,6 @@ public enum SourceInfoParameterIndex
         private static CompatibleSource[] GetCompatibleSources(bool showHidden)
         {
             ArrayList list = new ArrayList();
-            CompatibleSource[] sources;
             for (int i = 0; i < m_sourcesInfo.Length; i++)
             {
                 // Hidden entries are included only when showHidden is true. This is how the public
@@ -214,8 +213,7 @@ public enum SourceInfoParameterIndex
                 }
             }
             // An empty result gives a zero-length array, not null.
-            sources = (CompatibleSource[])list.ToArray(typeof(CompatibleSource));
-            return sources;
+            return (CompatibleSource[])list.ToArray(typeof(CompatibleSource));
         }
 
         public static CompatibleSource[] ScanUSBSources()
@@ -270,18 +268,18 @@ public enum SourceInfoParameterIndex
             return null;
         }
 
-        private static void FindSources(string type, Hashtable foundSourcesHt)
+        private static void FindSources(string searchPattern, Hashtable foundSourcesHt)
         {
             ResourceManager rm = new ResourceManager();
             FormattedIO488 msg = new FormattedIO488();
             // A failed FindRsrc, including VISA reporting no match, gives zero devices instead of
             // an exception.
-            string[] ss = { "" };
+            string[] resourceNames = { "" };
             int numDevices = 0;
             try
             {
-                ss = rm.FindRsrc(type);
-                numDevices = ss.Length;
+                resourceNames = rm.FindRsrc(searchPattern);
+                numDevices = resourceNames.Length;
             }
             catch
             {
@@ -289,23 +287,23 @@ public enum SourceInfoParameterIndex
             }
             for (int i = 0; i < numDevices; i++)
             {
-                if (foundSourcesHt.ContainsKey(ss[i])) continue; // already found
+                if (foundSourcesHt.ContainsKey(resourceNames[i])) continue; // already found
                 IVisaSession visaSession = null;
                 try
                 {
                     // Resources whose address contains "localhost" are skipped and never opened.
-                    if (!ss[i].ToLower().Contains("localhost"))
+                    if (!resourceNames[i].ToLower().Contains("localhost"))
                     {
-                        visaSession = rm.Open(ss[i], Ivi.Visa.Interop.AccessMode.NO_LOCK, 3000, "");
+                        visaSession = rm.Open(resourceNames[i], Ivi.Visa.Interop.AccessMode.NO_LOCK, 3000, "");
                         msg.IO = (IMessage)visaSession;
                         msg.WriteString("*idn?", true);
                         string identity = msg.ReadString();
                         msg.WriteString("*opt?", true);
                         string options = msg.ReadString();
-                        CompatibleSource source = ApprovedSource(identity, ss[i], visaSession.HardwareInterfaceType, options);
+                        CompatibleSource source = ApprovedSource(identity, resourceNames[i], visaSession.HardwareInterfaceType, options);
                         if (source != null)
                         {
-                            foundSourcesHt.Add(ss[i], source);
+                            foundSourcesHt.Add(resourceNames[i], source);
                         }
                     }
                 }
@@ -328,7 +326,7 @@ public enum SourceInfoParameterIndex
             {
                 return null;
             }
-            string s = fields[1].Trim();
+            string model = fields[1].Trim();
             // Searches AllCompatibleSources, hidden entries included. The first listed entry whose
             // manufacturer and model are substrings of the reply wins, so a short model name
             // listed earlier can capture a longer one.
@@ -344,7 +342,7 @@ public enum SourceInfoParameterIndex
                     {
                         // The codes 1 and 6 are compared against the session's
                         // HardwareInterfaceType. Every value other than 1 maps to
-                        // LANVisaInterface.
+                        // VisaInterfaceType.TCPIP.
                         case 1 /*GPIB*/:
                             visaInterface = VisaInterfaceType.GPIB;
                             break;
@@ -356,10 +354,9 @@ public enum SourceInfoParameterIndex
                             break;
                     }
                     VisaInterfaceType[] inter = new VisaInterfaceType[] { visaInterface };
-                    CompatibleSource source = new CompatibleSource(m_AllCompatibleSources[j].Manufacturer,
+                    return new CompatibleSource(m_AllCompatibleSources[j].Manufacturer,
                         m_AllCompatibleSources[j].Model, m_AllCompatibleSources[j].SourceType,
                         inter, visaAddress, serialNumber, options);
-                    return source;
                 }
             }
             return null;
