@@ -48,7 +48,7 @@ namespace PelraRel.SAPhysics.MMRXInputDigitizer
             // through.
             if (RemotingServices.IsTransparentProxy(sender))
             {
-                // IW-564 We need to allocate memory for output data buffers
+                // We need to allocate memory for output data buffers
                 if (eventArgs.Data != null)
                 {
                     AllocateOutputBufferDoubleIfNeeded(m_OutputBuffersDouble, eventArgs.AcquisitionPoints,
