@@ -106,8 +106,8 @@ namespace PelraRel.SAPhysics.ResourceLock
         /// Deep Capture External Wideband 
         /// </summary>
         DeepCaptureExternalWideBand,
-        OCXO, // the OCXO frequency reference as a lockable resource (026 SignalPathRole); nothing above means it
-        ADC = DeepCapture, ExtIFOut = AuxIFOut, // the program's (045) names: the ADC capture memory (E_AQ), the external (aux) IF output
+        OCXO, // the OCXO frequency reference as a lockable resource (used by SignalPathRole); nothing above means it
+        ADC = DeepCapture, ExtIFOut = AuxIFOut, // the program's names: the ADC capture memory (E_AQ), the external (aux) IF output
     }
 
 }
