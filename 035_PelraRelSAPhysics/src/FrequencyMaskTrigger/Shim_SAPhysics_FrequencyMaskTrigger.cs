@@ -13,7 +13,7 @@ namespace PelraRel.SAPhysics.FrequencyMaskTrigger
 		Outside,
 		EnterThenLeave,
 		LeaveThenEnter,
-		Uptrend = Enter, // the program's (045) name: the signal rises into the mask
+		Uptrend = Enter, // the name CPAAnalyzerIQManager uses: the signal rises into the mask
 	}
 
 	/// <summary>
@@ -24,6 +24,6 @@ namespace PelraRel.SAPhysics.FrequencyMaskTrigger
 		Upper,
 		Lower,
 		Both,
-		None, // no mask edge (045 CPAAnalyzerIQManager); nothing above means it
+		None, // no mask edge (used by CPAAnalyzerIQManager); nothing above means it
 	}
 }
