@@ -23,8 +23,8 @@ namespace PelraRel.SAPhysics.DANLBuckets
         /// </summary>
         public static CompleteEventHandler Create(CompleteEventHandler target)
         {
-            EventShim1 deleg = new EventShim1(target);
-            return deleg.CompleteEventShim;
+            EventShim1 shim = new EventShim1(target);
+            return shim.CompleteEventShim;
         }
     }
 }
