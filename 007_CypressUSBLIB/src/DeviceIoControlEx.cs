@@ -32,7 +32,7 @@ namespace Cypress_USB_LIB
 
         private static readonly Object m_LsrqDpcLock = new Object();
 
-        private static readonly Object m_MyLock = new Object();
+        private static readonly Object m_IoctlLock = new Object();
 
         private IntPtr m_InBuffer;
         private IntPtr m_OutBuffer;
@@ -67,7 +67,7 @@ namespace Cypress_USB_LIB
 
         private EndPointManager m_ptManager;
         private System.Threading.EventWaitHandle m_eventInterupt;
-        private System.Threading.EventWaitHandle m_eventSQRInterupt;
+        private System.Threading.EventWaitHandle m_eventLsrqInterupt;
         private bool m_LsrqClientWaiting;
 
         public EndPointManager endPointManager
@@ -259,11 +259,11 @@ namespace Cypress_USB_LIB
             m_RecvCmndRam.spiRam = new UInt16[(uint)emLength.BufWordLen];
 
             m_eventInterupt = new EventWaitHandle(false, EventResetMode.AutoReset);
-            m_eventSQRInterupt = new EventWaitHandle(false, EventResetMode.AutoReset);
+            m_eventLsrqInterupt = new EventWaitHandle(false, EventResetMode.AutoReset);
             m_LsrqClientWaiting = false;
         }
         /// <summary>
-        /// Dispatches all codes except SPIELSRQWAIT under m_MyLock. An unknown code returns false
+        /// Dispatches all codes except SPIELSRQWAIT under m_IoctlLock. An unknown code returns false
         /// with 0 bytes. An exception is absorbed, and pBytesReturned still reports the bytes
         /// unpacked so far.
         /// </summary>
@@ -277,7 +277,7 @@ namespace Cypress_USB_LIB
             IntPtr Overlapped)
         {
             bool blSucceeded=false;
-            lock (m_MyLock)
+            lock (m_IoctlLock)
             {
                 m_nOutBufferSize = 0;
                 try
@@ -343,7 +343,7 @@ namespace Cypress_USB_LIB
             return blSucceeded;
         }
         /// <summary>
-        /// Runs the LSRQ handler under m_MyLock, then waits with no timeout outside the lock for
+        /// Runs the LSRQ handler under m_IoctlLock, then waits with no timeout outside the lock for
         /// the ISR to signal a service request. A failed handler returns false without the wait.
         /// </summary>
         public bool LSrq_startIO(
@@ -356,8 +356,8 @@ namespace Cypress_USB_LIB
             IntPtr Overlapped)
         {
             bool blSucceeded=false;
-            m_eventSQRInterupt.Reset();
-            lock (m_MyLock)
+            m_eventLsrqInterupt.Reset();
+            lock (m_IoctlLock)
             {
                 m_nOutBufferSize = 0;
                 try
@@ -382,7 +382,7 @@ namespace Cypress_USB_LIB
             List<WaitHandle> listWait = new List<WaitHandle>();
             // The event was reset before the LSRQ interrupt was enabled, so any request raised
             // after that ends the wait.
-            listWait.Add(m_eventSQRInterupt);
+            listWait.Add(m_eventLsrqInterupt);
 
             int result = WaitHandle.WaitAny(listWait.ToArray());
             return true;
@@ -420,12 +420,12 @@ namespace Cypress_USB_LIB
 
         List<SendDataStruct> lstSendData = new List<SendDataStruct>();
         bool m_bListWrite = false;
-        int interrupTimeOut = 2000;
+        int interruptTimeOut = 2000;
         /// <summary>
         /// Sends a caller packet list. The input buffer holds a 16-byte header (see
         /// saveBufferHeader) followed by m_PacketCount packets of m_PacketSize bytes. Up to 32
         /// hardware words go per batch, and later batches are formatted ahead and started from
-        /// DpcFor_Irq. It returns false if no final completion arrives within interrupTimeOut ms.
+        /// DpcFor_Irq. It returns false if no final completion arrives within interruptTimeOut ms.
         /// </summary>
         public Boolean Serial_SPIEWRITE_Handler()
         {
@@ -508,7 +508,7 @@ namespace Cypress_USB_LIB
             m_ptManager.MonitorThread.Running = true;
             var tskMonitorThread = Task.Run(() => { m_ptManager.MonitorThread.waitforInterupt(1); });
 
-            int result = WaitHandle.WaitAny(listWait.ToArray(), interrupTimeOut);
+            int result = WaitHandle.WaitAny(listWait.ToArray(), interruptTimeOut);
             m_ptManager.MonitorThread.Running = false;
             tskMonitorThread.Wait();
             if (result == 0)
@@ -594,7 +594,7 @@ namespace Cypress_USB_LIB
             m_ptManager.MonitorThread.Running = true;
             var tskMonitorThread = Task.Run(() => { m_ptManager.MonitorThread.waitforInterupt(1); });
 
-            int result = WaitHandle.WaitAny(listWait.ToArray(), interrupTimeOut);
+            int result = WaitHandle.WaitAny(listWait.ToArray(), interruptTimeOut);
             m_ptManager.MonitorThread.Running = false;
             tskMonitorThread.Wait();
             if (result == 0)
@@ -663,9 +663,9 @@ namespace Cypress_USB_LIB
                 delay = (Int32)IlbValues.MinDsckl;
             else if (delay > (Int32)IlbValues.MaxDsckl)
                 delay = (Int32)IlbValues.MaxDsckl;
-            Int32 signalStrength = 0;
-            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr2Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-            newValue = (UInt32)signalStrength;
+            Int32 registerValue = 0;
+            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr2Ofst, ref registerValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+            newValue = (UInt32)registerValue;
             newValue &= (UInt32)IlbValues.LoByte;
             newValue |= (UInt32)(delay << (Int32)IlbValues.ByteWidth);
             SendOut((int)emDataType.WParam, (int)IlbValues.Spcr2Ofst, (Int32)newValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
@@ -686,9 +686,9 @@ namespace Cypress_USB_LIB
                 delay = (Int32)IlbValues.MinDtl;
             else if (delay > (Int32)IlbValues.MaxDtl)
                 delay = (Int32)IlbValues.MaxDtl;
-            Int32 signalStrength = 0;
-            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr2Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-            newValue = (UInt32)signalStrength;
+            Int32 registerValue = 0;
+            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr2Ofst, ref registerValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+            newValue = (UInt32)registerValue;
             newValue &= (UInt32)IlbValues.HiByte;
             newValue |= (UInt32)delay;
             SendOut((int)emDataType.WParam, (int)IlbValues.Spcr2Ofst, (Int32)newValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
@@ -702,14 +702,14 @@ namespace Cypress_USB_LIB
         public Boolean Serial_SPIELOOPQ_Handler()
         {
             UInt32 newValue;
-            Int32 loopQSelctFlag = 0;
+            Int32 loopQSelectFlag = 0;
             int[] data = new int[1];
             Marshal.Copy(m_InBuffer, data, 0, 1);
-            loopQSelctFlag = data[0];
-            Int32 signalStrength = 0;
-            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr3Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-            newValue = (UInt32)signalStrength >> (Int32)IlbValues.RambarDataWidth;
-            if (0 == loopQSelctFlag)
+            loopQSelectFlag = data[0];
+            Int32 registerValue = 0;
+            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr3Ofst, ref registerValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+            newValue = (UInt32)registerValue >> (Int32)IlbValues.RambarDataWidth;
+            if (0 == loopQSelectFlag)
             {
                 UInt32 mask = (UInt32)IlbValues.LoopQmask;
                 mask = ~mask;
@@ -729,10 +729,10 @@ namespace Cypress_USB_LIB
         /// </summary>
         public Boolean Serial_SPIEREVISION_Handler()
         {
-            Int32 signalStrength = 0;
-            RecvIn((int)emDataType.DwParam, (int)IlbValues.SprrOfst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+            Int32 registerValue = 0;
+            RecvIn((int)emDataType.DwParam, (int)IlbValues.SprrOfst, ref registerValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
             short[] revision = new short[1];
-            revision[0] = (short)signalStrength;
+            revision[0] = (short)registerValue;
             Marshal.Copy(revision, 0, m_InBuffer, 1);
             return true;
         }
@@ -751,7 +751,7 @@ namespace Cypress_USB_LIB
 
         /// <summary>
         /// Marks a client as waiting and enables the LSRQ interrupt. The wakeup itself comes from
-        /// LsrqDpcFor_Irq through m_eventSQRInterupt.
+        /// LsrqDpcFor_Irq through m_eventLsrqInterupt.
         /// </summary>
         public Boolean SPIELSRQWAIT_Handler()
         {
@@ -781,16 +781,16 @@ namespace Cypress_USB_LIB
         {
             Boolean leaveLsrqEnabled = false;
             UInt16 currentSpcr4Value;
-            Int32 signalStrength = 0;
-            RecvIn((int)emDataType.WParam, (int)IlbValues.Spcr4Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-            currentSpcr4Value =(UInt16)signalStrength;
-            if ((0 != (currentSpcr4Value & 0x400)))
+            Int32 registerValue = 0;
+            RecvIn((int)emDataType.WParam, (int)IlbValues.Spcr4Ofst, ref registerValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+            currentSpcr4Value =(UInt16)registerValue;
+            if ((0 != (currentSpcr4Value & (Int32)IlbValues.LSRQIEmask)))
             {
                 leaveLsrqEnabled = true;
             }
             if ((0 != param) && !leaveLsrqEnabled && m_LsrqClientWaiting)
             {
-                currentSpcr4Value |= 0x400;
+                currentSpcr4Value |= (Int32)IlbValues.LSRQIEmask;
                 SendOut((int)emDataType.WParam, (int)IlbValues.Spcr4Ofst, currentSpcr4Value, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
             }
             else if ((0 == param) & leaveLsrqEnabled)
@@ -1000,7 +1000,7 @@ namespace Cypress_USB_LIB
         /// </summary>
         public NTSTATUS formatBusWriteLongLongPack(IntPtr buffer)  // [in] IN PVOID buffer
         {
-            Int32 structLongLongSze = Marshal.SizeOf(typeof(LongLongPack));
+            Int32 structLongLongSize = Marshal.SizeOf(typeof(LongLongPack));
             int writeBfrIndex = 0;
             UInt16 ramIndex = 0;
             UInt16 ramCntrlIndex = 0;
@@ -1088,7 +1088,7 @@ namespace Cypress_USB_LIB
                     }
                     while (wordCount > 0);
                     this.m_WritePacketCount++;
-                    buffer += structLongLongSze;
+                    buffer += structLongLongSize;
                 }
                 while ((this.m_WritePacketCount < this.m_PacketCount) && (this.m_WriteWordsReady < (Int32)emLength.BufWordLen));
 
@@ -1241,34 +1241,34 @@ namespace Cypress_USB_LIB
         {
             UInt16 newValue;
             Int32 newDivisor;
-            Int32 signalStrength = 0;
+            Int32 registerValue = 0;
             newDivisor = baudToDivisor(speed);
             switch (sbrNum)
             {
                 case (Int32)IlbValues.BusBaudGen:
-                    RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr0Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-                    newValue =(UInt16)signalStrength;
+                    RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr0Ofst, ref registerValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+                    newValue =(UInt16)registerValue;
                     newValue &= (UInt16)IlbValues.HiByte;
                     newValue |= (UInt16)newDivisor;
                     SendOut((int)emDataType.WParam, (int)IlbValues.Spcr0Ofst, newValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
                     break;
                 case (Int32)IlbValues.BusBaudGen + 1:
-                    RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr0Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-                    newValue =(UInt16)signalStrength;
+                    RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr0Ofst, ref registerValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+                    newValue =(UInt16)registerValue;
                     newValue &= (UInt16)IlbValues.LoByte;
                     newValue |= (UInt16)(newDivisor << (Int32)IlbValues.ByteWidth);
                     SendOut((int)emDataType.WParam, (int)IlbValues.Spcr0Ofst, newValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
                     break;
                 case (Int32)IlbValues.BusBaudGen + 2:
-                    RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr1Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-                    newValue =(UInt16)((UInt32)signalStrength >> (Int32)IlbValues.RambarDataWidth);
+                    RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr1Ofst, ref registerValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+                    newValue =(UInt16)((UInt32)registerValue >> (Int32)IlbValues.RambarDataWidth);
                     newValue &= (UInt16)IlbValues.HiByte;
                     newValue |= (UInt16)newDivisor;
                     SendOut((int)emDataType.WParam, (int)IlbValues.Spcr1Ofst, newValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
                     break;
                 case (Int32)IlbValues.BusBaudGen + 3:
-                    RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr1Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-                    newValue =(UInt16)((UInt32)signalStrength >> (Int32)IlbValues.RambarDataWidth);
+                    RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr1Ofst, ref registerValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+                    newValue =(UInt16)((UInt32)registerValue >> (Int32)IlbValues.RambarDataWidth);
                     newValue &= (UInt16)IlbValues.LoByte;
                     newValue |= (UInt16)(newDivisor << (Int32)IlbValues.ByteWidth);
                     SendOut((int)emDataType.WParam, (int)IlbValues.Spcr1Ofst, newValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
@@ -1328,8 +1328,7 @@ namespace Cypress_USB_LIB
             {
                 if (m_bListWrite)
                 {
-                    // 128 here is the same offset as CrOfst (0x80).
-                    SendDataStruct sds = BuildSendData((int)emDataType.DwParam, 128 + 4 * cmndIndex, (Int32)m_XmitCmndRam.pciRam[cmndIndex], (int)emDataType.DwParam, SpiRamAddrArea);
+                    SendDataStruct sds = BuildSendData((int)emDataType.DwParam, (int)IlbValues.CrOfst + 4 * cmndIndex, (Int32)m_XmitCmndRam.pciRam[cmndIndex], (int)emDataType.DwParam, SpiRamAddrArea);
                     lstSendData.Add(sds);
                 }
                 else
@@ -1355,9 +1354,9 @@ namespace Cypress_USB_LIB
         public void setSpieCount()
         {
             uint longWord;
-            Int32 signalStrength = 0;
-            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr3Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-            UInt16 shortWord =(UInt16)((UInt32)signalStrength >> (Int32)IlbValues.RambarDataWidth);
+            Int32 registerValue = 0;
+            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr3Ofst, ref registerValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+            UInt16 shortWord =(UInt16)((UInt32)registerValue >> (Int32)IlbValues.RambarDataWidth);
             UInt16 mask = (Int32)IlbValues.EndQpMask | (Int32)IlbValues.NewQpMask;
             mask = (UInt16)~mask;
             shortWord &= mask;
@@ -1365,7 +1364,7 @@ namespace Cypress_USB_LIB
             // end entry 31.
             shortWord |= (UInt16)((m_WriteWordsReady - 1) << (int)IlbValues.ByteWidth & (Int32)IlbValues.EndQpMask);
             if (m_SkipFirstEntry)
-                shortWord |= 0x0001;
+                shortWord |= (Int32)IlbValues.SkipFirstQp;
             longWord = shortWord;
             longWord <<= (Int32)IlbValues.RambarDataWidth;
             longWord &= 0xffff0000;
@@ -1928,7 +1927,7 @@ namespace Cypress_USB_LIB
         {
             lock (m_LsrqDpcLock)
             {
-                m_eventSQRInterupt.Set();
+                m_eventLsrqInterupt.Set();
             }
         }
 
@@ -1950,9 +1949,9 @@ namespace Cypress_USB_LIB
             // read the spcr4 and spsr registers together; leave early when
             // only the no-interrupt bit is set
             //
-            Int32 signalStrength = 0;
-            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr4Ofst, ref signalStrength, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-            uCompactWord.longWord =(UInt32) signalStrength;
+            Int32 registerValue = 0;
+            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr4Ofst, ref registerValue, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+            uCompactWord.longWord =(UInt32) registerValue;
             // When the masked status bits equal only the no-interrupt bit (0x40), nothing was
             // raised by this device. It writes the early-exit marker and returns false.
             if ((Int32)IlbValues.NoIntMask == (uCompactWord.shortWords.spsr & (Int32)IlbValues.InterruptBits))
@@ -1964,11 +1963,11 @@ namespace Cypress_USB_LIB
             // check for halt bit indicating the local bus asic is not responding, only
             // clear by a bus transaction
             //
-            if (0x00 != (0x80 & uCompactWord.shortWords.spsr))
+            if (0x00 != ((Int32)IlbValues.HALTAbitMask & uCompactWord.shortWords.spsr))
             {
                 // Bit 0x200 of SPCR4 matches HaieMask. The interrupt counts as ours only if halt
                 // interrupts were enabled.
-                if ((0x200 & uCompactWord.shortWords.spcr4) != 0)
+                if (((Int32)IlbValues.HaieMask & uCompactWord.shortWords.spcr4) != 0)
                     isReady = true;
                 // Clearing SPCR5 drops the start bit, and SPCR4 goes back to its init value. This
                 // also clears the SPIF and LSRQ enables until OnStartDevice or enableLsrq sets
@@ -1978,7 +1977,7 @@ namespace Cypress_USB_LIB
                 SendOut((int)emDataType.WParam, (int)IlbValues.ShicOfst, 0, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
                 // If SPIF was latched together with halt, its status is cleared too. Otherwise a
                 // stale transfer-complete could be reported later.
-                if (0x00 != (0x20 & uCompactWord.shortWords.spsr))
+                if (0x00 != ((Int32)IlbValues.SPIFbitMask & uCompactWord.shortWords.spsr))
                 {
                     SendOut((int)emDataType.WParam, (int)IlbValues.SsicOfst, 0, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
                 }
@@ -1990,9 +1989,9 @@ namespace Cypress_USB_LIB
             {
                 // Bit 0x20 is SPIF, the transfer-complete flag. Bit 0x100 of SPCR4 is the matching
                 // enable (SpifieMask).
-                if (0x00 != (0x20 & uCompactWord.shortWords.spsr))
+                if (0x00 != ((Int32)IlbValues.SPIFbitMask & uCompactWord.shortWords.spsr))
                 {
-                    if ((0x100 & uCompactWord.shortWords.spcr4) != 0)
+                    if (((Int32)IlbValues.SpifieMask & uCompactWord.shortWords.spcr4) != 0)
                         isReady = true;
                     // The SPIF status is cleared before DpcFor_Irq, because DpcFor_Irq may start
                     // the next batch. A completion that arrives during that batch must still
@@ -2007,9 +2006,9 @@ namespace Cypress_USB_LIB
                 // check for lsrq information (spi halt state not in place), lsrq not set
                 // if halted but halaa not set, so must check if halt is not in place
                 //
-                if (0x00 == (0x40 & uCompactWord.shortWords.spsr))
+                if (0x00 == ((Int32)IlbValues.LSRQbitMask & uCompactWord.shortWords.spsr))
                 {
-                    if ((0x400 & uCompactWord.shortWords.spcr4) != 0)
+                    if (((Int32)IlbValues.LSRQIEmask & uCompactWord.shortWords.spcr4) != 0)
                     {
                         isReady = true;
                         //
@@ -2025,10 +2024,10 @@ namespace Cypress_USB_LIB
             }
             // This re-reads SPCR4/SPSR after handling. The value is stored but not used before
             // return.
-            Int32 signalStrength1;
-             signalStrength1 = 0;
-            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr4Ofst, ref signalStrength1, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
-            uCompactWord.longWord =(UInt32)signalStrength1;
+            Int32 registerValueAfter;
+             registerValueAfter = 0;
+            RecvIn((int)emDataType.DwParam, (int)IlbValues.Spcr4Ofst, ref registerValueAfter, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
+            uCompactWord.longWord =(UInt32)registerValueAfter;
             SendOut((int)emDataType.DwParam, (int)PciInst.PciInstOfst, (Int32)PciInst.Isr_Exit, (int)emDataType.DwParam, (int)emAddrAera.InternalAdddress);
             return isReady;
         }
@@ -2043,22 +2042,22 @@ namespace Cypress_USB_LIB
             // number of transfers to read is rounded up to 32 bit PCI cycles
             //
             uint qpCount = (uint)(m_ReadWordsPending + (Int32)IlbValues.SkipFirstQp) / 2;
-            Int32 signalStrength = 0;
+            Int32 registerValue = 0;
             //
             // retrieve the resulting transfers
             //
             for (int dataIndex = 0; dataIndex < qpCount; ++dataIndex)
             {
 
-                RecvIn((int)emDataType.DwParam, (int)IlbValues.RrOfst + 4 * dataIndex, ref signalStrength, (int)emDataType.DwParam, SpiRamAddrArea);
-                m_RecvRam.pciRam[dataIndex] = (uint)signalStrength;
+                RecvIn((int)emDataType.DwParam, (int)IlbValues.RrOfst + 4 * dataIndex, ref registerValue, (int)emDataType.DwParam, SpiRamAddrArea);
+                m_RecvRam.pciRam[dataIndex] = (uint)registerValue;
             }
 
             for (int cmndIndex = 0; cmndIndex < qpCount; ++cmndIndex)
             {
 
-                RecvIn((int)emDataType.DwParam, (int)IlbValues.CrOfst + 4 * cmndIndex, ref signalStrength, (int)emDataType.DwParam, SpiRamAddrArea);
-                m_RecvCmndRam.pciRam[cmndIndex] =(UInt32)signalStrength;
+                RecvIn((int)emDataType.DwParam, (int)IlbValues.CrOfst + 4 * cmndIndex, ref registerValue, (int)emDataType.DwParam, SpiRamAddrArea);
+                m_RecvCmndRam.pciRam[cmndIndex] =(UInt32)registerValue;
             }
         }
     }

@@ -23,7 +23,7 @@ namespace Cypress_USB_LIB
         /// <summary>
         /// 当前连接的USB设备
         /// </summary>
-        private CyUSBDevice curUbs;
+        private CyUSBDevice curUsb;
 
         /// <summary>
         /// 中断监测线程
@@ -92,7 +92,7 @@ namespace Cypress_USB_LIB
 
         public CyUSBDevice Device
         {
-            get { return curUbs; }
+            get { return curUsb; }
         }
 
         public int UsbDeviceNum
@@ -142,7 +142,7 @@ namespace Cypress_USB_LIB
             monitorThread.EndPointCtrl = endPointCtrl;
 
             usbList.DeviceAttached += new EventHandler(usbDevices_DeviceAttached);
-            usbList.DeviceRemoved += new EventHandler(usbDevices_RemoveAttached);
+            usbList.DeviceRemoved += new EventHandler(usbDevices_DeviceRemoved);
         }
 
 
@@ -191,7 +191,7 @@ namespace Cypress_USB_LIB
             int init_flag = 0;
             // Latch 28 holds the initialised flag. The full power-up sequence runs only while it
             // reads 0, and it is set to 1 at the end so a later Start1 skips the sequence.
-            bool isFlag = endPointManager.getLatches(28, ref init_flag, 8, 1);
+            bool readOk = endPointManager.getLatches(28, ref init_flag, 8, 1);
 
             if (init_flag == 0)
             {
@@ -204,7 +204,7 @@ namespace Cypress_USB_LIB
                 endPointManager.CypressReset();
                 Thread.Sleep(100);
             }
-            Debug.WriteLine($"结果为：{isFlag}，init_flag的值为：{init_flag}");
+            Debug.WriteLine($"结果为：{readOk}，init_flag的值为：{init_flag}");
 
             if (init_flag == 0)
             {
@@ -330,9 +330,9 @@ namespace Cypress_USB_LIB
                 // of the list.
                 while (true)
                 {
-                    curUbs = usbList[currentIndex];
-                    if (curUbs.Manufacturer.Equals("PelraRel", StringComparison.CurrentCultureIgnoreCase) &&
-                        curUbs.Product.Equals("CPA", StringComparison.CurrentCultureIgnoreCase))
+                    curUsb = usbList[currentIndex];
+                    if (curUsb.Manufacturer.Equals("PelraRel", StringComparison.CurrentCultureIgnoreCase) &&
+                        curUsb.Product.Equals("CPA", StringComparison.CurrentCultureIgnoreCase))
                     {
                         break;
                     }
@@ -345,11 +345,11 @@ namespace Cypress_USB_LIB
                         return false;
                     }
                 }
-                endPointCtrl.BulkInEndpoint = curUbs.EndPointOf(0x81);
-                endPointCtrl.BulkOutEndpoint = curUbs.EndPointOf(0x01);
-                endPointCtrl.BulkInEndpointRead = curUbs.EndPointOf(0x83);
+                endPointCtrl.BulkInEndpoint = curUsb.EndPointOf(0x81);
+                endPointCtrl.BulkOutEndpoint = curUsb.EndPointOf(0x01);
+                endPointCtrl.BulkInEndpointRead = curUsb.EndPointOf(0x83);
                 endPointCtrl.BulkInEndpointRead.TimeOut = 1000;
-                CtrlEndPt = curUbs.ControlEndPt;
+                CtrlEndPt = curUsb.ControlEndPt;
                 // BulkInEndpointRead is not part of this null check. Its TimeOut was already set
                 // above, so a missing 0x83 endpoint fails earlier with a null reference.
                 if (endPointCtrl.BulkInEndpoint == null ||
@@ -376,11 +376,11 @@ namespace Cypress_USB_LIB
             }
         }
 
-        void usbDevices_RemoveAttached(object sender, EventArgs e)
+        void usbDevices_DeviceRemoved(object sender, EventArgs e)
         {
-            // DeviceIndex returns 0xFF when curUbs is no longer in the list. Listeners are told
+            // DeviceIndex returns 0xFF when curUsb is no longer in the list. Listeners are told
             // first, then the whole process is killed.
-            bool exists = (usbList.DeviceIndex(curUbs) == 0xFF) ? false : true;
+            bool exists = (usbList.DeviceIndex(curUsb) == 0xFF) ? false : true;
             Debug.WriteLine("usb设备断开");
             if (reconnectEvent != null)
             {
@@ -413,13 +413,13 @@ namespace Cypress_USB_LIB
         /// </summary>
         /// <param name="addr">闭锁器的地址</param>
         /// <param name="value">闭锁器要写入的值</param>
-        /// <param name="fuction"></param>
+        /// <param name="function"></param>
         /// <param name="addrArea">地址访问模式</param>
         /// <param name="byteEnable">写入掩码</param>
         /// <returns></returns>
-        public bool setLatches(uint addr, uint value, int fuction, int addrArea, uint byteEnable)
+        public bool setLatches(uint addr, uint value, int function, int addrArea, uint byteEnable)
         {
-            return endPointCtrl.setLatches(addr, value, fuction, addrArea, byteEnable);
+            return endPointCtrl.setLatches(addr, value, function, addrArea, byteEnable);
         }
 
         /// <summary>
@@ -437,13 +437,13 @@ namespace Cypress_USB_LIB
         /// </summary>
         /// <param name="addr"></param>
         /// <param name="values"></param>
-        /// <param name="fuction"></param>
+        /// <param name="function"></param>
         /// <param name="addrArea"></param>
         /// <param name="byteEnable"></param>
         /// <returns></returns>
-        public bool setLatches(uint addr, List<uint> values, int fuction, int addrArea, uint byteEnable)
+        public bool setLatches(uint addr, List<uint> values, int function, int addrArea, uint byteEnable)
         {
-            return endPointCtrl.setLatches(addr, values, fuction, addrArea, byteEnable);
+            return endPointCtrl.setLatches(addr, values, function, addrArea, byteEnable);
         }
 
         public bool AcquisitionData(ref byte[] outBuffer, ref int nLen)
@@ -483,7 +483,7 @@ namespace Cypress_USB_LIB
         /// 写数据到Flash中
         /// </summary>
         /// <param name="Flashaddr"></param>
-        /// <param name="value"></param>
+        /// <param name="values"></param>
         /// <param name="nLen"></param>
         /// <returns></returns>
         public bool WriteDataToFlash(uint Flashaddr, uint[] values, uint nLen)
@@ -550,9 +550,9 @@ namespace Cypress_USB_LIB
         /// <returns></returns>
         public bool ReadDataFromFlash(uint Flashaddr, ref int[] values, uint nLen)
         {
-            // tempLock is static and serialises the flash reads of both overloads against each
+            // flashReadLock is static and serialises the flash reads of both overloads against each
             // other. Writes are not covered by it.
-            lock (tempLock)
+            lock (flashReadLock)
             {
                 LogHelper.WriteInfo("ReadDataFromFlash...Start");
                 try
@@ -689,26 +689,26 @@ namespace Cypress_USB_LIB
         public int GetFlagData()
         {
             uint startAddr;
-            int[] arrayByte;
+            int[] flagWords;
             if (UseNewModeToWriteFpga())
             {
                 startAddr = 0;                 
-                arrayByte = new int[1024];                
+                flagWords = new int[1024];                
                 // In new mode the whole 1024-word flag block is read, and its last word is the
                 // flag. In old mode only word 1023 is read. Both paths return the word at flash
                 // word address 1023.
                 for (int count = 0; count <= 1; count++)
                 {
-                    ReadDataFromFlash(startAddr * 4, ref arrayByte, (uint)arrayByte.Length, FlashStyle.ConfigFlash);
+                    ReadDataFromFlash(startAddr * 4, ref flagWords, (uint)flagWords.Length, FlashStyle.ConfigFlash);
                 }
             }
             else
             {
                 startAddr = 1023;
-                arrayByte = new int[1];
-                ReadDataFromFlash(startAddr * 4, ref arrayByte, (uint)arrayByte.Length, FlashStyle.ConfigFlash);
+                flagWords = new int[1];
+                ReadDataFromFlash(startAddr * 4, ref flagWords, (uint)flagWords.Length, FlashStyle.ConfigFlash);
             }
-            return arrayByte[arrayByte.Length - 1];
+            return flagWords[flagWords.Length - 1];
         }
 
         public bool InitialExist()
@@ -808,7 +808,7 @@ namespace Cypress_USB_LIB
         /// 写数据到Flash中
         /// </summary>
         /// <param name="Flashaddr"></param>
-        /// <param name="value"></param>
+        /// <param name="values"></param>
         /// <param name="nLen"></param>
         /// <returns></returns>
         public bool WriteDataToFlash(uint Flashaddr, uint[] values, uint nLen, FlashStyle style)
@@ -868,7 +868,7 @@ namespace Cypress_USB_LIB
         /// <returns></returns>
         public bool ReadDataFromFlash(uint Flashaddr, ref int[] values, uint nLen, FlashStyle style)
         {
-            lock (tempLock)
+            lock (flashReadLock)
             {
                 LogHelper.WriteInfo($"ReadDataFromFlash({style})...Start");
                 try
@@ -1022,11 +1022,10 @@ namespace Cypress_USB_LIB
         public void UpdateAssembly(string srcFile)
         {
 
-            string target = srcFile;
-            BinaryReader m_binaryReader;
+            BinaryReader binaryReader;
             try
             {
-                m_binaryReader = new BinaryReader(new FileStream(target, FileMode.Open, FileAccess.Read),
+                binaryReader = new BinaryReader(new FileStream(srcFile, FileMode.Open, FileAccess.Read),
                                                                 System.Text.Encoding.Default);
             }
             catch (IOException)
@@ -1034,7 +1033,7 @@ namespace Cypress_USB_LIB
                 return;
             }
 
-            m_binaryReader.BaseStream.Seek(0, SeekOrigin.Begin);
+            binaryReader.BaseStream.Seek(0, SeekOrigin.Begin);
             int pageCounter = 0;
             uint udata;
             List<uint> uiList = new List<uint>();
@@ -1043,30 +1042,30 @@ namespace Cypress_USB_LIB
 
             // PeekChar decodes with the reader's encoding. The loop ends when no further character
             // can be read, and each pass then consumes four bytes at once.
-            while (m_binaryReader.PeekChar() > -1)
+            while (binaryReader.PeekChar() > -1)
             {
-                udata = m_binaryReader.ReadUInt32();
+                udata = binaryReader.ReadUInt32();
 
 
                 // The bytes of each word are reversed before sending. For example, a word read as
                 // 0x11223344 is sent as 0x44332211.
-                uint temp = 0;
-                temp |= ((udata >> 24) & 0xff);
-                temp |= ((udata >> 16) & 0xff) << 8;
-                temp |= ((udata >> 8) & 0xff) << 16;
-                temp |= ((udata >> 0) & 0xff) << 24;
-                udata = temp;
+                uint swapped = 0;
+                swapped |= ((udata >> 24) & 0xff);
+                swapped |= ((udata >> 16) & 0xff) << 8;
+                swapped |= ((udata >> 8) & 0xff) << 16;
+                swapped |= ((udata >> 0) & 0xff) << 24;
+                udata = swapped;
                 uiList.Add(udata);
 
                 if (uiList.Count == 64)
                 {
                     // Progress is the share of the file consumed so far: after 64 words (256
                     // bytes) of a 1024-byte file it reads 25.
-                    float m_progressValue = (float) m_binaryReader.BaseStream.Position
-                                            / m_binaryReader.BaseStream.Length;
-                    m_progressValue *= 100;
+                    float progressValue = (float) binaryReader.BaseStream.Position
+                                            / binaryReader.BaseStream.Length;
+                    progressValue *= 100;
 
-                    Debug.WriteLine("已更新程序为:" + m_progressValue);
+                    Debug.WriteLine("已更新程序为:" + progressValue);
                     bool bSuccess = setLatches(0, uiList, 5, 1,
                                                0);
                     if (bSuccess)
@@ -1090,7 +1089,7 @@ namespace Cypress_USB_LIB
                     }
                     else
                     {
-                        m_binaryReader.Close();
+                        binaryReader.Close();
                         return;
                     }
 
@@ -1125,11 +1124,11 @@ namespace Cypress_USB_LIB
             }
             else
             {
-                m_binaryReader.Close();
+                binaryReader.Close();
                 return;
             }
 
-            m_binaryReader.Close();
+            binaryReader.Close();
        
         }
 
@@ -1287,7 +1286,7 @@ namespace Cypress_USB_LIB
         /// This bit-bangs an I2C-style write through latch 24, where bit 0 is SDA and bit 1 is SCL.
         /// A missing ACK throws "No ACK", which is caught here, so the stop condition is not sent.
         /// </summary>
-        public void SetFan(byte slaveAdress, byte registerAddress, byte value)
+        public void SetFan(byte slaveAddress, byte registerAddress, byte value)
         {
             try
             {
@@ -1297,7 +1296,7 @@ namespace Cypress_USB_LIB
                 this.SendStart(sleeptime);/* send condition start */
 
                 /*send write slave address*/
-                this.SendSlaveAddress(sleeptime, slaveAdress);
+                this.SendSlaveAddress(sleeptime, slaveAddress);
                 this.ReceiveAck(sleeptime);
 
                 /*send register address*/
@@ -1432,12 +1431,12 @@ namespace Cypress_USB_LIB
 
         public void CypressReset()
         {
-            curUbs.Reset();
+            curUsb.Reset();
         }
 
         public void CypressReConnect()
         {
-            curUbs.ReConnect();
+            curUsb.ReConnect();
             System.Threading.Thread.Sleep(1000);
         }
 
@@ -1474,7 +1473,7 @@ namespace Cypress_USB_LIB
         /// epm 用于实现单例模式
         /// </summary>
         private static readonly object lockObject = new object();
-        private static readonly object tempLock = new object();
+        private static readonly object flashReadLock = new object();
 
         /// <summary>
         /// endPointManager   EndPointManager类的总线实例，用于实现与USB设备的连接

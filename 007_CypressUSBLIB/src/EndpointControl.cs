@@ -160,7 +160,7 @@ namespace Cypress_USB_LIB
         }
 
         // 写操作
-        public bool setLatches(uint addr, uint value, int fuction, int addrArea, uint byteEnable)
+        public bool setLatches(uint addr, uint value, int function, int addrArea, uint byteEnable)
         {
             if (objInterruptLock == null)       return false;
             lock (objInterruptLock)
@@ -175,7 +175,7 @@ namespace Cypress_USB_LIB
                 m_sendBuffer[3] = (byte)((byteEnable >> 24) & 0xff);
                 // Byte 12 briefly holds the function code and is then overwritten by the low data
                 // byte below.
-                m_sendBuffer[4] = m_sendBuffer[12] = (byte)(fuction & 0xff);
+                m_sendBuffer[4] = m_sendBuffer[12] = (byte)(function & 0xff);
 
                 // Address FIFOs */
                 m_sendBuffer[4] += (byte)((addrArea << 4) & 0xff);
@@ -222,28 +222,28 @@ namespace Cypress_USB_LIB
             {
                 int index = 0;
                 byte[] bArrData = new byte[24 * lstSendData.Count];
-                foreach (SendDataStruct valueass in lstSendData)
+                foreach (SendDataStruct sendData in lstSendData)
                 {
-                    bArrData[index * 24] = (byte)(valueass.byEnable & 0xff);
-                    bArrData[1 + index * 24] = (byte)((valueass.byEnable >> 8) & 0xff); 
-                    bArrData[2 + index * 24] = (byte)((valueass.byEnable >> 16) & 0xff);
-                    bArrData[3 + index * 24] = (byte)((valueass.byEnable >> 24) & 0xff);
+                    bArrData[index * 24] = (byte)(sendData.byEnable & 0xff);
+                    bArrData[1 + index * 24] = (byte)((sendData.byEnable >> 8) & 0xff); 
+                    bArrData[2 + index * 24] = (byte)((sendData.byEnable >> 16) & 0xff);
+                    bArrData[3 + index * 24] = (byte)((sendData.byEnable >> 24) & 0xff);
                     // In batch frames the function code is also copied to byte 16, which is not
                     // overwritten by the data bytes, unlike the single-write frames.
-                    bArrData[4 + index * 24] = bArrData[16 + index * 24] = (byte)(valueass.nFun & 0xff);
-                    bArrData[4 + index * 24] += (byte)((valueass.addrArea << 4) & 0xff);
+                    bArrData[4 + index * 24] = bArrData[16 + index * 24] = (byte)(sendData.nFun & 0xff);
+                    bArrData[4 + index * 24] += (byte)((sendData.addrArea << 4) & 0xff);
                     bArrData[5 + index * 24] = 0x00;
                     bArrData[6 + index * 24] = 0x00;
                     bArrData[7 + index * 24] = 0x80;
-                    bArrData[8 + index * 24] = (byte)(valueass.addrReal & 0xff);
-                    bArrData[9 + index * 24] = (byte)((valueass.addrReal >> 8) & 0xff);
-                    bArrData[10 + index * 24] = (byte)((valueass.addrReal >> 16) & 0xff);
-                    bArrData[11 + index * 24] = (byte)((valueass.addrReal >> 24) & 0xff);
+                    bArrData[8 + index * 24] = (byte)(sendData.addrReal & 0xff);
+                    bArrData[9 + index * 24] = (byte)((sendData.addrReal >> 8) & 0xff);
+                    bArrData[10 + index * 24] = (byte)((sendData.addrReal >> 16) & 0xff);
+                    bArrData[11 + index * 24] = (byte)((sendData.addrReal >> 24) & 0xff);
 
-                    bArrData[12 + index * 24] = (byte)(valueass.value & 0xff);
-                    bArrData[13 + index * 24] = (byte)((valueass.value >> 8) & 0xff);
-                    bArrData[14 + index * 24] = (byte)((valueass.value >> 16) & 0xff);
-                    bArrData[15 + index * 24] = (byte)((valueass.value >> 24) & 0xff);
+                    bArrData[12 + index * 24] = (byte)(sendData.value & 0xff);
+                    bArrData[13 + index * 24] = (byte)((sendData.value >> 8) & 0xff);
+                    bArrData[14 + index * 24] = (byte)((sendData.value >> 16) & 0xff);
+                    bArrData[15 + index * 24] = (byte)((sendData.value >> 24) & 0xff);
                     index++;
                 }
                 //写入LatticeECP3-25E总数据
@@ -252,12 +252,12 @@ namespace Cypress_USB_LIB
                 // the transferred count afterwards.
                 int lenda = 24 * lstSendData.Count;
 
-                // This local array hides the shared field, so a batch send does not disturb the
-                // shared single-frame buffer.
-                byte[] m_sendBuffer = new byte[lenda];
-                Buffer.BlockCopy(bArrData, 0, m_sendBuffer, 0, lenda);
+                // This local array is used instead of the shared m_sendBuffer field, so a batch send
+                // does not disturb the shared single-frame buffer.
+                byte[] batchBuffer = new byte[lenda];
+                Buffer.BlockCopy(bArrData, 0, batchBuffer, 0, lenda);
 
-                retda = bulkOutEndpoint.XferData(ref m_sendBuffer, ref lenda);
+                retda = bulkOutEndpoint.XferData(ref batchBuffer, ref lenda);
                 if (retda == false)
                 {
                     Debug.WriteLine("cy3014's status is {0}", bulkOutEndpoint.LastError);
@@ -272,7 +272,7 @@ namespace Cypress_USB_LIB
         /// returned, so an earlier failure is reported only through Debug output. An empty list
         /// returns false.
         /// </summary>
-        public bool setLatches(uint addr, List<uint> values, int fuction, int addrArea, uint byteEnable)
+        public bool setLatches(uint addr, List<uint> values, int function, int addrArea, uint byteEnable)
         {
 
             if (objInterruptLock == null)              return false;
@@ -287,7 +287,7 @@ namespace Cypress_USB_LIB
                     m_sendBuffer[1] = (byte)((byteEnable >> 8) & 0xff);
                     m_sendBuffer[2] = (byte)((byteEnable >> 16) & 0xff);
                     m_sendBuffer[3] = (byte)((byteEnable >> 24) & 0xff);
-                    m_sendBuffer[4] = m_sendBuffer[12] = (byte)(fuction & 0xff);
+                    m_sendBuffer[4] = m_sendBuffer[12] = (byte)(function & 0xff);
 
                     // Address FIFOs */
                     m_sendBuffer[4] += (byte)((addrArea << 4) & 0xff);
