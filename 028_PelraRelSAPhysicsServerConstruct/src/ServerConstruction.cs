@@ -131,11 +131,8 @@ namespace PelraRel.SAPhysics.ServerConstruction
                 // Once we have this we have to invoke construct on the factory and pass in the same inputs we received.
                 m_SAHardwareControlFactory.Construct(path, family, model, options, serialNumber, constructionSpecifiers, debugLevel);
 
-                // Grab the algorithm builders so we can make a physics server.
-                Hashtable ht = m_SAHardwareControlFactory.AlgorithmBuilders;
-
-                // Now we construct teh server.
-                server = new PhysicsServer(ht);
+                // Grab the algorithm builders and make a physics server from them.
+                server = new PhysicsServer(m_SAHardwareControlFactory.AlgorithmBuilders);
 			}
 
             // We return either the null pointer, in which case the error funtions are used to make diagnosis, of the object
