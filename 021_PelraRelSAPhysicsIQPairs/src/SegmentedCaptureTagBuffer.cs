@@ -116,14 +116,14 @@ namespace PelraRel.SAPhysics.IQPairs
     /// </summary>
     public override int GetHashCode()
     {
-      int hashStr = 0;
+      int hash = 0;
 
-      hashStr ^= StartSample.GetHashCode();
-      hashStr ^= EndSample.GetHashCode();
-      hashStr ^= TriggerTime.GetHashCode();
-      hashStr ^= AveragePower.GetHashCode();
+      hash ^= StartSample.GetHashCode();
+      hash ^= EndSample.GetHashCode();
+      hash ^= TriggerTime.GetHashCode();
+      hash ^= AveragePower.GetHashCode();
 
-      return hashStr;
+      return hash;
     }
 
     /// <summary>
