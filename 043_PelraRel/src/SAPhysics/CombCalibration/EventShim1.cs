@@ -23,10 +23,9 @@ namespace PelraRel.SAPhysics.CombCalibration
 
         public static CalibrationCompleteEventHandler Create(CalibrationCompleteEventHandler target)
         {
-            EventShim1 es = new EventShim1(target);
             // Returns a new delegate on each call, so two calls with the same target give
             // delegates bound to different instances.
-            return es.CompleteEventShim;
+            return new EventShim1(target).CompleteEventShim;
         }
     }
 }
