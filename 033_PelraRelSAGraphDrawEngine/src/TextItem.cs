@@ -70,11 +70,11 @@ namespace PelraRel.SA.Graph.DrawEngine
         /// <summary>
         /// Dispose() passes true; subclasses can override this to release their own resources.
         /// </summary>
-        protected virtual void Dispose(bool b)
+        protected virtual void Dispose(bool disposing)
 
         {
 
-            if (b)
+            if (disposing)
 
             {
 
