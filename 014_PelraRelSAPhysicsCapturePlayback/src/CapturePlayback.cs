@@ -211,22 +211,22 @@ namespace PelraRel.SAPhysics.CapturePlayback
 		/// </summary>
 		private void PopulateIntArray(ref int[] intArray, long[] longArray)
 		{
-			int num = longArray.Length;
-			if (intArray == null || !(intArray.Length == num))
+			int length = longArray.Length;
+			if (intArray == null || !(intArray.Length == length))
 			{
-				intArray = new int[num];
+				intArray = new int[length];
 			}
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < length; i++)
 			{
 				// Values at or above int.MaxValue are clamped to int.MaxValue; negative values are
 				// cast directly, so anything below int.MinValue wraps.
-				if (longArray[i] < 2147483647L)
+				if (longArray[i] < int.MaxValue)
 				{
 					intArray[i] = (int)longArray[i];
 				}
 				else
 				{
-					intArray[i] = 2147483647;
+					intArray[i] = int.MaxValue;
 				}
 			}
 		}
@@ -236,12 +236,12 @@ namespace PelraRel.SAPhysics.CapturePlayback
 		/// </summary>
 		private void PopulateLongArray(ref long[] longArray, int[] intArray)
 		{
-			int num = intArray.Length;
-			if (longArray == null || !(longArray.Length == num))
+			int length = intArray.Length;
+			if (longArray == null || !(longArray.Length == length))
 			{
-				longArray = new long[num];
+				longArray = new long[length];
 			}
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < length; i++)
 			{
 				longArray[i] = intArray[i];
 			}
@@ -303,13 +303,13 @@ namespace PelraRel.SAPhysics.CapturePlayback
 		/// </summary>
 		public static CompleteEventHandler Create(CompleteEventHandler target)
 		{
-			EventShim1 o = new EventShim1(target);
-			return new CompleteEventHandler(o.CompleteEventShim);
+			EventShim1 shim = new EventShim1(target);
+			return new CompleteEventHandler(shim.CompleteEventShim);
 		}
 		public static CompleteEventHandler Create(CompleteEventHandler target, int index)
 		{
-			EventShim1 o = new EventShim1(target, index);
-			return new CompleteEventHandler(o.CompleteEventShim);
+			EventShim1 shim = new EventShim1(target, index);
+			return new CompleteEventHandler(shim.CompleteEventShim);
 		}
 		protected EventShim1(CompleteEventHandler completeEvent)
 		{
@@ -325,8 +325,8 @@ namespace PelraRel.SAPhysics.CapturePlayback
 			IRemotedEventArgs remotedEventArgs = outputs as IRemotedEventArgs;
 			// Only data that crossed a remoting boundary is copied into local output buffers.
 			// Local events skip straight to the final else and fire at once.
-			bool flag = System.Runtime.Remoting.RemotingServices.IsTransparentProxy(sender);
-			if (flag && remotedEventArgs.RemotedData != null)
+			bool isRemote = System.Runtime.Remoting.RemotingServices.IsTransparentProxy(sender);
+			if (isRemote && remotedEventArgs.RemotedData != null)
 			{
 				// The buffer holds AcquisitionPoints * 2 values. For example, 1024 points need
 				// 2048 slots, which suggests two values per point.
@@ -343,7 +343,7 @@ namespace PelraRel.SAPhysics.CapturePlayback
 					EventShim1.m_ReadyToSend = true;
 				}
 			}
-			else if (flag && remotedEventArgs.RemotedDataFloat != null)
+			else if (isRemote && remotedEventArgs.RemotedDataFloat != null)
 			{
 				base.AllocateOutputBufferFloatIfNeeded(PhysicsResultShim1.m_OutputBuffersFloat, remotedEventArgs.AcquisitionPoints * 2, this.m_OutputBufferIndex);
 				if (remotedEventArgs.ChunkCount > 1)
