@@ -24,8 +24,7 @@ namespace PelraRel.SAPhysics.Power
         }
         static public CompleteEventHandler Create(CompleteEventHandler target)
         {
-            var shim = new EventShim1(target);
-            return new CompleteEventHandler(shim.CompleteEventShim);
+            return new CompleteEventHandler(new EventShim1(target).CompleteEventShim);
         }
     }
 
