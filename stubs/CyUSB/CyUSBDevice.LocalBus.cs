@@ -15,7 +15,7 @@
 // to and from that register; the word the register sends back goes to the entry's receive slot
 // (0 for the other entries).
 //
-// The parts, at the addresses the measurement control (006 MeasureDisplay) gives them (chosen so
+// The parts, at the addresses the measurement control (MeasureDisplay) gives them (chosen so
 // for the stand-in): a register is a shift register (it sends its value back and keeps the word
 // sent), except that on the power board (bus address 8) the I2C lines (bit 0 SDA, bit 1 SCL) of
 // two bit-banged I2C buses are driven at registers 0x14 and 0x0A and sensed at 0x15 and 0x0B,

@@ -36,7 +36,7 @@ namespace CyUSB
         private const uint FlashLengthAddr = 16;
 
         // The acquisition of the digital IF and trigger functions (function 1, area 1), at the registers the program's
-        // shipped latch maps give them (045_ObreTra/Basicsconfig/HardwareInfo/Latches: ToronadoTrigger.xml,
+        // shipped latch maps give them (ObreTra/Basicsconfig/HardwareInfo/Latches: ToronadoTrigger.xml,
         // ToronadoDmaDriver.xml, Interrupts.xml). A CPU trigger while the sweep trigger is enabled runs the sweep at
         // once: the sweep-begin and sweep-end requests rise. Enabling the capture fills the capture buffer at once:
         // the capture-done request rises. Writing a request's clear register drops the request.

@@ -9,7 +9,7 @@ namespace Tests.AlignData
 {
     /// <summary>
     /// Needs the MariaDB that .ci/run (or the README's setup step) starts, with database, user
-    /// and schema of 003_PelraRelSAPhysicsAlignData/AlignData.sql.
+    /// and schema of PelraRel/SAPhysics/AlignData/AlignData.sql.
     /// </summary>
     public class AlignDataFactoryTests
     {
