@@ -277,8 +277,8 @@ namespace HADS
 			CalToronado2StepCal,			
 			CalWideBandCw,
 			Cal300MHzCwEcal,	// 3600MHz/8400MHz tracking high-band accuracy check signal
-   Wideband, Narrowband, Combined, Combined1, Combined2, Combined3, FW350MHZUWQDRIVE, // cal signals 026 SignalPathRole selects; nothing above means them
-   Off = CalNoSignal, // names 026 SignalPathRole uses
+   Wideband, Narrowband, Combined, Combined1, Combined2, Combined3, FW350MHZUWQDRIVE, // cal signals SignalPathRole selects; nothing above means them
+   Off = CalNoSignal, // names SignalPathRole uses
   }
 		private bool m_CalSignalState = false;
 		private CalSignalTypes m_CalSignalSelection = CalSignalTypes.CalNoSignal;

@@ -38,7 +38,7 @@ namespace HADS
             /// The front end calibrator input
             /// </summary>
             Cal,
-            Normal = UserInput, ExternalBypass = 3, // 026 SignalPathRole names (the ECal switch out of the path = front end input; ExternalBypass: nothing above means it)
+            Normal = UserInput, ExternalBypass = 3, // SignalPathRole names (the ECal switch out of the path = front end input; ExternalBypass: nothing above means it)
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace HADS
             /// Electrical Attenuator route bypass
             /// </summary>
             ElecAttenBypass,
-            AttenuationInPath = ElecAtten, AttenuationBypass = ElecAttenBypass, // 026 SignalPathRole names
+            AttenuationInPath = ElecAtten, AttenuationBypass = ElecAttenBypass, // SignalPathRole names
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace HADS
             LowNoiseAndFrontEndPreamp,
             MaxGain,
             FrontEndPreamp = RFPreampOnly, // the front end (RF) preamp only (uWaveSAFrontEnd2)
-            Bypass = PreampBypass, High = Preamp, Low = RFPreampOnly, Both = LowNoiseAndFrontEndPreamp, Ultra = 6, DoubleLow = 7, // 026 SignalPathRole names: Low = RF (low band) preamp only, High = the preamp, Both = low noise and front end; Ultra/DoubleLow: nothing above means them
+            Bypass = PreampBypass, High = Preamp, Low = RFPreampOnly, Both = LowNoiseAndFrontEndPreamp, Ultra = 6, DoubleLow = 7, // SignalPathRole names: Low = RF (low band) preamp only, High = the preamp, Both = low noise and front end; Ultra/DoubleLow: nothing above means them
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace HADS
         {
             FEInput,
             ECal,
-            Normal = FEInput, Disconnect = FEInput, // 026 SignalPathRole names (the ECal switch out of the path = front end input; ExternalBypass: nothing above means it)
+            Normal = FEInput, Disconnect = FEInput, // SignalPathRole names (the ECal switch out of the path = front end input; ExternalBypass: nothing above means it)
         }
 
         /// <summary>

@@ -649,8 +649,8 @@ namespace HADS
             /// Use external pulse reference.
             /// </summary>
             ExternalPulseReference,
-            Internal = InternalReference, External = ExternalReference, // names 026 SignalPathRole uses
-            COMB = 4, WaveGuide = 5, // 026 SignalPathRole: comb and waveguide timebases, as FrequencyReferenceType Comb/WaveGuide; nothing above means them
+            Internal = InternalReference, External = ExternalReference, // names SignalPathRole uses
+            COMB = 4, WaveGuide = 5, // SignalPathRole: comb and waveguide timebases, as FrequencyReferenceType Comb/WaveGuide; nothing above means them
         }
              
         #endregion
@@ -3242,7 +3242,7 @@ namespace HADS
             /// there was not too much changes for the rest of the code.
             /// </summary>
             XWideLoopBW     = 3,
-            Loop50Hz = NarrowLoopBW, Loop700Hz = WideLoopBW, Loop7000Hz = XWideLoopBW, // names 026 SignalPathRole uses
+            Loop50Hz = NarrowLoopBW, Loop700Hz = WideLoopBW, Loop7000Hz = XWideLoopBW, // names SignalPathRole uses
         } // enum
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace HADS
 		ifbwFLATTOP,
 		ifbwCUSTOM,
 		ifbwUNKNOWN,
-		BW_Gaussian = ifbwGAUSSIAN, Gaußian = ifbwGAUSSIAN, BW_Flat = ifbwFLATTOP, Flattop = ifbwFLATTOP, BW_Custom = ifbwCUSTOM, // names 026 Roles use
-		Blackman = 4, // 026 AnalogDemodRole; nothing above means it
+		BW_Gaussian = ifbwGAUSSIAN, Gaußian = ifbwGAUSSIAN, BW_Flat = ifbwFLATTOP, Flattop = ifbwFLATTOP, BW_Custom = ifbwCUSTOM, // names Roles use
+		Blackman = 4, // AnalogDemodRole; nothing above means it
 	} // IfBwTypeSELECT;
 }

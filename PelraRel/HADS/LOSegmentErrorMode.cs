@@ -23,7 +23,7 @@ namespace HADS
         /// Synthesizer lock timed out.
         /// </summary>
 		UnlockTimer = 0x2,
-        UnlockedReason = LockError, Warn = LockError, // 024 DDSSynthesizerRev0, DoubleVCOSynthesizerCubeRev0: report a loss of lock
-        LOUnlockBlanking = 0x4, // 024 DoubleVCOBaseSynthesizer: hold the stop frequency on unlock; nothing above means it, value chosen
+        UnlockedReason = LockError, Warn = LockError, // DDSSynthesizerRev0, DoubleVCOSynthesizerCubeRev0: report a loss of lock
+        LOUnlockBlanking = 0x4, // DoubleVCOBaseSynthesizer: hold the stop frequency on unlock; nothing above means it, value chosen
 	} // LOSegmentErrorMode
 }

@@ -27,6 +27,6 @@ namespace HADS
         /// Synthesiser has tune modesegment configuration
         /// </summary>
 		Tune = 0x10,
-        ListMode = 0x8, // list sweep: the free flag bit, value chosen (026 SignalPathRole)
+        ListMode = 0x8, // list sweep: the free flag bit, value chosen (SignalPathRole)
     } // LOSweepMode
 }

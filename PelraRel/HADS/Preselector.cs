@@ -57,7 +57,7 @@ namespace HADS
         {
             Presel,
             PreselBypass,
-            InBuildEstimationPath = Presel, BypassPath = PreselBypass, // names 026 SignalPathRole uses
+            InBuildEstimationPath = Presel, BypassPath = PreselBypass, // names SignalPathRole uses
         } ;
 
         public abstract PreselectorRouteSelectEnum PreselectorRoute { get; set; }
@@ -279,7 +279,7 @@ namespace HADS
         public enum PreselectorSweepAccuracyModeEnum
         {
             NormalSweepAccuracyMode, AccuracySweepAccuracyMode, AlignmentSweepAccuracyMode,
-            Normal = NormalSweepAccuracyMode, // names 026 SignalPathRole uses
+            Normal = NormalSweepAccuracyMode, // names SignalPathRole uses
         };
 
 

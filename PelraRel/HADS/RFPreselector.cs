@@ -17,8 +17,8 @@ namespace HADS
         {
             Preselected,
             Bypassed,
-            Select = Preselected, // 024 SAGainCompensator: the preselected route
-            OutBuildEstimationPath = Preselected, BypassPath = Bypassed, // names 026 SignalPathRole uses
+            Select = Preselected, // SAGainCompensator: the preselected route
+            OutBuildEstimationPath = Preselected, BypassPath = Bypassed, // names SignalPathRole uses
         }
 
         public enum FilterPathEnum

@@ -52,7 +52,7 @@ namespace HADS
         {
             NarrowBW,
             WideBW,
-            NormalBw = NarrowBW, WideBw = WideBW, // names 026 SignalPathRole uses
+            NormalBw = NarrowBW, WideBw = WideBW, // names SignalPathRole uses
         }
 
         /// <summary>

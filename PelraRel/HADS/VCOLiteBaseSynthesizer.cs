@@ -2590,7 +2590,7 @@ namespace HADS
             OnlyRemoveLOSpur = 1,
             OnlyRemoveRFResidualResponse = 2,
             RemoveLOSpurAndRFResidualResponse = 3,
-            No = RemoveNull, RemoveNothing = RemoveNull, // 024 DoubleVCOBaseSynthesizer, DoubleVCOLiteSynthesizer
+            No = RemoveNull, RemoveNothing = RemoveNull, // DoubleVCOBaseSynthesizer, DoubleVCOLiteSynthesizer
         }
 
         #endregion

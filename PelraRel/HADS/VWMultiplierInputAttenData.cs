@@ -31,7 +31,7 @@ namespace HADS
                 Wideband_750,   // 700
                 H1G,            // Both 1G only used by Horizontal PNA
                 DIFExternal,
-        NarrowBand = Swept, MediumIF = Wideband_750, WideBandDecEnabled = 5, WideBandDecBypassed = 6, FlexIfBw = 7, // 026 SignalPathRole: the narrowband swept IF and the 750 MHz medium IF; the wideband decimation paths and the flexible IF bandwidth nothing above means, values chosen
+        NarrowBand = Swept, MediumIF = Wideband_750, WideBandDecEnabled = 5, WideBandDecBypassed = 6, FlexIfBw = 7, // SignalPathRole: the narrowband swept IF and the 750 MHz medium IF; the wideband decimation paths and the flexible IF bandwidth nothing above means, values chosen
     };
 #pragma warning disable CA2241 // Implement IComparable correctly - Justification: prototype code
             public AttenuationStateData(FirstLOMultiplier.Multiplier1Setting mult1, FirstLOMultiplier.Multiplier2Setting mult2,

@@ -26,7 +26,7 @@ namespace HADS
             Single = 0,
             Dual,
             Duplicate,
-            NA_SINGLE_IF = Single, DualIFWithEPreAmp = Dual, DualIFWithoutEPreAmp = Dual, // 026 AIF route config names: single IF, dual IF with or without the external preamp
+            NA_SINGLE_IF = Single, DualIFWithEPreAmp = Dual, DualIFWithoutEPreAmp = Dual, // AIF route config names: single IF, dual IF with or without the external preamp
         };
 
         #endregion Enums

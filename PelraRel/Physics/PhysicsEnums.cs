@@ -29,7 +29,7 @@ namespace PelraRel.Physics
         /// Like auto-peak except this mode also does not reduce the range level.
         /// </summary>
         AutoPeakLock = 4,
-        ADCAUTO_OFF = None, ADCAUTO_ON = Auto, Normal = Auto, // 024 SigAcq names (SacqIQConfig, SigAcqBaseConfigs)
+        ADCAUTO_OFF = None, ADCAUTO_ON = Auto, Normal = Auto, // SigAcq names (SacqIQConfig, SigAcqBaseConfigs)
     };
 
     /// <summary>
@@ -58,10 +58,10 @@ namespace PelraRel.Physics
         /// </summary>
         OnByQuarter,
         ADCDitherOn = On,
-        ADCDitherAutomatic = Auto, // the program's (045) name
-        DitherOff = Off, // 024 ResBwSwitchingGain
-        Enabled = On, DITHER_ON = On, DITHER_HIGH = High, Low = OnByQuarter, // 024 AIF signal routes
-        ADCDitherMode_Off = Off, ForceOff = Off, Normal = On, // 024 compensator names
+        ADCDitherAutomatic = Auto, // the program's name
+        DitherOff = Off, // ResBwSwitchingGain
+        Enabled = On, DITHER_ON = On, DITHER_HIGH = High, Low = OnByQuarter, // AIF signal routes
+        ADCDitherMode_Off = Off, ForceOff = Off, Normal = On, // compensator names
     };
 
 
@@ -78,7 +78,7 @@ namespace PelraRel.Physics
         VectorAverage = 1, 
         Histogram = 2, 
         VectorHistogram = 3,
-        AccumulationModeNone = Off, // 024 SacqIQConfig
+        AccumulationModeNone = Off, // SacqIQConfig
     };
 
     /// <summary>
@@ -94,9 +94,9 @@ namespace PelraRel.Physics
         EmcTimeDomain = 2, 
         EmcMonitorSpectrum = 3,
         TdsBuckets = 4,
-        AcquisitionType_Swept = Swept, TDSWEPT_SPECTRUM = TdsBuckets, TDSWEPT_SPECTROGRAM = EmcTimeDomain, // 024 compensator names
-        Zero = 5, Zerospan = Zero, Zoom = 6, Realtime = 7, AcquisitionType_Sweptcw = 8, AcquisitionType_FFTcw = 9, // zero span, zoom, realtime and CW acquisitions of the 024 noise compensators; nothing above means them, values chosen
-        FFTCoupledCalculated = GeneralFft, Time = Zero, // names 026 SweptBucketsPolicy/SignalPathRole use
+        AcquisitionType_Swept = Swept, TDSWEPT_SPECTRUM = TdsBuckets, TDSWEPT_SPECTROGRAM = EmcTimeDomain, // compensator names
+        Zero = 5, Zerospan = Zero, Zoom = 6, Realtime = 7, AcquisitionType_Sweptcw = 8, AcquisitionType_FFTcw = 9, // zero span, zoom, realtime and CW acquisitions of the noise compensators; nothing above means them, values chosen
+        FFTCoupledCalculated = GeneralFft, Time = Zero, // names SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -130,16 +130,16 @@ namespace PelraRel.Physics
         /// </summary>
         SVideoCompatibility = 5,
         Demod = ADemod,
-        outputNormallySwept = SVideo, // 024 SacqToronadoBucketGenerator names
-        POS_PEAK = LinVideo, // forces linear scaling (024 ToronadoVideoOut)
+        outputNormallySwept = SVideo, // SacqToronadoBucketGenerator names
+        POS_PEAK = LinVideo, // forces linear scaling (ToronadoVideoOut)
         NEG_PEAK = LogVideo, // forces log scaling
         Pos_IF = 6, // IF outputs and fast-span/zero-span video outputs: nothing else means them
         Neg_IF = 7,
         outputSweptZeroSpan = 8,
         outputSweptFastspan = 9,
         outputRealtimeFastspan = 10,
-        DefaultSetting = Off, // 024 SigAcqBaseConfigs default
-        Video = SVideo, Video1 = LinVideo, Video2 = LogVideo, // names 026 SweptBucketsPolicy/SignalPathRole use
+        DefaultSetting = Off, // SigAcqBaseConfigs default
+        Video = SVideo, Video1 = LinVideo, Video2 = LogVideo, // names SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -154,11 +154,11 @@ namespace PelraRel.Physics
         Off = 0,
         ClearThenOn,
         On,
-        chopNone = Off, // 024 SacqToronadoBucketGenerator names
+        chopNone = Off, // SacqToronadoBucketGenerator names
         chopZero = ClearThenOn, // video out cleaned, then on
         chopBlank = On,
-        Auto = Off, // the default state (024 ToronadoAnalogDemodControl)
-        Default = Off, // 024 SigAcqBaseConfigs
+        Auto = Off, // the default state (ToronadoAnalogDemodControl)
+        Default = Off, // SigAcqBaseConfigs
     };
 
     /// <summary>
@@ -170,7 +170,7 @@ namespace PelraRel.Physics
         /// Custom is 0, Reference 1, All 2 and Bypass 3, all from their position.
         /// </summary>
         Custom = 0, Reference, All, Bypass,
-        Dynamic = Custom, // ranging over start/stop/step values (003 comb calibration tables)
+        Dynamic = Custom, // ranging over start/stop/step values (comb calibration tables)
     };
 
     /// <summary>
@@ -179,7 +179,7 @@ namespace PelraRel.Physics
     public enum AutoManual
     {
         Manual = 0, Auto,
-        MANUAL = Manual, // 024 ResBwSwitchingGain
+        MANUAL = Manual, // ResBwSwitchingGain
     };
 
     /// <summary>
@@ -199,7 +199,7 @@ namespace PelraRel.Physics
         /// This member has no summary, unlike the two before it; its value is 2.
         /// </summary>
         InternalMpaWcdmaAclr = 2,
-        Auto_SignalSwitchBox = InternalMpaDynamicRange, Maximum = DirectDynamicRange, Manual = 3, // names 026 SweptBucketsPolicy/SignalPathRole use
+        Auto_SignalSwitchBox = InternalMpaDynamicRange, Maximum = DirectDynamicRange, Manual = 3, // names SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -208,8 +208,8 @@ namespace PelraRel.Physics
     public enum AutoSweepTimeRule
     {
         Normal = 0, Off,
-        Fast = 2, // 026 SweptBucketsPolicy; nothing above means it
-        Accuracy = 3, // auto sweep time for accuracy (045 CPAAnalyzerManager); nothing above means it, value chosen
+        Fast = 2, // SweptBucketsPolicy; nothing above means it
+        Accuracy = 3, // auto sweep time for accuracy (CPAAnalyzerManager); nothing above means it, value chosen
     };
 
     /// <summary>
@@ -238,11 +238,11 @@ namespace PelraRel.Physics
         /// Its value is 5, from its position after HighFreqIFOut = 4.
         /// </summary>
         IF1GHzOut2,
-        Disable = Off, // 024 SacqIQConfig
-        Normal = IFOut, LOG = LogVideoOut, Minimum = ArbIFOut, // 024 IFMuxSignalRoute (Minimum: the arbitrary IF, which needs the VCO bias)
+        Disable = Off, // SacqIQConfig
+        Normal = IFOut, LOG = LogVideoOut, Minimum = ArbIFOut, // IFMuxSignalRoute (Minimum: the arbitrary IF, which needs the VCO bias)
         Detected = 6, // detected (log video) aux output; code chosen
-        InvalidAuxIFOutType = -1, // none chosen yet (024 FESignalRouteConfig); value chosen
-        CFlexIfBw = 7, // aux IF out with the flexible IF bandwidth (026 SignalPathRole); nothing above means it
+        InvalidAuxIFOutType = -1, // none chosen yet (FESignalRouteConfig); value chosen
+        CFlexIfBw = 7, // aux IF out with the flexible IF bandwidth (SignalPathRole); nothing above means it
     };
 
     /// <summary>
@@ -426,7 +426,7 @@ namespace PelraRel.Physics
         /// Determine bit packing based on model
         /// </summary>
         Auto,
-        CaptureBitPacking_PackMSB = None, // 024 SacqIQConfig default: no packing, as the IQ pairs request
+        CaptureBitPacking_PackMSB = None, // SacqIQConfig default: no packing, as the IQ pairs request
     };
 
     /// <summary>
@@ -461,7 +461,7 @@ namespace PelraRel.Physics
         Rectangular,
         ZeroSpanChannelFilter,
         EtsiLmrAcp,
-        ChannelFilter_Off = None, // 024 SacqIQConfig
+        ChannelFilter_Off = None, // SacqIQConfig
     };
 
     /// <summary>
@@ -560,13 +560,13 @@ namespace PelraRel.Physics
         /// Plain RMS (power average) detector, apart from the EMI RMS-average one.
         /// </summary>
         RMS = 12,
-        Detector_RMS = RmsAvg, // the CISPR RMS-average detector (026 CISPRRules)
+        Detector_RMS = RmsAvg, // the CISPR RMS-average detector (CISPRRules)
         Qpd = QuasiPeak,
-        MaxPeak = Peak, MinPeak = Pit, AutoPeak = RosenFell, DetectionMean = Average, SAMPLE = Sample, DETECTOR_POS_PEAK = Peak, DETECTOR_AVG_SAMPLE = Sample, DETECTOR_NEG_PEAK = Pit, DETECTOR_PEAK_SPL_PTP = RosenFell, DETECTOR_AVG_LINEAR = Average, DETECTOR_AVG_POWER = RMS, DETECTOR_RMS = RmsAvg, MAX_AVG_DETECT = QuasiPeak, MIN_AVG_DETECT = EmiAvg, // the digital IF and interpolator names (024 SigAcq)
-        None = -1, ExtendedMaxPeak = 1000, ExtendedMinPeak = 1001, DETECTOR_AVG_SAMPLE_2 = 1002, DETECTOR_NEG_PEAK_2 = 1003, DETECTOR_AVG_NEGPEAK = 1004, // detectors nothing else means (024 SigAcq); values chosen
-        DetectorMode_Normal = Normal, NORMAL = Normal, AVERAGE = Average, POSITIVE_PEAK = Peak, NEGATIVE_PEAK = Pit, UNDEFINED = None, // 024 noise correction names
+        MaxPeak = Peak, MinPeak = Pit, AutoPeak = RosenFell, DetectionMean = Average, SAMPLE = Sample, DETECTOR_POS_PEAK = Peak, DETECTOR_AVG_SAMPLE = Sample, DETECTOR_NEG_PEAK = Pit, DETECTOR_PEAK_SPL_PTP = RosenFell, DETECTOR_AVG_LINEAR = Average, DETECTOR_AVG_POWER = RMS, DETECTOR_RMS = RmsAvg, MAX_AVG_DETECT = QuasiPeak, MIN_AVG_DETECT = EmiAvg, // the digital IF and interpolator names (SigAcq)
+        None = -1, ExtendedMaxPeak = 1000, ExtendedMinPeak = 1001, DETECTOR_AVG_SAMPLE_2 = 1002, DETECTOR_NEG_PEAK_2 = 1003, DETECTOR_AVG_NEGPEAK = 1004, // detectors nothing else means (SigAcq); values chosen
+        DetectorMode_Normal = Normal, NORMAL = Normal, AVERAGE = Average, POSITIVE_PEAK = Peak, NEGATIVE_PEAK = Pit, UNDEFINED = None, // noise correction names
         PeakNegative = QuasiPeak, // RFPreselNoiseCorrectionCompensator applies its QPD offset for it
-        PEAKED_SAMPLE = 1005, REAL = 1006, NEGATIVE_PEAKVBW = 1007, WIDE_PEAK = 1008, // 024 NoiseCorrectionCompensatorBase detectors nothing else means; values chosen
+        PEAKED_SAMPLE = 1005, REAL = 1006, NEGATIVE_PEAKVBW = 1007, WIDE_PEAK = 1008, // NoiseCorrectionCompensatorBase detectors nothing else means; values chosen
     };
 
     /// <summary>
@@ -625,9 +625,9 @@ namespace PelraRel.Physics
         /// EMI_BAND_A is 0 and EMI_BAND_E is 4.
         /// </summary>
         EMI_BAND_A = 0, EMI_BAND_B, EMI_BAND_C, EMI_BAND_D, EMI_BAND_E,
-        CDPulsed, CDMicroPulsed, // the pulsed band C/D settings the digital IF (024) names
-        Invalid = -1, // no EMI band set (024 SigAcqBaseConfigs); value chosen
-        EmiA = EMI_BAND_A, EmiB = EMI_BAND_B, EmiC = EMI_BAND_C, EmiD = EMI_BAND_D, EmiE = EMI_BAND_E, // names 026 SweptBucketsPolicy/SignalPathRole use
+        CDPulsed, CDMicroPulsed, // the pulsed band C/D settings the digital IF names
+        Invalid = -1, // no EMI band set (SigAcqBaseConfigs); value chosen
+        EmiA = EMI_BAND_A, EmiB = EMI_BAND_B, EmiC = EMI_BAND_C, EmiD = EMI_BAND_D, EmiE = EMI_BAND_E, // names SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -639,7 +639,7 @@ namespace PelraRel.Physics
         /// None is 0, GateArm 1 and GateTrig 2.
         /// </summary>
         None = 0, GateArm, GateTrig,
-        SHARED_CC_XTO_NONE = None, // 024 SharedTriggerManager names
+        SHARED_CC_XTO_NONE = None, // SharedTriggerManager names
         SHARED_CC_XTO_ARM = GateArm,
         SHARED_CC_XTO_TRIG = GateTrig,
     };
@@ -719,7 +719,7 @@ namespace PelraRel.Physics
         /// Image Shift configuration used to measure and use the calibration is not the same.
         /// </summary>
         ImageShiftTypeMismatch = 0x2000,
-        Good = StatusOkay, InvalidPortSelection = PortMismatch, InvalidFrequencyPoint = FrequencyMismatch, InvalidIFType = IFTypeMismatch, InvalidLOMode = LOModeMismatch, InvalidPreAmpMode = PreAmpModeMismatch, // 024 ExternalCombCalibration* names
+        Good = StatusOkay, InvalidPortSelection = PortMismatch, InvalidFrequencyPoint = FrequencyMismatch, InvalidIFType = IFTypeMismatch, InvalidLOMode = LOModeMismatch, InvalidPreAmpMode = PreAmpModeMismatch, // ExternalCombCalibration* names
         MissmatchDCCoupling = DCCoupledMismatch, MissmatchLowBandSwitchBypass = LowBandSwitchBypassMismatch, MismatchImageShiftType = ImageShiftTypeMismatch,
         InvalidMechAttenRange = MechanicalAttenuatorMismatch, InvalidElecAttenRange = ElectricalAttenuatorMismatch, InvalidSecondInputAttenRange = SecondInputAttenuatorMismatch, InvalidIFAttenRange = IFAttenuatorMismatch,
         MismatchImageShiftFrequency = 0x4000, // the image shift frequency differs; nothing above means it (next free bit)
@@ -734,7 +734,7 @@ namespace PelraRel.Physics
         /// Narrow is 0, Wide 1 and XWide 2.
         /// </summary>
         Narrow = 0, Wide, XWide,
-        Low = Narrow, Medium = Wide, High = XWide, // names 026 SweptBucketsPolicy/SignalPathRole use
+        Low = Narrow, Medium = Wide, High = XWide, // names SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -785,7 +785,7 @@ namespace PelraRel.Physics
         /// RF input 7 is selected as the analog input.
         /// </summary>
         RFInputOutput7,
-        ExtMixer = 8, // the external mixer on the external RX input switch (026 CompensatorConfiguration); nothing above means it
+        ExtMixer = 8, // the external mixer on the external RX input switch (CompensatorConfiguration); nothing above means it
     };
 
     /// <summary>
@@ -830,7 +830,7 @@ namespace PelraRel.Physics
         /// Both engine bits set gives 0x3.
         /// </summary>
         EnhancedChirpEngine = 0x00000002,
-        FMTTriggerMode2 = 0x00000004, // capability named by its string (024 SystemDelayCompensator)
+        FMTTriggerMode2 = 0x00000004, // capability named by its string (SystemDelayCompensator)
     };
 
     /// <summary>
@@ -871,9 +871,9 @@ namespace PelraRel.Physics
         VcxoLocked = RefOsc100MHzLocked, VcxoUnlocked = RefOsc100MHzUnlocked, InculusiveLockRange = RefOsc100MHzLocked,
         SecondLOLocked = SecondLO4800MHzLocked, SecondLOUnlocked = SecondLO4800MHzUnlocked, SecondLOUnLocked = SecondLO4800MHzUnlocked,
         LockLatched = SecondLO4800MHzLocked,
-        Unknown = 6, // lock state not known yet (024 GenovaFrequencyReferenceCube at init); nothing above means it, value chosen
-        None = Unknown, // no status read yet (045 PhysicsStatusManager)
-        FreerunningWithLockedMemory = 7, // reference lost, oscillator holds the last locked tune (045 PhysicsStatusManager); value chosen
+        Unknown = 6, // lock state not known yet (GenovaFrequencyReferenceCube at init); nothing above means it, value chosen
+        None = Unknown, // no status read yet (PhysicsStatusManager)
+        FreerunningWithLockedMemory = 7, // reference lost, oscillator holds the last locked tune (PhysicsStatusManager); value chosen
     };
 
     /// <summary>
@@ -890,8 +890,8 @@ namespace PelraRel.Physics
         NoFrequencyReference = InternalFrequencyReference,
         External = ExternalFrequencyReference, ExternalRF = ExternalFrequencyReference, ExternalRFReference = ExternalFrequencyReference, ExternalReference = ExternalFrequencyReference,
         ExternalPPS = ExternalPulseFrequencyReference, ExternalPRef = ExternalPulseFrequencyReference, ExternalPulseReference = ExternalPulseFrequencyReference,
-        Comb = 4, WaveGuide = 5, // comb and waveguide references (026 SignalPathRole); nothing above means them
-        InternalRefFromOutputConnector = InternalFrequencyReference, // the program's (045) name: internal reference, also given out on the connector
+        Comb = 4, WaveGuide = 5, // comb and waveguide references (SignalPathRole); nothing above means them
+        InternalRefFromOutputConnector = InternalFrequencyReference, // the program's name: internal reference, also given out on the connector
     };
 
     /// <summary>
@@ -903,7 +903,7 @@ namespace PelraRel.Physics
         /// Off is 0, Settling 1 and GDelay 2.
         /// </summary>
         Off = 0, Settling, GDelay,
-        InputGateSetting = Off, AverageLineWidth = 3, Peak2PeakMatching = 4, // 026 SweptBucketsPolicy: use the gate as given (no compensation); the two matching methods nothing above means
+        InputGateSetting = Off, AverageLineWidth = 3, Peak2PeakMatching = 4, // SweptBucketsPolicy: use the gate as given (no compensation); the two matching methods nothing above means
     };
 
     /// <summary>
@@ -928,16 +928,16 @@ namespace PelraRel.Physics
         None = 0,
             LO,
             Video,
-        Trigger, Untriggered, Software, Sample, Source, External, Internal, Both, ChirpGate, // the LO segment and digitizer gating the HADS objects (024) name
-        gateControlATC = LO, // gated-LO sweep: no sweep-end check, no capture timeout (024 SacqToronadoBucketGenerator)
+        Trigger, Untriggered, Software, Sample, Source, External, Internal, Both, ChirpGate, // the LO segment and digitizer gating the HADS objects name
+        gateControlATC = LO, // gated-LO sweep: no sweep-end check, no capture timeout (SacqToronadoBucketGenerator)
         INTERNAL_GATE = Internal,
-        GateMethodPulse = Internal, // internally timed gate pulse (024 SacqToronadoFreqCountGenerator)
-        Disabled = None, VideoDemod = Video, // 024 SigAcq names (ToronadoGate, SacqToronadoIQGenerator)
-        FreeRun = None, // names 026 SweptBucketsPolicy/SignalPathRole use
-        none = None, Softgate = Software, // 024 Synthesizer, VCOSynthesizer
-        Backup = 100, Analog, TG, ShortGateSegment2, Latching, BandPass, // LO gate methods of the 024 synthesizers that nothing above means; values chosen
-        Gated = LO, // the gated-LO sweep 026 SweptBucketsPolicy names
-        SSM = 1200, SingleSweep = SSM, // single sweep mode of the synthesizer gate (026 SignalPathRole, CrusherPretuneDAC); nothing above means it
+        GateMethodPulse = Internal, // internally timed gate pulse (SacqToronadoFreqCountGenerator)
+        Disabled = None, VideoDemod = Video, // SigAcq names (ToronadoGate, SacqToronadoIQGenerator)
+        FreeRun = None, // names SweptBucketsPolicy/SignalPathRole use
+        none = None, Softgate = Software, // Synthesizer, VCOSynthesizer
+        Backup = 100, Analog, TG, ShortGateSegment2, Latching, BandPass, // LO gate methods of the synthesizers that nothing above means; values chosen
+        Gated = LO, // the gated-LO sweep SweptBucketsPolicy names
+        SSM = 1200, SingleSweep = SSM, // single sweep mode of the synthesizer gate (SignalPathRole, CrusherPretuneDAC); nothing above means it
     };
 
     /// <summary>
@@ -971,13 +971,13 @@ namespace PelraRel.Physics
         /// By position, PxiTrig0 is 14, PxiTrig7 21 and ProtocolEvent2 28.
         /// </summary>
         None = 0, Line, Video, ExtFront, ExtRear, RFBurst, Period, TV, CPU, WBBurst, QUAVIRIXSource, ProtocolChanDetection, ProtocolFrameDataAligned, ProtocolEvent, PxiTrig0, PxiTrig1, PxiTrig2, PxiTrig3, PxiTrig4, PxiTrig5, PxiTrig6, PxiTrig7, ProtocolEventPusch, ProtocolEventPucch, ProtocolEventPrach, ProtocolEventSRS, ProtocolEventBadCRC, ProtocolEvent1, ProtocolEvent2,
-        GateSourceTrigger = CPU, // gate started by software once the trigger is verified (024 SacqToronadoFreqCountGenerator)
-        OutputA = None, Disabled = None, CpuControl = CPU, Frame = Period, BurstCarrier = RFBurst, External1 = ExtFront, External2 = ExtRear, Magnitude = Video, // 024 SigAcq names (SacqGateConfig, ToronadoGate)
-        ASGen = 1000, DebugPortJ3j4 = 1001, DebugPortJ3 = 1002, DebugPortJ2 = 1003, DebugPortJ1 = 1004, DebugPortJ0 = 1005, BlockingTrigInDPort4 = 1006, BlockingTrigInDPort3 = 1007, WBBurstTrig = 1008, // gate sources nothing else means (024 ToronadoGate); values chosen, DebugPortJ3j4..WBBurstTrig consecutive as ToronadoGate needs
-        FRAME_TRIGGER = Frame, // 024 SAAifSignalRouteLite
-        ZspanGate = 1100, // zero-span gate (024 SAAifSignalRouteEconUW); value chosen
-        Internal = CPU, // the internally (CPU) timed gate (026 SweptBucketsPolicy)
-        Immediate = None, // no gating: the program (045) sets it as the base setting
+        GateSourceTrigger = CPU, // gate started by software once the trigger is verified (SacqToronadoFreqCountGenerator)
+        OutputA = None, Disabled = None, CpuControl = CPU, Frame = Period, BurstCarrier = RFBurst, External1 = ExtFront, External2 = ExtRear, Magnitude = Video, // SigAcq names (SacqGateConfig, ToronadoGate)
+        ASGen = 1000, DebugPortJ3j4 = 1001, DebugPortJ3 = 1002, DebugPortJ2 = 1003, DebugPortJ1 = 1004, DebugPortJ0 = 1005, BlockingTrigInDPort4 = 1006, BlockingTrigInDPort3 = 1007, WBBurstTrig = 1008, // gate sources nothing else means (ToronadoGate); values chosen, DebugPortJ3j4..WBBurstTrig consecutive as ToronadoGate needs
+        FRAME_TRIGGER = Frame, // SAAifSignalRouteLite
+        ZspanGate = 1100, // zero-span gate (SAAifSignalRouteEconUW); value chosen
+        Internal = CPU, // the internally (CPU) timed gate (SweptBucketsPolicy)
+        Immediate = None, // no gating: the program sets it as the base setting
     };
 
     /// <summary>
@@ -993,10 +993,10 @@ namespace PelraRel.Physics
         /// Specifies a controlled slice of time that can start on a selected edge and stop on an adjacent one.
         /// </summary>
         Level,
-        Fractional, SAcq, Pulse, // gate types the HADS LO segments (024) name
-        Internal = Level, // internal gate: level gating (024 ToronadoGate)
-        EdgeTriggered = Edge, LevelTriggered = Level, // 024 VCOSynthesizer
-        Positive = 100, Negative, Backup, Ungated, Trigger, Straddle, Standard, NoType, Gate, // gate types the 024 synthesizers and 026 SweptBucketsPolicy name that nothing above means; values chosen
+        Fractional, SAcq, Pulse, // gate types the HADS LO segments name
+        Internal = Level, // internal gate: level gating (ToronadoGate)
+        EdgeTriggered = Edge, LevelTriggered = Level, // VCOSynthesizer
+        Positive = 100, Negative, Backup, Ungated, Trigger, Straddle, Standard, NoType, Gate, // gate types the synthesizers and SweptBucketsPolicy name that nothing above means; values chosen
     };
 
     /// <summary>
@@ -1008,7 +1008,7 @@ namespace PelraRel.Physics
         /// Custom is 0 and All is 4.
         /// </summary>
         Custom = 0, Default, HighGain, LowGain, All,
-        Dynamic = Custom, // ranging over start/stop/step values (003 comb calibration tables)
+        Dynamic = Custom, // ranging over start/stop/step values (comb calibration tables)
     };
 
     /// <summary>
@@ -1020,10 +1020,10 @@ namespace PelraRel.Physics
         /// InternalSaFe is 0, ExternalMixerIF 1 and IFMuxInOff 2.
         /// </summary>
         InternalSaFe = 0, ExternalMixerIF, IFMuxInOff,
-        Normal = InternalSaFe, LinearInput = InternalSaFe, SwitchPath = InternalSaFe, // the internal front end IF (024 IFMuxSignalRoute, SAFecSignalRoute*)
+        Normal = InternalSaFe, LinearInput = InternalSaFe, SwitchPath = InternalSaFe, // the internal front end IF (IFMuxSignalRoute, SAFecSignalRoute*)
         AltIn = ExternalMixerIF, // the alternate (external mixer) input
         DirectIn = 3, NoiseInput = 4, T_RFIO = 5, HighSpeedIFFilter = 6, // mux inputs nothing above means; codes chosen
-        InvalidIFMuxInput = -1, // none chosen yet (024 FESignalRouteConfig); value chosen
+        InvalidIFMuxInput = -1, // none chosen yet (FESignalRouteConfig); value chosen
     };
 
     /// <summary>
@@ -1035,9 +1035,9 @@ namespace PelraRel.Physics
         /// NarrowBandOut is 0, WideBandOut 1 and IFMuxOutOff 2.
         /// </summary>
         NarrowBandOut = 0, WideBandOut, IFMuxOutOff,
-        NormalNominalIF = NarrowBandOut, AlternateWBIF = WideBandOut, // 024 IFMuxSignalRoute
+        NormalNominalIF = NarrowBandOut, AlternateWBIF = WideBandOut, // IFMuxSignalRoute
         Minimum = 3, // the alternate narrow IF output; code chosen
-        InvalidIFMuxOutput = -1, // none chosen yet (024 FESignalRouteConfig); value chosen
+        InvalidIFMuxOutput = -1, // none chosen yet (FESignalRouteConfig); value chosen
     };
 
     /// <summary>
@@ -1049,7 +1049,7 @@ namespace PelraRel.Physics
         /// Off is 0 and Reserved is 3.
         /// </summary>
         Off = 0, Trig1, Trig2, Reserved,
-        IF = Trig1, Log = Trig2, // the RF burst trigger taken from the IF or the log detector (024 IFMuxSignalRoute); chosen
+        IF = Trig1, Log = Trig2, // the RF burst trigger taken from the IF or the log detector (IFMuxSignalRoute); chosen
     };
 
     /// <summary>
@@ -1061,19 +1061,19 @@ namespace PelraRel.Physics
         /// By position, DIF10MHz is 4 and DirectIF is 8.
         /// </summary>
         AutoIF = 0, NarrowBandIF, WideBandIF, MediumBandIF, DIF10MHz, DIF25MHz, AuxiliaryWideBandIF, ExternalWideBandIF, DirectIF,
-        Zero, Unknown, SAW, If250, If250Low, If10p7, If322p4, If322p15, // IF paths the flatness cal files (003) key on
-        Wideband65, IFCoarse, ClassicNarrow, Vid, UWB160RL, UWB320RL, OneGHzWideIFLowSideBand, IFVideo, IFNarrow, IFFull, LogPWR, RF_7TO12GHZ, // IF paths the gain compensators (024) key on
-        aif, AlternateNarrow, Analog, AuxHi, AuxWB, AuxWBand, BasebandEMC, BW100kHz, BW1MHz, BW3MHz, BW7MHz, BW7MHzCustomRBW, Dif10FM, DIF40, Dif40, DifferentialEMC, DIRECT, Direct, Div40, DualIF, DualWide_High, DualWide_Low, External321MHzRef, ExternalIF, FOURHUNDRED_AND_TWENTYONEMHZ24BIT_IF, FOURHUNDRED_AND_TWENTYONEMHZ_IF, FRA, Hi, HighestIF, hz300, IF1, IF_1_2K, IF_1_Bypass, IF_461, IF_A, IF_HRPSA00, IF_HRPSA08, IF_HRPSA30, IF_HRPSAToronadoIQ, IFDirect, IFEmc, IFWide, ILF1, ILF2, ILF3, ILF6, ILF7, ILF8, IQ, IQHC, Lo, LowNoiseNarrow, Medium, MedLow, MidBand, Narrow, NarrowBand, NarrowbandIF, NarrowLow, NarrowLow_BWExt, NarrowLow_BWExt_Bypass, NarrowLow_Bypass, NOM_BW, None, Normal, NORMAL, Primary, SecondWide, SED, SlaveBurstFFTMb, SpectralAnalysisBypass, Standard, StandardNarrow, SuperNarrow, SweptIF, SweptLNB, TDS, UnConfigured, VideoOut, WB, WBIF, Wide, WideBand, WideLow, WideLow_BWExt, WideLow_Bypass, WideNarrow, WindowingHi, Zero20M, Zero300MDirect, Zero40KDirect, ZeroSpan, ZSPAN_0, // IF paths the HADS hardware objects (024) name
-        RF_1TO6GHZ, // ADC capture IF types of 024 SacqToronadoAdcGenerator; nothing else means them
+        Zero, Unknown, SAW, If250, If250Low, If10p7, If322p4, If322p15, // IF paths the flatness cal files key on
+        Wideband65, IFCoarse, ClassicNarrow, Vid, UWB160RL, UWB320RL, OneGHzWideIFLowSideBand, IFVideo, IFNarrow, IFFull, LogPWR, RF_7TO12GHZ, // IF paths the gain compensators key on
+        aif, AlternateNarrow, Analog, AuxHi, AuxWB, AuxWBand, BasebandEMC, BW100kHz, BW1MHz, BW3MHz, BW7MHz, BW7MHzCustomRBW, Dif10FM, DIF40, Dif40, DifferentialEMC, DIRECT, Direct, Div40, DualIF, DualWide_High, DualWide_Low, External321MHzRef, ExternalIF, FOURHUNDRED_AND_TWENTYONEMHZ24BIT_IF, FOURHUNDRED_AND_TWENTYONEMHZ_IF, FRA, Hi, HighestIF, hz300, IF1, IF_1_2K, IF_1_Bypass, IF_461, IF_A, IF_HRPSA00, IF_HRPSA08, IF_HRPSA30, IF_HRPSAToronadoIQ, IFDirect, IFEmc, IFWide, ILF1, ILF2, ILF3, ILF6, ILF7, ILF8, IQ, IQHC, Lo, LowNoiseNarrow, Medium, MedLow, MidBand, Narrow, NarrowBand, NarrowbandIF, NarrowLow, NarrowLow_BWExt, NarrowLow_BWExt_Bypass, NarrowLow_Bypass, NOM_BW, None, Normal, NORMAL, Primary, SecondWide, SED, SlaveBurstFFTMb, SpectralAnalysisBypass, Standard, StandardNarrow, SuperNarrow, SweptIF, SweptLNB, TDS, UnConfigured, VideoOut, WB, WBIF, Wide, WideBand, WideLow, WideLow_BWExt, WideLow_Bypass, WideNarrow, WindowingHi, Zero20M, Zero300MDirect, Zero40KDirect, ZeroSpan, ZSPAN_0, // IF paths the HADS hardware objects name
+        RF_1TO6GHZ, // ADC capture IF types of SacqToronadoAdcGenerator; nothing else means them
         RF_1TO6GHZ_1X,
         RF_1TO6GHZ_EXT,
         BASEBAND_NARROW,
         BASEBAND_WIDE,
-        LuMax50, // the high-speed IF filter / direct conversion path (024 SAFecSignalRoute); nothing else means it
-        // RF preselector LO nulling IF paths (024 RFPreselLONullingValue): the 2.1 and 2.2 GHz IFs with their 1.2 MHz
+        LuMax50, // the high-speed IF filter / direct conversion path (SAFecSignalRoute); nothing else means it
+        // RF preselector LO nulling IF paths (RFPreselLONullingValue): the 2.1 and 2.2 GHz IFs with their 1.2 MHz
         // and 182 kHz filters, the 21.4 MHz and 321.4 MHz IFs and a variable IF; nothing else means them.
         IF_2_1e9_1_2Mhz, IF_2_1e9_182Khz, IF_2pt2e9_1_2Mhz, IF_2pt2e9_182Khz, IF_21pt4e6, IF_321pt4e6, Variable,
-        StandardWide, ArbitrateStandardWide, ExtendedWide, ALLPurpose, NB, NB_EX, WB_DD, FlexIFBW, MB, BC21, FC21, CENTER_IF, SignalID, // IF types 026 SignalPathRole/AnticPhysicsPlatform/PreviewSweepParameters name; nothing above means them (AnticPhysicsPlatform keys a dictionary on them, so they stay distinct)
+        StandardWide, ArbitrateStandardWide, ExtendedWide, ALLPurpose, NB, NB_EX, WB_DD, FlexIFBW, MB, BC21, FC21, CENTER_IF, SignalID, // IF types SignalPathRole/AnticPhysicsPlatform/PreviewSweepParameters name; nothing above means them (AnticPhysicsPlatform keys a dictionary on them, so they stay distinct)
     };
 
     /// <summary>
@@ -1096,7 +1096,7 @@ namespace PelraRel.Physics
         /// Off is 0, IQStreaming 1 and TestPattern 2.
         /// </summary>
         Off = 0, IQStreaming, TestPattern,
-        Disabled = Off, // 024 SacqIQConfig
+        Disabled = Off, // SacqIQConfig
     };
 
     /// <summary>
@@ -1112,8 +1112,8 @@ namespace PelraRel.Physics
         LOShift,
         EnhancedImageShift, 
         EnhancedLOShift,
-        NotEnabled = Off, SinglePeakPreservAutoIF = LOShift, MultiPeakProgAutoIF = EnhancedLOShift, PreselectedPeakPreservAutoIF = ImageShift, EnhancedMultiPeakProgAutoIF = EnhancedImageShift, // 024 SoftwarePreselectionConfig: the image-shifting modes are the *ImageShift ones, the multi-peak (enhanced) modes the Enhanced* ones
-        OFF = Off, // names 026 SweptBucketsPolicy/SignalPathRole use
+        NotEnabled = Off, SinglePeakPreservAutoIF = LOShift, MultiPeakProgAutoIF = EnhancedLOShift, PreselectedPeakPreservAutoIF = ImageShift, EnhancedMultiPeakProgAutoIF = EnhancedImageShift, // SoftwarePreselectionConfig: the image-shifting modes are the *ImageShift ones, the multi-peak (enhanced) modes the Enhanced* ones
+        OFF = Off, // names SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -1130,7 +1130,7 @@ namespace PelraRel.Physics
         MaxHold = 0x02,
         MinHold = 0x04,
         Average = 0x08,
-        Normal = 0x10, Positive = 0x20, Negative = 0x40, Sample = 0x80, // detector traces the program (045 CPAAnalyzerManager) keys client buffers by; nothing above means them, values chosen
+        Normal = 0x10, Positive = 0x20, Negative = 0x40, Sample = 0x80, // detector traces the program (CPAAnalyzerManager) keys client buffers by; nothing above means them, values chosen
     };
 
     /// <summary>
@@ -1148,26 +1148,26 @@ namespace PelraRel.Physics
         NineNineTwoTwoPtFive = 3,
         Custom = 4,
         /// <summary>
-        /// Shifts the HADS preselection and sweep segments (024) name: the alternate mixer input
+        /// Shifts the HADS preselection and sweep segments name: the alternate mixer input
         /// and 4825.0 MHz.
         /// </summary>
         AlternateMixerInput,
         FourEightTwoFiveZero,
-        OffsetNone = None, Default = None, // 024 FESignalRouteConfig, VWCarrierHopRam
-        Plus3225MHzSide = ThreeTwentyTwoPtFive, ImageShift_3_225GHz = ThreeTwentyTwoPtFive, Shift300MHz = ThreeTwentyTwoPtFive, // the 322.5 MHz shift (024 IFMux/MoMux/SAFec routes)
-        ImageShift_99_225GHz = NineNineTwoTwoPtFive, // the 992.25 MHz shift (024 MoMuxSignalRoute)
-        Minus3225MHzSide = 1100, Alternate6225MHz = 1101, Image3 = Alternate6225MHz, // shifts nothing above means (024 IFMux/VW routes); values chosen
-        none = None, ImageShiftOffDefault = None, // 024 names of no image shift
-        IFFrequency = Custom, // shift by a given frequency (024 ExternalCombCalibrationStateComparer)
+        OffsetNone = None, Default = None, // FESignalRouteConfig, VWCarrierHopRam
+        Plus3225MHzSide = ThreeTwentyTwoPtFive, ImageShift_3_225GHz = ThreeTwentyTwoPtFive, Shift300MHz = ThreeTwentyTwoPtFive, // the 322.5 MHz shift (IFMux/MoMux/SAFec routes)
+        ImageShift_99_225GHz = NineNineTwoTwoPtFive, // the 992.25 MHz shift (MoMuxSignalRoute)
+        Minus3225MHzSide = 1100, Alternate6225MHz = 1101, Image3 = Alternate6225MHz, // shifts nothing above means (IFMux/VW routes); values chosen
+        none = None, ImageShiftOffDefault = None, // names of no image shift
+        IFFrequency = Custom, // shift by a given frequency (ExternalCombCalibrationStateComparer)
         Set322MHz = ThreeTwentyTwoPtFive, // as UserSweepTypeEnum.Set322MHz
         Set25MHz = 7, SetSweep0 = 8, // the 25 MHz and 0 Hz image shift sweeps of FreqRespCompensator; nothing above means them
-        IF = FirstIF, LO = AlternateMixerInput, // 024 HWCapabilitiesContainer: the IF and LO image shift types
+        IF = FirstIF, LO = AlternateMixerInput, // HWCapabilitiesContainer: the IF and LO image shift types
         Scarlet = 1110, MoMux = 1111, // the Scarlet and MoMux image shift types of HWCapabilitiesContainer; nothing above means them, values chosen
-        CGCWidth = 1121, TwiceCGCWidth = 1122, ThreeTimesCGCWidth = 1123, // shifts of one, two and three CGC widths: the 1XGC/2XGC/3XGC wideband rows of 024 LowNoiseSAGainCompensator; nothing above means them, values chosen
-        NO_SHIFT = None, // names 026 SweptBucketsPolicy/SignalPathRole use
-        YTO_A = 1130, YTO_C = 1131, YTO_D = 1132, // the YTO band A/C/D factor tables of 024 DDSSynthesizer; nothing above means them, values chosen
-        _322_5_MHz = ThreeTwentyTwoPtFive, _992_25_MHz = NineNineTwoTwoPtFive, _485_MHz = AlternateMixerInput, // 024 VDubbyaMultiplier: its shift->mixer state switch pairs these as SoftwarePreselectionConfig pairs ThreeTwentyTwoPtFive/NineNineTwoTwoPtFive/AlternateMixerInput
-        Auto = 1102, BEST_SETTING = 1103, COMB_MOD = 1104, // 026 Roles image shift choices nothing above means; values chosen
+        CGCWidth = 1121, TwiceCGCWidth = 1122, ThreeTimesCGCWidth = 1123, // shifts of one, two and three CGC widths: the 1XGC/2XGC/3XGC wideband rows of LowNoiseSAGainCompensator; nothing above means them, values chosen
+        NO_SHIFT = None, // names SweptBucketsPolicy/SignalPathRole use
+        YTO_A = 1130, YTO_C = 1131, YTO_D = 1132, // the YTO band A/C/D factor tables of DDSSynthesizer; nothing above means them, values chosen
+        _322_5_MHz = ThreeTwentyTwoPtFive, _992_25_MHz = NineNineTwoTwoPtFive, _485_MHz = AlternateMixerInput, // VDubbyaMultiplier: its shift->mixer state switch pairs these as SoftwarePreselectionConfig pairs ThreeTwentyTwoPtFive/NineNineTwoTwoPtFive/AlternateMixerInput
+        Auto = 1102, BEST_SETTING = 1103, COMB_MOD = 1104, // Roles image shift choices nothing above means; values chosen
     }
     ;
 
@@ -1181,7 +1181,7 @@ namespace PelraRel.Physics
         /// </summary>
         GRO = 0, FLO,
         EMI_FILTER = GRO, // RFPreselInputControl: earth through the EMI filter
-        NONE = 2, // not set (026 SignalPathConfiguration); value chosen
+        NONE = 2, // not set (SignalPathConfiguration); value chosen
     };
 
     /// <summary>
@@ -1194,7 +1194,7 @@ namespace PelraRel.Physics
         /// </summary>
         Normal = 0, High_Z,
         CM_INJECTION = Normal, CM_MEASUREMENT = High_Z, // RFPreselInputControl names
-        None = 2, // not set (026 SignalPathConfiguration); value chosen
+        None = 2, // not set (SignalPathConfiguration); value chosen
     };
 
     /// <summary>
@@ -1207,7 +1207,7 @@ namespace PelraRel.Physics
         /// </summary>
         OFF = 0, TWOP, FOURP, ESH3Z5, ESH2Z5, ENV4200, ENV216,
         NONE = OFF, IEEE_L1_L2 = TWOP, // RFPreselInputControl names: no LISN, the two-line LISN
-        None = OFF, // names 026 SweptBucketsPolicy/SignalPathRole use
+        None = OFF, // names SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -1220,7 +1220,7 @@ namespace PelraRel.Physics
         /// </summary>
         Input = 0, Output,
         ELECTRICAL = Output, // RFPreselInputControl: the port drives the LISN lines
-        Uninitialized = -1, // not set (026 SignalPathConfiguration); value chosen
+        Uninitialized = -1, // not set (SignalPathConfiguration); value chosen
     };
 
     /// <summary>
@@ -1233,12 +1233,12 @@ namespace PelraRel.Physics
         /// type is SLN.
         /// </summary>
         SLN, SLW, DLN, DLW, SLM, LNW, FLL, WBM, WBW, XO, CIA, SLO, DLM,
-        Ultra, UltraA, Fast, Res, I, X, Value, DdsSrN, DdsSrC, DdsSrV, DdsSrW, DdsSrB, DdsSrX, // LO modes the HADS synthesizers (024) name
+        Ultra, UltraA, Fast, Res, I, X, Value, DdsSrN, DdsSrC, DdsSrV, DdsSrW, DdsSrB, DdsSrX, // LO modes the HADS synthesizers name
         Fundamental, YTFSingle, YTFMulti, Normal = SLN, PResel = YTFMulti + 2, NormalPhaseNoise, DerivedLoFast, NormalNoDither, External, FixedYIG, LNPLL, LockNone, Tek, WCB,
         DefaultLOMode = SLN,
-        CW = Normal, // fixed (continuous wave) tune of one LO frequency, as the LO alignments tune (026 Alignment): the synthesizer's normal (narrow) single loop
-        CW_MODE = CW, // 024 DoubleVCOSynthesizerCubeRev1
-        // LO modes of the 024 synthesizer families (Wallaby VCO, Crusher, DDS, YTO, double VCO) that nothing above means; values chosen, from 100.
+        CW = Normal, // fixed (continuous wave) tune of one LO frequency, as the LO alignments tune (Alignment): the synthesizer's normal (narrow) single loop
+        CW_MODE = CW, // DoubleVCOSynthesizerCubeRev1
+        // LO modes of the synthesizer families (Wallaby VCO, Crusher, DDS, YTO, double VCO) that nothing above means; values chosen, from 100.
         // The VCO synthesizer's loop modes are the request's single/dual loop modes under the loop controller's names (it
         // takes the request's mode into its segments): narrow = SE, wide = AF (single loop) / CF (dual loop).
         SingleLoopSE = SLN, SingleLoopAF = SLW, DualLoopSE = DLN, DualLoopCF = DLW,
@@ -1249,8 +1249,8 @@ namespace PelraRel.Physics
         YIG, FullSweep, FullSweepNoACQS, FractionalN, FractionalNTimeout, Fixed, FixedTimeout, SubSweep, SubSweepNoACQS, MixedNormal, MixedExternal, // DDS synthesizers
         UpConvert, DownConvert, LowSide, HighSide, // double-VCO synthesizers
         WBPLLN, // DDS wideband PLL narrow (DDSSynthesizerRev0); chosen after HighSide
-        JumpToFastBand0, JumpToFastBand1, MMW_BloomingtonJumpToFastBand0, MMW_BloomingtonJumpToFastBand1, EMC_BAND_Switch_Harmonic, EMC_YTF_Harmonic, EMITGHarmonicAugust2015, TG_Harmonic_IF_19to26GHz, TG_Harmonic_IF_26to50GHz, r_LockMode, // LO modes 026 SweptBucketsPolicy/PreviewSweepParameters name; nothing above means them
-        ForceLO = SingleLoopAF, // the program's (045) IQ capture name: one fixed LO tune, the loop mode the VCO synthesizer's own fixed Tune(centerFrequency) uses
+        JumpToFastBand0, JumpToFastBand1, MMW_BloomingtonJumpToFastBand0, MMW_BloomingtonJumpToFastBand1, EMC_BAND_Switch_Harmonic, EMC_YTF_Harmonic, EMITGHarmonicAugust2015, TG_Harmonic_IF_19to26GHz, TG_Harmonic_IF_26to50GHz, r_LockMode, // LO modes SweptBucketsPolicy/PreviewSweepParameters name; nothing above means them
+        ForceLO = SingleLoopAF, // the program's IQ capture name: one fixed LO tune, the loop mode the VCO synthesizer's own fixed Tune(centerFrequency) uses
     };
         
     /// <summary>
@@ -1318,7 +1318,7 @@ namespace PelraRel.Physics
     public enum ParkLOMode
     {
         Off = 0, DefaultFrequency, UserFrequency,
-        PRLONormalLO = Off, PRLOCenter = DefaultFrequency, // names 026 SweptBucketsPolicy/SignalPathRole use
+        PRLONormalLO = Off, PRLOCenter = DefaultFrequency, // names SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -1331,10 +1331,10 @@ namespace PelraRel.Physics
         /// ones GateSource uses for the same names.
         /// </summary>
         None = 0, ExtFront, ExtRear, RFBurst, Video, WBBurst, Ext3, Ext4, PxiTrig0, PxiTrig1, PxiTrig2, PxiTrig3, PxiTrig4, PxiTrig5, PxiTrig6, PxiTrig7, QUAVIRIXSource,
-        External1 = ExtFront, External2 = ExtRear, ExternalTrigger1 = ExtFront, ExternalTrigger2 = ExtRear, BurstCarrier = RFBurst, AnalogIfTrigger = RFBurst, RFBURST = RFBurst, Magnitude = Video, VIDEO = Video, CardTrig2_Line0 = PxiTrig0, CardTrig2_Line7 = PxiTrig7, // 024 SigAcq names (ToronadoGate, DifTrigger*, ToronadoWideBandIQCreator)
-        CurrentCardCage = 1000, LineSync = 1001, LINE = LineSync, LimScalerTrig0 = 1002, LimScalerTrig1 = 1003, LimScalerTrig2 = 1004, LimScalerTrig3 = 1005, LimScalerTrig4 = 1006, LimScalerTrig5 = 1007, LimScalerTrig6 = 1008, LimScalerTrig7 = 1009, PT1000US = 1010, MSEC = 1011, IFEXTERN = 1012, IF = 1013, ANALOGVIDEO = 1014, // sync sources nothing else means (024 SigAcq); values chosen, LimScalerTrig0..7 consecutive as ToronadoGate needs
-        FRAME_TRIGGER = 1100, Zspan = 1101, // frame / zero-span sync (024 SAAifSignalRouteLite/EconUW); nothing above means them; values chosen
-        PERIOD_TRIG_SYNC_SOURCE_NONE = None, // 024 HADS_API SigAcqTriggerParms
+        External1 = ExtFront, External2 = ExtRear, ExternalTrigger1 = ExtFront, ExternalTrigger2 = ExtRear, BurstCarrier = RFBurst, AnalogIfTrigger = RFBurst, RFBURST = RFBurst, Magnitude = Video, VIDEO = Video, CardTrig2_Line0 = PxiTrig0, CardTrig2_Line7 = PxiTrig7, // SigAcq names (ToronadoGate, DifTrigger*, ToronadoWideBandIQCreator)
+        CurrentCardCage = 1000, LineSync = 1001, LINE = LineSync, LimScalerTrig0 = 1002, LimScalerTrig1 = 1003, LimScalerTrig2 = 1004, LimScalerTrig3 = 1005, LimScalerTrig4 = 1006, LimScalerTrig5 = 1007, LimScalerTrig6 = 1008, LimScalerTrig7 = 1009, PT1000US = 1010, MSEC = 1011, IFEXTERN = 1012, IF = 1013, ANALOGVIDEO = 1014, // sync sources nothing else means (SigAcq); values chosen, LimScalerTrig0..7 consecutive as ToronadoGate needs
+        FRAME_TRIGGER = 1100, Zspan = 1101, // frame / zero-span sync (SAAifSignalRouteLite/EconUW); nothing above means them; values chosen
+        PERIOD_TRIG_SYNC_SOURCE_NONE = None, // HADS_API SigAcqTriggerParms
     };
 
     /// <summary>
@@ -1361,7 +1361,7 @@ namespace PelraRel.Physics
     public enum PowerMeasurementMethod
     {
         HardwareFFT = 0, PowerAccumulation, SoftwareFFT,
-        RRC, // root-raised-cosine channel filtering of the IQ capture (024 SacqPowerConfig)
+        RRC, // root-raised-cosine channel filtering of the IQ capture (SacqPowerConfig)
     }
 
     /// <summary>
@@ -1373,8 +1373,8 @@ namespace PelraRel.Physics
         /// BandPower is 0 and OccupiedBandwidth is 5.
         /// </summary>
         BandPower = 0, BandDensity, PeakPower, PeakFrequency, XdBBandwidth, OccupiedBandwidth,
-        PowerSummedChannelPowerBandwidth1 = BandPower, // 024 BoxCarChannelFilterWeights: channel power summed over the bandwidth
-        PowerMinusOne = 6, // edge-weighted power functions of 024 BoxCarChannelFilterWeights; nothing else means them
+        PowerSummedChannelPowerBandwidth1 = BandPower, // BoxCarChannelFilterWeights: channel power summed over the bandwidth
+        PowerMinusOne = 6, // edge-weighted power functions of BoxCarChannelFilterWeights; nothing else means them
         SignalTransformSingle = 7,
     }
 
@@ -1420,15 +1420,15 @@ namespace PelraRel.Physics
         /// Configuration of clipped preamp bypass with mixer bypass to improve noise floor for high throughput uses.
         /// </summary>   
         MaxGain,
-        Enabled = Full, NCP = Off, // 024 PAASwitchingGain: preamp route on / no preamp
-        LOBand = Low, // 024 Synthesizer: the preamp that covers the low band only (standard mode)
-        PreampBypass = Off, NoPreAmp = Off, LowNoisePreampBypass_FrontEndPreampBypass = Off, // 024 FESignalRouteConfig, BandPathHashKey, SAFecSignalRoute
+        Enabled = Full, NCP = Off, // PAASwitchingGain: preamp route on / no preamp
+        LOBand = Low, // Synthesizer: the preamp that covers the low band only (standard mode)
+        PreampBypass = Off, NoPreAmp = Off, LowNoisePreampBypass_FrontEndPreampBypass = Off, // FESignalRouteConfig, BandPathHashKey, SAFecSignalRoute
         SingleFrontEndPreamp = Low, ILow_Band = Low, ILow_and_Med_Band = Full,
         LowNoisePreamp_FrontEndPreampBypass = LowNoise, LowNoisePreamp_FrontEndPreamp = LowNoiseAndFrontEnd, RFPreAmpOnlyToOutput = MaxGain,
-        SingleLowNoisePreamp = 1100, // low-noise preamp straight to the output, main preamp bypassed (024 SAFecSignalRoute); value chosen
-        High = Full, HighLowNoise = LowNoiseAndFrontEnd, LowNoiseAndHighGain = LowNoiseAndFrontEnd, HighByPassSwitch = 1101, Auto = 1102, UltraBroadband = 1103, DoubleLow = 1104, // 026 CompensatorConfiguration/SignalPathRole: High = the full-range preamp, HighLowNoise/LowNoiseAndHighGain = low-noise plus preamp; the others new, values chosen
-        None = Off, // no preamp (026 SignalPathRole)
-        On = Full, // 026 RadiatedAmplitudeAlgorithmRev4: preamp on (the full-range preamp, as Enabled)
+        SingleLowNoisePreamp = 1100, // low-noise preamp straight to the output, main preamp bypassed (SAFecSignalRoute); value chosen
+        High = Full, HighLowNoise = LowNoiseAndFrontEnd, LowNoiseAndHighGain = LowNoiseAndFrontEnd, HighByPassSwitch = 1101, Auto = 1102, UltraBroadband = 1103, DoubleLow = 1104, // CompensatorConfiguration/SignalPathRole: High = the full-range preamp, HighLowNoise/LowNoiseAndHighGain = low-noise plus preamp; the others new, values chosen
+        None = Off, // no preamp (SignalPathRole)
+        On = Full, // RadiatedAmplitudeAlgorithmRev4: preamp on (the full-range preamp, as Enabled)
     };
 
     /// <summary>
@@ -1437,11 +1437,11 @@ namespace PelraRel.Physics
     public enum RBWType
     {
         Gaussian = 0, FlatTop, Custom,
-        RBW_Standard = Gaussian, // 024 NoiseCorrectionCompensatorParams default
-        GAUSSIAN = Gaussian, // 024 SAAifSignalRoute
-        EMC = 1100, EXCL_MARKER = 1101, // EMC and marker-excluded filter shapes (024 SAAifSignalRoute); nothing above means them; values chosen
-        RBW_Gaussian = Gaussian, // names 026 SweptBucketsPolicy/SignalPathRole use
-        RBW_Blackman = 1102, RBW_Hanning = 1103, // window RBW shapes (026 AnalogDemodRole); nothing above means them, values chosen
+        RBW_Standard = Gaussian, // NoiseCorrectionCompensatorParams default
+        GAUSSIAN = Gaussian, // SAAifSignalRoute
+        EMC = 1100, EXCL_MARKER = 1101, // EMC and marker-excluded filter shapes (SAAifSignalRoute); nothing above means them; values chosen
+        RBW_Gaussian = Gaussian, // names SweptBucketsPolicy/SignalPathRole use
+        RBW_Blackman = 1102, RBW_Hanning = 1103, // window RBW shapes (AnalogDemodRole); nothing above means them, values chosen
     }
 
     /// <summary>
@@ -1453,8 +1453,8 @@ namespace PelraRel.Physics
         RfPreselFilter0Series,
         RfPreselFilter100Series,
         RfPreselFilter200Series,
-        None = RFPreselFilterInvalid, Y = RfPreselFilter200Series, X = RfPreselFilter100Series, UEP_Old = RfPreselFilter0Series, // 024 HWCapabilitiesContainer (COND2xx / COND1xx / COND0-99 filters)
-        Band = RfPreselFilter0Series, Band_Rev2 = RfPreselFilter100Series, Band_Rev3 = RfPreselFilter200Series, // 026 SweptBucketsPolicy: the first, second and third filter series
+        None = RFPreselFilterInvalid, Y = RfPreselFilter200Series, X = RfPreselFilter100Series, UEP_Old = RfPreselFilter0Series, // HWCapabilitiesContainer (COND2xx / COND1xx / COND0-99 filters)
+        Band = RfPreselFilter0Series, Band_Rev2 = RfPreselFilter100Series, Band_Rev3 = RfPreselFilter200Series, // SweptBucketsPolicy: the first, second and third filter series
     }
 
     /// <summary>
@@ -1463,7 +1463,7 @@ namespace PelraRel.Physics
     public enum RFPresel_BandLockEnum
     {
         None = -1,
-        NoPreselFilterPath = None, // no RF preselector filter path (003 flatness keys)
+        NoPreselFilterPath = None, // no RF preselector filter path (flatness keys)
         RFPresel_UnDefined = None, INVALID = None, NotActive = None, Undefined = None, // "no band lock" as RFPreselectorRev1/Rev2/Rev3 and ConductedFilterControlRev3 name it
         ConductedThru20_2M = 0,
         ConductedThru2M_30M = 1,
@@ -1488,7 +1488,7 @@ namespace PelraRel.Physics
         RadiatedFreq2G_3G7 = 20,
         RadiatedThru30M_3G6 = 21,
         InputThru20_3G6 = 22,
-        BWInt1 = RadiatedThru30M_3G6, // 026 RadiatedAmplitudeAlgorithmRev4: the radiated through path the filter paths are measured against
+        BWInt1 = RadiatedThru30M_3G6, // RadiatedAmplitudeAlgorithmRev4: the radiated through path the filter paths are measured against
         FROM_WIDEBAND_INPUT = InputThru20_3G6, // the preselector input-thru path (RF1/RF2 input thru flatness in RFPreselFreqRespCompensator)
         ConductedFreq20_40K = 23,
         ConductedFreq2M_3M = 24,
@@ -1534,8 +1534,8 @@ namespace PelraRel.Physics
         /// The value 99 leaves a gap after 62, so numbers from 63 to 98 have no name.
         /// </summary>
         Bypass00_30M_Rev3 = 99,
-        B315M, B433M, B868M, B915M, B24G, B59G, B178G, B358G, // the radiated band filters RadiatedFilterControl (024) selects
-        // The names the RF preselector revisions (024 HADS) give these bands. Aliases come after the
+        B315M, B433M, B868M, B915M, B24G, B59G, B178G, B358G, // the radiated band filters RadiatedFilterControl selects
+        // The names the RF preselector revisions (HADS) give these bands. Aliases come after the
         // names above: RFPreselectorBand sorts a band as conducted/radiated/bypass by its first name.
         Band0 = 0, Band1 = 1, Band2 = 2, Band3 = 3, Band4 = 4, Band5 = 5, Band6 = 6, Band7 = 7, Band8 = 8, Band9 = 9, Band10 = 10, // RFPreselector, ConductedFilterControl: band by number
         Band11 = 11, Band12 = 12, Band13 = 13, Band14 = 14, Band15 = 15, Band16 = 16, Band17 = 17, Band18 = 18, Band19 = 19, Band20 = 20, Band21 = 21,
@@ -1579,7 +1579,7 @@ namespace PelraRel.Physics
         Band9_8to10_6GHz = RadiatedWidebandFreq30M_300M_Rev3, Band10_4to11_0GHz = RadiatedWidebandFreq300M_650M_Rev3, Band3_3to3_9GHz = RadiatedWidebandFreq650M_1000M_Rev3,
         BypassLowBand = 108, // ConductedFilterControl's low-path bypass (low filter latch code 2); nothing above means it
         BYPASS_BAND_LOCK_1555M_N_2400M = 109, // RFPreselectorRev2's through (bypass) band lock for 1555-2400 MHz; nothing above means it
-        // The cellular/UWB band locks of the band path hash keys (024 BandPathHashKey), in the order the keys
+        // The cellular/UWB band locks of the band path hash keys (BandPathHashKey), in the order the keys
         // list them; nothing above means them. Values chosen, from 200 (names with "Bypass" sort as bypass bands).
         Band_LTE10_0 = 200, Band_Cell850 = 201, Band_LTE12 = 202, Band_PCS19 = 203, Band_LTE2_B_25 = 204, Band_LTE3_B_1800 = 205,
         Band_LTE30Widea_2B_25B = 206, Band_LTE351721 = 207, Band_LTEB95_7_850_Dup = 208, Band_100MHz = 209, Band_LTE_U_100M_2A = 210, Band_LTE_U_1100MHz_3 = 211,
@@ -1598,7 +1598,7 @@ namespace PelraRel.Physics
         // RFPreselLONullingValue's duty-cycled locks of bands 0-5: they share their band's LO nulling filter but are
         // distinct locks; nothing above means them. Values chosen, from 300.
         eLockDutyBand0 = 300, eLockDutyBand1 = 301, eLockDutyBand2 = 302, eLockDutyBand3 = 303, eLockDutyBand4 = 304, eLockDutyBand5 = 305,
-        Rfp_NoLock = None, notBanded = None, RFPresel_NEGATIVEONE_Mask = None, Auto = None, Band1_direct_conversion = 321, Band2_direct_conversion = 322, Band3_direct_conversion = 323, Band4_direct_conversion = 324, Band5_direct_conversion = 325, Band6_direct_conversion = 326, Band7_direct_conversion = 327, Band8_direct_conversion = 328, Band9_direct_conversion = 329, Band10_direct_conversion = 330, Band11_direct_conversion = 331, Band12_direct_conversion = 332, Band13_direct_conversion = 333, Band14_direct_conversion = 334, Band15_direct_conversion = 335, Band16_direct_conversion = 336, Band17_direct_conversion = 337, Band18_direct_conversion = 338, Band19_direct_conversion = 339, Band20_direct_conversion = 340, Band3PlusB4 = 341, // 026 Roles: no band lock (-1); the direct conversion bands and Band3PlusB4 nothing above means, values chosen
+        Rfp_NoLock = None, notBanded = None, RFPresel_NEGATIVEONE_Mask = None, Auto = None, Band1_direct_conversion = 321, Band2_direct_conversion = 322, Band3_direct_conversion = 323, Band4_direct_conversion = 324, Band5_direct_conversion = 325, Band6_direct_conversion = 326, Band7_direct_conversion = 327, Band8_direct_conversion = 328, Band9_direct_conversion = 329, Band10_direct_conversion = 330, Band11_direct_conversion = 331, Band12_direct_conversion = 332, Band13_direct_conversion = 333, Band14_direct_conversion = 334, Band15_direct_conversion = 335, Band16_direct_conversion = 336, Band17_direct_conversion = 337, Band18_direct_conversion = 338, Band19_direct_conversion = 339, Band20_direct_conversion = 340, Band3PlusB4 = 341, // Roles: no band lock (-1); the direct conversion bands and Band3PlusB4 nothing above means, values chosen
     }
     ;
 
@@ -1611,7 +1611,7 @@ namespace PelraRel.Physics
         CalNoiseSource,
         Off,
         WideBandSynthesizer,
-        // The names the RF preselector revisions (024 HADS) give these routes: the cal switch opened
+        // The names the RF preselector revisions (HADS) give these routes: the cal switch opened
         // (DDS side) or closed (noise source), no cal signal (input through the filter), the WB synthesizer.
         Bypass = CalDDS, NoiseSource = CalNoiseSource, ToCalSignalSwitch = Off, // RFPreselector
         RFPresel_InputThrough = Off, // RFPreselectorRev1
@@ -1619,8 +1619,8 @@ namespace PelraRel.Physics
         InternalWB = WideBandSynthesizer, // RFPreselectorRev3
         RFPMCalPathRoutetoNoSigGen = CalDDS, RFPMCalPathRoutetoWBSG = WideBandSynthesizer, RFPMCalPathRoutetoOtherBand = Off, // RFPreselectorRev4 (DDS on / WB synthesizer on / both off)
         ExternalSource = 4, ExternalMixer = 5, // RFPreselectorRev3 external cal sources; nothing above means them
-        Ant = Off, RFPresel_CalPathNum_Mask = -1, // 026 Roles: the antenna input goes through the filter; no cal path set yet (-1, chosen)
-        Path1 = WideBandSynthesizer, // 026 RadiatedAmplitudeAlgorithmRev4: the cal path of its calibrator, the WB synthesizer
+        Ant = Off, RFPresel_CalPathNum_Mask = -1, // Roles: the antenna input goes through the filter; no cal path set yet (-1, chosen)
+        Path1 = WideBandSynthesizer, // RadiatedAmplitudeAlgorithmRev4: the cal path of its calibrator, the WB synthesizer
     };
 
     /// <summary>
@@ -1639,7 +1639,7 @@ namespace PelraRel.Physics
         HADS_0_30_7_23 = NotchFilter, // plus the 1.7-2.4 GHz notch filter (Band_16),
         HADS_3_0_30_0_1000 = WBTDSFilter, // wideband 30 MHz-1 GHz filters (Band_18..20),
         HADS_0_30_300_1000 = WBTDSAndNotchFilter, // both
-        StrongSignal = 4, getBandLock = 5, // 026 Roles: strong-signal filter and the filter taken from the band lock; nothing above means them
+        StrongSignal = 4, getBandLock = 5, // Roles: strong-signal filter and the filter taken from the band lock; nothing above means them
     }
 
     /// <summary>
@@ -1654,7 +1654,7 @@ namespace PelraRel.Physics
         RFPreselOption506 = 4,
         RFPreselOption503_504 = 5,
         RFPreselOption_Invalid = 6,
-        AP526_36 = RFPreselOption526, AP513 = RFPreselOption513_514, AP508 = RFPreselOption508, AP507 = RFPreselOption507, AP506 = RFPreselOption506, AP503_04 = RFPreselOption503_504, Not_Set = RFPreselOption_Invalid, // 024 VCOSynthesizer names
+        AP526_36 = RFPreselOption526, AP513 = RFPreselOption513_514, AP508 = RFPreselOption508, AP507 = RFPreselOption507, AP506 = RFPreselOption506, AP503_04 = RFPreselOption503_504, Not_Set = RFPreselOption_Invalid, // VCOSynthesizer names
     }
 
     /// <summary>
@@ -1671,7 +1671,7 @@ namespace PelraRel.Physics
     public enum SWPreselectedBandwidth
     {
         Narrow = 0, Wide,
-        Measurement = Narrow, WideBw = Wide, // names 026 SweptBucketsPolicy/SignalPathRole use
+        Measurement = Narrow, WideBw = Wide, // names SweptBucketsPolicy/SignalPathRole use
     }
 
     /// <summary>
@@ -1682,7 +1682,7 @@ namespace PelraRel.Physics
         Lin = 0, Log,
         LIN = Lin,
         LOG = Log,
-        dBm = Log, // 024 SigAcqBaseConfigs
+        dBm = Log, // SigAcqBaseConfigs
     }
 
     /// <summary>
@@ -1691,10 +1691,10 @@ namespace PelraRel.Physics
     public enum SharedCardCageTrigger
     {
         Off = 0, Trig1, Trig2,
-        SHARED_CC_SCC_NONE = Off, // 024 SharedTriggerManager names
+        SHARED_CC_SCC_NONE = Off, // SharedTriggerManager names
         SHARED_CC_SCC_TRIG1 = Trig1,
         SHARED_CC_SCC_TRIG2 = Trig2,
-        None = Off, CCT_None = Off, CardTrig1 = Trig1, CardTrig2 = Trig2, CUBE_DEBUG_PORT_J3 = 1000, // 024 SigAcq names (DifTrigger, SacqTriggerConfig, ToronadoGate); CUBE_DEBUG_PORT_J3: value chosen
+        None = Off, CCT_None = Off, CardTrig1 = Trig1, CardTrig2 = Trig2, CUBE_DEBUG_PORT_J3 = 1000, // SigAcq names (DifTrigger, SacqTriggerConfig, ToronadoGate); CUBE_DEBUG_PORT_J3: value chosen
     }
 
     /// <summary>
@@ -1707,7 +1707,7 @@ namespace PelraRel.Physics
         /// 300 Hz to 3.9 GHz for opt 503, 10 MHz to 7.1 GHz for opt 507 or 526.
         /// </summary>
         FpMainRf = 0,
-        Primary = FpMainRf, // the primary (main) RF input, as the flatness cal files (003) name it
+        Primary = FpMainRf, // the primary (main) RF input, as the flatness cal files name it
         /// <summary>
         /// Connect internal 50 MHz CW reference arm frequency.
         /// </summary>
@@ -1816,25 +1816,25 @@ namespace PelraRel.Physics
         PreSelectorRF2Input = FpMainRfPort2, IF_Rear = FpMainRfPort2, RFInput2 = FpMainRfPort2, // RF input 2 as RFPreselector, RFPreselectorRev3 and RFPreselectorRev4 name it
         RFIO1 = RFInputOutput1, RFIO2 = RFInputOutput2, // RFIOControl receiver inputs
         RFOutN = fromIFOut + 1, // RFIOControl's receiver input from the RF Out (N) path; nothing above means it
-        InvalidSignalInput = -1, // no input chosen yet (024 FESignalRoute default); value chosen
-        UserInput = FpMainRf, // the user (main RF) input (024 front-end signal routes)
-        ElectronicCal = ECal50MHzCW, ECalInput = ECal50MHzCW, ExternalCalibrator = ExternalCal, Noise = FpWideBandNoiseSource, // 024 SAFecSignalRoute(Economy)
-        RF50MHzCWCal = Fp50MHzCW, IF22pt5MHzCWCal = Fp22pt5MHzCOMB, // 024 SAAifSignalRouteCube cal inputs
+        InvalidSignalInput = -1, // no input chosen yet (FESignalRoute default); value chosen
+        UserInput = FpMainRf, // the user (main RF) input (front-end signal routes)
+        ElectronicCal = ECal50MHzCW, ECalInput = ECal50MHzCW, ExternalCalibrator = ExternalCal, Noise = FpWideBandNoiseSource, // SAFecSignalRoute(Economy)
+        RF50MHzCWCal = Fp50MHzCW, IF22pt5MHzCWCal = Fp22pt5MHzCOMB, // SAAifSignalRouteCube cal inputs
         // Inputs the 024 front-end/AIF signal routes name that nothing above means; values chosen, from 2000.
         IF50MHzCWCal = 2000, Cal, CalAmplitude, CalFlatness, Phasenoise, FilterShape, FirstFrequency, SecondFrequency, FourthFrequency, CWAccuracy,
         RFCalInput, RFCalFieldInput, RFCalPermInput, RFCalStatorInput, LowBandClose, RFCalBypassedInputs, ECalDiskInput, IFGRoutedInput, WBIP1Input,
         AnalogRFBypassInput, AnalogRFInput, AnalogIFInput, TurboHarmonicUpconvLowFreqsInput,
-        RF = FpMainRf, SignalInput_RF = FpMainRf, LowPort = FpMainRf, ExternalUSBMixer = FpMainRf, TwoPortExtMixerIF = FpMainRf, // the main RF input, where the external USB preamp sits (024 noise correction compensators)
-        RF2 = FpMainRfPort2, SecondInput = FpMainRfPort2, // RF input 2 (024 FreqRespCompensator, SAGainCompensator, ExternalCombCalibrationStateComparer)
+        RF = FpMainRf, SignalInput_RF = FpMainRf, LowPort = FpMainRf, ExternalUSBMixer = FpMainRf, TwoPortExtMixerIF = FpMainRf, // the main RF input, where the external USB preamp sits (noise correction compensators)
+        RF2 = FpMainRfPort2, SecondInput = FpMainRfPort2, // RF input 2 (FreqRespCompensator, SAGainCompensator, ExternalCombCalibrationStateComparer)
         AmptdRef = RFOutN + 1, LPFIn, SecondaryLPFIn, // down-converter inputs of FreqRespCompensator; nothing above means them
         AllMechAttenCalPath, TwoPortAutoOffsetRFIF = AllMechAttenCalPath, // the full-band mech atten cal path of the noise correction compensators; nothing above means it
-        NormalRFInput_50ohm = FpMainRf, SECONDINPUT_50OHM = FpMainRfPort2, // 024 HWCapabilitiesContainer: the 50 ohm RF inputs
+        NormalRFInput_50ohm = FpMainRf, SECONDINPUT_50OHM = FpMainRfPort2, // HWCapabilitiesContainer: the 50 ohm RF inputs
         VWFrontEndBypass = 300, VWFrontEndAndMechAttenPorchBypass = 301, FirstExtendedPath = 302, LastExtendedPath = 303, // special paths HWCapabilitiesContainer keeps out of its input list (ranges); nothing above means them, values chosen
         LowBandDirectPath = 310, DIGITALIF = 311, REFERENCEPLANE = 312, Tracking_YIG_Filter_Bypassed = 313, MW_PreampHighBand_Attenuator_Nx_To_Ny = 314, MW_PreampHighBand_Attenuator_N26_To_N40 = 315, Ny_PreselectorBypassWithBypassSwitches = 316, Ny_PreselectorBypass = 317, AVOIDANCE_MODE = 318, // more such paths
         PreamplifierBypass = 319, Mixing3rdHarmonicPreselectorBypass = 320, PreampMinus20dBAttenuator = 321, Tracking_YIG_Filter_Preselector_Bypassed = 322, PreampMinus10dBAttenuator = 323, // paths offered only with some hardware
-        RF_INPUT = FpMainRf, RF_INPUT_2 = FpMainRfPort2, Unknown = InvalidSignalInput, ExternalMixing = FpExternalIF, // names 026 SweptBucketsPolicy/SignalPathRole use
-        Frontend = FpMainRf, Mixer = ExternalMixing, RFInput1 = RfInput1, // 024 Synthesizer, CCFM
-        HW_Upconverter_Input = 2100, CAL_OUT = 2101, ECALInput_Channel_1 = 2102, ECALInput_Channel_2 = 2103, ECALInput_Channel_3 = 2104, ECALInput_Channel_4 = 2105, ECALInput_Channel_5 = 2106, ECALInput_Channel_6 = 2107, ECALCombined_Channel_2 = 2108, // inputs 026 SignalPathRole switches on; nothing above means them, values chosen
+        RF_INPUT = FpMainRf, RF_INPUT_2 = FpMainRfPort2, Unknown = InvalidSignalInput, ExternalMixing = FpExternalIF, // names SweptBucketsPolicy/SignalPathRole use
+        Frontend = FpMainRf, Mixer = ExternalMixing, RFInput1 = RfInput1, // Synthesizer, CCFM
+        HW_Upconverter_Input = 2100, CAL_OUT = 2101, ECALInput_Channel_1 = 2102, ECALInput_Channel_2 = 2103, ECALInput_Channel_3 = 2104, ECALInput_Channel_4 = 2105, ECALInput_Channel_5 = 2106, ECALInput_Channel_6 = 2107, ECALCombined_Channel_2 = 2108, // inputs SignalPathRole switches on; nothing above means them, values chosen
     };
 
     /// <summary>
@@ -1895,8 +1895,8 @@ namespace PelraRel.Physics
     public enum SoftwareFirFilterType
     {
         None = 0, Filter1Hz, Filter10Hz, Filter75Hz,
-        MWider, Wider, Narrow, Full, // the IQ result filter widths (024 SacqIQResult)
-        SoftwareFir_Off = None, // 024 SacqIQConfig
+        MWider, Wider, Narrow, Full, // the IQ result filter widths (SacqIQResult)
+        SoftwareFir_Off = None, // SacqIQConfig
     };
 
     /// <summary>
@@ -1923,11 +1923,11 @@ namespace PelraRel.Physics
         Bus = 0, Ext1, Ext2,
         TGSourceTriggerSource = Bus, // trigger from the tracking generator source over the bus
         InternalSourceTrigger = 3, // source triggered internally (software gate arm); nothing else means it
-        Internal = Bus, Local = Bus, TRIG_SWP = Bus, External1 = Ext1, External2 = Ext2, // 024 SigAcq names (ToronadoGate, SacqGateConfig, SacqTriggerConfig)
-        Trigger1 = Ext1, Trigger2 = Ext2, // names 026 SweptBucketsPolicy/SignalPathRole use
-        None = -1, // no TG trigger source (026 SweptBucketsPolicy); value chosen
-        Immediate = Bus, // the program's (045) default TG trigger source
-        Video = 4, // TG triggered by the video signal (045 CPAAnalyzer); nothing above means it, value chosen
+        Internal = Bus, Local = Bus, TRIG_SWP = Bus, External1 = Ext1, External2 = Ext2, // SigAcq names (ToronadoGate, SacqGateConfig, SacqTriggerConfig)
+        Trigger1 = Ext1, Trigger2 = Ext2, // names SweptBucketsPolicy/SignalPathRole use
+        None = -1, // no TG trigger source (SweptBucketsPolicy); value chosen
+        Immediate = Bus, // the program's default TG trigger source
+        Video = 4, // TG triggered by the video signal (CPAAnalyzer); nothing above means it, value chosen
     };
 
     /// <summary>
@@ -1936,7 +1936,7 @@ namespace PelraRel.Physics
     public enum SyncConfig
     {
         None = 0, InternalSync, ExternalSync,
-        NoSyncRoute = None, // 024 SacqTriggerConfig
+        NoSyncRoute = None, // SacqTriggerConfig
     }
 
     /// <summary>
@@ -1976,7 +1976,7 @@ namespace PelraRel.Physics
     {
 
         EntireFrame = 0, FieldOne, FieldTwo,
-        Field1 = FieldOne, // 024 SacqTriggerConfig
+        Field1 = FieldOne, // SacqTriggerConfig
     }
 
     /// <summary>
@@ -1986,7 +1986,7 @@ namespace PelraRel.Physics
     {
 
         SpectrumAnalyzer = 0, ExternalVideoInput,
-        Luma = SpectrumAnalyzer, // 024 SacqTriggerConfig
+        Luma = SpectrumAnalyzer, // SacqTriggerConfig
     }
 
     /// <summary>
@@ -1996,7 +1996,7 @@ namespace PelraRel.Physics
     {
 
         NTSC_M = 0, NTSC_Japan, NTSC_443, PAL_M, PAL_N, PAL_NCombin, PAL_BDGHI, PAL_60, SECAM_I,
-        PAL = PAL_BDGHI, // 024 SacqTriggerConfig
+        PAL = PAL_BDGHI, // SacqTriggerConfig
     }
 
     /// <summary>
@@ -2005,7 +2005,7 @@ namespace PelraRel.Physics
     public enum TriggerModeEnum
     {
         PerStart = 0, PerCapture, PerBlock,
-        Normal = PerStart, // 024 SacqTriggerConfig
+        Normal = PerStart, // SacqTriggerConfig
     };
 
     /// <summary>
@@ -2016,7 +2016,7 @@ namespace PelraRel.Physics
         Positive = 0, Negative,
         TRIGGER_OUT_POLO_NORMAL = Positive, // 024 trigger out routers' names
         TRIGGER_OUT_POLO_INVERTED = Negative,
-        Normal = Positive, Reinverted = Negative, // names 026 SweptBucketsPolicy/SignalPathRole use
+        Normal = Positive, Reinverted = Negative, // names SweptBucketsPolicy/SignalPathRole use
     };
 
     /// <summary>
@@ -2034,7 +2034,7 @@ namespace PelraRel.Physics
         ReceiverOtherChannelRun,
         ReceiverOtherChannelIdle,
         ReceiverSyncTrig,
-        NoTrigger = Off, // 024 ToronadoTriggerOutRouter/TriggerOutManager names
+        NoTrigger = Off, // ToronadoTriggerOutRouter/TriggerOutManager names
         TRIG_OUT_INVALID = Off, // no trigger out
         MinTrigger = Sweeping, // first value; muxed to the internal sweep signal
         IntSweep = Measuring, // internal sweep running
@@ -2044,10 +2044,10 @@ namespace PelraRel.Physics
         FirstBucket = OddEvenTracePoint, // bucket LSB
         MaxMagnitudeTrigger = SquaredUpVideo, // magnitude trigger
         eMinimumStartStop = CountSweep,
-        None = Off, GATE = Gate, // 024 SigAcq names (PAASwitchingGain, ResBwSwitchingGain)
-        AttenuatorSettling = 1000, AfterCalculationsSettling = 1001, TuneComplete = 1002, ZERO_SPAN_SEGMENT_GATE = 1003, // alignment trigger-out settings nothing else means (024 IFBWswitchingGain, PAASwitchingGain, ResBwSwitchingGain); values chosen, the trigger-out router leaves them disabled
-        GateLengthNegative = Gate, // the gate signal; 026 SweptBucketsPolicy sets its polarity (Reinverted) apart
-        DigitalIf = 1100, // digital IF trigger out (045 CPAAnalyzerManager); nothing above means it, value chosen
+        None = Off, GATE = Gate, // SigAcq names (PAASwitchingGain, ResBwSwitchingGain)
+        AttenuatorSettling = 1000, AfterCalculationsSettling = 1001, TuneComplete = 1002, ZERO_SPAN_SEGMENT_GATE = 1003, // alignment trigger-out settings nothing else means (IFBWswitchingGain, PAASwitchingGain, ResBwSwitchingGain); values chosen, the trigger-out router leaves them disabled
+        GateLengthNegative = Gate, // the gate signal; SweptBucketsPolicy sets its polarity (Reinverted) apart
+        DigitalIf = 1100, // digital IF trigger out (CPAAnalyzerManager); nothing above means it, value chosen
     }
 
     public enum TriggerOutput
@@ -2088,6 +2088,6 @@ namespace PelraRel.Physics
     public enum TriggerSlope
     {
         Positive = 0, Negative,
-        Slope_Positive = Positive, Slope_Negative = Negative, // 024 SacqTriggerConfig
+        Slope_Positive = Positive, Slope_Negative = Negative, // SacqTriggerConfig
     };
 }

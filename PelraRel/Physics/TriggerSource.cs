@@ -81,7 +81,7 @@ namespace PelraRel.Physics
         ProtocolEventBadCRC,
         ProtocolEvent1,
         ProtocolEvent2,
-        TRIG_SRC_FREE_RUN = Free, // the trigger capability containers' names (024 Toronado*TriggerCapabilitiesContainer)
+        TRIG_SRC_FREE_RUN = Free, // the trigger capability containers' names (Toronado*TriggerCapabilitiesContainer)
         TRIG_SRC_EXT = ExtFront, // external trigger 1; EXT and EXT_POS_SLOPE are separate table keys
         TRIG_SRC_EXT_POS_SLOPE = ExtRear, // external trigger 2
         TRIG_SRC_FRAME = Frame,
@@ -90,19 +90,19 @@ namespace PelraRel.Physics
         TRIG_SRC_AIF_BURST = Video, // IF envelope (video) burst level trigger: shares the level table
         TRIG_SRC_ALT_IF = WBBurst, // burst on the alternate (wideband) IF
         TRIG_SRC_PXI_TRIG = PxiTrig0, // first of the consecutive PXI lines (slot = source - TRIG_SRC_PXI_TRIG)
-        ExternalVideoTrigger = Video, // 024 SacqToronadoBucketGenerator: video trigger delays
+        ExternalVideoTrigger = Video, // SacqToronadoBucketGenerator: video trigger delays
         InternalFreeRunningTrigger = Free,
         FreeRun = Free,
-        ManualOrSwpModeTrigger = Free, // default trigger-out source (024 TriggerOutManager)
-        ExternalLMTrigger = TV, // takes the TV trigger delay (024 SacqToronadoBucketGenerator)
-        FreeRunMaster = Free, // master of a master/slave pair runs free (024 SystemDelayCompensator)
+        ManualOrSwpModeTrigger = Free, // default trigger-out source (TriggerOutManager)
+        ExternalLMTrigger = TV, // takes the TV trigger delay (SacqToronadoBucketGenerator)
+        FreeRunMaster = Free, // master of a master/slave pair runs free (SystemDelayCompensator)
         FreeRunSlave = Card1, // the slave is triggered over the card cage trigger line
-        CrystalRefOsc = RFBurst, // takes the RF burst delay (024 SystemDelayCompensator)
-        sw = Free, // software-started capture (024 YTF): runs at once, as free run
-        None = Off, Freerun = Free, Immediate = Free, ExternalTrigger1 = ExtFront, ExternalTrigger2 = ExtRear, EXTERNAL = ExtFront, AnalogIfTrigger = RFBurst, RFBURST = RFBurst, FrameSync = Frame, CardTrig1 = Card1, CardTrig2 = Card2, CardTrig2_Line0 = PxiTrig0, CardTrig2_Line7 = PxiTrig7, Software = Get, PERIOD = Period, CYCLICAL = Period, PERIODIC = Period, GSM = Frame, LINEFRAME = Line, XTLFRAME = Frame, LOCALFRAME = Frame, VIDEO = Video, ANALOGVIDEO = Video, DIGITAL_IF = Video, IF = LogMag, // 024 SigAcq names (024 SigAcq: DifTrigger*, SacqTriggerConfig, SacqToronadoIQGenerator, ToronadoWideBandIQCreator); card-cage line 0..7 = PXI lines 0..7
-        DemodAlign = 1000, MidscanAlign = 1001, // demod/midscan alignment triggers (024 DifTrigger): nothing else means them; values chosen
-        PERIOD_TRIGGER = Period, // 024 SAAifSignalRouteLite
-        Zspan = 1100, // zero-span trigger (024 SAAifSignalRouteEconUW); value chosen
-        TRIGGER_SOURCE_FREE = Free, // 024 HADS_API SigAcqTriggerParms
+        CrystalRefOsc = RFBurst, // takes the RF burst delay (SystemDelayCompensator)
+        sw = Free, // software-started capture (YTF): runs at once, as free run
+        None = Off, Freerun = Free, Immediate = Free, ExternalTrigger1 = ExtFront, ExternalTrigger2 = ExtRear, EXTERNAL = ExtFront, AnalogIfTrigger = RFBurst, RFBURST = RFBurst, FrameSync = Frame, CardTrig1 = Card1, CardTrig2 = Card2, CardTrig2_Line0 = PxiTrig0, CardTrig2_Line7 = PxiTrig7, Software = Get, PERIOD = Period, CYCLICAL = Period, PERIODIC = Period, GSM = Frame, LINEFRAME = Line, XTLFRAME = Frame, LOCALFRAME = Frame, VIDEO = Video, ANALOGVIDEO = Video, DIGITAL_IF = Video, IF = LogMag, // SigAcq names (SigAcq: DifTrigger*, SacqTriggerConfig, SacqToronadoIQGenerator, ToronadoWideBandIQCreator); card-cage line 0..7 = PXI lines 0..7
+        DemodAlign = 1000, MidscanAlign = 1001, // demod/midscan alignment triggers (DifTrigger): nothing else means them; values chosen
+        PERIOD_TRIGGER = Period, // SAAifSignalRouteLite
+        Zspan = 1100, // zero-span trigger (SAAifSignalRouteEconUW); value chosen
+        TRIGGER_SOURCE_FREE = Free, // HADS_API SigAcqTriggerParms
     }
 }

@@ -11,6 +11,6 @@ namespace PelraRel.Physics
         L2,
         L3,
         NONE = Off, LINE_1 = L1, LINE_2 = L2, LINE_3 = L3, LINE_4 = Neutral, // RFPreselInputControl names
-        None = Off, // names 026 SweptBucketsPolicy/SignalPathRole use
+        None = Off, // names SweptBucketsPolicy/SignalPathRole use
     }
 }

@@ -8,9 +8,9 @@ namespace PelraRel.Physics
         LogPowerAverage,
         PowerAverage,
         VoltageAverage,
-        PostDistUP = VoltageAverage, // demodulated (post-detection) output averaged linearly (024 ToronadoAnalogDemodControl)
-        Video = LogPowerAverage, // video (log) averaging (024 SigAcqBaseConfigs)
-        VideoAverage_Log = LogPowerAverage, LOG = LogPowerAverage, LOG10 = PowerAverage, VOLTAGE = VoltageAverage, // 024 noise correction names
-        LinearVoltageAverage = VoltageAverage, RMSVoltageAverage = PowerAverage, VideoVoltageAverage = LogPowerAverage, ZERO = LogPowerAverage, FIVE = VoltageAverage, // names 026 SweptBucketsPolicy/SignalPathRole use
+        PostDistUP = VoltageAverage, // demodulated (post-detection) output averaged linearly (ToronadoAnalogDemodControl)
+        Video = LogPowerAverage, // video (log) averaging (SigAcqBaseConfigs)
+        VideoAverage_Log = LogPowerAverage, LOG = LogPowerAverage, LOG10 = PowerAverage, VOLTAGE = VoltageAverage, // noise correction names
+        LinearVoltageAverage = VoltageAverage, RMSVoltageAverage = PowerAverage, VideoVoltageAverage = LogPowerAverage, ZERO = LogPowerAverage, FIVE = VoltageAverage, // names SweptBucketsPolicy/SignalPathRole use
     }
 }

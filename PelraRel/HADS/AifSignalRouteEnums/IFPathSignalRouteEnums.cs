@@ -122,7 +122,7 @@ namespace HADS
             /// IFInputRouteInvalid
             /// </summary>
             IFInputRouteInvalid,
-            Normal_Result = UserInput, Direct_UnSwitched_Input = 100, Direct_CrusherLO = 101, // 026 SignalPathRole: the normal result is the user input; the direct inputs nothing above means
+            Normal_Result = UserInput, Direct_UnSwitched_Input = 100, Direct_CrusherLO = 101, // SignalPathRole: the normal result is the user input; the direct inputs nothing above means
         }
 
         /// <summary>

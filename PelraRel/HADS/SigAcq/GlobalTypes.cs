@@ -192,7 +192,7 @@ namespace HADS
         /// </summary>
         Auto = 0,
         IntSweep,
-        Primary = Auto, // 026 SignalPathRole: the primary (automatic) sync
+        Primary = Auto, // SignalPathRole: the primary (automatic) sync
     };
 
     /// <summary>
@@ -280,7 +280,7 @@ namespace HADS
         /// Data Output
         /// </summary>
         DataOutput, //added for list mode
-        Primary = DataAcq, // names 026 Roles/SweptBucketsPolicy use
+        Primary = DataAcq, // names Roles/SweptBucketsPolicy use
     };
 
     /// <summary>
@@ -318,7 +318,7 @@ namespace HADS
         AlternateImageShiftSegment,
 
         Alternate99225Segment,
-        OFF = none, // names 026 Roles/SweptBucketsPolicy use
+        OFF = none, // names Roles/SweptBucketsPolicy use
     };
     #endregion
 

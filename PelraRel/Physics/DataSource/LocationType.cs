@@ -9,7 +9,7 @@ namespace PelraRel.Physics.DataSource
         LAN,
         File,
         Simulation,
-        // Names the program (045) uses for the live local hardware source.
+        // Names the program uses for the live local hardware source.
         ReadFromLocal = Local,
         Environment = Local,
         Cable = Local

@@ -8,6 +8,6 @@ namespace PelraRel.SAPhysics.AnalogDemod
         ON,
         OFF,
         CONT,
-        Running = ON, Stopped = OFF, // names 026 SweptBucketsPolicy/SignalPathRole use
+        Running = ON, Stopped = OFF, // names SweptBucketsPolicy/SignalPathRole use
     }
 }

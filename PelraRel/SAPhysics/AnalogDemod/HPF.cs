@@ -10,11 +10,11 @@ namespace PelraRel.SAPhysics.AnalogDemod
         HPF50HZ = 2,
         HPF300HZ = 3,
         CCITT = 4,
-        None = OFF, // 024 ToronadoAnalogDemodControl names
+        None = OFF, // ToronadoAnalogDemodControl names
         _20 = HPF20HZ,
         _50 = HPF50HZ,
         _300 = HPF300HZ,
         _3000 = 5, // 3 kHz high-pass: nothing else means it
-        Bypassed = OFF, // names 026 SweptBucketsPolicy/SignalPathRole use
+        Bypassed = OFF, // names SweptBucketsPolicy/SignalPathRole use
     }
 }

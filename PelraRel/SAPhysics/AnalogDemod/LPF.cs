@@ -15,7 +15,7 @@ namespace PelraRel.SAPhysics.AnalogDemod
         LPF30KHZ = 30000,
         LPF80KHZ = 80000,
         LPF300KHZ = 300000,
-        None = OFF, // 024 ToronadoAnalogDemodControl name
-        Bypassed = OFF, // names 026 SweptBucketsPolicy/SignalPathRole use
+        None = OFF, // ToronadoAnalogDemodControl name
+        Bypassed = OFF, // names SweptBucketsPolicy/SignalPathRole use
     }
 }

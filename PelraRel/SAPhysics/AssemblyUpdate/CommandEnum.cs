@@ -7,6 +7,6 @@ namespace PelraRel.SAPhysics.AssemblyUpdate
     {
         FindTargets,
         UpdateTarget,
-        GetTargetAssemblies = FindTargets // the program's (045) name
+        GetTargetAssemblies = FindTargets // the program's name
     }
 }

@@ -212,7 +212,7 @@ namespace PelraRel.SAPhysics.IQPairs
 		ComplexVector = 1,
 		Float = 2,
 		ClientSideBuffer = 3,
-		Raw = Double, // the program's (045) name: results in Data, copied as they come
+		Raw = Double, // the program's name: results in Data, copied as they come
 	}
 
 

@@ -11,6 +11,6 @@ namespace PelraRel.SAPhysics.IQPairs
         Manual,
         /// <summary>Auto</summary>
         Auto,
-        AutoPreFilter = Auto, Disable = Off, Enable = Manual, // 024 AIF signal routes
+        AutoPreFilter = Auto, Disable = Off, Enable = Manual, // AIF signal routes
     }
 }

@@ -11,7 +11,7 @@ namespace PelraRel.SAPhysics.MMRXInputDigitizer
 		GainRange2  = 2,
 		GainRange1  = 1,
 		GainRange0  = 0,
-		MM_RF_GAIN_RANGE_0_ADC_GAIN_MINUS_12_DB = GainRange0, // 026 SignalPathConfiguration
-		GainNeg10dBm = GainRange0, // 026 SignalPathConfiguration default: the -10 dBm (top, least gain) range
+		MM_RF_GAIN_RANGE_0_ADC_GAIN_MINUS_12_DB = GainRange0, // SignalPathConfiguration
+		GainNeg10dBm = GainRange0, // SignalPathConfiguration default: the -10 dBm (top, least gain) range
 	}
 }

@@ -7,6 +7,6 @@ namespace PelraRel.SAPhysics.MMRXInputDigitizer
 	{
 		MMRXInput,
 		MMRXInputCalibrator,
-        Normal = MMRXInput, // 026 SignalPathConfiguration
+        Normal = MMRXInput, // SignalPathConfiguration
     }
 }

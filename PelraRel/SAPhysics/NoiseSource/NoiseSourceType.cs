@@ -7,7 +7,7 @@ namespace PelraRel.SAPhysics.NoiseSource
 	{
 		Smart,
 		Dumb,
-		DiodeType3200 = Dumb, // the plain diode (dumb) noise source, DNS in 024 ToronadoNoiseSourceControl
+		DiodeType3200 = Dumb, // the plain diode (dumb) noise source, DNS in ToronadoNoiseSourceControl
 	}
 
 	public enum EepromFormatType
@@ -15,10 +15,10 @@ namespace PelraRel.SAPhysics.NoiseSource
 		None,
 		Raw,
 		Format,
-		UnknownEepromFormat = None, // 024 ToronadoNoiseSourceControl names
+		UnknownEepromFormat = None, // ToronadoNoiseSourceControl names
 		OldEepromFormat = Raw,
 		NewEepromFormat = Format,
-		Formatted = Format, // 024 ExternalUsbNoiseSource
-		Serialized = 3, // 024 ExternalUsbNoiseSource: the serialized form of the cal data; nothing above means it
+		Formatted = Format, // ExternalUsbNoiseSource
+		Serialized = 3, // ExternalUsbNoiseSource: the serialized form of the cal data; nothing above means it
 	}
 }

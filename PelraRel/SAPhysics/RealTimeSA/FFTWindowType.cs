@@ -9,6 +9,6 @@ namespace PelraRel.SAPhysics.RealTimeSA
         Hanning,
         FlatTop,
         Kaiser,
-        HANN = Hanning, // 024 l_AifSignalRoute
+        HANN = Hanning, // l_AifSignalRoute
     }
 }

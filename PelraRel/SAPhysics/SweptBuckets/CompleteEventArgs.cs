@@ -37,7 +37,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         /// that string.
         /// </summary>
         Float = 2,
-        ClientSide = ClientSideBuffer, DoubleData = Double, // the program's (045) names
+        ClientSide = ClientSideBuffer, DoubleData = Double, // the program's names
     }
 
     /// <summary>
