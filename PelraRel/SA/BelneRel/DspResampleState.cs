@@ -7,7 +7,7 @@ namespace PelraRel.SA.BelneRel
     public partial class DspResampleState : IDisposable
     {
         internal Type StateType;
-        internal unsafe NativeBlock200C* NativeState;
+        internal unsafe NativeResampleBlock* NativeState;
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Only an explicit Dispose call frees the native state; disposing false releases

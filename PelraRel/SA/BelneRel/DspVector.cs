@@ -74,7 +74,7 @@ namespace PelraRel.SA.BelneRel {
         // nulls slots instead of removing them, so clearing vectors does not bring the count back
         // to zero.
         if (DspVectors.Count == 0) {
-          Module1.VectorInitialize();
+          DspVectorLibrary.VectorInitialize();
         }
 
         // Scan the list.
@@ -1160,7 +1160,7 @@ namespace PelraRel.SA.BelneRel {
     public static int AccelerateThreadBlockTime {
       // A negative result from the native library means the value was rejected. This property can
       // only be set; there is no getter.
-      set { if (Module1.SetNewVectorOptionalThreadBlockTime(value) < 0) { throw new InvalidOperationException(); } }
+      set { if (DspVectorLibrary.SetNewVectorOptionalThreadBlockTime(value) < 0) { throw new InvalidOperationException(); } }
     }
 
     /// <summary>
@@ -1169,7 +1169,7 @@ namespace PelraRel.SA.BelneRel {
     public static int AccelerateMaximumThreads {
       // A negative native result means the thread count was rejected, and that is raised as
       // InvalidOperationException.
-      set { if (Module1.SetNewVectorOptionalMaximumThreads(value) < 0) { throw new InvalidOperationException(); } }
+      set { if (DspVectorLibrary.SetNewVectorOptionalMaximumThreads(value) < 0) { throw new InvalidOperationException(); } }
     }
 
     /// <summary>
@@ -1189,10 +1189,10 @@ namespace PelraRel.SA.BelneRel {
     public static void ClearAllBuffers() {
       // The two native resets run in order. If the vector reset fails, it throws and the thread
       // acceleration reset never runs.
-      int i = Module1.ClearAllVectorSettings();
+      int i = DspVectorLibrary.ClearAllVectorSettings();
       if (i < 0) { throw new ArithmeticException(); }
       // This runs only after the vector settings cleared successfully.
-      i = Module1.ClearAllThreadAccelerationSettings();
+      i = DspVectorLibrary.ClearAllThreadAccelerationSettings();
       if (i < 0) { throw new ArithmeticException(); }
     }
 
@@ -1618,10 +1618,10 @@ namespace PelraRel.SA.BelneRel {
     /// <summary>
     /// Retrieves the version number of 3D components being referenced.
     /// </summary>
-    /// <returns>Returns the value from routine Module1.Misc_Version</returns>
+    /// <returns>Returns the value from routine DspVectorLibrary.Misc_Version</returns>
     public int Misc_Version()
     {
-      return Module1.Misc_Version();
+      return DspVectorLibrary.Misc_Version();
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ namespace PelraRel.SA.BelneRel
     /// maximum thread count) and the library version. Setters return a negative value when they reject
     /// a value and 0 on success.
     /// </summary>
-    internal static class Module1
+    internal static class DspVectorLibrary
     {
         private static readonly object SyncRoot = new object();
         private static int threadBlockTime;
@@ -63,7 +63,7 @@ namespace PelraRel.SA.BelneRel
         /// </summary>
         internal static int Misc_Version()
         {
-            Version version = typeof(Module1).Assembly.GetName().Version;
+            Version version = typeof(DspVectorLibrary).Assembly.GetName().Version;
             return version.Major * 100 + version.Minor;
         }
     }

@@ -6,7 +6,7 @@ namespace PelraRel.SA.BelneRel
     /// The native resampler state block (0x200C bytes) that a <see cref="DspResampleState"/> points at.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Size = 0x200C)]
-    internal struct NativeBlock200C
+    internal struct NativeResampleBlock
     {
     }
 }
