@@ -23,7 +23,7 @@ namespace ObreTra.Manager
         private readonly int port;
         private readonly List<string> addresses;
         private bool IsStart = false;
-        public ConcurrentDictionary<string, byte[]> dic = new ConcurrentDictionary<string, byte[]>();
+        public ConcurrentDictionary<string, byte[]> receiveBuffers = new ConcurrentDictionary<string, byte[]>();
         private readonly int headSize = 11;//协议头字符长度
         private readonly int headLength = 20;//协议头长度
         private readonly int minFrameSize = 32;//最小帧长度
@@ -61,16 +61,16 @@ namespace ObreTra.Manager
             int length = e.Data.Length;
             if (length > 0)
             {    
-                if (dic.TryGetValue(e.Address, out byte[] bytes))
+                if (receiveBuffers.TryGetValue(e.Address, out byte[] bytes))
                 {
                     //字节集合
                     byte[] merged = bytes.Concat(e.Data).ToArray();
-                    dic.TryUpdate(e.Address, merged, bytes);
+                    receiveBuffers.TryUpdate(e.Address, merged, bytes);
                     bytes = merged;
                 }
                 else
                 {
-                    dic.TryAdd(e.Address, e.Data);
+                    receiveBuffers.TryAdd(e.Address, e.Data);
                     bytes = e.Data;
                 }
                 var dataLength = bytes.Length;
@@ -93,7 +93,7 @@ namespace ObreTra.Manager
                             {
                                 byte[] dataTemp = new byte[dataLength];
                                 Buffer.BlockCopy(bytes, 0, dataTemp, 0, dataLength);
-                                dic.TryUpdate(e.Address, dataTemp, bytes);
+                                receiveBuffers.TryUpdate(e.Address, dataTemp, bytes);
                                 bytes = dataTemp;
                                 break;
                             }
@@ -101,10 +101,10 @@ namespace ObreTra.Manager
                             HandleRecJsonData(mjson, e);
                             {
                                 //清空已经处理过的数据
-                                byte[] dataright = new byte[dic[e.Address].Length - (headLength + totallength)];
-                                Buffer.BlockCopy(dic[e.Address], headLength + totallength, dataright, 0, dataright.Length);
-                                dic.TryRemove(e.Address, out byte[] dataTemp);//移除
-                                dic.TryAdd(e.Address, dataright);
+                                byte[] dataright = new byte[receiveBuffers[e.Address].Length - (headLength + totallength)];
+                                Buffer.BlockCopy(receiveBuffers[e.Address], headLength + totallength, dataright, 0, dataright.Length);
+                                receiveBuffers.TryRemove(e.Address, out byte[] dataTemp);//移除
+                                receiveBuffers.TryAdd(e.Address, dataright);
                                 dataLength = dataright.Length;
                                 bytes = dataright;
                             }
@@ -159,7 +159,7 @@ namespace ObreTra.Manager
             tcpServer.sockList.Remove(e.AddressPort.Split(':')[0]);
             addresses.Remove(e.AddressPort);
             byte[] bytes;
-            dic.TryRemove(e.AddressPort, out bytes);
+            receiveBuffers.TryRemove(e.AddressPort, out bytes);
             CPAAnalyzerManager.GetInstance().AnalyzerCMDList?.RemoveAll(i => i.IPAddress == e.AddressPort);
             CPAAnalyzerIQManager.GetInstance().IQCMDList?.RemoveAll(i => i.IPAddress == e.AddressPort);
             Console.WriteLine(message);

@@ -73,7 +73,7 @@ namespace Tests.ObreTra
                 string bad = "#XYZ-FRAME#000000024{\"Code\":100,\"Data\":null}";
                 c.Send(bad);
                 Assert.Empty(c.OtherCodes(1500));
-                Assert.True(server.dic.TryGetValue(c.Address, out byte[] kept));
+                Assert.True(server.receiveBuffers.TryGetValue(c.Address, out byte[] kept));
                 Assert.Equal(bad, Encoding.ASCII.GetString(kept));
                 // The bad bytes stay at the head of the client's buffer, so a good heartbeat after them is not answered.
                 c.Send(Frame("{\"Code\":100,\"Data\":null}"));
