@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using PelraRel.Physics;
 using PelraRel.SAPhysics.CombCalibration;
@@ -255,7 +257,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             ImageShiftFrequency = row.ImageShiftFrequency;
 
-            BinaryFormatter formatter = new BinaryFormatter();
+            BinaryFormatter formatter = new BinaryFormatter { Binder = new MixerSetupBinder() };
             using (var ms = new MemoryStream(row.MixerSetup))
             {
                 MixerSetup = (MixerSetup)formatter.Deserialize(ms);
@@ -382,7 +384,7 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                PreFilterEnable == other.PreFilterEnable &&
                PreFilterBandwidth == other.PreFilterBandwidth &&
                ImageShiftFrequency == other.ImageShiftFrequency &&
-               MixerSetup == other.MixerSetup;
+               Equals(MixerSetup, other.MixerSetup);
 
             result &= IFType.Length == other.IFType.Length;
             if (result)
@@ -411,6 +413,27 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
 
             return result;
 
+        }
+
+        /// <summary>
+        /// Lets the stored mixer setup bytes build only the types CopyTo writes there: MixerSetup
+        /// and the enum and Guid values it holds (its arrays are of primitives). Any other type
+        /// throws before it is built.
+        /// </summary>
+        private sealed class MixerSetupBinder : SerializationBinder
+        {
+            private static readonly Type[] s_WrittenTypes = { typeof(MixerSetup), typeof(MixerSelection), typeof(HADS.ExternalMixerIFPath), typeof(Guid) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                string simpleName = new AssemblyName(assemblyName).Name;
+                foreach (Type type in s_WrittenTypes)
+                {
+                    if (type.FullName == typeName && type.Assembly.GetName().Name == simpleName)
+                        return type;
+                }
+                throw new SerializationException("Type " + typeName + " is not allowed in a mixer setup");
+            }
         }
     }
 }

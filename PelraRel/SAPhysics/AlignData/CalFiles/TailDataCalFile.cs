@@ -221,10 +221,11 @@ namespace PelraRel.SAPhysics.AlignData.CalFiles
                     var match = q.FirstOrDefault();
 
                     if (match != null)
-                    {   // convert the add to a change
-                        // An Added entry becomes Changed here; if its master is still pending, the
-                        // insert it needs is skipped and only an update is issued.
-                        match.ActionType = ChangeTracker.ChangeType.Changed;
+                    {   // reuse the pending entry
+                        // An Added entry stays Added, so the row not yet in the table is still
+                        // inserted; only a stored one becomes Changed.
+                        if (match.ActionType != ChangeTracker.ChangeType.Added)
+                            match.ActionType = ChangeTracker.ChangeType.Changed;
                         newRow = match.Row;
                     }
                 }
