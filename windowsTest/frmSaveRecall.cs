@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 
@@ -257,6 +259,7 @@ namespace windowsTest
                     {
                         FileStream stream = new FileStream(filename, FileMode.Open);
                         BinaryFormatter formatter = new BinaryFormatter();
+                        formatter.Binder = new RecallBinder();
                         try
                         {
                             PhysicsParameters recalled = formatter.Deserialize(stream) as PhysicsParameters;
@@ -324,5 +327,40 @@ namespace windowsTest
         {
 
         }
+	}
+
+	/// <summary>
+	/// Lets a binary recall build only what the binary save writes: the parameters classes of the
+	/// library and the mscorlib primitives, strings, arrays and collections they hold. Any other
+	/// type throws before it is built.
+	/// </summary>
+	internal class RecallBinder : SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			Type type = null;
+			string name = new AssemblyName(assemblyName).Name;
+			foreach (Assembly assembly in new Assembly[] { typeof(PhysicsParameters).Assembly, typeof(object).Assembly })
+			{
+				if (assembly.GetName().Name == name)
+					type = assembly.GetType(typeName);
+			}
+			if (type == null || !Admitted(type))
+				throw new SerializationException("Type " + typeName + " is not allowed in a parameter file");
+			return type;
+		}
+
+		private static bool Admitted(Type type)
+		{
+			if (type.IsArray)
+				return Admitted(type.GetElementType());
+			if (type.IsGenericType && !Array.TrueForAll(type.GetGenericArguments(), Admitted))
+				return false;
+			if (type.Assembly == typeof(PhysicsParameters).Assembly)
+				return true;
+			return type.Assembly == typeof(object).Assembly
+				&& (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)
+					|| type == typeof(TimeSpan) || type == typeof(Guid) || type.Namespace == "System.Collections" || type.Namespace == "System.Collections.Generic");
+		}
 	}
 }
