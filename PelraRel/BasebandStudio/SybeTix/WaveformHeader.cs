@@ -966,12 +966,12 @@ namespace PelraRel.BasebandStudio.SybeTix
                 return;
             int index = 0;
             // A 4-byte block gives only the attenuation. The phase-noise fields are read only from
-            // a full 27-byte body, and any other length leaves them unchanged.
+            // a full 25-byte body, and any shorter length leaves them unchanged.
             if (_galleonBlock.Length >= 4)
                 Galleon_ModAttenuation = byte2float(_galleonBlock, index);
             index += 4;
-            // Body of 4+1+8+8+4 = 25 bytes; the length test counts 27.
-            if (_galleonBlock.Length >= 27)
+            // Body of 4+1+8+8+4 = 25 bytes; the tag and length bytes are not part of it.
+            if (_galleonBlock.Length >= 25)
             {
                 _galleon_phaseNoiseState = (sbyte)_galleonBlock[index];
                 index += 1;
