@@ -1,3 +1,4 @@
+using PelraRel.Common.MemoryManager;
 using PelraRel.SAPhysics.DSPSignal;
 using Xunit;
 
@@ -20,6 +21,28 @@ namespace Tests.DataBuffers
             Assert.True(buffer.Resize(10));
             Assert.Equal(10, buffer.Length);
             Assert.False(new DataBuffer<float>(new float[4], 4, 0, false).Resize(5));
+        }
+
+        [Fact]
+        public void SegmentedPoolBufferClonesIntoItsOwnArrayAndKeepsItsData()
+        {
+            var pool = new SegmentedMemoryPool<double>(new ArrayManager<double>(new double[64]));
+            var buffer = (DataBuffer<double>)DataBufferFactory.Create(4, pool);
+            buffer[3] = -2.5;
+            var clone = (DataBuffer<double>)buffer.Clone();
+            clone[3] = 7.0;
+            Assert.Equal(-2.5, buffer[3]);
+
+            // a 4-element window in an 8-element segment, with another segment after it
+            var manager = new ArrayManager<double>(new double[64]);
+            var shortPool = new SegmentedMemoryPool<double>(manager);
+            int offset;
+            var shortBuffer = new DataBuffer<double>((double[])shortPool.Allocate(8, out offset), 4, offset, true, shortPool);
+            manager.GetSegment(4);
+            shortBuffer[1] = 1.5;
+            var shortClone = (DataBuffer<double>)shortBuffer.Clone();
+            Assert.Equal(1.5, shortClone[1]);
+            Assert.Equal(1.5, shortBuffer[1]);
         }
 
         [Fact]

@@ -296,10 +296,12 @@ namespace PelraRel.SAPhysics.DSPSignal
 		public IDataBuffer Clone()
         {
             // Allocates a fresh window from the same pool and then copies this buffer's data into
-            // it. The clone shares the pool but not the array.
+            // it. The clone shares the pool but not the array. A segmented pool holds one segment,
+            // which every buffer from it follows, so that clone takes a plain pool of its own.
+            IMemoryPool memoryPool = (m_MemoryPool is SegmentedMemoryPool<T>) ? new MemoryPool<T>() : m_MemoryPool;
             int offset = 0;
-            T[] newBuffer = (T[])m_MemoryPool.Allocate(m_Length, out offset);
-            DataBuffer<T> dataBuffer = new DataBuffer<T>(newBuffer, m_Length, offset, m_AllowResize, m_MemoryPool);
+            T[] newBuffer = (T[])memoryPool.Allocate(m_Length, out offset);
+            DataBuffer<T> dataBuffer = new DataBuffer<T>(newBuffer, m_Length, offset, m_AllowResize, memoryPool);
             dataBuffer.CopyFrom(this, m_Length);
 
             return dataBuffer;
