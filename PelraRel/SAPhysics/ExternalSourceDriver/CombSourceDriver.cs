@@ -164,7 +164,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			}
 
 			// we don't allow to combine local and remote control now
-			m_SourceSetupType = Physics.SourceSetupType.CW;
+			m_SourceSetupType = Physics.SourceSetupType.Comb;
 
 			// save a copy of the comb data here
 			m_SetupCombData = data.Clone() as SetupCombData;
