@@ -8,8 +8,8 @@ namespace PelraRel.SAPhysics.IQPairs
     public class FeldsparReceiverChannel
     {
         /// <summary>
-        /// This single context is handed to every wrapper the channel creates, so all of them
-        /// modify one object.
+        /// This single context is handed to the accumulation wrapper, so both modify one object.
+        /// Each filter wrapper gets its own copy (see WrapperContext).
         /// </summary>
         private FeldsparHardbopContext m_feldsparHardbopContext;
 
@@ -176,9 +176,21 @@ namespace PelraRel.SAPhysics.IQPairs
         /// </summary>
         public FeldsparReceiverChannel(FeldsparHardbopContext contextIn)
         {
-            // No copy is made: the channel and its filter and accumulation wrappers all change
-            // this same instance.
+            // No copy is made: the channel and its accumulation wrapper change this same
+            // instance.
             m_feldsparHardbopContext = contextIn;
+        }
+
+        /// <summary>
+        /// A copy of the context for one filter wrapper, on the same control, state and channel,
+        /// so later accessors on this channel cannot change the names the wrapper uses.
+        /// </summary>
+        private FeldsparHardbopContext WrapperContext()
+        {
+            FeldsparHardbopContext context = new FeldsparHardbopContext(m_feldsparHardbopContext.Control);
+            context.State = m_feldsparHardbopContext.State;
+            context.Channel = m_feldsparHardbopContext.Channel;
+            return context;
         }
 
         #region Reset Channel Properties
@@ -206,8 +218,7 @@ namespace PelraRel.SAPhysics.IQPairs
         {
             get
             {
-                // The instance name is cleared because a previous filter accessor may have left
-                // "ChannelFilter" or "InputFilter" on the shared context.
+                // The instance name is cleared so the request carries no filter instance name.
                 m_feldsparHardbopContext.ClassName = "ReceiverChannel";
                 m_feldsparHardbopContext.PropertyName = "AutoDataOutput";
                 m_feldsparHardbopContext.InstanceName = "";
@@ -295,13 +306,12 @@ namespace PelraRel.SAPhysics.IQPairs
         {
             get
             {
-                // The instance name picks which filter the request targets; it stays set until a
-                // later accessor clears it.
-                m_feldsparHardbopContext.ClassName = "Filter";
-                m_feldsparHardbopContext.InstanceName = "ChannelFilter";
-                // The wrapper holds the shared context, so calling InputFilter afterwards changes
-                // the instance name this wrapper uses too.
-                return new FeldsparFilter(m_feldsparHardbopContext);
+                // The instance name picks which filter the request targets. The wrapper holds its
+                // own copy of the context, so calling InputFilter afterwards leaves it unchanged.
+                FeldsparHardbopContext context = WrapperContext();
+                context.ClassName = "Filter";
+                context.InstanceName = "ChannelFilter";
+                return new FeldsparFilter(context);
             }
         }
 
@@ -421,11 +431,11 @@ namespace PelraRel.SAPhysics.IQPairs
         {
             get
             {
-                // The instance name picks the input filter; it shares the context with
-                // ChannelFilter, so use one filter wrapper at a time.
-                m_feldsparHardbopContext.ClassName = "Filter";
-                m_feldsparHardbopContext.InstanceName = "InputFilter";
-                return new FeldsparFilter(m_feldsparHardbopContext);
+                // The instance name picks the input filter, in a copy of the context of its own.
+                FeldsparHardbopContext context = WrapperContext();
+                context.ClassName = "Filter";
+                context.InstanceName = "InputFilter";
+                return new FeldsparFilter(context);
             }
         }
 
