@@ -131,13 +131,15 @@ namespace Cypress_USB
                     
                     Stopwatch watch = new Stopwatch();
                     watch.Start();
+                    // Flash takes byte addresses, so the word index is multiplied by 4.
+                    endPointManager.WriteDataToFlash(dvector*4, m_sendBuffer, 1024);
+                    watch.Stop();
+                    timeAlltimeWrite += watch.ElapsedMilliseconds;
 
                     watch.Reset();
                     watch.Start();
                     System.Diagnostics.Debug.WriteLine("dvector ={0}", dvector);
 
-                    // Flash takes byte addresses, so the word index is multiplied by 4.
-                    endPointManager.ReadDataFromFlash(dvector*4, ref m_readBuffer, 1024);
                     endPointManager.ReadDataFromFlash(dvector*4, ref m_readBuffer, 1024, EndPointManager.FlashStyle.DataFlash);
                     watch.Stop();
                     timeAlltimeRead += watch.ElapsedMilliseconds;
@@ -148,7 +150,11 @@ namespace Cypress_USB
 
                     for (uint i = 0; i < 1024; i++)
                     {
-                        if (m_sendBuffer[i] != m_readBuffer[i]) break;
+                        if (m_sendBuffer[i] != m_readBuffer[i])
+                        {
+                            ShowMsgBox("读写校验错误：" + (dvector + i).ToString("X8"));
+                            break;
+                        }
                     }
                     dvector += 1024;
                 }

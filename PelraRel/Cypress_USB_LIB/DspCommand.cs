@@ -139,10 +139,9 @@ namespace Cypress_USB_LIB
         public const UInt32 DIF_DMA0_CURR = 0x000000BC;
 
         /// <summary>
-        /// DMA1_CURR has the same offset as DMA0_CURR, so reading either one reads the same
-        /// register.
+        /// DMA1_CURR sits 4 bytes after DMA0_CURR, as every other channel 1 register does.
         /// </summary>
-        public const UInt32 DIF_DMA1_CURR = 0x000000BC;
+        public const UInt32 DIF_DMA1_CURR = 0x000000C0;
 
         /// <summary>
         /// Trace codes stack fields that do not overlap. The top byte is DIF, bits 16 to 23 are the

@@ -76,11 +76,11 @@ namespace HwMgr.Devices
             // device first, then the subsystem vendor.
             start = end + 8;
             end = start + 4;
-            m_PciSubsystemVendor = ids.Substring(start, end - start);
+            m_PciSubsystemDevice = ids.Substring(start, end - start);
 
             start = end;
             end = start + 4;
-            m_PciSubsystemDevice = ids.Substring(start, end - start);
+            m_PciSubsystemVendor = ids.Substring(start, end - start);
         }
     }
 }

@@ -45,19 +45,19 @@ namespace HwMgr.Latches
 
         public LatchBase Find(string name)
         {
+            LatchBase prefixMatch = null;
             foreach (LatchBase latch in m_list)
             {
                 if (latch.Name == name)
                     return latch;
 
-                // A prefix match counts as found. The first list entry matching either way wins,
-                // so an earlier latch whose name only starts with the requested name beats a later
-                // exact match.
-                if (latch.Name.StartsWith(name))
-                    return latch;
+                // A prefix match counts as found only when no latch has the exact name; then the
+                // first list entry whose name starts with the requested name wins.
+                if (prefixMatch == null && latch.Name.StartsWith(name))
+                    prefixMatch = latch;
             }
 
-            return null;
+            return prefixMatch;
         }
     }
 }
