@@ -151,12 +151,12 @@ namespace HADS
 
                 // The index is cleared first, so that failing to find any fit is detected below.
                 segment.BandBreakIndex = -1;
+                MixFreqBandRouteSelectEnum oldRoute = segment.MixFreqBandRoute;
                 // The new table's keys must be contiguous starting from 0, because entries are
                 // read by position.
                 for (int index = 0; index < newTable.Count; index++)
                 {
                     BandBreakInfo bbInfo = newTable[index];
-                    MixFreqBandRouteSelectEnum oldRoute = segment.MixFreqBandRoute;
                     // First choice: a new break that fully contains the old Normal break. It is
                     // accepted only if the routed band is unchanged, otherwise the search goes on.
                     if((bbInfo.Start <= nbbInfo.Start) &&

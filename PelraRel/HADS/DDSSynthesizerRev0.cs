@@ -1876,7 +1876,7 @@ namespace HADS
                 // A transition is skipped when neither side is EXTIF and the jump is at most 1e9,
                 // or when the frequencies match and the band is the same; a move into LNPLL always
                 // gets one.
-                if( !( loSegment.LOMode != LOMode.External && nextLoSegment.LOMode != LOMode.External
+                if( ( loSegment.LOMode != LOMode.External && nextLoSegment.LOMode != LOMode.External
                        && !( Math.Abs( loSegment.Stop.LOFreq - nextLoSegment.Start.LOFreq ) > 1e9 ) )
                    || ( loSegment.Stop.LOFreq == nextLoSegment.Start.LOFreq && loSegment.LOBand == nextLoSegment.LOBand )
                    )
