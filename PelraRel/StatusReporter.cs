@@ -122,9 +122,11 @@ public class StatusReporter
     public bool GetRFPreselOverload() { return m_RFPreselOverload; }
 
     public void SetRFPreselBypassSwitchError() { m_RFPreselBypassSwitchError = true; }
+    public void ClearRFPreselBypassSwitchError() { m_RFPreselBypassSwitchError = false; }
     public bool GetRFPreselBypassSwitchError() { return m_RFPreselBypassSwitchError; }
 
     public void SetRFPreselRF2SwitchError() { m_RFPreselRF2SwitchError = true; }
+    public void ClearRFPreselRF2SwitchError() { m_RFPreselRF2SwitchError = false; }
     public bool GetRFPreselRF2SwitchError() { return m_RFPreselRF2SwitchError; }
 
     public void SetModuleOverTemperatureStatus(bool overTemperature) { m_ModuleOverTemperature = overTemperature; }

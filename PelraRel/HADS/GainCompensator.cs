@@ -135,9 +135,9 @@ namespace HADS
         }
 
         /// <summary>
-        /// Maps the requested band state to a reference mechanical attenuation in dB. Both LowBand
-        /// and HighBand add 10 dB to the nominal reference; Nominal and any unknown state return it
-        /// unchanged. Example: a 10 dB reference gives 20 dB for LowBand or HighBand.
+        /// Maps the requested band state to a reference mechanical attenuation in dB. LowBand adds
+        /// 10 dB to the nominal reference; Nominal, HighBand and any unknown state return it
+        /// unchanged. Example: a 10 dB reference gives 20 dB for LowBand and 10 dB for HighBand.
         /// </summary>
         public virtual double GetReferencePreampMechanicalAttenuation(ReferenceMechanicalAttenuationState state)
         {
@@ -152,8 +152,7 @@ namespace HADS
                 // This offset compensates for that.  If fundamental changes were to be made that invalidated this 10 dB diff
                 // then this code should be revisted and probably removed since we do not want to have to do a whole system align with proper high and low band refs.
                 case ReferenceMechanicalAttenuationState.HighBand:
-                    // HighBand takes the same +10 dB offset as LowBand.
-                    return refMechAtten + 10;
+                    return refMechAtten;
                 default:
                     // nominal
                     return refMechAtten;

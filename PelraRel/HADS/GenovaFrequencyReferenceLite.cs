@@ -195,11 +195,11 @@ namespace HADS
                     m_Ref100MHZDifOutput = value;
                     if (value)
                     {
-                        Ref100MHZAuxOutALatch.Set(1);
+                        Ref100MHZAuxOutDifLatch.Set(1);
                     }
                     else
                     {
-                        Ref100MHZAuxOutALatch.Set(0);
+                        Ref100MHZAuxOutDifLatch.Set(0);
                     }
                     // Short 0.01 wait after switching the output, before returning.
                     SystemTimer.Tarry(0.01);

@@ -396,7 +396,7 @@ namespace HADS
 			{
 				if(m_PreviousInterruptErrorRegister [1])	//checks to see if the Bypass SW has been cleared
 				{
-					m_StatusReporter.SetRFPreselBypassSwitchError();
+					m_StatusReporter.ClearRFPreselBypassSwitchError();
 					m_PreviousInterruptErrorRegister [1] = false; 
 				}
 			}
@@ -414,7 +414,7 @@ namespace HADS
 			{
 				if(m_PreviousInterruptErrorRegister [2])  //checks to see if the RF2 SW has been cleared
 				{
-					m_StatusReporter.SetRFPreselRF2SwitchError();	
+					m_StatusReporter.ClearRFPreselRF2SwitchError();	
 					m_PreviousInterruptErrorRegister [2] = false; 
 				}
 			}

@@ -383,7 +383,7 @@ namespace HADS
             {
                 if (m_PreviousInterruptErrorRegister[(int)RFPresel.RFBypassSWErrorINT])
                 {
-                    m_StatusReporter.SetRFPreselBypassSwitchError();
+                    m_StatusReporter.ClearRFPreselBypassSwitchError();
                     m_PreviousInterruptErrorRegister[(int)RFPresel.RFBypassSWErrorINT] = false;
                 }
             }
@@ -400,7 +400,7 @@ namespace HADS
             {
                 if (m_PreviousInterruptErrorRegister[(int)RFPresel.RF2SWErrorINT])
                 {
-                    m_StatusReporter.SetRFPreselRF2SwitchError();
+                    m_StatusReporter.ClearRFPreselRF2SwitchError();
                     m_PreviousInterruptErrorRegister[(int)RFPresel.RF2SWErrorINT] = false;
                 }
             }
