@@ -131,7 +131,6 @@ namespace Cypress_USB
                     
                     Stopwatch watch = new Stopwatch();
                     watch.Start();
-                    // Flash takes byte addresses, so the word index is multiplied by 4.
                     endPointManager.WriteDataToFlash(dvector*4, m_sendBuffer, 1024);
                     watch.Stop();
                     timeAlltimeWrite += watch.ElapsedMilliseconds;
@@ -140,6 +139,8 @@ namespace Cypress_USB
                     watch.Start();
                     System.Diagnostics.Debug.WriteLine("dvector ={0}", dvector);
 
+                    // Flash takes byte addresses, so the word index is multiplied by 4.
+                    endPointManager.ReadDataFromFlash(dvector*4, ref m_readBuffer, 1024);
                     endPointManager.ReadDataFromFlash(dvector*4, ref m_readBuffer, 1024, EndPointManager.FlashStyle.DataFlash);
                     watch.Stop();
                     timeAlltimeRead += watch.ElapsedMilliseconds;

@@ -231,9 +231,9 @@ namespace HADS
                             systemGain = GetSystemGainInDBPerPath(thisBand, preselector, lowBandPreamp, eAtten,
                                                                   lowBandSwitchOff, m_IFType, dualConfig, spType, imageShiftType, lowNoisePreampEnabled);
 
-                            // Only the low-band preamp modes change the reference mechanical
-                            // attenuation; refMechAttenInDB carries over to later segments once
-                            // changed.
+                            // The low-band preamp modes raise the reference mechanical attenuation,
+                            // and Full on a high band sets it back to the nominal one; refMechAttenInDB
+                            // carries over to later segments once changed.
                             switch (segment.PreAmpModeSetting.Mode)
                             {
                                 case PreAmpMode.Off:

@@ -138,7 +138,7 @@ namespace PelraRel.SAPhysics.DSPSignal
         /// <returns></returns>
         public override Signal Clone()
         {
-            // The clone copies the data into new memory from the same pool, so changes to one
+            // The clone copies the data into new memory (a segmented pool's clone gets a pool of its own), so changes to one
             // signal do not show in the other. Point count and spacing are carried over.
             DSPSignal signal = new DSPSignal();
 

@@ -82,8 +82,8 @@ namespace PelraRel.SAPhysics.IQPairs
         }
 
         /// <summary>
-        /// This context is shared with the receiver channel, so each accessor restamps its names;
-        /// InstanceName is left as the channel set it, which tells ChannelFilter from InputFilter.
+        /// This context is this filter's own copy from the receiver channel; each accessor restamps
+        /// its names. InstanceName is left as the channel set it, which tells ChannelFilter from InputFilter.
         /// </summary>
         private FeldsparHardbopContext m_feldsparHardbopContext;
 
@@ -102,8 +102,7 @@ namespace PelraRel.SAPhysics.IQPairs
         {
             get
             {
-                // The class name is set again because the shared context may have been changed by
-                // another wrapper since construction.
+                // The class name is set again, as every accessor restamps the names it sends.
                 m_feldsparHardbopContext.ClassName = "Filter";
                 m_feldsparHardbopContext.PropertyName = "Alpha";
                 // Unboxing requires a boxed Double from the controller.
