@@ -617,8 +617,7 @@ namespace HADS
                     DetectedRefSource localDetectedReference = DetectedReference;
 
                     // A detection bit that arrives without a real change in state leaves
-                    // CurrentReference and the armed edge unchanged. Note that SRQ stays disabled
-                    // in that case.
+                    // CurrentReference and the armed edge unchanged, and SRQ is re-enabled for it.
                     if (localDetectedReference != CurrentReference)
                     {
 
@@ -647,6 +646,10 @@ namespace HADS
                         }
 
                         CurrentReference = localDetectedReference;
+                    }
+                    else
+                    {
+                        InterruptEnableMask = InterruptEnableMask;
                     }
                 }
             }

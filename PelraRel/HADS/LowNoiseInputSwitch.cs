@@ -318,8 +318,9 @@ namespace HADS
 			{
 				double gain = 0;
 
-				// A fixed 15 dB for every setting except Off, whatever the switch position.
-				if (LowNoisePreamp != LowNoisePreampOnOff.Off)
+				// A fixed 15 dB for every setting that puts the low-noise preamp in the path,
+				// whatever the switch position.
+				if (LowNoisePreamp != LowNoisePreampOnOff.Off && LowNoisePreamp != LowNoisePreampOnOff.OffHighBandPreampOn)
 				{
                     gain = 15;
                 }

@@ -47,13 +47,13 @@ namespace HADS
         protected double[] m_WaimeaDoublerMinYTOLOFreq = {3.9e9, 3.9e9, 5.125e9 };
         protected double[] m_WaimeaDoublerMaxYTOLOFreq = {7.05e9, 5.175e9, 7.05e9};
 
-        protected static uint Band1 = 0x01;
+        protected static uint Band1 = 0x0200;
 
-        protected static uint Band2 = 0x01;
+        protected static uint Band2 = 0x0200 | 0x0800;
 
-        protected static uint Band3 = 0x01;
+        protected static uint Band3 = 0x0200 | 0x1000 | 0x2000;
 
-        protected static uint Band4 = 0x01;
+        protected static uint Band4 = 0x0200 | 0x0800 | 0x1000 | 0x2000;
 
         protected static uint ExtMixLoX1 = 0x1001 | 0x0200;
 
