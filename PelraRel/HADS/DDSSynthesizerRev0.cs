@@ -1158,7 +1158,7 @@ namespace HADS
                 }
                 PhysicsTrace.Trace(TraceEventType.Critical, errorNote.ToString());
             }
-            else
+            if ( testPass )
             {
                 // alignment passed
                 dataArray[0] = 1.0;

@@ -42,8 +42,8 @@ namespace HADS
 
         }
 
-        // Largest latch setting 
-        private const uint m_maxLatchSetting = 0x6;
+        // Latch setting for the largest attenuation
+        private const uint m_maxLatchSetting = 0x1;
         // smallest latch setting 
         private const uint m_minLatchSetting = 0x0;
         // Invalid value for Eatt latch is 0x20 for 36dB
@@ -72,10 +72,11 @@ namespace HADS
             m_sync = true;
             // Keys are dB and values are latch words. GetLatchMapping looks keys up as floor(dB /
             // StepValueInDB) * StepValueInDB, so each key must be an exact multiple of the step.
-            InitValueMap(2, 0, true);
-            InitValueMap(4, 2, true);
-            InitValueMap(6, 4, true);
-            InitValueMap(8, 6, true);
+            InitValueMap(0, 0, true);
+            InitValueMap(2, 2, true);
+            InitValueMap(4, 4, true);
+            InitValueMap(6, 6, true);
+            InitValueMap(8, 1, true);
 
 	        // Assigned after the map so that the limits match its keys.
 	        MaxValueInDB = 8d;
@@ -208,8 +209,8 @@ namespace HADS
 		    else
 		    {
 			    // Rounds down to the step: 5.9 dB gives floor(2.95) = 2, which is key 4 dB and
-			    // latch 2.
-			    int temp = Math.Max(1, (int)Math.Floor(arg / m_StepValueInDB));
+			    // latch 4.
+			    int temp = (int)Math.Floor(arg / m_StepValueInDB);
 			    retVal = m_ValueMap[m_StepValueInDB * temp];
 		    }
 

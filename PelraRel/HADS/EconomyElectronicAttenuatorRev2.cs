@@ -68,10 +68,11 @@ namespace HADS
         public EconomyElectronicAttenuatorRev2()
         {
             m_sync = true;
-            InitValueMap(2, 0, true);
-            InitValueMap(4, 2, true);
-            InitValueMap(6, 4, true);
-            InitValueMap(8, 6, true);
+            InitValueMap(0, 0, true);
+            InitValueMap(2, 2, true);
+            InitValueMap(4, 4, true);
+            InitValueMap(6, 6, true);
+            InitValueMap(8, 1, true);
 
             // 16 dB atten
             InitValueMap(16, (int)AttenLatchBitsValue.EnableLowEatt16Bits, true);
@@ -217,7 +218,7 @@ namespace HADS
 		    }
 		    else
 		    {
-			    // Rounds down to a multiple of the 2 dB step: 6.5 dB becomes key 6 and latch 4.
+			    // Rounds down to a multiple of the 2 dB step: 6.5 dB becomes key 6 and latch 6.
 			    int temp = (int)Math.Floor(arg / m_StepValueInDB);
 			    while (temp > 0 && !m_ValueMap.ContainsKey(m_StepValueInDB * temp))
 			    {

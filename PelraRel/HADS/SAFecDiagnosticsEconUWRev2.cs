@@ -370,13 +370,13 @@ namespace HADS
     }
 
     /// <summary>
-    /// The over-temperature status is reported false after setup, so a true value set inside
-    /// SetupInterruptRegister is overwritten here.
+    /// The over-temperature status is reported false before setup, so a true value set inside
+    /// SetupInterruptRegister is kept.
     /// </summary>
     public override void Init()
     {
+      this.m_StatusReporter.SetModuleOverTemperatureStatus(false);
       this.SetupInterruptRegister();
-            this.m_StatusReporter.SetModuleOverTemperatureStatus(false);
     }
 
     /// <summary>

@@ -146,8 +146,9 @@ namespace HADS
                 // the requested mode.
                 if ((this.DROTuneSelection != value) || m_sync)
                 {
-                    // The latches are driven from m_DROTuneSelection, not from value, so that
-                    // field decides which mode gets written.
+                    // m_DROTuneSelection takes the requested value and decides which mode gets
+                    // written.
+                    this.m_DROTuneSelection = value;
                     switch (this.m_DROTuneSelection)
                     {
                         case DROTuneSource.InternalPLL:
