@@ -24,11 +24,14 @@ namespace HADS
           XmlSerializer keySerializer = new XmlSerializer(typeof(TKey));
           XmlSerializer valueSerializer = new XmlSerializer(typeof(TValue));
 
-          // A self-closed element has no children and no end tag to read, so return early and
-          // leave the dictionary unchanged.
+          // A self-closed element has no children and no end tag to read, so step past it and
+          // return early, leaving the dictionary unchanged.
           bool wasEmpty = reader.IsEmptyElement;
           if (wasEmpty)
+          {
+              reader.Read();
               return;
+          }
 
           reader.Read();
           // Each pass of the loop consumes one whole "valuepair", and MoveToContent skips

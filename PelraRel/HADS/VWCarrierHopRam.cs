@@ -252,6 +252,7 @@ namespace HADS
                             pageEnd = segment.Index;
                             m_PageBoundaries.Add(new Tuple<int, int>(pageStart, pageEnd));
                             pageStart = pageEnd + 1;
+                            hopsSoFar = 0;
                         }
                         else
                         {
@@ -262,9 +263,8 @@ namespace HADS
                             m_PageBoundaries.Add(new Tuple<int, int>(pageStart, pageEnd));
                             pageStart = segment.Index;
                             hopsSoFar = 0;
-                            // These recounted hops for the segment that opens the new page are
-                            // reset by the next statement, so a page opened this way starts its
-                            // count at zero.
+                            // The segment that opens the new page starts its count with its own
+                            // hops.
                             foreach (LODataAcqSegment loSegment in segment.LOSegments)
                             {
                                 if (loSegment.SegmentType == SegmentType.DataAcq)
@@ -274,7 +274,6 @@ namespace HADS
                             }
 
                         }
-                        hopsSoFar = 0;
 
                     }
                 }

@@ -252,9 +252,10 @@ namespace HwMgr
 					}
 					
 					rtrn = TmpData[2];
+					rtrn >>= m_Shift;
 				}
-				// Both paths extract the data field: shift it down, then mask it to DataWidth.
-				rtrn >>= m_Shift;
+				// The bus packet's data field is shifted down above; the cached Shadow already
+				// holds the unshifted value. Both are then masked to DataWidth.
 				rtrn &= (uint)m_SetMask;
 			}
 			
@@ -297,8 +298,8 @@ namespace HwMgr
 					}
 					
 					rtrn = TmpData[2];
+					rtrn >>= m_Shift;
 				}
-				rtrn >>= m_Shift;
 				rtrn &= m_SetMask;
 			}
 
