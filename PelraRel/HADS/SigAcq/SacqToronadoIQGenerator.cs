@@ -450,9 +450,9 @@ namespace HADS.SigAcq
             {
                 if (triggerDelaySeconds > 0.0)
                 {
-                    // Without aux delay, any positive user delay is replaced by the master/slave
-                    // post-trigger delay, not added to it.
-                    triggerDelaySeconds = m_ToronadoTrigger.GetMasterSlavePostTriggerDelay(m_Config.TriggerConfig.TriggerType);
+                    // Without aux delay, the master/slave post-trigger delay is added to any
+                    // positive user delay.
+                    triggerDelaySeconds += m_ToronadoTrigger.GetMasterSlavePostTriggerDelay(m_Config.TriggerConfig.TriggerType);
                 }
             }
 

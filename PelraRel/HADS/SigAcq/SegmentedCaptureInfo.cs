@@ -63,11 +63,15 @@ namespace HADS.SigAcq
     /////////////////////////////////////////////////////////////////////
     public override bool IsChannelEnabled ( UInt32 num )
     {
-      // Channels 0 and 2 are always enabled and the others never are, whatever ActiveChannels is
-      // set to.
+      // Channels 0 and 2 (the first channel's samples and sequence words) are always enabled;
+      // channels 1 and 3 belong to the second channel and follow ActiveChannels.
       if ( ( num == 0 ) || ( num == 2 ) )
       {
         return true;
+      }
+      if ( ( num == 1 ) || ( num == 3 ) )
+      {
+        return base.IsChannelEnabled ( 1 );
       }
       return false;
 

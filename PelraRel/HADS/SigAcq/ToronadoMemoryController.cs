@@ -137,6 +137,11 @@ namespace HADS.SigAcq
         public void SetupMemoryController(double resetWaitInSecs)
         {
             byte[] SpdTable = new byte[SPD_BYTES];
+            // A controller described without its SPD table reads it as all zero.
+            if (mel_SpdTable != null)
+            {
+                mel_SpdTable.Get(SPD_BYTES, SpdTable);
+            }
 
             // When all three bytes are zero, the size defaults to 256 MB. No timing latches are
             // written and the controller is not pulsed.

@@ -347,15 +347,15 @@ namespace HADS.SigAcq
             // The extra delay depends on the decimated sample rate, so the rate is computed first.
             double extraDelay = CalculateExtraTriggerDelay(m_IQConfig, sampleRate);
             
-            // Without the aux trigger delay, any positive delay is replaced by the master/slave
-            // post-trigger delay instead of being increased.
+            // Without the aux trigger delay, any positive delay is increased by the master/slave
+            // post-trigger delay.
             if (m_IQConfig.TriggerConfig.EnableAuxTriggerDelay)
             {
               m_AdcConfig.TriggerDelaySec += extraDelay;
             }
             else if (m_AdcConfig.TriggerDelaySec > 0)
             {
-              m_AdcConfig.TriggerDelaySec = m_ToronadoTrigger.GetMasterSlavePostTriggerDelay (m_IQConfig.TriggerConfig.TriggerType);
+              m_AdcConfig.TriggerDelaySec += m_ToronadoTrigger.GetMasterSlavePostTriggerDelay (m_IQConfig.TriggerConfig.TriggerType);
             }
 
             // The reported aux delay excludes the wideband master/slave trigger delay.
