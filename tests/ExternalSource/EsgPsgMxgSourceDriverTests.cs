@@ -118,5 +118,20 @@ namespace Tests.ExternalSource
             Assert.Equal("2.5E9", instrument.Setting("FREQ"));
             Assert.False(instrument.Remote);
         }
+
+        [Fact]
+        public void ListSweepSetupBeforeAnyStepSweepProgramsTheList()
+        {
+            SimulatedInstrument instrument = AttachSource("TCPIP0::localhost::inst2::INSTR");
+            EsgPsgMxgSourceDriver driver = Connect(instrument.Address);
+
+            SetupListSweepData setup = new SetupListSweepData();
+            setup.Frequency = new double[] { 1e9, 2e9 };
+            setup.Amplitude = new double[] { -20, -10 };
+            driver.SetupListSweep(setup, false, false);
+
+            Assert.Equal("-20,-10", instrument.Setting("LIST:POW"));
+            Assert.Equal("OFF", instrument.Setting("INIT:CONT"));
+        }
     }
 }

@@ -361,6 +361,7 @@ namespace PelraRel.SAPhysics.EMCMonitorSpectrum
             // DataMarshallingObject is deep-copied but isn't written by ToString.
             if (DataMarshallingObject != null) newEMCMonitorSpectrumParameters.DataMarshallingObject = DataMarshallingObject.Clone() as DataMarshalling.DataMarshallingObject;
             if (MixerSetup != null) newEMCMonitorSpectrumParameters.MixerSetup = MixerSetup.Clone() as ExternalMixing.MixerSetup;
+            if (FrontEndSetup is ICloneable) newEMCMonitorSpectrumParameters.FrontEndSetup = (PowerRanging.IFrontEndSetup)((ICloneable)FrontEndSetup).Clone();
             if (ExtAmpCorIDs != null)
             {
                 // A new array is built, so replacing an entry in the copy doesn't change the

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Globalization;
+using System.Linq;
 using PelraRel.SAPhysics.SourceControl;
 using PelraRel.Physics;
 using PelraRel.Physics.Timing;
@@ -335,15 +336,19 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			// branch below runs.
 			m_SourceDIO.WriteString("POW:ATT:AUTO 1");
 
-			// The amplitudes always come from the step sweep settings, even when this runs from
-			// SetupListSweep; before any step sweep setup that field may be null.
-			double powerChange = m_SetupStepSweepData.AmplitudeStop - m_SetupStepSweepData.AmplitudeStart;
+			// A list sweep is held over the span of its own amplitudes, at its first frequency; a
+			// step sweep over its start and stop amplitudes, at its start frequency.
+			bool listSweep = (m_SourceSetupType == SourceSetupType.ListSweep);
+			double amplitudeStart = listSweep ? m_SetupListSweepData.Amplitude.Min() : m_SetupStepSweepData.AmplitudeStart;
+			double amplitudeStop = listSweep ? m_SetupListSweepData.Amplitude.Max() : m_SetupStepSweepData.AmplitudeStop;
+			double frequencyStart = listSweep ? m_SetupListSweepData.Frequency[0] : m_SetupStepSweepData.FrequencyStart;
+			double powerChange = amplitudeStop - amplitudeStart;
 			double powerRange = Math.Abs(powerChange);
 			// A threshold of 0 or less, or equal start and stop amplitudes, leaves the attenuator
 			// on auto.
 			if (m_MechAttenHoldThreshold > 0 && powerRange != 0.0)
 			{
-				bool lockMechAtten = !NeedMechAttenWarning(m_MechAttenHoldThreshold, m_SetupStepSweepData.AmplitudeStart, m_SetupStepSweepData.AmplitudeStop);
+				bool lockMechAtten = !NeedMechAttenWarning(m_MechAttenHoldThreshold, amplitudeStart, amplitudeStop);
 
 				// To lock mech atten: Set fixed freq/amp, freq/power in List mode, Turn atten auto off. The settings in between 
 				// will cause the source to switch into CW mode temporarily, thus locking the mech atten
@@ -351,8 +356,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				{
 					// The midpoint of the amplitude span; for example start -20 and stop 0 gives
 					// -10.
-					double avgPowerAmp = powerChange / 2.0 + m_SetupStepSweepData.AmplitudeStart;
-					m_SourceDIO.WriteString("FREQ " + m_SetupStepSweepData.FrequencyStart.ToString(CultureInfo.InvariantCulture));
+					double avgPowerAmp = powerChange / 2.0 + amplitudeStart;
+					m_SourceDIO.WriteString("FREQ " + frequencyStart.ToString(CultureInfo.InvariantCulture));
 					m_SourceDIO.WriteString("POW " + avgPowerAmp.ToString(CultureInfo.InvariantCulture));
 					m_SourceDIO.WriteString("FREQ:MODE LIST");
 					m_SourceDIO.WriteString("POW:MODE LIST");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using PelraRel.SAPhysics.SourceControl;
 using PelraRel.SAPhysics.DirectSourceControl;
 using PelraRel.Physics.Timing;
@@ -322,19 +323,25 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			// pass.
 			m_SourceDIO.WriteString("POW:ATT:AUTO 1", true);		// Must turn off mechanical attenuation hold
 
-			double amplitudeSpan = m_SetupStepSweepData.AmplitudeStop - m_SetupStepSweepData.AmplitudeStart;
+			// A list sweep is held over the span of its own amplitudes, at its first frequency; a
+			// step sweep over its start and stop amplitudes, at its start frequency.
+			bool listSweep = (m_SourceSetupType == SourceSetupType.ListSweep);
+			double amplitudeStart = listSweep ? m_SetupListSweepData.Amplitude.Min() : m_SetupStepSweepData.AmplitudeStart;
+			double amplitudeStop = listSweep ? m_SetupListSweepData.Amplitude.Max() : m_SetupStepSweepData.AmplitudeStop;
+			double frequencyStart = listSweep ? m_SetupListSweepData.Frequency[0] : m_SetupStepSweepData.FrequencyStart;
+			double amplitudeSpan = amplitudeStop - amplitudeStart;
 			double amplitudeRange = Math.Abs(amplitudeSpan);
 
 			// Hold is used only with a positive threshold and a nonzero amplitude span.
 			if (m_MechAttenHoldThreshold > 0 && amplitudeRange != 0)
 			{
-				if (!NeedMechAttenWarning(m_MechAttenHoldThreshold, m_SetupStepSweepData.AmplitudeStart, m_SetupStepSweepData.AmplitudeStop))
+				if (!NeedMechAttenWarning(m_MechAttenHoldThreshold, amplitudeStart, amplitudeStop))
 				{
 					// This is the midpoint of the span. For example, start -20 and stop 0 give
 					// -10.
-					double amplitude = (amplitudeSpan / 2) + m_SetupStepSweepData.AmplitudeStart;	// first set csg to midpoint of sweep 
+					double amplitude = (amplitudeSpan / 2) + amplitudeStart;	// first set csg to midpoint of sweep 
 
-					m_SourceDIO.WriteString("FREQ " + m_SetupStepSweepData.FrequencyStart.ToString(CultureInfo.InvariantCulture), true);
+					m_SourceDIO.WriteString("FREQ " + frequencyStart.ToString(CultureInfo.InvariantCulture), true);
 					m_SourceDIO.WriteString("POW " + amplitude.ToString(CultureInfo.InvariantCulture), true);
 					m_SourceDIO.WriteString("FREQ:MODE LIST", true);
 					m_SourceDIO.WriteString("POW:MODE LIST", true);

@@ -71,10 +71,10 @@ namespace PelraRel.SAPhysics.MMRXInputDigitizer
 		}
 
 		/// <summary>
-		/// The default names GainRange01875, which is not declared in the GainRangeSetting enum
-		/// shown here.
+		/// The default is GainRange0, the -10 dBm (top, least gain) range that the signal path
+		/// configurations also start from.
 		/// </summary>
-		[RequestInitString("GainRangeSetting.GainRange01875")]
+		[RequestInitString("GainRangeSetting.GainRange0")]
 		GainRangeSetting GainSetting
 		{
 			get;

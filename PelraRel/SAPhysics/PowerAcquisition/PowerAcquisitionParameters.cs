@@ -1435,9 +1435,7 @@ namespace PelraRel.SAPhysics.PowerAcquisition
 		public override object Clone()
 		{
 			// MemberwiseClone copies every field at once, and the lines below replace the
-			// reference fields that get their own copy. FrontEndSetup is not replaced, so the
-			// clone and the original share one instance, and a change made through either shows in
-			// both.
+			// reference fields that get their own copy.
 			PowerAcquisitionParameters cllr = base.MemberwiseClone() as PowerAcquisitionParameters;
 			if(this.m_PowerAcquisitionParams1 != null) cllr.m_PowerAcquisitionParams1 = cllr;
 			if(this.m_PowerAcquisitionParams2 != null) cllr.m_PowerAcquisitionParams2 = cllr;
@@ -1452,6 +1450,8 @@ namespace PelraRel.SAPhysics.PowerAcquisition
 			// back with as. A Clone that returned another type would leave the field null.
 			if(this.MixerSetup != null)
 				cllr.MixerSetup = this.MixerSetup.Clone() as PelraRel.SAPhysics.ExternalMixing.MixerSetup;
+			if(this.FrontEndSetup is ICloneable)
+				cllr.FrontEndSetup = (PelraRel.SAPhysics.PowerRanging.IFrontEndSetup)((ICloneable)this.FrontEndSetup).Clone();
 			if(this.DataMarshallingObject != null)
 				cllr.DataMarshallingObject 
 					= this.DataMarshallingObject.Clone() as PelraRel.SAPhysics.DataMarshalling.DataMarshallingObject;
