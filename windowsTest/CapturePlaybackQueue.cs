@@ -260,16 +260,16 @@ namespace windowsTest
             // Set before Process so a completion raised during Process finds the current request.
             m_CurrentPlaybackRequest = info;
 
-            //Launch the request
-            info.Request.Process();
-
-            // A new state object is made after Process; a completion raised during Process would
-            // read the previous request's state.
+            // A new state object and its timer are made before Process, so a completion raised
+            // during Process finds this request's state and timer.
             m_CurrentState = new PlaybackState();
             m_CurrentState.State = PlaybackState.CurrentState.Running;
 
             // One-shot timer: fires once after 2000 ms and never repeats.
             m_RequestTimer = new Timer(RequestTimeout, m_CurrentState, 2000, Timeout.Infinite);
+
+            //Launch the request
+            info.Request.Process();
         }
 
         /// <summary>
