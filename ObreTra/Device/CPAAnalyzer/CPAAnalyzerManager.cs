@@ -715,6 +715,8 @@ namespace ObreTra.Device.CPAAnalyzer
             catch (Exception e)
             {
                 LogHelper.Error(e.StackTrace);
+                // No sweep runs after a failure, so none is left marked as executing.
+                IsExecuting = false;
             }
 
             return autoSweepTime;
@@ -1003,6 +1005,8 @@ namespace ObreTra.Device.CPAAnalyzer
             catch (Exception e)
             {
                 LogHelper.Error(e.StackTrace);
+                // No sweep runs after a failure, so none is left marked as executing.
+                IsExecuting = false;
             }
 
             return autoSweepTime;
@@ -1331,14 +1335,6 @@ namespace ObreTra.Device.CPAAnalyzer
 
             }
 
-            // The callback receives the list built for this chunk. The list is replaced on each
-            // event, not reused.
-            if (IsFreqCountRequest)
-            {
-                FreqCountCallback?.Invoke(ReturnDataItemList);
-               
-            }
-
             // Code 0xCA marks sweep data. Index is the chunk's start point, and ID is the current
             // sweep stamp.
             WaitingSendData = new InterfaceEntity
@@ -1372,6 +1368,14 @@ namespace ObreTra.Device.CPAAnalyzer
             {
                 string showLog = string.Format($" info:rec数据 DataIndex:{DataIndex} Length:{ReturnDataItemList[0].FrameData.Length}");
                 LogHelper.Info(showLog);
+            }
+            // The callback receives the list built for this chunk. The list is replaced on each
+            // event, not reused. It runs after the completion check, as it may start the next
+            // zoom sweep of the count.
+            if (IsFreqCountRequest)
+            {
+                FreqCountCallback?.Invoke(ReturnDataItemList);
+               
             }
             return isComplete;
 
@@ -1432,12 +1436,6 @@ namespace ObreTra.Device.CPAAnalyzer
             // chunks already written for the same sweep.
             SharedMemoryManager.GetInstance().WriteArrayToMemory(DataManager.GetInstance().Data+DataIndex*4 * sizeof(double), data, 0, 0);
 
-            if (IsFreqCountRequest)
-            {
-                FreqCountCallback?.Invoke(ReturnDataItemList);
-
-            }
-
             WaitingSendData = new InterfaceEntity
             {
                 Code = (int)TcpInterfaceCodeEnum.ServerDataResponse,
@@ -1467,6 +1465,12 @@ namespace ObreTra.Device.CPAAnalyzer
             {
                 string showLog = string.Format($" info:rec数据 DataIndex:{DataIndex} Length:{length}");
                 LogHelper.Info(showLog);
+            }
+            // As on the TCP path, the count callback runs after the completion check.
+            if (IsFreqCountRequest)
+            {
+                FreqCountCallback?.Invoke(ReturnDataItemList);
+
             }
             return isComplete;
 

@@ -39,6 +39,8 @@ namespace ObreTra.Device.CPAAnalyzer
         List<double> zoomResult;
         int newSpan;
         int currentZoomPoints;
+        int zoomTotal;
+        int currentZoom;
         ReqFreqCountData countData;
         /// <summary>
         /// Requests below this frequency skip measurement and get their own frequency sent back as
@@ -117,8 +119,8 @@ namespace ObreTra.Device.CPAAnalyzer
 
         public void Callback(dynamic param)
         {
-            // The trace comes from the last zoom sweep, and newSpan and currentZoomPoints must
-            // still describe that sweep.
+            // The trace comes from the zoom sweep just taken: the next zoom starts only from here,
+            // so newSpan and currentZoomPoints still describe that sweep.
             List<ReturnDataItem> trace = (List<ReturnDataItem>)param;
             int maxIndex = 0;
             if (trace != null && trace.Count > 0)
@@ -140,6 +142,13 @@ namespace ObreTra.Device.CPAAnalyzer
                 // Converts the bin index to a frequency. For example, index 2000 of 4001 points
                 // over 1000 Hz centred at 1e6 gives 1e6.
                 double maxValue = maxIndex / (double)(currentZoomPoints - 1) * newSpan + (lastFrequency - newSpan / 2.0);
+                // Each zoom level before the last narrows the next one around its peak.
+                if (currentZoom < zoomTotal)
+                {
+                    lastFrequency = maxValue;
+                    DoZoom(currentZoom + 1, newSpan);
+                    return;
+                }
                 zoomResult.Add(maxValue);
                 // Sorting and reversing means the largest recorded peak frequency is what gets
                 // counted, not necessarily the latest one.
@@ -190,16 +199,13 @@ namespace ObreTra.Device.CPAAnalyzer
             sweptBucketrequest = CPAAnalyzerManager.GetInstance().m_sweptbuckets_request;
             iqPairsRequest = CPAAnalyzerIQManager.GetInstance().m_IQPairsRequest;
             lastFrequency = data.Freq;
-            int zoomTotal = CalcZoomTotal();
+            zoomTotal = CalcZoomTotal();
             zoomResult = new List<double>();
             if (zoomTotal != 0)
             {
-                for (int i = 1; i <= zoomTotal; i++)
-                {
-                    // All zoom levels are started back to back; each DoZoom starts its own sweep,
-                    // which is answered through Callback.
-                    DoZoom(i, data.Span);
-                }
+                // Only the first zoom level starts here; its sweep is answered through Callback,
+                // which starts each next level around the peak of the one before.
+                DoZoom(1, data.Span);
             }
             else
             {
@@ -243,6 +249,7 @@ namespace ObreTra.Device.CPAAnalyzer
 
         private void DoZoom(int zoom, double span)
         {
+            currentZoom = zoom;
             if (zoom == 1)
             {
                 // The first zoom uses the sweep's own point count; later zooms use the fixed 4001
