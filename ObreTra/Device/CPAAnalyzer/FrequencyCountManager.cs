@@ -142,11 +142,15 @@ namespace ObreTra.Device.CPAAnalyzer
                 // Converts the bin index to a frequency. For example, index 2000 of 4001 points
                 // over 1000 Hz centred at 1e6 gives 1e6.
                 double maxValue = maxIndex / (double)(currentZoomPoints - 1) * newSpan + (lastFrequency - newSpan / 2.0);
-                // Each zoom level before the last narrows the next one around its peak.
+                // Each zoom level before the last narrows the next one around its peak. That sweep
+                // starts off this data thread: TakeSweep waits while an alignment runs, and the
+                // alignment needs this thread.
                 if (currentZoom < zoomTotal)
                 {
                     lastFrequency = maxValue;
-                    DoZoom(currentZoom + 1, newSpan);
+                    int nextZoom = currentZoom + 1;
+                    int span = newSpan;
+                    ThreadPool.QueueUserWorkItem(state => DoZoom(nextZoom, span));
                     return;
                 }
                 zoomResult.Add(maxValue);
