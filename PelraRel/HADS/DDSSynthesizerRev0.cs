@@ -1633,7 +1633,7 @@ namespace HADS
                     }
                     catch
                     {
-                        System.IO.File.AppendAllText( "C:\\temp\\UnlockLog.txt", "AppendFormat error in Sweep Unlock\r\n" );
+                        PhysicsTrace.Trace( TraceEventType.Error, "AppendFormat error in Sweep Unlock" );
                     }
                 }
                 else if ( (interruptToProcess & LOInterrupts.Relock) != 0 )
@@ -1661,7 +1661,7 @@ namespace HADS
                     }
                     catch
                     {
-                        System.IO.File.AppendAllText( "C:\\temp\\UnlockLog.txt", "AppendFormat error in Autolock failure\r\n" );
+                        PhysicsTrace.Trace( TraceEventType.Error, "AppendFormat error in Autolock failure" );
                     }
 
                 }
@@ -1850,7 +1850,7 @@ namespace HADS
                 }
                 catch
                 {
-                    System.IO.File.AppendAllText( "C:\\temp\\UnlockLog.txt", "AppendFormat error during auto lock to first segment start frequency\r\n" );
+                    PhysicsTrace.Trace( TraceEventType.Error, "AppendFormat error during auto lock to first segment start frequency" );
                 }
                 // When unlocks are being suppressed, as during Init, a failed lock is only logged
                 // and reported and does not throw.

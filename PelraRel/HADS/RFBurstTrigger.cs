@@ -235,13 +235,16 @@ namespace HADS
             uint lowerEntry = 0;
             uint upperEntry = 0;
             uint dummyZero = 0;
+            // The IF_ZERO output uses the main settings and table; any other IF output uses the
+            // WB255 ones.
+            double[] settings = (m_IFMuxSigRt.IFOutputMux == PelraRel.Physics.IFMuxOutput.NarrowBandOut) ? m_RFBurstTriggerSettings : m_RFBurstWB255TriggerSettings;
             // Settings rows used: [1] reference level, [2] attenuation step in dB, [3] last table
             // index. A step of 0 makes the division below non-finite.
-            uint maxIndex = (uint)m_RFBurstTriggerSettings[3];
-            uint rfBurstIfAttenStep = (uint)m_RFBurstTriggerSettings[2];
+            uint maxIndex = (uint)settings[3];
+            uint rfBurstIfAttenStep = (uint)settings[2];
             uint minVal = (uint)m_BctTriggerLevelDac.MinDacValue;
             uint maxVal = (uint)m_BctTriggerLevelDac.MaxDacValue;
-            double rfBurstTriggerRef = m_RFBurstTriggerSettings[1];
+            double rfBurstTriggerRef = settings[1];
             double dacValue;
             double ifAttenIdx;
             double rfBurstTrigRateDacRef;
@@ -275,8 +278,6 @@ namespace HADS
                 upperEntry = lowerEntry + 1;
             }
 
-            // The IF_ZERO output uses the main table; any other IF output uses the WB255 table.
-            // Both share the index built from the main settings.
             if (m_IFMuxSigRt.IFOutputMux == PelraRel.Physics.IFMuxOutput.NarrowBandOut)
             {
                 dacValue = m_RFBurstTriggerDacValues[lowerEntry]

@@ -8,7 +8,7 @@ namespace HADS
 	//rfpreselinputcontrol***********************************************************************************
 	public class RFPreselInputControl: LogicalMeasHW
 	{
-		//mandatory	
+		//mandatory, except the two preamp latches	
 		public Latch     CondPreampLatch;
 		public Latch     RadPreampLatch;
 		public Latch     NoiseSourceLatch;
@@ -120,13 +120,17 @@ namespace HADS
 				
 					if(m_rfpreselPreampState)
 					{
-						CondPreampLatch.Set(1,false);
-						RadPreampLatch.Set(1,false);
+						if(CondPreampLatch != null)
+							CondPreampLatch.Set(1,false);
+						if(RadPreampLatch != null)
+							RadPreampLatch.Set(1,false);
 					}
 					else
 					{
-						CondPreampLatch.Set(0,false);
-						RadPreampLatch.Set(0,false);
+						if(CondPreampLatch != null)
+							CondPreampLatch.Set(0,false);
+						if(RadPreampLatch != null)
+							RadPreampLatch.Set(0,false);
 					}
 					// A 20 ms wait after switching lets the preamps settle before a measurement.
 					SystemTimer.Tarry(0.020);

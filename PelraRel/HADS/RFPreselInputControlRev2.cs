@@ -126,14 +126,18 @@ namespace HADS
                         if (m_rfPreselPreampState)
                         {
                             m_preampAllSwitch.SwitchPosition = BasicSwitch.PositionEnum.Closed;
-                            CondPreampLatch.Set(1);
-                            RadPreampLatch.Set(1);
+                            if (CondPreampLatch != null)
+                                CondPreampLatch.Set(1);
+                            if (RadPreampLatch != null)
+                                RadPreampLatch.Set(1);
                         }
                         else
                         {
                             m_preampAllSwitch.SwitchPosition = BasicSwitch.PositionEnum.Opened;
-                            CondPreampLatch.Set(0);
-                            RadPreampLatch.Set(0);
+                            if (CondPreampLatch != null)
+                                CondPreampLatch.Set(0);
+                            if (RadPreampLatch != null)
+                                RadPreampLatch.Set(0);
                         }
                     }
                     

@@ -453,7 +453,7 @@ namespace HADS
             }
 
             // The bands halve from 4400 MHz down: 2200 and up gives 1, each octave lower doubles
-            // M, and below 68.75 MHz it is 64. Exactly 4400 falls to the else branch and gets M=4.
+            // M, and below 68.75 MHz it is 64. Exactly 4400 is in the top band and gets M=1 too.
             ushort M = 1;
             if ((freqInMHz >= CW_GENERATOR_MIN_FREQ_MHZ) && (freqInMHz < 68.75))
             {
@@ -479,7 +479,7 @@ namespace HADS
             {
                 M = 2;
             }
-            else if ((freqInMHz >= 2200.0) && (freqInMHz < CW_GENERATOR_MAX_FREQ_MHZ))
+            else if ((freqInMHz >= 2200.0) && (freqInMHz <= CW_GENERATOR_MAX_FREQ_MHZ))
             {
                 M = 1;
             }

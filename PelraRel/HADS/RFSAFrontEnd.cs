@@ -232,7 +232,8 @@ namespace HADS {
 
       if (eCalRoute == FESignalRoute.ECalRouteSelectEnum.ECal) {
         feLatchSetting = RFECal;
-      } else if (preampRoute == PreampRouteSelectEnum.Preamp || preampRoute == PreampRouteSelectEnum.RFPreampOnly) {
+      } else if (preampRoute == PreampRouteSelectEnum.Preamp || preampRoute == PreampRouteSelectEnum.RFPreampOnly
+        || preampRoute == PreampRouteSelectEnum.LowNoiseAndFrontEndPreamp || preampRoute == PreampRouteSelectEnum.MaxGain) {
         feLatchSetting = RFPreamp;
       } else if (elecAttenRoute == ElecAttenRouteSelectEnum.ElecAtten) {
         feLatchSetting = RFElecAtten;
@@ -256,6 +257,7 @@ namespace HADS {
       uint feLatchSetting = GetFERouteLatchSetting(m_ECalRoute, m_PreampRoute, m_ElecAttenRoute, MixFreqBandRouteSelectEnum.RFBand0);
 
       if (m_ECalRoute != ECalRouteSelectEnum.ECal && m_PreampRoute != PreampRouteSelectEnum.Preamp && m_PreampRoute != PreampRouteSelectEnum.RFPreampOnly
+        && m_PreampRoute != PreampRouteSelectEnum.LowNoiseAndFrontEndPreamp && m_PreampRoute != PreampRouteSelectEnum.MaxGain
         && m_ElecAttenRoute == ElecAttenRouteSelectEnum.ElecAtten) {
         // The attenuation value is only written when the attenuator route actually wins the latch
         // priority.

@@ -336,9 +336,7 @@ namespace HADS
         {
             get
             {
-                // Reads the mux selection for 4800 ALC, scaled by 3.15, although the property is
-                // named for the RF detector; the next property is swapped the same way.
-                return ReadDiagADC(DiagMuxLo4800ALCLatchValue, 3.15);
+                return ReadDiagADC(DiagMuxLo4800RFLatchValue, DiagMuxMultDetVoltageScaling);
             }
         }
 
@@ -347,7 +345,7 @@ namespace HADS
         {
             get
             {
-                return ReadDiagADC(DiagMuxLo4800RFLatchValue, DiagMuxMultDetVoltageScaling);
+                return ReadDiagADC(DiagMuxLo4800ALCLatchValue, 3.15);
             }
         }
 
