@@ -618,10 +618,12 @@ namespace PelraRel.Physics
         /// <returns>new instance</returns>
         public object Clone()
         {
-            // MemberwiseClone copies every field as is, so reference fields such as
-            // ChannelFilterTaps and FrontEndSetup stay shared with this instance. Only
-            // PowerAccumulationInfo gets a new array with each element cloned.
+            // MemberwiseClone copies every field as is. ChannelFilterTaps gets a new array,
+            // FrontEndSetup its own clone, and PowerAccumulationInfo a new array with each element
+            // cloned.
             ListSequenceAcquisitionInfo ret = (this.MemberwiseClone() as ListSequenceAcquisitionInfo);
+            if (ChannelFilterTaps != null) ret.ChannelFilterTaps = (double[])ChannelFilterTaps.Clone();
+            if (FrontEndSetup is ICloneable) ret.FrontEndSetup = (IFrontEndSetup)((ICloneable)FrontEndSetup).Clone();
 
             if (PowerAccumulationInfo != null)
             {

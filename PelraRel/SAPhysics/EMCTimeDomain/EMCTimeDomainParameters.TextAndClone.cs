@@ -401,6 +401,8 @@ namespace PelraRel.SAPhysics.EMCTimeDomain
                 // The mixer setup is cloned so the copy does not share it with this object.
                 clone.MixerSetup = this.MixerSetup.Clone() as ExternalMixing.MixerSetup;
             }
+            if (this.FrontEndSetup is ICloneable)
+                clone.FrontEndSetup = (PowerRanging.IFrontEndSetup)((ICloneable)this.FrontEndSetup).Clone();
             if (this.ExtAmpCorIDs != null)
             {
                 clone.ExtAmpCorIDs = new string[this.ExtAmpCorIDs.Length];

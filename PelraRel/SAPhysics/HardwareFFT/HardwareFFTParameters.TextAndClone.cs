@@ -389,6 +389,11 @@ namespace PelraRel.SAPhysics.HardwareFFT
                 newObject.MixerSetup = this.MixerSetup.Clone() as MixerSetup;
                 }
 
+            if (this.FrontEndSetup is ICloneable)
+                {
+                newObject.FrontEndSetup = (PowerRanging.IFrontEndSetup)((ICloneable)this.FrontEndSetup).Clone();
+                }
+
             if (this.ExtAmpCorIDs != null)
                 {
                 // A fresh array of the same length, filled element by element below.
@@ -420,8 +425,7 @@ namespace PelraRel.SAPhysics.HardwareFFT
                 Array.Copy(this.ExternalCombCalibrationCorrections, newObject.ExternalCombCalibrationCorrections, this.ExternalCombCalibrationCorrections.Length);
                 }
 
-            // Fields not handled above, such as FrontEndSetup, keep whatever MemberwiseClone gave
-            // them.
+            // Fields not handled above keep whatever MemberwiseClone gave them.
             // The copy's interface view fields refer to the copy; an absent version stays null.
             newObject.m_IQPairsParams = newObject;
             newObject.m_IQPairsParams1 = m_IQPairsParams1 == null ? null : newObject;

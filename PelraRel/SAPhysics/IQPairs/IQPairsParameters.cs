@@ -2705,9 +2705,9 @@ namespace PelraRel.SAPhysics.IQPairs
 	
         /// <summary>
         /// Starts from a shallow copy of every field, then gives the copy its own arrays and its
-        /// own clones of the nested objects listed below. FrontEndSetup and HardbopControl are not
-        /// re-cloned, so the copy shares those objects with the source, and a change made through
-        /// one is seen through the other.
+        /// own clones of the nested objects listed below. HardbopControl is not re-cloned, so the
+        /// copy shares that object with the source, and a change made through one is seen through
+        /// the other.
         /// </summary>
         public override object Clone()
         {
@@ -2741,6 +2741,8 @@ namespace PelraRel.SAPhysics.IQPairs
                 b.DataMarshallingObject = (DataMarshallingObject)DataMarshallingObject.Clone();
             if (MixerSetup != null)
                 b.MixerSetup = (MixerSetup)MixerSetup.Clone();
+            if (FrontEndSetup is ICloneable)
+                b.FrontEndSetup = (IFrontEndSetup)((ICloneable)FrontEndSetup).Clone();
             if(ExtAmpCorIDs != null)
             {
                 b.ExtAmpCorIDs = new String[ExtAmpCorIDs.Length];

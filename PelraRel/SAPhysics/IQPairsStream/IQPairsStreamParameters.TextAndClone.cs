@@ -405,6 +405,8 @@ namespace PelraRel.SAPhysics.IQPairsStream
             // on MixerSetup.Clone().
             if (this.MixerSetup != null)
                 mClone.MixerSetup = (SAPhysics.ExternalMixing.MixerSetup)this.MixerSetup.Clone();
+            if (this.FrontEndSetup is ICloneable)
+                mClone.FrontEndSetup = (SAPhysics.PowerRanging.IFrontEndSetup)((ICloneable)this.FrontEndSetup).Clone();
             // The array is rebuilt so the clone owns its own list; a null ID inside it stays null.
             if (this.ExtAmpCorIDs != null)
             {

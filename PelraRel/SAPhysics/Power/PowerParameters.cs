@@ -1074,8 +1074,8 @@ namespace PelraRel.SAPhysics.Power
         }
 
         /// <summary>
-        /// Shallow copy with the channel array rebuilt. Each channel is cloned, so changing a
-        /// channel on the copy leaves the original alone. FrontEndSetup and the other reference
+        /// Shallow copy with the channel array rebuilt and FrontEndSetup cloned. Each channel is
+        /// cloned, so changing a channel on the copy leaves the original alone. The other reference
         /// fields are shared with the original.
         /// </summary>
         public override Object Clone()
@@ -1096,6 +1096,7 @@ namespace PelraRel.SAPhysics.Power
                     newClone.Channels[i] = Channels[i] == null ? null : Channels[i].Clone() as ChannelInfo;
                 }
             }
+            if (FrontEndSetup is ICloneable) newClone.FrontEndSetup = (IFrontEndSetup)((ICloneable)FrontEndSetup).Clone();
             return newClone;
         }
 

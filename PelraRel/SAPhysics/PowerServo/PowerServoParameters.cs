@@ -4191,8 +4191,8 @@ namespace PelraRel.SAPhysics.PowerServo
     /// <returns>a new copy of this object</returns>
     public override object Clone()
     {
-      // MemberwiseClone copies every field. The steps below then give the copy its own arrays in
-      // place of shared ones.
+      // MemberwiseClone copies every field. The steps below then give the copy its own arrays and
+      // nested objects in place of shared ones.
       var ret = this.MemberwiseClone() as PowerServoParameters;
       ret.m_PowerServoParams = ret;
       if (WaveformFilePath != null) ret.WaveformFilePath = WaveformFilePath.Clone() as string;
@@ -4225,6 +4225,14 @@ namespace PelraRel.SAPhysics.PowerServo
           if (TriggerOutputs[i] != null) ret.TriggerOutputs[i] = TriggerOutputs[i].Clone() as PelraRel.SAPhysics.PowerServo.TriggerOutputInfo;
         }
       }
+      if (FrontEndSetup is ICloneable) ret.FrontEndSetup = (IFrontEndSetup)((ICloneable)FrontEndSetup).Clone();
+      if (PowerServoAcquisitionInfo != null) ret.PowerServoAcquisitionInfo = PowerServoAcquisitionInfo.Clone() as AcquisitionInfo;
+      if (ACPRAcquisitionInfo != null) ret.ACPRAcquisitionInfo = ACPRAcquisitionInfo.Clone() as AcquisitionInfo;
+      if (HarmonicAcquisitionInfo != null) ret.HarmonicAcquisitionInfo = HarmonicAcquisitionInfo.Clone() as AcquisitionInfo;
+      if (IQAcquisitionInfo != null) ret.IQAcquisitionInfo = IQAcquisitionInfo.Clone() as AcquisitionInfo;
+      if (PowerAccumulationAcquisitionInfo != null) ret.PowerAccumulationAcquisitionInfo = PowerAccumulationAcquisitionInfo.Clone() as AcquisitionInfo;
+      if (PowerSpectrumAcquisitionInfo != null) ret.PowerSpectrumAcquisitionInfo = PowerSpectrumAcquisitionInfo.Clone() as AcquisitionInfo;
+      if (HwFftAcquisitionInfo != null) ret.HwFftAcquisitionInfo = HwFftAcquisitionInfo.Clone() as AcquisitionInfo;
       if (DrectoryName != null) ret.DrectoryName = DrectoryName.Clone() as string;
       if (FileName != null) ret.FileName = FileName.Clone() as string;
       if (WaveformIdentifier != null) ret.WaveformIdentifier = WaveformIdentifier.Clone() as string;

@@ -453,6 +453,7 @@ namespace PelraRel.SAPhysics.RealTimeSA
          // Nested setups are cloned through their own Clone, so how deep the copy goes inside them
          // depends on that method.
          if (this.MixerSetup != null) newR.MixerSetup = (this.MixerSetup.Clone() as MixerSetup);
+         if (this.FrontEndSetup is ICloneable) newR.FrontEndSetup = (PowerRanging.IFrontEndSetup)((ICloneable)this.FrontEndSetup).Clone();
          if (this.ExtAmpCorIDs != null)
          {
             // Each string element is cloned into a new array of the same length.

@@ -1571,12 +1571,13 @@ namespace PelraRel.SAPhysics.SteppedBuckets {
 		public override object Clone() { 
 			// MemberwiseClone copies every field, value types and references alike. The lines
 			// below then give the copy its own instances of the listed reference members. Members
-			// not replaced here, such as FrontEndSetup, stay shared between the original and the
-			// copy, so a change made through one is seen through the other.
+			// not replaced here stay shared between the original and the copy, so a change made
+			// through one is seen through the other.
 			SteppedBucketsParameters copy = base.MemberwiseClone() as SteppedBucketsParameters; 
 			if (copy.DataSourceLocation != null) copy.DataSourceLocation = copy.DataSourceLocation.Clone() as string; 
 			if (copy.DataMarshallingObject != null) copy.DataMarshallingObject = copy.DataMarshallingObject.Clone() as DataMarshalling.DataMarshallingObject; 
 			if (copy.MixerSetup != null) copy.MixerSetup = copy.MixerSetup.Clone() as ExternalMixing.MixerSetup; 
+			if (copy.FrontEndSetup is ICloneable) copy.FrontEndSetup = (PowerRanging.IFrontEndSetup)((ICloneable)copy.FrontEndSetup).Clone(); 
 			// The copy's list becomes a new array of cloned items, whatever list type the original
 			// held. The copy's list therefore has a fixed size.
 			if (copy.SoftwareImageSuppressionInfo != null) { copy.SoftwareImageSuppressionInfo = new SweptBuckets.SoftwareImageSuppressionInfo[SoftwareImageSuppressionInfo.Count]; for (int i6 = 0; i6 < SoftwareImageSuppressionInfo.Count; i6++) { copy.SoftwareImageSuppressionInfo[i6] = (SweptBuckets.SoftwareImageSuppressionInfo) SoftwareImageSuppressionInfo[i6].Clone(); } }

@@ -1660,8 +1660,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         /// </summary>
         protected IList<SoftwareImageSuppressionInfo> m_SoftwareImageSuppressionInfo;
         /// <summary>
-        /// This list is walked by Equals and GetHashCode with no null check, so it should be set
-        /// before either is used.
+        /// This list is walked by Equals and GetHashCode; a null list equals only a null one.
         /// </summary>
         [PhysicsTestStringConverter("SoftwareImageSuppressionInfoStringConverter")]
         [System.ComponentModel.Category("ImageProtection")]
@@ -2011,9 +2010,11 @@ namespace PelraRel.SAPhysics.SweptBuckets
             equal &= this.PxiTriggerOutput == obj2.PxiTriggerOutput;
             equal &= this.PxiTriggerOutputPolarity == obj2.PxiTriggerOutputPolarity;
             equal &= this.ImageProtect == obj2.ImageProtect;
-            // Both lists must be set, because Count is read on each side. Lists of equal count are
+            // Two null lists are equal and one null list is unequal. Lists of equal count are
             // walked in step, so order matters here as it does for the array above.
-            if (this.SoftwareImageSuppressionInfo.Count == obj2.SoftwareImageSuppressionInfo.Count)
+            if (this.SoftwareImageSuppressionInfo == null || obj2.SoftwareImageSuppressionInfo == null)
+                equal &= this.SoftwareImageSuppressionInfo == obj2.SoftwareImageSuppressionInfo;
+            else if (this.SoftwareImageSuppressionInfo.Count == obj2.SoftwareImageSuppressionInfo.Count)
             {
                 IEnumerator<SoftwareImageSuppressionInfo> enumerator1 = this.SoftwareImageSuppressionInfo.GetEnumerator();
                 IEnumerator<SoftwareImageSuppressionInfo> enumerator2 = obj2.SoftwareImageSuppressionInfo.GetEnumerator();
@@ -2221,10 +2222,13 @@ namespace PelraRel.SAPhysics.SweptBuckets
             hashcode ^= PxiTriggerOutput.GetHashCode();
             hashcode ^= PxiTriggerOutputPolarity.GetHashCode();
             hashcode ^= ImageProtect.GetHashCode();
-            // foreach needs a non-null list, the same precondition as Equals.
-            foreach (SoftwareImageSuppressionInfo info in this.SoftwareImageSuppressionInfo)
+            // A null list adds nothing.
+            if (this.SoftwareImageSuppressionInfo != null)
             {
-                hashcode ^= info.GetHashCode();
+                foreach (SoftwareImageSuppressionInfo info in this.SoftwareImageSuppressionInfo)
+                {
+                    hashcode ^= info.GetHashCode();
+                }
             }
             hashcode ^= SecondInputAttenuation.GetHashCode();
             hashcode ^= ImageShiftType.GetHashCode();
@@ -3215,9 +3219,9 @@ namespace PelraRel.SAPhysics.SweptBuckets
 
         /// <summary>
         /// MemberwiseClone copies every field, and value types are copied by value. The steps below
-        /// replace TGSelectedSource, HWAccListSweepConfig, DataMarshallingObject, MixerSetup and
-        /// SoftwareImageSuppressionInfo with copies, so edits to them on the clone do not reach
-        /// this instance. Other references, such as FrontEndSetup, stay shared with the source.
+        /// replace TGSelectedSource, HWAccListSweepConfig, DataMarshallingObject, MixerSetup,
+        /// FrontEndSetup and SoftwareImageSuppressionInfo with copies, so edits to them on the clone
+        /// do not reach this instance.
         /// </summary>
         public override object Clone()
         {
@@ -3238,6 +3242,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
             }
             if (this.DataMarshallingObject != null) res.DataMarshallingObject = this.DataMarshallingObject.Clone() as PelraRel.SAPhysics.DataMarshalling.DataMarshallingObject;
             if (MixerSetup != null) res.MixerSetup = MixerSetup.Clone() as ExternalMixing.MixerSetup;
+            if (FrontEndSetup is ICloneable) res.FrontEndSetup = (PowerRanging.IFrontEndSetup)((ICloneable)FrontEndSetup).Clone();
             if (this.SoftwareImageSuppressionInfo != null)
             {
                 // The copy gets an array whatever the source list's type was, so its list has a
@@ -3282,8 +3287,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
         {
             // Points all 22 facets at this instance, so a freshly built object reports every group
             // as present. Fields start at their type defaults: 0, false, null, or the enum's zero
-            // value. SoftwareImageSuppressionInfo therefore starts null and must be set before
-            // Equals or GetHashCode is used.
+            // value, so SoftwareImageSuppressionInfo starts null.
             this.m_SweptBucketsParams = this;
             this.m_SweptBucketsParams1 = this;
             this.m_SweptBucketsParams2 = this;

@@ -1251,6 +1251,8 @@ namespace PelraRel.SAPhysics.TDSBuckets
                 clone.DataSourceLocation = this.DataSourceLocation.Clone() as String;
             if (this.DataMarshallingObject != null)
                 clone.DataMarshallingObject = this.DataMarshallingObject.Clone() as SAPhysics.DataMarshalling.DataMarshallingObject;
+            if (this.FrontEndSetup is ICloneable)
+                clone.FrontEndSetup = (SAPhysics.PowerRanging.IFrontEndSetup)((ICloneable)this.FrontEndSetup).Clone();
 
             // shallow copied? -> deep copy required
             if (this.TDSChunkInfoConfig != null)
