@@ -314,9 +314,10 @@ namespace Antic
                 //When a trace size is not matched on Host control App, try the app in the exception-disabled mode with DEBUG mode
                 if (_debug.Level >= TraceLevel.Error)
                 {
-                    // At Error trace level a failure asserts and Execute returns true. Otherwise
+                    // At Error trace level a failure asserts and Execute returns false. Otherwise
                     // the exception propagates.
                     System.Diagnostics.Debug.Assert(false, "FFT Processing Failed", $"Original code location: {ex.StackTrace}");
+                    ret = false;
                 }
                 else
                 {

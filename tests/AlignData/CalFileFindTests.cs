@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using MySql.Data.MySqlClient;
 using PelraRel.Physics;
+using PelraRel.SAPhysics.AlignData;
 using PelraRel.SAPhysics.AlignData.CalFiles;
 using PelraRel.SAPhysics.CombCalibration;
 using PelraRel.SAPhysics.ExternalMixing;
@@ -75,6 +77,29 @@ namespace Tests.AlignData
             calFile.Update();
 
             Assert.Equal(2.5, calFile.GetValue(parameters, 3));
+        }
+
+        private static long ProbeRowCount()
+        {
+            using (MySqlConnection connection = new MySqlConnection(AlignDataFactory.MainDataConnectionString))
+            {
+                connection.Open();
+                return Convert.ToInt64(new MySqlCommand("SELECT COUNT(*) FROM `probes`", connection).ExecuteScalar());
+            }
+        }
+
+        [Fact]
+        public void LookingUpAnUnknownProbeStoresNothing()
+        {
+            ProbeCalFile calFile = new ProbeCalFile();
+            ProbeParameters key = ProbeCalFile.BuildProbeKeyParameters(7, "no such model", "no such serial", 1);
+            long rowsBefore = ProbeRowCount();
+
+            calFile.GetProbeRows(key);
+            // the probe is still unknown afterwards, and a save adds no row
+            Assert.Equal("", calFile.GetUserProbeModel(key));
+            calFile.Update();
+            Assert.Equal(rowsBefore, ProbeRowCount());
         }
     }
 }

@@ -2504,9 +2504,9 @@ namespace PelraRel.NativeMemory.Arrays
 
 			for (int i = offset; i < offset + length; i++)
 			{
-				// The baseline is phaseSlope*i + refPhase with absolute i, not relative to offset
-				// or to phaseRefPoint. With slope 0.1, refPhase 1 and i 5, the baseline is 1.5.
-				phaseDev += manPhaseVec[i] - (phaseSlope * i + refPhase);
+				// The baseline passes through refPhase at phaseRefPoint. With slope 0.1, refPhase 1,
+				// phaseRefPoint 2 and i 5, the baseline is 1.3.
+				phaseDev += manPhaseVec[i] - (phaseSlope * (i - phaseRefPoint) + refPhase);
 			}
 			// A length of 0 divides 0 by 0 and returns NaN.
 			phaseDev /= length;

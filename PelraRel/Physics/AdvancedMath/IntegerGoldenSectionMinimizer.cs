@@ -104,13 +104,14 @@ namespace PelraRel.Physics.AdvancedMath
                 int x = NextSearchPoint(lowerBound, midpoint, upperBound);
 
                 // Checked before any evaluation in this pass, so a range of width 3 or less ends
-                // without evaluating x or the current interior point.
+                // without evaluating x or the current interior point; a range that narrow from
+                // the start has had no evaluation yet and is swept instead.
                 var searchResult = IsSearchDone(lowerBound, midpoint, upperBound, x);
-                if(searchResult == SearchState.finishedSearch)
+                if(searchResult == SearchState.finishedSearch && numIterations > 0)
                 {
                     return true;
                 }
-                else if(searchResult == SearchState.sweepEnd)
+                else if(searchResult != SearchState.continueSearch)
                 {
                     // Evaluates every point in the remaining range, both bounds included; with
                     // caching on, only the untested ones call the function, and GetValue records

@@ -41,7 +41,7 @@ namespace PelraRel.SAPhysics.AlignmentData
 		{
 			if (m_ExceptionString != string.Empty)
 			{
-				Debug.WriteLine("Error reading from AlignData - " + m_ExceptionString);
+				throw new Exception("Error reading from AlignData - " + m_ExceptionString);
 			}
 		}
 		public void completed(object sender, object alignDataOutputs)

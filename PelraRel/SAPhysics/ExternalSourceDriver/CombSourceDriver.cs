@@ -68,8 +68,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				// skip all the setups if setupCwData did not change and we are already in CW mode
 			}
 			
-			// The mode and the saved setup are updated before any I/O. A failed setup therefore
-			// still counts as CW with the new data on the next call.
+			// The mode and the saved setup are updated before any I/O. A failed setup drops the
+			// saved setup, so a retry with the same data is sent in full again.
 			m_SourceSetupType = Physics.SourceSetupType.CW;
 
 			// save a copy of setupCwData here
@@ -114,6 +114,7 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			}
 			catch( Exception expt )
 			{
+				m_SetupCwData = null;
 				HandleSourceError( "CW Setup failed - " + expt.Message );
 			}
 
@@ -198,6 +199,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			}
 			catch( Exception expt )
 			{
+				// As for CW, a retry with the same data is sent in full again.
+				m_SetupCombData = null;
 				HandleSourceError( "CW Setup failed - " + expt.Message );
 			}
 

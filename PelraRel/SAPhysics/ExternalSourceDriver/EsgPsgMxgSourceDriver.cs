@@ -121,6 +121,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 				}
 				catch (Exception ex)
 				{
+					// A retry with the same data is then sent in full again.
+					m_SetupCwData = null;
 					HandleSourceError("CW Setup failed - " + ex.Message);
 				}
 

@@ -128,6 +128,8 @@ namespace PelraRel.SAPhysics.ExternalSourceDriver
 			}
 			catch (Exception ex)
 			{
+				// A retry with the same data is then sent in full again.
+				m_SetupCwData = null;
 				HandleSourceError("setup CW signal failed - " + ex.Message);
 			}
 

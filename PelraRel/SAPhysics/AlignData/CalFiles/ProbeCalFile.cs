@@ -1237,9 +1237,9 @@ private bool QueryProbes(ProbeParameters parameters, out ProbeRow probeRow, bool
     }
 }
 
-// if not found, method will create an empty row and set flag according for
+// if not found, method will create an empty row and, if asked, set flag according for
 // INSERT during refresh operation
-private bool QueryProbes(ProbeParameters parameters, out ProbeRow[] probeRow, LinqToDB.Data.DataConnection context = null)
+private bool QueryProbes(ProbeParameters parameters, out ProbeRow[] probeRow, bool createNewRowIfNeeded = false, LinqToDB.Data.DataConnection context = null)
 {
     lock (AlignDataFactory.MainDataConnectionLock)
     {
@@ -1265,11 +1265,11 @@ private bool QueryProbes(ProbeParameters parameters, out ProbeRow[] probeRow, Li
         if (probeRow != null && probeRow.Count() != 0)
             return true;
 
-        // When nothing matches, an empty row is tracked as Added under the key and returned as the
-        // only element, and the result is false.
+        // When nothing matches, an empty row is returned as the only element, and the result is
+        // false. Only if asked is it tracked as Added under the key.
         ProbeRow probeRowEntry = new ProbeRow();
         probeRow = new ProbeRow[] { probeRowEntry };
-        if (!m_PendingChanges.ContainsKey(parameters))
+        if (createNewRowIfNeeded && !m_PendingChanges.ContainsKey(parameters))
             m_PendingChanges[parameters] = new ChangeTracker()
             {
                 ChangeAction = ChangeTracker.ChangeType.Added,
