@@ -286,6 +286,7 @@ namespace HADS
         public override void InitializeFullSweep(IList<SweepSegmentInfo> segments)
         {
             bool foundError = false;
+            Exception lastError = null;
             m_NumberOfAttempts = 0;
 			int totalAttempts;
 
@@ -426,6 +427,7 @@ namespace HADS
                     }
 
 					m_NumberOfAttempts++;
+                    lastError = e;
 
                     System.DateTime dt = System.DateTime.Now;
                     StringBuilder message10 = new StringBuilder();
@@ -458,6 +460,13 @@ namespace HADS
             if (m_AbortedDuringBand1n2Switching == true)
             {
                 SuppressUnlockReporting = false;
+            }
+
+            // With reporting suppressed no unlock is thrown while programming, so a failed try is
+            // another error: it is passed on rather than leaving the controller unprogrammed.
+            if (!foundError)
+            {
+                throw new Exception(lastError.Message);
             }
         }
 

@@ -123,6 +123,7 @@ namespace HADS
         {
             var attemptToInitSweepSucceed = false;
             var countOfFailsToInitSweep = 0;
+            Exception lastError = null;
             // Suppressing unlock reporting cuts the retries to one, since a failed lock would not
             // be reported anyway.
             var numOfAttemptsToInitASweep = SuppressUnlockReporting ? 1 : 3;
@@ -192,6 +193,7 @@ namespace HADS
                 catch (Exception ex)
                 {
                     countOfFailsToInitSweep++;
+                    lastError = ex;
                     Debug.Write("Retry acquiring Lock");
                     Debug.WriteLine(ex.Message);
                 }
@@ -203,14 +205,15 @@ namespace HADS
             if (attemptToInitSweepSucceed)
                 m_LOSegments.SetLoadedPage();
 
-            // With unlock reporting suppressed only one attempt is made and its failure is
-            // swallowed, so the caller goes on with a sweep that may not have locked.
+            // With unlock reporting suppressed only one attempt is made, and as no unlock is thrown
+            // then, its failure is another error and is passed on.
             if (attemptToInitSweepSucceed == false)
             {
                 if (SuppressUnlockReporting == false)
                 {
                     throw new Exception("LO Unlock");
                 }
+                throw new Exception(lastError.Message);
             }
         }
 

@@ -279,7 +279,7 @@ namespace HADS
             {
                 Int32 value = 0;
 
-                m_Multiplier.SetAnalogMuxLatch(9);
+                m_Multiplier.SetAnalogMuxLatch(11);//+12V
                 DiagADCChan7Latch.Get(ref value);
 
                 return ReadDiagADC(value, 1.0);
@@ -1050,7 +1050,7 @@ namespace HADS
 
 
 				}
-				else if((SRQstatus & 0x0c00) != 0) // Invalid
+				if((SRQstatus & 0x0c00) != 0) // Invalid
 				{
 					if((SRQstatus & 0x400) != 0)
 					{
@@ -1075,7 +1075,7 @@ namespace HADS
 						this.InterruptEnableMask = this.InterruptEnableMask;
 					}
 				}
-				else if((SRQstatus & 0x3000) != 0) // frequency reference lock status
+				if((SRQstatus & 0x3000) != 0) // frequency reference lock status
 				{
 					if((SRQstatus & 0x1000) != 0)
 					{

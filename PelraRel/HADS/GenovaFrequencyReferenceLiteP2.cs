@@ -465,8 +465,8 @@ namespace HADS
 
                 SRQstatus &= m_SRQnMaskLite;
 
-                // Pairs are handled in priority order detection, validity, lock. Only one pair is
-                // processed per request.
+                // Pairs are handled in priority order detection, validity, lock. Every pending pair
+                // is processed in this request, since each mask write clears all pending edges.
                 if ((SRQstatus & (uint)StatusBits.ExtRefDetection) != (uint)StatusSrqBits.None)
                 {
                     DetectedRefSource localDetectedReference = DetectedReference;
@@ -518,7 +518,7 @@ namespace HADS
                         InterruptEnableMask = InterruptEnableMask;  //do nothing
                     }
                 }
-                else if ((SRQstatus & (uint)StatusBits.ExtFreqRefValidStatus) != (uint)StatusSrqBits.None)
+                if ((SRQstatus & (uint)StatusBits.ExtFreqRefValidStatus) != (uint)StatusSrqBits.None)
                 {
 
                     if ((SRQstatus & (uint)StatusBits.ExtFreqRefValid) != (uint)StatusSrqBits.None)
@@ -550,7 +550,7 @@ namespace HADS
                     }
 
                 }
-                else if ((SRQstatus & (uint)StatusBits.LockStatus) != (uint)StatusSrqBits.None)
+                if ((SRQstatus & (uint)StatusBits.LockStatus) != (uint)StatusSrqBits.None)
                 {
                     if ((SRQstatus & (uint)StatusBits.VCXOLocked) != (uint)StatusSrqBits.None)
                     {

@@ -205,8 +205,8 @@ namespace HADS
 
         /// <summary>
         /// The value is in Hz. Below 35 MHz the generator is fixed at 1267 MHz and the divider
-        /// gives the output, with the cal switch Opened. From 35 MHz up the generator is tuned
-        /// directly, with the switch Closed and the divider off.
+        /// gives the output (none at 0 Hz), with the cal switch Opened. From 35 MHz up the
+        /// generator is tuned directly, with the switch Closed and the divider off.
         /// </summary>
         public virtual double WBSynthesizerFrequency
         {
@@ -226,10 +226,11 @@ namespace HADS
                 {
                     m_rfpCalSignalSwitch.SwitchPosition = BasicSwitch.PositionEnum.Opened;
                     ProgramCwGenerator(CW_GENERATOR_FREQ_FOR_FREQDIV_MHZ, true);
-                    // The divider is enabled before its registers are written.
-                    FreqDividerEnableLatch.Set(1);
-                    // A request of exactly 0 Hz divides by zero inside ProgramFreqDivider.
-                    ProgramFreqDivider(synFreqMHz);
+                    // The divider is enabled before its registers are written. A request of 0 Hz
+                    // has no divide ratio, so it leaves the divider off and unwritten.
+                    FreqDividerEnableLatch.Set(synFreqMHz > 0.0 ? 1 : 0);
+                    if (synFreqMHz > 0.0)
+                        ProgramFreqDivider(synFreqMHz);
                 }
                 else
                 {

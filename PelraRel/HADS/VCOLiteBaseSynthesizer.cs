@@ -733,6 +733,7 @@ namespace HADS
         public override void InitializeFullSweep(IList<SweepSegmentInfo> segments)
         {
             bool success = false;
+            Exception lastError = null;
             int Trycount = 0;
             int MaxTrys;
 
@@ -801,6 +802,7 @@ namespace HADS
                 catch (Exception x)
                 {
                     Trycount++;
+                    lastError = x;
                     System.Diagnostics.Debug.Write("Retry acquiring Lock");
                     System.Diagnostics.Debug.WriteLine(x.Message);
                 }
@@ -809,9 +811,12 @@ namespace HADS
             if (success)
                 m_LOSegments.SetLoadedPage();
 
-            // With reporting suppressed, a failure is swallowed silently.
+            // With reporting suppressed no unlock is thrown while programming, so a failed try is
+            // another error and is passed on.
             if (!success && (!SuppressUnlockReporting))
                 throw new Exception("LO Unlock");
+            if (!success)
+                throw new Exception(lastError.Message);
         }
 
         /// <summary>

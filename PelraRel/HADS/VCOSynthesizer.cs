@@ -2039,11 +2039,12 @@ namespace HADS
 		/// <summary>
 		/// Programs the full sweep, retrying up to three times (once when unlock reporting is
 		/// suppressed). Each failed attempt is logged and retried. After the last failure "LO
-		/// Unlock" is thrown, unless reporting is suppressed.
+		/// Unlock" is thrown; when reporting is suppressed, the last failure's error is thrown.
 		/// </summary>
 		public override void InitializeFullSweep(IList<SweepSegmentInfo> segments)
 		{
 			bool bManageUnlockError=false;
+			Exception lastError = null;
 			int nInitRetries = 0;
             int maxRetries;
             if (this.SuppressUnlockReporting)
@@ -2118,6 +2119,7 @@ namespace HADS
 				catch (Exception e)
 				{
 					nInitRetries++;
+					lastError = e;
 					System.Diagnostics.Debug.Write("Retry acquiring Lock");
 					System.Diagnostics.Debug.WriteLine(e.Message);
 				}
@@ -2133,6 +2135,10 @@ namespace HADS
 
             if (!bManageUnlockError && !this.SuppressUnlockReporting)
                 throw new Exception("LO Unlock");
+            // With reporting suppressed no unlock is thrown while programming, so a failed try
+            // is another error and is passed on.
+            if (!bManageUnlockError)
+                throw new Exception(lastError.Message);
         }
 
         /// <summary>
