@@ -1710,7 +1710,7 @@ namespace PelraRel.SAPhysics.SweptBuckets
                 // half a bucket for detectors with m_D_ZeroSpanDelay 0.5, plus one sample.
                 m_CompLeadDelay = (int)(
                     1 + m_D_ZeroSpanDelay * m_SegmentBucketLengthCount +
-                    ((1.2806 / rbw) + (1 / (Math.PI * vbw))) * SampleClockRate);
+                    ((1.2806 / rbw) + (vbw > 0.0 ? 1 / (Math.PI * vbw) : 0.0)) * SampleClockRate);
 
                 /// "rbwDelay" represents when to discard before there is info representing the actual hit near the fft point location we want to discern
                 m_CompLagDelay = (int)rbwDelay + minDelayIF;
