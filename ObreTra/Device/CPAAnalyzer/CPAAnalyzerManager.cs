@@ -410,8 +410,7 @@ namespace ObreTra.Device.CPAAnalyzer
                     // m_lockobject2 is re-entrant for this thread, so the retry does not deadlock.
                     // However, the lock stays held across every 1 s sleep, so other sweep callers
                     // block until alignment ends. Each retry also adds a stack frame.
-                    TakeSweep(IsPreview, IsFreqCount, detectorMode, startFreq, stopFreq,time,DataAmount);
-                    return autoSweepTime;
+                    return TakeSweep(IsPreview, IsFreqCount, detectorMode, startFreq, stopFreq,time,DataAmount);
                 }
 
                     IsFreqCountRequest = IsFreqCount;
@@ -735,8 +734,7 @@ namespace ObreTra.Device.CPAAnalyzer
                     Thread.Sleep(1000);
                     // This is the same alignment wait as in TakeSweep. The lock is held through
                     // each 1 s sleep, and each retry is one more nested call.
-                    TakeSweepInSharedMemory(IsPreview, IsFreqCount, detectorMode, startFreq, stopFreq, time, DataAmount);
-                    return autoSweepTime;
+                    return TakeSweepInSharedMemory(IsPreview, IsFreqCount, detectorMode, startFreq, stopFreq, time, DataAmount);
                 }
 
                 IsFreqCountRequest = IsFreqCount;
